@@ -1,0 +1,238 @@
+using System.ComponentModel;
+using System.Globalization;
+using System.Reflection;
+using System.Resources;
+using System.Diagnostics;
+using System.Drawing;
+using System.CodeDom.Compiler;
+namespace CoreUI.Properties
+{
+    [DebuggerNonUserCode]
+    [GeneratedCode("System.Resources.Tools.StronglyTypedResourceBuilder", "4.0.0.0")]
+    internal class Resources
+    {
+        private static ResourceManager resourceMan;
+
+        private static CultureInfo resourceCulture;
+
+        [EditorBrowsable(EditorBrowsableState.Advanced)]
+        internal static ResourceManager ResourceManager
+        {
+            get
+            {
+                if (ReferenceEquals(resourceMan, null))
+                {
+                    ResourceManager resourceManager = new ResourceManager("CoreUI.Properties.Resources", typeof(Resources).Assembly);
+                    resourceMan = resourceManager;
+                }
+                return resourceMan;
+            }
+        }
+
+        [EditorBrowsable(EditorBrowsableState.Advanced)]
+        internal static CultureInfo Culture
+        {
+            get
+            {
+                return resourceCulture;
+            }
+            set
+            {
+                resourceCulture = value;
+            }
+        }
+
+        internal static Bitmap CheckFalse
+        {
+            get
+            {
+                object @object = ResourceManager.GetObject("CheckFalse", resourceCulture);
+                return (Bitmap)@object;
+            }
+        }
+
+        internal static Bitmap CheckTrue
+        {
+            get
+            {
+                object @object = ResourceManager.GetObject("CheckTrue", resourceCulture);
+                return (Bitmap)@object;
+            }
+        }
+
+        internal static Bitmap help
+        {
+            get
+            {
+                object @object = ResourceManager.GetObject("help", resourceCulture);
+                return (Bitmap)@object;
+            }
+        }
+
+        internal static Bitmap help_fire
+        {
+            get
+            {
+                object @object = ResourceManager.GetObject("help_fire", resourceCulture);
+                return (Bitmap)@object;
+            }
+        }
+
+        internal static Bitmap TabAdd
+        {
+            get
+            {
+                object @object = ResourceManager.GetObject("TabAdd", resourceCulture);
+                return (Bitmap)@object;
+            }
+        }
+
+        internal static Bitmap TabAdd_Dow
+        {
+            get
+            {
+                object @object = ResourceManager.GetObject("TabAdd_Dow", resourceCulture);
+                return (Bitmap)@object;
+            }
+        }
+
+        internal static Bitmap TabAdd_Fire
+        {
+            get
+            {
+                object @object = ResourceManager.GetObject("TabAdd_Fire", resourceCulture);
+                return (Bitmap)@object;
+            }
+        }
+
+        internal static Bitmap TabCen
+        {
+            get
+            {
+                object @object = ResourceManager.GetObject("TabCen", resourceCulture);
+                return (Bitmap)@object;
+            }
+        }
+
+        internal static Bitmap TabCenSel
+        {
+            get
+            {
+                object @object = ResourceManager.GetObject("TabCenSel", resourceCulture);
+                return (Bitmap)@object;
+            }
+        }
+
+        internal static Bitmap TabClose
+        {
+            get
+            {
+                object @object = ResourceManager.GetObject("TabClose", resourceCulture);
+                return (Bitmap)@object;
+            }
+        }
+
+        internal static Bitmap TabClose_Dow
+        {
+            get
+            {
+                object @object = ResourceManager.GetObject("TabClose_Dow", resourceCulture);
+                return (Bitmap)@object;
+            }
+        }
+
+        internal static Bitmap TabClose_Fire
+        {
+            get
+            {
+                object @object = ResourceManager.GetObject("TabClose_Fire", resourceCulture);
+                return (Bitmap)@object;
+            }
+        }
+
+        internal static Bitmap TabDefIco
+        {
+            get
+            {
+                object @object = ResourceManager.GetObject("TabDefIco", resourceCulture);
+                return (Bitmap)@object;
+            }
+        }
+
+        internal static Bitmap TabFire
+        {
+            get
+            {
+                object @object = ResourceManager.GetObject("TabFire", resourceCulture);
+                return (Bitmap)@object;
+            }
+        }
+
+        internal static Bitmap TabLeft
+        {
+            get
+            {
+                object @object = ResourceManager.GetObject("TabLeft", resourceCulture);
+                return (Bitmap)@object;
+            }
+        }
+
+        internal static Bitmap TabLeftSel
+        {
+            get
+            {
+                object @object = ResourceManager.GetObject("TabLeftSel", resourceCulture);
+                return (Bitmap)@object;
+            }
+        }
+
+        internal static Bitmap TabLoadIco
+        {
+            get
+            {
+                object @object = ResourceManager.GetObject("TabLoadIco", resourceCulture);
+                return (Bitmap)@object;
+            }
+        }
+
+        internal static Bitmap TabRight
+        {
+            get
+            {
+                object @object = ResourceManager.GetObject("TabRight", resourceCulture);
+                return (Bitmap)@object;
+            }
+        }
+
+        internal static Bitmap TabRightSel
+        {
+            get
+            {
+                object @object = ResourceManager.GetObject("TabRightSel", resourceCulture);
+                return (Bitmap)@object;
+            }
+        }
+
+        internal static Bitmap wait1
+        {
+            get
+            {
+                object @object = ResourceManager.GetObject("wait1", resourceCulture);
+                return (Bitmap)@object;
+            }
+        }
+
+        internal static Bitmap wait2
+        {
+            get
+            {
+                object @object = ResourceManager.GetObject("wait2", resourceCulture);
+                return (Bitmap)@object;
+            }
+        }
+
+        internal Resources()
+        {
+        }
+    }
+}

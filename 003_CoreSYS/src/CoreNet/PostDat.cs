@@ -1,0 +1,24 @@
+namespace CoreNet
+{
+    /// <summary>
+    /// The value is kept as given with no encoding, so '&amp;' or '=' inside it will appear
+    /// unchanged in joined output.
+    /// </summary>
+    public class PostDat
+    {
+        public string name;
+        public string value;
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        public PostDat(string name, string value)
+        {
+            this.name = name;
+            this.value = value;
+     
+        }
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        public override string ToString()
+        {
+            return string.Format("{0}={1}", this.name, this.value);
+        }
+    }
+}

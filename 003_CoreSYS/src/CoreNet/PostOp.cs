@@ -1,0 +1,104 @@
+using System;
+using System.Collections.Generic;
+
+namespace CoreNet
+{
+    public class PostOp
+    {
+        public List<PostDat> dat;
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        public void Add(string name, string value)
+        {
+            this.dat.Add(new PostDat(name, value));
+        }
+
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        public bool Add(string text)
+        {
+            string[] split;
+            split = text.Split('=');
+            if (split.Length == 2)
+            {
+
+                this.Add(split[0], split[1]);
+                
+                return true;
+            }
+            return false;
+        }
+
+        /// <summary>
+        /// Uses culture-sensitive string.CompareTo. List.Sort is unstable, so equal names may
+        /// change order. A null name on the left side throws.
+        /// </summary>
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        public void Sort()
+        {
+            this.dat.Sort(delegate(PostDat a, PostDat b)
+            {
+                return a.name.CompareTo(b.name);
+            });
+        }
+        /// <summary>
+        /// Joins every entry in list order with no URL encoding.
+        /// </summary>
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        override public string ToString()
+        {
+            string retVal = "";
+            for (int i = 0; i < dat.Count; i++)
+            {
+                PostDat de = this.dat[i];
+                retVal += de.name + "=" + de.value;
+                if (i < dat.Count - 1)
+                {
+                    retVal += "&";
+                }
+
+            }
+            return retVal;
+        }
+
+        /// <summary>
+        /// Joins only the entries named onName, in list order, and gives "" when none match. The
+        /// last "&amp;" is removed after the loop.
+        /// </summary>
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        public string ToString(string onName)
+        {
+            string retVal = "";
+            for (int i = 0; i < dat.Count; i++)
+            {
+                PostDat de = this.dat[i];
+                if (onName != de.name)
+                {
+                    continue;
+                }
+                retVal += de.name + "=" + de.value;
+                retVal += "&";
+            }
+            if (retVal.Length > 0 && retVal[retVal.Length - 1] == '&')
+            {
+                retVal = retVal.Substring(0, retVal.Length - 1);
+            }
+            return retVal;
+        }
+
+        /// <summary>
+        /// With the default onName of "", only entries whose name is empty are joined, not all
+        /// entries. Append goes after the joined string, so "a=1&amp;a=2" with "k" hashes
+        /// "a=1&amp;a=2k".
+        /// </summary>
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        public string ToMD5(string Append="", string onName="")
+        {
+            return CoreSYS.MD5Op.MD5Encoding(this.ToString(onName) + Append);
+        }
+
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        public PostOp()
+        {
+            this.dat = new List<PostDat>();
+        }
+    }
+}

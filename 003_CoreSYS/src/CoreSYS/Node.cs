@@ -1,0 +1,76 @@
+namespace CoreSYS
+{
+    public class Node
+    {
+        private char Operation;
+        private int PRI;
+        private int Expression = 0;
+        private double value;
+
+        public Node Head;
+        public Node Left;
+        public Node Right;
+
+        private char GetOperation()
+        {
+            return Operation;
+        }
+
+        private int GetPri()
+        {
+            return PRI;
+        }
+
+        private int IsExp()
+        {
+            return Expression;
+        }
+
+        /// <summary>
+        /// Evaluates the subtree recursively; non-expression nodes return their stored value.
+        /// </summary>
+        public double GetValue()
+        {
+            if (IsExp() != 0)
+            {
+                double result;
+                double left = Left.GetValue();
+                double right = Right.GetValue();
+                // Clearing the flag after the first evaluation means later calls return the field
+                // value, which is not updated with result.
+                Expression = 0;
+
+                char OP = GetOperation();
+                switch (OP)
+                {
+                    case '+':
+                        result = left + right;
+                        break;
+                    case '-':
+                        result = left - right;
+                        break;
+                    case '*':
+                        result = left * right;
+                        break;
+                    // Double division: dividing by zero gives infinity or NaN, not an exception.
+                    case '/':
+                        result = left / right;
+                        break;
+                    // Comma and dot are accepted as operators but evaluate to 0.
+                    case ',':
+                        result = 0;
+                        break;
+                    case '.':
+                        result = 0;
+                        break;
+                    default:
+                        result = 0;
+                        break;
+                }
+                return result;
+            }
+            else
+                return value;
+        }
+    }
+}

@@ -1,0 +1,239 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Reflection;
+using System.Windows.Forms;
+using System.CodeDom.Compiler;
+using Microsoft.CSharp;
+
+namespace CoreSYS
+{
+    public class OS : CoreSYS.OSEnvironment
+    {
+        public static bool isUpdate;
+
+        public static string UpdateMsg;
+
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        public static string SetFile清除无法创建文件名的特殊字符(string file)
+        {
+            string list = fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.iAGT7PZUW(2632);
+            for (int i = 0; i < list.Length; i++)
+            {
+                file = file.Replace(list[i].ToString(), "");
+            }
+            return file;
+        }
+
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        public static ProcessOp z取占用文件进程(string fileName)
+        {
+            Process process1 = new Process();
+            process1.StartInfo.FileName = fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.iAGT7PZUW(2654);
+            process1.StartInfo.Arguments = fileName + fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.iAGT7PZUW(2678);
+            process1.StartInfo.UseShellExecute = false;
+            process1.StartInfo.RedirectStandardOutput = true;
+            process1.StartInfo.WindowStyle = ProcessWindowStyle.Hidden;
+            process1.StartInfo.CreateNoWindow = true;
+            process1.Start();
+            string output = process1.StandardOutput.ReadToEnd();
+            process1.WaitForExit();
+            return new CoreSYS.ProcessOp(output, fileName);
+        }
+
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        public static bool z杀死占用文件进程(string fileName, bool isShowBox = false)
+        {
+            if (!z文件是否被占用(fileName))
+            {
+                return true;
+            }
+
+            CoreSYS.ProcessOp op = z取占用文件进程(fileName);
+            if (op.ps.Count == 0)
+            {
+                return true;
+            }
+
+            if (isShowBox && !OSEnvironment.ShowBox(string.Format(fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.iAGT7PZUW(2706), fileName, op.GetMsg())))
+            {
+                return false;
+            }
+
+            foreach (CoreSYS.ProcessDat dat in op.ps)
+            {
+                if (dat.id == 0)
+                {
+                    continue;
+                }
+                Process.GetProcessById(dat.id).Kill();
+            }
+            return true;
+        }
+
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        public static bool z文件是否被占用(string fileName)
+        {
+            if (!File.Exists(fileName))
+            {
+                return false;
+            }
+            try
+            {
+                FileStream fs = new System.IO.FileStream(fileName, System.IO.FileMode.Open, System.IO.FileAccess.Read, System.IO.FileShare.None);
+                fs.Close();
+                return false;
+            }
+            catch
+            {
+                return true;
+            }
+        }
+
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        public static void SetCopyDat(string txt)
+        {
+            Clipboard.Clear();
+            Clipboard.SetData(DataFormats.Text, txt);
+        }
+
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        public static string GetCopyDat()
+        {
+            return Clipboard.GetText(TextDataFormat.Text);
+        }
+
+        /// <summary>
+        /// 更新程序
+        /// </summary>
+        /// <param name="url">更新文件主地址</param>
+        /// <param name="pro">旧版程序对象</param>
+        /// <param name="dirName">网站更新文件存放目录名</param>
+        /// <param name="fun">回调</param>
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        public static void Update(string url, Product pro, string dirName, OS.voidFun fun = null, bool isQZ = false)
+        {
+            if (CoreSYS.IO.RunOne.IsRun())
+            {
+                return;
+            }
+
+            new SoftUpdate(url, pro, dirName, fun, isQZ);
+        }
+
+        /// <summary>
+        /// 执行表达式是c#语言
+        /// </summary>
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        public static string CShapExp(string exp)
+        {
+            CSharpCodeProvider cs1 = new CSharpCodeProvider();
+            CompilerParameters cs2 = new CompilerParameters();
+            string cs3 = fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.iAGT7PZUW(2788);
+            cs3 = cs3.Replace(fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.iAGT7PZUW(3406), exp);
+            cs2.CompilerOptions = fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.iAGT7PZUW(3422);
+            cs2.GenerateInMemory = true;
+            CompilerResults cs4 = cs1.CompileAssemblyFromSource(cs2, new string[] { cs3 });
+            if (cs4.Errors.Count > 0)
+            {
+                Console.WriteLine(cs4.Errors[0].ToString());
+                return "";
+            }
+            Assembly asm = cs4.CompiledAssembly;
+            Type type1 = asm.GetType(fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.iAGT7PZUW(3446));
+            object obj1 = type1.InvokeMember(fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.iAGT7PZUW(3468), BindingFlags.InvokeMethod, null, null, null);
+            return obj1.ToString();
+        }
+
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        static OS()
+        {
+            isUpdate = false;
+            UpdateMsg = fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.iAGT7PZUW(3480);
+        }
+    }
+
+    public partial class MyDateSorterName : System.Collections.IComparer
+    {
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        public int Compare(object x, object y)
+        {
+            if (x == null && y == null)
+            {
+                return 0;
+            }
+            if (x == null)
+            {
+                return -1;
+            }
+            if (y == null)
+            {
+                return 1;
+            }
+            FileInfo a2 = (FileInfo)x;
+            FileInfo b2 = (FileInfo)y;
+            return a2.FullName.CompareTo(b2.FullName);
+        }
+
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        public MyDateSorterName()
+        {
+            y44AMk8fuhW1l4u67Cy(this);
+        }
+    }
+
+    public partial class MyDateSorterTime : System.Collections.IComparer
+    {
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        public int Compare(object x, object y)
+        {
+            if (x == null && y == null)
+            {
+                return 0;
+            }
+            if (x == null)
+            {
+                return -1;
+            }
+            if (y == null)
+            {
+                return 1;
+            }
+            FileInfo a2 = (FileInfo)x;
+            FileInfo b2 = (FileInfo)y;
+            System.DateTime dt1 = a2.LastWriteTime;
+            return dt1.CompareTo(b2.LastWriteTime);
+        }
+
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        public MyDateSorterTime()
+        {
+            aoZoNg8KEkM2j3b0kgl(this);
+        }
+    }
+
+    public class MyDateSorterNamemm : System.Collections.IComparer
+    {
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        public int Compare(object x, object y)
+        {
+            if (x == null && y == null)
+            {
+                return 0;
+            }
+            if (x == null)
+            {
+                return -1;
+            }
+            if (y == null)
+            {
+                return 1;
+            }
+            DirectoryInfo a2 = (DirectoryInfo)x;
+            DirectoryInfo b2 = (DirectoryInfo)y;
+            return a2.FullName.CompareTo(b2.FullName);
+        }
+    }
+}

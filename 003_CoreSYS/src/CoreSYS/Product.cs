@@ -1,0 +1,68 @@
+using System;
+using System.Diagnostics;
+using System.Linq;
+using System.Runtime.CompilerServices;
+
+namespace CoreSYS
+{
+    public class Product
+    {
+        public string path;
+        public string name;
+        public string FileVer;
+        public string ProVer;
+        public string copy;
+        public string lang;
+
+        public string GetTitleText
+        {
+            [MethodImplAttribute(MethodImplOptions.NoInlining)]
+            get { return string.Format(fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.iAGT7PZUW(2300), name, ProVer, copy); }
+        }
+
+        public string TitleText
+        {
+            [MethodImplAttribute(MethodImplOptions.NoInlining)]
+            get { return string.Format(fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.iAGT7PZUW(2338), name, ProVer); }
+        }
+
+        public string HomeText
+        {
+            [MethodImplAttribute(MethodImplOptions.NoInlining)]
+            get
+            {
+                var spl = ProVer.Split('.').ToList();
+                return string.Format(fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.iAGT7PZUW(2338), name, spl[0] + fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.iAGT7PZUW(2356) + spl[1]);
+            }
+        }
+
+        [MethodImplAttribute(MethodImplOptions.NoInlining)]
+        public Product()
+        {
+
+        }
+        /// <summary>
+        /// Any failure reading the version resource is swallowed, leaving every field null, which
+        /// the text properties then format as blanks or, for HomeText, throw on.
+        /// </summary>
+        public Product(string filename)
+        {
+            try
+            {
+                FileVersionInfo fileInfo = FileVersionInfo.GetVersionInfo(filename);
+                if (fileInfo is FileVersionInfo)
+                {
+                    path = fileInfo.FileName;
+                    name = fileInfo.ProductName;
+                    FileVer = fileInfo.FileVersion;
+                    copy = fileInfo.LegalCopyright;
+                    ProVer = fileInfo.ProductVersion;
+                    lang = fileInfo.Language;
+                }
+            }
+            catch (Exception ex)
+            {
+            }
+        }
+    }
+}

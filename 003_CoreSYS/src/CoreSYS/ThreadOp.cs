@@ -1,0 +1,101 @@
+using System.Management;
+using System.Threading;
+using System.Runtime;
+
+namespace CoreSYS
+{
+    public delegate bool UpDate(string name);
+    public class ThreadOp
+    {
+        public string name;//线程名
+        public int upmin;//更新时间
+        public int sleep;//睡眠时间
+        private RenderTimer timer;//更新计时器
+        private Thread DatUpThread;//数据更新线程
+        public UpDate upFun;
+        private bool IsExit;//跳出
+        private bool play;
+        private long upTime;
+        /// <summary>
+        /// Start must run before Play, Pause or the loop use DatUpThread; the thread field is set
+        /// by a constructor not in this file.
+        /// </summary>
+        public void Start()
+        {
+            DatUpThread.Start();//启动线程
+            play = true;
+        }
+        public void Close()
+        {
+            IsExit = true;
+        }
+        public bool Play
+        {
+            get
+            {
+                return play;
+            }
+            // Suspend and Resume are only called on a real state change; a repeated value is
+            // ignored, and nothing changes after Close.
+            set
+            {
+                if (IsExit)
+                    return;
+                if (value)
+                {
+                    if (!play)//原来的暂停状态
+                        DatUpThread.Resume();//激活
+                }
+                else if (play)
+                {
+                    DatUpThread.Suspend();//暂停
+                }
+                play = value;
+            }
+        }
+        /// <summary>
+        /// Does not clear play, so a later Play = true sees no change and never resumes the thread.
+        /// </summary>
+        public void Pause()
+        {
+            DatUpThread.Suspend();//暂停
+        }
+
+        /// <summary>
+        /// Loops until upFun returns true or Close sets IsExit; with upmin 0 it calls upFun back to
+        /// back with no sleep.
+        /// </summary>
+        private void ThreadRun()
+        {
+            upTime = 0;
+            while (true)
+            {
+                if (IsExit)
+                {
+                    DatUpThread.Abort();
+                    return;
+                }
+                    
+                if (upmin != 0)//自动更新
+                {
+                    // Fires only once more than upmin ms have passed since the last call, e.g.
+                    // upmin 1000 and upTime 2000 fires at 3001 or later.
+                    if (timer.ElapsedMilliseconds - upTime > upmin)
+                    {
+                        upTime = timer.ElapsedMilliseconds;
+                        if (upFun(name))
+                            return;
+                        continue;
+                    }
+                    // Sleeps between timer checks, so a call can start up to sleep ms late.
+                    Thread.Sleep(sleep);
+                }
+                else
+                {
+                    if(upFun(name))
+                        return;
+                }
+            }
+        }
+    }
+}

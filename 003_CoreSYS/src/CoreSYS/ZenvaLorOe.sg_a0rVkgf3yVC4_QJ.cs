@@ -1,0 +1,416 @@
+using System;
+using System.Runtime.CompilerServices;
+
+namespace CoreSYS
+{
+	/// <summary>
+	/// Wraps a DateTime and compares, adds and subtracts through whole Unix seconds. Any part of a
+	/// second is dropped by those operations.
+	/// </summary>
+	[Serializable]
+	public class Time
+	{
+		public DateTime time;
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public static int operator /(Time t1, int s2)
+		{
+			// The division runs on the seconds count, so a Time divided by 60 gives whole minutes
+			// since the epoch. A divisor of zero throws DivideByZeroException.
+			long x = TimeToUnix(t1.time);
+			return (int)(x / s2);
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public static int operator %(Time t1, int s2)
+		{
+			long x = TimeToUnix(t1.time);
+			return (int)(x % s2);
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public static int operator -(Time t1, Time t2)
+		{
+			long x = TimeToUnix(t1.time);
+			long y = TimeToUnix(t2.time);
+			// The result is whole seconds between the two times, for example 10:01:30 minus
+			// 10:00:00 gives 90.
+			return (int)(x - y);
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public static Time operator -(Time t1, int t2)
+		{
+			long x = TimeToUnix(t1.time);
+			return new Time(UnixToTime(x - t2));
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public static Time operator +(Time t1, int t2)
+		{
+			long x = TimeToUnix(t1.time);
+			return new Time(UnixToTime(x + t2));
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public static Time operator +(Time t1, Time t2)
+		{
+			long x = TimeToUnix(t1.time);
+			long y = TimeToUnix(t2.time);
+			// Both operands are treated as epoch offsets and summed, so the second Time acts as a
+			// duration counted from the epoch.
+			return new Time(UnixToTime(x + y));
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public static bool operator ==(Time t1, Time t2)
+		{
+			// The casts to object avoid recursing into this operator. Two nulls are equal, and
+			// null against a value is unequal.
+			if ((object)t1 == null)
+			{
+				return (object)t2 == null;
+			}
+			if ((object)t2 == null)
+			{
+				return false;
+			}
+			long x = TimeToUnix(t1.time);
+			long y = TimeToUnix(t2.time);
+			return x == y;
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public static bool operator !=(Time t1, Time t2)
+		{
+			if ((object)t1 == null)
+			{
+				return (object)t2 != null;
+			}
+			if ((object)t2 == null)
+			{
+				return true;
+			}
+			long item = TimeToUnix(t1.time);
+			long num = TimeToUnix(t2.time);
+			return item != num;
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public static bool operator >(Time t1, Time t2)
+		{
+			// Unlike == and !=, the ordering operators do not check for null, so a null operand
+			// throws NullReferenceException.
+			long x = TimeToUnix(t1.time);
+			long y = TimeToUnix(t2.time);
+			return x > y;
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public static bool operator <(Time t1, Time t2)
+		{
+			long x = TimeToUnix(t1.time);
+			long y = TimeToUnix(t2.time);
+			return x < y;
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public static bool operator >=(Time t1, Time t2)
+		{
+			long x = TimeToUnix(t1.time);
+			long y = TimeToUnix(t2.time);
+			return x >= y;
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public static bool operator <=(Time t1, Time t2)
+		{
+			long x = TimeToUnix(t1.time);
+			long y = TimeToUnix(t2.time);
+			return x <= y;
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public static DateTime UnixToTime(long timeStamp)
+		{
+			return UnixToTime(timeStamp.ToString());
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public static DateTime UnixToTime000(long timeStamp)
+		{
+			return UnixToTime000(timeStamp.ToString());
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public static DateTime UnixToTime(string timeStamp)
+		{
+			DateTime dateTime = TimeZone.CurrentTimeZone.ToLocalTime(new DateTime(1970, 1, 1));
+			// The text appended to the digits sets the tick scale of the TimeSpan. long.Parse
+			// throws if the combined text is not a valid long or overflows.
+			long num = long.Parse(timeStamp + fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.iAGT7PZUW(10686));
+			TimeSpan timeSpan = new TimeSpan(num);
+			return dateTime.Add(timeSpan);
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public static DateTime UnixToTime000(string timeStamp)
+		{
+			DateTime dateTime = TimeZone.CurrentTimeZone.ToLocalTime(new DateTime(1970, 1, 1));
+			long num = long.Parse(timeStamp + fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.iAGT7PZUW(10704));
+			TimeSpan timeSpan = new TimeSpan(num);
+			return dateTime.Add(timeSpan);
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public static int TimeToUnix(DateTime time)
+		{
+			// The epoch is shifted into local time, so the counts are offsets from local midnight,
+			// not UTC. Sub-second parts are truncated, and the cast to int limits the range to
+			// about 68 years either side of 1970.
+			var x = TimeZone.CurrentTimeZone.ToLocalTime(new DateTime(1970, 1, 1));
+			return (int)(time - x).TotalSeconds;
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public string timeTextDay()
+		{
+			return string.Format(fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.iAGT7PZUW(10716), time.Year, Z.NumToText(time.Month, 2, fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.iAGT7PZUW(4348)), Z.NumToText(time.Day, 2, fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.iAGT7PZUW(4348)));
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public string timeTextHMS()
+		{
+			return string.Format(fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.iAGT7PZUW(10742), Z.NumToText(time.Hour, 2, fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.iAGT7PZUW(4348)), Z.NumToText(time.Minute, 2, fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.iAGT7PZUW(4348)), Z.NumToText(time.Second, 2, fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.iAGT7PZUW(4348)));
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public string timeTextMS()
+		{
+			return string.Format(fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.iAGT7PZUW(10768), Z.NumToText(time.Minute, 2, fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.iAGT7PZUW(4348)), Z.NumToText(time.Second, 2, fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.iAGT7PZUW(4348)));
+		}
+
+		public string 年
+		{
+			[MethodImpl(MethodImplOptions.NoInlining)]
+			get
+			{
+				return time.Year.ToString();
+			}
+		}
+
+		public string 月
+		{
+			[MethodImpl(MethodImplOptions.NoInlining)]
+			get
+			{
+				return IntZer(time.Month);
+			}
+		}
+
+		public string 日
+		{
+			[MethodImpl(MethodImplOptions.NoInlining)]
+			get
+			{
+				return IntZer(time.Day);
+			}
+		}
+
+		public string 时
+		{
+			[MethodImpl(MethodImplOptions.NoInlining)]
+			get
+			{
+				return IntZer(time.Hour);
+			}
+		}
+
+		public string 分
+		{
+			[MethodImpl(MethodImplOptions.NoInlining)]
+			get
+			{
+				return IntZer(time.Minute);
+			}
+		}
+
+		public string 秒
+		{
+			[MethodImpl(MethodImplOptions.NoInlining)]
+			get
+			{
+				return IntZer(time.Second);
+			}
+		}
+
+		public int i年
+		{
+			[MethodImpl(MethodImplOptions.NoInlining)]
+			get
+			{
+				return time.Year;
+			}
+		}
+
+		public int i月
+		{
+			[MethodImpl(MethodImplOptions.NoInlining)]
+			get
+			{
+				return time.Month;
+			}
+		}
+
+		public int i日
+		{
+			[MethodImpl(MethodImplOptions.NoInlining)]
+			get
+			{
+				return time.Day;
+			}
+		}
+
+		public int i时
+		{
+			[MethodImpl(MethodImplOptions.NoInlining)]
+			get
+			{
+				return time.Hour;
+			}
+		}
+
+		public int i分
+		{
+			[MethodImpl(MethodImplOptions.NoInlining)]
+			get
+			{
+				return time.Minute;
+			}
+		}
+
+		public int i秒
+		{
+			[MethodImpl(MethodImplOptions.NoInlining)]
+			get
+			{
+				return time.Second;
+			}
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public string IntZer(int i)
+		{
+			// Only values up to 9 get the prefix, so 5 becomes a two-character text and 12 is
+			// returned as is.
+			if (i <= 9)
+			{
+				return fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.iAGT7PZUW(4348) + i.ToString();
+			}
+			return i.ToString();
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public string timeTextHM()
+		{
+			return string.Format(fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.iAGT7PZUW(10768), Z.NumToText(time.Hour, 2, fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.iAGT7PZUW(4348)), Z.NumToText(time.Minute, 2, fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.iAGT7PZUW(4348)));
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public string timeText()
+		{
+			return string.Format(fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.iAGT7PZUW(10786), new object[5]
+			{
+				Z.NumToText(time.Month, 2, fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.iAGT7PZUW(4348)),
+				Z.NumToText(time.Day, 2, fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.iAGT7PZUW(4348)),
+				Z.NumToText(time.Hour, 2, fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.iAGT7PZUW(4348)),
+				Z.NumToText(time.Minute, 2, fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.iAGT7PZUW(4348)),
+				Z.NumToText(time.Second, 2, fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.iAGT7PZUW(4348))
+			});
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public string timeText2()
+		{
+			return string.Format(fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.iAGT7PZUW(10828), Z.NumToText(time.Month, 2, fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.iAGT7PZUW(4348)), Z.NumToText(time.Day, 2, fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.iAGT7PZUW(4348)), Z.NumToText(time.Hour, 2, fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.iAGT7PZUW(4348)), Z.NumToText(time.Minute, 2, fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.iAGT7PZUW(4348)));
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public string timeTextL()
+		{
+			// The year comes first, followed by the month-to-second text from timeText, so
+			// ToString and isEqual share this layout.
+			return string.Format(fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.iAGT7PZUW(10862), time.Year, timeText());
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public override string ToString()
+		{
+			return timeTextL();
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public long ToUnixM()
+		{
+			long x = TimeToUnix(time);
+			return x;
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public Time()
+		{
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public Time(long t)
+		{
+			time = UnixToTime(t);
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public Time(string str)
+		{
+			// Strings of nine characters or fewer are read as a time of day on today's date.
+			// Longer strings are read as a full date and time.
+			if (str.Length <= 9)
+			{
+				DateTime dateTime = Convert.ToDateTime(str);
+				var num = dateTime.Hour;
+				var num2 = DateTime.Now.Hour;
+				// This keeps a short time on the nearer side of midnight. If it is 23:40 now and
+				// "00:10" is given, the hour 0 is below 23, so the result moves to tomorrow. If it
+				// is 00:05 now and "23:50" is given, the current hour is 0, so the result moves
+				// back to yesterday.
+				if (num < num2 && num == 0)
+				{
+					dateTime = dateTime.AddDays(1.0);
+				}
+				else if (num > num2 && num2 == 0)
+				{
+					dateTime = dateTime.AddDays(-1.0);
+				}
+				time = dateTime;
+				return;
+			}
+			time = Convert.ToDateTime(str);
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public bool isEqual(Time t)
+		{
+			// Equality here depends on the formatted text, so two times match whenever they render
+			// identically, whatever differences lie below the printed precision.
+			if (t.timeTextL() == timeTextL())
+			{
+				return true;
+			}
+			return false;
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public Time(DateTime time)
+		{
+			this.time = time;
+		}
+	}
+}

@@ -1,0 +1,568 @@
+using CoreSYS;
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Runtime.CompilerServices;
+using System.Text;
+using System.Windows.Forms;
+
+namespace CoreSYS2
+{
+	[Serializable]
+	public partial class LabNode
+	{
+		public List<DatLab> dats;
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public static LabNode ReadFile(string file)
+		{
+			return XmlIO<LabNode>.XmlToObj(file);
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public bool SaveFile(string file)
+		{
+			return XmlIO<LabNode>.ObjToXml(this, file);
+		}
+
+		public List<string> names
+		{
+			[MethodImpl(MethodImplOptions.NoInlining)]
+			get
+			{
+				List<string> list = new List<string>();
+				foreach (DatLab datLab in this.dats)
+				{
+					list.Add(datLab.name);
+				}
+				return list;
+			}
+		}
+
+		public List<string> names_中括号
+		{
+			[MethodImpl(MethodImplOptions.NoInlining)]
+			get
+			{
+				List<string> list = new List<string>();
+				foreach (DatLab datLab in this.dats)
+				{
+					list.Add(string.Format("[{0}]", datLab.name));
+				}
+				return list;
+			}
+		}
+
+		public List<string> names_中括号_无图形
+		{
+			[MethodImpl(MethodImplOptions.NoInlining)]
+			get
+			{
+				List<string> list = new List<string>();
+				foreach (DatLab datLab in this.dats)
+				{
+					if (!datLab.isVer)
+					{
+						list.Add(string.Format("[{0}]", datLab.name));
+					}
+				}
+				return list;
+			}
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public LabNode Copy()
+		{
+			// The lists are new, but they hold the same DatLab and LabNode objects, so editing a
+			// field value on the copy also changes it on this record.
+			return new LabNode
+			{
+				dats = dats.ToList<DatLab>(),
+				bodys = bodys.ToList<LabNode>(),
+				parbodys = parbodys.ToList<LabNode>(),
+				name = name,
+				DataId = DataId,
+				dataName = dataName,
+				Parent = Parent
+			};
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public string GetDatLabAllValue()
+		{
+			StringBuilder stringBuilder = new StringBuilder();
+			foreach (DatLab datLab in this.dats)
+			{
+				stringBuilder.Append(datLab.value);
+			}
+			return stringBuilder.ToString();
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public int DelDatLab(string name)
+		{
+			int num = 0;
+			for (int i = 0; i < this.dats.Count; i++)
+			{
+				if (this.dats[i].name == name)
+				{
+					this.dats.RemoveAt(i);
+					num++;
+					// Step back after RemoveAt so the element that shifted into slot i is checked
+					// too; without it, two adjacent matches would leave the second one in place.
+					i--;
+				}
+			}
+			return num;
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public static List<DatLab> GetLab(List<List<DatLab>> labs, string name)
+		{
+			foreach (List<DatLab> list in labs)
+			{
+				// Each inner list is only ever created with one element, so list[0] is safe here;
+				// the first list whose leading name matches wins.
+				if (list[0].name == name)
+				{
+					return list;
+				}
+			}
+			return null;
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public static LabNode MergeDatLab(List<LabNode> labs)
+		{
+			List<List<DatLab>> list = new List<List<DatLab>>();
+			using (List<LabNode>.Enumerator enumerator = labs.GetEnumerator())
+			{
+				while (enumerator.MoveNext())
+				{
+					LabNode datLabOp = enumerator.Current;
+					foreach (DatLab datLab in datLabOp.dats)
+					{
+						List<DatLab> list2 = LabNode.GetLab(list, datLab.name);
+						if (list2 == null)
+						{
+							// The first record of each name is stored as a new DatLab copy, so
+							// later merges never change the source record's own entry; the records
+							// added after it are the originals.
+							list2 = new List<DatLab>
+							{
+								new DatLab(datLab.name, datLab.value, false)
+							};
+							list.Add(list2);
+						}
+						else
+						{
+							list2.Add(datLab);
+						}
+					}
+				}
+			}
+			List<DatLab> list3 = new List<DatLab>();
+			foreach (List<DatLab> list4 in list)
+			{
+				bool flag = true;
+				double num = 0.0;
+				foreach (DatLab datLab2 in list4)
+				{
+					double num2;
+					if (!double.TryParse(datLab2.value, out num2))
+					{
+						flag = false;
+						break;
+					}
+					num += num2;
+				}
+				// Built before knowing whether every value parsed; when any value is not a number
+				// the summed text is replaced by the joined values below. Example: "2" and "3.5"
+				// give "5.5", while "2" and "a" give "2、a".
+				DatLab datLab3 = new DatLab(list4[0].name, num.ToString(), false);
+				if (!flag)
+				{
+					List<string> list5 = new List<string>();
+					foreach (DatLab datLab4 in list4)
+					{
+						list5.Add(datLab4.value);
+					}
+					datLab3.value = CommonHelper.ListToText<string>(list5, "、", "", new int[0]);
+				}
+				list3.Add(datLab3);
+			}
+			return new LabNode(list3);
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public TreeNode GetLabel(int dirIco, int labIco, ContextMenuStrip menu)
+		{
+			return this.BuildTreeNode("", this, dirIco, labIco, "基础信息", menu, null);
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public TreeNode GetLabelLoad(int dirIco, int labIco, ContextMenuStrip menu)
+		{
+			TreeNode treeNode = new TreeNode("基础信息", dirIco, dirIco);
+			if (menu == null)
+			{
+				treeNode.Text = "基础信息";
+			}
+			treeNode.Tag = this;
+			TreeNode treeNode2 = new TreeNode("数据项", labIco, labIco);
+			treeNode.Nodes.Add(treeNode2);
+			return treeNode;
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public TreeNode GetLabel(int dirIco, int labIco, string name, ContextMenuStrip menu, List<string> addLab)
+		{
+			TreeNode treeNode = this.BuildTreeNode("", this, dirIco, labIco, name, menu, null);
+			if (addLab.Count != 0)
+			{
+				foreach (string text in addLab)
+				{
+					// Brackets are removed for the display text, but Name keeps the original label
+					// so it can be looked up.
+					TreeNode treeNode2 = new TreeNode(string.Format("{0} ({1})", text.Replace("[", "").Replace("]", ""), "赠送语言"), labIco, labIco);
+					if (menu == null)
+					{
+						treeNode2.Text = string.Format("[{0}] ({1})", text, "赠送语言");
+					}
+					treeNode2.Name = text;
+					treeNode2.ContextMenuStrip = menu;
+					// Each extra label is put at index 0, so they end up above the built nodes in
+					// reverse order of addLab.
+					treeNode.Nodes.Insert(0, treeNode2);
+				}
+			}
+			return treeNode;
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private TreeNode BuildTreeNode(string prefix, LabNode datLabOp, int dirIco, int labIco, string str, ContextMenuStrip menu, List<LabNode> visited = null)
+		{
+			TreeNode treeNode = new TreeNode(str, dirIco, dirIco);
+			string text = prefix;
+			if (text != "")
+			{
+				text += ".";
+			}
+			TreeNode treeNode2 = new TreeNode("内部数据项");
+			foreach (LabNode datLabOp2 in datLabOp.parbodys)
+			{
+				TreeNode treeNode3 = new TreeNode(datLabOp2.name, dirIco, dirIco);
+				foreach (DatLab datLab in datLabOp2.dats)
+				{
+					TreeNode treeNode4 = new TreeNode(string.Format("{0} ({1})", text + datLabOp2.name + "【" + datLab.name, datLab.value), labIco, labIco);
+					// The node Name holds the bracketed path used for lookups, and the corner
+					// bracket separates the inner group name from the field name, while the Text
+					// shows the value for display.
+					treeNode4.Name = "[" + text + datLabOp2.name + "【" + datLab.name + "]";
+					// With no menu the shorter form "[field] (value)" is shown, and the path
+					// prefix is left out.
+					if (menu == null)
+					{
+						treeNode4.Text = string.Format("[{0}] ({1})", datLab.name, datLab.value);
+					}
+					treeNode4.ContextMenuStrip = menu;
+					treeNode3.Nodes.Add(treeNode4);
+				}
+				treeNode2.Nodes.Add(treeNode3);
+			}
+			if (treeNode2.Nodes.Count != 0)
+			{
+				treeNode.Nodes.Add(treeNode2);
+			}
+			if (datLabOp.bodys.Count != 0)
+			{
+				// The delegate is created on first use and cached in a static field, so later
+				// calls reuse it.
+				List<List<LabNode>> groups = LinqExp.GroupByPredicate<LabNode>(datLabOp.bodys, LabNode.LabComparers.NamesEqualFunc ?? (LabNode.LabComparers.NamesEqualFunc = new LinqExp.GroupPredicate<LabNode>(LabNode.LabComparers.Instance.NamesMatch)));
+				TreeNode treeNode10 = new TreeNode("数据体");
+				foreach (List<LabNode> list in groups)
+				{
+					TreeNode treeNode5 = new TreeNode(list[0].name);
+					List<TreeNode> list2 = new List<TreeNode>();
+					for (int i = 0; i < list.Count; i++)
+					{
+						LabNode datLabOp3 = list[i];
+						// visited holds the ancestors on the current path; a child already in it
+						// is skipped, which stops a body that refers back to an ancestor from
+						// recursing forever.
+						if (visited != null)
+						{
+							if (!visited.Contains(datLabOp3))
+							{
+								// Each branch takes its own copy of the path, so sibling subtrees
+								// do not see each other's entries.
+								List<LabNode> list3 = visited.ToList<LabNode>();
+								list3.Add(datLabOp);
+								TreeNode treeNode6 = this.BuildTreeNode(text + datLabOp3.name, datLabOp3, dirIco, labIco, datLabOp3.name, menu, list3);
+								list2.Add(treeNode6);
+							}
+						}
+						else
+						{
+							TreeNode treeNode7 = this.BuildTreeNode(text + datLabOp3.name, datLabOp3, dirIco, labIco, datLabOp3.name, menu, new List<LabNode>
+							{
+								datLabOp
+							});
+							list2.Add(treeNode7);
+						}
+					}
+					for (int j = 0; j < list2.Count; j++)
+					{
+						TreeNode treeNode8 = list2[j];
+						// Same-named bodies are numbered from 1 within their group in display
+						// order, so "Item" shows as "Item1", "Item2".
+						treeNode8.Text += (j + 1).ToString();
+						treeNode5.Nodes.Add(treeNode8);
+					}
+					treeNode10.Nodes.Add(treeNode5);
+				}
+				if (treeNode10.Nodes.Count != 0)
+				{
+					treeNode.Nodes.Add(treeNode10);
+				}
+			}
+			foreach (DatLab datLab2 in datLabOp.dats)
+			{
+				TreeNode treeNode9 = new TreeNode(string.Format("{0} ({1})", text + datLab2.name, datLab2.value), labIco, labIco);
+				treeNode9.Name = "[" + text + datLab2.name + "]";
+				treeNode9.ContextMenuStrip = menu;
+				treeNode.Nodes.Add(treeNode9);
+			}
+			return treeNode;
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public bool SetDatsValue(string name, string value)
+		{
+			foreach (DatLab datLab in this.dats)
+			{
+				// Both "field" and "[field]" are accepted; only the first field with that name is
+				// updated.
+				if (datLab.name == name || "[" + datLab.name + "]" == name)
+				{
+					datLab.value = value;
+					return true;
+				}
+			}
+			return false;
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public List<ZDdatBase> GetZDdat()
+		{
+			List<ZDdatBase> list = new List<ZDdatBase>();
+			for (int i = 0; i < this.dats.Count; i++)
+			{
+				list.Add(new ZDdatBase(this.dats[i].name, this.dats[i].value));
+			}
+			return list;
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public string GetTabValue(SkyScript script, out bool isOK)
+		{
+			isOK = true;
+			for (int i = 0; i < this.dats.Count; i++)
+			{
+				DatLab datLab = this.dats[i];
+				if (datLab.name == script.字段名)
+				{
+					return datLab.value;
+				}
+			}
+			for (int j = 0; j < this.dats.Count; j++)
+			{
+				DatLab datLab2 = this.dats[j];
+				// Second pass: the field is matched as "recordName.field", so a script can name
+				// the field with or without this record's own name in front.
+				if (this.name + "." + datLab2.name == script.字段名)
+				{
+					return datLab2.value;
+				}
+			}
+			// Only a dotted name can point into an inner group; the part before the first dot
+			// picks the group, and the full "group.field" text has to match.
+			if (script.字段名.Split(new char[]
+			{
+				'.'
+			}).Length > 1)
+			{
+				foreach (LabNode datLabOp in this.parbodys)
+				{
+					if (datLabOp.name == script.字段名.Split(new char[]
+					{
+						'.'
+					})[0])
+					{
+						foreach (DatLab datLab3 in datLabOp.dats)
+						{
+							if (datLabOp.name + "." + datLab3.name == script.字段名)
+							{
+								return datLab3.value;
+							}
+						}
+					}
+				}
+			}
+			// isOK is false only when every lookup fails, and the caller gets an empty string in
+			// that case.
+			isOK = false;
+			return "";
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public BodyLabs GetBodyVals(SkyScript script, out bool 是否找到)
+		{
+			// With no directory path the field is looked up on this record alone, and the result
+			// is wrapped as a one-value list.
+			if (script.目录节点.Count == 0)
+			{
+				string value = this.GetTabValue(script, out 是否找到);
+				BodyLabs result = new BodyLabs();
+				result.dats = new List<string>();
+				result.dats.Add(value);
+				return result;
+			}
+			BodyLabs bodyLabs = new BodyLabs();
+			是否找到 = this.GetBodyLab(script, bodyLabs, 0);
+			return bodyLabs;
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public bool GetBodyLab(SkyScript script, BodyLabs lab, int p = 0)
+		{
+			bool result = false;
+			List<List<LabNode>> groups = LinqExp.GroupByPredicate<LabNode>(this.bodys, LabNode.LabComparers.HasSameNameFunc ?? (LabNode.LabComparers.HasSameNameFunc = new LinqExp.GroupPredicate<LabNode>(LabNode.LabComparers.Instance.HasSameName)));
+			// When p passes the last path part there is nothing left to match, so the method
+			// returns false.
+			if (p >= script.目录节点.Count)
+			{
+				return result;
+			}
+			string value = script.目录节点[p];
+			foreach (List<LabNode> group in groups)
+			{
+				if (group[0].name != value)
+				{
+					continue;
+				}
+				result = true;
+				lab.name = value;
+				// At the last path part the field is read from every body in the group. The result
+				// flag is overwritten by each read, so it ends up as the outcome of the last
+				// body's lookup.
+				if (p == script.目录节点.Count - 1)
+				{
+					lab.dats = new List<string>();
+					foreach (LabNode datLabOp in group)
+					{
+						string value2 = datLabOp.GetTabValue(script, out result);
+						lab.dats.Add(value2);
+					}
+					continue;
+				}
+				List<BodyLabs> list = new List<BodyLabs>();
+				foreach (LabNode datLabOp2 in group)
+				{
+					BodyLabs bodyLabs = new BodyLabs();
+					// Deeper levels fill their own BodyLabs, and their found flag is ignored;
+					// result stays true once a group name matches.
+					datLabOp2.GetBodyLab(script, bodyLabs, p + 1);
+					list.Add(bodyLabs);
+				}
+				lab.next = list;
+			}
+			return result;
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public LabNode()
+		{
+			this.dats = new List<DatLab>();
+			this.bodys = new List<LabNode>();
+			this.parbodys = new List<LabNode>();
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public LabNode(List<DatLab> dats)
+		{
+			this.dats = new List<DatLab>();
+			this.bodys = new List<LabNode>();
+			this.parbodys = new List<LabNode>();
+			// This replaces the empty list made above, so the caller's list is kept by reference
+			// and shared with this record.
+			this.dats = dats;
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public string RunScript(string script, string 屏蔽标签字符 = "", bool isAngle = true, string 分隔符 = "、")
+		{
+			return this.RunScript(script, 屏蔽标签字符, isAngle, false, 分隔符);
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public string GetLabelValue(string script, string BodySplitChar)
+		{
+			return this.RunScript(script, "", true, BodySplitChar);
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public string RunScript(string script, string 屏蔽标签字符, bool isAngle, bool 是否保留未找到的数据标签, string 分隔符 = "、")
+		{
+			// The angle flag is stored on the record before the script runs, so the script engine
+			// can read it from this object.
+			this.isAngle = isAngle;
+			string text = SkyScript.run(script, this, 屏蔽标签字符, 是否保留未找到的数据标签, 0, 分隔符);
+			// An optional hook that can post-process the final text after every label has been
+			// filled in.
+			if (this.ScriptFunction != null)
+			{
+				text = this.ScriptFunction(text);
+			}
+			return text;
+		}
+
+		public string name;
+
+		public string dataName;
+
+		public int DataId;
+
+		public LabNode Parent;
+
+		public List<LabNode> bodys;
+
+		public List<LabNode> parbodys;
+
+		public bool isAngle;
+
+		public LabNode.RunScriptBackFunction ScriptFunction;
+
+		[Serializable]
+		private sealed class LabComparers
+		{
+			[MethodImpl(MethodImplOptions.NoInlining)]
+			internal bool NamesMatch(LabNode left, LabNode right)
+			{
+				return left.name == right.name;
+			}
+
+			[MethodImpl(MethodImplOptions.NoInlining)]
+			internal bool HasSameName(LabNode left, LabNode right)
+			{
+				return left.name == right.name;
+			}
+
+			public static readonly LabNode.LabComparers Instance = new LabNode.LabComparers();
+
+			public static LinqExp.GroupPredicate<LabNode> NamesEqualFunc;
+
+			public static LinqExp.GroupPredicate<LabNode> HasSameNameFunc;
+		}
+	}
+}

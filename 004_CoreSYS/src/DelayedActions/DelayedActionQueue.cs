@@ -1,0 +1,69 @@
+using Ookii.Dialogs;
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Runtime.CompilerServices;
+using System.Threading;
+using System.Windows.Forms;
+
+namespace DelayedActions
+{
+	internal class DelayedActionQueue
+	{
+		private System.Windows.Forms.Timer timer;
+
+		private List<RalvoDor.Timing.延迟执行委托> runningActions;
+
+		private List<RalvoDor.Timing.延迟执行委托> pendingActions;
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public void ScheduleAction(RalvoDor.Timing.延迟执行委托 a, int b = 100)
+		{
+			// Every call resets the shared interval, so the last caller's delay applies to all
+			// queued actions.
+			SetTimerInterval(this.timer, b);
+			this.pendingActions.Add(a);
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private void OnTimerTick(object a, EventArgs b)
+		{
+			try
+			{
+				int i = 0;
+				// Actions run one per tick cycle: those scheduled since the last tick wait until
+				// the next tick before they run.
+				while (i < this.runningActions.Count)
+				{
+					InvokeAction(this.runningActions[i]);
+					i++;
+				}
+			}
+			catch (Exception)
+			{
+			}
+			// The first exception ends the loop and the rest of the list is dropped here unrun,
+			// since the list is cleared after the catch.
+			this.runningActions.Clear();
+			// Actions scheduled during this tick land in the pending list and run on the next
+			// tick, not this one.
+			this.runningActions.AddRange(this.pendingActions);
+			ClearList(this.pendingActions);
+		}
+
+			internal static void SetTimerInterval(object a, int b)
+			{
+				((System.Windows.Forms.Timer)a).Interval = b;
+			}
+
+			internal static void InvokeAction(object a)
+			{
+				((RalvoDor.Timing.延迟执行委托)a).Invoke();
+			}
+
+			internal static void ClearList(object a)
+			{
+				((System.Collections.Generic.List<RalvoDor.Timing.延迟执行委托>)a).Clear();
+			}
+	}
+}

@@ -1,0 +1,111 @@
+using System.Collections.Generic;
+using System.Threading;
+using System.Windows.Forms;
+using CoreSYS;
+
+namespace CoreUI
+{
+    public partial class MoveCon
+    {
+        public Control con;
+        public DelMoveCon moveFun;
+
+        public void SenFun()
+        {
+            // A control without a handle or already disposed cannot take BeginInvoke, so it is
+            // skipped for this frame.
+            if (!con.IsHandleCreated || con.IsDisposed)
+                return;
+            // BeginInvoke queues the move on the control's UI thread; the loop thread never
+            // touches the control directly.
+            con.BeginInvoke(new DelMoveCon(moveFun.Invoke));
+            Application.DoEvents();
+        }
+    }
+
+    public class ConMove
+    {
+        public static ConMove m = new ConMove();
+        public int framerate = 10;
+        public RenderTimer time = new RenderTimer();
+        public Thread MoveThread;
+        private List<MoveCon> addTemp = new List<MoveCon>();
+        private List<MoveCon> remTemp = new List<MoveCon>();
+        public List<MoveCon> MoveList = new List<MoveCon>();
+        private RenderTimer taskT = new RenderTimer();
+        private bool Mlock;
+
+        public bool isAdd(Control con)
+        {
+            foreach (MoveCon moveCon in MoveList)
+            {
+                if (moveCon.con == con)
+                    return false;
+            }
+            return true;
+        }
+
+        /// <summary>
+        /// The entry waits in addTemp and joins MoveList at the end of the next loop pass, not at
+        /// once.
+        /// </summary>
+        public void AddCon(Control con, MoveCon.DelMoveCon fun)
+        {
+            while (Mlock)
+                ;
+            addTemp.Add(new MoveCon(con, fun));
+        }
+
+        public void DelCon(Control con)
+        {
+            for (int index = 0; index < MoveList.Count; ++index)
+            {
+                if (MoveList[index].con == con)
+                {
+                    while (Mlock)
+                        ;
+                    remTemp.Add(MoveList[index]);
+                    return;
+                }
+            }
+        }
+
+        private void MoveList_Task()
+        {
+            long timeout;
+            int num;
+            while (true)
+            {
+                timeout = taskT.ElapsedMilliseconds;
+                foreach (MoveCon moveCon in MoveList)
+                    moveCon.SenFun();
+                // While Mlock is set, AddCon and DelCon spin, so the pending lists are not
+                // appended to while they are merged and cleared.
+                Mlock = true;
+                if (addTemp.Count != 0)
+                {
+                    foreach (MoveCon moveCon in addTemp)
+                    {
+                        // A control already in MoveList is dropped, so each control gets at most
+                        // one move call per frame.
+                        if (isAdd(moveCon.con))
+                            MoveList.Add(moveCon);
+                    }
+                    addTemp.Clear();
+                }
+                if (remTemp.Count != 0)
+                {
+                    foreach (MoveCon moveCon in remTemp)
+                        MoveList.Remove(moveCon);
+                    remTemp.Clear();
+                }
+                Mlock = false;
+                // Sleeps only the rest of the frame: with framerate 10 and 3 ms of work it sleeps
+                // 7 ms; work over 10 ms runs the next frame at once.
+                num = (int) (taskT.ElapsedMilliseconds - timeout);
+                if (num < framerate)
+                    Thread.Sleep(framerate - num);
+            }
+        }
+    }
+}

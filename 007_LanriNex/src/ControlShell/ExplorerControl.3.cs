@@ -1,0 +1,244 @@
+namespace ControlShell
+{
+    using System;
+    using System.Runtime.CompilerServices;
+    using System.Windows.Forms;
+    using CoreSYS;
+    using LanriNex;
+    using HfcMbjz4FgRMacNIOg;
+    using Dialogs;
+
+    internal partial class ExplorerControl : UserControl
+    {
+        // Methods
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void OnUncommentClick(object sender, EventArgs e)
+        {
+            CodeEditorPanel editorPanel = this.GetCurrentTab();
+            if ((editorPanel != null))
+            {
+                editorPanel.Editor.SelectedView.UncommentLines();
+            }
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void OnShowFindReplaceClick(object sender, EventArgs e)
+        {
+            CodeEditorPanel editorPanel = this.GetCurrentTab();
+            if ((editorPanel != null))
+            {
+                if ((this.findReplaceForm == null))
+                {
+                    this.findReplaceForm = new FindReplaceForm2(editorPanel.Editor, this.findReplaceOptions);
+                }
+                else
+                {
+                    this.findReplaceForm.SyntaxEditor = editorPanel.Editor;
+                }
+                if (this.findReplaceForm.Visible)
+                {
+                    this.findReplaceForm.Activate();
+                }
+                else
+                {
+                    this.findReplaceForm.Show();
+                }
+            }
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void OnIgnoredClick(object sender, EventArgs e)
+        {
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void OnIgnoredSecondaryClick(object sender, EventArgs e)
+        {
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void OnFolderInfoClick(object sender, EventArgs e)
+        {
+            this.ShowFolderInfo();
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void OnFileInfoClick(object sender, EventArgs e)
+        {
+            this.ShowFileInfo();
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void OnFileInfoMenuClick(object sender, EventArgs e)
+        {
+            this.ShowFileInfo();
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void OnFolderInfoMenuClick(object sender, EventArgs e)
+        {
+            this.ShowFolderInfo();
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void OnHelpClick(object sender, EventArgs e)
+        {
+            this.ShowHelp();
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void OnHelpMenuClick(object sender, EventArgs e)
+        {
+            this.ShowHelp();
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void ShowFileInfo()
+        {
+            this.InvokeEditorAction(Resources2.StringTable.GetString2(0x9146), Resources2.StringTable.GetString2(0x9156), Resources2.StringTable.GetString2(0x8F8D), new InputDialog.IInputResolver(this.CreateFromTemplate));
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void ShowFolderInfo()
+        {
+            this.InvokeEditorAction(Resources2.StringTable.GetString2(0x9146), Resources2.StringTable.GetString2(0x9156), Resources2.StringTable.GetString2(0x8F8D), new InputDialog.IInputResolver(this.EnsureTemplateFile));
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void ShowHelp()
+        {
+            InputDialog.ShowInputDialog(Resources2.StringTable.GetString2(0x9162), Resources2.StringTable.GetString2(0x9176), Resources2.StringTable.GetString2(0x8F8D), new InputDialog.IInputResolver(this.CreateFolder));
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void CopyDirectoryPath()
+        {
+            this.OpenFileInBrowser(((this.directoryTree.SelectedNode.Tag as SkyDirectory).directory.PathName));
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void OnCopyPathClick(object sender, EventArgs e)
+        {
+            this.CopyDirectoryPath();
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void OnCopyPathMenuClick(object sender, EventArgs e)
+        {
+            this.CopyDirectoryPath();
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void OnDeleteDirectoryClick(object sender, EventArgs e)
+        {
+            SkyDirectory tag = (this.GetNodeTag(this.directoryTree.SelectedNode) as SkyDirectory);
+            if (CoreSYS.OSEnvironment.ShowBox((Resources2.StringTable.GetString2(0x9186) + tag.directory.PathName), Resources2.StringTable.GetString2(0xC8E)))
+            {
+                try
+                {
+                    OSEnvironment.DeleteFileToTrash(tag.directory.PathName);
+                }
+                catch (Exception)
+                {
+                    CoreSYS.OSEnvironment.ShowBox(Resources2.StringTable.GetString2(0x91AC), Resources2.StringTable.GetString2(0xC8E));
+                }
+                this.BuildDirectoryTree();
+            }
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void OnRenameDirectoryClick(object sender, EventArgs e)
+        {
+            DirectoryRenamer renamer = new DirectoryRenamer();
+            renamer.Directory = (this.GetNodeTag(this.directoryTree.SelectedNode) as SkyDirectory);
+            renamer.Owner = this;
+            InputDialog.ShowInputDialog(Resources2.StringTable.GetString2(0x91D6), Resources2.StringTable.GetString2(0x9176), renamer.Directory.directory.name, new InputDialog.IInputResolver(renamer.RenameDirectory));
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void ReplacePathPrefix(string oldValue, string newValue)
+        {
+            for (int i = 0; i < this.EditorTabs.TabList.Count; i++)
+            {
+                CodeEditorPanel editorPanel = (this.EditorTabs.TabList[i].con as CodeEditorPanel);
+                editorPanel.FilePath = editorPanel.FilePath.Replace(oldValue, newValue);
+                string str = CoreSYS.OSEnvironment.GetDirName(editorPanel.FilePath);
+                this.EditorTabs.TabList[i].text = str;
+                this.EditorTabs.draw();
+            }
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void OnRefreshClick(object sender, EventArgs e)
+        {
+            this.OnTreeNodeDoubleClick(null, null);
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void OnDeleteFileClick(object sender, EventArgs e)
+        {
+            if (CoreSYS.OSEnvironment.GetDirName(this.SelectedFilePath()).ToUpper() == Resources2.StringTable.GetString2(0x91EC))
+            {
+                CoreSYS.Steep.SteepShow(Resources2.StringTable.GetString2(0x91FC));
+                return;
+            }
+            if (this.StringEquals(this.ToUpperCase(CoreSYS.OSEnvironment.GetDirName(this.SelectedFilePath())), Resources2.StringTable.GetString2(0x9222)))
+            {
+                CoreSYS.Steep.SteepShow(Resources2.StringTable.GetString2(0x9234));
+                return;
+            }
+            if (CoreSYS.OSEnvironment.ShowBox((Resources2.StringTable.GetString2(0x925C) + this.SelectedFilePath()), Resources2.StringTable.GetString2(0xC8E)))
+            {
+                try
+                {
+                    for (int i = 0; i < this.EditorTabs.TabList.Count; i++)
+                    {
+                        if ((this.EditorTabs.TabList[i].con as CodeEditorPanel).FilePath == this.SelectedFilePath())
+                        {
+                            this.EditorTabs.CloseTab(i);
+                            break;
+                        }
+                    }
+                    CoreSYS.OSEnvironment.DeleteFileToTrash(this.SelectedFilePath());
+                    this.BuildDirectoryTree();
+                }
+                catch (Exception)
+                {
+                    CoreSYS.OSEnvironment.ShowBox(Resources2.StringTable.GetString2(0x9282), Resources2.StringTable.GetString2(0xC8E));
+                }
+            }
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void OnOpenFolderClick(object sender, EventArgs e)
+        {
+            if (((string)this.GetParentDirectoryName(this.SelectedFilePath())).ToUpper() == Resources2.StringTable.GetString2(0x92A8))
+            {
+                CoreSYS.Steep.SteepShow(Resources2.StringTable.GetString2(0x92B2));
+                return;
+            }
+            if (CoreSYS.OSEnvironment.GetDirNameNoKZM(this.SelectedFilePath()).ToUpper() == Resources2.StringTable.GetString2(0x92DE))
+            {
+                this.ShowSteepMessage(Resources2.StringTable.GetString2(0x92EA));
+                return;
+            }
+            this.InvokeEditorAction(Resources2.StringTable.GetString2(0x9318), Resources2.StringTable.GetString2(0x9156), CoreSYS.OSEnvironment.GetDirNameNoKZM(this.SelectedFilePath()), new InputDialog.IInputResolver(this.DeleteFile));
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void OnOpenFileBrowserClick(object sender, EventArgs e)
+        {
+            CoreSYS.OSEnvironment.OpenFileBrow(this.SelectedFilePath());
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        protected override void Dispose(bool disposing)
+        {
+            if ((disposing && (this.components != null)))
+            {
+                this.components.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+    }
+}

@@ -1,0 +1,18 @@
+using Autodesk.AutoCAD.DatabaseServices;
+using GeoAPI.Geometries;
+using OSGeo.OGR;
+using LanveRix;
+using LanveRix.Engine;
+using LanveRix.Engine.CadDatOp;
+
+namespace GeometryModels
+{
+    internal class SortEntry
+    {
+        public OSGeo.OGR.Geometry Geometry = null;
+        /// <summary>
+        /// Starts from the envelope of an empty polygon until real bounds are given.
+        /// </summary>
+        public SortBox SortBox = new SortBox(NetTopologySuite.Geometries.Polygon.Empty.EnvelopeInternal);
+    }
+}

@@ -1,0 +1,473 @@
+using System;
+using System.Collections.Generic;
+using CoreSYS;
+using SkyCAD.SkyNet;
+using SkyCAD.SkyNet.Exp.Excel;
+using Autodesk.AutoCAD.DatabaseServices;
+using Autodesk.AutoCAD.Geometry;
+using CoreUI.YX;
+using LanriNex.Engine;
+using LanriNex.Engine.Exp.SysTab;
+using LanriNex.Engine.CadDatOp;
+using LanriNex.Engine.UI;
+using ValneBex.GisBase;
+using LanveRix;
+using LanveRix.Engine;
+using LanveRix.Engine.CadDatOp;
+using LanveRix.Exp.CEditor.Tool.C6;
+using LanveRix.Exp.CEditor.ZDControls;
+using clipper;
+using NetTopologySuite.Geometries;
+using LanriNex.CurMap.GXQ;
+namespace LanriNex.CurMap
+{
+    public class TractionLineOps
+    {
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        public static int 刷新牵引线_()
+        {
+            int num = 0;
+            foreach (GroupDat item in CadUtil.TabOps.gop.objs)
+            {
+                // Only groups described as project parcels get a redrawn leader.
+                if (item.Description == "工程地块")
+                {
+                    item.ReadZD_();
+                    //数据分析
+                    List<ObjDat> list = item.GetGroupObjdats_();
+                    SortBox box = new SortBox(list);
+                    double minx = box.minX;
+                    double maxx = box.maxX;
+                    double minY = box.minY;
+                    double maxY = box.maxY;
+                    foreach (ObjDat objDat2 in list)
+                    {
+                        // The first polyline's X extent replaces the group box's X bounds. This
+                        // keeps the side anchors on the parcel and off the label.
+                        if (objDat2.type.typeCAD == CadObjType.Polyline)
+                        {
+                            minx = objDat2.Version.box.minX;
+                            maxx = objDat2.Version.box.maxX;
+                            break;
+                        }
+                    }
+                    Entity en = item.ExtendedData.GetZDvalue("牵引小标", "", CADCode.字符串).GetEn_(OpenMode.ForWrite);
+                    if (en != null)
+                    {
+                        ObjDat objDat = new ObjDat(en);
+                        // A leader is drawn only when the marker lies more than 0.2 of the group
+                        // height from the group centre.
+                        if (GeometryMath.Distance(objDat.Version.box.CenV3d, box.CenV3d) > box.Height * 0.2)
+                        {
+                            string lay = "牵引线";
+                            // Side leaders have a horizontal stub of 0.2 times the group width
+                            // before turning to the marker.
+                            double num2 = box.Width * 0.2;
+                            Point3d2 x = objDat.Version.z质心最佳点;
+                            List<Point3d2> list2 = new List<Point3d2>
+                            {
+                                new Point3d2(minx, box.CenY),
+                                new Point3d2(minx-num2, box.CenY),
+                                x
+                            };
+                            List<Point3d2> list3 = new List<Point3d2>
+                            {
+                                new Point3d2(maxx, box.CenY),
+                                new Point3d2(maxx+num2, box.CenY),
+                                x
+                            };
+                            List<Point3d2> list4 = new List<Point3d2>
+                            {
+                                new Point3d2(box.CenX, minY),
+                                x
+                            };
+                            List<Point3d2> list5 = new List<Point3d2>
+                            {
+                                new Point3d2(box.CenX, maxY),
+                                x
+                            };
+                            // Of the four candidates (left, right, bottom and top), the route with
+                            // the shortest total length wins. Ties keep the earlier one, with the
+                            // left route first.
+                            List<List<Point3d2>> list6 = new List<List<Point3d2>> { list3, list4, list5 };
+                            double num3 = GeometryMath.Distances(list2);
+                            double num4;
+                            List<Point3d2> ok = list2;
+                            foreach (List<Point3d2> item2 in list6)
+                            {
+                                if ((num4 = GeometryMath.Distances(item2)) < num3)
+                                {
+                                    num3 = num4;
+                                    ok = item2;
+                                }
+                            }
+                            ObjDat.CreatePolyline_(delegate (Polyline z)
+                            {
+                                if (!CadUtil.TabOps.layer.isLayer(lay))
+                                {
+                                    CadUtil.TabOps.layer.CreateLayer_(lay);
+                                }
+                                z.Layer = lay;
+                                ObjVer.SetPolyline(z, ok, false);
+                                z.ColorIndex = (int)CADColorIndex.白;
+                                // The counter changes only inside the creation callback, so it
+                                // counts polylines the callback actually ran for.
+                                num++;
+                            });
+                        }
+                    }
+                }
+            }
+            return num;
+        }
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        public static TractionLabel 执行(LandParcel zj, List<ObjDat> dks, List<LandParcel> zjs, List<TractionLabel> 牵引线列表, bool 是否牵引, bool 允许牵引到邻地, bool 标记为绿色, string 牵引线图层 = "牵引线", bool 压注记处理 = true)
+        {
+            ObjDat obj = zj.obj;
+            // The label is left in place if it already fits inside the parcel. Otherwise it is
+            // shifted inside the parcel, and it is pulled out by a leader only if both checks
+            // fail.
+            if (!是否不压线(zj, obj) && !压线自适应(zj, obj))
+            {
+                if (是否牵引)
+                {
+                    SortBox sortBox = new SortBox(obj.en);
+                    // Obstacle window scaled by twice the label's size, used to gather nearby
+                    // parcel objects. Labels are gathered from a window scaled by 10 times.
+                    sortBox.Zoom(zj.box.Width * 2.0, zj.box.Height * 2.0);
+                    List<ObjDat> expObjs = sortBox.取重叠对象(dks, obj);
+                    SortBox sortBox2 = new SortBox(obj.en);
+                    sortBox2.Zoom(zj.box.Width * 10.0, zj.box.Height * 10.0);
+                    List<LandParcel> list = new List<LandParcel>();
+                    foreach (LandParcel item in zjs)
+                    {
+                        // The label itself is excluded, or it would always collide with itself.
+                        if (item != zj && sortBox2.包围盒是否重叠(item.box, 0.0001))
+                        {
+                            list.Add(item);
+                        }
+                    }
+                    TractionLabel towPar = 牵引注记(zj, obj, list, expObjs, 牵引线图层, 牵引线列表, 3, 允许牵引到邻地);
+                    // If no leader position works, the label falls back to avoiding other labels
+                    // and can be flagged green.
+                    if (towPar == null)
+                    {
+                        if (压注记处理)
+                        {
+                            压注记自适应(zj, zjs, obj);
+                        }
+                        if (标记为绿色)
+                        {
+                            zj.标记();
+                        }
+                    }
+                    else
+                    {
+                        return towPar;
+                    }
+                }
+                else
+                {
+                    if (压注记处理)
+                    {
+                        压注记自适应(zj, zjs, obj);
+                    }
+                    if (标记为绿色)
+                    {
+                        zj.标记();
+                    }
+                }
+            }
+            return null;
+        }
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        private static void 压注记自适应(LandParcel zj, List<LandParcel> zjs, ObjDat obj, int 尝试次数 = 30)
+        {
+            List<Point3d2> list = new List<Point3d2>();
+            list.Add(obj.Version.box.CenV3d);
+            bool flag = false;
+            int num = 1;
+            // Labels in tall parcels are slid vertically, and those in wide parcels horizontally.
+            // The flag records this so that the centre lookup below uses the matching axis.
+            if (obj.Version.box.Height > obj.Version.box.Width)
+            {
+                while (true)
+                {
+                    // Both axes use a step of 0.1 times the label height. Candidates alternate
+                    // above and below, or right and left, of the parcel centre.
+                    double num2 = zj.box.Height * 0.1 * (double)num;
+                    double num3 = obj.Version.box.CenY + num2;
+                    double num4 = obj.Version.box.CenY - num2;
+                    // The scan stops once a shifted label would reach the parcel's far edge. If
+                    // the first step already does, only the centre is tried.
+                    if (num3 + zj.box.Height * 0.5 >= obj.Version.box.maxY)
+                    {
+                        break;
+                    }
+                    list.Add(new Point3d2(zj.Center.x, num3));
+                    list.Add(new Point3d2(zj.Center.x, num4));
+                    num++;
+                }
+            }
+            else
+            {
+                flag = true;
+                double num5;
+                double num6;
+                while (true)
+                {
+                    double num2 = zj.box.Height * 0.1 * (double)num;
+                    num5 = obj.Version.box.CenX + num2;
+                    num6 = obj.Version.box.CenX - num2;
+                    if (num5 + zj.box.Width * 0.5 >= obj.Version.box.maxX)
+                    {
+                        break;
+                    }
+                    list.Add(new Point3d2(num5, zj.Center.y));
+                    list.Add(new Point3d2(num6, zj.Center.y));
+                    num++;
+                }
+            }
+            Point3d2 v3d = null;
+            Point3d2 v3d2 = null;
+            for (int i = 0; i < list.Count; i++)
+            {
+                Point3d2 v3d3 = list[i];
+                Point3d2 v3d4 = null;
+                Point3d2 v3d5 = null;
+                if (obj.Version.取某点相对于多边形横向或纵向的中心点(v3d3, out v3d4, flag))
+                {
+                    v3d5 = new Point3d2(v3d4);
+                    ObjDat zJLine = zj.GetZJLine();
+                    // When the annotation line's right end differs from the label box, the target
+                    // is offset by that gap so the line, not the box, stays aligned.
+                    if (zJLine != null && Math.Abs(zJLine.Version.box.maxX - zj.box.maxX) > 1E-08)
+                    {
+                        double num7 = zj.box.CenX - zJLine.Version.box.maxX;
+                        v3d4 = new Point3d2(v3d4.x + num7, v3d4.y);
+                    }
+                    SortBox sortBox = new SortBox(zj.MoveBodyBoxs(v3d4));
+                    bool flag2 = true;
+                    foreach (LandParcel item in zjs)
+                    {
+                        if (item.box.包围盒是否重叠(sortBox, 0.0001))
+                        {
+                            flag2 = false;
+                            break;
+                        }
+                    }
+                    // The first candidate is kept as a fallback even if it overlaps another label.
+                    if (i == 0)
+                    {
+                        v3d = v3d4;
+                        v3d2 = v3d5;
+                    }
+                    if (flag2)
+                    {
+                        v3d = v3d4;
+                        v3d2 = v3d5;
+                        break;
+                    }
+                }
+            }
+            // The marker position below needs v3d2 from one of these branches. If every centre
+            // lookup fails and no annotation line offset applies, it stays null.
+            if (v3d != null)
+            {
+                zj.MoveEntity(v3d);
+            }
+            else
+            {
+                ObjDat zJLine2 = zj.GetZJLine();
+                if (zJLine2 != null && Math.Abs(zJLine2.Version.box.maxX - zj.box.maxX) > 1E-08)
+                {
+                    double num8 = zj.box.CenX - zJLine2.Version.box.maxX;
+                    v3d2 = new Point3d2(zj.box.CenX + num8, zj.box.CenY);
+                }
+            }
+            ObjDat zJLine3 = zj.GetZJLine();
+            // The marker is placed at the height of the annotation line's first vertex.
+            v3d2.y = zJLine3.Version.Points[0].y;
+            string text = "牵引小标";
+            CadUtil.TabOps.layer.CreateLayer_("牵引小标");
+            ObjDat objDat = ObjDat.CreateCircle_(v3d2, zj.box.Height * 0.05, text, 1);
+            // The marker is a SOLID hatch built from the circle's boundary, and only the hatch
+            // joins the group. The circle is deleted just below, so the marker survives only as a
+            // fill.
+            Hatch hatch = HatchOp.Instance.CreateHatch((objDat.en as DBObject).ObjectId, "SOLID", HatchType.预定义, 0.0, 1.0, text, 7);
+            if (zj.groupDat != null)
+            {
+                zj.groupDat.Add((hatch as DBObject).ObjectId);
+            }
+            objDat.Del();
+        }
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        public static bool 是否不压线(LandParcel zj, ObjDat obj)
+        {
+            return 是否不压线(zj.bodyBoxs, obj);
+        }
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        public static bool 是否不压注记(LandParcel zj, List<LandParcel> zjs)
+        {
+            return 是否不压注记(zj.box, zjs);
+        }
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        public static bool 是否不压注记(SortBox zj, List<LandParcel> zjs)
+        {
+            foreach (LandParcel item in zjs)
+            {
+                // The check fails unless the label box lies inside every listed label's box.
+                if (!item.box.objVer.Geometry.Contains(zj.objVer.Geometry))
+                {
+                    return false;
+                }
+            }
+            return true;
+        }
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        public static bool 压注记自适应(LandParcel zj, ObjDat obj, List<LandParcel> zjs, int 尝试次数 = 30)
+        {
+            double num = 1.0 / (double)尝试次数;
+            List<Point3d2> list = new List<Point3d2>();
+            // Scans heights from 1/n to just under 1 of the label's height above its minY. With
+            // the default 30 that is 1/30 steps. Accumulating the double step can add or drop a
+            // final sample.
+            for (double num2 = num; num2 < 1.0; num2 += num)
+            {
+                Point3d2 v = new Point3d2(zj.Center.x, zj.box.minY + zj.box.Height * num2);
+                Point3d2 v2;
+                if (obj.Version.取某点相对于多边形横向或纵向的中心点(v, out v2, false))
+                {
+                    if (是否不压注记(new SortBox(zj.MoveBodyBoxs(v2)), zjs))
+                    {
+                        list.Add(v2);
+                    }
+                    else if (list.Count != 0)
+                    {
+                        break;
+                    }
+                }
+            }
+            if (list.Count == 0)
+            {
+                return false;
+            }
+            Point3d2 v3 = list[0];
+            if (list.Count >= 3)
+            {
+                // Picks just past the middle of the clear run. Five candidates give 5/2+5%2 = 3
+                // (the fourth), and four give 2 (the third). With one or two candidates, the first
+                // is used.
+                int index = list.Count / 2 + list.Count % 2;
+                v3 = list[index];
+            }
+            zj.MoveEntity(v3);
+            return true;
+        }
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        public static bool 是否不压线(List<SortBox> boxs, ObjDat obj)
+        {
+            foreach (SortBox box in boxs)
+            {
+                // Boxes without geometry are rebuilt before the containment test.
+                if (box.objVer == null)
+                {
+                    box.UpObj();
+                }
+                if (!obj.Version.Geometry.Contains(box.objVer.Geometry))
+                {
+                    return false;
+                }
+            }
+            return true;
+        }
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        public static bool 压线自适应(LandParcel zj, ObjDat obj, int 尝试次数 = 30)
+        {
+            double num = 1.0 / (double)尝试次数;
+            List<Point3d2> list = new List<Point3d2>();
+            for (double num2 = num; num2 < 1.0; num2 += num)
+            {
+                Point3d2 v = new Point3d2(zj.Center.x, zj.box.minY + zj.box.Height * num2);
+                Point3d2 v2;
+                if (obj.Version.取某点相对于多边形横向或纵向的中心点(v, out v2, false))
+                {
+                    if (是否不压线(zj.MoveBodyBoxs(v2), obj))
+                    {
+                        list.Add(v2);
+                    }
+                    else if (list.Count != 0)
+                    {
+                        break;
+                    }
+                }
+            }
+            if (list.Count == 0)
+            {
+                return false;
+            }
+            Point3d2 v3 = list[0];
+            if (list.Count >= 3)
+            {
+                // Same middle-of-run pick as the label-overlap version. For example, 3 candidates
+                // give index 2, the last one.
+                int index = list.Count / 2 + list.Count % 2;
+                v3 = list[index];
+            }
+            zj.MoveEntity(v3);
+            return true;
+        }
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        public static TractionLabel 牵引注记(LandParcel zj, ObjDat zjObj, List<LandParcel> expZJ, List<ObjDat> expObjs, string 牵引线图层, List<TractionLabel> 牵引线列表, int 重试次数 = 1, bool 允许牵引到附近地块 = true)
+        {
+            // Leader lengths start at half the label height and step by half a height. The extra
+            // 0.05 height lets the last step pass despite rounding. With 3 retries and height h,
+            // the lengths are 0.5h, 1h, 1.5h, 2h, 2.5h, 3h and 3.5h.
+            for (double num = zj.box.Height * 0.5; num < zj.box.Height * 0.5 + (double)重试次数 * zj.box.Height + zj.box.Height * 0.05; num += zj.box.Height * 0.5)
+            {
+                // The value is 0.382*0.618 of the label height, about 0.236h.
+                double num2 = zj.box.Height * 0.382 * 0.61799999999999999;
+                double num3 = num;
+                List<V3dLine> jZX = zjObj.Version.BuildSegments();
+                // Segments are sorted by Dis, so the one with the largest Dis is tried first.
+                LinqExp.SortSky(jZX, (V3dLine b, V3dLine a) => a.Dis > b.Dis);
+                for (int i = 0; i < jZX.Count; i++)
+                {
+                    Point3d2 p = jZX[i].p1;
+                    Point3d2 p2 = jZX[i].p2;
+                    // Attachment ratios along a segment, tried from the middle outward.
+                    double[] array = new double[7]
+                    {
+                        0.5,
+                        0.4,
+                        0.6,
+                        0.3,
+                        0.7,
+                        0.2,
+                        0.8
+                    };
+                    foreach (double bodyBL in array)
+                    {
+                        TractionLabel towPar = TractionLabel.Create(zj, p, p2, zjObj, num2, num3, zj.box.Height * 0.382, bodyBL);
+                        if (towPar != null)
+                        {
+                            if (towPar.是否可牵引(zj, expObjs, expZJ, towPar, 牵引线列表))
+                            {
+                                zj.MoveEntity(towPar.注记中心);
+                                towPar.Draw(牵引线图层);
+                                return towPar;
+                            }
+                            if (允许牵引到附近地块 && towPar.是否可牵引到邻地块(zj, expObjs, expZJ, towPar, 牵引线列表))
+                            {
+                                zj.MoveEntity(towPar.注记中心);
+                                towPar.Draw(牵引线图层);
+                                return towPar;
+                            }
+                        }
+                    }
+                }
+            }
+            return null;
+        }
+    }
+}

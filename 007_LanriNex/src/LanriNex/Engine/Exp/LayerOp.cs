@@ -1,0 +1,232 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Autodesk.AutoCAD.DatabaseServices;
+using CoreSYS;
+using ProgressDialogs;
+using LanveRix;
+using Layer = LanveRix.Engine.Layer;
+
+namespace LanriNex.Engine.Exp
+{
+    public partial class LayerOp
+    {
+        public List<Layer> layers;
+        public bool isRead;
+
+        public List<string> layerNames { get {
+                List<string> s = new List<string>();
+                foreach (Layer layer in layers)
+                    s.Add(layer.Name);
+                return s;
+            } }
+
+        public override string ToString()
+        {
+            string str = "";
+            if(layers.Count==0)
+                return str;
+            foreach (Layer layer in layers)
+                str += "[" + layer.Name + "]";
+            // Drops the final character, so "[A][B]" becomes "[A][B".
+            return str.Substring(0, str.Length - 1);
+        }
+
+        public Layer[] LayerArray { get { return layers.ToArray(); } } 
+        public void SetLayer可视(bool 是否显示, List<String> names)
+        {
+            foreach (var lay in LayerArray)
+                foreach (var name in names)
+                    if (lay.Name == name)
+                        lay.IsOff = !是否显示;
+            
+        }
+        public void SetLayerVis(bool isVis, params string[] names)
+        {
+            if (names == null || names.Length==0)
+                return;
+            // Duplicates are removed so each name is checked against the layers only once.
+            names = names.Distinct().ToArray();
+            Layer[] ls = LayerArray;
+            for (int i = 0; i < ls.Length; i++)
+            {
+                Layer layer = ls[i];
+                if (names.Where(t => t == layer.Name).Count() == 0)
+                {
+                    layer.IsOff = !isVis;
+                    continue;
+                }
+                // Layers named in the list get IsOff set to isVis, and every other layer gets the
+                // opposite value.
+                layer.IsOff = isVis;
+            }
+        }
+        public void SetAllLaysVis(bool isVis)
+        {
+            // Every layer name is passed, so each layer ends with IsOff equal to isVis.
+            SetLayerVis(isVis,layerNames,"","","","");
+        }
+
+        public void SetLayerVis(bool isVis,List<string> names,string a="",string b="",string c="",string d="")
+        {
+            // Works on a copy so the caller's list is not changed by the extra names added below.
+            names = names.ToList();
+            // Empty extra names are skipped and never become layer names.
+            if (a != "") names.Add(a);
+            if (b != "") names.Add(b);
+            if (c != "") names.Add(c);
+            if (d != "") names.Add(d);
+            SetLayerVis(isVis,names.ToArray());
+        }
+
+        public LayerOp()
+        {
+            layers = new List<Layer>();
+            ReadLayers();
+        }
+
+        public Layer ReadObjs_(bool isReadVer=false,bool isReadZD=false,bool isShowForm=false,string layName="")
+        {
+            // Once objects have been read, later calls return the cached layer without scanning
+            // the drawing again.
+            if (isRead)
+                return GetLayer(layName);
+                
+            LanveRix.CadUtil.ForTime(() =>
+            {
+                if(isShowForm)
+                {
+                    // With the form shown, the scan below is skipped here, but isRead is still set
+                    // to true afterwards.
+                    new ProgressDialog(isReadVer, isReadZD, "").ShowDialog();
+                    return;
+                }
+                LanveRix.CadUtil.ForEachObjTimed(OpenMode.ForWrite, eve =>
+                {
+                    // Vertices and fields are read only for the requested layer, or for all layers
+                    // when no name is given.
+                    if (layName == "" || eve.en.Layer == layName)
+                    {
+                        if (isReadVer)
+                            eve.ReadVer_(false);
+                        if (isReadZD)
+                            eve.ReadZD_(false);
+                    }
+                    // Every object is added to its own layer whatever layName is, so one call
+                    // fills all layers.
+                    foreach (Layer l in layers)
+                    {
+                        if (l.Name != eve.en.Layer)
+                            continue;
+                        l.ObjDats_.AddObj(eve);
+                        break;
+                    }
+                });
+            }, "", "");
+            isRead = true;
+            return GetLayer(layName);
+        }
+
+        /// <summary>
+        /// 按名字清空图层并在cad数据库里删除图层
+        /// </summary>
+        /// <param name="names">要删除的图层名</param>
+        /// <returns>是否删除成功</returns>
+        public bool DelLayer_(params string[] names)
+        {
+            // Clears the focus layer first so it never points at a layer erased below.
+            LanveRix.CadUtil.Exp.sv.焦点图层 = "";
+            for (int i = 0; i < names.Length; i++)
+            {
+                Layer lay = GetLayer(names[i]);
+                if (lay!=null)
+                {
+                    // The layer's objects are cleared before the layer record itself is erased.
+                    lay.Clear_();
+                    // The layer record must be opened for write before Erase.
+                    lay.layObj.UpgradeOpen();
+                    try
+                    {
+                        lay.layObj.Erase(true);
+                    }
+                    catch (Exception)
+                    {
+                        // A failed erase only queues a message and moves on to the next name.
+                        LanveRix.CadUtil.Exp.eve.sRun.AddFunOne((() =>
+                        {
+                            "当前图层被锁定，无法删除".SteepShow();
+                        }), 100);
+                    }
+                }
+
+            }
+            // Returns true whatever happened to each name.
+            return true;
+        }
+        public bool isLayer(string name)
+        {
+            if (GetLayer(name) == null)
+                return false;
+            return true;
+        }
+        public Layer GetLayer(string name)
+        {
+            foreach (Layer z in layers)
+            { 
+                // Matching ignores case and returns the first layer found.
+                if (z.Name.ToUpper() == name.ToUpper())
+                {
+                    return z;
+                }
+            }         
+            return null;
+        }
+        /// <summary>
+        /// Returns a new list, so adding or removing items does not change this.layers.
+        /// </summary>
+        public List<Layer> GetAllLayer()
+        {
+            List<Layer> lays = new List<Layer>();
+            foreach (Layer l in layers)
+                lays.Add(l);
+            return lays;
+        }
+        public List<Entity> GetLayerEndID(params string[] name)
+        {
+            List<Entity> endids = new List<Entity>(); ;
+            foreach (ObjectId objId in CadUtil.CurrentBlockRecord)
+            {
+                // Unlike GetLayer, this match is case-sensitive, and each entity is opened for
+                // write.
+                Entity en = objId.GetEn_(OpenMode.ForWrite);
+                for (int i = 0; i < name.Length; i++)
+                    if (name[i] == en.Layer)
+                    {
+                        endids.Add(en);
+                        break;
+                    }
+            }
+            return endids;
+        }
+        public bool GetLayerIsOK(string name, ref Layer lay)
+        {
+            while (true)
+            {
+                lay = GetLayer(name);
+                if (lay == null)
+                    return false;
+                // A layer that exists but holds no objects counts as not OK, though lay is still
+                // set.
+                if (lay.ObjDats.objs.Count == 0)
+                    break;
+                return true;
+            }
+            return false;
+        }
+        public bool GetLayerIsOK(string name)
+        {
+            Layer lay = null;
+            return GetLayerIsOK(name, ref lay);
+        }
+    }
+}

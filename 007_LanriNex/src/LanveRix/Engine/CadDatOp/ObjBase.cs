@@ -1,0 +1,12 @@
+using ValneBex.GisBase;
+
+namespace LanveRix.Engine.CadDatOp
+{
+    public class ObjBase
+    {
+        /// <summary>
+        /// Holds the underlying object for derived types.
+        /// </summary>
+        public ObjDat obj;
+    }
+}

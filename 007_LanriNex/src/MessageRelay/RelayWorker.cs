@@ -1,0 +1,160 @@
+using System;
+using System.Collections.Generic;
+using System.Windows.Forms;
+using System.Threading;
+using CoreBase;
+using CoreSYS;
+using CoreUI;
+using SkyUI;
+using CoreSYS.MSC;
+
+using System.IO;
+using ET = System.StringComparison;
+using T = System.String;
+using SDB = System.IO.File;
+
+using cls = System.Object;
+
+
+using CoreNet;
+using LorlaZo.Models;
+
+namespace MessageRelay
+{
+	internal partial class RelayWorker
+	{
+		#region Private
+
+
+		private Control invokeTarget;
+		private ThreadOp timerThread;
+		private bool sendEnabled;
+		private T baseUrl;
+
+		public T GetBaseUrl()
+		{
+			return baseUrl;
+		}
+		HttpClient httpClient;
+		private List<QueuedMessage> messages;
+
+		/// <summary>
+		/// An empty url makes the worker use the address from the string table.
+		/// </summary>
+		public RelayWorker(bool reserved, Control owner, T url = "")
+		{
+			baseUrl = "";
+			httpClient = new HttpClient();
+			messages = new List<QueuedMessage>();
+
+			if (url == "")
+			{
+				url = Codec.PayloadCodec.DecodeAndDecompress(Resources2.StringTable.GetString2(42));
+			}
+			baseUrl = url;
+
+			sendEnabled = true;
+			invokeTarget = owner;
+			timerThread = new CoreSYS.ThreadOp(Resources2.StringTable.GetString2(126), TimerTick, 33, 0, System.Threading.ThreadPriority.Normal);
+
+			timerThread.Start();
+		}
+
+		bool TimerTick(T unused)
+		{
+			if ((messages).Count == 0)
+			{
+				return false;
+			}
+
+			for (int index = 0; index < messages.Count; index++)
+			{
+				QueuedMessage message = messages[index];
+				if (message.IsSent)
+				{
+					continue;
+				}
+
+				T compressed = (string)CompressionHelper.Compress((string)message.Payload);
+				// While sending is disabled, messages stay unsent and are tried again on the next
+				// tick.
+				if (!sendEnabled)
+				{
+					continue;
+				}
+
+				T endpoint = Codec.PayloadCodec.DecodeAndDecompress(Resources2.StringTable.GetString2(148));
+				T reply = httpClient.Post_txt(baseUrl + endpoint, new string[] { compressed });
+
+				CoreSYS.Payload response;
+				try
+				{
+					// A reply that does not decompress is passed to the callback as it arrived.
+					response = (CoreSYS.Payload)CompressionHelper.DeCompress(reply);
+				}
+				catch (Exception)
+				{
+					response = (CoreSYS.Payload)reply;
+				}
+				// The message is marked sent before its callback runs, so the removal pass below
+				// drops it whatever the callback does.
+				message.IsSent = true;
+
+				// Invoke blocks this worker until the callback has run on the owner's UI thread,
+				// so a slow callback delays the rest of the queue.
+				invokeTarget.Invoke(new ResponseCallback(message.Callback), new object[] { response });
+			}
+
+			var syncRoot = messages;
+
+			Monitor.Enter(syncRoot);
+			try
+			{
+				for (int index = 0; index < messages.Count; index++)
+				{
+					if (messages[index].IsSent)
+					{
+						messages.RemoveAt(index);
+						// Stepping back after RemoveAt keeps the shifted item from being skipped:
+						// removing index 2 moves item 3 into index 2.
+						index--;
+					}
+				}
+			}
+			finally
+			{
+				Monitor.Exit(syncRoot);
+			}
+
+			return false;
+		}
+
+		/// <summary>
+		/// Locks the same list that the removal pass in TimerTick locks.
+		/// </summary>
+		public void Enqueue(CoreSYS.Payload payload, ResponseCallback callback)
+		{
+			List<QueuedMessage> syncRoot = messages;
+
+			Monitor.Enter(syncRoot);
+
+			try
+			{
+				messages.Add(new QueuedMessage(payload, callback));
+			}
+			finally
+			{
+				Monitor.Exit(syncRoot);
+			}
+		}
+
+		#endregion
+
+		public partial class QueuedMessage
+		{
+			public CoreSYS.Payload Payload;
+			public ResponseCallback Callback;
+			public bool IsSent;
+		}
+	}
+}

@@ -1,0 +1,422 @@
+namespace GisMath
+{
+	using ValneBex.GisBase;
+	using System;
+	using System.Collections.Generic;
+	using System.Runtime.CompilerServices;
+
+	public class LineDispose
+	{
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public static void DSawpY(ref V3d DowY, ref V3d UpY)
+		{
+			if (UpY.y < DowY.y)
+			{
+				V3d num = DowY;
+				DowY = UpY;
+				UpY = num;
+			}
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public static void DSawpX(ref V3d LeftX, ref V3d RightX)
+		{
+			if (LeftX.x > RightX.x)
+			{
+				V3d num = LeftX;
+				LeftX = RightX;
+				RightX = num;
+			}
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public static V3d PolygonBZPoint(List<V3d> list, V3d zx = null)
+		{
+			Vector3dBox vector3dBox = new Vector3dBox(list);
+			List<V3d> list2 = new List<V3d>();
+			List<V3d> list3 = new List<V3d>();
+			// Cast a vertical line through the box centre, extended one unit past the box so the
+			// line fully crosses the polygon; only the first two hits are used below.
+			LanveRix.GisMath.LineMath1.PointToPolygonIntersect(list.ToArray(), new V3d(vector3dBox.CenX, vector3dBox.minY - 1.0), new V3d(vector3dBox.CenX, vector3dBox.maxY + 1.0), ref list2);
+			LanveRix.GisMath.LineMath1.PointToPolygonIntersect(list.ToArray(), new V3d(vector3dBox.minX - 1.0, vector3dBox.CenY), new V3d(vector3dBox.maxX + 1.0, vector3dBox.CenY), ref list3);
+			double num = 0.0;
+			double num2 = 0.0;
+			if (list2.Count >= 2)
+			{
+				num = Cal.Distance(list2[0], list2[1]);
+			}
+			if (list3.Count >= 2)
+			{
+				num2 = Cal.Distance(list3[0], list3[1]);
+			}
+			V3d v3d = new V3d();
+			// Work along whichever centre line crosses the longer chord; if neither line has two
+			// hits, the result stays a default V3d.
+			if (num2 > num && list3.Count >= 2)
+			{
+				int index = 0;
+				int index2 = 1;
+				if (list3[0].y > list3[1].y)
+				{
+					index = 1;
+					index2 = 0;
+				}
+				v3d.x = vector3dBox.CenX;
+				// Midpoint of the two horizontal-line hits; both lie on the same y, so this keeps
+				// CenY.
+				v3d.y = list3[index].y + ((list3[index2].y - list3[index].y) * 0.5);
+				List<V3d> list4 = new List<V3d>();
+				// Recast a horizontal line through the chosen point, reaching 50000 units either
+				// side, and take the midpoint of its first two hits as x. This assumes the polygon
+				// is narrower than that reach and that at least two hits come back.
+				LanveRix.GisMath.LineMath1.PointToPolygonIntersect(list.ToArray(), new V3d(v3d.x - 50000.0, v3d.y), new V3d(v3d.x + 50000.0, v3d.y), ref list4);
+				index = 0;
+				index2 = 1;
+				if (list4[0].x > list4[1].x)
+				{
+					index = 1;
+					index2 = 0;
+				}
+				v3d.x = list4[index].x + ((list4[index2].x - list4[index].x) * 0.5);
+			}
+			else if (list2.Count >= 2)
+			{
+				int index3 = 0;
+				int index4 = 1;
+				if (list2[0].x > list2[1].x)
+				{
+					index3 = 1;
+					index4 = 0;
+				}
+				v3d.y = vector3dBox.CenY;
+				v3d.x = list2[index3].x + ((list2[index4].x - list2[index3].x) * 0.5);
+				List<V3d> list5 = new List<V3d>();
+				// The vertical recast reaches only 5000 units each way, so a polygon taller than
+				// that may not yield two hits here.
+				LanveRix.GisMath.LineMath1.PointToPolygonIntersect(list.ToArray(), new V3d(v3d.x, v3d.y - 5000.0), new V3d(v3d.x, v3d.y + 5000.0), ref list5);
+				index3 = 0;
+				index4 = 1;
+				if (list5[0].y > list5[1].y)
+				{
+					index3 = 1;
+					index4 = 0;
+				}
+				v3d.y = list5[index3].y + ((list5[index4].y - list5[index3].y) * 0.5);
+			}
+			return v3d;
+		}
+
+		/// <summary>
+		/// Recursive: averages the centroids of the fan triangles (list[0], list[i], list[i+1]),
+		/// then repeats on those points until one or two remain. With 4 points, two centroids
+		/// result, and their midpoint is returned. An empty list reaches the throw.
+		/// </summary>
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public static V3d CalPolygonCenterPoint(List<V3d> list)
+		{
+			if (1 == list.Count)
+			{
+				return list[0];
+			}
+			if (2 == list.Count)
+			{
+				return new V3d((list[0].X + list[1].X) / 2.0, (list[0].Y + list[1].Y) / 2.0);
+			}
+			if (list.Count >= 3)
+			{
+				List<V3d> list2 = new List<V3d>();
+				for (int i = 1; i < list.Count - 1; i++)
+				{
+					list2.Add(CalTriCenterPoint(list[0], list[i], list[i + 1]));
+				}
+				return CalPolygonCenterPoint(list2);
+			}
+			throw new Exception(RAMfKqDTP7TdZAPd1m.I3E4VDHG77PWYgHQlg.k1DogwGwis(2456));
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public static V3d CalTriCenterPoint(V3d pt1, V3d pt2, V3d pt3)
+		{
+			double num = (GetX(pt1) + pt2.X + GetX(pt3)) / 3.0;
+			double num2 = pt1.Y + GetY(pt2) + GetY(pt3);
+			num2 /= 3.0;
+			return new V3d(num, num2);
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public static V3d CenterPoint(V3d[] Polygon)
+		{
+			if (!GisBool.CanPolygon(Polygon))
+			{
+				throw new Exception(RAMfKqDTP7TdZAPd1m.I3E4VDHG77PWYgHQlg.k1DogwGwis(2474));
+			}
+			V3d[] array2 = new V3d[Polygon.Length - 2];
+			double[] array = new double[Polygon.Length - 2];
+			int num4 = Polygon.Length;
+			int num3 = 1;
+			// Fan triangulation from Polygon[0]; num3 is never advanced inside the loop, so every
+			// pass writes slot 1 and indices 0 and above 1 keep their defaults.
+			for (int j = num3 + 1; j < num4; j++)
+			{
+				array2[num3] = new V3d((Polygon[0].x + Polygon[num3].x + Polygon[j].x) / 3.0, (Polygon[0].y + Polygon[num3].y + Polygon[j].y) / 3.0, 0.0);
+				// Cross product of the two fan vertices, used as a weight proportional to the
+				// triangle's signed area.
+				array[num3] = (Polygon[num3].x * Polygon[j].y) - (Polygon[j].x * Polygon[num3].y);
+			}
+			double num5 = 0.0;
+			for (int i = 0; i < array.Length; i++)
+			{
+				num5 += array[i];
+			}
+			V3d vector = new V3d();
+			for (int i = 0; i < array2.Length; i++)
+			{
+				// Each centroid is weighted by its share of the summed cross products; a zero sum
+				// divides by zero.
+				double num6 = array[i] / num5;
+				// Slots never written stay null and are skipped.
+				if (array2[i] != null)
+				{
+					vector = new V3d((array2[i].x * num6) + vector.x, (array2[i].y * num6) + vector.y, 0.0);
+				}
+			}
+			return vector;
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public static V3d[] Smooth(V3d[] lines, int density)
+		{
+			// For an open line, only interior vertices get an arc; for a polygon, the last vertex
+			// also gets one, closed against lines[0].
+			int num = lines.Length - 1;
+			if (GisBool.CanPolygon(lines))
+			{
+				num++;
+			}
+			List<V3d> list = new List<V3d>();
+			for (int num3 = 1; num3 < num; num3++)
+			{
+				Trigon trigon2;
+				if (num3 != lines.Length - 1)
+				{
+					trigon2 = new Trigon(lines[num3], lines[num3 - 1], lines[num3 + 1]);
+				}
+				else
+				{
+					trigon2 = new Trigon(lines[num3], lines[num3 - 1], lines[0]);
+				}
+				List<V3d> list2 = SmoothLine(trigon2, density);
+				for (int i = 0; i < list2.Count; i++)
+				{
+					list.Add(list2[i]);
+				}
+			}
+			if (IsPolygon(lines))
+			{
+				num = CountOf(list);
+			}
+			else
+			{
+				// An open line keeps its original first and last points around the arc points,
+				// hence the extra two.
+				num = list.Count + 2;
+			}
+			V3d[] @object = new V3d[num];
+			if (IsPolygon(lines))
+			{
+				for (int num4 = 0; num4 < num; num4++)
+				{
+					@object[num4] = list[num4];
+				}
+			}
+			else
+			{
+				@object[0] = lines[0];
+				for (int i = 0; i < list.Count; i++)
+				{
+					@object[i + 1] = list[i];
+				}
+				@object[num - 1] = lines[lines.Length - 1];
+			}
+			return @object;
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public static List<V3d> SmoothLine(Trigon Trigon, int density)
+		{
+			// Cut a short tangent-like pair near the corner, then take the circumcircle through
+			// them and a point halfway to the corner; this circle is the fitted arc.
+			V3d[] array = NormalLine(Trigon);
+			V3d point = GisCalc.Center(array[0], array[1]);
+			point = GisCalc.Center(Trigon.pointA, point);
+			Trigon trigon = new Trigon(point, array[0], array[1]);
+			V3d point2 = trigon.Circumcenter();
+			Circle_ circle = new Circle_(point2, GisCalc.Distance(point2, point));
+			array = NormalLine(Trigon, circle);
+			List<V3d> list = new List<V3d>();
+			list.Add(array[0]);
+			list.Add(array[1]);
+			for (int i = 0; i < density; i++)
+			{
+				// Each pass inserts one point between every neighbouring pair, so n points become
+				// 2n-1; starting from 2, density d gives 2^d+1 points.
+				list = Addpoint(circle, list);
+			}
+			return list;
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public static List<V3d> Addpoint(Circle_ Circle, List<V3d> lines)
+		{
+			List<V3d> list = new List<V3d>();
+			for (int i = 0; i < lines.Count - 1; i++)
+			{
+				list.Add(lines[i]);
+				list.Add(GisCalc.Center(Circle, lines[i], lines[i + 1]));
+			}
+			list.Add(lines[lines.Count - 1]);
+			return list;
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public static V3d[] NormalLine(Trigon Trigon, Circle_ Circle)
+		{
+			// Project the circle centre onto each arm of the corner to find where the arc meets
+			// the arm.
+			V3d item = GisCalc.Node(Circle.center, Trigon.pointA, Trigon.pointB);
+			V3d item2 = (V3d)NodeOf(Circle.center, Trigon.pointA, Trigon.pointC);
+			V3d[] array = (V3d[])CircleNodesOf(Circle, Trigon.pointA, item);
+			V3d[] array2 = (V3d[])CircleNodesOf(Circle, Trigon.pointA, item2);
+			V3d[] array3 = new V3d[2];
+			array3[0] = Trigon.pointA;
+			if (array != null)
+			{
+				array3[1] = item;
+				// Of the two circle hits, keep the one on the segment from the corner to the foot
+				// point; tolerance 0 requires an exact hit.
+				if (GisBool.PointInLines(array[0], array3, 0.0))
+				{
+					item = array[0];
+				}
+				else
+				{
+					item = array[1];
+				}
+			}
+			if (array2 != null)
+			{
+				array3[1] = item2;
+				if (GisBool.PointInLines(array2[0], array3, 0.0))
+				{
+					item2 = array2[0];
+				}
+				else
+				{
+					item2 = array2[1];
+				}
+			}
+			array3[0] = item;
+			array3[1] = item2;
+			return array3;
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public static V3d[] NormalLine(Trigon Trigon)
+		{
+			V3d[] result = new V3d[2];
+			double num3 = DistanceOf(Trigon.pointA, Trigon.pointB);
+			double num4 = GisCalc.Distance(Trigon.pointA, Trigon.pointC);
+			// Both cut points are measured along the shorter arm so they stay at an equal distance
+			// from the corner.
+			if (num3 > num4)
+			{
+				result = NormalLine(Trigon.pointA, Trigon.pointC, Trigon.pointB);
+			}
+			else
+			{
+				result = NormalLine(Trigon.pointA, Trigon.pointB, Trigon.pointC);
+			}
+			return result;
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public static V3d[] NormalLine(V3d point0, V3d point1, V3d point2)
+		{
+			// Point 2% of the way from point0 to point1; the same distance is then marked off
+			// toward point2.
+			V3d point3 = PartPoint(point0, point1);
+			double num2 = GisCalc.Distance(point0, point3);
+			V3d point4 = GisCalc.CircleNode(new Circle_(point0, num2), point2);
+			return new V3d[2]
+			{
+				point3,
+				point4
+			};
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public static V3d PartPoint(V3d point0, V3d point1, double x)
+		{
+			double num = point1.x - point0.x;
+			double num2 = point1.y - point0.y;
+			num *= x;
+			num2 *= x;
+			return new V3d(point0.x + num, point0.y + num2, 0.0);
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public static V3d PartPoint(V3d point0, V3d point1)
+		{
+			return PartPoint(point0, point1, 0.02);
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public static double GetSlope(V3d v1, V3d v2)
+		{
+			// Infinite or NaN when the two x values are equal.
+			return (v1.y - v2.y) / (v1.x - v2.x);
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		internal static double GetX(object a)
+		{
+			return ((V3d)a).X;
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		internal static double GetY(object a)
+		{
+			return ((V3d)a).Y;
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		internal static bool IsPolygon(object a)
+		{
+			return GisBool.CanPolygon((V3d[])a);
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		internal static int CountOf(object a)
+		{
+			return ((List<V3d>)a).Count;
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		internal static object NodeOf(object a, object b, object c)
+		{
+			return GisCalc.Node((V3d)a, (V3d)b, (V3d)c);
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		internal static object CircleNodesOf(object a, object b, object c)
+		{
+			return GisCalc.CircleNodes((Circle_)a, (V3d)b, (V3d)c);
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		internal static double DistanceOf(object a, object b)
+		{
+			return GisCalc.Distance((V3d)a, (V3d)b);
+		}
+	}
+}

@@ -1,0 +1,89 @@
+namespace LanveRix.Raster
+{
+    /// <summary>
+    /// 栅格数据结构
+    /// </summary>
+    public class RasterStruct<T>
+    {
+        /// <summary>
+        /// 显示图片数据
+        /// </summary>
+        public T[] dat;
+        /// <summary>
+        /// 顶部左边数据
+        /// </summary>
+        public T[] topLeftDat;
+        /// <summary>
+        /// 顶部右边数据
+        /// </summary>
+        public T[] topRightDat;
+        /// <summary>
+        /// 底部左边数据
+        /// </summary>
+        public T[] botLeftDat;
+        /// <summary>
+        /// 底部右边数据
+        /// </summary>
+        public T[] botRightDat;
+        /// <summary>
+        /// 数据的X方向的大小
+        /// </summary>
+        public int xSize;
+        /// <summary>
+        /// 数据的Y方向的大小
+        /// </summary>
+        public int ySize;
+        /// <summary>
+        /// 数据X方向的开始
+        /// </summary>
+        public int xStart;
+        /// <summary>
+        /// 数据Y方向的开始
+        /// </summary>
+        public int yStart;
+        /// <summary>
+        /// 数据X方向的结束
+        /// </summary>
+        public int xEnd;
+        /// <summary>
+        /// 数据Y方向的结束
+        /// </summary>
+        public int yEnd;
+        /// <summary>
+        /// 数据有没有空的像素
+        /// </summary>
+        public bool IsVoidPixels;
+        /// <summary>
+        /// 上方纬度
+        /// </summary>
+        public double lat1;
+        /// <summary>
+        /// 左方经度
+        /// </summary>
+        public double lon1;
+        /// <summary>
+        /// 下方纬度
+        /// </summary>
+        public double lat2;
+        /// <summary>
+        /// 右方经度
+        /// </summary>
+        public double lon2;
+        /// <summary>
+        /// 纬度方向的长度
+        /// </summary>
+        public double LatSize;
+        /// <summary>
+        /// 经度方向上的长度
+        /// </summary>
+        public double LonSize;
+        /// <summary>
+        /// 纬度上每个像素的长度
+        /// </summary>
+        public double LatPixel;
+        /// <summary>
+        /// 经度上每个像素的间隔
+        /// </summary>
+        public double LonPixel;
+    }
+}

@@ -1,0 +1,356 @@
+using NPOI.HSSF.UserModel;
+using NPOI.SS.UserModel;
+using System;
+using System.Runtime.CompilerServices;
+
+namespace Sky.Script
+{
+    public class FontOp : NpBase
+    {
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public FontOp(NxOp np) : base(np)
+        {
+        }
+    }
+
+
+    public partial class FontDat : MarshalByRefObject
+    {
+        public short Boldweight;
+
+        public short Charset;
+
+        public short Color;
+
+        public double FontHeight;
+
+        public short FontHeightInPoints;
+
+        public string FontName;
+
+        public bool IsItalic;
+
+        public bool IsStrikeout;
+
+        public FontSuperScript TypeOffset;
+
+        public FontUnderlineType Underline;
+
+        public IFont font;
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public override object InitializeLifetimeService()
+        {
+            // Returning null gives this remoted object an infinite lease, so a proxy held across
+            // an application domain boundary is not disconnected by lease expiry.
+            return null;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public void CreateFont(NxOp np)
+        {
+            // A font is created in the workbook at most once per FontDat; later calls keep the
+            // first font even if the stored settings have changed since.
+            if (font != null)
+            {
+                return;
+            }
+
+            // The workbook must be an HSSFWorkbook, otherwise the cast throws InvalidCastException
+            // before any font is created.
+            IFont iFont = ((HSSFWorkbook)np.excel).CreateFont();
+            iFont.Boldweight = Boldweight;
+            iFont.Charset = Charset;
+            iFont.Color = Color;
+            iFont.FontHeight = FontHeight;
+            // FontHeight and FontHeightInPoints describe the same size, so whichever is assigned
+            // last decides it; here the points value is applied after the raw height.
+            iFont.FontHeightInPoints = FontHeightInPoints;
+            iFont.FontName = FontName;
+            iFont.IsItalic = IsItalic;
+            iFont.IsStrikeout = IsStrikeout;
+            iFont.TypeOffset = TypeOffset;
+            iFont.Underline = Underline;
+            font = iFont;
+        }
+
+        /// <summary>
+        /// Compares the stored settings field by field and returns false on the first difference.
+        /// FontHeight is not part of the comparison, and the argument must not be null.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public bool isEar(FontDat f)
+        {
+            if (f.Boldweight != Boldweight)
+            {
+                return false;
+            }
+
+            if (f.Charset != Charset || f.Color != Color || f.FontHeightInPoints != FontHeightInPoints)
+            {
+                return false;
+            }
+
+            // String inequality compares contents, so two separately built names with the same
+            // text match, and two null names also match.
+            if (f.FontName != FontName)
+            {
+                return false;
+            }
+
+            if (f.IsItalic != IsItalic)
+            {
+                return false;
+            }
+
+            if (f.IsStrikeout != IsStrikeout || f.TypeOffset != TypeOffset)
+            {
+                return false;
+            }
+
+            if (f.Underline != Underline)
+            {
+                return false;
+            }
+
+            return true;
+        }
+
+        /// <summary>
+        /// Snapshots the current settings of an existing workbook font and keeps the font itself,
+        /// so a later CreateFont call returns without creating another one.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public static FontDat ForIFont(IFont font)
+        {
+            return new FontDat
+            {
+                font = font,
+                Boldweight = font.Boldweight,
+                Charset = font.Charset,
+                Color = font.Color,
+                FontHeight = font.FontHeight,
+                FontHeightInPoints = font.FontHeightInPoints,
+                FontName = font.FontName,
+                IsItalic = font.IsItalic,
+                IsStrikeout = font.IsStrikeout,
+                TypeOffset = font.TypeOffset,
+                Underline = font.Underline
+            };
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public FontDat()
+        {
+            oAEVnkI4U9YXWnQU3tH(this);
+        }
+    }
+
+
+    /// <summary>
+    /// Wraps a live workbook font; every property reads or writes that font directly, so the font
+    /// field must be set before any property is used.
+    /// </summary>
+    public class FontObj : MarshalByRefObject
+    {
+        public IFont font;
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public override object InitializeLifetimeService()
+        {
+            // Returning null gives this remoted object an infinite lease, so a proxy held across
+            // an application domain boundary is not disconnected by lease expiry.
+            return null;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public bool isEra(FontObj f)
+        {
+            if (f.Boldweight != Boldweight)
+            {
+                return false;
+            }
+
+            // FontHeight is a double, so the two heights count as equal when they differ by less
+            // than 0.001 rather than by exact comparison; every other setting must match exactly.
+            if (f.Charset != Charset || f.Color != Color || !(Math.Abs(f.FontHeight - FontHeight) < 0.001) || f.FontHeightInPoints != FontHeightInPoints)
+            {
+                return false;
+            }
+
+            if (f.FontName != FontName || f.IsItalic != IsItalic)
+            {
+                return false;
+            }
+
+            if (f.IsStrikeout != IsStrikeout)
+            {
+                return false;
+            }
+
+            if (f.TypeOffset != TypeOffset)
+            {
+                return false;
+            }
+
+            if (f.Underline != Underline)
+            {
+                return false;
+            }
+
+            return true;
+        }
+
+        public short Boldweight
+        {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get
+            {
+                return font.Boldweight;
+            }
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            set
+            {
+                font.Boldweight = value;
+            }
+        }
+
+        public short Charset
+        {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get
+            {
+                return font.Charset;
+            }
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            set
+            {
+                font.Charset = value;
+            }
+        }
+
+        public short Color
+        {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get
+            {
+                return font.Color;
+            }
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            set
+            {
+                font.Color = value;
+            }
+        }
+
+        public double FontHeight
+        {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get
+            {
+                return font.FontHeight;
+            }
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            set
+            {
+                font.FontHeight = value;
+            }
+        }
+
+        public short FontHeightInPoints
+        {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get
+            {
+                return font.Boldweight;
+            }
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            set
+            {
+                font.Boldweight = value;
+            }
+        }
+
+        public string FontName
+        {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get
+            {
+                return font.FontName;
+            }
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            set
+            {
+                font.FontName = value;
+            }
+        }
+
+        /// <summary>
+        /// Index is read-only because it is the position the workbook assigned to the font.
+        /// </summary>
+        public short Index
+        {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get
+            {
+                return font.Index;
+            }
+        }
+
+        public bool IsItalic
+        {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get
+            {
+                return font.IsItalic;
+            }
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            set
+            {
+                font.IsItalic = value;
+            }
+        }
+
+        public bool IsStrikeout
+        {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get
+            {
+                return font.IsStrikeout;
+            }
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            set
+            {
+                font.IsStrikeout = value;
+            }
+        }
+
+        public FontSuperScript TypeOffset
+        {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get
+            {
+                return font.TypeOffset;
+            }
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            set
+            {
+                font.TypeOffset = value;
+            }
+        }
+
+        public FontUnderlineType Underline
+        {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get
+            {
+                return font.Underline;
+            }
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            set
+            {
+                font.Underline = value;
+            }
+        }
+    }
+}

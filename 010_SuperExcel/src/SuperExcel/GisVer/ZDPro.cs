@@ -1,0 +1,120 @@
+using OSGeo.OGR;
+using SuperExcel.CAD;
+using SuperExcel.SHP;
+
+namespace SuperExcel.GisVer
+{
+    /// <summary>
+    /// 属性头
+    /// </summary>
+    public class ZDPro
+    {
+        /// <summary>
+        /// 属性名称
+        /// </summary>
+        public string name_;
+        /// <summary>
+        /// 字段定义
+        /// </summary>
+        public FieldDefn fiel;
+        /// 字符文本
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        public override string ToString()
+        {
+            // Reads the name, type and width; the type and width come from fiel, so this throws
+            // when only name_ is set.
+            return string.Format("【{0}】({1})[{2}]", 
+                name, fieldType.ToString(), Leng);
+        }
+        /// <summary>
+        /// 字段名称
+        /// </summary>
+        public string name
+        {
+            [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+            get
+            {
+                // A header without a field definition falls back to the stored name, so name_
+                // matters only when fiel is null.
+                if (fiel == null)
+                {
+                    return name_;
+                }
+                return fiel.GetName();
+            }
+        }
+        /// <summary>
+        /// 字段长度
+        /// </summary>
+        public int Leng
+        {
+            [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+            get {
+                // Leng and fieldType need fiel to be set, unlike name.
+                return fiel.GetWidth(); }
+        }
+        /// <summary>
+        /// 字段类型
+        /// </summary>
+        public FieldType fieldType
+        {
+            [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+            get {
+                return fiel.GetFieldType(); }
+        }
+        /// <summary>
+        /// 属性类型
+        /// </summary>
+        public ZDType type{
+            [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+            get{
+                return FieldToZDType(fieldType);
+            }
+        }
+
+        /// <summary>
+        /// 转为属性类型
+        /// </summary>
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        public static ZDType FieldToZDType(FieldType type){
+            // Every OGR type other than integer, real and date, including 64-bit integers and
+            // lists, is treated as text.
+            if (type == FieldType.OFTInteger)
+            {
+                return ZDType.整型;
+            }
+            if (type == FieldType.OFTReal)
+            {
+                return ZDType.浮点型;
+            }
+            if (type == FieldType.OFTDate)
+            {
+                return ZDType.时间型;
+            }
+            return ZDType.文本;
+        }
+        /// <summary>
+        /// 转为字段类型
+        /// </summary>
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        public static FieldType ZDtypeToField(ZDType type)
+        {
+            // This is not the inverse of FieldToZDType: a time type comes back as OFTString, so a
+            // date field round-tripped through ZDType becomes a string field.
+            switch (type)
+            {
+                case ZDType.整型:
+                    {
+                        return FieldType.OFTInteger;
+                    }
+                case ZDType.浮点型:
+                    {
+                        return FieldType.OFTReal;
+                    }
+                default:
+                    break;
+            }
+            return FieldType.OFTString;
+        }
+    }
+}
