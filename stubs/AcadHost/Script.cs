@@ -1,0 +1,150 @@
+// Stand-in for AutoCAD (not Autodesk code): runs a script of commands and answers, as AutoCAD's
+// SCRIPT command does. A line at command level is a command; the lines after it answer its prompts.
+// Lines starting with ';' are comments. Lines starting with '@' act on the window or dialog that is
+// open at that moment:
+//   @dump             print the open dialog's controls (type, name, text)
+//   @set NAME VALUE   set a control's value (text, check, number, list item) by its Name
+//   @click NAME       click a control (by Name, or by its text)
+//   @shot FILE.png    save a picture of the open dialog, or of the main window
+//   @wait MS          let the window run for a while
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Globalization;
+using System.Linq;
+using System.Windows.Forms;
+using AcadStandIn;
+
+namespace AcadHost
+{
+    public class Script
+    {
+        readonly string[] lines;
+        readonly MainForm main;
+        int pos;
+
+        public Script(string[] lines, MainForm main)
+        {
+            this.lines = lines; this.main = main;
+            CommandLine.Input = prompt => Next(true);
+            Host.ShowModal = (owner, form) => Dialog(form);
+            Host.ShowModeless = (owner, form) => { form.Show(); Application.DoEvents(); Dialog(form, false); };
+        }
+
+        /// <summary>The next line that is not a comment; '@' lines are acted on first when actions is true.</summary>
+        string Next(bool actions)
+        {
+            while (pos < lines.Length)
+            {
+                var l = lines[pos];
+                if (l.TrimStart().StartsWith(";")) { pos++; continue; }
+                if (actions && l.TrimStart().StartsWith("@")) { pos++; Act(l.Trim(), null); continue; }
+                pos++;
+                return l;
+            }
+            return null;
+        }
+
+        public void Run()
+        {
+            string l;
+            while ((l = Next(true)) != null)
+            {
+                if (l.Trim().Length == 0) continue;
+                CommandLine.Write("Command: " + l.Trim() + "\n");
+                var doc = Autodesk.AutoCAD.ApplicationServices.Application.DocumentManager.MdiActiveDocument;
+                doc.SendStringToExecute(l.Trim() + "\n", true, false, false);
+                Application.DoEvents();
+            }
+        }
+
+        /// <summary>A dialog opened during the script: the '@' lines that follow act on it; then it is closed.</summary>
+        DialogResult Dialog(Form form, bool modal = true)
+        {
+            CommandLine.Write("[dialog] " + form.Text + "\n");
+            if (modal) { form.StartPosition = FormStartPosition.CenterScreen; form.Show(); }
+            Application.DoEvents();
+            while (pos < lines.Length && (lines[pos].TrimStart().StartsWith("@") || lines[pos].TrimStart().StartsWith(";")))
+            {
+                var l = lines[pos++].Trim();
+                if (l.StartsWith(";")) continue;
+                if (l.StartsWith("@end")) break;
+                Act(l, form);
+                Application.DoEvents();
+                if (form.IsDisposed || !form.Visible) break;
+            }
+            var r = form.DialogResult;
+            if (modal && !form.IsDisposed)
+            {
+                if (r == DialogResult.None) r = DialogResult.Cancel;
+                form.Close();
+                form.Dispose();
+            }
+            CommandLine.Write("[dialog closed: " + r + "]\n");
+            return r;
+        }
+
+        static IEnumerable<Control> All(Control c)
+        {
+            foreach (Control x in c.Controls) { yield return x; foreach (var y in All(x)) yield return y; }
+        }
+
+        static Control Find(Control root, string key)
+        {
+            var all = All(root).ToList();
+            return all.FirstOrDefault(c => c.Name == key) ?? all.FirstOrDefault(c => c.Text == key) ?? all.FirstOrDefault(c => (c.Text ?? "").Trim() == key.Trim());
+        }
+
+        void Act(string line, Form form)
+        {
+            var words = line.Split(new[] { ' ' }, 3, StringSplitOptions.RemoveEmptyEntries);
+            Control root = form ?? (Control)main;
+            switch (words[0])
+            {
+                case "@dump":
+                    foreach (var c in All(root)) CommandLine.Write("  " + c.GetType().Name + " " + c.Name + " \"" + c.Text + "\"" + (c.Visible ? "" : " (hidden)") + "\n");
+                    break;
+                case "@wait":
+                    var until = DateTime.Now.AddMilliseconds(words.Length > 1 ? int.Parse(words[1]) : 500);
+                    while (DateTime.Now < until) { Application.DoEvents(); System.Threading.Thread.Sleep(10); }
+                    break;
+                case "@shot":
+                    if (form != null) Snapshot(form, words[1]); else main.Snapshot(words[1]);
+                    CommandLine.Write("[shot] " + words[1] + "\n");
+                    break;
+                case "@set":
+                    {
+                        var c = Find(root, words[1]);
+                        var value = words.Length > 2 ? words[2] : "";
+                        if (c == null) { CommandLine.Write("[no control " + words[1] + "]\n"); break; }
+                        if (c is CheckBox cb) cb.Checked = value == "1" || value.Equals("true", StringComparison.OrdinalIgnoreCase);
+                        else if (c is RadioButton rb) rb.Checked = value == "1" || value.Equals("true", StringComparison.OrdinalIgnoreCase);
+                        else if (c is NumericUpDown nu) nu.Value = decimal.Parse(value, CultureInfo.InvariantCulture);
+                        else if (c is ComboBox co && co.DropDownStyle == ComboBoxStyle.DropDownList) co.SelectedIndex = co.Items.Cast<object>().ToList().FindIndex(i => co.GetItemText(i) == value);
+                        else c.Text = value;
+                        break;
+                    }
+                case "@click":
+                    {
+                        var c = Find(root, words.Length > 2 ? words[1] + " " + words[2] : words[1]);
+                        if (c == null) { CommandLine.Write("[no control " + words[1] + "]\n"); break; }
+                        if (c is Button b) b.PerformClick();
+                        else typeof(Control).GetMethod("OnClick", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(c, new object[] { EventArgs.Empty });
+                        break;
+                    }
+                default:
+                    CommandLine.Write("[unknown action " + words[0] + "]\n");
+                    break;
+            }
+        }
+
+        internal static void Snapshot(Control c, string file)
+        {
+            using (var bmp = new Bitmap(Math.Max(1, c.Width), Math.Max(1, c.Height)))
+            {
+                c.DrawToBitmap(bmp, new Rectangle(0, 0, bmp.Width, bmp.Height));
+                bmp.Save(file, System.Drawing.Imaging.ImageFormat.Png);
+            }
+        }
+    }
+}

@@ -1,0 +1,195 @@
+// Stand-in for the AutoCAD .NET API, namespace Autodesk.AutoCAD.ApplicationServices (not Autodesk
+// code): the application with one open drawing, its documents, system variables and dialogs.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Windows.Forms;
+using Autodesk.AutoCAD.DatabaseServices;
+using Autodesk.AutoCAD.EditorInput;
+using AcadStandIn;
+
+namespace Autodesk.AutoCAD.ApplicationServices
+{
+    public sealed class Document : IDisposable
+    {
+        readonly Queue<string> pending = new Queue<string>();
+        internal Document(Database db, string name) { Database = db; Name = name; Editor = new Editor(this); }
+        public Database Database { get; }
+        public Editor Editor { get; }
+        public string Name { get; internal set; }
+        public bool IsActive { get { return Application.DocumentManager.MdiActiveDocument == this; } }
+        public bool IsReadOnly { get { return false; } }
+        public Hashtable UserData { get; } = new Hashtable();
+        public DatabaseServices.TransactionManager TransactionManager { get { return Database.TransactionManager; } }
+        public string CommandInProgress { get; internal set; } = "";
+        public event CommandEventHandler CommandWillStart;
+        public event CommandEventHandler CommandEnded;
+        public event CommandEventHandler CommandCancelled;
+        public event EventHandler BeginDocumentClose;
+        public DocumentLock LockDocument() { return new DocumentLock(); }
+        public DocumentLock LockDocument(DocumentLockMode mode, string globalCommandName, string localCommandName, bool promptIfFails) { return new DocumentLock(); }
+        /// <summary>Queues the text as typed on the command line; the host runs it when the current command ends.</summary>
+        public void SendStringToExecute(string command, bool activate, bool wrapUpInactiveDoc, bool echoCommand)
+        {
+            foreach (var part in command.Split(new[] { '\n', '\r' }, StringSplitOptions.RemoveEmptyEntries)) pending.Enqueue(part.Trim());
+            if (!running) RunPending();
+        }
+        bool running;
+        internal void RunPending()
+        {
+            running = true;
+            try
+            {
+                while (pending.Count > 0)
+                {
+                    var line = pending.Dequeue();
+                    if (line.Length == 0) continue;
+                    var words = line.Split(new[] { ' ' }, 2);
+                    if (words.Length > 1) CommandLine.Push(words[1].Split(' '));
+                    RunCommand(words[0]);
+                }
+            }
+            finally { running = false; }
+        }
+        internal void RunCommand(string name)
+        {
+            name = name.TrimStart('_', '.');
+            CommandInProgress = name.ToUpperInvariant();
+            CommandWillStart?.Invoke(this, new CommandEventArgs(CommandInProgress));
+            CommandLine.Execute(name);
+            CommandEnded?.Invoke(this, new CommandEventArgs(CommandInProgress));
+            CommandInProgress = "";
+        }
+        public void CloseAndDiscard() { BeginDocumentClose?.Invoke(this, EventArgs.Empty); Application.DocumentManager.Remove(this); }
+        public void CloseAndSave(string fileName) { Database.SaveAs(fileName, DwgVersion.Current); CloseAndDiscard(); }
+        public void Dispose() { }
+        public object AcadDocument { get { return this; } }
+    }
+
+    public enum DocumentLockMode { NotLocked = 0, Write = 4, ProtectedAutoWrite = 20, Read = 32, ExclusiveWrite = 64 }
+    public sealed class DocumentLock : IDisposable { public void Dispose() { } }
+
+    public class CommandEventArgs : EventArgs
+    {
+        internal CommandEventArgs(string name) { GlobalCommandName = name; }
+        public string GlobalCommandName { get; }
+    }
+    public delegate void CommandEventHandler(object sender, CommandEventArgs e);
+
+    public class DocumentCollectionEventArgs : EventArgs
+    {
+        internal DocumentCollectionEventArgs(Document d) { Document = d; }
+        public Document Document { get; }
+    }
+    public delegate void DocumentCollectionEventHandler(object sender, DocumentCollectionEventArgs e);
+
+    public sealed class DocumentCollection : IEnumerable
+    {
+        readonly List<Document> docs = new List<Document>();
+        Document active;
+        internal DocumentCollection() { active = new Document(new Database(true, false), "Drawing1.dwg"); docs.Add(active); }
+        public Document MdiActiveDocument
+        {
+            get { return active; }
+            set { if (value != null && value != active) { active = value; DocumentActivated?.Invoke(this, new DocumentCollectionEventArgs(value)); } }
+        }
+        public int Count { get { return docs.Count; } }
+        public bool IsApplicationContext { get { return false; } }
+        public event DocumentCollectionEventHandler DocumentActivated;
+        public event DocumentCollectionEventHandler DocumentCreated;
+        public event DocumentCollectionEventHandler DocumentToBeDestroyed;
+        public event DocumentCollectionEventHandler DocumentBecameCurrent;
+        public Document Add(string template)
+        {
+            var d = new Document(new Database(true, false), "Drawing" + (docs.Count + 1) + ".dwg");
+            docs.Add(d); DocumentCreated?.Invoke(this, new DocumentCollectionEventArgs(d)); MdiActiveDocument = d; return d;
+        }
+        public Document Open(string fileName) { return Open(fileName, false); }
+        public Document Open(string fileName, bool forReadOnly)
+        {
+            var db = new Database(false, true);
+            db.ReadDwgFile(fileName, System.IO.FileShare.Read, true, "");
+            var d = new Document(db, fileName);
+            docs.Add(d); DocumentCreated?.Invoke(this, new DocumentCollectionEventArgs(d)); MdiActiveDocument = d; return d;
+        }
+        public Document GetDocument(Database db) { return docs.Find(d => d.Database == db); }
+        internal void Remove(Document d)
+        {
+            DocumentToBeDestroyed?.Invoke(this, new DocumentCollectionEventArgs(d));
+            docs.Remove(d);
+            if (docs.Count == 0) docs.Add(new Document(new Database(true, false), "Drawing1.dwg"));
+            if (active == d) MdiActiveDocument = docs[docs.Count - 1];
+        }
+        public IEnumerator GetEnumerator() { return docs.GetEnumerator(); }
+    }
+
+    /// <summary>The main window of the host, as AutoCAD hands it to plug-ins.</summary>
+    public class Window
+    {
+        internal Window() { }
+        public IntPtr Handle { get { return Host.MainForm?.Handle ?? IntPtr.Zero; } }
+        public string Text { get { return Host.MainForm?.Text; } set { if (Host.MainForm != null) Host.MainForm.Text = value; } }
+        public bool Visible { get { return Host.MainForm?.Visible ?? false; } set { } }
+        public System.Drawing.Point DeviceIndependentLocation { get { return Host.MainForm?.Location ?? System.Drawing.Point.Empty; } }
+        public System.Drawing.Size DeviceIndependentSize { get { return Host.MainForm?.Size ?? System.Drawing.Size.Empty; } }
+        public void Focus() { Host.MainForm?.Focus(); }
+    }
+
+    public static class Application
+    {
+        static readonly Dictionary<string, object> sysvars = new Dictionary<string, object>(StringComparer.OrdinalIgnoreCase)
+        {
+            { "OSMODE", 0 }, { "CMDECHO", 1 }, { "FILEDIA", 1 }, { "PICKFIRST", 1 }, { "ORTHOMODE", 0 }, { "LUNITS", 2 }, { "LUPREC", 4 },
+            { "DIMZIN", 0 }, { "PDMODE", 0 }, { "PDSIZE", 0.0 }, { "TEXTSIZE", 2.5 }, { "CLAYER", "0" }, { "ACADVER", "18.0s (LMS Tech)" },
+            { "DWGNAME", "Drawing1.dwg" }, { "DWGPREFIX", "" }, { "TILEMODE", 1 }, { "CTAB", "Model" }, { "VIEWSIZE", 100.0 },
+            { "VIEWCTR", new Geometry.Point3d(0, 0, 0) }, { "MIRRTEXT", 0 }, { "ANGDIR", 0 }, { "ANGBASE", 0.0 }, { "HPNAME", "SOLID" }
+        };
+        public static DocumentCollection DocumentManager { get; } = new DocumentCollection();
+        public static Window MainWindow { get; } = new Window();
+        public static object AcadApplication { get { return null; } }
+        public static Version Version { get { return new Version(18, 0); } }
+        public static event EventHandler Idle;
+        public static event EventHandler QuitWillStart;
+        public static event SystemVariableChangedEventHandler SystemVariableChanged;
+        public static object GetSystemVariable(string name)
+        {
+            if (string.Equals(name, "CLAYER", StringComparison.OrdinalIgnoreCase))
+            {
+                var db = DocumentManager.MdiActiveDocument.Database;
+                return ((LayerTableRecord)db.Clayer.GetObject(OpenMode.ForRead)).Name;
+            }
+            object v;
+            if (!sysvars.TryGetValue(name, out v)) throw new Runtime.Exception(Runtime.ErrorStatus.InvalidInput, "eInvalidInput");
+            return v;
+        }
+        public static void SetSystemVariable(string name, object value)
+        {
+            if (string.Equals(name, "CLAYER", StringComparison.OrdinalIgnoreCase))
+            {
+                var db = DocumentManager.MdiActiveDocument.Database;
+                db.Clayer = ((LayerTable)db.LayerTableId.GetObject(OpenMode.ForRead))[Convert.ToString(value)];
+            }
+            sysvars[name] = value;
+            SystemVariableChanged?.Invoke(null, new SystemVariableChangedEventArgs(name));
+        }
+        public static DialogResult ShowModalDialog(Form form) { return Host.ShowModal(null, form); }
+        public static DialogResult ShowModalDialog(IWin32Window owner, Form form) { return Host.ShowModal(owner, form); }
+        public static DialogResult ShowModalDialog(IWin32Window owner, Form form, bool persist) { return Host.ShowModal(owner, form); }
+        public static void ShowModelessDialog(Form form) { Host.ShowModeless(null, form); }
+        public static void ShowModelessDialog(IWin32Window owner, Form form) { Host.ShowModeless(owner, form); }
+        public static void ShowModelessDialog(IWin32Window owner, Form form, bool persist) { Host.ShowModeless(owner, form); }
+        public static void ShowAlertDialog(string message) { CommandLine.Write("[alert] " + message + "\n"); }
+        public static void UpdateScreen() { }
+        public static void Quit() { QuitWillStart?.Invoke(null, EventArgs.Empty); Host.Quit?.Invoke(); }
+        internal static void RaiseIdle() { Idle?.Invoke(null, EventArgs.Empty); }
+        public static string GetFullCommandName(string name) { return name; }
+    }
+
+    public class SystemVariableChangedEventArgs : EventArgs
+    {
+        internal SystemVariableChangedEventArgs(string name) { Name = name; }
+        public string Name { get; }
+        public bool Changed { get { return true; } }
+    }
+    public delegate void SystemVariableChangedEventHandler(object sender, SystemVariableChangedEventArgs e);
+}

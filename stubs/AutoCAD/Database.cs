@@ -1,0 +1,294 @@
+// Stand-in for the AutoCAD .NET API, namespace Autodesk.AutoCAD.DatabaseServices (not Autodesk code):
+// an in-memory drawing database with its symbol tables, objects, ids, transactions and xdata.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Linq;
+using Autodesk.AutoCAD.Runtime;
+using Autodesk.AutoCAD.Geometry;
+
+namespace Autodesk.AutoCAD.DatabaseServices
+{
+    public enum OpenMode { ForRead = 0, ForWrite = 1, ForNotify = 2 }
+
+    public struct Handle
+    {
+        public Handle(long value) { Value = value; }
+        public long Value { get; }
+        public override string ToString() { return Value.ToString("X"); }
+        public override bool Equals(object o) { return o is Handle h && h.Value == Value; }
+        public override int GetHashCode() { return Value.GetHashCode(); }
+        public static bool operator ==(Handle a, Handle b) { return a.Value == b.Value; }
+        public static bool operator !=(Handle a, Handle b) { return a.Value != b.Value; }
+    }
+
+    /// <summary>Refers to one object of a database; the stand-in keeps the object itself.</summary>
+    public struct ObjectId : IComparable<ObjectId>
+    {
+        internal readonly DBObject obj;
+        internal ObjectId(DBObject o) { obj = o; }
+        public static ObjectId Null { get { return default(ObjectId); } }
+        public bool IsNull { get { return obj == null; } }
+        public bool IsValid { get { return obj != null; } }
+        public bool IsErased { get { return obj != null && obj.IsErased; } }
+        public bool IsEffectivelyErased { get { return IsErased; } }
+        public Handle Handle { get { return obj == null ? new Handle(0) : obj.Handle; } }
+        public Database Database { get { return obj?.Database; } }
+        public RXClass ObjectClass { get { return obj == null ? null : RXObject.GetClass(obj.GetType()); } }
+        public long OldId { get { return Handle.Value; } }
+        public IntPtr OldIdPtr { get { return new IntPtr(Handle.Value); } }
+        public DBObject GetObject(OpenMode mode) { return GetObject(mode, false); }
+        public DBObject GetObject(OpenMode mode, bool openErased)
+        {
+            if (obj == null) throw new Runtime.Exception(ErrorStatus.NullObjectId);
+            if (obj.IsErased && !openErased) throw new Runtime.Exception(ErrorStatus.WasErased);
+            return obj;
+        }
+        public DBObject Open(OpenMode mode) { return GetObject(mode); }
+        public int CompareTo(ObjectId other) { return Handle.Value.CompareTo(other.Handle.Value); }
+        public override bool Equals(object o) { return o is ObjectId id && ReferenceEquals(id.obj, obj); }
+        public override int GetHashCode() { return obj == null ? 0 : obj.GetHashCode(); }
+        public static bool operator ==(ObjectId a, ObjectId b) { return ReferenceEquals(a.obj, b.obj); }
+        public static bool operator !=(ObjectId a, ObjectId b) { return !ReferenceEquals(a.obj, b.obj); }
+        public override string ToString() { return "(" + Handle.Value + ")"; }
+    }
+
+    public class ObjectIdCollection : List<ObjectId>
+    {
+        public ObjectIdCollection() { }
+        public ObjectIdCollection(ObjectId[] ids) : base(ids) { }
+        public new void Add(ObjectId id) { base.Add(id); }
+    }
+
+    public class Database : DisposableWrapper
+    {
+        long nextHandle = 1;
+        internal readonly Dictionary<long, DBObject> objects = new Dictionary<long, DBObject>();
+
+        public Database() : this(true, true) { }
+        public Database(bool buildDefaultDrawing, bool noDocument)
+        {
+            TransactionManager = new TransactionManager(this);
+            BlockTableId = AddInternal(new BlockTable());
+            LayerTableId = AddInternal(new LayerTable());
+            TextStyleTableId = AddInternal(new TextStyleTable());
+            LinetypeTableId = AddInternal(new LinetypeTable());
+            RegAppTableId = AddInternal(new RegAppTable());
+            DimStyleTableId = AddInternal(new DimStyleTable());
+            ViewportTableId = AddInternal(new ViewportTable());
+            ViewTableId = AddInternal(new ViewTable());
+            UcsTableId = AddInternal(new UcsTable());
+            NamedObjectsDictionaryId = AddInternal(new DBDictionary());
+            GroupDictionaryId = AddInternal(new DBDictionary());
+            LayoutDictionaryId = AddInternal(new DBDictionary());
+            var bt = (BlockTable)BlockTableId.obj;
+            bt.Add(new BlockTableRecord { Name = BlockTableRecord.ModelSpace });
+            bt.Add(new BlockTableRecord { Name = BlockTableRecord.PaperSpace });
+            var layer0 = new LayerTableRecord { Name = "0" };
+            Clayer = ((LayerTable)LayerTableId.obj).Add(layer0);
+            Textstyle = ((TextStyleTable)TextStyleTableId.obj).Add(new TextStyleTableRecord { Name = "Standard" });
+            var lt = (LinetypeTable)LinetypeTableId.obj;
+            Celtype = lt.Add(new LinetypeTableRecord { Name = "ByLayer" });
+            lt.Add(new LinetypeTableRecord { Name = "ByBlock" });
+            layer0.LinetypeObjectId = lt.Add(new LinetypeTableRecord { Name = "Continuous" });
+            ((RegAppTable)RegAppTableId.obj).Add(new RegAppTableRecord { Name = "ACAD" });
+            CurrentSpaceId = bt[BlockTableRecord.ModelSpace];
+        }
+
+        internal ObjectId AddInternal(DBObject o)
+        {
+            if (o.Database == this && !o.ObjectId.IsNull) return o.ObjectId;
+            o.Database = this;
+            o.Handle = new Handle(nextHandle++);
+            o.ObjectId = new ObjectId(o);
+            objects[o.Handle.Value] = o;
+            return o.ObjectId;
+        }
+
+        public TransactionManager TransactionManager { get; }
+        public ObjectId BlockTableId { get; }
+        public ObjectId LayerTableId { get; }
+        public ObjectId TextStyleTableId { get; }
+        public ObjectId LinetypeTableId { get; }
+        public ObjectId RegAppTableId { get; }
+        public ObjectId DimStyleTableId { get; }
+        public ObjectId ViewportTableId { get; }
+        public ObjectId ViewTableId { get; }
+        public ObjectId UcsTableId { get; }
+        public ObjectId NamedObjectsDictionaryId { get; }
+        public ObjectId GroupDictionaryId { get; }
+        public ObjectId LayoutDictionaryId { get; }
+        public ObjectId CurrentSpaceId { get; set; }
+        public ObjectId Clayer { get; set; }
+        public ObjectId Textstyle { get; set; }
+        public ObjectId Celtype { get; set; }
+        public Colors.Color Cecolor { get; set; } = Colors.Color.FromColorIndex(Colors.ColorMethod.ByLayer, 256);
+        public double Celtscale { get; set; } = 1;
+        public double Ltscale { get; set; } = 1;
+        public int Pdmode { get; set; }
+        public double Pdsize { get; set; }
+        public double Textsize { get; set; } = 2.5;
+        public bool TileMode { get; set; } = true;
+        public string Filename { get; internal set; } = "";
+        public string OriginalFileName { get { return Filename; } }
+        public Point3d Extmin { get { return Extents().MinPoint; } }
+        public Point3d Extmax { get { return Extents().MaxPoint; } }
+        public Point3d Limmin { get; set; }
+        public Point3d Limmax { get; set; } = new Point3d(420, 297, 0);
+        public Point3d Insbase { get; set; }
+        public int Insunits { get; set; } = 6;
+        public static Database FromHandle(IntPtr p) { return null; }
+
+        Extents3d Extents()
+        {
+            var ms = (BlockTableRecord)((BlockTable)BlockTableId.obj)[BlockTableRecord.ModelSpace].obj;
+            Extents3d? e = null;
+            foreach (var id in ms)
+            {
+                var ent = id.obj as Entity;
+                if (ent == null || ent.IsErased) continue;
+                try { var x = ent.GeometricExtents; if (e == null) e = x; else { var y = e.Value; y.AddExtents(x); e = y; } } catch { }
+            }
+            return e ?? new Extents3d(Point3d.Origin, Point3d.Origin);
+        }
+
+        public ObjectId GetObjectId(bool createIfNotFound, Handle h, int reserved)
+        {
+            DBObject o;
+            if (objects.TryGetValue(h.Value, out o)) return o.ObjectId;
+            throw new Runtime.Exception(ErrorStatus.KeyNotFound);
+        }
+        public bool TryGetObjectId(Handle h, out ObjectId id)
+        {
+            DBObject o;
+            id = objects.TryGetValue(h.Value, out o) ? o.ObjectId : ObjectId.Null;
+            return !id.IsNull;
+        }
+
+        /// <summary>Copies the objects into the owner (the stand-in's deep clone: entities are cloned, tables matched by name).</summary>
+        public void WblockCloneObjects(ObjectIdCollection ids, ObjectId owner, IdMapping mapping, DuplicateRecordCloning cloning, bool deferTranslation)
+        {
+            var btr = (BlockTableRecord)owner.obj;
+            foreach (var id in ids)
+            {
+                var ent = id.obj as Entity;
+                if (ent == null) continue;
+                var copy = (Entity)ent.Clone();
+                var target = owner.Database;
+                copy.ObjectId = ObjectId.Null;
+                copy.Database = null;
+                copy.OwnerId = ObjectId.Null;
+                btr.AppendEntity(copy);
+                if (!string.IsNullOrEmpty(ent.Layer))
+                {
+                    var lt = (LayerTable)target.LayerTableId.obj;
+                    if (!lt.Has(ent.Layer)) lt.Add(new LayerTableRecord { Name = ent.Layer });
+                    copy.Layer = ent.Layer;
+                }
+                foreach (var name in ent.xdata.Keys)
+                {
+                    var rt = (RegAppTable)target.RegAppTableId.obj;
+                    if (!rt.Has(name)) rt.Add(new RegAppTableRecord { Name = name });
+                }
+                mapping?.Add(new IdPair(id, copy.ObjectId, true));
+            }
+        }
+
+        public void SaveAs(string fileName, DwgVersion version) { DwgFile.Save(this, fileName); Filename = fileName; }
+        public void SaveAs(string fileName, bool bBakAndRename, DwgVersion version, object security) { SaveAs(fileName, version); }
+        public void ReadDwgFile(string fileName, System.IO.FileShare mode, bool allowCPConversion, string password) { DwgFile.Load(this, fileName); Filename = fileName; }
+        public void ReadDwgFile(string fileName, FileOpenMode mode, bool allowCPConversion, string password) { DwgFile.Load(this, fileName); Filename = fileName; }
+        public void CloseInput(bool closeFile) { }
+        public void UpdateExt(bool bExact) { }
+        public void Purge(ObjectIdCollection ids) { }
+        public static DwgVersion LastSavedAsVersion { get { return DwgVersion.Current; } }
+        public override void Dispose() { base.Dispose(); }
+    }
+
+    public enum DwgVersion { Current = 0, AC1015 = 23, AC1021 = 27, AC1024 = 29, AC1027 = 31, Newest = 31 }
+    public enum FileOpenMode { OpenForReadAndReadShare = 1, OpenForReadAndWriteNoShare = 2, OpenForReadAndAllShare = 3, OpenTryForReadShare = 4 }
+    public enum DuplicateRecordCloning { NotApplicable = 0, Ignore = 1, Replace = 2, XrefMangleName = 3, MangleName = 4 }
+
+    public class IdPair
+    {
+        public IdPair(ObjectId key, ObjectId value, bool isCloned) { Key = key; Value = value; IsCloned = isCloned; }
+        public ObjectId Key { get; }
+        public ObjectId Value { get; }
+        public bool IsCloned { get; }
+    }
+
+    public class IdMapping : DisposableWrapper, IEnumerable<IdPair>
+    {
+        readonly List<IdPair> pairs = new List<IdPair>();
+        public void Add(IdPair p) { pairs.Add(p); }
+        public IdPair this[ObjectId key] { get { return pairs.First(p => p.Key == key); } }
+        public IEnumerator<IdPair> GetEnumerator() { return pairs.GetEnumerator(); }
+        IEnumerator IEnumerable.GetEnumerator() { return GetEnumerator(); }
+    }
+
+    public class TransactionManager : DisposableWrapper
+    {
+        readonly Database db;
+        readonly Stack<Transaction> open = new Stack<Transaction>();
+        internal TransactionManager(Database db) { this.db = db; }
+        public Transaction StartTransaction() { var t = new Transaction(db, this); open.Push(t); return t; }
+        public Transaction StartOpenCloseTransaction() { return StartTransaction(); }
+        public Transaction TopTransaction { get { return open.Count == 0 ? null : open.Peek(); } }
+        public int NumberOfActiveTransactions { get { return open.Count; } }
+        public DBObject GetObject(ObjectId id, OpenMode mode) { return id.GetObject(mode); }
+        public DBObject GetObject(ObjectId id, OpenMode mode, bool openErased) { return id.GetObject(mode, openErased); }
+        public void AddNewlyCreatedDBObject(DBObject obj, bool add) { }
+        public void QueueForGraphicsFlush() { }
+        public void FlushGraphics() { }
+        internal void Ended(Transaction t) { if (open.Count > 0 && open.Peek() == t) open.Pop(); }
+    }
+
+    /// <summary>A unit of work. Objects added in it are taken out again when it ends without Commit.</summary>
+    public class Transaction : DisposableWrapper
+    {
+        readonly Database db;
+        readonly TransactionManager tm;
+        readonly List<DBObject> created = new List<DBObject>();
+        bool ended;
+        internal Transaction(Database db, TransactionManager tm) { this.db = db; this.tm = tm; }
+        public TransactionManager TransactionManager { get { return tm; } }
+        public DBObject GetObject(ObjectId id, OpenMode mode) { return id.GetObject(mode); }
+        public DBObject GetObject(ObjectId id, OpenMode mode, bool openErased) { return id.GetObject(mode, openErased); }
+        public DBObject GetObject(ObjectId id, OpenMode mode, bool openErased, bool forceOpenOnLockedLayer) { return id.GetObject(mode, openErased); }
+        public void AddNewlyCreatedDBObject(DBObject obj, bool add) { if (add) created.Add(obj); }
+        public void Commit() { ended = true; tm.Ended(this); }
+        public void Abort()
+        {
+            if (ended) return;
+            ended = true;
+            foreach (var o in created) o.Remove();
+            tm.Ended(this);
+        }
+        public override void Dispose() { if (!ended) Abort(); base.Dispose(); }
+    }
+
+    /// <summary>Saves a stand-in database to a file and reads it back (the stand-in's own format, not DWG).</summary>
+    static class DwgFile
+    {
+        internal static void Save(Database db, string path)
+        {
+            var ms = (BlockTableRecord)((BlockTable)db.BlockTableId.obj)[BlockTableRecord.ModelSpace].obj;
+            var ents = ms.Cast<ObjectId>().Select(i => i.obj).OfType<Entity>().Where(e => !e.IsErased).ToList();
+            var layers = ((LayerTable)db.LayerTableId.obj).Records().Select(r => r.Name).ToList();
+            using (var f = System.IO.File.Create(path))
+                new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter().Serialize(f, new object[] { layers, ents });
+        }
+
+        internal static void Load(Database db, string path)
+        {
+            if (!System.IO.File.Exists(path)) throw new Runtime.Exception(ErrorStatus.InvalidInput, "eFileNotFound");
+            object[] data;
+            using (var f = System.IO.File.OpenRead(path))
+                data = (object[])new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter().Deserialize(f);
+            var lt = (LayerTable)db.LayerTableId.obj;
+            foreach (string name in (List<string>)data[0]) if (!lt.Has(name)) lt.Add(new LayerTableRecord { Name = name });
+            var ms = (BlockTableRecord)((BlockTable)db.BlockTableId.obj)[BlockTableRecord.ModelSpace].obj;
+            foreach (Entity e in (List<Entity>)data[1]) { e.ObjectId = ObjectId.Null; e.Database = null; ms.AppendEntity(e); }
+        }
+    }
+}

@@ -1,0 +1,39 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+
+namespace LanriNex.Tests
+{
+    /// <summary>Runs the host program (AcadHost.exe, the AutoCAD stand-in) on a script, as a user would with --script.</summary>
+    static class HostRun
+    {
+        public static string Script(params string[] lines)
+        {
+            var dir = AppDomain.CurrentDomain.BaseDirectory;
+            var file = Path.Combine(Path.GetTempPath(), "lanrinex-" + Guid.NewGuid().ToString("N") + ".scr");
+            File.WriteAllLines(file, lines);
+            try
+            {
+                bool mono = Type.GetType("Mono.Runtime") != null;
+                var exe = Path.Combine(dir, "AcadHost.exe");
+                var psi = new ProcessStartInfo(mono ? "mono" : exe, (mono ? "\"" + exe + "\" " : "") + "--script \"" + file + "\"")
+                {
+                    UseShellExecute = false,
+                    RedirectStandardOutput = true,
+                    RedirectStandardError = true,
+                    WorkingDirectory = dir,
+                    StandardOutputEncoding = System.Text.Encoding.UTF8,
+                };
+                psi.EnvironmentVariables["MONO_IOMAP"] = "all";
+                using (var p = Process.Start(psi))
+                {
+                    var err = p.StandardError.ReadToEndAsync();
+                    var output = p.StandardOutput.ReadToEnd();
+                    if (!p.WaitForExit(120000)) { p.Kill(); throw new TimeoutException("AcadHost did not end: " + output); }
+                    return output + err.Result;
+                }
+            }
+            finally { File.Delete(file); }
+        }
+    }
+}
