@@ -10,7 +10,7 @@ using AcadStandIn;
 
 namespace Autodesk.AutoCAD.ApplicationServices
 {
-    public sealed class Document : IDisposable
+    public sealed partial class Document : IDisposable
     {
         readonly Queue<string> pending = new Queue<string>();
         internal Document(Database db, string name) { Database = db; Name = name; Editor = new Editor(this); }
@@ -67,23 +67,23 @@ namespace Autodesk.AutoCAD.ApplicationServices
     }
 
     public enum DocumentLockMode { NotLocked = 0, Write = 4, ProtectedAutoWrite = 20, Read = 32, ExclusiveWrite = 64 }
-    public sealed class DocumentLock : IDisposable { public void Dispose() { } }
+    public sealed partial class DocumentLock : IDisposable { public void Dispose() { } }
 
-    public class CommandEventArgs : EventArgs
+    public partial class CommandEventArgs : EventArgs
     {
         internal CommandEventArgs(string name) { GlobalCommandName = name; }
         public string GlobalCommandName { get; }
     }
     public delegate void CommandEventHandler(object sender, CommandEventArgs e);
 
-    public class DocumentCollectionEventArgs : EventArgs
+    public partial class DocumentCollectionEventArgs : EventArgs
     {
         internal DocumentCollectionEventArgs(Document d) { Document = d; }
         public Document Document { get; }
     }
     public delegate void DocumentCollectionEventHandler(object sender, DocumentCollectionEventArgs e);
 
-    public sealed class DocumentCollection : IEnumerable
+    public sealed partial class DocumentCollection : IEnumerable
     {
         readonly List<Document> docs = new List<Document>();
         Document active;
@@ -124,7 +124,7 @@ namespace Autodesk.AutoCAD.ApplicationServices
     }
 
     /// <summary>The main window of the host, as AutoCAD hands it to plug-ins.</summary>
-    public class Window
+    public partial class Window
     {
         internal Window() { }
         public IntPtr Handle { get { return Host.MainForm?.Handle ?? IntPtr.Zero; } }
@@ -135,7 +135,7 @@ namespace Autodesk.AutoCAD.ApplicationServices
         public void Focus() { Host.MainForm?.Focus(); }
     }
 
-    public static class Application
+    public static partial class Application
     {
         static readonly Dictionary<string, object> sysvars = new Dictionary<string, object>(StringComparer.OrdinalIgnoreCase)
         {
@@ -185,7 +185,7 @@ namespace Autodesk.AutoCAD.ApplicationServices
         public static string GetFullCommandName(string name) { return name; }
     }
 
-    public class SystemVariableChangedEventArgs : EventArgs
+    public partial class SystemVariableChangedEventArgs : EventArgs
     {
         internal SystemVariableChangedEventArgs(string name) { Name = name; }
         public string Name { get; }

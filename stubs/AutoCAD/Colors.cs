@@ -6,7 +6,7 @@ namespace Autodesk.AutoCAD.Colors
     public enum ColorMethod : byte { ByLayer = 192, ByBlock = 193, ByColor = 194, ByAci = 195, ByPen = 196, Foreground = 197, LayerOff = 198, LayerFrozen = 199, None = 200 }
 
     [Serializable]
-    public sealed class Color
+    public sealed partial class Color
     {
         Color(ColorMethod method, short index, byte r, byte g, byte b) { ColorMethod = method; ColorIndex = index; Red = r; Green = g; Blue = b; }
         public ColorMethod ColorMethod { get; }

@@ -11,7 +11,7 @@ namespace Autodesk.AutoCAD.DatabaseServices
 {
     public enum OpenMode { ForRead = 0, ForWrite = 1, ForNotify = 2 }
 
-    public struct Handle
+    public partial struct Handle
     {
         public Handle(long value) { Value = value; }
         public long Value { get; }
@@ -23,7 +23,7 @@ namespace Autodesk.AutoCAD.DatabaseServices
     }
 
     /// <summary>Refers to one object of a database; the stand-in keeps the object itself.</summary>
-    public struct ObjectId : IComparable<ObjectId>
+    public partial struct ObjectId : IComparable<ObjectId>
     {
         internal readonly DBObject obj;
         internal ObjectId(DBObject o) { obj = o; }
@@ -53,14 +53,14 @@ namespace Autodesk.AutoCAD.DatabaseServices
         public override string ToString() { return "(" + Handle.Value + ")"; }
     }
 
-    public class ObjectIdCollection : List<ObjectId>
+    public partial class ObjectIdCollection : List<ObjectId>
     {
         public ObjectIdCollection() { }
         public ObjectIdCollection(ObjectId[] ids) : base(ids) { }
         public new void Add(ObjectId id) { base.Add(id); }
     }
 
-    public class Database : DisposableWrapper
+    public partial class Database : DisposableWrapper
     {
         long nextHandle = 1;
         internal readonly Dictionary<long, DBObject> objects = new Dictionary<long, DBObject>();
@@ -209,7 +209,7 @@ namespace Autodesk.AutoCAD.DatabaseServices
     public enum FileOpenMode { OpenForReadAndReadShare = 1, OpenForReadAndWriteNoShare = 2, OpenForReadAndAllShare = 3, OpenTryForReadShare = 4 }
     public enum DuplicateRecordCloning { NotApplicable = 0, Ignore = 1, Replace = 2, XrefMangleName = 3, MangleName = 4 }
 
-    public class IdPair
+    public partial class IdPair
     {
         public IdPair(ObjectId key, ObjectId value, bool isCloned) { Key = key; Value = value; IsCloned = isCloned; }
         public ObjectId Key { get; }
@@ -217,7 +217,7 @@ namespace Autodesk.AutoCAD.DatabaseServices
         public bool IsCloned { get; }
     }
 
-    public class IdMapping : DisposableWrapper, IEnumerable<IdPair>
+    public partial class IdMapping : DisposableWrapper, IEnumerable<IdPair>
     {
         readonly List<IdPair> pairs = new List<IdPair>();
         public void Add(IdPair p) { pairs.Add(p); }
@@ -226,7 +226,7 @@ namespace Autodesk.AutoCAD.DatabaseServices
         IEnumerator IEnumerable.GetEnumerator() { return GetEnumerator(); }
     }
 
-    public class TransactionManager : DisposableWrapper
+    public partial class TransactionManager : DisposableWrapper
     {
         readonly Database db;
         readonly Stack<Transaction> open = new Stack<Transaction>();
@@ -244,7 +244,7 @@ namespace Autodesk.AutoCAD.DatabaseServices
     }
 
     /// <summary>A unit of work. Objects added in it are taken out again when it ends without Commit.</summary>
-    public class Transaction : DisposableWrapper
+    public partial class Transaction : DisposableWrapper
     {
         readonly Database db;
         readonly TransactionManager tm;

@@ -18,42 +18,42 @@ namespace Autodesk.AutoCAD.EditorInput
 {
     public enum PromptStatus { None = 5000, Modeless = 5027, Other = 5028, OK = 5100, Keyword = -5005, Cancel = -5002, Error = -5001 }
 
-    public class PromptResult
+    public partial class PromptResult
     {
         internal PromptResult(PromptStatus status, string s) { Status = status; StringResult = s; }
         public PromptStatus Status { get; }
         public string StringResult { get; }
         public override string ToString() { return "(" + Status + "," + StringResult + ")"; }
     }
-    public class PromptPointResult : PromptResult
+    public partial class PromptPointResult : PromptResult
     {
         internal PromptPointResult(PromptStatus st, Point3d p, string s = null) : base(st, s) { Value = p; }
         public Point3d Value { get; }
     }
-    public class PromptDoubleResult : PromptResult
+    public partial class PromptDoubleResult : PromptResult
     {
         internal PromptDoubleResult(PromptStatus st, double v, string s = null) : base(st, s) { Value = v; }
         public double Value { get; }
     }
-    public class PromptIntegerResult : PromptResult
+    public partial class PromptIntegerResult : PromptResult
     {
         internal PromptIntegerResult(PromptStatus st, int v, string s = null) : base(st, s) { Value = v; }
         public int Value { get; }
     }
-    public class PromptEntityResult : PromptResult
+    public partial class PromptEntityResult : PromptResult
     {
         internal PromptEntityResult(PromptStatus st, ObjectId id, Point3d p, string s = null) : base(st, s) { ObjectId = id; PickedPoint = p; }
         public ObjectId ObjectId { get; }
         public Point3d PickedPoint { get; }
     }
-    public class PromptSelectionResult
+    public partial class PromptSelectionResult
     {
         internal PromptSelectionResult(PromptStatus st, SelectionSet ss) { Status = st; Value = ss; }
         public PromptStatus Status { get; }
         public SelectionSet Value { get; }
     }
 
-    public class SelectedObject
+    public partial class SelectedObject
     {
         internal SelectedObject(ObjectId id) { ObjectId = id; }
         public ObjectId ObjectId { get; }
@@ -61,7 +61,7 @@ namespace Autodesk.AutoCAD.EditorInput
     }
     public enum SelectionMethod { NonGraphical = 0, PickPoint = 1, Window = 2, Crossing = 3, Fence = 4, SubEntity = 5 }
 
-    public class SelectionSet : IEnumerable
+    public partial class SelectionSet : IEnumerable
     {
         readonly List<ObjectId> ids;
         internal SelectionSet(IEnumerable<ObjectId> ids) { this.ids = ids.ToList(); }
@@ -72,7 +72,7 @@ namespace Autodesk.AutoCAD.EditorInput
         public IEnumerator GetEnumerator() { return ids.Select(i => new SelectedObject(i)).GetEnumerator(); }
     }
 
-    public class SelectionFilter
+    public partial class SelectionFilter
     {
         public SelectionFilter(TypedValue[] values) { Values = values; }
         internal TypedValue[] Values { get; }
@@ -121,7 +121,7 @@ namespace Autodesk.AutoCAD.EditorInput
         }
     }
 
-    public abstract class PromptOptions
+    public abstract partial class PromptOptions
     {
         protected PromptOptions(string message) { Message = message; Keywords = new KeywordCollection(); }
         public string Message { get; set; }
@@ -135,7 +135,7 @@ namespace Autodesk.AutoCAD.EditorInput
         internal string Text { get { return Message ?? ""; } }
     }
 
-    public class Keyword
+    public partial class Keyword
     {
         internal Keyword(string g, string l, string d) { GlobalName = g; LocalName = l; DisplayName = d; }
         public string GlobalName { get; }
@@ -144,7 +144,7 @@ namespace Autodesk.AutoCAD.EditorInput
         public bool Visible { get; set; } = true;
         public bool Enabled { get; set; } = true;
     }
-    public class KeywordCollection : IEnumerable
+    public partial class KeywordCollection : IEnumerable
     {
         readonly List<Keyword> list = new List<Keyword>();
         public void Add(string name) { list.Add(new Keyword(name, name, name)); }
@@ -163,7 +163,7 @@ namespace Autodesk.AutoCAD.EditorInput
         }
     }
 
-    public class PromptPointOptions : PromptOptions
+    public partial class PromptPointOptions : PromptOptions
     {
         public PromptPointOptions(string message) : base(message) { }
         public PromptPointOptions(string message, string globalKeywords) : base(message) { SetMessageAndKeywords(message, globalKeywords); }
@@ -173,25 +173,25 @@ namespace Autodesk.AutoCAD.EditorInput
         public bool AllowNone { get; set; }
         public bool AllowArbitraryInput { get; set; }
     }
-    public class PromptCornerOptions : PromptPointOptions
+    public partial class PromptCornerOptions : PromptPointOptions
     {
         public PromptCornerOptions(string message, Point3d basePoint) : base(message) { BasePoint = basePoint; }
     }
-    public class PromptStringOptions : PromptOptions
+    public partial class PromptStringOptions : PromptOptions
     {
         public PromptStringOptions(string message) : base(message) { }
         public bool AllowSpaces { get; set; } = true;
         public string DefaultValue { get; set; }
         public bool UseDefaultValue { get; set; }
     }
-    public class PromptKeywordOptions : PromptOptions
+    public partial class PromptKeywordOptions : PromptOptions
     {
         public PromptKeywordOptions(string message) : base(message) { }
         public PromptKeywordOptions(string message, string globalKeywords) : base(message) { SetMessageAndKeywords(message, globalKeywords); }
         public bool AllowNone { get; set; }
         public bool AllowArbitraryInput { get; set; }
     }
-    public class PromptNumericalOptions : PromptOptions
+    public partial class PromptNumericalOptions : PromptOptions
     {
         public PromptNumericalOptions(string message) : base(message) { }
         public bool AllowNone { get; set; }
@@ -200,29 +200,29 @@ namespace Autodesk.AutoCAD.EditorInput
         public bool UseDefaultValue { get; set; }
         public bool AllowArbitraryInput { get; set; }
     }
-    public class PromptDoubleOptions : PromptNumericalOptions
+    public partial class PromptDoubleOptions : PromptNumericalOptions
     {
         public PromptDoubleOptions(string message) : base(message) { }
         public double DefaultValue { get; set; }
     }
-    public class PromptDistanceOptions : PromptDoubleOptions
+    public partial class PromptDistanceOptions : PromptDoubleOptions
     {
         public PromptDistanceOptions(string message) : base(message) { }
         public bool UseBasePoint { get; set; }
         public Point3d BasePoint { get; set; }
     }
-    public class PromptAngleOptions : PromptDoubleOptions
+    public partial class PromptAngleOptions : PromptDoubleOptions
     {
         public PromptAngleOptions(string message) : base(message) { }
     }
-    public class PromptIntegerOptions : PromptNumericalOptions
+    public partial class PromptIntegerOptions : PromptNumericalOptions
     {
         public PromptIntegerOptions(string message) : base(message) { }
         public int DefaultValue { get; set; }
         public int LowerLimit { get; set; } = int.MinValue;
         public int UpperLimit { get; set; } = int.MaxValue;
     }
-    public class PromptEntityOptions : PromptOptions
+    public partial class PromptEntityOptions : PromptOptions
     {
         readonly List<Type> allowed = new List<Type>();
         string reject = "";
@@ -234,11 +234,11 @@ namespace Autodesk.AutoCAD.EditorInput
         internal bool Allows(Entity e) { return allowed.Count == 0 || allowed.Any(t => t.IsInstanceOfType(e)); }
         internal string Reject { get { return reject; } }
     }
-    public class PromptNestedEntityOptions : PromptEntityOptions
+    public partial class PromptNestedEntityOptions : PromptEntityOptions
     {
         public PromptNestedEntityOptions(string message) : base(message) { }
     }
-    public class PromptSelectionOptions
+    public partial class PromptSelectionOptions
     {
         public string MessageForAdding { get; set; } = "Select objects:";
         public string MessageForRemoval { get; set; } = "Remove objects:";
@@ -254,33 +254,33 @@ namespace Autodesk.AutoCAD.EditorInput
     public enum UserInputControls { Accept3dCoordinates = 2, NullResponseAccepted = 8, NoZeroResponseAccepted = 16, NoNegativeResponseAccepted = 32, GovernedByOrthoMode = 256, NoDwgLimitsChecking = 1, AcceptOtherInputString = 2048, AnyBlankTerminatesInput = 1024, UseBasePointElevation = 4096 }
     public enum CursorType { Crosshair = 0, RubberBand = 1, RectangularCursor = 2, NoSpecialCursor = -1 }
 
-    public class JigPromptOptions : PromptOptions
+    public partial class JigPromptOptions : PromptOptions
     {
         public JigPromptOptions(string message) : base(message) { }
         public JigPromptOptions() : base("") { }
         public UserInputControls UserInputControls { get; set; }
         public CursorType Cursor { get; set; }
     }
-    public class JigPromptPointOptions : JigPromptOptions
+    public partial class JigPromptPointOptions : JigPromptOptions
     {
         public JigPromptPointOptions() { }
         public JigPromptPointOptions(string message) : base(message) { }
         public bool UseBasePoint { get; set; }
         public Point3d BasePoint { get; set; }
     }
-    public class JigPromptDistanceOptions : JigPromptOptions
+    public partial class JigPromptDistanceOptions : JigPromptOptions
     {
         public JigPromptDistanceOptions(string message) : base(message) { }
         public bool UseBasePoint { get; set; }
         public Point3d BasePoint { get; set; }
     }
-    public class JigPromptAngleOptions : JigPromptDistanceOptions
+    public partial class JigPromptAngleOptions : JigPromptDistanceOptions
     {
         public JigPromptAngleOptions(string message) : base(message) { }
     }
 
     /// <summary>In the stand-in a jig samples once per answer read from the command line.</summary>
-    public class JigPrompts
+    public partial class JigPrompts
     {
         readonly Editor ed;
         internal PromptStatus last = PromptStatus.OK;
@@ -297,18 +297,18 @@ namespace Autodesk.AutoCAD.EditorInput
         public PromptDoubleResult AcquireAngle(JigPromptAngleOptions o) { var r = ed.GetDouble(new PromptDoubleOptions(o.Message)); last = r.Status; return r; }
     }
 
-    public abstract class Jig
+    public abstract partial class Jig
     {
         protected abstract SamplerStatus Sampler(JigPrompts prompts);
         internal SamplerStatus RunSampler(JigPrompts p) { return Sampler(p); }
         internal virtual void Show() { }
     }
-    public abstract class DrawJig : Jig
+    public abstract partial class DrawJig : Jig
     {
         protected abstract bool WorldDraw(GraphicsInterface.WorldDraw draw);
         internal override void Show() { WorldDraw(new GraphicsInterface.WorldDraw()); }
     }
-    public abstract class EntityJig : Jig
+    public abstract partial class EntityJig : Jig
     {
         protected EntityJig(Entity entity) { Entity = entity; }
         protected Entity Entity { get; }
@@ -317,18 +317,18 @@ namespace Autodesk.AutoCAD.EditorInput
         internal override void Show() { Update(); }
     }
 
-    public class PointMonitorEventArgs : EventArgs { }
+    public partial class PointMonitorEventArgs : EventArgs { }
     public delegate void PointMonitorEventHandler(object sender, PointMonitorEventArgs e);
-    public class SelectionAddedEventArgs : EventArgs
+    public partial class SelectionAddedEventArgs : EventArgs
     {
         internal SelectionAddedEventArgs(SelectionSet added) { AddedObjects = added; }
         public SelectionSet AddedObjects { get; }
     }
     public delegate void SelectionAddedEventHandler(object sender, SelectionAddedEventArgs e);
 
-    public class ViewTableRecordStandIn { }
+    public partial class ViewTableRecordStandIn { }
 
-    public sealed class Editor
+    public sealed partial class Editor
     {
         readonly Document doc;
         ObjectId[] implied = new ObjectId[0];
@@ -623,7 +623,7 @@ namespace Autodesk.AutoCAD.EditorInput
         public void Command(params object[] args) { doc.SendStringToExecute(string.Join(" ", args.Select(a => Convert.ToString(a, CultureInfo.InvariantCulture))) + "\n", true, false, false); }
     }
 
-    public class PromptNestedEntityResult : PromptEntityResult
+    public partial class PromptNestedEntityResult : PromptEntityResult
     {
         internal PromptNestedEntityResult(PromptStatus st, ObjectId id, Point3d p) : base(st, id, p) { }
         public Matrix3d Transform { get { return Matrix3d.Identity; } }

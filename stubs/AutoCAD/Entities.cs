@@ -10,7 +10,7 @@ using Autodesk.AutoCAD.Colors;
 namespace Autodesk.AutoCAD.DatabaseServices
 {
     [Serializable]
-    public struct Extents3d
+    public partial struct Extents3d
     {
         public Extents3d(Point3d min, Point3d max) { MinPoint = min; MaxPoint = max; }
         public Point3d MinPoint { get; private set; }
@@ -34,7 +34,7 @@ namespace Autodesk.AutoCAD.DatabaseServices
     }
 
     [Serializable]
-    public abstract class Entity : DBObject
+    public abstract partial class Entity : DBObject
     {
         string layer;
         public string Layer { get { return layer; } set { layer = value; } }
@@ -81,13 +81,13 @@ namespace Autodesk.AutoCAD.DatabaseServices
 
     public enum Intersect { OnBothOperands = 0, ExtendThis = 1, ExtendArgument = 2, ExtendBoth = 3 }
 
-    public class DBObjectCollection : List<DBObject>
+    public partial class DBObjectCollection : List<DBObject>
     {
         public new void Add(DBObject o) { base.Add(o); }
     }
 
     [Serializable]
-    public abstract class Curve : Entity
+    public abstract partial class Curve : Entity
     {
         public abstract Point3d StartPoint { get; set; }
         public abstract Point3d EndPoint { get; set; }
@@ -152,7 +152,7 @@ namespace Autodesk.AutoCAD.DatabaseServices
     }
 
     [Serializable]
-    public class Line : Curve
+    public partial class Line : Curve
     {
         Point3d s, e;
         public Line() { }
@@ -188,7 +188,7 @@ namespace Autodesk.AutoCAD.DatabaseServices
     }
 
     [Serializable]
-    public class Circle : Curve
+    public partial class Circle : Curve
     {
         public Circle() { }
         public Circle(Point3d center, Vector3d normal, double radius) { Center = center; Normal = normal; Radius = radius; }
@@ -212,7 +212,7 @@ namespace Autodesk.AutoCAD.DatabaseServices
     }
 
     [Serializable]
-    public class Arc : Curve
+    public partial class Arc : Curve
     {
         public Arc() { }
         public Arc(Point3d center, double radius, double startAngle, double endAngle) { Center = center; Radius = radius; StartAngle = startAngle; EndAngle = endAngle; }

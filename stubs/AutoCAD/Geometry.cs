@@ -6,7 +6,7 @@ using System.Globalization;
 
 namespace Autodesk.AutoCAD.Geometry
 {
-    public struct Tolerance
+    public partial struct Tolerance
     {
         public Tolerance(double equalVector, double equalPoint) { EqualVector = equalVector; EqualPoint = equalPoint; }
         public double EqualVector { get; }
@@ -19,7 +19,7 @@ namespace Autodesk.AutoCAD.Geometry
         internal static string N(double v) { return v.ToString("0.##########", CultureInfo.InvariantCulture); }
     }
 
-    public struct Point2d
+    public partial struct Point2d
     {
         public Point2d(double x, double y) { X = x; Y = y; }
         public double X { get; }
@@ -43,7 +43,7 @@ namespace Autodesk.AutoCAD.Geometry
         public override string ToString() { return "(" + Fmt.N(X) + "," + Fmt.N(Y) + ")"; }
     }
 
-    public struct Vector2d
+    public partial struct Vector2d
     {
         public Vector2d(double x, double y) { X = x; Y = y; }
         public double X { get; }
@@ -67,7 +67,7 @@ namespace Autodesk.AutoCAD.Geometry
         public override string ToString() { return "(" + Fmt.N(X) + "," + Fmt.N(Y) + ")"; }
     }
 
-    public struct Point3d
+    public partial struct Point3d
     {
         public Point3d(double x, double y, double z) { X = x; Y = y; Z = z; }
         public Point3d(double[] xyz) { X = xyz[0]; Y = xyz[1]; Z = xyz.Length > 2 ? xyz[2] : 0; }
@@ -99,7 +99,7 @@ namespace Autodesk.AutoCAD.Geometry
         public override string ToString() { return "(" + Fmt.N(X) + "," + Fmt.N(Y) + "," + Fmt.N(Z) + ")"; }
     }
 
-    public struct Vector3d
+    public partial struct Vector3d
     {
         public Vector3d(double x, double y, double z) { X = x; Y = y; Z = z; }
         public double X { get; }
@@ -139,7 +139,7 @@ namespace Autodesk.AutoCAD.Geometry
     }
 
     /// <summary>A 4x4 affine transform (row-major).</summary>
-    public struct Matrix3d
+    public partial struct Matrix3d
     {
         readonly double[] m;
         public Matrix3d(double[] data) { m = (double[])data.Clone(); }
@@ -217,7 +217,7 @@ namespace Autodesk.AutoCAD.Geometry
         internal double Scale { get { return Apply(Vector3d.XAxis).Length; } }
     }
 
-    public struct Matrix2d
+    public partial struct Matrix2d
     {
         readonly double a, b, c, d, tx, ty;
         Matrix2d(double a, double b, double c, double d, double tx, double ty) { this.a = a; this.b = b; this.c = c; this.d = d; this.tx = tx; this.ty = ty; }
@@ -232,28 +232,28 @@ namespace Autodesk.AutoCAD.Geometry
         internal Point2d Apply(Point2d p) { return new Point2d(a * p.X + b * p.Y + tx, c * p.X + d * p.Y + ty); }
     }
 
-    public class Point3dCollection : List<Point3d>
+    public partial class Point3dCollection : List<Point3d>
     {
         public Point3dCollection() { }
         public Point3dCollection(Point3d[] points) : base(points) { }
         public new void Add(Point3d p) { base.Add(p); }
     }
 
-    public class Point2dCollection : List<Point2d>
+    public partial class Point2dCollection : List<Point2d>
     {
         public Point2dCollection() { }
         public Point2dCollection(Point2d[] points) : base(points) { }
     }
 
-    public class DoubleCollection : List<double>
+    public partial class DoubleCollection : List<double>
     {
         public DoubleCollection() { }
         public DoubleCollection(double[] values) : base(values) { }
     }
 
-    public class IntegerCollection : List<int> { }
+    public partial class IntegerCollection : List<int> { }
 
-    public class Plane
+    public partial class Plane
     {
         public Plane() : this(Point3d.Origin, Vector3d.ZAxis) { }
         public Plane(Point3d origin, Vector3d normal) { PointOnPlane = origin; Normal = normal; }
@@ -261,23 +261,23 @@ namespace Autodesk.AutoCAD.Geometry
         public Vector3d Normal { get; }
     }
 
-    public class Entity3d { }
+    public partial class Entity3d { }
 
-    public class Line3d : Entity3d
+    public partial class Line3d : Entity3d
     {
         public Line3d(Point3d start, Point3d end) { StartPoint = start; EndPoint = end; }
         public Point3d StartPoint { get; }
         public Point3d EndPoint { get; }
     }
 
-    public class LineSegment3d : Line3d
+    public partial class LineSegment3d : Line3d
     {
         public LineSegment3d(Point3d start, Point3d end) : base(start, end) { }
         public double Length { get { return StartPoint.GetDistanceTo(EndPoint); } }
         public Point3d MidPoint { get { return new Point3d((StartPoint.X + EndPoint.X) / 2, (StartPoint.Y + EndPoint.Y) / 2, (StartPoint.Z + EndPoint.Z) / 2); } }
     }
 
-    public class LineSegment2d : Entity3d
+    public partial class LineSegment2d : Entity3d
     {
         public LineSegment2d(Point2d start, Point2d end) { StartPoint = start; EndPoint = end; }
         public Point2d StartPoint { get; }

@@ -10,7 +10,7 @@ using Autodesk.AutoCAD.Geometry;
 namespace Autodesk.AutoCAD.DatabaseServices
 {
     [Serializable]
-    public abstract class DBObject : DisposableWrapper
+    public abstract partial class DBObject : DisposableWrapper
     {
         [NonSerialized] internal Database db;
         [NonSerialized] internal ObjectId id;
@@ -106,7 +106,7 @@ namespace Autodesk.AutoCAD.DatabaseServices
     }
 
     [Serializable]
-    public struct TypedValue
+    public partial struct TypedValue
     {
         public TypedValue(int typeCode) { TypeCode = (short)typeCode; Value = null; }
         public TypedValue(int typeCode, object value) { TypeCode = (short)typeCode; Value = value; }
@@ -115,7 +115,7 @@ namespace Autodesk.AutoCAD.DatabaseServices
         public override string ToString() { return "(" + TypeCode + "," + Value + ")"; }
     }
 
-    public class ResultBuffer : DisposableWrapper, IEnumerable
+    public partial class ResultBuffer : DisposableWrapper, IEnumerable
     {
         readonly List<TypedValue> values = new List<TypedValue>();
         public ResultBuffer() { }
@@ -126,14 +126,14 @@ namespace Autodesk.AutoCAD.DatabaseServices
     }
 
     [Serializable]
-    public abstract class SymbolTableRecord : DBObject
+    public abstract partial class SymbolTableRecord : DBObject
     {
         public string Name { get; set; }
         public bool IsDependent { get { return false; } }
         public bool IsResolved { get { return true; } }
     }
 
-    public abstract class SymbolTable : DBObject, IEnumerable
+    public abstract partial class SymbolTable : DBObject, IEnumerable
     {
         internal readonly List<ObjectId> records = new List<ObjectId>();
         internal IEnumerable<SymbolTableRecord> Records() { return records.Select(r => (SymbolTableRecord)r.obj).Where(r => !r.IsErased); }
@@ -162,7 +162,7 @@ namespace Autodesk.AutoCAD.DatabaseServices
         public SymbolTable IncludingErased { get { return this; } }
     }
 
-    public class SymbolTableEnumerator : IEnumerator<ObjectId>
+    public partial class SymbolTableEnumerator : IEnumerator<ObjectId>
     {
         readonly List<ObjectId> ids; int i = -1;
         internal SymbolTableEnumerator(List<ObjectId> ids) { this.ids = ids; }
@@ -173,18 +173,18 @@ namespace Autodesk.AutoCAD.DatabaseServices
         public void Dispose() { }
     }
 
-    public class BlockTable : SymbolTable { }
-    public class LayerTable : SymbolTable { }
-    public class TextStyleTable : SymbolTable { }
-    public class LinetypeTable : SymbolTable
+    public partial class BlockTable : SymbolTable { }
+    public partial class LayerTable : SymbolTable { }
+    public partial class TextStyleTable : SymbolTable { }
+    public partial class LinetypeTable : SymbolTable
     {
         public void LoadLineTypeFile(string name, string file) { if (!Has(name)) Add(new LinetypeTableRecord { Name = name }); }
     }
-    public class RegAppTable : SymbolTable { }
-    public class DimStyleTable : SymbolTable { }
-    public class ViewportTable : SymbolTable { }
-    public class ViewTable : SymbolTable { }
-    public class UcsTable : SymbolTable { }
+    public partial class RegAppTable : SymbolTable { }
+    public partial class DimStyleTable : SymbolTable { }
+    public partial class ViewportTable : SymbolTable { }
+    public partial class ViewTable : SymbolTable { }
+    public partial class UcsTable : SymbolTable { }
 
     [Serializable] public class RegAppTableRecord : SymbolTableRecord { }
     [Serializable] public class DimStyleTableRecord : SymbolTableRecord { }
@@ -200,7 +200,7 @@ namespace Autodesk.AutoCAD.DatabaseServices
     [Serializable] public class ViewportTableRecord : ViewTableRecord { }
 
     [Serializable]
-    public class LinetypeTableRecord : SymbolTableRecord
+    public partial class LinetypeTableRecord : SymbolTableRecord
     {
         public string AsciiDescription { get; set; } = "";
         public double PatternLength { get; set; }
@@ -208,7 +208,7 @@ namespace Autodesk.AutoCAD.DatabaseServices
     }
 
     [Serializable]
-    public class TextStyleTableRecord : SymbolTableRecord
+    public partial class TextStyleTableRecord : SymbolTableRecord
     {
         public string FileName { get; set; } = "txt.shx";
         public string BigFontFileName { get; set; } = "";
@@ -220,7 +220,7 @@ namespace Autodesk.AutoCAD.DatabaseServices
     }
 
     [Serializable]
-    public class LayerTableRecord : SymbolTableRecord
+    public partial class LayerTableRecord : SymbolTableRecord
     {
         public Colors.Color Color { get; set; } = Colors.Color.FromColorIndex(Colors.ColorMethod.ByAci, 7);
         public bool IsFrozen { get; set; }
@@ -237,7 +237,7 @@ namespace Autodesk.AutoCAD.DatabaseServices
     }
 
     [Serializable]
-    public struct Transparency
+    public partial struct Transparency
     {
         public Transparency(byte alpha) { Alpha = alpha; }
         public byte Alpha { get; }
@@ -246,7 +246,7 @@ namespace Autodesk.AutoCAD.DatabaseServices
     public enum LineWeight { ByLineWeightDefault = -3, ByBlock = -2, ByLayer = -1, LineWeight000 = 0, LineWeight005 = 5, LineWeight009 = 9, LineWeight013 = 13, LineWeight015 = 15, LineWeight018 = 18, LineWeight020 = 20, LineWeight025 = 25, LineWeight030 = 30, LineWeight035 = 35, LineWeight040 = 40, LineWeight050 = 50, LineWeight053 = 53, LineWeight060 = 60, LineWeight070 = 70, LineWeight080 = 80, LineWeight090 = 90, LineWeight100 = 100 }
 
     [Serializable]
-    public class BlockTableRecord : SymbolTableRecord, IEnumerable
+    public partial class BlockTableRecord : SymbolTableRecord, IEnumerable
     {
         public const string ModelSpace = "*Model_Space";
         public const string PaperSpace = "*Paper_Space";
@@ -281,7 +281,7 @@ namespace Autodesk.AutoCAD.DatabaseServices
         public override object Clone() { var c = (BlockTableRecord)base.Clone(); c.entities = new List<ObjectId>(); return c; }
     }
 
-    public class BlockTableRecordEnumerator : IEnumerator<ObjectId>
+    public partial class BlockTableRecordEnumerator : IEnumerator<ObjectId>
     {
         readonly List<ObjectId> ids; int i = -1;
         internal BlockTableRecordEnumerator(List<ObjectId> ids) { this.ids = ids; }
@@ -292,7 +292,7 @@ namespace Autodesk.AutoCAD.DatabaseServices
         public void Dispose() { }
     }
 
-    public class DBDictionary : DBObject, IEnumerable<DBDictionaryEntry>
+    public partial class DBDictionary : DBObject, IEnumerable<DBDictionaryEntry>
     {
         readonly Dictionary<string, ObjectId> entries = new Dictionary<string, ObjectId>(StringComparer.OrdinalIgnoreCase);
         public ObjectId SetAt(string key, DBObject value)
@@ -315,14 +315,14 @@ namespace Autodesk.AutoCAD.DatabaseServices
         IEnumerator IEnumerable.GetEnumerator() { return GetEnumerator(); }
     }
 
-    public struct DBDictionaryEntry
+    public partial struct DBDictionaryEntry
     {
         public DBDictionaryEntry(string key, ObjectId value) { Key = key; Value = value; }
         public string Key { get; }
         public ObjectId Value { get; }
     }
 
-    public class Xrecord : DBObject
+    public partial class Xrecord : DBObject
     {
         public ResultBuffer Data { get; set; }
     }

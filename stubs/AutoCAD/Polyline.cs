@@ -11,7 +11,7 @@ namespace Autodesk.AutoCAD.DatabaseServices
     public enum SegmentType { Line = 0, Arc = 1, Coincident = 2, Point = 3, Empty = 4 }
 
     [Serializable]
-    public class Polyline : Curve
+    public partial class Polyline : Curve
     {
         [Serializable]
         struct Vertex { public double X, Y, Bulge, StartWidth, EndWidth; }

@@ -14,7 +14,7 @@ namespace Autodesk.AutoCAD.Runtime
     public enum CommandFlags { Modal = 0, Transparent = 1, UsePickSet = 2, Redraw = 4, NoPaperSpace = 8, NoTileMode = 16, NoInternalLock = 32, DocReadLock = 64, DocExclusiveLock = 128, Session = 256, Interruptible = 512, NoHistory = 1024, NoUndoMarker = 2048, NoBlockEditor = 4096 }
 
     [AttributeUsage(AttributeTargets.Method, AllowMultiple = true)]
-    public class CommandMethodAttribute : Attribute
+    public partial class CommandMethodAttribute : Attribute
     {
         public CommandMethodAttribute(string globalName) { GlobalName = globalName; }
         public CommandMethodAttribute(string globalName, CommandFlags flags) { GlobalName = globalName; Flags = flags; }
@@ -26,7 +26,7 @@ namespace Autodesk.AutoCAD.Runtime
 
     public enum ErrorStatus { OK = 0, NotApplicable = 3, InvalidInput = 5, KeyNotFound = 52, DuplicateKey = 53, WasErased = 86, NullObjectId = 93, WrongObjectType = 101, InvalidIndex = 112, DuplicateRecordName = 110, NotOpenForWrite = 80, UserBreak = 5002 }
 
-    public class Exception : System.Exception
+    public partial class Exception : System.Exception
     {
         public Exception() { }
         public Exception(ErrorStatus status) : base(status.ToString()) { ErrorStatus = status; }
@@ -34,18 +34,18 @@ namespace Autodesk.AutoCAD.Runtime
         public ErrorStatus ErrorStatus { get; }
     }
 
-    public abstract class DisposableWrapper : MarshalByRefObject, IDisposable
+    public abstract partial class DisposableWrapper : MarshalByRefObject, IDisposable
     {
         public bool IsDisposed { get; private set; }
         public virtual void Dispose() { IsDisposed = true; }
     }
 
-    public class RXObject : DisposableWrapper
+    public partial class RXObject : DisposableWrapper
     {
         public static RXClass GetClass(Type type) { return RXClass.Of(type); }
     }
 
-    public class RXClass : RXObject
+    public partial class RXClass : RXObject
     {
         readonly Type type;
         RXClass(Type type) { this.type = type; }

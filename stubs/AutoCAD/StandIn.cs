@@ -9,7 +9,7 @@ using Autodesk.AutoCAD.Windows;
 
 namespace AcadStandIn
 {
-    public static class CommandLine
+    public static partial class CommandLine
     {
         /// <summary>Reads the answer to a prompt; null when there is no more input (the prompt is cancelled).</summary>
         public static Func<string, string> Input = prompt => null;
@@ -54,7 +54,7 @@ namespace AcadStandIn
     }
 
     /// <summary>The host's window, as far as the stand-in needs it.</summary>
-    public static class Host
+    public static partial class Host
     {
         public static Form MainForm;
         public static Action Quit;

@@ -13,7 +13,7 @@ namespace Autodesk.AutoCAD.DatabaseServices
     public enum AttachmentPoint { TopLeft = 1, TopCenter = 2, TopRight = 3, MiddleLeft = 4, MiddleCenter = 5, MiddleRight = 6, BottomLeft = 7, BottomCenter = 8, BottomRight = 9, BaseLeft = 10, BaseCenter = 11, BaseRight = 12 }
 
     [Serializable]
-    public class DBPoint : Entity
+    public partial class DBPoint : Entity
     {
         public DBPoint() { }
         public DBPoint(Point3d p) { Position = p; }
@@ -23,7 +23,7 @@ namespace Autodesk.AutoCAD.DatabaseServices
     }
 
     [Serializable]
-    public class DBText : Entity
+    public partial class DBText : Entity
     {
         public Point3d Position { get; set; }
         public Point3d AlignmentPoint { get; set; }
@@ -70,7 +70,7 @@ namespace Autodesk.AutoCAD.DatabaseServices
     }
 
     [Serializable]
-    public class MText : Entity
+    public partial class MText : Entity
     {
         public Point3d Location { get; set; }
         public string Contents { get; set; } = "";
@@ -107,7 +107,7 @@ namespace Autodesk.AutoCAD.DatabaseServices
     }
 
     [Serializable]
-    public class AttributeDefinition : DBText
+    public partial class AttributeDefinition : DBText
     {
         public string Tag { get; set; } = "";
         public string Prompt { get; set; } = "";
@@ -116,7 +116,7 @@ namespace Autodesk.AutoCAD.DatabaseServices
     }
 
     [Serializable]
-    public class AttributeReference : DBText
+    public partial class AttributeReference : DBText
     {
         public string Tag { get; set; } = "";
         public bool Invisible { get; set; }
@@ -128,7 +128,7 @@ namespace Autodesk.AutoCAD.DatabaseServices
         }
     }
 
-    public class AttributeCollection : List<ObjectId>
+    public partial class AttributeCollection : List<ObjectId>
     {
         readonly BlockReference owner;
         internal AttributeCollection(BlockReference owner) { this.owner = owner; }
@@ -140,7 +140,7 @@ namespace Autodesk.AutoCAD.DatabaseServices
     }
 
     [Serializable]
-    public class BlockReference : Entity
+    public partial class BlockReference : Entity
     {
         [NonSerialized] AttributeCollection attributes;
         public BlockReference(Point3d position, ObjectId blockTableRecord) { Position = position; BlockTableRecord = blockTableRecord; }
@@ -186,7 +186,7 @@ namespace Autodesk.AutoCAD.DatabaseServices
     }
 
     [Serializable]
-    public struct Scale3d
+    public partial struct Scale3d
     {
         public Scale3d(double s) { X = Y = Z = s; }
         public Scale3d(double x, double y, double z) { X = x; Y = y; Z = z; }

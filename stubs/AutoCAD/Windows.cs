@@ -15,14 +15,14 @@ namespace Autodesk.AutoCAD.Windows
     public enum PaletteSetStyles { NameEditable = 1, ShowPropertiesMenu = 2, ShowAutoHideButton = 4, ShowCloseButton = 8, Snappable = 16, ShowTabForSingle = 64, UsePaletteNameAsTitleForSingle = 128, NoTitleBar = 32768, Notify = 65536 }
     public enum StateEventIndex { Hide = 0, Show = 1, ThemeChange = 2 }
 
-    public class PaletteSetStateEventArgs : EventArgs
+    public partial class PaletteSetStateEventArgs : EventArgs
     {
         internal PaletteSetStateEventArgs(StateEventIndex s) { NewState = s; }
         public StateEventIndex NewState { get; }
     }
     public delegate void PaletteSetStateEventHandler(object sender, PaletteSetStateEventArgs e);
 
-    public class Palette
+    public partial class Palette
     {
         internal Palette(string name, Control c) { Name = name; Control = c; }
         public string Name { get; set; }
@@ -30,7 +30,7 @@ namespace Autodesk.AutoCAD.Windows
     }
 
     /// <summary>A set of palettes; the host shows it as a docked panel with one tab per palette.</summary>
-    public class PaletteSet : IDisposable
+    public partial class PaletteSet : IDisposable
     {
         internal readonly List<Palette> palettes = new List<Palette>();
         bool visible;
@@ -79,7 +79,7 @@ namespace Autodesk.AutoCAD.Windows
 namespace Autodesk.AutoCAD.GraphicsInterface
 {
     [Serializable]
-    public struct FontDescriptor
+    public partial struct FontDescriptor
     {
         public FontDescriptor(string typeFace, bool bold, bool italic, int characterSet, int pitchAndFamily) { TypeFace = typeFace; Bold = bold; Italic = italic; CharacterSet = characterSet; PitchAndFamily = pitchAndFamily; }
         public string TypeFace { get; }
@@ -90,7 +90,7 @@ namespace Autodesk.AutoCAD.GraphicsInterface
     }
 
     /// <summary>What a jig draws while it is dragged; the stand-in keeps the last lines drawn.</summary>
-    public class WorldGeometry
+    public partial class WorldGeometry
     {
         public List<Point3d[]> Drawn { get; } = new List<Point3d[]>();
         public bool WorldLine(Point3d a, Point3d b) { Drawn.Add(new[] { a, b }); return true; }
@@ -100,12 +100,12 @@ namespace Autodesk.AutoCAD.GraphicsInterface
         public bool Circle(Point3d center, double radius, Vector3d normal) { return true; }
         public bool Text(Point3d position, Vector3d normal, Vector3d direction, double height, double width, double oblique, string message) { return true; }
     }
-    public class SubEntityTraits
+    public partial class SubEntityTraits
     {
         public short Color { get; set; }
         public object LayerId { get; set; }
     }
-    public class WorldDraw
+    public partial class WorldDraw
     {
         public WorldGeometry Geometry { get; } = new WorldGeometry();
         public SubEntityTraits SubEntityTraits { get; } = new SubEntityTraits();
