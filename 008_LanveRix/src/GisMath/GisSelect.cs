@@ -1,5 +1,4 @@
 using System;
-using Gdal.OSR;
 using ValneBex.GisBase;
 
 namespace GisMath

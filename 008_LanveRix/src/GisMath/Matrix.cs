@@ -15,6 +15,22 @@ namespace GisMath
         public double West; // 最西
         public double North; // 最北
 
+        public Matrix() { }
+        /// <summary>
+        /// 两角点（西南、东北）构成的范围
+        /// </summary>
+        public Matrix(double west, double south, double east, double north)
+        {
+            West = Math.Min(west, east);
+            East = Math.Max(west, east);
+            South = Math.Min(south, north);
+            North = Math.Max(south, north);
+        }
+        /// <summary>
+        /// 线段两端点的外包范围
+        /// </summary>
+        public Matrix(V3d p1, V3d p2) : this(p1.x, p1.y, p2.x, p2.y) { }
+
         public bool IsPointIn(V3d point)
         {
             // Bounds are inclusive on all four sides, so a point exactly on an edge or corner

@@ -11,6 +11,13 @@ namespace GisMath
         public V3d pointB;
         public V3d pointC;
 
+        public Trigon(V3d pointA, V3d pointB, V3d pointC)
+        {
+            this.pointA = pointA;
+            this.pointB = pointB;
+            this.pointC = pointC;
+        }
+
         public V3d Barycenter()
         {
             V3d result = new V3d();

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Gdal.OSR;
 using ValneBex.GisBase;
 
 namespace GisMath

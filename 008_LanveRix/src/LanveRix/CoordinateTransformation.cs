@@ -1,4 +1,3 @@
-using Core.SYS2.Algorithm;
 using System;
 
 namespace LanveRix

@@ -217,6 +217,17 @@ namespace LanveRix
 
 namespace LanveRix
 {
+    /// <summary>
+    /// 椭球：CGCS2000、西安80、北京54、WGS84
+    /// </summary>
+    public enum USExtEllipsoidType
+    {
+        ELLIPSOID_NTL2K,
+        ELLIPSOID_XA80,
+        ELLIPSOID_BJ54,
+        ELLIPSOID_WGS84
+    }
+
     public class USExtProjection
     {
         public const double US_PRJ_SEMI_MAJOR_54 = 6378245.0;

@@ -15,6 +15,11 @@ namespace LanveRix
             public Tuple()
             {
             }
+            public Tuple(double x, double y)
+            {
+                this.x = x;
+                this.y = y;
+            }
         }
 
 #pragma warning disable

@@ -1,4 +1,3 @@
-using ValneBex.GisElements;
 using System;
 
 namespace ValneBex

@@ -880,6 +880,14 @@ namespace LanveRix.GisMath
             public V3d VertexLowerRight;//矩形右下角坐标点
 
             public V3d VertexUpperRight;//矩形右上角坐标点
+
+            public Rectangle(V3d upperLeft, V3d lowerLeft, V3d lowerRight, V3d upperRight)
+            {
+                VertexUpperLeft = upperLeft;
+                VertexLowerLeft = lowerLeft;
+                VertexLowerRight = lowerRight;
+                VertexUpperRight = upperRight;
+            }
         }
     }
 }

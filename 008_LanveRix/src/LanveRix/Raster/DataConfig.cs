@@ -1,11 +1,7 @@
 using System;
 using LanveRix.Raster;
-using LanveRix.Tools;
 using ValneBex.GisBase;
-using LanveRix.DAXSys;
-using LanveRix.DAXShape;
 using LanveRix.Shape;
-using LanveRix.SkyDBase;
 
 namespace LanveRix.Raster
 {

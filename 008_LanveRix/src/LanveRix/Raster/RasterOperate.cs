@@ -2,7 +2,6 @@ using HikxePX4gmudDk8vrG;
 using OSGeo.GDAL;
 using OSGeo.OGR;
 using OSGeo.OSR;
-using LanveRix.UF.Base.Data;
 using System;
 using System.Drawing;
 
@@ -60,10 +59,10 @@ namespace LanveRix.Raster
                 InitMaxMin();
                 // The color table is built once from the cached range and then reused. If the
                 // band's range changes after the first call, the colors are not rebuilt.
-                colrs = HikxePX4gmudDk8vrG.LW41ayxE65sQ0VAGFU.uqLtYVc75(Convert.ToSingle(MinValue), Convert.ToSingle(MaxValue));
+                colrs = HikxePX4gmudDk8vrG.ColorRamps.CreateRainbowRamp(Convert.ToSingle(MinValue), Convert.ToSingle(MaxValue));
                 isInit = true;
             }
-            return HikxePX4gmudDk8vrG.LW41ayxE65sQ0VAGFU.BlXK7FmYH(colrs, Terrain);
+            return HikxePX4gmudDk8vrG.ColorRamps.GetColor(colrs, Terrain);
         }
         public DataConfig dataConf;
         #endregion

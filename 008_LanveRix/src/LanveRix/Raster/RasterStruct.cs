@@ -85,5 +85,32 @@ namespace LanveRix.Raster
         /// 经度上每个像素的间隔
         /// </summary>
         public double LonPixel;
+
+        public RasterStruct()
+        {
+        }
+        /// <summary>
+        /// 读取结果：dat 为 xSize×ySize 的显示数据，数据实际覆盖 xStart~xEnd、yStart~yEnd，
+        /// 范围和像素间隔取自数据配置
+        /// </summary>
+        public RasterStruct(T[] dat, int xSize, int ySize, int xStart, int yStart, int xEnd, int yEnd, bool IsVoidPixels, DataConfig dataConf)
+        {
+            this.dat = dat;
+            this.xSize = xSize;
+            this.ySize = ySize;
+            this.xStart = xStart;
+            this.yStart = yStart;
+            this.xEnd = xEnd;
+            this.yEnd = yEnd;
+            this.IsVoidPixels = IsVoidPixels;
+            lat1 = dataConf.lat1;
+            lon1 = dataConf.lon1;
+            lat2 = dataConf.lat2;
+            lon2 = dataConf.lon2;
+            LatSize = lat2 - lat1;
+            LonSize = lon2 - lon1;
+            LatPixel = dataConf.latPixel;
+            LonPixel = dataConf.LonPixel;
+        }
     }
 }

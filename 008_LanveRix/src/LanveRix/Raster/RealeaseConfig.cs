@@ -1,4 +1,3 @@
-using SkyEyeManagementStudio.Mode;
 using System.Collections.Generic;
 
 namespace LanveRix.Raster
@@ -52,6 +51,13 @@ namespace LanveRix.Raster
         public double maxLat2;
         public double maxLon1;
         public double maxLon2;
+    }
+    /// <summary>
+    /// 发布模式中的一个图层
+    /// </summary>
+    [System.Serializable]
+    public class ModeLayerStruct
+    {
     }
     public class ReleaseMode
     {

@@ -1,4 +1,3 @@
-using LanveRix.UMP.Resources;
 using System;
 using System.Collections.Generic;
 

@@ -8,7 +8,7 @@ namespace LanveRix.Raster
     /// Holds a whole binary model file in data; the name and grid properties read and write fixed
     /// offsets inside it.
     /// </summary>
-    public class Template3ds
+    public partial class Template3ds
     {
         public string ImgName
         {

@@ -1,8 +1,4 @@
 using GeoAPI.Geometries;
-using LanveRix.CoordinateSys;
-using LanveRix.Core;
-using LanveRix.UI.Utilities;
-using LanveRix.Algorithm;
 using System;
 using System.Drawing;
 using System.Drawing.Imaging;
@@ -12,7 +8,6 @@ using System.Threading;
 using OSGeo.OGR;
 using OSGeo.OSR;
 using OSGeo.GDAL;
-using OgrWarp;
 
 
 namespace LanveRix.Raster
@@ -72,6 +67,19 @@ ref EventMessEvent, eventhandle3, eventhandle2);
             }
         }
         private bool _bOverCut = false;				// 是否中止切片
+
+        /// <summary>
+        /// 切片任务：影像、地形数据，保存目录，瓦片图片格式和扩展名
+        /// </summary>
+        public TileCutting(string imgSrcPath, string dataSrcPath, string savePath, ImageFormat imageFormat, string imageExtension)
+        {
+            this.imgSrcPath = imgSrcPath;
+            this.dataSrcPath = dataSrcPath;
+            SavePath = savePath;
+            this.imageFormat = imageFormat;
+            this.imageExtension = imageExtension;
+            templet = new Template3ds();
+        }
 
         /**********************************************************************/
         /*

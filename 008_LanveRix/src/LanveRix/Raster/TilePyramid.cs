@@ -41,6 +41,18 @@ namespace LanveRix.Raster
         /// </summary>
         private bool abortThread;
         /// <summary>
+        /// 金字塔：0级瓦片36度，影像瓦片512像素（存为四张256的小图），地形瓦片41点
+        /// </summary>
+        public TilePyramid(RasterDat rasterDat)
+        {
+            this.rasterDat = rasterDat;
+            curCoorSize = 36.0;
+            curTileSize = 512;
+            curDemTileSize = 41;
+            rrw_sw = new Stopwatch();
+            taskName = rasterDat.Name;
+        }
+        /// <summary>
         /// 初始化金字塔类参数
         /// </summary>
         public void InitPyramid()

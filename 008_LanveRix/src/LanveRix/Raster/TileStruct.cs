@@ -4,10 +4,7 @@ using OSGeo.GDAL;
 using OSGeo.OSR;
 using OSGeo.OGR;
 using System.Xml.Serialization;
-using ValneBex.GisManage;
 using ValneBex.GisBase;
-using ValneBex.GisStruck;
-using ValneBex.GDALInc.GdalUI;
 namespace LanveRix.Raster
 {
     /// <summary>

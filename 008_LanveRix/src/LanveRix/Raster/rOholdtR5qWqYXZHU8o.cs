@@ -17,12 +17,65 @@ namespace LanveRix.Raster
         public List<RasterOperate> RasterList;             // 栅格波段集合（含颜色波段、高程波段）
         private bool isLoaded;
         private string filePath;
+        /// <summary>
+        /// 打开栅格文件：范围、分辨率、大小和各波段；打不开时 Error 为原因
+        /// </summary>
+        /// <param name="filePath">栅格文件</param>
+        /// <param name="latOffset">范围横向的平移量</param>
+        /// <param name="lonOffset">范围纵向的平移量</param>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public DatasetOperate(string filePath, double latOffset, double lonOffset)
+        {
+            this.filePath = filePath;
+            Error = "";
+            RasterList = new List<RasterOperate>();
+            dataConf = new DataConfig();
+            RegDat();
+            try
+            {
+                dataSet = OSGeo.GDAL.Gdal.Open(filePath, OSGeo.GDAL.Access.GA_ReadOnly);
+            }
+            catch (Exception ex)
+            {
+                Error = ex.Message;
+                return;
+            }
+            // 仿射参数：0 左上角横坐标，1 像素宽，3 左上角纵坐标，5 像素高（向下为负）
+            double[] gt = new double[6];
+            dataSet.GetGeoTransform(gt);
+            dataConf.xSize = dataSet.RasterXSize;
+            dataConf.ySize = dataSet.RasterYSize;
+            dataConf.latPixel = gt[1];
+            dataConf.LonPixel = gt[5];
+            dataConf.lat1 = gt[0] + latOffset;
+            dataConf.lon1 = gt[3] + lonOffset;
+            dataConf.lat2 = dataConf.lat1 + gt[1] * dataConf.xSize;
+            dataConf.lon2 = dataConf.lon1 + gt[5] * dataConf.ySize;
+            dataConf.BandNum = dataSet.RasterCount;
+            dataConf.FileList = new string[] { filePath };
+            dataConf.projection = dataSet.GetProjectionRef();
+            for (int i = 1; i <= dataSet.RasterCount; i++)
+            {
+                RasterList.Add(new RasterOperate(dataSet.GetRasterBand(i), dataConf));
+            }
+            isLoaded = true;
+        }
+        /// <summary>
+        /// 只有范围、没有数据的数据集（用于划分瓦片）
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public DatasetOperate(double lat1, double lon1, double lat2, double lon2)
+        {
+            Error = "";
+            RasterList = new List<RasterOperate>();
+            dataConf = new DataConfig { lat1 = lat1, lon1 = lon1, lat2 = lat2, lon2 = lon2 };
+        }
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static void RegDat()
         {
             // This must run before any dataset is opened, otherwise GDAL has no drivers to read
             // the file.
-            LanveRix.Raster.GdalReg.RegAll();                // 注册GDAL驱动（读取栅格数据前必执行）
+            LanveRix.GdalReg.RegAll();                // 注册GDAL驱动（读取栅格数据前必执行）
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void Dispose()

@@ -5,7 +5,6 @@ using System.Linq;
 using System.Drawing;
 using GisMath;
 using CoreUI;
-using Core;
 namespace LanveRix.Shape
 {
     // 绘制样式类

@@ -1,10 +1,7 @@
 using System.Collections.Generic;
-using LanveRix.Geometry;
 using ValneBex.GisBase;
-using LanveRix.Tools;
 using LanveRix.GisMath;
 using System;
-using ValneBex.Maps;
 
 namespace LanveRix.Shape
 {

@@ -8,6 +8,7 @@ using System.Data;
 using Microsoft.CSharp;
 using CoreSYS;
 using GisMath;
+using RAMfKqDTP7TdZAPd1m;
 
 namespace ValneBex.GisBase
 {
@@ -22,6 +23,14 @@ namespace ValneBex.GisBase
             public double xbl;
             public double ydis;
             public double ybl;
+            public temzz(int p, double xdis, double ydis, double xbl, double ybl)
+            {
+                this.p = p;
+                this.xdis = xdis;
+                this.ydis = ydis;
+                this.xbl = xbl;
+                this.ybl = ybl;
+            }
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static string CpuExp(string exp)
@@ -34,7 +43,7 @@ namespace ValneBex.GisBase
             }
             catch (Exception)
             {
-                return KeyWords.GetString(5362);
+                return I3E4VDHG77PWYgHQlg.k1DogwGwis(5362);
             }
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -944,10 +953,10 @@ namespace ValneBex.GisBase
 
             CSharpCodeProvider csharp = new CSharpCodeProvider();
             System.CodeDom.Compiler.CompilerParameters dotNetCompilerParameters = new CompilerParameters();
-            string code = KeyWords.GetString(5372);
+            string code = I3E4VDHG77PWYgHQlg.k1DogwGwis(5372);
 
-            code = code.Replace(KeyWords.GetString(5990), exp);
-            dotNetCompilerParameters.CompilerOptions = KeyWords.GetString(6006);
+            code = code.Replace(I3E4VDHG77PWYgHQlg.k1DogwGwis(5990), exp);
+            dotNetCompilerParameters.CompilerOptions = I3E4VDHG77PWYgHQlg.k1DogwGwis(6006);
             dotNetCompilerParameters.GenerateInMemory = true;
 
 
@@ -959,8 +968,8 @@ namespace ValneBex.GisBase
                 return "";
             }
 
-            return rtNet.CompiledAssembly.GetType(KeyWords.GetString(6030)).
-                InvokeMember(KeyWords.GetString(6052), BindingFlags.InvokeMethod, null, null, null).ToString();
+            return rtNet.CompiledAssembly.GetType(I3E4VDHG77PWYgHQlg.k1DogwGwis(6030)).
+                InvokeMember(I3E4VDHG77PWYgHQlg.k1DogwGwis(6052), BindingFlags.InvokeMethod, null, null, null).ToString();
 
 
         }

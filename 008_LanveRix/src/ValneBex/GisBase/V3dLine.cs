@@ -10,7 +10,10 @@ namespace ValneBex.GisBase
     /// </summary>
     public enum szEnum
     {
-        北至上, 西至左, 东至右, 南至下
+        北至上 = 1, 西至左 = 4, 东至右 = 2, 南至下 = 3,
+        // 四至 in the order of the sides, 北 to 西 as 1 to 4, and the same sides under their other names
+        北 = 1, 东 = 2, 南 = 3, 西 = 4,
+        北4 = 1, 东1 = 2, 南2 = 3, 西3 = 4
     }
     public class V3dLine
     {
@@ -418,7 +421,7 @@ namespace ValneBex.GisBase
         /// <returns></returns>
         public override string ToString()
         {
-            return string.Format("优先级" + 优先级.ToString() + "\t方向为{0}\t长\t{1:F5}\t{2}\t线内\t{3}\t{4}\t所属四至\t{5}", 朝向四至, Dis, CoreSYS.Z.ListToText<string>(this.线外地物, "", ""), CoreSYS.Z.ListToText<string>(this.线内地物, "", ""), this.四至, this.所属四至);
+            return string.Format("优先级" + 优先级.ToString() + "\t方向为{0}\t长\t{1:F5}\t{2}\t线内\t{3}\t{4}\t所属四至\t{5}", 朝向四至, Dis, CoreSYS.CommonHelper.ListToText<string>(this.线外地物, "", ""), CoreSYS.CommonHelper.ListToText<string>(this.线内地物, "", ""), this.四至, this.所属四至);
         }
         #endregion
         #region   自有属性方法
@@ -430,7 +433,7 @@ namespace ValneBex.GisBase
         {
             // The text "四至" is removed from the joined neighbour names. When the list is null this
             // gives an empty string. The constructors always create the list.
-            get { if (this.线外地物 == null)return ""; return CoreSYS.Z.ListToText<string>(线外地物, "", "").Replace("四至", "");
+            get { if (this.线外地物 == null)return ""; return CoreSYS.CommonHelper.ListToText<string>(线外地物, "", "").Replace("四至", "");
             }
         }
 

@@ -1,4 +1,5 @@
 using CoreSYS;
+using CoreSYS.IO;
 using CoreUI;
 using System;
 using System.Collections.Generic;
