@@ -43,6 +43,15 @@ namespace ValneBex
         /// </summary>
         public static bool IsReg;
 
+        /// <summary>
+        /// 构造：数据源，并读取其全部图层
+        /// </summary>
+        public GisVerOp(DataSource ds)
+        {
+            this.ds = ds;
+            ls = new Lays(this);
+        }
+
         //*********函数定义***************
 
         [DllImport("Kernel32.DLL ", EntryPoint = "SetEnvironmentVariable", SetLastError = true)]
@@ -406,7 +415,7 @@ namespace ValneBex
             // An existing PROJ_LIB value is kept, so a system-wide setting wins over the bundled
             // folder.
             if (SysEnv.GetSysEnvironmentByName(name) == "")  //防止多次设置
-                SetEnvironmentVariable(name, value);
+                Environment.SetEnvironmentVariable(name, value);
         }
     }
 }

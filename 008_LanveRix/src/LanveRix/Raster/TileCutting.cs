@@ -1,4 +1,3 @@
-using GeoAPI.Geometries;
 using System;
 using System.Drawing;
 using System.Drawing.Imaging;

@@ -97,6 +97,13 @@ namespace LanveRix.Shape
     public class PolygonDat
     {
         public V3d[] vs;
+        public PolygonDat()
+        {
+        }
+        public PolygonDat(V3d[] vs)
+        {
+            this.vs = vs;
+        }
     }
 
     //生成几何图形树

@@ -1,4 +1,3 @@
-using OSGeo.GDAL;
 using OSGeo.OGR;
 
 namespace LanveRix.Shape

@@ -109,6 +109,13 @@ namespace LanveRix.Shape
         public string[] ZD;              //指标
         public int n;                 //数据量
 
+        public ScanPointDat(V3d P, string[] ZD, int n)
+        {
+            this.P = P;
+            this.ZD = ZD;
+            this.n = n;
+        }
+
         //绘制节点
         public void DrawGraph(Point p, DrawStyle style, Graphics g)
         {

@@ -136,7 +136,7 @@ namespace LanveRix.Shape
         {
             get
             {
-                return GetCachedLayerType(layer);
+                return (skyGeometryType)GetCachedLayerType(layer);
             }
 
         }

@@ -17,6 +17,11 @@ namespace LanveRix.Shape
          /// </summary>
          ShapeOP SHP;
 
+         public ShapeToBmp(ShapeOP SHP)
+         {
+             this.SHP = SHP;
+         }
+
          /// <summary>
          /// 获取显示的散点点串
          /// </summary>

@@ -1,4 +1,4 @@
-using GeoAPI.Geometries;
+using NetTopologySuite.Geometries;
 using ValneBex.GisBase;
 using System;
 using System.Collections.Generic;
@@ -103,7 +103,7 @@ namespace ValneBex.CoorExp
 
         public static Coors Read()
         {
-            var path = OSE.GetDir(OSE.RunPath_File()) + @"Dat\CoorSys.xml\";
+            var path = OSE.GetDir(OSE.RunPath_File()) + @"Dat\CoorSys.xml";
             var coors = CoreSYS.XmlIO<Coors>.XmlToObj(path);
             coors.savePath = path;
             if (coors.coorDir == null)
@@ -114,7 +114,7 @@ namespace ValneBex.CoorExp
         }
         public static Coors ReadMy()
         {
-            var path = OSE.GetDir(OSE.RunPath_File()) + @"Dat\CoorMy.xml\";
+            var path = OSE.GetDir(OSE.RunPath_File()) + @"Dat\CoorMy.xml";
             var coors = CoreSYS.XmlIO<Coors>.XmlToObj(path);
             coors.savePath = path;
             if (coors.coorDir == null)
@@ -140,7 +140,7 @@ namespace ValneBex.CoorExp
             }
 
             // Rebuilding always overwrites the built-in catalogue file that Read loads.
-            coors.savePath = (OSE.GetDir(OSE.RunPath_File()) + @"Dat\CoorSys.xml\");
+            coors.savePath = (OSE.GetDir(OSE.RunPath_File()) + @"Dat\CoorSys.xml");
             coors.Save();
             return coors;
         }

@@ -5,8 +5,6 @@ using OSGeo.OSR;
 using ValneBex.GisBase;
 using System.Windows.Forms;
 using CoreSYS;
-using ValneBex.GisKernel;
-using ValneBex.GisVer.Codes;
 
 namespace ValneBex.GisVer
 {
@@ -20,6 +18,15 @@ namespace ValneBex.GisVer
         public Layer lay;               //gdal定义的要素对象
         public string name { get { return lay.GetName(); } }      //名称
         public int Cout_ = -1;          //基础控制
+        /// <summary>
+        /// 构造：数据源中第 index 个图层，及其栏目、要素、坐标操作
+        /// </summary>
+        public Lay(GisVerOp gv, int index)
+        {
+            this.gv = gv;
+            lay = gv.ds.GetLayerByIndex(index);
+            SetVar();
+        }
         /// <summary>
         /// -1 means the count is not yet known. The first read asks GDAL to force a full count and
         /// caches it, so the cache keeps the old value after features are added or removed until
@@ -105,7 +112,7 @@ namespace ValneBex.GisVer
             }
         }
         public int index { get { return gv.ls.GetLayIndex(this); } } //本层索引号
-        public GisType Type { get { return lay.GetGeomType(); } }       //类型
+        public GisType Type { get { return (GisType)lay.GetGeomType(); } }       //类型
         public List<V3d> GetBox()
         {
             return new List<V3d>();

@@ -14,6 +14,16 @@ namespace ValneBex.GisVer
 		/// </summary>
 		public List<Lay> lays;
 
+		/// <summary>
+		/// 构造：读取数据源的全部图层
+		/// </summary>
+		public Lays(GisVerOp gv)
+		{
+			this.gv = gv;
+			lays = new List<Lay>();
+			UpLayers();
+		}
+
 		public Lay[] layArray
 		{
 			get { return lays.ToArray(); }
@@ -97,7 +107,7 @@ namespace ValneBex.GisVer
 			gv.wtk = wtk;
 
 			// gv.wtk is already overwritten above, even when creation fails.
-			OSGeo.OGR.Layer la = gv.ds.CreateLayer(layName, re, gisType, null);
+			OSGeo.OGR.Layer la = gv.ds.CreateLayer(layName, re, (OSGeo.OGR.wkbGeometryType)gisType, null);
 			if (la == null)
 			{
 				GisVerOp.error = string.Format(@"创建数据层{0}失败！",layName);

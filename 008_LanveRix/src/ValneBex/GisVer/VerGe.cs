@@ -1,4 +1,4 @@
-using GeoAPI.Geometries;
+using Coordinate = NetTopologySuite.Geometries.Coordinate;
 using OSGeo.OGR;
 using ValneBex.GisBase;
 
@@ -36,7 +36,7 @@ namespace ValneBex.GisVer
         {
             get
             {
-                return ge.GetGeometryType();
+                return (GisType)ge.GetGeometryType();
             }
         }
         /// <summary>
@@ -56,6 +56,37 @@ namespace ValneBex.GisVer
         {
             vs = new VersObj();
             vs = new VersObj(ps);
+        }
+        /// <summary>
+        /// 一组点构成的单层数据（点、线或面的外轮廓）
+        /// </summary>
+        public VerGe(V3d[] ps)
+        {
+            vs = new VersObj(ps);
+        }
+        /// <summary>
+        /// 读取 OGR 几何：点、线、点集各成一组点；面的 v[0] 为外轮廓，其后为内环；
+        /// 其他集合按子几何读取
+        /// </summary>
+        public VerGe(Geometry ge)
+        {
+            this.ge = ge;
+            vs = new VersObj();
+            switch ((wkbGeometryType)((int)ge.GetGeometryType() & 0xFF))
+            {
+                case wkbGeometryType.wkbPoint:
+                    vs.Point = GetPoint(ge);
+                    break;
+                case wkbGeometryType.wkbLineString:
+                    vs.Line = GetLine(ge).ToList();
+                    break;
+                case wkbGeometryType.wkbMultiPoint:
+                    vs.Line = GetPoints(ge);
+                    break;
+                default:
+                    GetPolygon(GetGeometryChildOBJ(ge), ref vs);
+                    break;
+            }
         }
         #region V<->Coor
         /// <summary>
@@ -84,7 +115,7 @@ namespace ValneBex.GisVer
             }
             return r;
         }
-        public static V3d[] GetLine(ILineString line)
+        public static V3d[] GetLine(NetTopologySuite.Geometries.LineString line)
         {
             return CoorToV3d(line.Coordinates);
         }
@@ -141,7 +172,7 @@ namespace ValneBex.GisVer
         /// <summary>
         /// A null geometry gives an empty array rather than null. Z is dropped, as in CoorToV3d.
         /// </summary>
-        public static V3d[] GetLine(IGeometry ge)
+        public static V3d[] GetLine(NetTopologySuite.Geometries.Geometry ge)
         {
             if (ge == null)
                 return new V3d[0];

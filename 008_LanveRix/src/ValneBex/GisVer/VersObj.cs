@@ -193,6 +193,14 @@ namespace ValneBex.GisVer
         /// 图形数据 来自 OGR
         /// </summary>
         public List<V3d> vs;
+        public Vers()
+        {
+            vs = new List<V3d>();
+        }
+        public Vers(params V3d[] vs)
+        {
+            this.vs = vs.ToList();
+        }
         /// <summary>
         /// new 当前对象的V组转换的数组
         /// </summary>

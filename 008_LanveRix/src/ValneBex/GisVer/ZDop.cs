@@ -1,8 +1,6 @@
 using CoreSYS2;
 using OSGeo.OGR;
 using OSGeo.OSR;
-using ValneBex.GisWindows;
-using CyvoLin.GisWin;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -302,6 +300,20 @@ namespace ValneBex.GisVer
                     // markers are removed from each value before it is stored.
                     zds.Add(new ZD(lay.zdOp.ZDpros[i], values[i].Replace("[ZD]", "").Replace("|111|", "").Replace("==", "")));
                 }
+            }
+        }
+        /// <summary>
+        /// 构造方法，读取要素的属性参数（按图层栏目的顺序）
+        /// </summary>
+        public ZDop(Feature fe, Lay lay)
+        {
+            zds = new List<ZD>();
+            bodys = new List<ZDop>();
+            this.lay = lay;
+            feature = fe;
+            for (int i = 0; i < lay.zdOp.ZDpros.Count; i++)
+            {
+                zds.Add(new ZD(lay.zdOp.ZDpros[i], fe.GetFieldAsString(i)));
             }
         }
         #endregion

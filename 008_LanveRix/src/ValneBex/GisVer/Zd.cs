@@ -1,9 +1,8 @@
-using Core.SYS2;
 using OSGeo.OGR;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using static Core.SYS2.CoreSYS;
+using CoreSYS;
 
 namespace ValneBex.GisVer
 {
@@ -349,6 +348,13 @@ namespace ValneBex.GisVer
         {
             name_ = "";
             this.fiel = fiel;
+        }
+        /// <summary>
+        /// 只有名称的栏目（未关联图层）
+        /// </summary>
+        public ZDPro(string name)
+        {
+            name_ = name;
         }
         #endregion
     }
