@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using VeltaNo.CoreSYS;
 using System.Drawing;
 using Autodesk.AutoCAD.Runtime;
 using Autodesk.AutoCAD.ApplicationServices;
@@ -9,18 +8,15 @@ using Autodesk.AutoCAD.EditorInput;
 using Autodesk.AutoCAD.Geometry;
 using Autodesk.AutoCAD.DatabaseServices;
 using CSScriptLibrary;
-using VeltaNo;
 
 
 using AcSp = Autodesk.AutoCAD.ApplicationServices.Application;
 using AcEd = Autodesk.AutoCAD.EditorInput;
 using ValneBex.GisBase;
 using Autodesk.AutoCAD.Colors;
-using VeltaNo.CADTools;
 using LanveRix.Engine;
 using RalvoDor._3输出.导航.MapForm.Conf;
 using LanveRix.Engine.CadDatOp;
-using LanriNex.Engine.CD;
 using LanriNex.Engine;
 using LanriNex;
 using CoreSYS2;

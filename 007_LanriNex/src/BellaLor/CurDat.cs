@@ -1,7 +1,6 @@
 using Autodesk.AutoCAD.DatabaseServices;
 using Autodesk.AutoCAD.EditorInput;
 using Autodesk.AutoCAD.Geometry;
-using Core.SYS2;
 using CoreSYS;
 using RalvoDor;
 using RalvoDor._3输出.导航;

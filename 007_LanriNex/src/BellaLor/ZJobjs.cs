@@ -2,10 +2,8 @@ using System.Collections.Generic;
 using Autodesk.AutoCAD.DatabaseServices;
 using Autodesk.AutoCAD.Geometry;
 using LanveRix;
-using CoreSYS.LinqExp;
 using LanveRix.Engine.CadDatOp;
 using ValneBex.GisBase;
-using 图形处理引擎;
 using TDQQ.s9.ZDTConfig;
 using LanriNex;
 namespace BellaLor

@@ -1,5 +1,3 @@
-using LanriNex.Extension;
-using LanriNex.Extension.Win;
 using System;
 
 namespace RalvoDor

@@ -1,6 +1,3 @@
-using LanriNex.Extension;
-using LanriNex.Extension.Win;
-using LanveRix.命令;
 using System;
 using System.Collections.Generic;
 

@@ -1,4 +1,3 @@
-using console;
 using System;
 using ValneBex;
 using ValneBex.GisVer;

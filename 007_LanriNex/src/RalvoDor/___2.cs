@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Runtime.Serialization.Json;
 using System.Windows.Forms;
-using obvalin.Tools;
 
 namespace RalvoDor
 {

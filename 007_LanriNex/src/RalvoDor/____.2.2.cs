@@ -1,4 +1,3 @@
-using obvalin.Tools;
 
 namespace RalvoDor
 {

@@ -4,7 +4,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using ValneBex.GisVer;
-using ValneBex.GisData;
 
 namespace RalvoDor
 {

@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using System.Runtime.Serialization.Json;
 using System.Windows.Forms;
 using System.Reflection;
-using obvalin.Tools;
-using obvalin;
 namespace RalvoDor
 {
     public class 录入支持

@@ -1,6 +1,5 @@
 using System.Runtime.Serialization.Json;
 using System.Windows.Forms;
-using obvalin.Tools;
 
 namespace RalvoDor
 {

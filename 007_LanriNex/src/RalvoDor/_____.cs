@@ -6,8 +6,6 @@ namespace RalvoDor
 	using Autodesk.AutoCAD.DatabaseServices;
 	using Autodesk.AutoCAD.Runtime;
 	using Autodesk.AutoCAD.Colors;
-	using CADApp;
-	using CADGeometries;
 	
 	/// <summary>
 	/// Layer collection keyed by name; the indexer returns null for unknown names, which the null

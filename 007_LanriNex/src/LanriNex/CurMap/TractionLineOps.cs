@@ -1,24 +1,16 @@
 using System;
 using System.Collections.Generic;
 using CoreSYS;
-using SkyCAD.SkyNet;
-using SkyCAD.SkyNet.Exp.Excel;
 using Autodesk.AutoCAD.DatabaseServices;
 using Autodesk.AutoCAD.Geometry;
-using CoreUI.YX;
 using LanriNex.Engine;
 using LanriNex.Engine.Exp.SysTab;
 using LanriNex.Engine.CadDatOp;
-using LanriNex.Engine.UI;
 using ValneBex.GisBase;
 using LanveRix;
 using LanveRix.Engine;
 using LanveRix.Engine.CadDatOp;
-using LanveRix.Exp.CEditor.Tool.C6;
-using LanveRix.Exp.CEditor.ZDControls;
-using clipper;
 using NetTopologySuite.Geometries;
-using LanriNex.CurMap.GXQ;
 namespace LanriNex.CurMap
 {
     public class TractionLineOps

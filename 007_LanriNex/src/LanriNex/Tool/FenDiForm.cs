@@ -19,10 +19,6 @@ using CoreUI.Cons;
 using LanriNex.Engine;
 using LanveRix;
 using System.Windows.Forms;
-using LanveRix.Engine.Engine.LanriNex.SurveyCad;
-using LanveRix.Engine.Engine.LanriNex.GisBase;
-using LanveRix.Engine.Engine.LanriNex.GisMath;
-using LanveRix.Engine.LanriNex.SurveyCad;
 
 namespace LanriNex.Tool
 {

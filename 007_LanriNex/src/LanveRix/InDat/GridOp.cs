@@ -1,9 +1,7 @@
 using System;
 using System.Collections.Generic;
 using CoreSYS;
-using CoreSYS.UI;
 using LanriNex;
-using LanriNex.Geometry;
 using Autodesk.AutoCAD.DatabaseServices;
 using Autodesk.AutoCAD.EditorInput;
 using Autodesk.AutoCAD.Geometry;
@@ -13,8 +11,6 @@ using LanriNex.Engine.Exp;
 using System.Windows.Forms;
 using LanveRix.Engine;
 using LanveRix.Engine.CadDatOp;
-using LanveRix.Core;
-using LanveRix.UI;
 using Autodesk.AutoCAD.ApplicationServices;
 
 

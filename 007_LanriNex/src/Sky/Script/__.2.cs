@@ -1,15 +1,9 @@
 using System.Collections.Generic;
 
-using Sky.SYS;
-using Sky.CAD;
-using Sky.CAD.UI;
-using Sky.NET;
-using Sky.GE;
 using System.Security;
 using System.Security.Cryptography;
 using Autodesk.AutoCAD.Runtime;
 using LanveRix;
-using Sky.UI;
 
 namespace Sky.Script
 {

@@ -2,9 +2,6 @@ using System;
 using System.Collections.Generic;
 
 using System.Security;
-using Sky.GE;
-using Sky.UI;
-using Sky.CAD;
 using System.Security.Cryptography;
 using Autodesk.AutoCAD.Runtime;
 using LanveRix;

@@ -3,9 +3,6 @@ using System.Collections.Generic;
 
 using System.Linq;
 using System.Security;
-using Sky.GE;
-using Sky.UI;
-using Sky.CAD;
 using System.Security.Cryptography;
 using Autodesk.AutoCAD.Runtime;
 using LanveRix;

@@ -3,16 +3,10 @@ using System.Collections.Generic;
 
 using System.Linq;
 using SuperExcel.NOPI.Excel;
-using Sky.SYS;
-using Sky.CAD;
-using Sky.CAD.UI;
-using Sky.NET;
-using Sky.GE;
 using System.Security;
 using System.Security.Cryptography;
 using Autodesk.AutoCAD.Runtime;
 using LanveRix;
-using Sky.UI;
 
 namespace Sky.Script
 {

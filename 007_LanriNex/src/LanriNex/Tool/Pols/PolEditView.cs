@@ -5,7 +5,6 @@ using System.Data;
 using System.Linq;
 using System.Windows.Forms;
 using ComboHelpUi;
-using Ui.Panels;
 using CoreUI;
 using LanveRix;
 using Autodesk.AutoCAD.Windows;

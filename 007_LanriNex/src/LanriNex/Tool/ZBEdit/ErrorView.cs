@@ -4,8 +4,6 @@ using System.Drawing;
 
 using CoreUI;
 using ValneBex.GisBase;
-using ValneBex.GisObject;
-using CoreSys.Plugin;
 
 namespace LanriNex.Tool.ZBEdit
 {

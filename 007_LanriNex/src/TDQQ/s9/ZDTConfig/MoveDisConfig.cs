@@ -7,7 +7,6 @@ using ValneBex.GisBase;
 using LanveRix.Engine.CadDatOp;
 using CoreSYS2;
 using Autodesk.AutoCAD.DatabaseServices;
-using LanveRix.Engine.CADBase;
 using LanveRix.GisMath;
 using BellaLor;
 

@@ -3,26 +3,16 @@ using CoreSYS2;
 using LanriNex;
 using BellaLor;
 using LanriNex.CADBase.Tool.ZJDraw.CuttingConf;
-using LanriNex.CADDraw.curX2.set;
 using LanriNex.Tool;
-using LanriNex.Tool.ZJDraw.CuttingConf;
-using LanriNex.Tool.ZJDraw.CuttingConf.AnchorConfig;
 using ValneBex;
 using ValneBex.GisBase;
 using LanveRix.Engine.CadDatOp;
-using SkyNet;
-using SkyUI.Comp.objSet;
-using SkyUI.Comp.objSet.ObjSetConf;
-using SuperExcel2;
-using TDQQ.s9.ZDTConfig.Tool;
 using System;
 using System.Collections.Generic;
 using System.Xml.Serialization;
 using System.Windows.Forms;
 using Autodesk.AutoCAD.Geometry;
 using System.Data.Common;
-using GalvaLia.Tool.Config;
-using GalvaLia.Tool;
 
 namespace TDQQ.s9.ZDTConfig
 {

@@ -1,11 +1,7 @@
 using Autodesk.AutoCAD.DatabaseServices;
 using Autodesk.AutoCAD.Geometry;
 using CoreSYS2;
-using CoreSYS2.dat;
-using RalvoDor.Tool;
-using LanveRix.GraphEngine._4Symbol;
 using SourceGrid;
-using SuperExcel2.Windows.Forms2.Controls;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -1,10 +1,7 @@
 using Autodesk.AutoCAD.DatabaseServices;
 using Autodesk.AutoCAD.Geometry;
 using CoreSYS;
-using CoreSYS.file;
-using LanveRix.UCL.CAD.Base;
 using LanveRix.Engine.CadDatOp;
-using TDQQ.s9.MoveConfig2;
 using TDQQ.s9.ZDTConfig;
 
 namespace LanriNex.CADBase.Tool.ZJDraw.CuttingConf

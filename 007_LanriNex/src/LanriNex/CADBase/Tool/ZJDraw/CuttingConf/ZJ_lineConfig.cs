@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using CoreSYS.配置;
 using LanveRix;
 using LanveRix.Engine.CadDatOp;
 using ValneBex.GisBase;

@@ -2,7 +2,6 @@ using Autodesk.AutoCAD.Colors;
 using Autodesk.AutoCAD.DatabaseServices;
 using CoreSYS2;
 using LanriNex.CADBase.Tool.ZJDraw.CuttingConf;
-using LanriNex.CADBase.Tool.ZJDraw.Core;
 using ValneBex.GisBase;
 using LanveRix.Engine.CadDatOp;
 using System;

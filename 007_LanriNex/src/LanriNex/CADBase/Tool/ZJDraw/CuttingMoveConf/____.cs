@@ -1,26 +1,12 @@
 using System;
 using System.Collections.Generic;
-using LanveRix.Engine.CadDatOp.Temp;
 using TDQQ.s9.ZDTConfig;
 using BellaLor;
 using ValneBex.GisBase;
 using Autodesk.AutoCAD.DatabaseServices;
 using LanriNex.CADBase.Tool.ZJDraw.CuttingConf;
-using CoreSYS.FormUi.InputV2z.PPoperty;
-using CoreSYS.FormUi.InputV2z;
-using CoreSYS.PPoperty;
 using CoreSYS;
-using FsUi.Table.PPrint;
 using LanveRix.Engine.CadDatOp;
-using LanveRix.IO.DWG;
-using LanveRix.Module.ProcessDat;
-using ValneBex.GisBase.WKT;
-using LanveRix.IO.DWG.Entity;
-using LanveRix.Engine.CAD;
-using CoreSYS.ETab.PPrint;
-using CoreSYS.FormUi.InputV2z.MdEdit.cmd;
-using CoreSYS.FormUi.InputV2z.MdEdit;
-using FsUi.Table.PPrint.CSC.Table;
 namespace LanriNex.CADBase.Tool.ZJDraw.CuttingMoveConf
 {
     public class CurStyleDat

@@ -5,14 +5,8 @@ using System.Drawing;
 using System.Windows.Forms;
 using CoreUI;
 using CoreSYS2;
-using LanriNex.Win32;
-using LanriNex.ToolKits;
 using RalvoDor._3输出.导航.MapForm;
-using LanriNex.Base;
 using CoreSYS;
-using ValneBex2;
-using LanriNex.SkyCADSignDevelopment;
-using SkyGlobals;
 
 namespace LanriNex.CADBase.Tool.ZJDraw.MapForm
 {

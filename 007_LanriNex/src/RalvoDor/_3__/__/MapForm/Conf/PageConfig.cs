@@ -1,26 +1,10 @@
-using Global;
 using System.Windows.Forms;
 using System.Drawing.Imaging;
-using SkyDrawing.Tools;
 using CoreUI;
 using RalvoDor._3输出.导航.MapForm;
-using CoreUI.cadLines;
 using System.Drawing.Drawing2D;
-using CoreSys;
-using SkyArithmetic;
-using SkyUI;
 using RalvoDor;
 using RalvoDor._3输出;
-using Attribute;
-using VeltaNo.DotNetDBA;
-using SkyDBA;
-using RalvoDor._3输出.采集表格;
-using GPS;
-using CoreUI.Tool;
-using CAD;
-using CoreUI.CAD;
-using SkyDrawing.Control3D.Tool;
-using RalvoDor._3输出.Tool;
 using RalvoDor._3输出.导航.MapForm.Conf;
 namespace RalvoDor._3输出.导航.MapForm.Conf
 {
