@@ -212,9 +212,11 @@ namespace RalvoDor
     }
     public class Delegate
     {
+        public delegate string GetIDFunction();
     }
     public class DelegateT<T>
     {
+        public delegate List<T> UpdateFunction();
     }
     public static class OtherBase
     {

@@ -13,6 +13,12 @@ namespace RalvoDor
         {
         }
 
+        public 文档(Autodesk.AutoCAD.ApplicationServices.Document document)
+        {
+            _document = document;
+            getIDFunction_ = () => _document.Name;
+        }
+
         #region 属性
         [System.Runtime.InteropServices.DllImport("user32.dll", EntryPoint = "SetFocus")]
         public static extern IntPtr SetFocus(IntPtr hWnd);
@@ -64,5 +70,17 @@ namespace RalvoDor
         }
 
         #endregion
+    }
+
+    /// <summary>文档 发出的命令</summary>
+    public enum tlEnum { save }
+
+    public static class TlConvert
+    {
+        /// <summary>命令行文字：save 为快速保存当前图</summary>
+        public static string ToSTr(tlEnum 命令)
+        {
+            return 命令 == tlEnum.save ? "_qsave " : 命令.ToString() + " ";
+        }
     }
 }

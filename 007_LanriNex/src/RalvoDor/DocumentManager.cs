@@ -96,25 +96,20 @@ namespace RalvoDor
         #endregion
 
         #region 初始化
-        static 文件管理器()
+        public 文件管理器() : base(ff)
         {
-            // Registered from the static constructor, so the collection is set up only when
-            // initialisation runs.
-            OnInitAction += () => 
-            {
-                // The list is rebuilt from the open drawings each time it is updated, so it always
-                // reflects what is currently open.
-                DelegateT<文档>.UpdateFunction ff = () =>
-                {
+        }
+
+        // The list is rebuilt from the open drawings each time it is updated, so it always
+        // reflects what is currently open.
+        static List<文档> ff()
+        {
                     var list = new List<文档>();
                     foreach (Autodesk.AutoCAD.ApplicationServices.Document doc in Autodesk.AutoCAD.ApplicationServices.Application.DocumentManager)
                     {
                         list.Add(new 文档(doc));
                     }
                     return list;
-                };
-                集合 = new DelegateT<文档>(ff);
-            };
         }
         #endregion
     }

@@ -82,7 +82,7 @@ namespace RalvoDor
         public bool 保存()
         {
             ValneBex.GisVerOp op = null;
-            ValneBex.GisVer.Layer2 v = null;
+            ValneBex.GisVer.Lay v = null;
 
             // Normal mode rebuilds the file from scratch: the old shapefile is removed, then a new
             // layer and its fields are written from 字段. Other modes reopen the existing file and
@@ -103,7 +103,7 @@ namespace RalvoDor
                     return false;
 
                 // The layer is named after the file name without extension.
-                v = op.ls.CreateLayer(CoreSYS.OSEnvironment.GetDirNameNoKZM(this.路径), this.矢量类型, "");
+                v = op.ls.CreateLayer(CoreSYS.OSEnvironment.GetDirNameNoKZM(this.路径), (GisType)(int)this.矢量类型, "");
                 for (int i = 0; i < this.字段.总数; i++)
                 {
                     var a = 字段[i];
@@ -188,7 +188,7 @@ namespace RalvoDor
         public static ShapeFile 打开(string 文件, 打开方式 打开方式)
         {
             ValneBex.GisVerOp b = null;
-            ValneBex.GisVer.Layer2 c = null;
+            ValneBex.GisVer.Lay c = null;
             // Failure is reported through 是否失败 and 错误信息 rather than a null return. Callers must
             // check 是否失败 before using 路径, 字段 or 数据, which stay unset on failure.
             ShapeFile r = new ShapeFile();
@@ -217,7 +217,7 @@ namespace RalvoDor
 
             r.打开方式 = 打开方式;
             // The vector type comes from the layer itself, so a caller does not need to supply it.
-            r.矢量类型 = c.Type;
+            r.矢量类型 = 数据管理.类型(c.Type);
             r.字段 = new 字段管理(c.zdOp);
             r.数据 = new 数据管理(c, r.字段, 打开方式);
 

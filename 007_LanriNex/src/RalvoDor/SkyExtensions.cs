@@ -12,6 +12,12 @@ namespace RalvoDor
     /// </summary>
     public static partial class SkyExtensions
     {
+        public delegate bool 删选条件<T>(T 对象);
+        public delegate object 一参数<T>(T 对象);
+        public delegate bool 二参数<T>(T 对象1, T 对象2);
+        public delegate bool doubleFun(double 值);
+        public delegate bool intFun(int 值);
+
         #region 数据转换等
         /// <summary>
         /// 将指定的OBJ转换为INT型数据，如无法处理，则返回0

@@ -16,6 +16,8 @@ namespace RalvoDor
         /// </summary>
         public Autodesk.AutoCAD.DatabaseServices.LayerTableRecord obj;
 
+        public 图层() { getIDFunction_ = () => obj.Name; }
+
         #region 属性
         public string 名称
         {

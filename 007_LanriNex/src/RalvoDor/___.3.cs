@@ -170,7 +170,7 @@ namespace RalvoDor
     /// </summary>
     public class 管理基类
     {
-        private Delegate.GetIDFunction getIDFunction_;
+        protected Delegate.GetIDFunction getIDFunction_;
 
         /// 获取名称。
         /// <returns>名称。</returns>

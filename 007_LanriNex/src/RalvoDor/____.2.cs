@@ -52,6 +52,39 @@ namespace RalvoDor
 
         }
 
+        public 数据管理(字段管理 字段)
+        {
+            this.字段 = 字段;
+            数据s = new List<GIS数据>();
+        }
+
+        /// <summary>
+        /// 读取图层的要素。追加模式不读入已有要素（保存时只把新建的数据追加到文件），只记下其数量
+        /// </summary>
+        public 数据管理(Lay 图层, 字段管理 字段, 打开方式 打开方式) : this(字段)
+        {
+            _初始要素数量 = 图层.Cout;
+            if (打开方式 == 打开方式.追加模式) return;
+            int error;
+            var objs = 图层.verOp.GetObjs(out error, null);
+            bool 是面 = 类型(图层.Type) == 矢量类型.面;
+            foreach (var obj in objs)
+            {
+                var 坐标集 = obj.Ge.vs.ShpV3d().Select(坐标.ForV3ds).ToList();
+                // 新建 把多个坐标列的最后一列去掉后作为面，面的坐标集因此后补一个空列
+                if (是面) 坐标集.Add(new List<坐标>());
+                新建(坐标集, obj.zd.zds.Select(z => z.value).ToArray());
+            }
+        }
+
+        /// <summary>OGR 几何类型的点、线、面（含多点、多线、多面与 2.5D）</summary>
+        public static 矢量类型 类型(GisType 类型)
+        {
+            int t = (int)类型 & 0xFF;
+            if (t < 1 || t > 6) return 矢量类型.未知或空数据;
+            return (矢量类型)((t - 1) % 3 + 1);
+        }
+
         /// <summary>
         /// 初始要素数量，属性读
         /// </summary>
@@ -188,7 +221,7 @@ namespace RalvoDor
         public override string ToString()
         {
             // Prints the field values joined by commas, in the order they were stored.
-            return 字段值.ListToText(",", "");
+            return CoreSYS.CommonHelper.ListToText(字段值, ",", "");
         }
     }
 }

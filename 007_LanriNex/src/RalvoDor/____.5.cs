@@ -73,7 +73,7 @@ namespace RalvoDor
 		{
 			// The key joins the product name and this type's full name, so subclasses in the same
 			// product get separate entries.
-			return SkyLoader.ScriptHost.FindByAssembly(GetType().Assembly).LoadContext.AppConfig.产品_.产品名称 + StringTable.GetString2(4556) + GetType().FullName;
+			return SkyLoader.ScriptHost.FindByAssembly(GetType().Assembly).LoadContext.App.产品_.产品名称 + StringTable.GetString2(4556) + GetType().FullName;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]

@@ -12,7 +12,7 @@ namespace RalvoDor
         /// 从字段信息初始化
         /// </summary>
         /// <param name="zd">Ver字段</param>
-        public 字段管理(ZdDocument zd)
+        public 字段管理(ZDOp zd)
         {
             // Each entry of zd.ZDpros becomes one 字段, added in the same order, so field indexes
             // follow the source document's order.
@@ -235,6 +235,18 @@ namespace RalvoDor
         /// 构造函数
         /// </summary>
         public 字段()
+        {
+        }
+
+        public 字段(string 名称, 字段类型 类型, int 精度)
+        {
+            this.名称 = 名称;
+            this.类型 = 类型;
+            this.精度 = 精度;
+        }
+
+        /// <summary>字段类型 的数值与 OGR 的字段类型相同</summary>
+        public 字段(ZDPro zd) : this(zd.name, (字段类型)(int)zd.fieldType, zd.Leng)
         {
         }
 

@@ -13,6 +13,21 @@ namespace RalvoDor
 	/// </summary>
 	public class 图层管理器:管理器<图层>
 	{
+		public 图层管理器() : base(取图层集) { }
+
+		// 读 当前事务 中的层表（在 CadContext.读写 之内调用），层表记录以写方式打开，供各属性直接修改
+		static System.Collections.Generic.List<图层> 取图层集()
+		{
+			var list = new System.Collections.Generic.List<图层>();
+			var db = CadContext.ActiveDatabase;
+			var tr = CadContext.CurrentTransaction;
+			if (db == null || tr == null) return list;
+			var lt = (LayerTable)tr.GetObject(db.LayerTableId, OpenMode.ForRead);
+			foreach (ObjectId id in lt)
+				list.Add(new 图层 { obj = (LayerTableRecord)tr.GetObject(id, OpenMode.ForWrite) });
+			return list;
+		}
+
 		public 图层 当前
 		{
 			get
@@ -200,5 +215,12 @@ namespace RalvoDor
 		}
 		#endregion
 		#endregion
+	}
+
+	/// <summary>图层管理器 用到的系统变量名与图层名</summary>
+	static class strs
+	{
+		public const string CLAYER = "CLAYER";
+		public const string b0 = "0";
 	}
 }
