@@ -62,6 +62,22 @@ namespace BellaLor
             // 核心数据：二维列表，每行代表一行，每个元素代表该行的图页
             // 如果 rows[0] 有 3 个元素，rows[1] 有 5 个元素，那么第一行有 3 列，第二行有 5 列
             public List<PageRow> rows;
+
+            public PageConfig()
+            {
+                rows = new List<PageRow>();
+            }
+
+            /// <summary>行数 x 列数 的规则排版</summary>
+            public PageConfig(int 行数, int 列数) : this()
+            {
+                for (int r = 0; r < 行数; r++)
+                {
+                    var row = new PageRow(r);
+                    for (int c = 0; c < 列数; c++) row.col.Add(new PageCol(c));
+                    rows.Add(row);
+                }
+            }
             // 根据当前行获取列数
             public int 行数 => rows.Count;
 
@@ -104,6 +120,12 @@ namespace BellaLor
             ///  如果 rows[0] 有 3 个元素，rows[1] 有 5 个元素，那么第一行有 3 列，第二行有 5 列
             /// </summary>
             public List<PageCol> col;
+
+            public PageRow(int row)
+            {
+                this.row = row;
+                col = new List<PageCol>();
+            }
         }
 
         /// <summary>
@@ -116,6 +138,13 @@ namespace BellaLor
             /// </summary>
             public int col;
             public List<ObjDat> boxObj; 
+
+            public PageCol(int col)
+            {
+                this.col = col;
+                boxObj = new List<ObjDat>();
+            }
+
             public SortBox box => new SortBox(boxObj);  // 返回图幅外接矩形
         }
 
@@ -131,6 +160,22 @@ namespace BellaLor
         {
             public ObjDat Source;
             public List<SearchNode> Children;
+
+            /// <summary>
+            /// 由模板子图框的扩展数据文字 "组名,列号[,换行]"（多个以 ";" 隔开）取得排版节点；列号不是整数的一节略去
+            /// </summary>
+            public InitHelper(ObjDat source)
+            {
+                Source = source;
+                Children = new List<SearchNode>();
+                foreach (var part in source.ExtendedData.Text.Split(';'))
+                {
+                    var f = part.Split(',');
+                    int index;
+                    if (f.Length < 2 || !int.TryParse(f[1].Trim(), out index)) continue;
+                    Children.Add(new SearchNode { Label = f[0].Trim(), Index = index, IsSelected = f.Length > 2 && f[2].Trim() != "", Group = this });
+                }
+            }
         }
         /// <summary>
         /// 按图幅配置把图幅分成批次，每批为若干行，每行为若干图幅

@@ -16,7 +16,7 @@ namespace BellaLor
                 Pages = pages;
                 // Sorts the caller's list in place, so the caller sees the new order; ordering is
                 // by 总数, the smaller count first.
-                CoreSYS.LinqExp.SortSky<PageConfig>(Pages, new CoreSYS.LinqExp.ComparisonWrapper<PageConfig>((a, b) => a.总数 < b.总数));
+                CoreSYS.LinqExp.SortSky<PageConfig>(Pages, new CoreSYS.LinqExp.SortPredicate<PageConfig>((a, b) => a.总数 < b.总数));
             }
         }
     }

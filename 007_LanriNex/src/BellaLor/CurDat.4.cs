@@ -686,7 +686,7 @@ namespace BellaLor
                                         {
                                             distances.Add(LanveRix.GisMath.LineMath.多边形与多边形的最短距离(mainObj.Version.Points, pieceObj.Version.Points));
                                         }
-                                        CoreSYS.LinqExp.SortSky(distances, new CoreSYS.LinqExp.ComparisonWrapper<LanveRix.GisMath.LineDisDat>(FuncCache.Instance.DisGreater));
+                                        CoreSYS.LinqExp.SortSky(distances, new CoreSYS.LinqExp.SortPredicate<LanveRix.GisMath.LineDisDat>(FuncCache.Instance.DisGreater));
                                         // After sorting, the first entry is taken as the nearest
                                         // main shape. With no main shapes the list is empty and
                                         // indexing it would throw.
@@ -1141,7 +1141,7 @@ namespace BellaLor
                                         // In each group of collinear draws, after sorting, the
                                         // first flagged draw is kept and the later flagged ones
                                         // are deleted.
-                                        CoreSYS.LinqExp.SortSky(group, new CoreSYS.LinqExp.ComparisonWrapper<CurDrawDat>(comparer.CompareCutDraws));
+                                        CoreSYS.LinqExp.SortSky(group, new CoreSYS.LinqExp.SortPredicate<CurDrawDat>(comparer.CompareCutDraws));
                                         bool keptFirst = false;
                                         for (int k = 0; k < group.Count; k++)
                                         {

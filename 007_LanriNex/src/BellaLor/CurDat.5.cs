@@ -7,7 +7,6 @@ using Autodesk.AutoCAD.ApplicationServices;
 using Autodesk.AutoCAD.EditorInput;
 using Autodesk.AutoCAD.Geometry;
 using Autodesk.AutoCAD.DatabaseServices;
-using CSScriptLibrary;
 
 
 using AcSp = Autodesk.AutoCAD.ApplicationServices.Application;
@@ -242,7 +241,7 @@ namespace BellaLor
                 return obj.RunLab(name);
             }
 
-            internal static int GetCurDrawDatCount(List<TDQQ.CadConfig.ZDTConfig.CurDrawDat> list)
+            internal static int GetCurDrawDatCount(List<TDQQ.s9.ZDTConfig.CurDrawDat> list)
             {
                 return list.Count;
             }
@@ -397,6 +396,108 @@ namespace BellaLor
             internal bool MatchesId(ObjDat t)
             {
                 return t.SourceEntity.ObjectId.OldId == OldId;
+            }
+        }
+
+        /// <summary>
+        /// 排版状态：DrawTK 的逐图幅排版（RunLayout）读写当前插入点、最低 Y 与主裁剪图层名
+        /// </summary>
+        private sealed class LayerHideState
+        {
+            public CurDat Owner;
+            public bool 合页输出;
+            public bool 合页跳行;
+            public bool isDebug;
+            public SortBox SortBox;
+            public double BaseY;
+            public Point3d2 point;
+            public List<string> 主图层s;
+            public double 最大Y值;
+
+            /// <summary>隐藏排版时记下的主裁剪图层</summary>
+            [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+            internal void HideMainLayers(object state)
+            {
+                LanveRix.CadUtil.GisData.layer.SetLayer可视(false, 主图层s);
+            }
+        }
+
+        /// <summary>
+        /// 沿线注记共线去重时的排序：按焦点对象面积，与 SuperZJ.RunZJ 的排序相同
+        /// </summary>
+        private sealed class CutDrawComparer
+        {
+            public TDQQ.s9.ZDTConfig.MoveDisConfig MoveSettings;
+
+            internal bool CompareCutDraws(TDQQ.s9.ZDTConfig.CurDrawDat x, TDQQ.s9.ZDTConfig.CurDrawDat y)
+            {
+                return x.焦点对象.Version.Arem < y.焦点对象.Version.Arem;
+            }
+        }
+
+        private sealed partial class CallSiteHelpers
+        {
+            /// <summary>当前排版状态</summary>
+            public LayerHideState Context;
+            /// <summary>activeObjs 中当前排版的序号</summary>
+            public int Index;
+        }
+
+        /// <summary>
+        /// 排版与裁剪中不带状态的判断与比较
+        /// 模板子图框的扩展数据文字为 "组名,列号[,换行]"，多个以 ";" 隔开：同组名的子图框为一种版式，
+        /// 同列号的为一列，列号从小到大排，带换行的列之后另起一行
+        /// </summary>
+        private sealed class FuncCache
+        {
+            public static readonly FuncCache Instance = new FuncCache();
+
+            internal bool HasZdData(ObjDat t)
+            {
+                return t.ExtendedData != null && !string.IsNullOrEmpty(t.ExtendedData.Text);
+            }
+            internal bool SameFunEs(SearchNode a, SearchNode b)
+            {
+                return a.Label == b.Label;
+            }
+            internal bool SameK2d(SearchNode a, SearchNode b)
+            {
+                return a.Index == b.Index;
+            }
+            internal bool CompareFirstK2dGreater(List<SearchNode> a, List<SearchNode> b)
+            {
+                return a[0].Index > b[0].Index;
+            }
+            internal object AsObject(string t)
+            {
+                return t;
+            }
+            internal bool AreCollinearGroups(TDQQ.s9.ZDTConfig.CurDrawDat a, TDQQ.s9.ZDTConfig.CurDrawDat b)
+            {
+                return SuperZJ.AreCollinear(a, b);
+            }
+            internal bool HasAtLeastTwo(List<TDQQ.s9.ZDTConfig.CurDrawDat> g)
+            {
+                return g.Count >= 2;
+            }
+            internal bool IsNotSharedEdge(TDQQ.s9.ZDTConfig.MoveDisConfig.DistanceSegment t)
+            {
+                return !t.is是否共边;
+            }
+            /// <summary>图幅内（子图框）裁剪生效的图层</summary>
+            internal bool IsPrimaryLayer(RalvoDor._3输出.导航.MapForm.Conf.ZoomDat t)
+            {
+                return t.is内部是否生效();
+            }
+            /// <summary>图幅外（主图）裁剪生效的图层</summary>
+            internal bool IsPrimaryLayerAlt(RalvoDor._3输出.导航.MapForm.Conf.ZoomDat t)
+            {
+                return t.is外部是否生效();
+            }
+            /// <summary>距离从小到大</summary>
+            internal bool DisGreater(LanveRix.GisMath.LineDisDat a, LanveRix.GisMath.LineDisDat b)
+            {
+                return a.dis > b.dis;
             }
         }
     }

@@ -27,7 +27,7 @@ namespace BellaLor
         public List<ObjDat> CandidateObjs;
         private List<Entity> cachedEntities;
         private Dictionary<int, ObjDat> cachedPolObjById;
-        public MapForm.CuttingMainDat conf;
+        public RalvoDor._3输出.导航.MapForm.CuttingMainDat conf;
 
         /// <summary>
         /// Built once from curPolObjs, curTxtObjs and curCirObjs, in that order, then cached.
@@ -157,7 +157,7 @@ namespace BellaLor
                 // Inside a group, nodes with the same K2d become one column, and columns are
                 // sorted by CompareFirstK2dGreater.
                 List<List<SearchNode>> list6 = SkyExtensions.fz分组<SearchNode>(list3[h], new SkyExtensions.二参数<SearchNode>(FuncCache.Instance.SameK2d));
-                LinqExp.SortSky<List<SearchNode>>(list6, new LinqExp.ComparisonWrapper<List<SearchNode>>(FuncCache.Instance.CompareFirstK2dGreater));
+                LinqExp.SortSky<List<SearchNode>>(list6, new LinqExp.SortPredicate<List<SearchNode>>(FuncCache.Instance.CompareFirstK2dGreater));
                 List<PageRow> list5 = new List<PageRow>();
                 PageRow pageRow = new PageRow(list5.Count);
                 for (int j = 0; j < list6.Count; j++)

@@ -18,6 +18,8 @@ namespace BellaLor
     /// </summary>
     public static partial class SuperZJ
     {
+        public delegate void del检查器(ObjDat obj);
+
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static void jcblq检查遍历器(List<ObjDat> objs, string title, del检查器 检查器,
             int 进度步长 = 100, bool isOut = true)
@@ -71,19 +73,18 @@ namespace BellaLor
             n.WorkingTrimObject = cd.外图框;
             n.NextTrimObject = cd.内图框;
 
-            cd.当前裁剪对象 = obj;
-            cd.图框输出范围 = obj.Version.box;
+            n.当前裁剪对象 = obj;
+            n.图框输出范围 = obj.Version.box;
 
             // 裁剪图像
-            cd.图形裁剪范围 = obj.Version.box;
+            n.图形裁剪范围 = obj.Version.box;
 
             // 不规则裁剪
-            cd.地块不规则裁剪_原始 = obj.Version.box.GetPs();
-            cd.地块不规则裁剪_目标 = obj.Version.box.GetPs();
+            n.地块不规则裁剪_原始 = obj.Version.box.GetPs();
+            n.地块不规则裁剪_目标 = obj.Version.box.GetPs();
 
             List<ZJobjs> objs = new List<ZJobjs>();
-            curOp allC = new curOp();
-            allC.curs = new List<curDat>();
+            curOp allC = new curOp(new List<curDat>());
             {
                 // The selected object is wrapped as the only main-shape curve, so every label type
                 // draws from this one source.
@@ -257,7 +258,7 @@ namespace BellaLor
         /// and each segment of a must be collinear with some segment of b. The check is one-way, so
         /// duplicate segments in a could match a single segment of b.
         /// </summary>
-        private static bool AreCollinear(CurDrawDat a, CurDrawDat b)
+        internal static bool AreCollinear(CurDrawDat a, CurDrawDat b)
         {
             if (a.距离线_合并 == null && b.距离线_合并 == null)
             {

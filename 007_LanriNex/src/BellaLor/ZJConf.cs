@@ -1,7 +1,7 @@
 using System.Collections.Generic;
-using Excel;
 using System.Xml.Serialization;
 using TDQQ.s9;
+using ZDTConfig = TDQQ.s9.ZDTConfig;
 using System.Data.SqlClient;
 using System.Data.OleDb;
 using System.Data.Odbc;

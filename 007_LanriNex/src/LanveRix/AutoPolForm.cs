@@ -4,7 +4,7 @@ using System.Linq;
 using System.Windows.Forms;
 using Autodesk.AutoCAD.DatabaseServices;
 using LanriNex.Engine.DatError;
-using GeoAPI.Geometries;
+using NetTopologySuite.Geometries;
 using NetTopologySuite.Operation.Polygonize;
 using LanriNex.CADBase.Engine.CadDatOp;
 using LanveRix.Engine.CadDatOp;
@@ -770,7 +770,7 @@ namespace LanveRix
             {
                 Point3d2 c1;
                 c1 = refPoints[i];
-                if (LineMath.GetPointXJ(v1, b, c1, ref cr) < c)
+                if (LineMath.GetPointXJ(v1, b, c1, out cr) < c)
                 {
                     if (cr.is重叠(a, c) || cr.is重叠(b, c))
                     { }
@@ -899,9 +899,12 @@ namespace LanveRix
         /// 构造单边分析区域
         /// </summary>
         /// <returns></returns>
+        /// <summary>构面时是否把每条参与构面的边记入错误树 a（调试用）</summary>
+        static bool AddEdgeError = false;
+
         static Polygonizer BuildPolygonizer(List<ObjDat> objs, NodeItem a)
         {
-            GeoAPI.Geometries.IGeometryFactory geometryFactory = new NetTopologySuite.Geometries.GeometryFactory();
+            GeometryFactory geometryFactory = new NetTopologySuite.Geometries.GeometryFactory();
             Polygonizer p = new Polygonizer();
             {
                 foreach (var a0 in objs)
@@ -953,9 +956,9 @@ namespace LanveRix
                         if (IsNewLine(Vs, b))
                         {
                             Vs.Add(b);
-                            ILineString lineStringN = geometryFactory.CreateLineString(CoorOp.V3dToCoor(b.ps).ToArray());
+                            LineString lineStringN = geometryFactory.CreateLineString(CoorOp.V3dToCoor(b.ps).ToArray());
                             p.Add(lineStringN);
-                            if (a != null && PolygonizeGraph.AddEdgeError)
+                            if (a != null && AddEdgeError)
                             {
                                 new NodeItem(b.ps.ToArray(), a, "", false, true);
                             }
@@ -1008,7 +1011,7 @@ namespace LanveRix
                 o.Version.Points = o.Version.共线相切加点(o.body.GetObjRef("①所有面层切").objs);
             }
             //构面
-            ICollection<IGeometry> lines = BuildPolygonizer(objs, null).GetPolygons();
+            ICollection<Geometry> lines = BuildPolygonizer(objs, null).GetPolygons();
             List<ObjDat> bigp = new List<ObjDat>();
             foreach (var eee in lines)
             {

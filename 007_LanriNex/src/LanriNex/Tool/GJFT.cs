@@ -12,6 +12,12 @@ namespace LanriNex.Tool
         public ParamEntry()
         {
         }
+
+        public ParamEntry(string key, string value)
+        {
+            Key = key;
+            Value = value;
+        }
     }
 
     public class ParamGroup

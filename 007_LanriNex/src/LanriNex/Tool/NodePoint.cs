@@ -20,6 +20,12 @@ namespace LanriNex.Tool
         /// </summary>
         double toler = 0.001;
 
+        public NodePoint(Point3d2 position)
+        {
+            Position = position;
+            nodes = new List<NodePoint>();
+        }
+
         public bool AddNode(NodePoint p)
         {
             foreach (var n in nodes)

@@ -14,6 +14,9 @@ namespace LanriNex.Tool
     /// </summary>
     public partial class SuperPolOp
     {
+        /// <summary>由线对象组出面的一种算法</summary>
+        private delegate List<ObjDat> PolCpu(List<ObjDat> objs);
+
         /// <summary>
         /// 是否已经闭合
         /// </summary>

@@ -93,6 +93,14 @@ namespace LanriNex.Tool.FX
             public List<Point3d2> z汇聚前;
             public List<int> Indices;
 
+            public MearP(ObjDat 汇聚图形, MergeVertex vertex)
+            {
+                this.汇聚图形 = 汇聚图形;
+                Vertex = vertex;
+                z汇聚前 = new List<Point3d2>();
+                Indices = new List<int>();
+            }
+
             [MethodImpl(MethodImplOptions.NoInlining)]
             public List<TreeNode> GetNode()
             {
@@ -183,6 +191,12 @@ namespace LanriNex.Tool.FX
         {
             public ObjDat obj;
             public List<MergeVertex> Vertices;
+
+            public MearDat(ObjDat obj)
+            {
+                this.obj = obj;
+                Vertices = new List<MergeVertex>();
+            }
 
             [MethodImpl(MethodImplOptions.NoInlining)]
             public TreeNode GetNode()
@@ -387,7 +401,7 @@ namespace LanriNex.Tool.FX
                 // through ref.
                 for (int j = 0; j < Coutlabd2.Count - 1; j++)
                 {
-                    double po = LineMath.GetPointXJ(Coutlabd2[j], Coutlabd2[j + 1], Coutlabd, ref po2);
+                    double po = LineMath.GetPointXJ(Coutlabd2[j], Coutlabd2[j + 1], Coutlabd, out po2);
 
                     if (po < min)
                     {

@@ -257,7 +257,7 @@ namespace LanriNex.Tool.Pols
             List<ObjDat> ds5 = new List<ObjDat>();
             // The list is sorted by type code, then polylines are pulled to the front. The other
             // types keep their sorted order behind them.
-            CoreSYS.LinqExp.SortSky<ObjDat>(ds2, new CoreSYS.LinqExp.ComparisonWrapper<ObjDat>((a1, b1) =>
+            CoreSYS.LinqExp.SortSky<ObjDat>(ds2, new CoreSYS.LinqExp.SortPredicate<ObjDat>((a1, b1) =>
             {
                 return (int)a1.type.typeCAD > (int)b1.type.typeCAD;
             }));

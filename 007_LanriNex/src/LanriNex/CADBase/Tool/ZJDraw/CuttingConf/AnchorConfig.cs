@@ -156,7 +156,7 @@ namespace LanriNex.CADBase.Tool.ZJDraw.CuttingConf {
                     }
                 }
                 // Nearest border hit first.
-                LinqExp.SortSky(list2, new LinqExp.ComparisonWrapper<Point3d2>((p1, p2) => GeometryMath.Distance(p1, origin) < GeometryMath.Distance(p2, origin)));
+                LinqExp.SortSky(list2, new LinqExp.SortPredicate<Point3d2>((p1, p2) => GeometryMath.Distance(p1, origin) < GeometryMath.Distance(p2, origin)));
                 if (list2.Count >= 1) {
                     // With one usable direction, the anchor is the centroid of the region between
                     // the shape and that border segment.
@@ -225,7 +225,7 @@ namespace LanriNex.CADBase.Tool.ZJDraw.CuttingConf {
                 List<Point3d2> list = LanveRix.GisMath.LineMath1.GetLineIntersect(curOK.curObj.Version.Points.ToArray(), foot, v3d3, 1E-08);
                 // Crossings are ordered so that list[0] is the crossing used as the stop limit for
                 // the stepping.
-                LinqExp.SortSky(list, new LinqExp.ComparisonWrapper<Point3d2>((p1, p2) => GeometryMath.Distance(p1, foot) > GeometryMath.Distance(p2, foot)));
+                LinqExp.SortSky(list, new LinqExp.SortPredicate<Point3d2>((p1, p2) => GeometryMath.Distance(p1, foot) > GeometryMath.Distance(p2, foot)));
                 if (list.Count >= 1) {
                     Point3d2 v3d4 = list[0];
                     double num = 0.0;
@@ -254,7 +254,7 @@ namespace LanriNex.CADBase.Tool.ZJDraw.CuttingConf {
                         }
                         num += num2;
                     }
-                    LinqExp.SortSky(list2, new LinqExp.ComparisonWrapper<Point3d2>((p1, p2) => p1.tagDis > p2.tagDis));
+                    LinqExp.SortSky(list2, new LinqExp.SortPredicate<Point3d2>((p1, p2) => p1.tagDis > p2.tagDis));
                     if (list2.Count > 0) {
                         v3d5 = list2[0];
                     }
@@ -528,7 +528,7 @@ namespace LanriNex.CADBase.Tool.ZJDraw.CuttingConf {
                             vertices.Add(vertex);
                             vertexIndex++;
                         }
-                        LinqExp.SortSky(vertices, new LinqExp.ComparisonWrapper<Point3d2>((p1, p2) => p1.tagDis > p2.tagDis));
+                        LinqExp.SortSky(vertices, new LinqExp.SortPredicate<Point3d2>((p1, p2) => p1.tagDis > p2.tagDis));
                         if (vertices.Count != 0) {
                             v3d = vertices[0];
                         }
@@ -570,7 +570,7 @@ namespace LanriNex.CADBase.Tool.ZJDraw.CuttingConf {
                                 midPoints.Add(midPoint);
                             }
                             if (midPoints.Count >= 1) {
-                                LinqExp.SortSky(midPoints, new LinqExp.ComparisonWrapper<Point3d2>((p1, p2) => p1.tagDis > p2.tagDis));
+                                LinqExp.SortSky(midPoints, new LinqExp.SortPredicate<Point3d2>((p1, p2) => p1.tagDis > p2.tagDis));
                                 v3d = midPoints[0];
                             }
                         }
