@@ -13,8 +13,22 @@ namespace LanveRix.MainUI
     public static partial class TabOpBottom
     {
       
+       // 委托事件参数类
+       public delegate bool TabCloseDel(int closeType, TabPar tabPar);
+
        public static TabConView tabView;
        public static PaletteSet ps;
+
+       /// <summary>建底部面板：浮动的面板集，内含一个标签页视图</summary>
+       static void CreateTabView()
+       {
+           tabView = new TabConView();
+           tabView.TabCloseEvent += TabView_TabClose;
+           ps = new PaletteSet("LanriNex 底部面板", new Guid("6B1F3C52-8E0A-4C7B-9D2E-0A1B2C3D4E01"));
+           ps.DockEnabled = DockSides.Left | DockSides.Right | DockSides.Top | DockSides.Bottom;
+           ps.Dock = DockSides.None;
+           ps.Add("LanriNex 底部面板", tabView);
+       }
 
        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
        public static bool AddTab(string title, Control con)

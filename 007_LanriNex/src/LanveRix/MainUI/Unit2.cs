@@ -14,6 +14,17 @@ namespace LanveRix.MainUI
 			public static PaletteSet Palette;
 			private static DockSides defaultDock = DockSides.Right;
 
+			/// <summary>建右侧面板：浮动的面板集，内含一个标签页视图</summary>
+			static void CreateTabView()
+			{
+				tabView = new TabConView();
+				tabView.TabCloseEvent += OnTabClose;
+				Palette = new PaletteSet("LanriNex 右侧面板", new System.Guid("6B1F3C52-8E0A-4C7B-9D2E-0A1B2C3D4E02"));
+				Palette.DockEnabled = DockSides.Left | DockSides.Right | DockSides.Top | DockSides.Bottom;
+				Palette.Dock = DockSides.None;
+				Palette.Add("LanriNex 右侧面板", tabView);
+			}
+
 			public static void AddTab(string title, Control con)
 			{
 				if (Palette == null)
@@ -77,6 +88,17 @@ namespace LanveRix.MainUI
 			public static TabConView tabView;
 			public static PaletteSet Palette;
 			private static DockSides defaultDock = DockSides.Left;
+
+			/// <summary>建左侧面板：浮动的面板集，内含一个标签页视图</summary>
+			static void CreateTabView(string name)
+			{
+				tabView = new TabConView();
+				tabView.TabCloseEvent += OnTabClose;
+				Palette = new PaletteSet(name, new System.Guid("6B1F3C52-8E0A-4C7B-9D2E-0A1B2C3D4E03"));
+				Palette.DockEnabled = DockSides.Left | DockSides.Right | DockSides.Top | DockSides.Bottom;
+				Palette.Dock = DockSides.None;
+				Palette.Add(name, tabView);
+			}
 
 			public static void AddTab(string title, Control con)
 			{
