@@ -1,6 +1,8 @@
 using System.Collections.Generic;
 using TDQQ.s9;
 using LanriNex.CADBase.Tool.ZJDraw;
+using ZDTConfig = TDQQ.s9.ZDTConfig;
+using CuttingMoveConf = LanriNex.CADBase.Tool.ZJDraw.CuttingMoveConf;
 namespace RalvoDor._3输出.导航.MapForm
 {
     public class CuttingMainDat : 记忆支持
