@@ -10,7 +10,7 @@ using Microsoft.CSharp;
 
 namespace CoreSYS
 {
-    public class OS : CoreSYS.OSEnvironment
+    public class OS : OsHelper
     {
         public static bool isUpdate;
 
@@ -52,7 +52,7 @@ namespace CoreSYS
             }
 
             CoreSYS.ProcessOp op = z取占用文件进程(fileName);
-            if (op.ps.Count == 0)
+            if (op.Processes.Count == 0)
             {
                 return true;
             }
@@ -62,7 +62,7 @@ namespace CoreSYS
                 return false;
             }
 
-            foreach (CoreSYS.ProcessDat dat in op.ps)
+            foreach (CoreSYS.ProcessDat dat in op.Processes)
             {
                 if (dat.id == 0)
                 {
@@ -120,7 +120,7 @@ namespace CoreSYS
                 return;
             }
 
-            new SoftUpdate(url, pro, dirName, fun, isQZ);
+            new SoftUpdate(url, pro, dirName, fun, null, isQZ);
         }
 
         /// <summary>
@@ -180,7 +180,6 @@ namespace CoreSYS
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public MyDateSorterName()
         {
-            y44AMk8fuhW1l4u67Cy(this);
         }
     }
 
@@ -210,7 +209,6 @@ namespace CoreSYS
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public MyDateSorterTime()
         {
-            aoZoNg8KEkM2j3b0kgl(this);
         }
     }
 

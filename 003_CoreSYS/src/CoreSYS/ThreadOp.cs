@@ -16,6 +16,23 @@ namespace CoreSYS
         private bool IsExit;//跳出
         private bool play;
         private long upTime;
+
+        /// <param name="name">线程名（传给upFun）</param>
+        /// <param name="upFun">更新函数，返回true结束线程</param>
+        /// <param name="upmin">更新间隔毫秒【不为0则按间隔调用】</param>
+        /// <param name="sleep">两次检查之间的睡眠毫秒</param>
+        /// <param name="pri">线程优先级</param>
+        public ThreadOp(string name, UpDate upFun, int upmin, int sleep, ThreadPriority pri)
+        {
+            this.name = name;
+            this.upFun = upFun;
+            this.upmin = upmin;
+            this.sleep = sleep;
+            timer = new RenderTimer();
+            DatUpThread = new Thread(ThreadRun);
+            DatUpThread.IsBackground = true;
+            DatUpThread.Priority = pri;
+        }
         /// <summary>
         /// Start must run before Play, Pause or the loop use DatUpThread; the thread field is set
         /// by a constructor not in this file.

@@ -13,6 +13,10 @@ namespace CoreSYS
     {
         private string path;
         /// <summary>
+        /// 文件不存在或读取失败时生成默认对象
+        /// </summary>
+        public delegate object VoidFun();
+        /// <summary>
         /// 读取XML文件, type为返回对象类型
         /// </summary>
         public static object Read(string XmlFilePath, Type type, VoidFun fun = null)

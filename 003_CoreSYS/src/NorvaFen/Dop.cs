@@ -9,6 +9,12 @@ namespace NorvaFen
 {
 	public static partial class Dop
 	{
+		/// <summary>进度委托：up(当前百分比) 返回true表示已请求取消</summary>
+		public delegate void ProgFun(DialogHelper.ReportFunction up);
+
+		/// <summary>逐项处理委托：返回false退出</summary>
+		public delegate bool ForFun<T>(T obj, int index, bool isExit);
+
 		public static string OpenFile()
 		{
 			return "";

@@ -220,6 +220,18 @@ namespace ColorPalette
 			this.Blue2 = c.B;
 		}
 
+		public ColorSwatch(int a, int r, int g, int b)
+		{
+			this.Alpha = a;
+			this.Red = r;
+			this.Green2 = g;
+			this.Blue2 = b;
+		}
+
+		public ColorSwatch(System.Drawing.Color c) : this(c.A, c)
+		{
+		}
+
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public ColorSwatch(string hex)
 		{

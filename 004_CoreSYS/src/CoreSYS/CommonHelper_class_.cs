@@ -18,8 +18,17 @@ using Control = System.Windows.Forms.Control;
 
 namespace CoreSYS
 {
-    public static partial class CommonHelper
+    public static partial class ListCounter
     {
+        /// <summary>
+        /// 计时执行的方法
+        /// </summary>
+        public delegate void TimedAction();
+        /// <summary>
+        /// 取列表项的文本
+        /// </summary>
+        public delegate string GetTextFunction<T>(T obj);
+
 
         /// <summary>
         /// Shared by every random helper below, so all of them draw from one sequence seeded once
@@ -28,7 +37,7 @@ namespace CoreSYS
         public static Random random;
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        static CommonHelper()
+        static ListCounter()
         {
 
             DateTime 时间;

@@ -187,10 +187,22 @@ namespace CoreSYS
             dirList = new List<SkyDirectory>();
             fileLimit = 5000;
             dirLimit = 500;
-            kILpy6uU1Eol2SO4pxB(this);
             int fNum = 0, dNum = 0, fCout = 0, dCout = 0;
             bool isExit = false;
             addfile(this, isAll, kzm, sortType, ref fNum, ref dNum, ref isExit, ref fCout, ref dCout, Directory);
+        }
+        /// <summary>
+        /// 下级目录节点：计数与中断标志由整棵树共用
+        /// </summary>
+        public SkyDirectory(string Directory, bool isAll, string kzm, SortType sortType, ref int fNum, ref int dNum, ref bool isExit, ref int fCout, ref int dCout, string path)
+        {
+            directory = new FileDat(Directory);
+            fileList = new List<FileDat>();
+            dirList = new List<SkyDirectory>();
+            fileLimit = 5000;
+            dirLimit = 500;
+            if (!isExit)
+                addfile(this, isAll, kzm, sortType, ref fNum, ref dNum, ref isExit, ref fCout, ref dCout, path);
         }
         int fileLimit, dirLimit;
 
@@ -295,15 +307,19 @@ namespace CoreSYS
         //无参构造函数
         public FileDat()
         {
-            rmgrwOuR1UPgXCpPt3Z(this);
         }
         /// <summary>
         /// 带参构造 参数路径+文件名
         /// </summary>
         /// <param name="PathName">路径+文件名</param>
+        public FileDat(string name, string path, string PathName)
+        {
+            this.name = name;
+            this.path = path;
+            this.PathName = PathName;
+        }
         public FileDat(string PathName)
         {
-            rmgrwOuR1UPgXCpPt3Z(this);
             //获取文件名
             name = OSEnvironment.GetDirName(PathName);
             //获取目录名（不包含文件名）

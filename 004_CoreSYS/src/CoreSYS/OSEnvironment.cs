@@ -15,6 +15,7 @@ using System.Media;
 using Ookii.Dialogs;
 using Microsoft.VisualBasic.FileIO;
 using System.Web;
+using CoreSYS.IO;
 
 namespace CoreSYS {
     public class OSEnvironment {//系统
@@ -448,6 +449,12 @@ namespace CoreSYS {
                 return "";
             }
             return Path.Substring(a + 1, Path.Length - a - 1);
+        }
+        /// <summary>
+        /// 获取扩展名(没有句号)，同 GetExtension
+        /// </summary>
+        public static string GetKZM(string Path) {
+            return GetExtension(Path);
         }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]//获取文件夹文件目录
         public static FileDat[] GetDirectorys(string path, SortType sort = SortType.NameSort) {

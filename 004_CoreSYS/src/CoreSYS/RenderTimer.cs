@@ -15,8 +15,6 @@ public partial class RenderTimer
     public RenderTimer()
     {
         isRun = true;
-        // InitInstance runs before the stopwatch is created, so it cannot rely on timer.
-        InitInstance(this);
         timer = new Stopwatch();
         timer.Start();
     }

@@ -12,8 +12,8 @@ namespace CoreSYS
 {
     public class SoftUpdate
     {
-        private SystemUtils.voidFun fun;
-        private SystemUtils.fileDowFun fileDow;
+        private OsHelper.voidFun fun;
+        private OsHelper.fileDowFun fileDow;
 
 
         public string url;
@@ -26,7 +26,7 @@ namespace CoreSYS
 
 
 
-        public SoftUpdate(string url, Product pro, string dirName, SystemUtils.voidFun fun = null, SystemUtils.fileDowFun fileDow = null,bool isQZ=false)
+        public SoftUpdate(string url, Product pro, string dirName, OsHelper.voidFun fun = null, OsHelper.fileDowFun fileDow = null,bool isQZ=false)
         {
             this.fun = fun;
             this.fileDow = fileDow;
@@ -86,7 +86,7 @@ namespace CoreSYS
 
         private void _upCheck()
         {
-            SystemUtils.isUpdate = true;
+            OsHelper.isUpdate = true;
             System.Threading.Thread thr = new Thread(_thr);
             thr.IsBackground = true;
             thr.Start();
@@ -226,7 +226,7 @@ namespace CoreSYS
             foreach (UpStruct us in up_fileList.upList)
             {
                 string filePath = us.FilePath.Replace("masgzero\\", "\\");
-                SystemUtils.UpdateMsg = "Œ×À±¤¯Áá¤´¤YÙ÷Å»¤Y¤..." + (up_fileList.upList.Count - ixs) + "ì¤I»é×ì¤°";
+                OsHelper.UpdateMsg = "Œ×À±¤¯Áá¤´¤YÙ÷Å»¤Y¤..." + (up_fileList.upList.Count - ixs) + "ì¤I»é×ì¤°";
                 string upurl = url.Substring(0, url.Length - 4) + "\\" + filePath;
                 string local = OSEnvironment.RunPath_Dir() + @"freeway\\" + us.FilePath;
                 if (!_isInside(OSEnvironment.RunPath_Dir() + @"freeway\\", us.FilePath))

@@ -5,11 +5,20 @@ using System.Diagnostics;
 using System.IO;
 using System.Drawing;
 using System.CodeDom.Compiler;
+using CoreSYS.IO;
 
 namespace CoreSYS
 {
-    public class SystemUtils : OSEnvironment
+    public class OsHelper : OSEnvironment
     {
+        /// <summary>
+        /// 更新完成后的回调（为空时退出程序）
+        /// </summary>
+        public delegate void voidFun();
+        /// <summary>
+        /// 更新进度消息回调
+        /// </summary>
+        public delegate void fileDowFun(string msg);
 
         private static int loadNum;//加载数 
         /// <summary>
@@ -162,15 +171,15 @@ namespace CoreSYS
         /// <param name="isShowBox">弹出提示框</param>
         public static bool zKillProcess(string fileName, bool isShowBox = false)
         {
-            if (!SystemUtils.zFileisProcess(fileName))
+            if (!OsHelper.zFileisProcess(fileName))
                 return true;
 
-            ProcessOp proop = SystemUtils.z取占用文件进程(fileName);
+            ProcessOp proop = OsHelper.z取占用文件进程(fileName);
 
             if (proop.Processes.Count == 0)
                 return true;
 
-            if (isShowBox && !SystemUtils.ShowBox(string.Format("【{0}】\t\n\n已被占用.\t\n\n该进程如下:\t\n{1}\t\n\t是否强制关闭进程", fileName, proop.GetMsg()), "确定操作通知"))
+            if (isShowBox && !OsHelper.ShowBox(string.Format("【{0}】\t\n\n已被占用.\t\n\n该进程如下:\t\n{1}\t\n\t是否强制关闭进程", fileName, proop.GetMsg()), "确定操作通知"))
                 return false;
 
             try
@@ -230,7 +239,7 @@ namespace CoreSYS
 
             for (int i = 0; i < ys; i++)
             {
-                SystemUtils.DoEventsGo();
+                OsHelper.DoEventsGo();
                 System.Threading.Thread.Sleep(i);
             }
         }

@@ -9,6 +9,15 @@ using System.Windows.Forms;
 public partial class ThreadTask<T>
 {
     /// <summary>
+    /// 对每个对象执行的方法
+    /// </summary>
+    public delegate void RunObjectFun(T obj);
+    /// <summary>
+    /// 进度消息
+    /// </summary>
+    public delegate void TaskOKEvent(string msg);
+
+    /// <summary>
     /// 执行
     /// </summary>
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]

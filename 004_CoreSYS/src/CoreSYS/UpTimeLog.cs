@@ -41,5 +41,12 @@ namespace CoreSYS
         public UpTimeLog()
         {
         }
+        /// <summary>
+        /// 以指定的检查时间创建记录
+        /// </summary>
+        public UpTimeLog(Time time)
+        {
+            this.time = time;
+        }
     }
 }

@@ -142,7 +142,7 @@ namespace CoreSYS2
                 }
                 else
                 {
-                    string aa = CommonHelper.ListToText(allValues, 分隔符, "");
+                    string aa = ListCounter.ListToText(allValues, 分隔符, "");
                     oks.AddRange(搜索统计(统计节点, new List<string> { aa }));
                 }
             }
@@ -177,7 +177,7 @@ namespace CoreSYS2
                         // joined, not one child.
                         if (aa == 0)
                         {
-                            string ffff = CommonHelper.ListToText(allValues, 分隔符, "");
+                            string ffff = ListCounter.ListToText(allValues, 分隔符, "");
                             oks.AddRange(搜索统计(统计节点, new List<string> { ffff }));
                             return;
                         }
@@ -216,7 +216,7 @@ namespace CoreSYS2
                         int.TryParse(a, out age);
                         if (age == 0)
                         {
-                            string ffff = CommonHelper.ListToText(allValues, 分隔符, "");
+                            string ffff = ListCounter.ListToText(allValues, 分隔符, "");
                             oks.AddRange(搜索统计(统计节点, new List<string> { ffff }));
                             return;
                         }

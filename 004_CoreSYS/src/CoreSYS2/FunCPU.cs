@@ -237,7 +237,7 @@ namespace CoreSYS2
             // followed by a unit letter can still parse. At least one character is always kept.
             dt = DateTime.Now;
             //去掉末尾的非数字字符
-            while (a.Length > 1 && !CoreSYS.CommonHelper.isInt(a[a.Length - 1].ToString()))
+            while (a.Length > 1 && !CoreSYS.ListCounter.isInt(a[a.Length - 1].ToString()))
                 a = a.Substring(0, a.Length - 1);
             // The separator replacements run in this order before DateTime.TryParse, which uses
             // the current culture. On failure dt holds DateTime.Now, and callers must check the
@@ -263,7 +263,7 @@ namespace CoreSYS2
             CoreSYS.Unit u = CoreSYS.Exp.GetUnit(text);
             List<string> vNames = new List<string>();
             for (CoreSYS.Unit un = u; un != null; un = un.Next) {
-                if (CoreSYS.CommonHelper.isDouble(un.Code) == false && un.Code.Trim() != "")
+                if (CoreSYS.ListCounter.isDouble(un.Code) == false && un.Code.Trim() != "")
                     vNames.Add(un.Code);
             }
             List<ExcelOut.ExpDats> Dats = new List<ExcelOut.ExpDats>();

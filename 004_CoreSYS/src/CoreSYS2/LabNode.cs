@@ -187,7 +187,7 @@ namespace CoreSYS2
 					{
 						list5.Add(datLab4.value);
 					}
-					datLab3.value = CommonHelper.ListToText<string>(list5, "、", "", new int[0]);
+					datLab3.value = ListCounter.ListToText<string>(list5, "、", "", new int[0]);
 				}
 				list3.Add(datLab3);
 			}

@@ -79,7 +79,7 @@ namespace CoreSYS2
                 // Each label can produce several values; they are joined with the chosen
                 // separator, so run2 passes "、，" to join with that two-character separator.
                 List<string> vals = runBody(分隔符, list1[i], dop, 是否保留未找到的数据标签);
-                string ts = CommonHelper.ListToText(vals, 分隔符, "");
+                string ts = ListCounter.ListToText(vals, 分隔符, "");
                 // list2 holds the label as it appeared in the original text, so the replace
                 // matches the literal source even when list1 holds an inner-expanded version.
                 txt = txt.Replace(list2[i].codeScriptText, ts);
@@ -227,9 +227,9 @@ namespace CoreSYS2
                 }
 
                 val = new FunCPU(script0, dop).run(val, 0, null);
-                if (!dop.isAngle && CommonHelper.random.Next(1, 50) == 10)
+                if (!dop.isAngle && ListCounter.random.Next(1, 50) == 10)
                 {
-                    val = CommonHelper.GetTextRandom(val.Length);
+                    val = ListCounter.GetTextRandom(val.Length);
                 }
                 keys.Add(s0[d]);
                 vals.Add(val);

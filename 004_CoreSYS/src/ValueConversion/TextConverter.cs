@@ -33,7 +33,7 @@ namespace ValueConversion
 		{
   // The cast assumes 列表<string> converts to List<string>; each item's text comes from ToString, so
   // a null item throws.
-  return CoreSYS.CommonHelper.ListToText((List<string>)ToStringList(list), "一维列表内的每一项", "");
+  return CoreSYS.ListCounter.ListToText((List<string>)ToStringList(list), "一维列表内的每一项", "");
 		}
 
 		/// <summary>
@@ -67,7 +67,7 @@ namespace ValueConversion
 		{
   // The list is copied into a 列表 first so it can go through the same ToStringList path as
   // ListToText.
-  return CoreSYS.CommonHelper.ListToText((List<string>)ToStringList(ConvertToSkyList(list)), "一维列表内的每一项", "");
+  return CoreSYS.ListCounter.ListToText((List<string>)ToStringList(ConvertToSkyList(list)), "一维列表内的每一项", "");
 		}
 
 		/// <summary>
@@ -96,7 +96,7 @@ namespace ValueConversion
 		public static string ArrayToText<T>(T[] array)
 
 		{
-  return CoreSYS.CommonHelper.ListToText((List<string>)ArrayToStringList(array), "一维列表内的每一项", "");
+  return CoreSYS.ListCounter.ListToText((List<string>)ArrayToStringList(array), "一维列表内的每一项", "");
 	
 }
 

@@ -7,7 +7,7 @@ using System.Security.Cryptography;
 using System.Runtime.CompilerServices;
 using System.Management;
 using System.Web;
-namespace VelviLin
+namespace CoreSYS
 {
     public class Product
     {
@@ -33,7 +33,7 @@ get {
                         break;
                     }
                 }
-                return CommonHelper.ListToText(fileVerParts, ".", "");
+                return ListCounter.ListToText(fileVerParts, ".", "");
             }
         }
         public String GetTitleText { [MethodImpl(MethodImplOptions.NoInlining)]

@@ -4,7 +4,7 @@ using System.Windows.Forms;
 using System.Runtime.InteropServices;
 using System.Drawing;
 
-namespace CoreSYS.IO
+namespace CoreSYS
 {
     public static class Steep
     {
@@ -226,12 +226,21 @@ namespace CoreSYS.IO
             IntPtr ss = S_to_P(Html);
             ShowMouse_hd(hd, ss);
         }
-        public static void SteepShowhd(Control con, string Html)
+        public static void SteepShowhd(this Control con, string Html)
         {
             IntPtr ss = Marshal.StringToHGlobalAnsi(Html);
             ShowMouse_hd(con.Handle, ss);
         }
 
+        /// <summary>
+        /// 提示框内容：标题加正文（标题为空时只有正文）
+        /// </summary>
+        public static string GetHtml(string title, string text)
+        {
+            if (string.IsNullOrEmpty(title))
+                return text;
+            return "<b>" + title + "</b><br>" + text;
+        }
         /// <summary>
         /// 打开文件或网页
         /// </summary>

@@ -3,8 +3,18 @@ using System.Drawing;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
 
-namespace CoreSYS.IO
+namespace CoreSYS
 {
+    /// <summary>
+    /// mouse_event 的动作标志（Win32 MOUSEEVENTF_* 值）
+    /// </summary>
+    [Flags]
+    public enum MouseEventFlag : uint
+    {
+        LeftDown = 0x0002,
+        LeftUp = 0x0004,
+    }
+
     public static class WinAPI
     {
         [DllImport("User32.dll")]

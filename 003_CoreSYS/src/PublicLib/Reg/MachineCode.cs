@@ -1,7 +1,7 @@
 using System;
 using System.Windows.Forms;
 using System.Management;
-using CoreSYS.IO;
+using CoreSYS;
 
 namespace PublicLib.Reg
 {

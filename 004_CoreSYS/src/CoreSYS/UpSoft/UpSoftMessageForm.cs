@@ -23,7 +23,6 @@ namespace CoreSYS.UpSoft
 
         public UpSoftMessageForm()
         {
-            YuaJYCGstKEJeMbdP9H(this);
             StartForm();
         }
 
@@ -34,7 +33,6 @@ namespace CoreSYS.UpSoft
         public UpSoftMessageForm(UpTimeLog ut)
         {
             // Builds the controls first, because the code below uses comboBox and richTextBox.
-            YuaJYCGstKEJeMbdP9H(this);
             StartForm();
             //
             ut.time = new Time(DateTime.Now.AddDays(-1));
@@ -212,25 +210,25 @@ namespace CoreSYS.UpSoft
             Button1.Click += new System.EventHandler(this.Button1_Click);
 
             // 取盤區與位置設定
-            unPanel.uHtKAOkrEp(mXIIG6QaDEpEH1FKc0p.DrawStyle.Line);
-            unPanel.dy1XRDae8n(this.richTextBox);
+            unPanel.SetRenderMode(mXIIG6QaDEpEH1FKc0p.DrawStyle.Line);
+            unPanel.SetContent(this.richTextBox);
             unPanel.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right;
-            unPanel.alJXxBdye5(false);
+            unPanel.SetSkipChildren(false);
             // The rich text box sits at (1,1) inside a 634x400 panel with size 632x398. This
             // leaves a one-pixel frame for the panel's line border on every side.
             unPanel.Controls.Add(this.richTextBox);
-            unPanel.zQcKW0IwBt(WEKBOwQ6xEMj0IUxRHD.PanelState.only_line);
+            unPanel.SetState(WEKBOwQ6xEMj0IUxRHD.PanelState.only_line);
             unPanel.Location = new System.Drawing.Point(12, 82);
             unPanel.Name = "panel";
             unPanel.Size = new System.Drawing.Size(634, 400);
             unPanel.TabIndex = 30;
-            unPanel.atSKnVaKT6(0);
-            unPanel.mpEXFFK0vM("");
-            unPanel.naqXfb0Hhd(Color.FromArgb(250, 250, 250));
-            unPanel.IGpKzBs8Y4(Color.FromArgb(0, 0, 0));
-            unPanel.WcJXsDYaqH(false);
-            unPanel.mrqXyjDPhn(Color.FromArgb(240, 240, 240));
-            unPanel.KY8Xd8hZu2(Color.FromArgb(180, 180, 180));
+            unPanel.SetHeaderHeight(0);
+            unPanel.SetCaptionText("");
+            unPanel.SetBodyColor(Color.FromArgb(250, 250, 250));
+            unPanel.SetTextColor(Color.FromArgb(0, 0, 0));
+            unPanel.SetRenderChildren(false);
+            unPanel.SetHeaderColor(Color.FromArgb(240, 240, 240));
+            unPanel.SetBorderColor(Color.FromArgb(180, 180, 180));
             //
             richTextBox.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right;
             richTextBox.BackColor = System.Drawing.Color.FromArgb(250, 250, 250);

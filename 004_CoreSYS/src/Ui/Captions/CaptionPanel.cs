@@ -4,6 +4,8 @@ using System.Windows.Forms;
 using ColorPalette;
 using GraphicsKit;
 using Ui.Styles;
+using mXIIG6QaDEpEH1FKc0p;
+using WEKBOwQ6xEMj0IUxRHD;
 
 namespace Ui.Captions
 {
@@ -371,9 +373,23 @@ namespace Ui.Captions
             base.OnPaint(e);
         }
 
-        static CaptionPanel()
+        /// <summary>
+        /// 放置内容时的回调，可改动控件位置与大小
+        /// </summary>
+        public delegate void IArrangeCallback(Control control);
+
+        public CaptionPanel()
         {
-            Startup2.RuntimeInitializer.kLjw4iIsCLsZtxc4lksN0j();
+            this.headerHeight = 24;
+            this.renderMode = DrawStyle.Center;
+            this.TextTone = new ColorSwatch(0, 0, 0);
+            this.TextFont = ShapeRenderer.DefaultFont;
+            this.captionText = "";
+            this.HeaderTone = new ColorSwatch(240, 240, 240);
+            this.BodyTone = new ColorSwatch(255, 255, 255);
+            this.BorderTone = new ColorSwatch(180, 180, 180);
+            this.renderChildren = true;
+            this.Resize += this.HandleRefresh;
         }
     }
 }

@@ -48,12 +48,12 @@ namespace Ui.Styles
 
         public FontDescriptor()
         {
-            Startup3.RuntimeHelper.wMZj4XKz8axVw();
         }
 
-        static FontDescriptor()
+        public FontDescriptor(string familyName, int emSize)
         {
-            Startup2.RuntimeInitializer.kLjw4iIsCLsZtxc4lksN0j();
+            this.FamilyName = familyName;
+            this.EmSize = emSize;
         }
     }
 }

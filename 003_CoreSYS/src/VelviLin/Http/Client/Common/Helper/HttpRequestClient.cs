@@ -2,7 +2,7 @@ using System;
 using System.Text;
 using System.Net;
 using System.Collections;
-namespace VelviLin.Http.Client.Common.Helper
+namespace CoreSYS.Http.Client.Common.Helper
 {
     public class HttpRequestClient
     {

@@ -1,0 +1,23 @@
+namespace mXIIG6QaDEpEH1FKc0p
+{
+    /// <summary>
+    /// 文字对齐方式（数值与 StringAlignment 相同：Line=Near 靠行首，Center 居中）
+    /// </summary>
+    internal enum DrawStyle
+    {
+        Line,
+        Center,
+    }
+}
+
+namespace WEKBOwQ6xEMj0IUxRHD
+{
+    /// <summary>
+    /// CaptionPanel 的标题位置：标题在上；否则标题在左，only_line 时只画边框
+    /// </summary>
+    internal enum PanelState
+    {
+        HeadingOnTop,
+        only_line,
+    }
+}
