@@ -243,6 +243,13 @@ namespace CoreUI
             b = c.B;
         }
 
+        /// <summary>
+        /// 指定透明度的颜色
+        /// </summary>
+        public ARGB(int a, Color c) : this(a, c.R, c.G, c.B)
+        {
+        }
+
         [MethodImpl ( MethodImplOptions.NoInlining )]
         public static ARGB GetARGB()
         {

@@ -53,6 +53,7 @@ namespace CoreUI
             this.Size = new Size(img.img.Width, ((Image)img.img).Height);//使按钮尺寸与必须图片资源尺寸一样大小
         }
 
+        public delegate void OnClickHan();
         public event OnClickHan OnClick;
 
         public int BK;

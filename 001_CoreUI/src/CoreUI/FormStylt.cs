@@ -38,6 +38,18 @@ namespace CoreUI
         }
 
         /// <summary>
+        /// 默认的窗体风格：浅灰背景，蓝色外框
+        /// </summary>
+        public void SetDefaultView()
+        {
+            BackStylt = new BackStylt(new ARGB(246, 246, 247));
+            FrameColor1 = new ARGB(73, 73, 73);
+            FrameColor2 = new ARGB(97, 136, 210);
+            FrameColor3 = new ARGB(59, 101, 181);
+            FrameColor4 = new ARGB(46, 79, 140);
+        }
+
+        /// <summary>
         /// Frame thickness in pixels per state: 4 normally, 2 high and 0 wide when maximised, so
         /// callers can offset their content.
         /// </summary>

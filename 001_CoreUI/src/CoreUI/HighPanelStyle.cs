@@ -36,6 +36,14 @@ namespace CoreUI
             // Images load here once, so the widths and drawing work right after this constructor.
             LoadImg();
         }
+        /// <summary>
+        /// 直接使用已有的三张图片
+        /// </summary>
+        public HighPanelStyle(System.Drawing.Bitmap BackImgLeft, System.Drawing.Bitmap BackImgReght, System.Drawing.Bitmap BackImgCen, ImgStylt ImgCenType)
+        {
+            this.ImgCenType = ImgCenType;
+            LoadImg(BackImgLeft, BackImgReght, BackImgCen);
+        }
         #endregion
         #region 不常用
 

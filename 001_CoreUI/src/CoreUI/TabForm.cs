@@ -1,7 +1,5 @@
 using System;
 using System.Collections.Generic;
-using SkyForm;
-using ButV;
 using CoreUI.TabMenu;
 using System.Drawing;
 using System.Windows.Forms;

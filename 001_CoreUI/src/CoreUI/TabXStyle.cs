@@ -53,6 +53,20 @@ namespace CoreUI
         /// </summary>
         public TabXStyle()
         { }
+        /// <summary>
+        /// 依次给出各成员
+        /// </summary>
+        public TabXStyle(HighPanelStyle TabStyle, HighPanelStyle TabStyleSel, IcoStylt TabFireStyle, ButtionStylt TabClose, IcoStylt TabLoad, IcoStylt TabDef, ARGB FontColor, PELVILIAFont FontPELVILIA)
+        {
+            this.TabStyle = TabStyle;
+            this.TabStyleSel = TabStyleSel;
+            this.TabFireStyle = TabFireStyle;
+            this.TabClose = TabClose;
+            this.TabLoad = TabLoad;
+            this.TabDef = TabDef;
+            this.FontColor = FontColor;
+            this.FontPELVILIA = FontPELVILIA;
+        }
         #endregion
     }
 }

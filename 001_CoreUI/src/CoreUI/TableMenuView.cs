@@ -1,4 +1,3 @@
-using CoreUI.Skins;
 namespace CoreUI
 
 {

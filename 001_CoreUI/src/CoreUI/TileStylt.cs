@@ -31,6 +31,19 @@ namespace CoreUI
             }
         }
 
+        /// <summary>
+        /// 默认的标题栏风格：蓝色背景，黑色文字
+        /// </summary>
+        public void SetDefaultView()
+        {
+            TileHeight_ = 36;
+            TileMaxHeight_ = 20;
+            TileBack = new BackStylt(new ARGB(82, 129, 210));
+            TileTextX = 4;
+            TileTextY = 5;
+            TileFont = new FontStylt(new ARGB(0, 0, 0), null, new PELVILIAFont());
+        }
+
         public TileStylt()
         {
             this.SetDefaultView();

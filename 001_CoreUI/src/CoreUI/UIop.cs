@@ -6,6 +6,8 @@ namespace CoreUI
 {
     public static partial class UIop
     {
+        public delegate void ForTreeNode(TreeNode tn);
+
         public static void FindTreeView(TreeView tn, ForTreeNode fun)
         {
             foreach (TreeNode t in tn.Nodes)

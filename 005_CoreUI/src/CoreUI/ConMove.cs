@@ -7,8 +7,16 @@ namespace CoreUI
 {
     public partial class MoveCon
     {
+        public delegate void DelMoveCon();
+
         public Control con;
         public DelMoveCon moveFun;
+
+        public MoveCon(Control con, DelMoveCon moveFun)
+        {
+            this.con = con;
+            this.moveFun = moveFun;
+        }
 
         public void SenFun()
         {

@@ -1,4 +1,3 @@
-using Core.SYS2;
 using System;
 using System.Drawing;
 using System.Windows.Forms;
@@ -39,6 +38,24 @@ namespace CoreUI {
         /// 这是Ico选项的样式
         /// </summary>
         public IcoStylt() { }
+
+        /// <summary>
+        /// 从图片路径加载，图片只在这里读取一次
+        /// </summary>
+        public IcoStylt(string IcoPath, bool isClick = false) {
+            this.IcoPath = IcoPath;
+            _ico = SX.openImg(IcoPath);
+            this.isClick = isClick;
+        }
+
+        /// <summary>
+        /// 直接使用已有的图片
+        /// </summary>
+        public IcoStylt(Bitmap img, bool isClick = false) {
+            IcoPath = "";
+            _ico = img;
+            this.isClick = isClick;
+        }
     }
 
     /// <summary>

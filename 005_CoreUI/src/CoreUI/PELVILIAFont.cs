@@ -1,7 +1,5 @@
 using System;
 using System.Drawing;
-using System.Windows.Forms;
-using CoreSYS;
 
 namespace CoreUI
 {
@@ -43,6 +41,14 @@ namespace CoreUI
             FontName = font.Name;
             // Size is truncated to int, so 10.5 is stored as 10.
             FontSize = (int) font.Size;
+        }
+
+        public PELVILIAFont(string FontName, float FontSize, int fontStyle = 0)
+        {
+            this.FontName = FontName;
+            // FontSize is kept whole: 10.5 is stored as 10, as in PELVILIAFont(Font).
+            this.FontSize = (int)FontSize;
+            this.fontStyle = fontStyle;
         }
 
         public PELVILIAFont()

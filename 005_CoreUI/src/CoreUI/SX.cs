@@ -1,4 +1,3 @@
-using Core.SYS2;
 using System.Drawing;
 using System.IO;
 using System.Windows.Forms;
@@ -129,6 +128,9 @@ namespace CoreUI
         /// </summary>
         public static Bitmap openImg(string imgUrl)
         {
+            // 皮肤文件不在时，用空白占位图代替
+            if (!string.IsNullOrEmpty(imgUrl) && !File.Exists(imgUrl))
+                return Placeholder();
             if (File.Exists(imgUrl))
             {
                 try
@@ -147,6 +149,17 @@ namespace CoreUI
                 }
             }
             return null;
+        }
+
+        /// <summary>
+        /// 空白占位图：24x24 的浅灰色方块
+        /// </summary>
+        public static Bitmap Placeholder()
+        {
+            Bitmap bitmap = new Bitmap(24, 24);
+            using (Graphics g = Graphics.FromImage(bitmap))
+                g.Clear(Color.FromArgb(225, 225, 225));
+            return bitmap;
         }
 
         /// <summary>

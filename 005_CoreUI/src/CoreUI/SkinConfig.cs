@@ -73,7 +73,7 @@ namespace CoreUI
 			BackStylt back1 = new BackStylt(new ARGB(82, 129, 210), skinConfig.SkinsPath + "form.bg.png", ImgStylt.Tile);
 			// The second colour is built with four components, unlike the three-component colours
 			// around it.
-			FontStylt font1 = new FontStylt(new ARGB(0, 0, 0), new ARGB(100, 100, 100, 100), new PELVILIAFont("微软雅黑", 10, PELVILIAFont.PELVILIAFontStyle.Regular));
+			FontStylt font1 = new FontStylt(new ARGB(0, 0, 0), new ARGB(100, 100, 100, 100), new PELVILIAFont("微软雅黑", 10, (int)System.Drawing.FontStyle.Regular));
 			// The title bar falls back to the back1 colour and tiles form.bg.png over it.
 			skinConfig.TileStylt = new TileStylt(36, 20, back1, 4, 5, font1);
 			//标题栏

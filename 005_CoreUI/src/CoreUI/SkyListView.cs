@@ -3,6 +3,7 @@ using CoreSYS;
 using HelpEditLib;
 using RalvoDor;
 using System;
+using CoreSYS.IO;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;

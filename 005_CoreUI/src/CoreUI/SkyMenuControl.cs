@@ -1,5 +1,3 @@
-using Core;
-using CoreSYS2.USER;
 using System.Drawing;
 
 

@@ -1,11 +1,9 @@
-using Core;
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using System.Drawing;
 using System.Linq;
 using CoreSYS;
-using CoreSYS2.USER;
 
 namespace CoreUI
 {

@@ -1,4 +1,3 @@
-using Core;
 using System;
 using System.Drawing;
 using System.Windows.Forms;

@@ -1,19 +1,15 @@
 using System.Windows.Forms;
 using System.Drawing;
-using CoreSys;
-using Core;
 
 namespace CoreUI
 {
     public partial class SkyTitlePanel : Panel
     {
+        public delegate void AllConFun(Control con);
+
         public int TitleHeight { get; set; }
         public AliType aliType { get; set; }
 
-        public enum Direction
-        {
-            横向, 纵向
-        }
         public Direction direction { get; set; }
 
         public Color 字体颜色

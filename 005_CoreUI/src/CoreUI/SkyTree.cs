@@ -446,7 +446,7 @@ namespace CoreUI
 
         public class NodeColorOp
         {
-            public List<NodeColor> cols;
+            public List<NodeColor> cols = new List<NodeColor>();
             /// <summary>
             /// Any older saved colours for the same node are dropped before saving the current
             /// ones, so only the latest pair is kept.
@@ -489,6 +489,13 @@ namespace CoreUI
             public TreeNode tn;
             public Color fontColor;
             public Color backColor;
+
+            public NodeColor(TreeNode tn, Color fontColor, Color backColor)
+            {
+                this.tn = tn;
+                this.fontColor = fontColor;
+                this.backColor = backColor;
+            }
 
         }
     }

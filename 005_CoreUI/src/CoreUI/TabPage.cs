@@ -6,14 +6,6 @@ using CoreUI;
 
 namespace CoreUI
 {
-    public enum ClickType 
-    { 
-        IconBarA,     
-        ImageBoxB,    
-        IconCaptionC, 
-        BoxC,         
-        NameCaptionD 
-    }
 
 
     public class TabX : Control

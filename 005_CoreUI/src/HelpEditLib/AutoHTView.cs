@@ -3,6 +3,7 @@ using LANRIVEX.Frame;
 using PublicLib;
 using SuperExcel.NOPI;
 using System;
+using CoreSYS.IO;
 using System.CodeDom;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -10,7 +11,6 @@ using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 using System.Xml.Serialization;
-using UIlib2;
 
 namespace HelpEditLib
 {

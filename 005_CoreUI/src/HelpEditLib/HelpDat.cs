@@ -40,6 +40,14 @@ namespace HelpEditLib
         {
         }
 
+        public HelpDat(HelpTextOp hop, string YZText, string TileText, bool isTextList)
+        {
+            this.YZText = YZText;
+            this.TileText = TileText;
+            this.hop = hop;
+            this.isTextList = isTextList;
+        }
+
         public static HelpDat ForTextList(String title, bool isTextList, params String[] texts)
         {
             HelpDat hd = new HelpDat();

@@ -30,6 +30,7 @@ namespace HelpEditLib
 
         public HelpDat hdd;
 
+		public delegate void TextOn(HelpTextBox sender);
 		public event TextOn OnHelpTextChange;
 		public event TextOn OnHelpTextEnter;
 
@@ -565,7 +566,7 @@ namespace HelpEditLib
 
 				if (thelp != "")
 				{
-					CoreSYS.Steep.SteepShowhd(textBox1, thelp);
+					CoreSYS.IO.Steep.SteepShowhd(textBox1, thelp);
 				}
 			}
 		}

@@ -5,8 +5,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using CoreSYS;
 using CoreUI;
-using HelpEdit;
-using HelpEdit.Properties;
 
 namespace HelpEditLib
 {

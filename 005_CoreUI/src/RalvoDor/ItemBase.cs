@@ -11,6 +11,9 @@ namespace RalvoDor
 {
     public partial class ItemBase
     {
+        public delegate bool IsFunction();
+        public delegate bool isONfunctiondelegate();
+        public delegate void expFunction(bool isExp);
    
         
 
@@ -136,6 +139,10 @@ namespace RalvoDor
                 con.Controls.Add(this.GetHelpTextBox());
             }
         }
+        ItemBase()
+        {
+        }
+
         public List<string> buts = new List<string>();      //用于显示多个按钮
         public List<RectangleF> butsRect = new List<RectangleF>();  //按钮们的绘制坐标，自动填充
         public ItemBase(Control con,int height=100)

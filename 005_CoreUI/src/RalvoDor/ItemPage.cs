@@ -1,4 +1,5 @@
 using System;
+using CoreSYS.IO;
 using System.Collections.Generic;
 using System.Reflection;
 using System.Windows.Forms;

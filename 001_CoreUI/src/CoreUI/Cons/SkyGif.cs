@@ -3,7 +3,6 @@ using System.Drawing;
 using System.Runtime.InteropServices; 
 using System.Windows.Forms;
 using CoreSYS;
-using CoreSYS.Effect;
 
 
 namespace CoreUI.Cons

@@ -22,7 +22,7 @@ namespace CoreUI.Properties
             {
                 if (ReferenceEquals(resourceMan, null))
                 {
-                    ResourceManager resourceManager = new ResourceManager("CoreUI.Properties.Resources", typeof(Resources).Assembly);
+                    ResourceManager resourceManager = new BlankResourceManager("CoreUI.Properties.Resources", typeof(Resources).Assembly);
                     resourceMan = resourceManager;
                 }
                 return resourceMan;
@@ -233,6 +233,30 @@ namespace CoreUI.Properties
 
         internal Resources()
         {
+        }
+    }
+
+    /// <summary>
+    /// 皮肤图片资源不在程序集中时，以空白占位图代替
+    /// </summary>
+    internal class BlankResourceManager : ResourceManager
+    {
+        internal BlankResourceManager(string baseName, Assembly assembly) : base(baseName, assembly)
+        {
+        }
+
+        public override object GetObject(string name, CultureInfo culture)
+        {
+            try
+            {
+                object @object = base.GetObject(name, culture);
+                if (@object != null)
+                    return @object;
+            }
+            catch (MissingManifestResourceException)
+            {
+            }
+            return SX.Placeholder();
         }
     }
 }

@@ -1,7 +1,6 @@
 using System.Drawing;
 using System.Windows.Forms;
 
-using SX = SystemX.NetX.LINQEX.EX.SystemEX.SystemEXstd.systemExt;
 namespace CoreUI.TabMenu
 {
     //開關按鈕控件

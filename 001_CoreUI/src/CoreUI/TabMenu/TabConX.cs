@@ -4,11 +4,7 @@ using System.Drawing;
 using System.Windows.Forms;
 
 using CoreSYS;
-using CoreUI.CoreUI_Ex;
-using CoreUI.TabMenu.TabXStyle;
-using Utility;
 using Point = System.Drawing.Point;
-using Core;
 
 namespace CoreUI.TabMenu
 {
@@ -796,7 +792,7 @@ namespace CoreUI.TabMenu
             // font's height, and then reused for every tab.
             if (tabTextGS == null)
             {
-                Tsize = TextRenderer.MeasureText(TabG, SX.getStr(25040), tabSkin.TabXStyle.FontPELVILIA.GetFont(), new Size(0, 0), TextFormatFlags.NoPadding);
+                Tsize = TextRenderer.MeasureText(TabG, "龘", tabSkin.TabXStyle.FontPELVILIA.GetFont(), new Size(0, 0), TextFormatFlags.NoPadding);
                 ttBit = new Bitmap(tabSkin.tabConf.defWidth, Tsize.Height);
                 tabTextGS = Graphics.FromImage(ttBit);
                 TextHeight = Tsize.Height;

@@ -1,9 +1,7 @@
 using System.Collections.Generic;
-using Dr = Core.UI.Dr;
 using System.Drawing;
 using System.Windows.Forms;
 using System;
-using CoreUI.Controlers.WinForms.SkyConControler;
 
 namespace CoreUI.TableDraw
 {

@@ -3,7 +3,6 @@ using System.Drawing;
 using System.Windows.Forms;
 
 using CoreSYS;
-using CoreSYS.MISC;
 
 
 namespace CoreSYS.Script

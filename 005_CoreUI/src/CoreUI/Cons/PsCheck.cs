@@ -1,4 +1,3 @@
-using CoreUI.More;
 using CoreUI.Properties;
 using System;
 using System.Drawing;

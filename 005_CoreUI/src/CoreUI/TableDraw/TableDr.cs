@@ -138,6 +138,8 @@ namespace CoreUI.TableDraw
     //表格绘图的配置,允许实例化
     public partial class TableConfig
     {
+        public delegate TableConfig CreateConfig(string name);
+
         public bool headeIsVis = false;
         public List<double> heade = new List<double>();
         //每栏的长宽 以及背景颜色

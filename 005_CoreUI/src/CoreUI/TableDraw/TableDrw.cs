@@ -1,7 +1,6 @@
 using System.Drawing;
 using System.Windows.Forms;
 using System.Collections.Generic;
-using CoreUI.B;
 
 namespace CoreUI.TableDraw
 {

@@ -7,6 +7,8 @@ namespace CoreUI.Cons.baseCon
 {
     public partial class ButSelX : SkyCon
     {
+        public delegate void butMouseUpFun(object sender, MouseEventArgs e);
+
         public event butMouseUpFun butMouseUp;
 
         bool isSel;

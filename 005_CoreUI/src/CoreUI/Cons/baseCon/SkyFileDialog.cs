@@ -2,9 +2,18 @@ using System;
 using System.Windows.Forms;
 using NorvaFen;
 using CoreSYS;
+using CoreSYS.IO;
 
 namespace CoreUI.Cons.baseCon
 {
+    /// <summary>
+    /// 文件对话框的打开类型
+    /// </summary>
+    public enum OpenFileType
+    {
+        打开文件, 打开目录, 保存文件
+    }
+
     /// <summary>
     /// 文件对话框
     /// </summary>
@@ -133,6 +142,7 @@ namespace CoreUI.Cons.baseCon
         /// <summary>
         /// 改变的入口
         /// </summary>
+        public delegate void PathChange(SkyFileDialog sender, string path, bool isExists);
         public event PathChange PathChangeEvent;
 		/// <summary>
 		/// 文字改变
