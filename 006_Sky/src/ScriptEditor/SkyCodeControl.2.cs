@@ -283,7 +283,7 @@ namespace ScriptEditor
                     if (key == "")//显示所有
                     mgxx.Add(m);
             }
-            CoreSYS.LinqExp.SortSky(mgxx, m => m.Tag);
+            CoreSYS.LinqExp.SortSky(mgxx, IsTagLess);
             return mgxx;
         }
 

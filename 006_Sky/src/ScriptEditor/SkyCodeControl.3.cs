@@ -118,12 +118,12 @@ namespace ScriptEditor
         /// </summary>
         public event LineFunctionEvent CodeLineNumberChange
         {
-            add { ar += value; }
-            remove { ar -= value; }
+            add { lineFunctionEvent += value; }
+            remove { lineFunctionEvent -= value; }
         }
         void Document_TextChanged(object sender, DocumentModificationEventArgs e)
         {
-            if (ar != null)
+            if (lineFunctionEvent != null)
             {
                 String code = editor.Text;
                 int 行 = 0, h = 0;
@@ -137,7 +137,7 @@ namespace ScriptEditor
                     }
                     h += 1;
                 }
-                ar(行);
+                lineFunctionEvent(行);
             }
         }
         private static bool isHZ(Char c)
@@ -243,8 +243,8 @@ namespace ScriptEditor
         public delegate void SaveFunctionEvent(string codetxt, bool isShow);
         public event SaveFunctionEvent SaveEvent
         {
-            add { at += value; }
-            remove { at -= value; }
+            add { saveFunctionEvent += value; }
+            remove { saveFunctionEvent -= value; }
         }
         private void toolStrip1_MouseMove(object sender, MouseEventArgs e)
         {
@@ -276,9 +276,9 @@ namespace ScriptEditor
         }
         public void Save(bool isShow = true)
         {
-            if (at != null)
+            if (saveFunctionEvent != null)
             {
-                at(editor.Text, isShow);
+                saveFunctionEvent(editor.Text, isShow);
             }
         }
         private void 重新加载代码ToolStripMenuItem_Click(object sender, EventArgs e)
@@ -310,8 +310,8 @@ namespace ScriptEditor
         public delegate List<CompileDat> CompileFunction(string h);
         public event CompileFunction CompileEvent
         {
-            add { au += value; }
-            remove { au -= value; }
+            add { compileFunction1 += value; }
+            remove { compileFunction1 -= value; }
         }
         private void toolStripButton2_Click(object sender, EventArgs e)
         {
@@ -319,10 +319,10 @@ namespace ScriptEditor
             // stored.
             toolStripButton2.Enabled = false;
             Save(false);
-            if (au != null)
+            if (compileFunction1 != null)
             {
                 Save(false);
-                List<CompileDat> vr = au(editor.Text);
+                List<CompileDat> vr = compileFunction1(editor.Text);
                 if (vr == null)
                 {
                     return;

@@ -1,11 +1,9 @@
-using CoreUI.Forms;
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using ActiproSoftware.Windows.ProductSamples.SyntaxEditorSamples.Demo.SdiEditor;
 using ActiproSoftware.SyntaxEditor;
 using CoreSYS.IO;
-using Sky.Define;
 using Sky.Script;
 using CSScriptLibrary;
 
@@ -20,11 +18,11 @@ namespace ScriptEditor
         {
             add
             {
-                av += value;
+                compileFunction2 += value;
             }
             remove
             {
-                av -= value;
+                compileFunction2 -= value;
             }
         }
 
@@ -40,7 +38,7 @@ namespace ScriptEditor
                 return;
             }
             // With no run listener attached, nothing is compiled.
-            if (av == null)
+            if (compileFunction2 == null)
             {
                 return;
             }
@@ -49,12 +47,12 @@ namespace ScriptEditor
             toolStripButton3.Enabled = false;
             try
             {
-                if (au != null)
+                if (compileFunction1 != null)
                 {
                     Save(false);
                     // A null result from au ends the run without listing errors or notifying
                     // listeners; an empty list means a clean compile.
-                    List<Sky.Script.CompileDat> result = au(editor.Text);
+                    List<Sky.Script.CompileDat> result = compileFunction1(editor.Text);
                     if (result == null)
                     {
                         return;
@@ -66,7 +64,7 @@ namespace ScriptEditor
                         {
                             // Exceptions from the run listeners are swallowed so that the editor
                             // is still cleared after a clean compile.
-                            av("");
+                            compileFunction2("");
                         }
                         catch (Exception)
                         {
@@ -134,11 +132,11 @@ namespace ScriptEditor
         {
             add
             {
-                aw += value;
+                compileFunction3 += value;
             }
             remove
             {
-                aw -= value;
+                compileFunction3 -= value;
             }
         }
         /// <summary>
@@ -148,11 +146,11 @@ namespace ScriptEditor
         {
             add
             {
-                ax += value;
+                compileFunction4 += value;
             }
             remove
             {
-                ax -= value;
+                compileFunction4 -= value;
             }
         }
         /// <summary>
@@ -166,12 +164,12 @@ namespace ScriptEditor
                 CoreSYS.IO.Steep.SteepShow("脚本内容为空");
                 return;
             }
-            if (aw == null)
+            if (compileFunction3 == null)
             {
                 return;
             }
             // Batch run hands the raw editor text to listeners without compiling it here.
-            aw(editor.Text);
+            compileFunction3(editor.Text);
         }
         /// <summary>
         /// 发布批量执行
@@ -180,11 +178,11 @@ namespace ScriptEditor
         {
             // Unlike run and batch run, publish does not check for empty code.
             Save(false);
-            if (ax == null)
+            if (compileFunction4 == null)
             {
                 return;
             }
-            ax(editor.Text);
+            compileFunction4(editor.Text);
         }
         /// <summary>
         /// 错误内容复制

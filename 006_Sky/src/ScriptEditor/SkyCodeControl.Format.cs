@@ -5,7 +5,6 @@ using System.Runtime.CompilerServices;
 using System.Text;
 using System.Windows.Forms;
 using CoreSYS;
-using SuperExcel.Helper;
 using ActiproSoftware.SyntaxEditor;
 
 namespace ScriptEditor
@@ -75,7 +74,7 @@ namespace ScriptEditor
             }
             // The loop takes the first keyword that matches at a position, so the order left by
             // this sort decides which of two overlapping keywords wins.
-            keyWords.SortSky(x => x);
+            keyWords.SortSky(IsShorter);
             var result = new StringBuilder();
             for (int i = 0; i < code.Length; i++)
             {

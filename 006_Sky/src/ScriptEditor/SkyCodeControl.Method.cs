@@ -80,6 +80,23 @@ namespace ScriptEditor
 			dpr.SnippetFolders.Add(csharp);
 		}
 
+		/// <summary>
+		/// 后台线程：导入程序集，完成后代码补全可用
+		/// </summary>
+		static void InitCodeThread()
+		{
+			LoadReferences();
+			isCodeInit = true;
+		}
+
+		/// <summary>
+		/// 延时 毫秒数 后在界面线程执行
+		/// </summary>
+		void FireAfter(voidFun fun, int 毫秒数)
+		{
+			time.RunTimeFunction(毫秒数, fun);
+		}
+
 		/*
 		  鼠标右键显示菜单
 		*/

@@ -1,16 +1,13 @@
 using System;
 using System.ComponentModel;
 using System.Windows.Forms;
-using Core.Controls;
 using System.Threading;
 using System.Linq;
-using CoreSYS.LinqExp;
 using ActiproSoftware.SyntaxEditor.Addons.DotNet.Dom;
 using ActiproSoftware.SyntaxEditor;
 using System.Runtime.InteropServices;
 using ActiproSoftware.Windows.ProductSamples.SyntaxEditorSamples.Demo.SdiEditor;
 using CoreSYS;
-using ActiproSoftware.SyntaxEditor.Commands;
 using CSScriptLibrary;
 
 
@@ -653,8 +650,8 @@ namespace Core.SYS.代码块.脚本
 
         CompileFunction compileFunction1;
         CompileFunction compileFunction2;
-        static CoreSYS.LinqExp.PXOBJ<string> stringSorter;
-        static CoreSYS.LinqExp.PXOBJ<IntelliPromptMemberListItem> memberItemSorter;
+        static CoreSYS.LinqExp.SortPredicate<string> stringSorter;
+        static CoreSYS.LinqExp.SortPredicate<IntelliPromptMemberListItem> memberItemSorter;
 
         private string upcode;
 

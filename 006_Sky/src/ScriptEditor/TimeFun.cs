@@ -3,6 +3,7 @@ using System.Windows.Forms;
 
 namespace ScriptEditor
 {
+    public delegate void voidFun();
     partial class TimeFun
     {
         /// <summary>
@@ -10,6 +11,12 @@ namespace ScriptEditor
         /// </summary>
         private Timer time = null;
         private voidFun fun = null;
+
+        public TimeFun()
+        {
+            time = new Timer();
+            time.Tick += time_Tick;
+        }
 
         private void time_Tick(object sender, EventArgs e)
         {

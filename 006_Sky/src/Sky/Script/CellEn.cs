@@ -1,17 +1,9 @@
 using System;
 using System.Collections.Generic;
 
-using Core.Json;
-using Core.DB;
-using Core.Data;
-using Core.Net;
-using SuperExcel.ExcelOle.Word;
-using Core.H;
 using SuperExcel;
 using SuperExcel.ExcelCore;
 using System.Data;
-using SuperExcel.ExcelOle;
-using Core.SYS;
 using System.Drawing;
 using System.Linq;
 

@@ -1,5 +1,4 @@
 using System;
-using Core.SYS;
 using System.Runtime.CompilerServices;
 using System.Drawing;
 using SuperExcel.ExcelCore;

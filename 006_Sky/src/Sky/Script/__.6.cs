@@ -2,11 +2,6 @@ using System;
 using System.Windows.Forms;
 using System.Data;
 using System.Linq;
-using Core.SYS.Script;
-using Core.Script;
-using Core.SYS;
-using CoreUi.Skins;
-using SuperExcel.Excel;
 using SuperExcel.ExcelCore;
 using System.Collections.Generic;
  

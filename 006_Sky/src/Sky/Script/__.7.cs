@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using CoreSYS;
 using CoreSYS.IO;
-using CoreSYS.MISC;
 using System.Windows.Forms;
 
 namespace Sky.Script

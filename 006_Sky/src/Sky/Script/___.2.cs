@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Drawing.Imaging;
 using System.Windows.Forms;
+using 单元格类型 = NPOI.SS.UserModel.CellType;
 namespace Sky.Script
 {
     public partial class 单元格 : MarshalByRefObject
@@ -11,6 +12,15 @@ namespace Sky.Script
         private CellObj cellObj;
         private NxOp xls;
         public 单元格位置 位置;
+        /// <summary>
+        /// 用工作簿和其中的一个单元格创建
+        /// </summary>
+        public 单元格(NxOp xls, CellObj cellObj)
+        {
+            this.xls = xls;
+            this.cellObj = cellObj;
+            this.位置 = new 单元格位置(xls, cellObj);
+        }
         public override string ToString() 
         {
             // This returns the formula text, not the displayed result, so a formula cell prints as
@@ -199,7 +209,7 @@ namespace Sky.Script
         /// <summary>
         /// 单元格数据格式类型
         /// </summary>
-        public 类型 类型
+        public 单元格类型 类型
         {
             get { return cellObj.格式; }
             set { cellObj.格式 = value; }

@@ -14,6 +14,10 @@ namespace Sky.Script
     {
         private NxOp xls;
         /// <summary>
+        /// 用已有的Excel操作对象创建
+        /// </summary>
+        public 工作表(NxOp xls) { this.xls = xls; }
+        /// <summary>
         /// 工作表名称序列
         /// </summary>
         private List<string> 全部名称 { get { return xls.sheet.SheetNames; } }
