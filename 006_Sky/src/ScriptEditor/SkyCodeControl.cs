@@ -247,9 +247,9 @@ namespace Core.SYS.代码块.脚本
             // A script runs only if it passes, in order, the null, blank and template checks,
             // contains the required text, and contains the entry text. Missing either text gives
             // false.
-            if (!code.Contains("SCRIPT_REQUIRED_TEXT")) return false;
+            if (!code.Contains("class MyClass")) return false;
 
-            if (code.Contains("SCRIPT_ENTRY_TEXT")) return true;
+            if (code.Contains("MyFun")) return true;
 
             return false;
 
