@@ -82,6 +82,13 @@ namespace Sky.Script
                 ws = at.ws.ToList();
             }
         }
+        public AutoTest(double fontZoom)
+        {
+            txt = "";
+            ws = new List<double>();
+            rs = new List<RichConf>();
+            this.fontZoom = fontZoom;
+        }
         public AutoTest(char t, RichConf rc) 
         {
             txt = "";

@@ -109,7 +109,7 @@ namespace Sky.Script
             dat.Charset = font.Charset;
             dat.Color = font.Color;
             dat.FontHeight = font.FontHeight;
-            dat.FontHeightInPoints = font.FontHeightInPoints;
+            dat.FontHeightInPoints = (short)font.FontHeightInPoints;
             dat.FontName = font.FontName;
             dat.IsItalic = font.IsItalic;
             dat.IsStrikeout = font.IsStrikeout;
@@ -245,7 +245,7 @@ namespace Sky.Script
 		{
 			get
 			{
-				return font.FontHeightInPoints;
+				return (short)font.FontHeightInPoints;
 			}
 			set
 			{

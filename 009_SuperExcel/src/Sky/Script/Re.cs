@@ -184,6 +184,10 @@ namespace Sky.Script
         /// 替换位置
         /// </summary>
         public int sp;
+        public ReDat(int sp, string txt, string newTxt) : base(txt, newTxt)
+        {
+            this.sp = sp;
+        }
         /// <summary>
         /// 重写数据
         /// </summary>

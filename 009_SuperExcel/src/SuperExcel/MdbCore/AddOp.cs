@@ -123,7 +123,7 @@ namespace SuperExcel.MdbCore
 
             AddOp.CpuPar((MdbDat)this.aop.Strutc, tableName, ref names, ref values, vals);
 
-            return this.Add1(tableName, AddOp.ListToText(names, "#"), AddOp.ListToText(values, "#"));
+            return this.Add1(tableName, AddOp.ListToText(names, ","), AddOp.ListToText(values, ","));
 
         }
 

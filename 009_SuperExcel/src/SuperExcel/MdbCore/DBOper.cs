@@ -1,9 +1,8 @@
 using System.Collections.Generic;
 using System.Data;
 using ADOX;
-using Listhelper;
 using System.Windows.Forms;
-using System.Data.OleDb;
+using System.Data.OleDb.Mdb;
 
 namespace SuperExcel.MdbCore
 {

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using CoreSYS;
 using Sky;
-using System.Data.OleDb;
+using System.Data.OleDb.Mdb;
 
 
 namespace SuperExcel.MdbCore

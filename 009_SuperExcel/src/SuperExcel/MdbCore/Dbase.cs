@@ -1,6 +1,5 @@
 using ADOX;
-using Listhelper;
-using System.Data.OleDb;
+using System.Data.OleDb.Mdb;
 using System.Windows.Forms;
 
 namespace SuperExcel.MdbCore

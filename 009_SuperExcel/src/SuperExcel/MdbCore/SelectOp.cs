@@ -1,6 +1,6 @@
 using System;
 using System.Data;
-using System.Data.OleDb;
+using System.Data.OleDb.Mdb;
 
 namespace SuperExcel.MdbCore
 {

@@ -26,7 +26,7 @@ namespace SuperExcel.MdbCore
             //解析
             AddOp.CpuPar(aop.Strutc, tableName, ref names, ref values, vals);
             string InsertSQL = string.Format("Update {0} Set {1} Where 1=1 and {2}",
-                tableName, AddOp.List2ToText(names, values, "=", "#"),   where
+                tableName, AddOp.List2ToText(names, values, "=", ","),   where
                 );
             return aop.RunSQL(InsertSQL);
 
@@ -52,7 +52,7 @@ namespace SuperExcel.MdbCore
 
 
             string InsertSQL = string.Format("Update {0} Set {1} ",
-                tableName, AddOp.List2ToText(names, values, "=", "#"));
+                tableName, AddOp.List2ToText(names, values, "=", ","));
 
             return aop.RunSQL(InsertSQL);
         }

@@ -84,7 +84,7 @@ namespace SuperExcel.SqliteCore
         public List<string> GetTableNames()
         {
             List<string> tableNameSchemas = new List<string>();
-            DataTable dtOri = this.ExecuteDataTable("select * from sqlite_master where type = 'table' order by name", null);
+            DataTable dtOri = this.ExecuteDataTable("select name from sqlite_master where type = 'table' order by name", null);
             if (dtOri != null)
             {
                 for(int row = 0; row < dtOri.Rows.Count; row++)

@@ -2,7 +2,6 @@ using CoreSYS;
 using NPOI.HSSF.UserModel;
 using NPOI.SS.UserModel;
 using NPOI.SS.Util;
-using Sky.Script.Test;
 using System;
 using System.Collections.Generic;
 using System.Drawing;
@@ -52,6 +51,12 @@ namespace Sky.Script
         public SheetCellPar par;
 
         private HSSFCell cell;
+
+        public CellObj(SheetCellPar par, HSSFCell cell, NxOp np) : base(np)
+        {
+            this.par = par;
+            this.cell = cell;
+        }
 
         public static string jz = "";
 
@@ -522,7 +527,7 @@ namespace Sky.Script
             a.Col2 = this.cell.ColumnIndex + this.par.Xrange;
             a.Row1 = this.cell.RowIndex;
             a.Row2 = this.cell.RowIndex + this.par.Yrange;
-            a.AnchorType = 3;
+            a.AnchorType = (AnchorType)3;
             a.Dx1 = xpy1;
             a.Dy1 = ypy1;
             a.Dx2 = xpy2;
@@ -1368,6 +1373,7 @@ namespace Sky.Script
         {
             public char kb;
             public IFont font;
+            public CharFont(char kb, IFont font) { this.kb = kb; this.font = font; }
         }
 
         /// <summary>

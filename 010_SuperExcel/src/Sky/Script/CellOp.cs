@@ -372,4 +372,8 @@ namespace Sky.Script
             return _all;
         }
     }
+    /// <summary>
+    /// 遍历单元格时对每个单元格的操作
+    /// </summary>
+    public delegate void WhileCPU(CellObj t);
 }

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Sky.Tool;
 using System.Data;
 namespace Sky.Script
 {

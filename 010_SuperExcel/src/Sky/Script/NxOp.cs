@@ -17,6 +17,12 @@ namespace Sky.Script {
         public CellOp cell;   //单元格对象
 
         public 公共变量 公共变量; //公共变量
+
+        public NxOp() {
+            公共变量 = new 公共变量();
+            sheet = new SuperExcel.NOPI.Excel.Sheet(this);
+            cell = new CellOp(this);
+        }
         #region 公共函数 //这里管理一些专用且独立的功能,不涉及到依赖性很强的函数地方
 
         //保存为Excel2007格式
@@ -156,7 +162,7 @@ namespace Sky.Script {
             // A failed open is retried once, only when OS.zKillProcess reports success for the
             // file; the short sleep and DoEvents give the released handle time to clear before the
             // second attempt.
-            if (!isopened && OS.zKillProcess(file, false)) {
+            if (!isopened && OS.z杀死占用文件进程(file, false)) {
                 System.Threading.Thread.Sleep(100);
                 Application.DoEvents();
                 isopened = Openmy(file);
@@ -283,6 +289,15 @@ namespace Sky.Script {
         public int SheetNum_ = -1;       //工作表序号
         public int Xrange = 1;           // x数量
         public int Yrange = 1;           // y数量
+        public SheetCellPar() { }
+        public SheetCellPar(string sheetName, int x, int y, int Xrange = 1, int Yrange = 1) {
+            this.sheetName = sheetName; this.x = x; this.y = y; this.Xrange = Xrange; this.Yrange = Yrange;
+        }
+        public SheetCellPar(int SheetNum, int x, int y, int Xrange = 1, int Yrange = 1) {
+            this.SheetNum_ = SheetNum; this.x = x; this.y = y; this.Xrange = Xrange; this.Yrange = Yrange;
+        }
+        public SheetCellPar(string sheetName, string xABC, int y, int Xrange = 1, int Yrange = 1) : this(sheetName, ABCToNum(xABC), y, Xrange, Yrange) { }
+        public SheetCellPar(int SheetNum, string xABC, int y, int Xrange = 1, int Yrange = 1) : this(SheetNum, ABCToNum(xABC), y, Xrange, Yrange) { }
         //获取工作表序号,未指定序号时按名称查找
         public int SheetNum(NxOp np) {
             // -1 means no number was given, and the sheet is then looked up by sheetName through

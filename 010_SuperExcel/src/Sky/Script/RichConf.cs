@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using NPOI.SS.Util;
 using NPOI.SS.UserModel;
 using System.Security.Cryptography;
-using Excel = Microsoft.Office.Interop.Excel;
 using NPOI.HSSF.UserModel;
 
 

@@ -32,7 +32,7 @@ namespace Sky.Script
             char[] chars;
             // Case is folded, so "ab" and "AB" give the same column.
             columnName = columnName.ToUpper();
-            if (!Regex.IsMatch(columnName, "A_Q456sdf52qs3"))
+            if (!Regex.IsMatch(columnName, "^[A-Z]+$"))
             {
                 throw new Exception();
             }

@@ -1,4 +1,3 @@
-using SuperExcel.dic;
 using System;
 
 namespace SuperExcel.MdbCore

@@ -1,11 +1,20 @@
 using System.Collections.Generic;
-using System.Data.OleDb;
+using System.Data.OleDb.Mdb;
 
 namespace SuperExcel.MdbCore
 {
     public class MdbDat
     {
         public List<MdbTabDat> tabs;
+
+        public MdbDat(MdbOp mop)
+        {
+            tabs = new List<MdbTabDat>();
+            foreach (string name in mop.tab.GetTbName() ?? new List<string>())
+            {
+                tabs.Add(new MdbTabDat(mop, name));
+            }
+        }
 
         /// <summary>
         /// 获取表结构

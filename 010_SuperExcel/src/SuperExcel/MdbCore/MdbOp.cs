@@ -4,7 +4,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text;
 using System.Data;
-using System.Data.OleDb;
+using System.Data.OleDb.Mdb;
 namespace SuperExcel.MdbCore
 {
     /// <summary>
@@ -55,6 +55,16 @@ namespace SuperExcel.MdbCore
         public DelOp del;
         private bool IsOpen;
         public string error;
+
+        public MdbOp()
+        {
+            tab = new TableOp(this);
+            zd = new ZDOp(this);
+            sel = new SelectOp(this);
+            add = new AddOp(this);
+            up = new UpOp(this);
+            del = new DelOp(this);
+        }
         /// <summary>
         /// 运行SQL语句
         /// </summary>
@@ -298,7 +308,7 @@ namespace SuperExcel.MdbCore
             string pppath = CoreSYS.OSEnvironment.GetDir(savePath);
             CoreSYS.OSEnvironment.CreateDirectory(pppath);
             string name = CoreSYS.OSEnvironment.GetDirName(savePath);
-            return RunSQL(string.Format("select * into [Text;HDR=No;FMT=Delimited(,);Encoding=UTF-8;Database={0}\\{1}].{2}.csv from {2}", name, pppath, tableName));
+            return RunSQL(string.Format("select * into [Text;HDR=No;FMT=Delimited(,);Encoding=UTF-8;Database={1}].[{0}] from {2}", name, pppath, tableName));
         }
         /// <summary>
         /// 得到文本格式

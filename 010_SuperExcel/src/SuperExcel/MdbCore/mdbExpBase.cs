@@ -1,4 +1,4 @@
-using System.Data.OleDb;
+using System.Data.OleDb.Mdb;
 namespace SuperExcel.MdbCore
 {
     /// <summary>
@@ -10,6 +10,11 @@ namespace SuperExcel.MdbCore
         /// MDB引用
         /// </summary>
         public MdbOp aop;
+        public mdbExpBase() { }
+        public mdbExpBase(MdbOp aop)
+        {
+            this.aop = aop;
+        }
         /// <summary>
         /// 执行SQL语句对象
         /// </summary>

@@ -711,4 +711,8 @@ namespace SuperExcel.NOPI.Excel
             CopyRowNew2(sheet, codeY, curY, num, isClsfun);
         }
     }
+    /// <summary>
+    /// 复制单元格时判断是否清除其值
+    /// </summary>
+    public delegate bool ifClear(CellObj c, SheetCellPar par);
 }
