@@ -7,6 +7,8 @@ using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 using Autodesk.AutoCAD.DatabaseServices;
+using Autodesk.AutoCAD.Interop;
+using Autodesk.AutoCAD.Interop.Common;
 using Autodesk.AutoCAD.Windows;
 using AcadStandIn;
 using AcApp = Autodesk.AutoCAD.ApplicationServices.Application;
@@ -20,6 +22,7 @@ namespace AcadHost
         readonly Panel palettes = new Panel { Dock = DockStyle.Left, Width = 320 };
         readonly Canvas canvas = new Canvas { Dock = DockStyle.Fill, BackColor = Color.FromArgb(33, 40, 48) };
         readonly Dictionary<PaletteSet, Control> docked = new Dictionary<PaletteSet, Control>();
+        readonly MenuStrip menus = new MenuStrip { Dock = DockStyle.Top, Visible = false };
         string answer;
         bool waiting, cancelled;
 
@@ -34,6 +37,9 @@ namespace AcadHost
             Controls.Add(new Splitter { Dock = DockStyle.Left });
             Controls.Add(palettes);
             Controls.Add(bottom);
+            Controls.Add(menus);
+            MainMenuStrip = menus;
+            Host.MenuChanged = ShowMenus;
             input.KeyDown += OnKey;
             CommandLine.Input = Wait;
             Host.PaletteShown = ShowPalette;
@@ -96,6 +102,30 @@ namespace AcadHost
             palettes.Visible = docked.Values.Any(x => x.Visible);
         }
 
+        /// <summary>The menus the plug-in put on the COM menu bar; an item runs its macro as typed.</summary>
+        void ShowMenus(AcadMenuBar bar)
+        {
+            menus.Items.Clear();
+            for (int i = 0; i < bar.Count; i++) menus.Items.Add(MenuItem(bar.Item(i).Name, bar.Item(i)));
+            menus.Visible = menus.Items.Count > 0;
+        }
+
+        ToolStripMenuItem MenuItem(string label, AcadPopupMenu menu)
+        {
+            var m = new ToolStripMenuItem(label.Split('\t')[0]);
+            for (int i = 0; i < menu.Count; i++)
+            {
+                var it = menu.Item(i);
+                if (it.Type == AcMenuItemType.acMenuSeparator) { m.DropDownItems.Add(new ToolStripSeparator()); continue; }
+                if (it.SubMenu != null) { m.DropDownItems.Add(MenuItem(it.Label, it.SubMenu)); continue; }
+                var macro = it.Macro ?? "";
+                var item = new ToolStripMenuItem(it.Label) { Enabled = it.Enable };
+                item.Click += (s, e) => AcApp.DocumentManager.MdiActiveDocument.SendStringToExecute(macro.Replace("\r", "\n"), true, false, true);
+                m.DropDownItems.Add(item);
+            }
+            return m;
+        }
+
         public void Snapshot(string file)
         {
             using (var bmp = new Bitmap(Width, Height))
@@ -126,56 +156,7 @@ namespace AcadHost
             Extents3d? ext = null;
             foreach (var en in ents) { try { var x = en.GeometricExtents; if (ext == null) ext = x; else { var y = ext.Value; y.AddExtents(x); ext = y; } } catch (Autodesk.AutoCAD.Runtime.Exception) { } }
             if (ext == null) return;
-            var min = ext.Value.MinPoint; var max = ext.Value.MaxPoint;
-            double w = Math.Max(max.X - min.X, 1e-6), h = Math.Max(max.Y - min.Y, 1e-6);
-            double s = Math.Min((Width - 40) / w, (Height - 40) / h);
-            Func<double, double, PointF> map = (x, y) => new PointF((float)(20 + (x - min.X) * s), (float)(Height - 20 - (y - min.Y) * s));
-            var g = e.Graphics;
-            g.SmoothingMode = System.Drawing.Drawing2D.SmoothingMode.AntiAlias;
-            foreach (var en in ents)
-            {
-                var c = en.Color.IsByLayer ? LayerColor(db, en.Layer) : en.Color.ColorValue;
-                using (var pen = new Pen(c))
-                {
-                    if (en is Curve cv)
-                    {
-                        int n = en is Line ? 1 : en is Polyline pl && !pl.HasBulges ? pl.NumberOfVertices - (pl.Closed ? 0 : 1) : 64;
-                        if (en is Polyline) n = Math.Max(n, 1) * (((Polyline)en).HasBulges ? 16 : 1);
-                        var pts = new List<PointF>();
-                        for (int i = 0; i <= n; i++) { var p = cv.GetPointAtParameter(cv.StartParam + (cv.EndParam - cv.StartParam) * i / n); pts.Add(map(p.X, p.Y)); }
-                        if (pts.Count > 1) g.DrawLines(pen, pts.ToArray());
-                    }
-                    else if (en is DBText t)
-                    {
-                        var p = map(t.Position.X, t.Position.Y);
-                        using (var f = new Font(FontFamily.GenericSansSerif, Math.Max(6f, (float)(t.Height * s)), GraphicsUnit.Pixel))
-                        using (var b = new SolidBrush(c))
-                        {
-                            var st = g.Save();
-                            g.TranslateTransform(p.X, p.Y); g.RotateTransform((float)(-t.Rotation * 180 / Math.PI));
-                            g.DrawString(t.TextString, f, b, 0, -f.Height);
-                            g.Restore(st);
-                        }
-                    }
-                    else if (en is MText m)
-                    {
-                        var p = map(m.Location.X, m.Location.Y);
-                        using (var f = new Font(FontFamily.GenericSansSerif, Math.Max(6f, (float)(m.TextHeight * s)), GraphicsUnit.Pixel))
-                        using (var b = new SolidBrush(c)) g.DrawString(m.Text, f, b, p);
-                    }
-                    else
-                    {
-                        try { var x = en.GeometricExtents; var a = map(x.MinPoint.X, x.MaxPoint.Y); var bb = map(x.MaxPoint.X, x.MinPoint.Y); g.DrawRectangle(pen, a.X, a.Y, Math.Max(1, bb.X - a.X), Math.Max(1, bb.Y - a.Y)); } catch (Autodesk.AutoCAD.Runtime.Exception) { }
-                    }
-                }
-            }
-        }
-
-        static Color LayerColor(Database db, string layer)
-        {
-            var lt = (LayerTable)db.LayerTableId.GetObject(OpenMode.ForRead);
-            if (layer == null || !lt.Has(layer)) return Color.White;
-            return ((LayerTableRecord)lt[layer].GetObject(OpenMode.ForRead)).Color.ColorValue;
+            Render.Draw(e.Graphics, db, ext.Value, ClientRectangle, false);
         }
     }
 }

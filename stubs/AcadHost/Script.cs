@@ -7,6 +7,7 @@
 //   @click NAME       click a control (by Name, or by its text)
 //   @shot FILE.png    save a picture of the open dialog, or of the main window
 //   @wait MS          let the window run for a while
+//   @menu             print the menus the plug-in put on the menu bar (label and macro of each item)
 using System;
 using System.Collections.Generic;
 using System.Drawing;
@@ -104,6 +105,12 @@ namespace AcadHost
                 case "@dump":
                     foreach (var c in All(root)) CommandLine.Write("  " + c.GetType().Name + " " + c.Name + " \"" + c.Text + "\"" + (c.Visible ? "" : " (hidden)") + "\n");
                     break;
+                case "@menu":
+                    {
+                        var bar = ((Autodesk.AutoCAD.Interop.AcadApplication)Autodesk.AutoCAD.ApplicationServices.Application.AcadApplication).MenuBar;
+                        for (int i = 0; i < bar.Count; i++) PrintMenu(bar.Item(i), "  ");
+                        break;
+                    }
                 case "@wait":
                     var until = DateTime.Now.AddMilliseconds(words.Length > 1 ? int.Parse(words[1]) : 500);
                     while (DateTime.Now < until) { Application.DoEvents(); System.Threading.Thread.Sleep(10); }
@@ -135,6 +142,18 @@ namespace AcadHost
                 default:
                     CommandLine.Write("[unknown action " + words[0] + "]\n");
                     break;
+            }
+        }
+
+        static void PrintMenu(Autodesk.AutoCAD.Interop.AcadPopupMenu m, string indent)
+        {
+            CommandLine.Write(indent + "[" + m.Name + "]\n");
+            for (int i = 0; i < m.Count; i++)
+            {
+                var it = m.Item(i);
+                if (it.SubMenu != null) PrintMenu(it.SubMenu, indent + "  ");
+                else if (it.Type == Autodesk.AutoCAD.Interop.Common.AcMenuItemType.acMenuSeparator) CommandLine.Write(indent + "  ----\n");
+                else CommandLine.Write(indent + "  " + it.Label + " = " + (it.Macro ?? "").TrimEnd('\r', '\n') + "\n");
             }
         }
 

@@ -8,6 +8,22 @@ using Autodesk.AutoCAD.DatabaseServices;
 using Autodesk.AutoCAD.EditorInput;
 using AcadStandIn;
 
+namespace Autodesk.AutoCAD.Windows
+{
+    /// <summary>The main window of the host, as AutoCAD hands it to plug-ins; a document's window is the same window titled with its name.</summary>
+    public partial class Window : IWin32Window
+    {
+        readonly ApplicationServices.Document doc;
+        internal Window(ApplicationServices.Document doc) { this.doc = doc; }
+        public IntPtr Handle { get { return Host.MainForm?.Handle ?? IntPtr.Zero; } }
+        public string Text { get { return doc != null ? doc.Name : Host.MainForm?.Text; } set { if (doc == null && Host.MainForm != null) Host.MainForm.Text = value; } }
+        public bool Visible { get { return Host.MainForm?.Visible ?? false; } set { } }
+        public System.Drawing.Point DeviceIndependentLocation { get { return Host.MainForm?.Location ?? System.Drawing.Point.Empty; } }
+        public System.Drawing.Size DeviceIndependentSize { get { return Host.MainForm?.Size ?? System.Drawing.Size.Empty; } }
+        public void Focus() { Host.MainForm?.Focus(); }
+    }
+}
+
 namespace Autodesk.AutoCAD.ApplicationServices
 {
     public sealed partial class Document : IDisposable
@@ -56,14 +72,19 @@ namespace Autodesk.AutoCAD.ApplicationServices
             name = name.TrimStart('_', '.');
             CommandInProgress = name.ToUpperInvariant();
             CommandWillStart?.Invoke(this, new CommandEventArgs(CommandInProgress));
+            Editor.Quiescent(false);
             CommandLine.Execute(name);
             CommandEnded?.Invoke(this, new CommandEventArgs(CommandInProgress));
             CommandInProgress = "";
+            Editor.Quiescent(true);
         }
         public void CloseAndDiscard() { BeginDocumentClose?.Invoke(this, EventArgs.Empty); Application.DocumentManager.Remove(this); }
         public void CloseAndSave(string fileName) { Database.SaveAs(fileName, DwgVersion.Current); CloseAndDiscard(); }
         public void Dispose() { }
-        public object AcadDocument { get { return this; } }
+        Interop.AcadDocument com;
+        public object AcadDocument { get { return com ?? (com = new Interop.AcadDocument(this)); } }
+        Windows.Window window;
+        public Windows.Window Window { get { return window ?? (window = new Windows.Window(this)); } }
     }
 
     public enum DocumentLockMode { NotLocked = 0, Write = 4, ProtectedAutoWrite = 20, Read = 32, ExclusiveWrite = 64 }
@@ -83,6 +104,13 @@ namespace Autodesk.AutoCAD.ApplicationServices
     }
     public delegate void DocumentCollectionEventHandler(object sender, DocumentCollectionEventArgs e);
 
+    public partial class DocumentDestroyedEventArgs : EventArgs
+    {
+        internal DocumentDestroyedEventArgs(string fileName) { FileName = fileName; }
+        public string FileName { get; }
+    }
+    public delegate void DocumentDestroyedEventHandler(object sender, DocumentDestroyedEventArgs e);
+
     public sealed partial class DocumentCollection : IEnumerable
     {
         readonly List<Document> docs = new List<Document>();
@@ -91,7 +119,13 @@ namespace Autodesk.AutoCAD.ApplicationServices
         public Document MdiActiveDocument
         {
             get { return active; }
-            set { if (value != null && value != active) { active = value; DocumentActivated?.Invoke(this, new DocumentCollectionEventArgs(value)); } }
+            set
+            {
+                if (value == null || value == active) return;
+                active = value;
+                DocumentBecameCurrent?.Invoke(this, new DocumentCollectionEventArgs(value));
+                DocumentActivated?.Invoke(this, new DocumentCollectionEventArgs(value));
+            }
         }
         public int Count { get { return docs.Count; } }
         public bool IsApplicationContext { get { return false; } }
@@ -99,6 +133,7 @@ namespace Autodesk.AutoCAD.ApplicationServices
         public event DocumentCollectionEventHandler DocumentCreated;
         public event DocumentCollectionEventHandler DocumentToBeDestroyed;
         public event DocumentCollectionEventHandler DocumentBecameCurrent;
+        public event DocumentDestroyedEventHandler DocumentDestroyed;
         public Document Add(string template)
         {
             var d = new Document(new Database(true, false), "Drawing" + (docs.Count + 1) + ".dwg");
@@ -118,47 +153,50 @@ namespace Autodesk.AutoCAD.ApplicationServices
             DocumentToBeDestroyed?.Invoke(this, new DocumentCollectionEventArgs(d));
             docs.Remove(d);
             if (docs.Count == 0) docs.Add(new Document(new Database(true, false), "Drawing1.dwg"));
+            DocumentDestroyed?.Invoke(this, new DocumentDestroyedEventArgs(d.Name));
             if (active == d) MdiActiveDocument = docs[docs.Count - 1];
         }
         public IEnumerator GetEnumerator() { return docs.GetEnumerator(); }
     }
 
-    /// <summary>The main window of the host, as AutoCAD hands it to plug-ins.</summary>
-    public partial class Window
-    {
-        internal Window() { }
-        public IntPtr Handle { get { return Host.MainForm?.Handle ?? IntPtr.Zero; } }
-        public string Text { get { return Host.MainForm?.Text; } set { if (Host.MainForm != null) Host.MainForm.Text = value; } }
-        public bool Visible { get { return Host.MainForm?.Visible ?? false; } set { } }
-        public System.Drawing.Point DeviceIndependentLocation { get { return Host.MainForm?.Location ?? System.Drawing.Point.Empty; } }
-        public System.Drawing.Size DeviceIndependentSize { get { return Host.MainForm?.Size ?? System.Drawing.Size.Empty; } }
-        public void Focus() { Host.MainForm?.Focus(); }
-    }
-
     public static partial class Application
     {
+        // Integer variables are kept as short, as AutoCAD returns them.
         static readonly Dictionary<string, object> sysvars = new Dictionary<string, object>(StringComparer.OrdinalIgnoreCase)
         {
-            { "OSMODE", 0 }, { "CMDECHO", 1 }, { "FILEDIA", 1 }, { "PICKFIRST", 1 }, { "ORTHOMODE", 0 }, { "LUNITS", 2 }, { "LUPREC", 4 },
-            { "DIMZIN", 0 }, { "PDMODE", 0 }, { "PDSIZE", 0.0 }, { "TEXTSIZE", 2.5 }, { "CLAYER", "0" }, { "ACADVER", "18.0s (LMS Tech)" },
-            { "DWGNAME", "Drawing1.dwg" }, { "DWGPREFIX", "" }, { "TILEMODE", 1 }, { "CTAB", "Model" }, { "VIEWSIZE", 100.0 },
-            { "VIEWCTR", new Geometry.Point3d(0, 0, 0) }, { "MIRRTEXT", 0 }, { "ANGDIR", 0 }, { "ANGBASE", 0.0 }, { "HPNAME", "SOLID" }
+            { "OSMODE", (short)0 }, { "CMDECHO", (short)1 }, { "FILEDIA", (short)1 }, { "PICKFIRST", (short)1 }, { "ORTHOMODE", (short)0 }, { "LUNITS", (short)2 },
+            { "LUPREC", (short)4 }, { "DIMZIN", (short)0 }, { "PDMODE", (short)0 }, { "PDSIZE", 0.0 }, { "TEXTSIZE", 2.5 }, { "ACADVER", "18.0s (LMS Tech)" },
+            { "TILEMODE", (short)1 }, { "CTAB", "Model" }, { "MIRRTEXT", (short)0 }, { "ANGDIR", (short)0 }, { "ANGBASE", 0.0 }, { "HPNAME", "SOLID" },
+            { "BACKGROUNDPLOT", (short)2 }, { "LWDISPLAY", (short)0 }, { "PLINEWID", 0.0 }, { "QAFLAGS", (short)0 }, { "NOMUTT", (short)0 }
         };
+        /// <summary>Variables that follow the drawing, the view or the command in progress.</summary>
+        static object Live(string name)
+        {
+            var doc = DocumentManager.MdiActiveDocument;
+            switch (name.ToUpperInvariant())
+            {
+                case "CLAYER": return ((LayerTableRecord)doc.Database.Clayer.GetObject(OpenMode.ForRead)).Name;
+                case "DWGNAME": return System.IO.Path.GetFileName(doc.Name);
+                case "DWGPREFIX": var dir = System.IO.Path.GetDirectoryName(doc.Database.Filename); return string.IsNullOrEmpty(dir) ? "" : dir + System.IO.Path.DirectorySeparatorChar;
+                case "CMDACTIVE": return (short)(doc.CommandInProgress != "" ? 1 : 0);
+                case "VIEWCTR": var v = doc.Editor.GetCurrentView(); return new Geometry.Point3d(v.CenterPoint.X, v.CenterPoint.Y, 0);
+                case "VIEWSIZE": return doc.Editor.GetCurrentView().Height;
+                case "SCREENSIZE": var s = Host.MainForm?.ClientSize ?? new System.Drawing.Size(1280, 800); return new Geometry.Point2d(s.Width, s.Height);
+                case "PLINEWID": return doc.Database.Plinewid;
+                default: return null;
+            }
+        }
         public static DocumentCollection DocumentManager { get; } = new DocumentCollection();
-        public static Window MainWindow { get; } = new Window();
-        public static object AcadApplication { get { return null; } }
+        public static Windows.Window MainWindow { get; } = new Windows.Window(null);
+        public static object AcadApplication { get { return Interop.AcadApplication.Instance; } }
         public static Version Version { get { return new Version(18, 0); } }
         public static event EventHandler Idle;
         public static event EventHandler QuitWillStart;
         public static event SystemVariableChangedEventHandler SystemVariableChanged;
         public static object GetSystemVariable(string name)
         {
-            if (string.Equals(name, "CLAYER", StringComparison.OrdinalIgnoreCase))
-            {
-                var db = DocumentManager.MdiActiveDocument.Database;
-                return ((LayerTableRecord)db.Clayer.GetObject(OpenMode.ForRead)).Name;
-            }
-            object v;
+            object v = Live(name);
+            if (v != null) return v;
             if (!sysvars.TryGetValue(name, out v)) throw new Runtime.Exception(Runtime.ErrorStatus.InvalidInput, "eInvalidInput");
             return v;
         }
@@ -169,7 +207,8 @@ namespace Autodesk.AutoCAD.ApplicationServices
                 var db = DocumentManager.MdiActiveDocument.Database;
                 db.Clayer = ((LayerTable)db.LayerTableId.GetObject(OpenMode.ForRead))[Convert.ToString(value)];
             }
-            sysvars[name] = value;
+            else if (string.Equals(name, "PLINEWID", StringComparison.OrdinalIgnoreCase)) DocumentManager.MdiActiveDocument.Database.Plinewid = Convert.ToDouble(value);
+            sysvars[name] = value is int i ? (short)i : value;
             SystemVariableChanged?.Invoke(null, new SystemVariableChangedEventArgs(name));
         }
         public static DialogResult ShowModalDialog(Form form) { return Host.ShowModal(null, form); }

@@ -28,6 +28,7 @@ namespace Autodesk.AutoCAD.Colors
         public static Color FromRgb(byte r, byte g, byte b) { return new Color(ColorMethod.ByColor, -1, r, g, b); }
         public static Color FromColor(System.Drawing.Color c) { return FromRgb(c.R, c.G, c.B); }
 
+        public object Clone() { return MemberwiseClone(); }
         public System.Drawing.Color ColorValue { get { return System.Drawing.Color.FromArgb(Red, Green, Blue); } }
 
         /// <summary>The first nine AutoCAD colour indexes; the rest are shades of grey here.</summary>

@@ -22,11 +22,18 @@ namespace Autodesk.AutoCAD.DatabaseServices
         public static bool operator !=(Handle a, Handle b) { return a.Value != b.Value; }
     }
 
-    /// <summary>Refers to one object of a database; the stand-in keeps the object itself.</summary>
+    /// <summary>Refers to one object of a database; the stand-in keeps the object itself. Its old id (OldId,
+    /// as AutoCAD's 32-bit API has it) is a number unique in the session, and new ObjectId(oldId) finds the
+    /// object again; an old id that names no object makes an id that keeps just that number.</summary>
     public partial struct ObjectId : IComparable<ObjectId>
     {
         internal readonly DBObject obj;
-        internal ObjectId(DBObject o) { obj = o; }
+        readonly int raw;
+        static int lastOld;
+        static readonly Dictionary<int, WeakReference> byOld = new Dictionary<int, WeakReference>();
+        internal ObjectId(DBObject o) { obj = o; raw = 0; if (o.oldId == 0) { o.oldId = ++lastOld; byOld[o.oldId] = new WeakReference(o); } }
+        public ObjectId(int oldId) { WeakReference w; obj = byOld.TryGetValue(oldId, out w) ? w.Target as DBObject : null; raw = oldId; }
+        public ObjectId(IntPtr oldIdPtr) : this(oldIdPtr.ToInt32()) { }
         public static ObjectId Null { get { return default(ObjectId); } }
         public bool IsNull { get { return obj == null; } }
         public bool IsValid { get { return obj != null; } }
@@ -35,8 +42,8 @@ namespace Autodesk.AutoCAD.DatabaseServices
         public Handle Handle { get { return obj == null ? new Handle(0) : obj.Handle; } }
         public Database Database { get { return obj?.Database; } }
         public RXClass ObjectClass { get { return obj == null ? null : RXObject.GetClass(obj.GetType()); } }
-        public long OldId { get { return Handle.Value; } }
-        public IntPtr OldIdPtr { get { return new IntPtr(Handle.Value); } }
+        public int OldId { get { return obj != null ? obj.oldId : raw; } }
+        public IntPtr OldIdPtr { get { return new IntPtr(OldId); } }
         public DBObject GetObject(OpenMode mode) { return GetObject(mode, false); }
         public DBObject GetObject(OpenMode mode, bool openErased)
         {
@@ -45,12 +52,12 @@ namespace Autodesk.AutoCAD.DatabaseServices
             return obj;
         }
         public DBObject Open(OpenMode mode) { return GetObject(mode); }
-        public int CompareTo(ObjectId other) { return Handle.Value.CompareTo(other.Handle.Value); }
-        public override bool Equals(object o) { return o is ObjectId id && ReferenceEquals(id.obj, obj); }
-        public override int GetHashCode() { return obj == null ? 0 : obj.GetHashCode(); }
-        public static bool operator ==(ObjectId a, ObjectId b) { return ReferenceEquals(a.obj, b.obj); }
-        public static bool operator !=(ObjectId a, ObjectId b) { return !ReferenceEquals(a.obj, b.obj); }
-        public override string ToString() { return "(" + Handle.Value + ")"; }
+        public int CompareTo(ObjectId other) { return OldId.CompareTo(other.OldId); }
+        public override bool Equals(object o) { return o is ObjectId id && id == this; }
+        public override int GetHashCode() { return OldId; }
+        public static bool operator ==(ObjectId a, ObjectId b) { return a.obj != null || b.obj != null ? ReferenceEquals(a.obj, b.obj) : a.raw == b.raw; }
+        public static bool operator !=(ObjectId a, ObjectId b) { return !(a == b); }
+        public override string ToString() { return "(" + OldId + ")"; }
     }
 
     public partial class ObjectIdCollection : List<ObjectId>
@@ -82,8 +89,15 @@ namespace Autodesk.AutoCAD.DatabaseServices
             GroupDictionaryId = AddInternal(new DBDictionary());
             LayoutDictionaryId = AddInternal(new DBDictionary());
             var bt = (BlockTable)BlockTableId.obj;
-            bt.Add(new BlockTableRecord { Name = BlockTableRecord.ModelSpace });
-            bt.Add(new BlockTableRecord { Name = BlockTableRecord.PaperSpace });
+            var layouts = (DBDictionary)LayoutDictionaryId.obj;
+            foreach (var space in new[] { BlockTableRecord.ModelSpace, BlockTableRecord.PaperSpace })
+            {
+                var btr = new BlockTableRecord { Name = space };
+                var layout = new Layout { LayoutName = space == BlockTableRecord.ModelSpace ? "Model" : "Layout1", ModelType = space == BlockTableRecord.ModelSpace };
+                layout.BlockTableRecordId = bt.Add(btr);
+                btr.LayoutId = layouts.SetAt(layout.LayoutName, layout);
+                layout.TabOrder = layouts.Count - 1;
+            }
             var layer0 = new LayerTableRecord { Name = "0" };
             Clayer = ((LayerTable)LayerTableId.obj).Add(layer0);
             Textstyle = ((TextStyleTable)TextStyleTableId.obj).Add(new TextStyleTableRecord { Name = "Standard" });
@@ -102,8 +116,16 @@ namespace Autodesk.AutoCAD.DatabaseServices
             o.Handle = new Handle(nextHandle++);
             o.ObjectId = new ObjectId(o);
             objects[o.Handle.Value] = o;
+            o.OnAdded();
+            ObjectAppended?.Invoke(this, new ObjectEventArgs(o));
             return o.ObjectId;
         }
+
+        public event ObjectEventHandler ObjectAppended;
+        public event ObjectEventHandler ObjectModified;
+        public event ObjectErasedEventHandler ObjectErased;
+        internal void RaiseErased(DBObject o, bool erased) { ObjectErased?.Invoke(this, new ObjectErasedEventArgs(o, erased)); }
+        internal void RaiseModified(DBObject o) { ObjectModified?.Invoke(this, new ObjectEventArgs(o)); }
 
         public TransactionManager TransactionManager { get; }
         public ObjectId BlockTableId { get; }
@@ -128,6 +150,7 @@ namespace Autodesk.AutoCAD.DatabaseServices
         public int Pdmode { get; set; }
         public double Pdsize { get; set; }
         public double Textsize { get; set; } = 2.5;
+        public double Plinewid { get; set; }
         public bool TileMode { get; set; } = true;
         public string Filename { get; internal set; } = "";
         public string OriginalFileName { get { return Filename; } }
@@ -194,6 +217,7 @@ namespace Autodesk.AutoCAD.DatabaseServices
             }
         }
 
+        public void Save() { SaveAs(Filename, DwgVersion.Current); }
         public void SaveAs(string fileName, DwgVersion version) { DwgFile.Save(this, fileName); Filename = fileName; }
         public void SaveAs(string fileName, bool bBakAndRename, DwgVersion version, object security) { SaveAs(fileName, version); }
         public void ReadDwgFile(string fileName, System.IO.FileShare mode, bool allowCPConversion, string password) { DwgFile.Load(this, fileName); Filename = fileName; }
@@ -205,7 +229,21 @@ namespace Autodesk.AutoCAD.DatabaseServices
         public override void Dispose() { base.Dispose(); }
     }
 
-    public enum DwgVersion { Current = 0, AC1015 = 23, AC1021 = 27, AC1024 = 29, AC1027 = 31, Newest = 31 }
+    public enum DwgVersion { Current = 0, AC1015 = 23, AC1800 = 27, AC1021 = 27, AC1024 = 29, AC1027 = 31, Newest = 31 }
+
+    public partial class ObjectEventArgs : EventArgs
+    {
+        internal ObjectEventArgs(DBObject o) { DBObject = o; }
+        public DBObject DBObject { get; }
+    }
+    public delegate void ObjectEventHandler(object sender, ObjectEventArgs e);
+    public partial class ObjectErasedEventArgs : EventArgs
+    {
+        internal ObjectErasedEventArgs(DBObject o, bool erased) { DBObject = o; Erased = erased; }
+        public DBObject DBObject { get; }
+        public bool Erased { get; }
+    }
+    public delegate void ObjectErasedEventHandler(object sender, ObjectErasedEventArgs e);
     public enum FileOpenMode { OpenForReadAndReadShare = 1, OpenForReadAndWriteNoShare = 2, OpenForReadAndAllShare = 3, OpenTryForReadShare = 4 }
     public enum DuplicateRecordCloning { NotApplicable = 0, Ignore = 1, Replace = 2, XrefMangleName = 3, MangleName = 4 }
 

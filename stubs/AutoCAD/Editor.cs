@@ -317,7 +317,21 @@ namespace Autodesk.AutoCAD.EditorInput
         internal override void Show() { Update(); }
     }
 
-    public partial class PointMonitorEventArgs : EventArgs { }
+    /// <summary>Where the pointer is over the drawing and what lies under it.</summary>
+    public partial class PointMonitorEventArgs : EventArgs
+    {
+        public PointMonitorEventArgs(Point3d point, ObjectId[] picked) { Context = new InputPointContext(point, picked); }
+        public InputPointContext Context { get; }
+        public void AppendToolTipText(string text) { }
+    }
+    public partial class InputPointContext
+    {
+        readonly ObjectId[] picked;
+        internal InputPointContext(Point3d p, ObjectId[] picked) { ComputedPoint = RawPoint = p; this.picked = picked ?? new ObjectId[0]; }
+        public Point3d ComputedPoint { get; }
+        public Point3d RawPoint { get; }
+        public FullSubentityPath[] GetPickedEntities() { return picked.Select(i => new FullSubentityPath(new[] { i }, new SubentityId(SubentityType.Null, IntPtr.Zero))).ToArray(); }
+    }
     public delegate void PointMonitorEventHandler(object sender, PointMonitorEventArgs e);
     public partial class SelectionAddedEventArgs : EventArgs
     {
@@ -338,8 +352,13 @@ namespace Autodesk.AutoCAD.EditorInput
         public Document Document { get { return doc; } }
         public event PointMonitorEventHandler PointMonitor;
         public event SelectionAddedEventHandler SelectionAdded;
+        public event EventHandler EnteringQuiescentState;
+        public event EventHandler LeavingQuiescentState;
+        /// <summary>The host reports the pointer over the drawing (and the entities under it).</summary>
+        public void MonitorPoint(Point3d p, ObjectId[] picked) { PointMonitor?.Invoke(this, new PointMonitorEventArgs(p, picked)); }
+        internal void Quiescent(bool entering) { (entering ? EnteringQuiescentState : LeavingQuiescentState)?.Invoke(this, EventArgs.Empty); }
         public Matrix3d CurrentUserCoordinateSystem { get; set; } = Matrix3d.Identity;
-        public bool IsQuiescent { get { return true; } }
+        public bool IsQuiescent { get { return doc.CommandInProgress == ""; } }
 
         public void WriteMessage(string message) { CommandLine.Write(message); }
         public void WriteMessage(string format, params object[] args) { CommandLine.Write(string.Format(format, args)); }

@@ -51,6 +51,7 @@ namespace Autodesk.AutoCAD.DatabaseServices
         public LineWeight LineWeight { get; set; } = LineWeight.ByLayer;
         public bool Visible { get; set; } = true;
         public Transparency Transparency { get; set; }
+        public string PlotStyleName { get; set; } = "ByLayer";
         public ObjectId BlockId { get { return OwnerId; } }
         public string BlockName { get { return (OwnerId.obj as BlockTableRecord)?.Name; } }
         public bool Highlighted { get; private set; }
@@ -196,6 +197,7 @@ namespace Autodesk.AutoCAD.DatabaseServices
         public Vector3d Normal { get; set; } = Vector3d.ZAxis;
         public double Radius { get; set; }
         public double Diameter { get { return 2 * Radius; } set { Radius = value / 2; } }
+        public double Thickness { get; set; }
         public double Circumference { get { return 2 * Math.PI * Radius; } }
         public override bool Closed { get { return true; } set { } }
         public override double Area { get { return Math.PI * Radius * Radius; } }

@@ -6,6 +6,7 @@ using System.Globalization;
 
 namespace Autodesk.AutoCAD.Geometry
 {
+    [Serializable]
     public partial struct Tolerance
     {
         public Tolerance(double equalVector, double equalPoint) { EqualVector = equalVector; EqualPoint = equalPoint; }
@@ -19,6 +20,7 @@ namespace Autodesk.AutoCAD.Geometry
         internal static string N(double v) { return v.ToString("0.##########", CultureInfo.InvariantCulture); }
     }
 
+    [Serializable]
     public partial struct Point2d
     {
         public Point2d(double x, double y) { X = x; Y = y; }
@@ -43,6 +45,7 @@ namespace Autodesk.AutoCAD.Geometry
         public override string ToString() { return "(" + Fmt.N(X) + "," + Fmt.N(Y) + ")"; }
     }
 
+    [Serializable]
     public partial struct Vector2d
     {
         public Vector2d(double x, double y) { X = x; Y = y; }
@@ -67,6 +70,7 @@ namespace Autodesk.AutoCAD.Geometry
         public override string ToString() { return "(" + Fmt.N(X) + "," + Fmt.N(Y) + ")"; }
     }
 
+    [Serializable]
     public partial struct Point3d
     {
         public Point3d(double x, double y, double z) { X = x; Y = y; Z = z; }
@@ -99,6 +103,7 @@ namespace Autodesk.AutoCAD.Geometry
         public override string ToString() { return "(" + Fmt.N(X) + "," + Fmt.N(Y) + "," + Fmt.N(Z) + ")"; }
     }
 
+    [Serializable]
     public partial struct Vector3d
     {
         public Vector3d(double x, double y, double z) { X = x; Y = y; Z = z; }
@@ -139,6 +144,7 @@ namespace Autodesk.AutoCAD.Geometry
     }
 
     /// <summary>A 4x4 affine transform (row-major).</summary>
+    [Serializable]
     public partial struct Matrix3d
     {
         readonly double[] m;
@@ -213,10 +219,13 @@ namespace Autodesk.AutoCAD.Geometry
             var a = M;
             return new Vector3d(a[0] * v.X + a[1] * v.Y + a[2] * v.Z, a[4] * v.X + a[5] * v.Y + a[6] * v.Z, a[8] * v.X + a[9] * v.Y + a[10] * v.Z);
         }
+        /// <summary>True when the transform turns the plan over (a mirror), so arcs change direction.</summary>
+        internal bool IsMirror { get { return Apply(Vector3d.XAxis).CrossProduct(Apply(Vector3d.YAxis)).Z < 0; } }
         /// <summary>Uniform scale factor of the transform (length of the transformed X axis).</summary>
         internal double Scale { get { return Apply(Vector3d.XAxis).Length; } }
     }
 
+    [Serializable]
     public partial struct Matrix2d
     {
         readonly double a, b, c, d, tx, ty;
@@ -252,6 +261,16 @@ namespace Autodesk.AutoCAD.Geometry
     }
 
     public partial class IntegerCollection : List<int> { }
+
+    [Serializable]
+    public partial struct CoordinateSystem3d
+    {
+        public CoordinateSystem3d(Point3d origin, Vector3d xAxis, Vector3d yAxis) { Origin = origin; Xaxis = xAxis; Yaxis = yAxis; }
+        public Point3d Origin { get; }
+        public Vector3d Xaxis { get; }
+        public Vector3d Yaxis { get; }
+        public Vector3d Zaxis { get { return Xaxis.CrossProduct(Yaxis).GetNormal(); } }
+    }
 
     public partial class Plane
     {

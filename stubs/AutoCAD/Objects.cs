@@ -10,12 +10,13 @@ using Autodesk.AutoCAD.Geometry;
 namespace Autodesk.AutoCAD.DatabaseServices
 {
     [Serializable]
-    public abstract partial class DBObject : DisposableWrapper
+    public abstract partial class DBObject : RXObject, ICloneable
     {
         [NonSerialized] internal Database db;
         [NonSerialized] internal ObjectId id;
         [NonSerialized] internal ObjectId owner;
         internal Handle handle;
+        [NonSerialized] internal int oldId;
         internal bool erased;
         /// <summary>Xdata by registered application name, each list starting with its 1001 entry.</summary>
         internal Dictionary<string, List<TypedValue>> xdata = new Dictionary<string, List<TypedValue>>(StringComparer.OrdinalIgnoreCase);
@@ -39,8 +40,8 @@ namespace Autodesk.AutoCAD.DatabaseServices
         public void DowngradeOpen() { }
         public void Close() { }
         public void Cancel() { }
-        public virtual void Erase() { erased = true; }
-        public virtual void Erase(bool erasing) { erased = erasing; }
+        public virtual void Erase() { Erase(true); }
+        public virtual void Erase(bool erasing) { if (erased == erasing) return; erased = erasing; db?.RaiseErased(this, erasing); }
         public bool IsAProxy { get { return false; } }
 
         public ResultBuffer XData
@@ -81,10 +82,13 @@ namespace Autodesk.AutoCAD.DatabaseServices
         public virtual object Clone()
         {
             var c = (DBObject)MemberwiseClone();
-            c.db = null; c.id = ObjectId.Null; c.owner = ObjectId.Null;
+            c.db = null; c.id = ObjectId.Null; c.owner = ObjectId.Null; c.oldId = 0;
             c.xdata = xdata.ToDictionary(kv => kv.Key, kv => new List<TypedValue>(kv.Value), StringComparer.OrdinalIgnoreCase);
             return c;
         }
+
+        /// <summary>Called when the object has been given its id in a database (owned objects follow it in).</summary>
+        internal virtual void OnAdded() { }
 
         /// <summary>Takes the object out of its database (transaction aborted).</summary>
         internal virtual void Remove()
@@ -205,6 +209,8 @@ namespace Autodesk.AutoCAD.DatabaseServices
         public string AsciiDescription { get; set; } = "";
         public double PatternLength { get; set; }
         public int NumDashes { get; set; }
+        public bool IsScaledToFit { get; set; }
+        public string Comments { get; set; } = "";
     }
 
     [Serializable]
@@ -217,6 +223,9 @@ namespace Autodesk.AutoCAD.DatabaseServices
         public double ObliquingAngle { get; set; }
         public GraphicsInterface.FontDescriptor Font { get; set; }
         public bool IsShapeFile { get; set; }
+        public double PriorSize { get; set; } = 2.5;
+        public bool IsVertical { get; set; }
+        public byte FlagBits { get; set; }
     }
 
     [Serializable]
@@ -234,6 +243,8 @@ namespace Autodesk.AutoCAD.DatabaseServices
         public Transparency Transparency { get; set; }
         public bool IsUsed { get { return true; } }
         public bool ViewportVisibilityDefault { get; set; }
+        public string PlotStyleName { get; set; } = "Normal";
+        public ObjectId PlotStyleNameId { get; set; }
     }
 
     [Serializable]
@@ -258,6 +269,20 @@ namespace Autodesk.AutoCAD.DatabaseServices
         public bool IsFromExternalReference { get { return false; } }
         public bool HasAttributeDefinitions { get { return entities.Any(e => e.obj is AttributeDefinition); } }
         public ObjectId LayoutId { get; set; }
+        public ObjectId BlockBeginId { get { return ObjectId.Null; } }
+        public ObjectId BlockEndId { get { return ObjectId.Null; } }
+        public ObjectId DrawOrderTableId { get { return ObjectId.Null; } }
+        public BlockScaling BlockScaling { get; set; }
+        public bool Explodable { get; set; } = true;
+        public bool IsDynamicBlock { get { return false; } }
+        public bool IsFromOverlayReference { get { return false; } }
+        public bool IsUnloaded { get; set; }
+        public string PathName { get; set; } = "";
+        [NonSerialized] System.Drawing.Bitmap preview;
+        public System.Drawing.Bitmap PreviewIcon { get { return preview; } set { preview = value; } }
+        public bool HasPreviewIcon { get { return preview != null; } }
+        public UnitsValue Units { get; set; }
+        public XrefStatus XrefStatus { get { return XrefStatus.NotAnXref; } }
 
         public ObjectId AppendEntity(Entity entity)
         {
@@ -280,6 +305,10 @@ namespace Autodesk.AutoCAD.DatabaseServices
         }
         public override object Clone() { var c = (BlockTableRecord)base.Clone(); c.entities = new List<ObjectId>(); return c; }
     }
+
+    public enum BlockScaling { Any = 0, Uniform = 1 }
+    public enum XrefStatus { NotAnXref = 0, Resolved = 1, Unloaded = 2, Unreferenced = 3, FileNotFound = 4, Unresolved = 5 }
+    public enum UnitsValue { Undefined = 0, Inches = 1, Feet = 2, Millimeters = 4, Centimeters = 5, Meters = 6, Kilometers = 7 }
 
     public partial class BlockTableRecordEnumerator : IEnumerator<ObjectId>
     {
@@ -309,10 +338,30 @@ namespace Autodesk.AutoCAD.DatabaseServices
             return entries[key];
         }
         public void Remove(string key) { entries.Remove(key); }
+        public void Remove(ObjectId id) { var k = KeyOf(id); if (k != null) entries.Remove(k); }
+        internal string KeyOf(ObjectId id) { return entries.FirstOrDefault(e => e.Value == id).Key; }
+        public string NameAt(ObjectId id) { return KeyOf(id); }
+        public bool Contains(ObjectId id) { return entries.ContainsValue(id) && !id.IsErased; }
         public int Count { get { return entries.Count; } }
         public ObjectId this[string key] { get { return GetAt(key); } }
         public IEnumerator<DBDictionaryEntry> GetEnumerator() { return entries.Where(e => !e.Value.IsErased).Select(e => new DBDictionaryEntry(e.Key, e.Value)).GetEnumerator(); }
         IEnumerator IEnumerable.GetEnumerator() { return GetEnumerator(); }
+    }
+
+    public enum SubentityType { Null = 0, Face = 1, Edge = 2, Vertex = 3 }
+    public partial struct SubentityId
+    {
+        public SubentityId(SubentityType type, IntPtr index) { Type = type; IndexPtr = index; }
+        public SubentityType Type { get; }
+        public IntPtr IndexPtr { get; }
+    }
+    /// <summary>A path to an entity (and a part of it) through the blocks that hold it.</summary>
+    public partial struct FullSubentityPath
+    {
+        readonly ObjectId[] ids;
+        public FullSubentityPath(ObjectId[] objectIds, SubentityId subentId) { ids = objectIds; SubentId = subentId; }
+        public ObjectId[] GetObjectIds() { return ids ?? new ObjectId[0]; }
+        public SubentityId SubentId { get; }
     }
 
     public partial struct DBDictionaryEntry
@@ -320,6 +369,7 @@ namespace Autodesk.AutoCAD.DatabaseServices
         public DBDictionaryEntry(string key, ObjectId value) { Key = key; Value = value; }
         public string Key { get; }
         public ObjectId Value { get; }
+        public static implicit operator System.Collections.DictionaryEntry(DBDictionaryEntry e) { return new System.Collections.DictionaryEntry(e.Key, e.Value); }
     }
 
     public partial class Xrecord : DBObject

@@ -24,7 +24,7 @@ namespace Autodesk.AutoCAD.Runtime
         public CommandFlags Flags { get; }
     }
 
-    public enum ErrorStatus { OK = 0, NotApplicable = 3, InvalidInput = 5, KeyNotFound = 52, DuplicateKey = 53, WasErased = 86, NullObjectId = 93, WrongObjectType = 101, InvalidIndex = 112, DuplicateRecordName = 110, NotOpenForWrite = 80, UserBreak = 5002 }
+    public enum ErrorStatus { OK = 0, NotApplicable = 3, InvalidInput = 5, KeyNotFound = 52, DuplicateKey = 53, WasErased = 86, NullObjectId = 93, WrongObjectType = 101, InvalidIndex = 112, DuplicateRecordName = 110, NotOpenForWrite = 80, FilerError = 8, UserBreak = 5002 }
 
     public partial class Exception : System.Exception
     {
@@ -34,12 +34,14 @@ namespace Autodesk.AutoCAD.Runtime
         public ErrorStatus ErrorStatus { get; }
     }
 
+    [Serializable]
     public abstract partial class DisposableWrapper : MarshalByRefObject, IDisposable
     {
         public bool IsDisposed { get; private set; }
         public virtual void Dispose() { IsDisposed = true; }
     }
 
+    [Serializable]
     public partial class RXObject : DisposableWrapper
     {
         public static RXClass GetClass(Type type) { return RXClass.Of(type); }

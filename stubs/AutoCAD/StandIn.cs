@@ -62,6 +62,8 @@ namespace AcadStandIn
         public static Func<IWin32Window, Form, DialogResult> ShowModal = (owner, form) => owner == null ? form.ShowDialog() : form.ShowDialog(owner);
         public static Action<IWin32Window, Form> ShowModeless = (owner, form) => { if (owner == null) form.Show(); else form.Show(owner); };
         public static Action<PaletteSet, bool> PaletteShown = (p, v) => { };
+        /// <summary>The COM menu bar changed (menus added by the plug-in); the host shows it.</summary>
+        public static Action<Autodesk.AutoCAD.Interop.AcadMenuBar> MenuChanged = bar => { };
         public static readonly List<PaletteSet> PaletteSets = new List<PaletteSet>();
 
         internal static void PaletteVisible(PaletteSet p, bool visible) { if (!PaletteSets.Contains(p)) PaletteSets.Add(p); PaletteShown(p, visible); }

@@ -33,6 +33,7 @@ namespace Autodesk.AutoCAD.DatabaseServices
         public double WidthFactor { get; set; } = 1;
         public double Oblique { get; set; }
         public ObjectId TextStyleId { get; set; }
+        public ObjectId TextStyle { get { return TextStyleId; } set { TextStyleId = value; } }
         public string TextStyleName { get { return (TextStyleId.obj as TextStyleTableRecord)?.Name ?? "Standard"; } }
         public TextHorizontalMode HorizontalMode { get; set; }
         public TextVerticalMode VerticalMode { get; set; }

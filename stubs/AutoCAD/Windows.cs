@@ -73,6 +73,7 @@ namespace Autodesk.AutoCAD.Windows
         }
         public IReadOnlyList<Palette> Palettes { get { return palettes; } }
         public void Dispose() { Visible = false; }
+        public void Close() { Visible = false; }
     }
 }
 
@@ -110,5 +111,15 @@ namespace Autodesk.AutoCAD.GraphicsInterface
         public WorldGeometry Geometry { get; } = new WorldGeometry();
         public SubEntityTraits SubEntityTraits { get; } = new SubEntityTraits();
         public bool RegenAbort { get { return false; } }
+    }
+}
+
+namespace Autodesk.AutoCAD.Windows.ToolPalette
+{
+    /// <summary>The tool palettes' manager: the stand-in has no tool palettes and keeps no catalogs.</summary>
+    public partial class ToolPaletteManager
+    {
+        public static ToolPaletteManager Manager { get; } = new ToolPaletteManager();
+        public void LoadCatalogs() { }
     }
 }
