@@ -1,5 +1,5 @@
 using Autodesk.AutoCAD.DatabaseServices;
-using GeoAPI.Geometries;
+using NetTopologySuite.Geometries;
 using OSGeo.OGR;
 using LanveRix;
 using LanveRix.Engine;

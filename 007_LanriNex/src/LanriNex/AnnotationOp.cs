@@ -3,7 +3,6 @@ using ValneBex.GisBase;
 using LanveRix;
 using LanveRix.Engine.CadDatOp;
 using LanriNex.Engine.Exp.SysTab;
-using SkyUI.功能函数;
 using System.Collections.Generic;
 using System.Drawing.Text;
 using System.Linq;

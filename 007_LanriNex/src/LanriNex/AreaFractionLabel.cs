@@ -2,7 +2,6 @@ using Autodesk.AutoCAD.DatabaseServices;
 using CoreSYS2;
 using LanriNex.CurMap;
 using ValneBex.GisBase;
-using ValneBex2;
 using LanveRix.Engine.CadDatOp;
 using System;
 using System.Collections.Generic;

@@ -3,8 +3,6 @@ using Autodesk.AutoCAD.DatabaseServices;
 using Autodesk.AutoCAD.Geometry;
 using ValneBex.GisBase;
 using Autodesk.AutoCAD.Colors;
-using ValneBex.CAD;
-using ValneBex.GisAlgorithm;
 
 namespace LanriNex
 {

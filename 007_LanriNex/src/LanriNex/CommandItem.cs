@@ -3,6 +3,11 @@ using System.Windows.Forms;
 
 namespace LanriNex
 {
+    /// <summary>
+    /// 排队到 skycad_ 命令里执行的函数; 参数总是 null
+    /// </summary>
+    public delegate void CmdFun(object t);
+
     public class CommandItem
     {
         #region Fields
@@ -40,7 +45,7 @@ namespace LanriNex
             // null or whitespace.
             if (cmd != null && cmd.Trim() != "")
             {
-                LanveRix.CadUtil.FlyController.cmd.RunCmd(cmd);
+                LanveRix.CadUtil.Exp.cmd.RunCmd(cmd);
                 return;
             }
             if (IsTarget)

@@ -106,16 +106,16 @@ namespace LanriNex
             // Entities with two or more vertices are clipped vertex by vertex; others are copied
             // only when their whole bounding box lies in the area, then moved by their centre and
             // scaled by box.tagDouble.
-            if (_ver.Version.Points.Count >= 2)
+            if (_ver.Version.ps.Count >= 2)
             {
-                var _newPss = BoxMoveZoom(ClipByBox(_ver.Version.Points, boxPs), boxPs, newBoxPs);
+                var _newPss = BoxMoveZoom(ClipByBox(_ver.Version.ps, boxPs), boxPs, newBoxPs);
                 foreach (var _newps in _newPss)
                 {
                     var _newEn = (entity as ICloneable).Clone() as Entity;
                     CadUtil.AddEn_(_newEn);
                     var _vernew = new ObjDat(_newEn, true, true);
 
-                    _vernew.Version.Points = _newps;
+                    _vernew.Version.ps = _newps;
                     _vernew.Version.SaveVer_();
                     var _closeed = false;
                     // A result whose ends lie within 0.000001 of each other is treated as a closed
@@ -310,7 +310,7 @@ namespace LanriNex
                 // of points; the fit is checked against the source polygon before the text is
                 // moved, and a text that would spill over is deleted again, because it was already
                 // added.
-                if(CoreSYS.ListCounter.GetListListCount(ClipByBox(_newSb.BoxPS.ToList(), boxPs)) == _newSb.BoxPS.Length)
+                if(CoreSYS.CommonHelper.GetListListCount(ClipByBox(_newSb.BoxPS.ToList(), boxPs)) == _newSb.BoxPS.Length)
                 {
                     _newCenter = BoxMoveZoom(_v, boxPs, newBoxPs);
                     MatrixOp.MoveToPoint(_newEn, _newCenter, false);
@@ -392,11 +392,11 @@ namespace LanriNex
             }
             return _newmun.x; // 根据宽度
         }
-        private static System.Collections.Generic.List<System.Collections.Generic.List<ValneBex.GisBase.Point3d2>> ClipByBox(System.Collections.Generic.List<ValneBex.GisBase.Point3d2> points, LanveRix.Engine.CadDatOp.SortBox box)
+        private static System.Collections.Generic.List<System.Collections.Generic.List<ValneBex.GisBase.V3d>> ClipByBox(System.Collections.Generic.List<ValneBex.GisBase.V3d> points, LanveRix.Engine.CadDatOp.SortBox box)
         {
             return ClipByBox(points, box.GetPs().ToArray());
         }
-        private static List<List<Point3d2>> ClipByBox(System.Collections.Generic.List<ValneBex.GisBase.Point3d2> points, List<Point3d2> boxPs)
+        private static List<List<Point3d2>> ClipByBox(System.Collections.Generic.List<ValneBex.GisBase.V3d> points, List<Point3d2> boxPs)
         {
             return ClipByBox(points, boxPs.ToArray());
         }

@@ -3,7 +3,6 @@ using LanveRix.Engine.CadDatOp;
 using Autodesk.AutoCAD.Geometry;
 using ValneBex.GisBase;
 using Autodesk.AutoCAD.DatabaseServices;
-using ValneBex.CAD;
 
 namespace LanriNex
 {
@@ -49,7 +48,7 @@ namespace LanriNex
             this.DBtext.Position = new Point3d(cen.x, cen.y, 0);
             // The font name must already be known to the font table, since its style ObjectId is
             // used directly.
-            this.DBtext.TextStyle = LanveRix.CadUtil.GisData.font.GetObj(this.font).font.ObjectId;
+            this.DBtext.TextStyle = LanveRix.CadUtil.TabOps.font.GetObj(this.font).font.ObjectId;
             this.DBtext.ColorIndex = this.ColorIndex;
             if (this.xdat != null)
             {

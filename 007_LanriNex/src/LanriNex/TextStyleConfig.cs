@@ -1,9 +1,7 @@
 using LanveRix.Engine.CadDatOp;
 using Autodesk.AutoCAD.DatabaseServices;
-using LanveRix.Engine.TlkOp;
 using Autodesk.AutoCAD.Geometry;
 using CoreSYS;
-using SkyUI2;
 using LanriNex.Engine.Exp;
 
 namespace LanriNex {

@@ -3,11 +3,8 @@ using System.Windows.Forms;
 using Autodesk.AutoCAD.Geometry;
 using Autodesk.AutoCAD.DatabaseServices;
 using LanveRix.Engine.CadDatOp;
-using CoreSYS.s9;
 using CoreSYS;
-using SkyUI2;
 using LanriNex.Engine.Exp;
-using VariableEventNSP;
 using TDQQ;
 namespace LanriNex
 {

@@ -2,7 +2,6 @@ using CoreSYS;
 using CoreSYS2;
 using LanriNex.CurMap;
 using ValneBex.GisBase;
-using ValneBex2;
 using System;
 using System.Runtime.CompilerServices;
 using AnnotationSettings;

@@ -7,12 +7,8 @@ using Autodesk.AutoCAD.DatabaseServices;
 using Autodesk.AutoCAD.EditorInput;
 using Autodesk.AutoCAD.Geometry;
 using Autodesk.AutoCAD.Runtime;
-using Core.UI.Set;
-using LanriNex.Set;
-using Core.UI;
 using LanveRix.Engine.CadDatOp;
 using LanriNex.Engine.Exp;
-using LanveRix.Engine.CAD.SkyDraw;
 using ValneBex.GisBase;
 
 namespace LanriNex
@@ -44,11 +40,11 @@ namespace LanriNex
 
             // A layer or font style that no longer exists in the drawing is replaced, so Draw
             // never refers to a missing layer or style.
-            if (LanveRix.CadUtil.GisData.layer.GetLayer(TextSettings.字体图层) == null)
+            if (LanveRix.CadUtil.TabOps.layer.GetLayer(TextSettings.字体图层) == null)
                 TextSettings.字体图层 = Resources2.StringTable.GetString2(9912);
 
-            if (LanveRix.CadUtil.GisData.font.GetObj(TextSettings.字体样式) == null)
-                TextSettings.字体样式 = LanveRix.CadUtil.GisData.font.objs[0].Name;
+            if (LanveRix.CadUtil.TabOps.font.GetObj(TextSettings.字体样式) == null)
+                TextSettings.字体样式 = LanveRix.CadUtil.TabOps.font.objs[0].Name;
 
         }
 
@@ -97,12 +93,12 @@ namespace LanriNex
                 z.Layer = TextSettings.字体图层;
                 z.ColorIndex = (int)TextSettings.字体颜色;
 
-                FontCAD a = LanveRix.CadUtil.GisData.font.GetObj(TextSettings.字体样式);
+                FontCAD a = LanveRix.CadUtil.TabOps.font.GetObj(TextSettings.字体样式);
 
                 // The first loaded font is the fallback, so at least one font must be loaded
                 // before drawing.
                 if (a == null)
-                    a = LanveRix.CadUtil.GisData.font.objs[0];
+                    a = LanveRix.CadUtil.TabOps.font.objs[0];
 
                 z.TextStyle = a.font.ObjectId;
                 z.Position = new Point3d(0,0,0);
@@ -161,10 +157,10 @@ namespace LanriNex
                 z.Layer = TextSettings.字体图层;
                 z.ColorIndex = (int)TextSettings.字体颜色;
 
-                FontCAD a = LanveRix.CadUtil.GisData.font.GetObj(TextSettings.字体样式);
+                FontCAD a = LanveRix.CadUtil.TabOps.font.GetObj(TextSettings.字体样式);
 
                 if (a == null)
-                    a = LanveRix.CadUtil.GisData.font.objs[0];
+                    a = LanveRix.CadUtil.TabOps.font.objs[0];
 
                 z.TextStyle = a.font.ObjectId;
                 // The text starts at cen, and MoveToPoint then places it relative to cen.

@@ -49,6 +49,16 @@ namespace LanveRix
 		public static LanriNex.Engine.EngineConfig Config = LanriNex.Engine.EngineConfig.Read();
 
 		/// <summary>
+		/// 事务体: 当前事务与模型空间; 对象遍历; 计时体
+		/// </summary>
+		public delegate void ObjMangFunction_Base(Transaction tr, BlockTable bt, BlockTableRecord btr);
+		public delegate void ObjMangFunction(object t);
+		public delegate void ObjMangFunctionObj(ObjDat obj);
+		public delegate void ObjMangFunctionObj1(Entity en);
+		public delegate bool ObjMangFunctionObjBool(ObjDat obj);
+		public delegate void LoadFun();
+
+		/// <summary>
 		/// With p of 0, messages are pumped once every 33 calls (the counter resets after passing
 		/// 32). With p greater than 0, messages are pumped p times right away. A negative p pumps
 		/// nothing.
@@ -415,6 +425,47 @@ namespace LanveRix
 			public static ObjMangFunction_Base LayerLockEnd;
 			public static ObjMangFunction_Base UnlockBegin;
 			public static ObjMangFunction_Base LayerLockEndAlt;
+		}
+
+		private sealed partial class LockCache
+		{
+			/// <summary>
+			/// 开始: 解开锁定的图层, 记下它们的名字, 让事务体能改其上的对象
+			/// </summary>
+			internal void sh(Transaction tr, BlockTable bt, BlockTableRecord btr)
+			{
+				layerNames.Clear();
+				LayerTable lt = (LayerTable)tr.GetObject(db.LayerTableId, OpenMode.ForRead);
+				foreach (ObjectId id in lt)
+				{
+					LayerTableRecord ltr = (LayerTableRecord)tr.GetObject(id, OpenMode.ForWrite);
+					if (ltr.IsLocked)
+					{
+						layerNames.Add(ltr.Name);
+						ltr.IsLocked = false;
+					}
+				}
+			}
+
+			/// <summary>
+			/// 结束: 把开始时解开的图层重新锁上
+			/// </summary>
+			internal void si(Transaction tr, BlockTable bt, BlockTableRecord btr)
+			{
+				LayerTable lt = (LayerTable)tr.GetObject(db.LayerTableId, OpenMode.ForRead);
+				foreach (string name in layerNames)
+				{
+					if (lt.Has(name))
+					{
+						((LayerTableRecord)tr.GetObject(lt[name], OpenMode.ForWrite)).IsLocked = true;
+					}
+				}
+				layerNames.Clear();
+			}
+
+			internal void sk(Transaction tr, BlockTable bt, BlockTableRecord btr) { sh(tr, bt, btr); }
+
+			internal void sl(Transaction tr, BlockTable bt, BlockTableRecord btr) { si(tr, bt, btr); }
 		}
 
 	}

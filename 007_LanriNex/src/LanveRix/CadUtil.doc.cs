@@ -4,7 +4,6 @@ using LanveRix;
 using ValneBex;
 using LanriNex;
 using LanveRix.Engine;
-using LanveRix.Tools.CadTool;
 using CoreSYS;
 
 using Drawing = System.Drawing;
@@ -19,29 +18,12 @@ using Autodesk.AutoCAD.Colors;
 using Autodesk.AutoCAD.Windows;
 
 
-using SkyClass;
-using SkyClass.IO;
-using SkyClass.Prog;
-using SkyClass.DataOp.Json;
-using SkyClass.Common;
-using SkyClass.Int;
-using SkyClass.ExEvents;
 
 
-using LanveRix.Engine.CadEng;
 using LanveRix.Engine.CadDatOp;
-using LanveRix.Engine.CadDatOp.DrawablesS2;
-using LanveRix.Engine.CadDatOp.DrawablesS2.Engine;
-using LanveRix.Engine.CadDatOp.DrawablesS2.Engine.Text_;
 
-using SkyUI.App;
-using SkyUI;
-using SkyServer;
 
-using LanveRix.Engine.CadDatOp.DrawablesS2.Engine.DrawExp;
 
-using Wps = WpsCad;
-using SkyClass.DataOp;
 
 
 namespace LanveRix

@@ -7,27 +7,13 @@ using CoreSYS;
 using LanveRix;
 using ValneBex;
 
-using SkyClass;
-using SkyClass.IO;
-using SkyClass.Prog;
-using SkyClass.DataOp.Json;
-using SkyClass.Common;
-using SkyClass.Int;
-using SkyClass.ExEvents;
 
-using LanveRix.Tools.CadTool;
 using LanriNex;
-using SkyUI;
-using SkyUI.App;
 using LanriNex.Engine.Exp;
 
 
 using LanveRix.Engine;
-using LanveRix.Engine.CadEng;
 using LanveRix.Engine.CadDatOp;
-using LanveRix.Engine.CadDatOp.DrawablesS2;
-using LanveRix.Engine.CadDatOp.DrawablesS2.Engine;
-using LanveRix.Engine.CadDatOp.DrawablesS2.Engine.Text_;
 
 
 
@@ -40,8 +26,6 @@ using Autodesk.AutoCAD.EditorInput;
 using Autodesk.AutoCAD.Geometry;
 using System.Drawing;
 
-using LanveRix.Engine.CadDatOp.DrawablesS2.Engine.DrawExp;
-using RuleDat = LanveRix.Engine.CadDatOp.DrawablesS2.Engine.CadDat.SkyRuleDat;
 
 
 using Font = System.Drawing.Font;
@@ -49,9 +33,6 @@ using Autodesk.AutoCAD.GraphicsInterface;
 using Autodesk.AutoCAD.Windows.ToolPalette;
 using Autodesk.AutoCAD.Windows;
 
-using SkyDO = LanveRix.Engine.CadDatOp.DataOp;
-using WK = SkyClassWk;
-using LanveRix.Engine.CadDatOp.DrawablesS2.Engine.CadDat;
 
 
 
@@ -78,7 +59,7 @@ namespace LanveRix
 				// p starts at 1 and counts every entity visited, filtered or not.
 				if (p % 1000 == 0)
 				{
-					Exp.Selection.OutMsg("显示块:" + p.ToString());
+					Exp.sel.OutMsg("显示块:" + p.ToString());
 				}
 
 				p++;
@@ -105,7 +86,7 @@ namespace LanveRix
 				if (!obj.en.Visible) obj.en.Visible = true;
 				if (p % 1000 == 0)
 				{
-					Exp.Selection.OutMsg("显示块:" + p.ToString());
+					Exp.sel.OutMsg("显示块:" + p.ToString());
 				}
 
 				p++;

@@ -12,8 +12,6 @@ using Windows = System.Windows;
 
 
 using ValneBex;
-using SkyClass.IO;
-using LanveRix.Tools.CadTool;
 using LanveRix.Engine.CadDatOp;
 using LanriNex;
 using LanriNex.Engine.Exp;

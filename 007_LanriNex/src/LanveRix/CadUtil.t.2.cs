@@ -27,7 +27,7 @@ namespace LanveRix
 					seconds = (int)watch.Elapsed.TotalSeconds;
 					if (seconds != 0 && seconds % 2 == 0 && lastSeconds != seconds)
 					{
-						Exp.Selection.OutMsg(Resources2.StringTable.GetString2(65378) + count.ToString());
+						Exp.sel.OutMsg(Resources2.StringTable.GetString2(65378) + count.ToString());
 						lastSeconds = seconds;
 					}
 

@@ -14,7 +14,7 @@ namespace LanveRix
 		{
 			if (starText != "")
 			{
-				Exp.Selection.OutMsg(starText + "用时:");
+				Exp.sel.OutMsg(starText + "用时:");
 			}
 
 			Stopwatch myTime = new Stopwatch();
@@ -25,7 +25,7 @@ namespace LanveRix
 			double ootime = myTime.ElapsedMilliseconds / 1000.0;
 			if (endText != "")
 			{
-				Exp.Selection.OutMsg(endText + "用时" + ootime.ToString() + "秒");
+				Exp.sel.OutMsg(endText + "用时" + ootime.ToString() + "秒");
 			}
 
 			myTime.Stop();

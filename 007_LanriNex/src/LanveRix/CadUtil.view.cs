@@ -7,7 +7,6 @@ using System.Windows.Forms;
 using ValneBex;
 using LanveRix.Engine;
 
-using WK = SkyClassWk;
 using ValneBex.GisBase;
 using System.Runtime.CompilerServices;
 using Autodesk.AutoCAD.Geometry;
@@ -24,13 +23,13 @@ namespace LanveRix
         /// </summary>
         public static Drawing.Point V3dToScanPoint(Point3d2 v)
         {
-			var p = Exp.SystemVariables.屏幕中心点;
+			var p = Exp.sv.屏幕中心点;
 			return new Drawing.Point();
         }
 		/// <summary>
 		/// Copies x, y and z one to one, with no scaling or offset.
 		/// </summary>
-		public static Point3d ToPoint3d_cad(this ValneBex.GisBase.Point3d2 v)
+		public static Point3d ToPoint3d_cad(this ValneBex.GisBase.V3d v)
 		{
 			return new Point3d(v.x, v.y, v.z);
 		}

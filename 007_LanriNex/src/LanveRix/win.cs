@@ -45,12 +45,12 @@ namespace LanveRix
 
     public class CoreExp
     {
-        public ProductMes ProductMessages = new ProductMes();
-        public Engine.Select Selection = new Engine.Select();
+        public ProductMes pro = new ProductMes();
+        public Engine.Select sel = new Engine.Select();
         public LanriNex.Engine.Exp.Sys.Cmd cmd = new LanriNex.Engine.Exp.Sys.Cmd();
-        public LanriNex.Engine.UI.CadUI UserInterface = new LanriNex.Engine.UI.CadUI();
-        public LanriNex.Engine.Exp.Fly FlyMode = new LanriNex.Engine.Exp.Fly();
-        public LanriNex.Engine.Exp.SysVar SystemVariables = new LanriNex.Engine.Exp.SysVar();
-        public LanriNex.Engine.Exp.CadEvent CadEvents = new LanriNex.Engine.Exp.CadEvent();
+        public LanriNex.Engine.UI.CadUI ui = new LanriNex.Engine.UI.CadUI();
+        public LanriNex.Engine.Exp.Fly fly = new LanriNex.Engine.Exp.Fly();
+        public LanriNex.Engine.Exp.SysVar sv = new LanriNex.Engine.Exp.SysVar();
+        public LanriNex.Engine.Exp.CadEvent eve = new LanriNex.Engine.Exp.CadEvent();
     }
 }

@@ -1,12 +1,7 @@
 using CoreSYS;
-using CoreSYS.PdfOp;
-using CoreSYS.PdfOp.Aspose;
 using ValneBex.GisBase;
 using LanveRix.Engine;
 using LanveRix.Engine.CadDatOp;
-using LanveRix.UBase;
-using LanveRix.UBase.Tools;
-using LanveRix.UHelper;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -455,17 +450,17 @@ namespace LanriNex.Engine
         {
             switch (v.朝向四至)
             {
-                case szEnum.东:
+                case szEnum.东至右:
                     东.Add(v);
                     break;
-                case szEnum.南:
+                case szEnum.南至下:
                     南.Add(v);
                     break;
-                case szEnum.西:
+                case szEnum.西至左:
 
                     西.Add(v);
                     break;
-                case szEnum.北:
+                case szEnum.北至上:
                     北.Add(v);
                     break;
                 default:

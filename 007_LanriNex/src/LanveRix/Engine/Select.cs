@@ -79,7 +79,7 @@ namespace LanveRix.Engine
         /// </summary>
         /// <param name="helpText"></param>
         /// <returns></returns>
-        public static ValneBex.GisBase.Point3d2 PickPoint(string helpText = "")
+        public static ValneBex.GisBase.V3d PickPoint(string helpText = "")
         {
             Point3d? p;
             SetDocFocus();
@@ -88,7 +88,7 @@ namespace LanveRix.Engine
             if (pr.Status == PromptStatus.OK) { p = pr.Value; }
             // On cancel or a non-OK status this returns null instead of a point.
             if (!p.HasValue) { return null; }
-            return new ValneBex.GisBase.Point3d2(p.Value.X, p.Value.Y, p.Value.Z);
+            return new ValneBex.GisBase.V3d(p.Value.X, p.Value.Y, p.Value.Z);
         }
         /// <summary>
         /// 选择对象返回对象数据

@@ -1,21 +1,9 @@
 using System;
 using System.Collections.Generic;
-using LanveRix.tortavia;
-using LanveRix.UCommon;
-using LanveRix.Uma;
-using LanveRix.UI;
 using Autodesk.AutoCAD.DatabaseServices;
 using LanveRix.Engine.CadDatOp;
 using Autodesk.AutoCAD.Geometry;
-using LanveRix.Uma.UmaAlgorithm.umaGeometry;
-using LanveRix.SkBaseBusiness;
 using LanriNex.CADBase.Engine;
-using LanveRix.Uma.UmaUtilityToolkit.umaDraw;
-using LanveRix.Uma.UmaPoint;
-using LanveRix.Uma.UmaAlgorithm.umaGeometry;
-using LanveRix.Uma.BaseLibraryExpand;
-using LanveRix.Uma.SkyEnNet.CADNet;
-using LanveRix.Uma.SkyEnNet.SkGeo.Legacy;
 using Autodesk.AutoCAD.EditorInput;
 
 namespace LanriNex.CADBase.Engine

@@ -1,4 +1,3 @@
-using GeoAPI.Geometries;
 using NetTopologySuite.Geometries;
 using LanveRix.Engine.CadDatOp;
 using System;
@@ -78,17 +77,17 @@ namespace LanriNex.Engine.CadDatOp
         /// Returns null instead of throwing when the coordinates cannot form a linear ring, for
         /// example too few points or an unclosed ring.
         /// </summary>
-        public ILinearRing GetLineRing()
+        public LinearRing GetLineRing()
         {
             GeometryFactory gf;
 
             gf = new GeometryFactory();
 
-            ILinearRing v = null;
+            LinearRing v = null;
 
             try
             {
-                v = (ILinearRing)gf.CreateLinearRing(obj.Version.ps_coor.ToArray());
+                v = (LinearRing)gf.CreateLinearRing(obj.Version.ps_coor.ToArray());
             }
             catch (Exception)
             {
@@ -100,12 +99,12 @@ namespace LanriNex.Engine.CadDatOp
 
 
 
-        private IGeometry _GeometryOne;
+        private Geometry _GeometryOne;
         /// <summary>
         /// Built lazily on first read and then cached. Changes to obj or bodyPols after that are
         /// not reflected until GetGeometryOne is called again.
         /// </summary>
-        public IGeometry GeometryOne
+        public Geometry GeometryOne
         {
             get
             {
@@ -121,12 +120,12 @@ namespace LanriNex.Engine.CadDatOp
         /// children, so a polygon inside a hole is also cut out. The result is cached in
         /// _GeometryOne.
         /// </summary>
-        public IGeometry GetGeometryOne()
+        public Geometry GetGeometryOne()
         {
             PolObj pol = this;
 
-            ILinearRing shell = pol.GetLineRing();
-            List<ILinearRing> s = new List<ILinearRing>();
+            LinearRing shell = pol.GetLineRing();
+            List<LinearRing> s = new List<LinearRing>();
 
             List<PolObj> pols = pol.GetAllBodys();
 

@@ -8,25 +8,16 @@ using CoreSYS;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using GeoAPI;
-using GeoAPI.Geometries;
-using GeoAPI.CoordinateSystems;
-using GeoAPI.CoordinateSystems.Transformations;
 using NetTopologySuite.Geometries;
 using NetTopologySuite.Algorithm;
 using ValneBex.GisBase;
-using LanveRix.Engine.DBase;
-using LanveRix.Engine.DriveExp;
-using SkyCADTools.Engine;
 using LanveRix.Engine.CadDatOp;
 using LanveRix.Shape;
 using LanriNex.Engine.Exp.SysTab;
-using LanveRix.Engine.SelExp;
 using System.Windows.Forms;
 using OSGeo.OGR;
 using LanriNex.Engine.DatError;
 
-using LanriNex.Engine.DatError.UI;
 
 namespace LanriNex.Engine.CadDatOp
 {
@@ -286,7 +277,7 @@ namespace LanriNex.Engine.CadDatOp
             // A single outline is written directly as a polygon with no holes.
             if (dats.Count == 1)
             {
-                return ShapeOP.AddPolygon(dats[0].Version.Points.ToArray());
+                return ShapeOP.AddPolygon(dats[0].Version.ps.ToArray());
             }
             // GDAL满足不了相交的要求，必须满足无交的情况下，构建的几何体
             PolObj main = null;
@@ -317,26 +308,26 @@ namespace LanriNex.Engine.CadDatOp
             }
             pols.AddRange(main.GetAllBodys());
 
-            List<List<ValneBex.GisBase.Point3d2>> v3dlist = new List<List<ValneBex.GisBase.Point3d2>>();
+            List<List<ValneBex.GisBase.V3d>> v3dlist = new List<List<ValneBex.GisBase.V3d>>();
             foreach (var p in pols)
             {
-                v3dlist.Add(p.obj.Version.Points);
+                v3dlist.Add(p.obj.Version.ps);
             }
-            return ShapeOP.AddPolygon(main.obj.Version.Points.ToArray(), v3dlist);
+            return ShapeOP.AddPolygon(main.obj.Version.ps.ToArray(), v3dlist);
         }
         /// <summary>
         /// (同图斑编辑器模块)
         /// 为图斑做提供几何体
         /// </summary>
         /// <returns></returns>
-        public IGeometry GetGeometry()
+        public Geometry GetGeometry()
         {
             var ps = GetGeometrys();
             return (new GeometryFactory()).CreateGeometryCollection(ps.ToArray());
         }
-        public List<IGeometry> GetGeometrys()
+        public List<Geometry> GetGeometrys()
         {
-            List<IGeometry> pls = new List<IGeometry>();
+            List<Geometry> pls = new List<Geometry>();
             foreach (var p in Polygons)
             {
                 pls.Add(p.GetGeometryOne());
@@ -344,7 +335,7 @@ namespace LanriNex.Engine.CadDatOp
             return pls;
         }
         //以后不使用了
-        public IGeometry GetGeometry_老版()
+        public Geometry GetGeometry_老版()
         {
             if (dats.Count < 2)
                 return dats[0].Version.Geometry;
@@ -379,18 +370,18 @@ namespace LanriNex.Engine.CadDatOp
             }
             pols.AddRange(main.GetAllBodys());
             GeometryFactory gm = new GeometryFactory();
-            ILinearRing shell = main.GetLineRing();
-            List<ILinearRing> holes = new List<ILinearRing>();
+            LinearRing shell = main.GetLineRing();
+            List<LinearRing> holes = new List<LinearRing>();
             foreach (var p in pols)
             {
-                ILinearRing ext = (ILinearRing)p.GetLineRing();
+                LinearRing ext = (LinearRing)p.GetLineRing();
 
                 if (ext == null)
                     continue;
                 holes.Add(ext);
             }
 
-            IGeometry ge;
+            Geometry ge;
             // An invalid ring set makes CreatePolygon throw, and null is returned instead.
             try
             {
@@ -449,14 +440,14 @@ namespace LanriNex.Engine.CadDatOp
             return vs;
         }
 
-        public List<List<ValneBex.GisBase.Point3d2>> GetV3dlist()
+        public List<List<ValneBex.GisBase.V3d>> GetV3dlist()
         {
-            List<List<ValneBex.GisBase.Point3d2>> v3dlist = new List<List<ValneBex.GisBase.Point3d2>>();
+            List<List<ValneBex.GisBase.V3d>> v3dlist = new List<List<ValneBex.GisBase.V3d>>();
             // A single outline gives one ring. Otherwise the main shell's points come first,
             // followed by the other shells and all holes.
             if (dats.Count < 2)
             {
-                v3dlist.Add(dats[0].Version.Points);
+                v3dlist.Add(dats[0].Version.ps);
                 return v3dlist;
             }
             PolObj main = null;
@@ -490,10 +481,10 @@ namespace LanriNex.Engine.CadDatOp
                 pols.AddRange(main.GetAllBodys());
 
 
-            v3dlist.Add(main.obj.Version.Points);
+            v3dlist.Add(main.obj.Version.ps);
             foreach (var p in pols)
             {
-                v3dlist.Add(p.obj.Version.Points);
+                v3dlist.Add(p.obj.Version.ps);
             }
             return v3dlist;
         }

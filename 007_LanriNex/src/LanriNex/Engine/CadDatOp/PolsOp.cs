@@ -179,14 +179,14 @@ namespace LanriNex.Engine.CadDatOp
         }
 
 
-        public static List<GeoAPI.Geometries.IGeometry> ForBJ(List<ObjDat> ges)
+        public static List<NetTopologySuite.Geometries.Geometry> ForBJ(List<ObjDat> ges)
         {
             ges = ges.ToList();
             // The list is copied first, so removals and additions do not touch the caller's list.
             if (ges.Count == 1)
             {
-                var r = new List<GeoAPI.Geometries.IGeometry>();
-                r.Add(ges[0].Version.g);
+                var r = new List<NetTopologySuite.Geometries.Geometry>();
+                r.Add(ges[0].Version.Geometry);
                 return r;
             }
 
@@ -207,16 +207,16 @@ namespace LanriNex.Engine.CadDatOp
                             {
                                 if (ges[i].Version.box.包围盒是否重叠(ges[j].Version, 0.0001))
                                 {
-                                    GeoAPI.Geometries.IGeometry g = ges[i].Version.g.Union(ges[j].Version.g);
+                                    NetTopologySuite.Geometries.Geometry g = ges[i].Version.Geometry.Union(ges[j].Version.Geometry);
 
-                                    if (g != null && g.OgcGeometryType == GeoAPI.Geometries.OgcGeometryType.Polygon)
+                                    if (g != null && g.OgcGeometryType == NetTopologySuite.Geometries.OgcGeometryType.Polygon)
                                     {
                                         // Same index shift as in ForBJ2ok: once ges[i] is removed,
                                         // the old ges[j] sits at j-1.
                                         ges.Remove(ges[i]);
                                         ges.Remove(ges[j - 1]);
 
-                                        var p = g as GeoAPI.Geometries.IPolygon;
+                                        var p = g as NetTopologySuite.Geometries.Polygon;
 
                                         var vers = new List<Point3d2>();
                                         for (int k = 0; k < p.Coordinates.Length; k++)
@@ -243,10 +243,10 @@ namespace LanriNex.Engine.CadDatOp
                     }
                 }
             }
-            var rs = new List<GeoAPI.Geometries.IGeometry>();
+            var rs = new List<NetTopologySuite.Geometries.Geometry>();
             foreach (var v in ges)
             {
-                rs.Add(v.Version.g);
+                rs.Add(v.Version.Geometry);
             }
             return rs;
         }
@@ -351,7 +351,7 @@ namespace LanriNex.Engine.CadDatOp
                 else
                 {
                     var PP1 = tr[0];
-                    var gop = CadUtil.GisData.gop.GetPols(PP1.en.ObjectId);
+                    var gop = CadUtil.TabOps.SharedGroupOp.GetPols(PP1.en.ObjectId);
 
                     var PolDat = new PolsDat(gop, tr);
 
@@ -378,7 +378,7 @@ namespace LanriNex.Engine.CadDatOp
 
                     objdat.Lab.RunScript("图斑新建脚本.cs", cs_code.地类代码转换);
 
-                    var ddddd = objdat.Version.g.Area;
+                    var ddddd = objdat.Version.Geometry.Area;
                     ddddd.ToString();
 
                     objdat.codeZD = objdat.ExtendedData;

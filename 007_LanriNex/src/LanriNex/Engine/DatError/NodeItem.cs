@@ -17,8 +17,6 @@ using LanveRix.Engine.CadDatOp;
 using LanriNex.Engine.CadDatOp;
 using LanriNex.Engine.Exp;
 using LanriNex.Engine.Exp.SleepRun;
-using 可视化运拨.g;
-using 可视化运拨;
 
 using CADColorIndex = LanveRix.Engine.CadDatOp.ObjCAD.CADColorIndex;
 
@@ -281,7 +279,7 @@ namespace LanriNex.Engine.DatError
 
             // The flight is queued with a 100 delay and runs inside a CAD lock, because it creates
             // and edits drawing entities.
-            CadUtil.FlyController.eve.sRun.AddFunOne(new RunFun(delegate ()
+            CadUtil.Exp.eve.sRun.AddFunOne(new RunFun(delegate ()
             {
                 CadUtil.LockCAD_t(new CadUtil.ObjMangFunction(delegate (object t)
                 {
@@ -303,11 +301,11 @@ namespace LanriNex.Engine.DatError
                     {
                         if (flyObjs != null)
                         {
-                            CadUtil.FlyController.fly.flyPoint(flyObjs, points[0], zoom, 0.5);
+                            CadUtil.Exp.fly.flyPoint(flyObjs, points[0], zoom, 0.5);
                         }
                         else
                         {
-                            CadUtil.FlyController.fly.flyPoint(points[0], zoom, 0.5);
+                            CadUtil.Exp.fly.flyPoint(points[0], zoom, 0.5);
                         }
                     }
                     else
@@ -345,22 +343,22 @@ namespace LanriNex.Engine.DatError
                             });
                         }
 
-                        List<ObjDat> ps2 = CadUtil.FlyController.fly.CreatePoint(R, points.ToArray());
+                        List<ObjDat> ps2 = CadUtil.Exp.fly.CreatePoint(R, points.ToArray());
                         ps2.Add(shape);
                         if (flyObjs != null)
                         {
-                            CadUtil.FlyController.fly.FlyFire(flyObjs, ps2, true, zoom, true, null);
+                            CadUtil.Exp.fly.FlyFire(flyObjs, ps2, true, zoom, true, null);
                         }
                         else
                         {
-                            CadUtil.FlyController.fly.FlyFire(ps2, true, zoom, true, null);
+                            CadUtil.Exp.fly.FlyFire(ps2, true, zoom, true, null);
                         }
                     }
                 }
 
                 if ((object)this.flyP1 != null)
                 {
-                    CadUtil.FlyController.fly.flyPointp1p2(this.flyP1, flyP2, flyObj, zoom, 0.5);
+                    CadUtil.Exp.fly.flyPointp1p2(this.flyP1, flyP2, flyObj, zoom, 0.5);
                 }
                 return;
             }
@@ -457,7 +455,7 @@ namespace LanriNex.Engine.DatError
                             x.Radius = R * 0.05;
                             x.Visible = false;
                         });//定义点样式
-                        hatchMark = new ObjDat(CadUtil.GisData.hatch.TC(circleMark.en.ObjectId, cyd.cydClass.新插入图层, HatchType.预定义, 0, 1, cyd.cydClass.新插入图层, CADColorIndex.白), false, true);
+                        hatchMark = new ObjDat(CadUtil.TabOps.hatch.TC(circleMark.en.ObjectId, cyd.cydClass.新插入图层, HatchType.预定义, 0, 1, cyd.cydClass.新插入图层, CADColorIndex.白), false, true);
 
                         hLine = ObjDat.CreateLine((Line x) => 
                         {
@@ -482,7 +480,7 @@ namespace LanriNex.Engine.DatError
                         Hatch h = null;
                         try
                         {
-                            h = CadUtil.GisData.hatch.TC(op.en.ObjectId, cyd.cydClass.新插入图层, HatchType.预定义, 0, 1, cyd.cydClass.新插入图层, CADColorIndex.绿);
+                            h = CadUtil.TabOps.hatch.TC(op.en.ObjectId, cyd.cydClass.新插入图层, HatchType.预定义, 0, 1, cyd.cydClass.新插入图层, CADColorIndex.绿);
                             closedMark = new ObjDat(h, false, false);
                         }
                         catch (Exception)
@@ -501,10 +499,10 @@ namespace LanriNex.Engine.DatError
 
                     // For shapes with two or more vertices, point marks sized at 2% of the
                     // object's larger side are drawn at each vertex.
-                    if (op.Version.Points.Count >= 2)//点数>=2开始生成放大的点
+                    if (op.Version.ps.Count >= 2)//点数>=2开始生成放大的点
                     {
                         var R = op.Version.box.maxWidthorHeight * 0.02;
-                        objspoint = CadUtil.FlyController.fly.CreatePoint(R, op.Version.Points.ToArray());
+                        objspoint = CadUtil.Exp.fly.CreatePoint(R, op.Version.ps.ToArray());
                     }
                 }
 
@@ -521,11 +519,11 @@ namespace LanriNex.Engine.DatError
                 marks.Add(hatchMark);
                 if (this.flyObjs != null)
                 {
-                    CadUtil.FlyController.fly.FlyFire(flyObjs, marks, true, zoom, true, null);
+                    CadUtil.Exp.fly.FlyFire(flyObjs, marks, true, zoom, true, null);
                     return;
                 }
 
-                CadUtil.FlyController.fly.FlyFire(marks, true, zoom, true, null);
+                CadUtil.Exp.fly.FlyFire(marks, true, zoom, true, null);
                 return;
             }
 
@@ -537,12 +535,12 @@ namespace LanriNex.Engine.DatError
                 if (flyObjs != null)
                 {
                     //追踪到整个路线
-                    CadUtil.FlyController.fly.FlyFire(flyObjs, objspoint, true, zoom, true, null);
+                    CadUtil.Exp.fly.FlyFire(flyObjs, objspoint, true, zoom, true, null);
                     return;
                 }
 
                 //追踪到单个节点
-                CadUtil.FlyController.fly.FlyFire(objspoint, true, zoom, true, null);
+                CadUtil.Exp.fly.FlyFire(objspoint, true, zoom, true, null);
                 return;
             }
 
@@ -557,7 +555,7 @@ namespace LanriNex.Engine.DatError
                     {
                         if (l2.Version.Geometry.Area > 0.000001)
                         {
-                            var hhs = CadUtil.GisData.hatch.TC(l2.en.ObjectId, cyd.cydClass.新插入图层, HatchType.预定义, 0, 1, cyd.cydClass.新插入图层, CADColorIndex.绿);
+                            var hhs = CadUtil.TabOps.hatch.TC(l2.en.ObjectId, cyd.cydClass.新插入图层, HatchType.预定义, 0, 1, cyd.cydClass.新插入图层, CADColorIndex.绿);
                             ids2.Add(hhs.ObjectId);
                         }
                     }
@@ -569,11 +567,11 @@ namespace LanriNex.Engine.DatError
                     // Duplicates are removed so that an object in both flyObjs and objs is passed
                     // only once.
                     obj2 = SkyExtensions.sc删除重复<ObjDat>(obj2, x => x);
-                    CadUtil.FlyController.fly.FlyFire(obj2, ids2, true, zoom, true, null);
+                    CadUtil.Exp.fly.FlyFire(obj2, ids2, true, zoom, true, null);
                 }
                 else
                 {
-                    CadUtil.FlyController.fly.FlyFire(ids2, true, zoom, true, null);
+                    CadUtil.Exp.fly.FlyFire(ids2, true, zoom, true, null);
                 }
                 return;
             }
@@ -581,10 +579,10 @@ namespace LanriNex.Engine.DatError
             // Fallback: fly to the object IDs without building marks.
             if (flyObjs != null)
             {
-                CadUtil.FlyController.fly.FlyFire(flyObjs, ids, false, zoom, true, null);
+                CadUtil.Exp.fly.FlyFire(flyObjs, ids, false, zoom, true, null);
                 return;
             }
-            CadUtil.FlyController.fly.FlyFire(ids, false, zoom, true, null);
+            CadUtil.Exp.fly.FlyFire(ids, false, zoom, true, null);
         }
 
         #region 删除
@@ -618,7 +616,7 @@ namespace LanriNex.Engine.DatError
         public void DelAll()
         {
             int co = DeleteObjects();
-            CadUtil.FlyController.sel.OutMsg(string.Format("已删除数据：{0}款", co));
+            CadUtil.Exp.sel.OutMsg(string.Format("已删除数据：{0}款", co));
         }
 
         /// <summary>
@@ -714,14 +712,14 @@ namespace LanriNex.Engine.DatError
                     // A progressInterval of zero would cause a division by zero here.
                     if ((i + 1) % this.progressInterval == 0)
                     {
-                        CadUtil.FlyController.sel.OutMsg(string.Format("正在执行 {0}  {1}/{2}", this.text, i + 1, tagObjs.Count));
+                        CadUtil.Exp.sel.OutMsg(string.Format("正在执行 {0}  {1}/{2}", this.text, i + 1, tagObjs.Count));
                     }
                     ObjDat obj = tagObjs[i];
 
                     this.XFcode(obj);
                 }
 
-                CadUtil.FlyController.sel.OutMsg(string.Format("已执行 {0}  {1}次", this.text, tagObjs.Count, tagObjs.Count));
+                CadUtil.Exp.sel.OutMsg(string.Format("已执行 {0}  {1}次", this.text, tagObjs.Count, tagObjs.Count));
             }
 
             if ((this.hasTransform == true && isRunTransform) && this.XFcode2 != null)

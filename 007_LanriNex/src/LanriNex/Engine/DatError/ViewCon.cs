@@ -1,26 +1,7 @@
 using Autodesk.AutoCAD.Geometry;
-using CoreCAD;
 using CoreSYS;
 using CoreUI;
-using LanriNex.Engine.Beta;
-using LanriNex.Engine.Err;
 using LanriNex.Engine.Exp;
-using LanriNex.Engine.Style;
-using LanriNex.Engine.System.ZKEncrypt;
-using LanveRix.Commands.ConnCmd;
-using LanveRix.UI;
-using SkyNet.BasalCore.IO;
-using SkyNet.Cad;
-using SkyNet.Cad.DatabaseServices;
-using SkyNet.CoreCode;
-using SkyNet.Manage;
-using SkyNet.SpatialCal;
-using SkyNet.UI.Controls;
-using SkyNet.UI.Forms;
-using SkyNet.Utility;
-using SkyNet.Utility.DOC;
-using SkyNet.Utility.Log;
-using SkyNet.Utility.UI.Natives;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -129,7 +110,7 @@ namespace LanriNex.Engine.DatError
         public static ViewCon Show(List<Control> con = null)
         {
             var a = new ViewCon(con);
-            LanveRix.CadUtil.FlyController.ui.CreatePalette(text, text, a, Autodesk.AutoCAD.Windows.DockSides.Left, Autodesk.AutoCAD.Windows.PaletteSetStyles.NameEditable);
+            LanveRix.CadUtil.Exp.ui.CreatePalette(text, text, a, Autodesk.AutoCAD.Windows.DockSides.Left, Autodesk.AutoCAD.Windows.PaletteSetStyles.NameEditable);
             // The list is cleared only after the constructor has built the tree and summary from
             // it, so errors collected for this panel are shown once and the next check starts
             // empty. The other Show overloads do not clear it.
@@ -265,7 +246,7 @@ namespace LanriNex.Engine.DatError
             // the title unchanged.
             ViewCon a = new ViewCon(title.Replace(Resources2.StringTable.GetString2(62946), ""), nums.ToList());
             a.bg_检查参数 = parText;
-            a.Winx = LanveRix.CadUtil.FlyController.ui.CreatePalette(text, text, a, Autodesk.AutoCAD.Windows.DockSides.Left, Autodesk.AutoCAD.Windows.PaletteSetStyles.NameEditable);
+            a.Winx = LanveRix.CadUtil.Exp.ui.CreatePalette(text, text, a, Autodesk.AutoCAD.Windows.DockSides.Left, Autodesk.AutoCAD.Windows.PaletteSetStyles.NameEditable);
             RalvoDor.CadConsole.输出(title);
             return a;
         }
@@ -279,7 +260,7 @@ namespace LanriNex.Engine.DatError
         public static ViewCon Show(string title, params Control[] nums)
         {
             ViewCon a = new ViewCon(title.Replace(Resources2.StringTable.GetString2(62946), ""), nums.ToList());
-            a.Winx = LanveRix.CadUtil.FlyController.ui.CreatePalette(text, text, a, Autodesk.AutoCAD.Windows.DockSides.Left, Autodesk.AutoCAD.Windows.PaletteSetStyles.NameEditable);
+            a.Winx = LanveRix.CadUtil.Exp.ui.CreatePalette(text, text, a, Autodesk.AutoCAD.Windows.DockSides.Left, Autodesk.AutoCAD.Windows.PaletteSetStyles.NameEditable);
             RalvoDor.CadConsole.输出(title);
             return a;
         }
@@ -325,7 +306,7 @@ namespace LanriNex.Engine.DatError
             int i;
             for (i = 0; i < errorList.Count; i++)
             {
-                LanveRix.CadUtil.FlyController.sel.OutMsg(string.Format(Resources2.StringTable.GetString2(46206), i + 1, errorList.Count));
+                LanveRix.CadUtil.Exp.sel.OutMsg(string.Format(Resources2.StringTable.GetString2(46206), i + 1, errorList.Count));
 
                 if (errorList[i] == null)
                 {
@@ -472,7 +453,7 @@ namespace LanriNex.Engine.DatError
             if (tns == null || tns.Tag == null)
             {
                 CoreSYS.Steep.SteepShow(Resources2.StringTable.GetString2(63006));
-                LanveRix.CadUtil.FlyController.sel.OutMsg(Resources2.StringTable.GetString2(63006));
+                LanveRix.CadUtil.Exp.sel.OutMsg(Resources2.StringTable.GetString2(63006));
                 return;
             }
             if (tns.Tag is NodeItem)
@@ -541,7 +522,7 @@ namespace LanriNex.Engine.DatError
             }
 
             ce.替换(Resources2.StringTable.GetString2(63132), bg_名称);
-            ce.替换(Resources2.StringTable.GetString2(63144), LanveRix.CadUtil.FlyController.sv.File);
+            ce.替换(Resources2.StringTable.GetString2(63144), LanveRix.CadUtil.Exp.sv.File);
             ce.替换(Resources2.StringTable.GetString2(63160), date);
 
             // Applied to the field itself, so pressing Report again works on the already converted

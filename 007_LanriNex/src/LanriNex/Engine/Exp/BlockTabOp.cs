@@ -1,7 +1,5 @@
 using System.Windows.Forms;
 using Autodesk.AutoCAD.DatabaseServices;
-using CoreSYS.SYSA;
-using CoreSYS.SYSA.@base;
 using Color = System.Drawing.Color;
 
 namespace LanriNex.Engine.Exp

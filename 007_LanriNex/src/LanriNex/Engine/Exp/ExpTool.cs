@@ -5,7 +5,6 @@ using System.Linq;
 using System.ComponentModel;
 using System.Windows.Forms;
 
-using ValneBex.Tool;
 
 using Autodesk.AutoCAD.Runtime;
 using Autodesk.AutoCAD.EditorInput;
@@ -133,7 +132,7 @@ namespace LanriNex.Engine.Exp
                             {
                                 // One group per parcel holding all its text lines, so the
                                 // multi-line label can be selected and moved as one unit.
-                                var g1 = LanveRix.CadUtil.TabOps.gop.CreateGroup("星空组", ObjDat.ToIDs(dtemps).ToArray());
+                                var g1 = LanveRix.CadUtil.TabOps.SharedGroupOp.CreateGroup("星空组", ObjDat.ToIDs(dtemps).ToArray());
                                 g1.group.Description = "星空导出的文本";
 
                                 var zd = new ObjZD(g1.group);
@@ -229,7 +228,7 @@ namespace LanriNex.Engine.Exp
 
                                 if (isGroup)
                                 {
-                                    var g1 = LanveRix.CadUtil.TabOps.gop.CreateGroup("星空组", new ObjectId[] { zz.en.ObjectId });
+                                    var g1 = LanveRix.CadUtil.TabOps.SharedGroupOp.CreateGroup("星空组", new ObjectId[] { zz.en.ObjectId });
                                     g1.group.Description = "星空导出的文本";
 
                                     var zd = new ObjZD(g1.group);

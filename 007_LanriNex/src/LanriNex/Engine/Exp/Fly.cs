@@ -20,6 +20,11 @@ namespace LanriNex.Engine.Exp
     public partial class Fly
     {
         /// <summary>
+        /// 闪烁结束后调用, 参数是闪烁过的对象
+        /// </summary>
+        public delegate void FireOKFun(List<Fdat> ids);
+
+        /// <summary>
         /// 生成的飞行坐标对象，实例化时对象和对象的世界坐标角全部计算出存放到飞行坐标对象中
         /// </summary>
         /// <param name="box">实体的包裹矩形</param>
@@ -36,7 +41,7 @@ namespace LanriNex.Engine.Exp
             // point), falls back to the configured default height and is flagged with isBoxZer.
             if (!(zoomFactor > 0) || (!(box.Height > 0) && !(box.Width > 0)))
             {
-                vp.point.z = CadUtil.FlyController.sv.缩放高度;
+                vp.point.z = CadUtil.Exp.sv.缩放高度;
                 vp.isBoxZer = true;
                 return vp;
             }
@@ -44,7 +49,7 @@ namespace LanriNex.Engine.Exp
             // The height alone is passed as the zoom height, so a box wider than the screen's
             // height-to-width ratio would spill off the sides. Scaling the factor down by pbsy/pbs
             // makes the width fit instead.
-            double pbs = CadUtil.FlyController.sv.屏幕纵横比;
+            double pbs = CadUtil.Exp.sv.屏幕纵横比;
             double pbsy = box.Height / box.Width;
             if (pbsy < pbs)
             {
@@ -132,7 +137,7 @@ namespace LanriNex.Engine.Exp
             // The flight starts from the current screen centre and height, and the target height
             // is taken from zoom.
             Point3d2 pe = new Point3d2(x, y, zoom);
-            Point3d2 p = CadUtil.FlyController.sv.屏幕中心点;
+            Point3d2 p = CadUtil.Exp.sv.屏幕中心点;
             List<Point3d2> vs = new List<Point3d2>();
             // Three equal steps; with i running to p_d the last step lands exactly on the target.
             int p_d = 3;
@@ -222,7 +227,7 @@ namespace LanriNex.Engine.Exp
                 });
                 ObjDat obj1 = null;
 
-                obj1 = new ObjDat(CadUtil.GisData.hatch.TC(ObjDat_b.en.ObjectId, "SOLID"
+                obj1 = new ObjDat(CadUtil.TabOps.hatch.TC(ObjDat_b.en.ObjectId, "SOLID"
                                    , HatchType.预定义, 0, 1
                                    , "0", 7), false, false);
 
@@ -304,7 +309,7 @@ namespace LanriNex.Engine.Exp
             });
             ObjDat obj1 =null;
 
-            obj1 = new ObjDat(CadUtil.GisData.hatch.TC(ObjDat_b.en.ObjectId, "SOLID"
+            obj1 = new ObjDat(CadUtil.TabOps.hatch.TC(ObjDat_b.en.ObjectId, "SOLID"
                                , HatchType.预定义, 0, 1
                                , "0", 7), false, false);
 
@@ -326,7 +331,7 @@ namespace LanriNex.Engine.Exp
 
             // The flight runs through the shared controller instance rather than this one, and the
             // markers are deleted after flashing.
-            Fly fly = CadUtil.FlyController.fly;
+            Fly fly = CadUtil.Exp.fly;
             List<ObjDat> flyObj = new List<ObjDat>();
             flyObj.Add(ObjDat_b);
             flyObj.Add(objy1);
@@ -407,7 +412,7 @@ namespace LanriNex.Engine.Exp
 
             
 
-            Fly fly = CadUtil.FlyController.fly;
+            Fly fly = CadUtil.Exp.fly;
             List<ObjDat> flyObj = new List<ObjDat>();
             // Markers for both points go into one list, so the view is fitted to cover p1 and p2
             // together.
@@ -618,10 +623,10 @@ namespace LanriNex.Engine.Exp
             List<Fdat> ens = new List<Fdat>();
             // Lineweight display is switched on for the flash and switched back off only if it was
             // off before, so a user setting that was already on is left alone.
-            bool lineWeightOn = CadUtil.FlyController.sv.开启线宽;
+            bool lineWeightOn = CadUtil.Exp.sv.开启线宽;
             if(!lineWeightOn)
             {
-                CadUtil.FlyController.sv.开启线宽 = true;
+                CadUtil.Exp.sv.开启线宽 = true;
             }
 
             // Ids that no longer open are skipped, so deleted entities do not stop the rest from
@@ -642,14 +647,14 @@ namespace LanriNex.Engine.Exp
             {
                 if (!lineWeightOn)
                 {
-                    CadUtil.FlyController.sv.开启线宽 = false;
+                    CadUtil.Exp.sv.开启线宽 = false;
                 }
                 return;
             }
             new FlyManager(ens, zoomPoint).Fire(okFun,isDel);
             if (!lineWeightOn)
             {
-                CadUtil.FlyController.sv.开启线宽 = false;
+                CadUtil.Exp.sv.开启线宽 = false;
             }
         }
 

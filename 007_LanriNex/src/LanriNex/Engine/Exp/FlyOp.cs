@@ -14,6 +14,22 @@ namespace LanriNex.Engine.Exp
         {
             this.InitializeComponent();
         }
+        /// <summary>
+        /// 每 interval 毫秒跳一次, 跳满 endCount 次结束
+        /// </summary>
+        public FlyOp(int interval, int endCount)
+        {
+            this.interval = interval;
+            this.endCount = endCount;
+            this.InitializeComponent();
+        }
+        private void InitializeComponent()
+        {
+            timer = new System.Windows.Forms.Timer();
+            timer.Interval = interval > 0 ? interval : 100;
+            timer.Tick += Timer_Tick;
+            timer.Enabled = true;
+        }
         public event DelTimer EventTimer;
         public event DelTimer2 EventTimeEnd;
         private void Timer_Tick(object a, System.EventArgs b)

@@ -2,9 +2,7 @@ using System.Drawing.Drawing2D;
 using System.Windows.Forms;
 using Autodesk.AutoCAD.DatabaseServices;
 using Autodesk.AutoCAD.Windows;
-using Core.UI2;
 using LanveRix;
-using ModelingKit;
 
 using Application = Autodesk.AutoCAD.ApplicationServices.Application;
 using Leader = Autodesk.AutoCAD.DatabaseServices.Leader;

@@ -12,6 +12,11 @@ namespace LanriNex.Engine.Exp
     public partial class SleepRun
     {
         /// <summary>
+        ///     延后执行的函数
+        /// </summary>
+        public delegate void RunFun();
+
+        /// <summary>
         ///     定时器
         /// </summary>
         private Timer t;

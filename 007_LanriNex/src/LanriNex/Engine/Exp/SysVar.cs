@@ -118,7 +118,7 @@ namespace LanriNex.Engine.Exp
             }
         }
 
-        public ValneBex.GisBase.Point3d2 屏幕中心点
+        public ValneBex.GisBase.V3d 屏幕中心点
         {
             get
             {
@@ -126,7 +126,7 @@ namespace LanriNex.Engine.Exp
                 Point2d point2d = new Point2d((double[])variable);
                 // The Z value carries the view height, not a coordinate, so callers get center and
                 // zoom in one point.
-                return new ValneBex.GisBase.Point3d2(point2d.X, point2d.Y, this.缩放高度);
+                return new ValneBex.GisBase.V3d(point2d.X, point2d.Y, this.缩放高度);
             }
         }
 

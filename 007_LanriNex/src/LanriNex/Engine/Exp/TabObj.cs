@@ -3,9 +3,6 @@ using Autodesk.AutoCAD.Colors;
 using Autodesk.AutoCAD.DatabaseServices;
 using Autodesk.AutoCAD.Geometry;
 using LanveRix;
-using SkyNet;
-using SkyNet.gg;
-using SkyUI2;
 using System.Collections.Generic;
 
 namespace LanriNex.Engine.Exp

@@ -32,26 +32,7 @@ namespace LanveRix.Engine.CadDatOp
 		整数32 = 1071
 	}
 
-	public enum CadObjType
-	{
-		ON = 0,
-		DBPoint = 1,
-		DBText = 2,
-		BlockReference = 3,
-		Line = 4,
-		Polyline = 5,
-		Polyline2d = 6,
-		Circle = 7,
-		Arc = 8,
-		MText = 9,
-		Spline = 10,
-		Ellipse = 11,
-		Hatch = 12,
-		Xline = 13,
-		RasterImage = 14,
-		Polyline3d = 15,
-		Image = 16
-	}
+	// CadObjType: the copy built is in ObjType.cs (its order is the one TypeForCn/CnForType list).
 
 	public enum GisType
 	{

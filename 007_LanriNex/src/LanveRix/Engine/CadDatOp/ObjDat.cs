@@ -8,19 +8,42 @@ using ValneBex.GisBase;
 using CoreSYS;
 using CoreSYS2;
 using RalvoDor;
-using 空间数据交换平台;
-using 对比检查.行政区;
 using Autodesk.AutoCAD.EditorInput;
 using LanriNex.Engine.Exp.SysTab;
-using LanriNex.Engine.Exp.交换平台;
-using LanriNex.Engine.Exp.行政区;
-using 数据全面检查;
 
 
 namespace LanveRix.Engine.CadDatOp
 {
     public partial class ObjDat : ICloneable
     {
+        #region 回调
+        /// <summary>
+        /// 新建对象时设置其属性的回调, 按实体类型各一个
+        /// </summary>
+        public delegate void SetFun(DBPoint en);
+        public delegate void SetFun1(DBText en);
+        public delegate void SetFun2(Line en);
+        public delegate void SetFun3(Polyline en);
+        public delegate void SetFun4(Polyline2d en);
+        public delegate void SetFun5(Circle en);
+        public delegate void SetFun6(Arc en);
+        public delegate void SetFun7(BlockReference en);
+        public delegate void SetFun8(MText en);
+        public delegate void SetFun9(Spline en);
+        public delegate void SetFun10(Ellipse en);
+        public delegate void SetFun11(Hatch en);
+        public delegate void SetFun12(Xline en);
+        public delegate void SetFun13(RasterImage en);
+        /// <summary>
+        /// 逐个主体对象: 主体对象, 原对象
+        /// </summary>
+        public delegate void bodyFunction(ObjDat body, ObjDat obj);
+        /// <summary>
+        /// 复制环岛的多段线后, 加入图中前改它们
+        /// </summary>
+        public delegate void CopyFunPols(List<Polyline> pls);
+        #endregion
+
         #region 基本功能
         //是否为其他obj的子对象
         ObjDat parObjValue;
@@ -253,14 +276,14 @@ namespace LanveRix.Engine.CadDatOp
                 foreach (ObjDat od in PolsObjDats)
                 {
                     Polyline pl = new Polyline();
-                    ObjVer.SetPolyline(pl, od.Version.Points, od.Version.isClosed);
+                    ObjVer.SetPolyline(pl, od.Version.ps, od.Version.isClosed);
                     pls.Add(pl);
                 }
             }
             else
             {
                 Polyline pl = new Polyline();
-                ObjVer.SetPolyline(pl, Version.Points, Version.isClosed);
+                ObjVer.SetPolyline(pl, Version.ps, Version.isClosed);
                 pls.Add(pl);
             }
             fun(pls);
@@ -275,7 +298,7 @@ namespace LanveRix.Engine.CadDatOp
         public void ReadPolsGroup()
         {
             if (en == null) return;
-            pols = CadUtil.TabOps.gop.GetPols(en.ObjectId);
+            pols = CadUtil.TabOps.SharedGroupOp.GetPols(en.ObjectId);
         }
 
         #region 排序
@@ -616,6 +639,21 @@ namespace LanveRix.Engine.CadDatOp
                 }
             }
         }
+        /// <summary>
+        /// 读标签: 扩展数据的字段, 再加面积/长度/图层等图形标签
+        /// </summary>
+        public void ReadDatLab(bool 强制读 = false)
+        {
+            if (DataLabel != null && !强制读) return;
+            ReadZD_(强制读);
+            List<DatLabel> ls = ExtendedData != null ? ExtendedData.GetDatLab() : new List<DatLabel>();
+            if (en != null)
+            {
+                ReadVer_(强制读);
+                ls.AddRange(GetGeLab(Version.Arem, Version.DisCout));
+            }
+            DataLabel = new DatLabelOperations(ls);
+        }
         #endregion
         #region 不可序列化初始化
         /// <summary>
@@ -669,7 +707,7 @@ namespace LanveRix.Engine.CadDatOp
                 // were.
                 if (CadUtil.CurrentTransaction != null)
                 {
-                    Groups = CadUtil.TabOps.gop.GetGroup(en.ObjectId);
+                    Groups = CadUtil.TabOps.SharedGroupOp.GetGroup(en.ObjectId);
                 }
             }
         }
@@ -742,7 +780,7 @@ namespace LanveRix.Engine.CadDatOp
                 }
                 if (type.shpType == GisType.GT_Polygon || type.shpType == GisType.GT_Polygon25D)
                 {
-                    GroupDat gp = CadUtil.TabOps.gop.CreateGroup("Pols", true, "Pols");
+                    GroupDat gp = CadUtil.TabOps.SharedGroupOp.CreateGroup("Pols", true, "Pols");
                     gp.group.XData = ExtendedData.GetXdat();
                     gp.Add(ids);
                 }
@@ -778,10 +816,10 @@ namespace LanveRix.Engine.CadDatOp
             }
             else if (cadObj == CadObjType.Polyline3d)
             {
-                Point3d[] ay = new Point3d[Version.Points.Count];
-                for (int i = 0; i < Version.Points.Count; i++)
+                Point3d[] ay = new Point3d[Version.ps.Count];
+                for (int i = 0; i < Version.ps.Count; i++)
                 {
-                    ay[i] = new Point3d(Version.Points[i].x, Version.Points[i].y, Version.Points[i].z);
+                    ay[i] = new Point3d(Version.ps[i].x, Version.ps[i].y, Version.ps[i].z);
                 }
                 // The vertices are passed in the constructor, so SaveVer_ is skipped below for
                 // this type.
@@ -795,9 +833,9 @@ namespace LanveRix.Engine.CadDatOp
                 Polyline mp = new Polyline();
                 mp.Closed = Version.isClosed;
                 DbObject = mp;
-                if (Version.Points.Count != 0)
+                if (Version.ps.Count != 0)
                 {
-                    mp.Elevation = Version.Points[0].z;
+                    mp.Elevation = Version.ps[0].z;
                 }
                 Version.obj = this;
                 ExtendedData.obj = this;

@@ -5,18 +5,11 @@ using Autodesk.AutoCAD.DatabaseServices;
 using Autodesk.AutoCAD.EditorInput;
 using Autodesk.AutoCAD.Geometry;
 using Autodesk.AutoCAD.Runtime;
-using SkyExtensions;
 using LanriNex.Engine;
 using RalvoDor;
-using RalvoDor.gis;
 using ValneBex;
 using ValneBex.GisBase;
-using SkyNet;
-using SkyUI;
-using SkyUI.CadKiss;
-using Core.UI;
 using CoreSYS.LinqExp;
-using CoreSYS.SetSys;
 using AcWindows = Autodesk.AutoCAD.Windows;
 namespace LanveRix.Engine.CadDatOp
 {
@@ -138,7 +131,7 @@ namespace LanveRix.Engine.CadDatOp
         z.Closed = this.SourcePolyline2d.Closed;
         // SetPolyline runs after Closed is copied, so the vertices and closure come from the
         // owner's Points and isClosed, and the owner's isClosed is passed last.
-        ObjVer.SetPolyline(z, this.Owner.Points, this.Owner.isClosed);
+        ObjVer.SetPolyline(z, this.Owner.ps, this.Owner.isClosed);
       }
     }
 
@@ -274,7 +267,7 @@ namespace LanveRix.Engine.CadDatOp
         // The target is a lightweight polyline, so it takes only layer, colour, linetype and
         // closure from the 3D source.
         z.Closed = this.SourcePolyline3d.Closed;
-        ObjVer.SetPolyline(z, this.Owner.Points, this.Owner.isClosed);
+        ObjVer.SetPolyline(z, this.Owner.ps, this.Owner.isClosed);
       }
     }
   }

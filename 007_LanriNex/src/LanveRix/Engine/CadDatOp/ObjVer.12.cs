@@ -2,22 +2,14 @@ using System;
 using System.Linq;
 using Autodesk.AutoCAD.Geometry;
 using ValneBex.GisBase;
-using SkyLayer.Draw;
-using SkyLayer.DataEdit;
-using SkyCommon;
 using Autodesk.AutoCAD.Runtime;
 using Autodesk.AutoCAD.Colors;
 using Autodesk.AutoCAD.Windows;
 using System.Management;
-using DotNetARX;
-using Geometry = GeoAPI.Geometries;
-using CC;
-using SkyFunEdit2;
 using Autodesk.AutoCAD.DatabaseServices;
 using Autodesk.AutoCAD.EditorInput;
 using NetTopologySuite.IO;
 using NetTopologySuite.Geometries;
-using GeoAPI.Geometries;
 using NetTopologySuite.LinearReferencing;
 using GisMath;
 using NetTopologySuite.Operation.Overlay;
@@ -25,7 +17,6 @@ using System.Windows.Forms;
 using Autodesk.AutoCAD.ApplicationServices;
 using NetTopologySuite.Operation.Valid;
 using LanveRix.Engine.CadDatOp;
-using JMMath;
 
 
 namespace LanveRix.Engine.CadDatOp

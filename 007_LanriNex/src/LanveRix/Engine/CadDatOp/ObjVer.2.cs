@@ -6,11 +6,9 @@ using Microsoft.VisualBasic;
 using System.Runtime.CompilerServices;
 using Autodesk.AutoCAD.DatabaseServices;
 using Autodesk.AutoCAD.Runtime;
-using V3dCollection = System.Collections.Generic.List<ValneBex.GisBase.Point3d2>;
-using Point3d2 = ValneBex.GisBase.Point3d2;
-using GeometryMath = ValneBex.GisBase.GeometryMath;
+using V3dCollection = System.Collections.Generic.List<ValneBex.GisBase.V3d>;
 using Autodesk.AutoCAD.Geometry;
-using GeoAPI.Geometries;
+using NetTopologySuite.Geometries;
 using GisMath;
 
 using Autodesk.AutoCAD;
@@ -55,7 +53,7 @@ namespace LanveRix.Engine.CadDatOp
             global::Autodesk.AutoCAD.Geometry.Point3dCollection vertial = ((RasterImage)SourceEntity).GetVertices();
             for (int i = 0; i < vertial.Count; i++)
             {
-                Points.Add(new Point3d2(vertial[i].X, vertial[i].Y, vertial[i].Z));
+                ps.Add(new Point3d2(vertial[i].X, vertial[i].Y, vertial[i].Z));
             }
 
             return true;
@@ -88,8 +86,8 @@ namespace LanveRix.Engine.CadDatOp
         /// If backtrack removal returns null, the list falls back to the first point alone. An
         /// empty Points list throws here.
         /// </summary>
-        public List<Coordinate> ps_coor_删除直线点回头点 { get { return V3dToCoor(RemoveBacktrackPoints(Points) ?? new List<Point3d2> { Points[0] }); } }
-        public List<Coordinate> ps_coor { get { return V3dToCoor(Points); } }
+        public List<Coordinate> ps_coor_删除直线点回头点 { get { return V3dToCoor(RemoveBacktrackPoints(ps) ?? new List<Point3d2> { ps[0] }); } }
+        public List<Coordinate> ps_coor { get { return V3dToCoor(ps); } }
         /// <summary>
         ///  Point3d2 转 Coordinate
         /// </summary>
@@ -120,27 +118,27 @@ namespace LanveRix.Engine.CadDatOp
         {
             // The original last point is taken before simplification because removal can drop it.
             // Open lines get it back below so their end does not move.
-            Point3d2 p = Points[Points.Count - 1];
-            var vs_ = RemoveBacktrackPoints(this.Points);
+            Point3d2 p = ps[ps.Count - 1];
+            var vs_ = RemoveBacktrackPoints(this.ps);
             // Null means nothing was simplified. Points stays as it was and the caller gets false.
             if (vs_ == null)
                 return false;
-            Points = vs_;
+            ps = vs_;
             //有删除回头点，所以加闭合线点
             if (isClosed)
             {
                 // For closed shapes the ring is closed again by repeating the first point, but
                 // only when the ends are farther apart than the tolerance, so no duplicate closing
                 // point is added.
-                if (GeometryMath.Distance(Points[0], Points[Points.Count - 1]) > LanveRix.CadUtil.Tolerance)
-                    Points.Add(Points[0]);
+                if (GeometryMath.Distance(ps[0], ps[ps.Count - 1]) > LanveRix.CadUtil.Tolerance)
+                    ps.Add(ps[0]);
             }
             else
             {
                 // For open shapes the captured end point is added back only if the new last point
                 // is not already within tolerance of it.
-                if (GeometryMath.Distance(Points[Points.Count - 1], p) > LanveRix.CadUtil.Tolerance)
-                    Points.Add(p);
+                if (GeometryMath.Distance(ps[ps.Count - 1], p) > LanveRix.CadUtil.Tolerance)
+                    ps.Add(p);
             }
 
 
@@ -156,7 +154,7 @@ namespace LanveRix.Engine.CadDatOp
             if (obj.type.typeCAD == CadObjType.Polyline2d)
             {
                 Polyline2d en_ = (Polyline2d)this.SourceEntity;
-                Points = new V3dCollection();
+                ps = new V3dCollection();
                 foreach (ObjectId id in en_)
                 {
                     Vertex2d info = LanveRix.CadUtil.GetEn_(id, OpenMode.ForRead) as Vertex2d;
@@ -176,7 +174,7 @@ namespace LanveRix.Engine.CadDatOp
                         if (info.Bulge > 0 || info.Bulge < 0)
                             rec1_.bulge = info.Bulge;
 
-                        Points.Add(rec1_);
+                        ps.Add(rec1_);
                     }
                 }
 
@@ -193,7 +191,7 @@ namespace LanveRix.Engine.CadDatOp
             if (obj.type.typeCAD == CadObjType.Polyline3d)
             {
                 Polyline3d en_ = (Polyline3d)this.SourceEntity;
-                Points = new V3dCollection();
+                ps = new V3dCollection();
                 foreach (ObjectId id in en_)
                 {
                     PolylineVertex3d info = LanveRix.CadUtil.GetEn_(id, OpenMode.ForRead) as PolylineVertex3d;
@@ -206,13 +204,13 @@ namespace LanveRix.Engine.CadDatOp
                     Point3d2 rec1_ = new Point3d2(info.Position.X, info.Position.Y, info.Position.Z);
                     rec1_.starWidth = rec1_.starWidth;
                     rec1_.endWidth = rec1_.endWidth;
-                    Points.Add(rec1_);
+                    ps.Add(rec1_);
 
 
                 }
 
                 CloseRing(en_.Closed);
-                GeometryMath.Distances(Points);
+                GeometryMath.Distances(ps);
                 // The curve distance is measured up to EndParam, so the whole length of the 3D
                 // polyline is covered.
                 GetCurveDistance(en_, en_.EndParam);
@@ -230,7 +228,7 @@ namespace LanveRix.Engine.CadDatOp
                 return false;
             // With fewer than two points no polyline is built, and the source entity is kept
             // unchanged.
-            if (Points.Count < 2)
+            if (ps.Count < 2)
                 return false;
             builder.SourcePolyline2d = SourceEntity as Polyline2d;
 
@@ -241,8 +239,8 @@ namespace LanveRix.Engine.CadDatOp
 
                 // The new polyline gets one elevation, the highest Z among the points. For
                 // example, Z values 3, 7 and 5 give an elevation of 7.
-                if (Points.Count >= 1)
-                    (b.en as Polyline).Elevation = Points.Max(z => z.z);
+                if (ps.Count >= 1)
+                    (b.en as Polyline).Elevation = ps.Max(z => z.z);
                 // The saved attributes are written onto the new entity before obj is pointed at
                 // it.
                 obj.ExtendedData.SaveObjZD_forDB(b.en);
@@ -264,7 +262,7 @@ namespace LanveRix.Engine.CadDatOp
 
             if (obj.type.typeCAD != CadObjType.Polyline3d)
                 return false;
-            if (Points.Count < 2)
+            if (ps.Count < 2)
                 return false;
             builder.SourcePolyline3d = SourceEntity as Polyline3d;
 
@@ -273,8 +271,8 @@ namespace LanveRix.Engine.CadDatOp
                 ObjDat b = ObjDat.CreatePolyline_(new ObjDat.SetFun3(builder.CopyPropertiesTo3d));
 
                 // Elevation is again the maximum Z of the points.
-                if (Points.Count >= 1)
-                    (b.en as Polyline).Elevation = Points.Max(z => z.z);
+                if (ps.Count >= 1)
+                    (b.en as Polyline).Elevation = ps.Max(z => z.z);
                 obj.ExtendedData.SaveObjZD_forDB(b.en);
                 //en赋值
                 obj.DbObject = b.DbObject;
@@ -293,10 +291,10 @@ namespace LanveRix.Engine.CadDatOp
                 return false;
             Circle info_ = (Circle)this.SourceEntity;
             // A circle is represented by its center only. The radius is kept in gis圆.
-            Points.Add(new Point3d2(info_.Center.X, info_.Center.Y, info_.Center.Z));
+            ps.Add(new Point3d2(info_.Center.X, info_.Center.Y, info_.Center.Z));
             this.cad圆 = info_;
             //和dll里的圆有属性重叠
-            gis圆 = new Circle_(Points[0], info_.Radius);
+            gis圆 = new Circle_(ps[0], info_.Radius);
             return true;
         }
 
@@ -310,7 +308,7 @@ namespace LanveRix.Engine.CadDatOp
 
             // Only the center is written back, so the radius stays unchanged. Points must not be
             // empty.
-            info_.Center = LanriNex.Engine.CadDatOp.PointConverter.V3dToPoint3d(Points[0]);
+            info_.Center = LanriNex.Engine.CadDatOp.PointConverter.V3dToPoint3d(ps[0]);
             return true;
         }
 
@@ -322,7 +320,7 @@ namespace LanveRix.Engine.CadDatOp
                 return false;
             Arc info_ = (Arc)this.SourceEntity;
             // An arc is reduced to its center. Radius and angles are not read.
-            Points.Add(new Point3d2(info_.Center.X, info_.Center.Y, info_.Center.Z));
+            ps.Add(new Point3d2(info_.Center.X, info_.Center.Y, info_.Center.Z));
             return true;
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -333,7 +331,7 @@ namespace LanveRix.Engine.CadDatOp
             Arc info_ = (Arc)SourceEntity;
 
             // Moving the center moves the arc as a whole, and its radius and angles stay the same.
-            info_.Center = LanriNex.Engine.CadDatOp.PointConverter.V3dToPoint3d(Points[0]);
+            info_.Center = LanriNex.Engine.CadDatOp.PointConverter.V3dToPoint3d(ps[0]);
             return true;
         }
 
@@ -344,7 +342,7 @@ namespace LanveRix.Engine.CadDatOp
                 return false;
             MText info_ = (MText)this.SourceEntity;
             // MText is represented by its insertion location.
-            Points.Add(new Point3d2(info_.Location.X, info_.Location.Y, info_.Location.Z));
+            ps.Add(new Point3d2(info_.Location.X, info_.Location.Y, info_.Location.Z));
             return true;
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -355,7 +353,7 @@ namespace LanveRix.Engine.CadDatOp
             MText info_ = (MText)SourceEntity;
             // Writing the location moves the text and leaves its contents and formatting
             // unchanged.
-            info_.Location = LanriNex.Engine.CadDatOp.PointConverter.V3dToPoint3d(Points[0]);
+            info_.Location = LanriNex.Engine.CadDatOp.PointConverter.V3dToPoint3d(ps[0]);
             return true;
         }
 
@@ -384,7 +382,7 @@ namespace LanveRix.Engine.CadDatOp
                 return false;
             Ellipse info_ = (Ellipse)this.SourceEntity;
             // An ellipse is reduced to its center. Its axes are not read.
-            Points.Add(new Point3d2(info_.Center.X, info_.Center.Y, info_.Center.Z));
+            ps.Add(new Point3d2(info_.Center.X, info_.Center.Y, info_.Center.Z));
             return true;
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -394,7 +392,7 @@ namespace LanveRix.Engine.CadDatOp
                 return false;
             Ellipse info_ = (Ellipse)SourceEntity;
             // Only the center moves, and the axes and ratio stay unchanged.
-            info_.Center = LanriNex.Engine.CadDatOp.PointConverter.V3dToPoint3d(Points[0]);
+            info_.Center = LanriNex.Engine.CadDatOp.PointConverter.V3dToPoint3d(ps[0]);
             return true;
         }
 

@@ -2,9 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using NetTopologySuite.Geometries;
-using GeoAPI.Geometries;
-using ValneBex.SkyCAD;
-using GIS_Csharp_MapServer;
 using ValneBex.GisVer;
 using ValneBex.GisBase;
 using LanveRix.GisMath;
@@ -37,23 +34,23 @@ namespace LanveRix.Engine.CadDatOp
             if (this.IsPsClosed)
             {
                 gl = new OSGeo.OGR.Geometry(OSGeo.OGR.wkbGeometryType.wkbLinearRing);
-                for (int i = 0; i < this.Points.Count; i++)
+                for (int i = 0; i < this.ps.Count; i++)
                 {
-                    gl.AddPoint_2D(this.Points[i].X, this.Points[i].Y);
+                    gl.AddPoint_2D(this.ps[i].X, this.ps[i].Y);
                 }
                 OSGeo.OGR.Geometry polygon = new OSGeo.OGR.Geometry(OSGeo.OGR.wkbGeometryType.wkbPolygon);
                 polygon.AddGeometry(gl);
                 return polygon;
             }
-            if (this.Points.Count == 1)
+            if (this.ps.Count == 1)
             {
-                return ShapeOP.CreateGeometryPoint(Points[0]);
+                return ShapeOP.CreateGeometryPoint(ps[0]);
             }
-            return ShapeOP.CreateGeometryLine(this.Points.ToArray());
+            return ShapeOP.CreateGeometryLine(this.ps.ToArray());
         }
-        public GeoAPI.Geometries.IGeometry GetGe(bool isHD = true)
+        public NetTopologySuite.Geometries.Geometry GetGe(bool isHD = true)
         {
-            if (Points == null)
+            if (ps == null)
             {
                 return null;
             }
@@ -77,7 +74,7 @@ namespace LanveRix.Engine.CadDatOp
                 }
             }
 
-            if (Points.Count == 1)
+            if (ps.Count == 1)
             {
                 return new NetTopologySuite.Geometries.GeometryFactory().CreatePoint(this.ps_coor[0]);
             }
@@ -201,14 +198,14 @@ namespace LanveRix.Engine.CadDatOp
         public List<Point3d2> 取多边形自相交(double rc)
         {
             string ss; bool bb;
-            return ObjVer.计算多边形自相交(Points, rc, out ss, out bb);
+            return ObjVer.计算多边形自相交(ps, rc, out ss, out bb);
         }
         /// <summary>
         /// 取多边形自缠晓
         /// </summary>
         public List<Point3d2> 取多边形自相交(double rc, out string msg, out bool 可修复的自缠绕)
         {
-            return ObjVer.计算多边形自相交(Points, rc, out msg, out 可修复的自缠绕);
+            return ObjVer.计算多边形自相交(ps, rc, out msg, out 可修复的自缠绕);
         }
         /// <summary>
         /// 获取重叠点
@@ -502,7 +499,7 @@ namespace LanveRix.Engine.CadDatOp
         public void 删除重叠点()
         {
             List<Point3d2> hh;
-            Points = ObjVer.删除重叠点(Points, out hh);
+            ps = ObjVer.删除重叠点(ps, out hh);
         }
         public static List<Point3d2> 删除重叠点(List<Point3d2> fhx)
         {
@@ -551,18 +548,18 @@ namespace LanveRix.Engine.CadDatOp
         public List<Point3d2> 共线相切加点(List<ObjDat> bs, double rc = 0.00001, bool jzx = false, bool jzxRand = false, double jzxDis = 0)
         {
             List<Point3d2> outPs = new List<Point3d2>();
-            if (Points.Count > 0)
+            if (ps.Count > 0)
             {
-                outPs.Add(Points[0]);
+                outPs.Add(ps[0]);
             }
             // xjPoint is shared across iterations and passed by ref. GetPointXJ overwrites it on
             // each call.
             Point3d2 xjPoint = null;
 
-            for (int i = 1; i < Points.Count; i++)
+            for (int i = 1; i < ps.Count; i++)
             {
-                Point3d2 v1 = Points[i - 1];
-                Point3d2 v = Points[i];
+                Point3d2 v1 = ps[i - 1];
+                Point3d2 v = ps[i];
                 #region 对每一段所在的目标遍历。找多并修改
                 // curPs collects, for segment (v1,v) only, the other outlines' vertices lying on
                 // it and their edges' crossing points. It is emptied for each segment.
@@ -582,9 +579,9 @@ namespace LanveRix.Engine.CadDatOp
 
                             //四级：  遍历目标的每一个点，判断其是否与线段共线
 
-                            for (int j = 0; j < otherObjVer.Points.Count; j++)
+                            for (int j = 0; j < otherObjVer.ps.Count; j++)
                             {
-                                Point3d2 v3 = otherObjVer.Points[j];
+                                Point3d2 v3 = otherObjVer.ps[j];
 
 
                                 if (LineMath.GetPointXJ(v1, v, v3, ref xjPoint) < rc)
@@ -601,9 +598,9 @@ namespace LanveRix.Engine.CadDatOp
                                     }
 
                                 }
-                                else if (j < otherObjVer.Points.Count - 1)
+                                else if (j < otherObjVer.ps.Count - 1)
                                 {
-                                    var vvv = LineMath1.GetLineIntersect(v1, v, otherObjVer.Points[j], otherObjVer.Points[j + 1]);
+                                    var vvv = LineMath1.GetLineIntersect(v1, v, otherObjVer.ps[j], otherObjVer.ps[j + 1]);
                                     if (vvv != null)
                                     {
                                         curPs.Add(vvv);
@@ -628,7 +625,7 @@ namespace LanveRix.Engine.CadDatOp
                 //五级：  将v1和v3按顺序插入ps11-ps12之间
 
                 outPs.AddRange(curPs);
-                outPs.Add(Points[i]);
+                outPs.Add(ps[i]);
                 #endregion
             }
             // Removes inserted points that landed on existing vertices or on each other.
@@ -738,7 +735,7 @@ namespace LanveRix.Engine.CadDatOp
         }
         #region 2nd
 
-        public void Setg_(IGeometry g_ = null)
+        public void Setg_(Geometry g_ = null)
         {
             // Overrides the cached geometry. Passing null forces Geometry to rebuild it on next
             // access.
@@ -765,7 +762,7 @@ namespace LanveRix.Engine.CadDatOp
         /// <summary>
         /// 计算几何
         /// </summary>
-        public IGeometry Geometry
+        public Geometry Geometry
         {
             get
             {
@@ -840,7 +837,7 @@ namespace LanveRix.Engine.CadDatOp
         /// <summary>
         /// 获取去掉直线点和回头点的几何
         /// </summary>
-        public IGeometry g_删除直线点回头点
+        public Geometry g_删除直线点回头点
         {
             get
             {
@@ -848,13 +845,13 @@ namespace LanveRix.Engine.CadDatOp
             }
         }
         #endregion
-        public static void 取图形结果集(ObjVer ver, IGeometry ok, List<InterDat> outdat, ObjVer v1, ObjVer v2)
+        public static void 取图形结果集(ObjVer ver, Geometry ok, List<InterDat> outdat, ObjVer v1, ObjVer v2)
         {
             // Collections are flattened recursively, so each InterDat holds a single
             // non-collection geometry.
             if (ok.OgcGeometryType == OgcGeometryType.GeometryCollection)
             {
-                var geos = (ok as IGeometryCollection).Geometries;
+                var geos = (ok as GeometryCollection).Geometries;
                 for (int i = 0; i < geos.Length; i++)
                 {
                     var geo = geos[i];

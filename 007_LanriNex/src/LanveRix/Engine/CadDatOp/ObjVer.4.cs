@@ -2,10 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using ValneBex.GisBase;
-using GeoAPI.Geometries;
 using NetTopologySuite.Geometries;
 using NetTopologySuite.Operation.Union;
-using SkyCAD.CAD;
 
 namespace LanveRix.Engine.CadDatOp
 {
@@ -21,12 +19,12 @@ namespace LanveRix.Engine.CadDatOp
         /// </summary>
         /// <param name="ok"></param>
         /// <param name="oks"></param>
-        public static void 取图形结果集(IGeometry ok,ref List<List<Point3d2>> oks)
+        public static void 取图形结果集(Geometry ok,ref List<List<Point3d2>> oks)
         {
             switch (ok.OgcGeometryType)
             {
                 case OgcGeometryType.GeometryCollection:
-                    var igs = (ok as IGeometryCollection).Geometries;
+                    var igs = (ok as GeometryCollection).Geometries;
                     foreach (var ig in igs)
                     {
                         取图形结果集(ig, ref oks);
@@ -59,7 +57,7 @@ namespace LanveRix.Engine.CadDatOp
             // Both directions are checked: every own point must match some given point within
             // 0.0001 and the reverse. Point order and repeats are ignored, so two outlines with
             // the same vertex set in a different order count as overlapping.
-            foreach (var v_1 in Points)
+            foreach (var v_1 in ps)
             {
                 var isin = false;
                 foreach (var v_2 in vs)
@@ -77,7 +75,7 @@ namespace LanveRix.Engine.CadDatOp
             foreach (var v_1 in vs)
             {
                 var isin = false;
-                foreach (var v_2 in Points)
+                foreach (var v_2 in ps)
                 {
                     if (GeometryMath.Distance(v_1, v_2) < 0.0001)
                     {
@@ -106,12 +104,12 @@ namespace LanveRix.Engine.CadDatOp
                 var l = new V3dLine(v[i-1], v[i]);
                 // A segment counts only by its midpoint; one inside midpoint is enough, even if
                 // the segment's ends cross the outline.
-                if(global::GisMath.GisBool.PointInPolygon(l.cen,Points.ToArray()))
+                if(global::GisMath.GisBool.PointInPolygon(l.cen,ps.ToArray()))
                 {
                     var d1 = double.MaxValue;
-                    for (int j = 1; j < Points.Count; j++)
+                    for (int j = 1; j < ps.Count; j++)
                     {
-                        var d2 = GisMath.LineMath.GetPointXJ(Points[j-1],Points[j],l.cen,ref pd);
+                        var d2 = GisMath.LineMath.GetPointXJ(ps[j-1],ps[j],l.cen,ref pd);
                         if (d1 > d2)
                             d1 = d2;
                     }
@@ -178,12 +176,12 @@ namespace LanveRix.Engine.CadDatOp
         /// <summary>
         /// GetGeometryCollection
         /// </summary>
-        public static List<IGeometry> GetGeometryCollection(IGeometry g)
+        public static List<Geometry> GetGeometryCollection(Geometry g)
         {
-            var gs = new List<IGeometry>();
-            if (g is GeoAPI.Geometries.IGeometryCollection)
+            var gs = new List<Geometry>();
+            if (g is NetTopologySuite.Geometries.GeometryCollection)
             {
-                gs= (g as GeoAPI.Geometries.IGeometryCollection).Geometries.ToList();
+                gs= (g as NetTopologySuite.Geometries.GeometryCollection).Geometries.ToList();
             }
             else
             {
@@ -289,7 +287,7 @@ namespace LanveRix.Engine.CadDatOp
         /// <summary>
         /// 求交集
         /// </summary>
-        public List<IGeometry> qjj交集检查_IGeometry(ObjVer ver)
+        public List<Geometry> qjj交集检查_IGeometry(ObjVer ver)
         {
             if (!ver.isClosed) return null;
             var g1 = ver.g_删除直线点回头点;
@@ -298,7 +296,7 @@ namespace LanveRix.Engine.CadDatOp
             var gs_1 = GetGeometryCollection(g1);  //某一单边，包括三角形 四边形  或 大的闭合多边形
             var gs_2 = GetGeometryCollection(g2);
 
-            var result = new List<IGeometry>();
+            var result = new List<Geometry>();
             for (int i = 0; i < gs_1.Count; i++)
             {
                 var g_1 = gs_1[i];
@@ -384,7 +382,7 @@ namespace LanveRix.Engine.CadDatOp
             {
                 // The owning object itself is skipped so it never matches its own box.
                 if (obj == item) continue;
-                if (obj.ver.包围盒是否重叠(item.ver, rc))
+                if (obj.Version.包围盒是否重叠(item.Version, rc))
                 {
                     result.Add(item);
                     obj.body.Add(name, item);
@@ -407,7 +405,7 @@ namespace LanveRix.Engine.CadDatOp
             foreach (var item in objs)
             {
                 if (obj == item) continue;
-                if (obj.ver.包围盒是否重叠(item.ver, rc))
+                if (obj.Version.包围盒是否重叠(item.Version, rc))
                 {
                     result.Add(item);
                 }
@@ -428,9 +426,9 @@ namespace LanveRix.Engine.CadDatOp
             // This is the nearest vertex pair only; edges passing closer between vertices are not
             // measured. With an empty point list the result stays double.MaxValue.
             var result = double.MaxValue;
-            foreach (var v1 in a.ver.Points)
+            foreach (var v1 in a.Version.Points)
             {
-                foreach (var v2 in b.ver.Points)
+                foreach (var v2 in b.Version.Points)
                 {
                     var d = GeometryMath.Distance(v1, v2);
                     if (d < result)
@@ -465,7 +463,7 @@ namespace LanveRix.Engine.CadDatOp
             foreach (var item in objs)
             {
                 if (obj == item) continue;
-                if (obj.ver.包围盒是否重叠(item.ver, rc))
+                if (obj.Version.包围盒是否重叠(item.Version, rc))
                 {
                     result.Add(item);
                 }
@@ -488,13 +486,13 @@ namespace LanveRix.Engine.CadDatOp
 
             // Only single-point objects, such as text or point markers, are tested; anything else
             // returns false.
-            if (text.ver.Points.Count != 1)
+            if (text.Version.Points.Count != 1)
             {
                 return false;
             }
 
             // The cheap box test goes first so that most far-away points skip the geometry work.
-            if (!包围盒是否重叠(text.ver,0.0001))
+            if (!包围盒是否重叠(text.Version,0.0001))
             {
                 return false;
             }
@@ -506,7 +504,7 @@ namespace LanveRix.Engine.CadDatOp
                     // Text is tested by the centre of its bounding box rather than its insertion
                     // point, so a label whose anchor sits at a corner still falls inside the
                     // outline it describes.
-                    var pc = new GeometryFactory().CreatePoint(new Coordinate(text.ver.box.cenX,text.ver.box.cenY));
+                    var pc = new GeometryFactory().CreatePoint(new Coordinate(text.Version.box.cenX,text.Version.box.cenY));
 
                     try
                     {
@@ -520,7 +518,7 @@ namespace LanveRix.Engine.CadDatOp
                         // If the containment test throws, the answer falls back to a ray test of
                         // the text box centre against the raw outline points and ends the loop at
                         // once, without trying further pieces.
-                        return global::GisMath.GisBool.PointInPolygon(text.ver.box.cen, Points);
+                        return global::GisMath.GisBool.PointInPolygon(text.Version.box.cen, ps);
 
                     }
                 }
@@ -529,14 +527,14 @@ namespace LanveRix.Engine.CadDatOp
                 // point gets a second chance.
                 try
                 {
-                    if (item.Contains(text.ver.Geometry))
+                    if (item.Contains(text.Version.Geometry))
                     {
                         return true;
                     }
                 }
                 catch (Exception)
                 {
-                    return global::GisMath.GisBool.PointInPolygon(text.ver.Points[0], Points);
+                    return global::GisMath.GisBool.PointInPolygon(text.Version.Points[0], ps);
                 }
 
             }
@@ -601,18 +599,18 @@ namespace LanveRix.Engine.CadDatOp
 
             // At least two points are needed, but only the first two vertices are tested; later
             // vertices of a longer line are ignored.
-            if (pol_v2.ver.Points.Count <= 1)
+            if (pol_v2.Version.Points.Count <= 1)
             {
                 return false;
             }
 
-            if (包围盒是否重叠(pol_v2.ver,0.0001))
+            if (包围盒是否重叠(pol_v2.Version,0.0001))
             {
-                if (点是否在多边形内(pol_v2.ver.Points[0]))
+                if (点是否在多边形内(pol_v2.Version.Points[0]))
                 {
                     return true;
                 }
-                else if (点是否在多边形内(pol_v2.ver.Points[1]))
+                else if (点是否在多边形内(pol_v2.Version.Points[1]))
                 {
                     return true;
                 }
@@ -638,9 +636,9 @@ namespace LanveRix.Engine.CadDatOp
         {
             Point3d2 pd = null;
             dis = double.MaxValue;
-            for (int i = 1; i < Points.Count; i++)
+            for (int i = 1; i < ps.Count; i++)
             {
-               var pd2= Cross.GetSegment_intPoint(sp, ep, Points[i - 1], Points[i], 0.00000001);
+               var pd2= Cross.GetSegment_intPoint(sp, ep, ps[i - 1], ps[i], 0.00000001);
                if (pd2 != null)
                {
                    var dis3 = GeometryMath.Distance(pd2, sp);
@@ -651,7 +649,7 @@ namespace LanveRix.Engine.CadDatOp
                }
                else
                {
-                   var dis2 = GisMath.LineMath.GetPointXJ(Points[i - 1], Points[i], sp, ref pd);
+                   var dis2 = GisMath.LineMath.GetPointXJ(ps[i - 1], ps[i], sp, ref pd);
                    // With no crossing, a start point lying within 0.000001 of an edge still counts
                    // as an intersection, and dis is overwritten with that tiny distance instead of
                    // kept as a minimum.

@@ -2,8 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using ValneBex.GisBase;
-using GeoAPI;
-using GeoAPI.Geometries;
+using NetTopologySuite.Geometries;
 using CoreSYS;
 using LanveRix.GisMath;
 using LanriNex.Engine;
@@ -25,7 +24,7 @@ namespace LanveRix.Engine.CadDatOp
                         ObjVer pv = new ObjVer(new List<Point3d2>() { v }, (ObjDat)null);
                         // The point counts as inside when any part contains it. A part whose
                         // Contains test throws is skipped rather than failing the whole test.
-                        foreach (IGeometry geo in obj.PolygonData.GetGeometrys())
+                        foreach (Geometry geo in obj.PolygonData.GetGeometrys())
                         {
                             try
                             {
@@ -48,7 +47,7 @@ namespace LanveRix.Engine.CadDatOp
                     }
                 }
                 // Without polygon group data, the plain vertex list is tested instead.
-                return global::GisMath.GisBool.PointInPolygon(v, Points);
+                return global::GisMath.GisBool.PointInPolygon(v, ps);
             }
             return false;
         }
@@ -59,13 +58,13 @@ namespace LanveRix.Engine.CadDatOp
             {
                 // A negative index counts back from the end but skips the closing vertex, which
                 // repeats vertex 0. With 5 points (4 distinct plus closure), -1 becomes 3.
-                p = Points.Count - Math.Abs(p) - 1;
+                p = ps.Count - Math.Abs(p) - 1;
             }
-            if (p >= Points.Count)
+            if (p >= ps.Count)
             {
                 // An index past the end is folded back toward the start. With Count 5, p=5 becomes
                 // 1 and p=6 becomes 0.
-                p = Points.Count - p + 1;
+                p = ps.Count - p + 1;
             }
             int and, and2;
             // The ring is treated as closed, with its last point equal to its first. So vertex 0
@@ -73,24 +72,24 @@ namespace LanveRix.Engine.CadDatOp
             if (p == 0)
             {
                 and = 1;
-                and2 = Points.Count - 2;
+                and2 = ps.Count - 2;
             }
             else
             {
                 and = p + 1;
                 and2 = p - 1;
-                if (and >= Points.Count)
+                if (and >= ps.Count)
                 {
                     and = 1;
                 }
                 if (and2 < 0)
                 {
-                    and2 = Points.Count - 2;
+                    and2 = ps.Count - 2;
                 }
             }
-            Point3d2 pp = Points[p];
-            Point3d2 ppc = Points[and];
-            Point3d2 ppl = Points[and2];
+            Point3d2 pp = ps[p];
+            Point3d2 ppc = ps[and];
+            Point3d2 ppl = ps[and2];
             return GeometryMath.angle_弯道(pp, ppc, ppl);
         }
 
@@ -154,15 +153,15 @@ namespace LanveRix.Engine.CadDatOp
             while (first >= 0)
             {
                 List<Point3d2> p = new List<Point3d2>();
-                for (int i = first; i < Points.Count; i++)
+                for (int i = first; i < ps.Count; i++)
                 {
-                    p.Add(Points[i]);
+                    p.Add(ps[i]);
                 }
                 // Index 0 is skipped because it duplicates the last point. With 5 points and
                 // first=2 the order becomes 2,3,4,1.
                 for (int i = 1; i < first; i++)
                 {
-                    p.Add(Points[i]);
+                    p.Add(ps[i]);
                 }
                 // The ring is re-closed with a copy of its new start, unless the ends already
                 // match within CadUtil.Tolerance.
@@ -171,7 +170,7 @@ namespace LanveRix.Engine.CadDatOp
                     p.Add(new Point3d2(p[0]));
                 }
 
-                Points = p;
+                ps = p;
 
                 return true;
             }
@@ -185,10 +184,10 @@ namespace LanveRix.Engine.CadDatOp
         {
             // A result of -1 means the ring runs counter-clockwise, so it is reversed. Returns
             // true only when the order was changed.
-            int cw = global::GisMath.GisCalc.ClockWise(Points, z质心最佳点);
+            int cw = global::GisMath.GisCalc.ClockWise(ps, z质心最佳点);
             if (cw == -1)
             {
-                Points = ListCounter.Invertj(Points);
+                ps = ListCounter.Invertj(ps);
                 return true;
             }
             return false;
@@ -198,7 +197,7 @@ namespace LanveRix.Engine.CadDatOp
         {
             get
             {
-                return GeometryMath.Distances(Points);
+                return GeometryMath.Distances(ps);
             }
         }
 
@@ -235,7 +234,7 @@ namespace LanveRix.Engine.CadDatOp
             Point3d2 oV=null,ot;
             try
             {
-                IPoint fjk = Geometry.InteriorPoint;
+                Point fjk = Geometry.InteriorPoint;
                 oV = new Point3d2(fjk.X, fjk.Y);
             }
             catch (Exception)
@@ -299,7 +298,7 @@ namespace LanveRix.Engine.CadDatOp
                 {
                         try
                         {
-                            IPoint fjk = Geometry.Centroid;
+                            Point fjk = Geometry.Centroid;
                             okv = new Point3d2(fjk.X, fjk.Y);
                         }
                         catch (Exception)
@@ -428,7 +427,7 @@ namespace LanveRix.Engine.CadDatOp
         {
             get
             {
-                IPoint g = this.Geometry.Centroid;
+                Point g = this.Geometry.Centroid;
                 // When there is no centroid, the cached interior best point is used. When the
                 // horizontal cut finds no span, the box centre is returned.
                 if (g == null)
@@ -459,7 +458,7 @@ namespace LanveRix.Engine.CadDatOp
         {
             get
             {
-                IPoint jcenxz = this.Geometry.Centroid;
+                Point jcenxz = this.Geometry.Centroid;
                 if (jcenxz != null)
                 {
                     Point3d2 okv;

@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using LanriNex.Ext.Def;
 using System.Collections.Generic;
 using ValneBex.GisBase;
 using GisMath;
@@ -37,8 +36,8 @@ namespace LanveRix.Engine.CadDatOp
                 Point3d2 p1 = GeometryMath.Rotate(p, a, new Point3d2(p.x + dis, p.y));
                 Point3d2 near = GeometryMath.Extend(p, p1, f长度 - dis);
                 Point3d2 far = GeometryMath.Extend(p1, p, f长度);
-                Point3d2 IP = LineMath1.PointToPolygonIntersectMin(Points.ToArray(), p, far);
-                Point3d2 IP2 = LineMath1.PointToPolygonIntersectMin(Points.ToArray(), p, near);
+                Point3d2 IP = LineMath1.PointToPolygonIntersectMin(ps.ToArray(), p, far);
+                Point3d2 IP2 = LineMath1.PointToPolygonIntersectMin(ps.ToArray(), p, near);
                 if (IP != null && IP2 != null)
                 {
                     double ys = GeometryMath.Distance(IP, IP2);
@@ -85,8 +84,8 @@ namespace LanveRix.Engine.CadDatOp
                 Point3d2 p1 = GeometryMath.Rotate(p, a, new Point3d2(p.x + dis, p.y));
                 Point3d2 near = GeometryMath.Extend(p, p1, f长度 - dis);
                 Point3d2 far = GeometryMath.Extend(p1, p, f长度);
-                Point3d2 IP = LineMath1.PointToPolygonIntersectMin(Points.ToArray(), p, far);
-                Point3d2 IP2 = LineMath1.PointToPolygonIntersectMin(Points.ToArray(), p, near);
+                Point3d2 IP = LineMath1.PointToPolygonIntersectMin(ps.ToArray(), p, far);
+                Point3d2 IP2 = LineMath1.PointToPolygonIntersectMin(ps.ToArray(), p, near);
                 if (IP != null && IP2 != null)
                 {
                     double ys = GeometryMath.Distance(IP, IP2);
@@ -146,9 +145,9 @@ namespace LanveRix.Engine.CadDatOp
             if (this.LineSegments == null||isRead)
             {
                 this.LineSegments = new List<V3dLine>();
-                for (int i = 1; i < this.Points.Count; i++)
+                for (int i = 1; i < this.ps.Count; i++)
                 {
-                    this.LineSegments.Add(new V3dLine(this.Points[i - 1], this.Points[i]));
+                    this.LineSegments.Add(new V3dLine(this.ps[i - 1], this.ps[i]));
                 }
             }
             return this.LineSegments;
@@ -158,7 +157,7 @@ namespace LanveRix.Engine.CadDatOp
         /// <returns></returns>
         public List<V3dLine> BuildSegments(bool isCpuPar=true, bool isTest = false)
         {
-            List<Point3d2> ps = this.Points.ToList();
+            List<Point3d2> ps = this.ps.ToList();
             // The closing point is appended only for the point-in-polygon test; segments below are
             // still built from Points alone, so an open outline gets no closing edge.
             if (!this.isClosed) { ps.Add(ps[0]); }
@@ -167,10 +166,10 @@ namespace LanveRix.Engine.CadDatOp
             double rdeg = 0;
 
 
-            for (int i = 1; i < this.Points.Count; i++)
+            for (int i = 1; i < this.ps.Count; i++)
             {
-                Point3d2 _1 = this.Points[i - 1];
-                Point3d2 _2 = this.Points[i];
+                Point3d2 _1 = this.ps[i - 1];
+                Point3d2 _2 = this.ps[i];
 
                 V3dLine line;
                 if (isCpuPar)
@@ -341,8 +340,8 @@ namespace LanveRix.Engine.CadDatOp
         BoundSet ComputeExtremeIndices()
         {
             BoundSet r = new BoundSet();
-            List<Point3d2> p上 = FilterPointsBySide(this.Points, "MAX_Y", box);
-            List<Point3d2> p下 = FilterPointsBySide(this.Points, "MIN_Y", box);
+            List<Point3d2> p上 = FilterPointsBySide(this.ps, "MAX_Y", box);
+            List<Point3d2> p下 = FilterPointsBySide(this.ps, "MIN_Y", box);
 
             Point3d2 p上min = PickExtremePoint(p上, "MIN_X", true);
             Point3d2 p上max = PickExtremePoint(p上, "MAX_X", true);
@@ -353,10 +352,10 @@ namespace LanveRix.Engine.CadDatOp
 
             // The four bounds go clockwise from the upper-left: upper-right, lower-right,
             // lower-left.
-            r.FirstBound = NearestPointIndex(Points, p上min);
-            r.SecondBound = NearestPointIndex(Points, p上max);
-            r.ThirdBound = NearestPointIndex(Points, p下max);
-            r.FourthBound = NearestPointIndex(Points, p下min);
+            r.FirstBound = NearestPointIndex(ps, p上min);
+            r.SecondBound = NearestPointIndex(ps, p上max);
+            r.ThirdBound = NearestPointIndex(ps, p下max);
+            r.FourthBound = NearestPointIndex(ps, p下min);
 
             return r;
         }
@@ -442,10 +441,10 @@ namespace LanveRix.Engine.CadDatOp
             var 绘制宽度 = sline.GetDisCout;
             // Each adjacent pair is joined in turn round the parcel, north to east through west
             // back to north.
-            SwapLineEnds(sline.北, sline.东, selector, ValneBex.GisBase.szEnum.北, ValneBex.GisBase.szEnum.东, 绘制宽度);
-            SwapLineEnds(sline.东, sline.南, selector, ValneBex.GisBase.szEnum.东, ValneBex.GisBase.szEnum.南, 绘制宽度);
-            SwapLineEnds(sline.南, sline.西, selector, ValneBex.GisBase.szEnum.南, ValneBex.GisBase.szEnum.西, 绘制宽度);
-            SwapLineEnds(sline.西, sline.北, selector, ValneBex.GisBase.szEnum.西, ValneBex.GisBase.szEnum.北, 绘制宽度);
+            SwapLineEnds(sline.北, sline.东, selector, ValneBex.GisBase.szEnum.北至上, ValneBex.GisBase.szEnum.东至右, 绘制宽度);
+            SwapLineEnds(sline.东, sline.南, selector, ValneBex.GisBase.szEnum.东至右, ValneBex.GisBase.szEnum.南至下, 绘制宽度);
+            SwapLineEnds(sline.南, sline.西, selector, ValneBex.GisBase.szEnum.南至下, ValneBex.GisBase.szEnum.西至左, 绘制宽度);
+            SwapLineEnds(sline.西, sline.北, selector, ValneBex.GisBase.szEnum.西至左, ValneBex.GisBase.szEnum.北至上, 绘制宽度);
         }
         #endregion
     }

@@ -147,7 +147,7 @@ namespace LanveRix.Engine.CadDatOp
             result.lines = aa;
 
             var nn = (Point3d2)this.box.Mid;
-            var hh = new RotatedPolyline(Points, 0, nn);
+            var hh = new RotatedPolyline(ps, 0, nn);
             var angv = 旋转纠偏度数;
 
             // Whole-degree search: each direction turns the outline one degree at a time and keeps
@@ -156,7 +156,7 @@ namespace LanveRix.Engine.CadDatOp
             // the limit, not a global one.
             for (double ang = -1; ang >= -angv; ang--)
             {
-                var tem = new RotatedPolyline(Points, ang, nn);
+                var tem = new RotatedPolyline(ps, ang, nn);
                 if (hh.HalfPerimeter > tem.HalfPerimeter)
                 {
                     hh = tem;
@@ -170,7 +170,7 @@ namespace LanveRix.Engine.CadDatOp
             // improves on it only if a positive angle beats it.
             for (double ang = 1; ang <= angv; ang++)
             {
-                var tem = new RotatedPolyline(Points, ang, nn);
+                var tem = new RotatedPolyline(ps, ang, nn);
                 if (hh.HalfPerimeter > tem.HalfPerimeter)
                 {
                     hh = tem;
@@ -197,7 +197,7 @@ namespace LanveRix.Engine.CadDatOp
                     // the final vertex index.
                     根据重叠设置四至点(p1, ref p2, p3, objs);
                     根据重叠设置四至点(p2, ref p3, p4, objs);
-                    根据重叠设置四至点(p3, ref p4, Points.Count - 1, objs);
+                    根据重叠设置四至点(p3, ref p4, ps.Count - 1, objs);
                 }
             }
 
@@ -238,7 +238,7 @@ namespace LanveRix.Engine.CadDatOp
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void 根据重叠设置四至点(int sp,ref int cp,int ep, List<ObjDat> objs)
         {
-            if (sp < 0 || sp >= Points.Count)
+            if (sp < 0 || sp >= ps.Count)
             {
                 return;
             }
@@ -262,9 +262,9 @@ namespace LanveRix.Engine.CadDatOp
             List<Point3d2> v1 = new List<Point3d2>();
             for (int i = sp; i <= cp; i++)
             {
-                if (i >= 0 && i < Points.Count)
+                if (i >= 0 && i < ps.Count)
                 {
-                    v1.Add(Points[i]);
+                    v1.Add(ps[i]);
                 }
 
             }
@@ -273,9 +273,9 @@ namespace LanveRix.Engine.CadDatOp
             List<Point3d2> v2 = new List<Point3d2>();
             for (int i = cp; i <= ep; i++)
             {
-                if (i >= 0 && i < Points.Count)
+                if (i >= 0 && i < ps.Count)
                 {
-                    v2.Add(Points[i]);
+                    v2.Add(ps[i]);
                 }
 
             }
@@ -286,15 +286,15 @@ namespace LanveRix.Engine.CadDatOp
 
 
             var v11 = new List<Point3d2>();
-            v11.Add(Points[cp]);
+            v11.Add(ps[cp]);
             double dist11 = distance1;
             int t11 = -1;
             // Searches strictly between sp and cp, so sp itself is never chosen.
             for (int i = cp - 1; i > sp; i--)
             {
-                if (i >= 0 && i < Points.Count)
+                if (i >= 0 && i < ps.Count)
                 {
-                    var pp = Points[i];
+                    var pp = ps[i];
                     v11.Add(pp);
                     if (点是否重叠(objs, i))
                     {
@@ -305,12 +305,12 @@ namespace LanveRix.Engine.CadDatOp
                 }
             }
             var v22 = new List<Point3d2>();
-            v22.Add(Points[cp]);
+            v22.Add(ps[cp]);
             double dist22 = distance2;
             int t22 = -1;
             for (int i = cp + 1; i < ep; i++)
             {
-                var pp = Points[i];
+                var pp = ps[i];
                 v22.Add(pp);
                 if (点是否重叠(objs, i))
                 {
@@ -439,25 +439,25 @@ namespace LanveRix.Engine.CadDatOp
         [MethodImpl(MethodImplOptions.NoInlining)]
         public bool 点是否重叠(List<ObjDat> objs, int i)
         {
-            var sp = GetPrevVertex(Points, i);
-            var ep = GetNextVertex(Points, i);
+            var sp = GetPrevVertex(ps, i);
+            var ep = GetNextVertex(ps, i);
             Point3d2 cp = null;
-            if (i >= 0 && i < Points.Count)
+            if (i >= 0 && i < ps.Count)
             {
-                cp = Points[i];
+                cp = ps[i];
             }
 
             var pcp = false;
             foreach (var vv in objs)
             {
-                for (int ii = 0; ii < vv.Version.Points.Count; ii++)
+                for (int ii = 0; ii < vv.Version.ps.Count; ii++)
                 {
                     // Single-point objects have no neighbours to compare and are skipped.
-                    if (vv.Version.Points.Count != 1)
+                    if (vv.Version.ps.Count != 1)
                     {
-                        var cc1 = GetPrevVertex(vv.Version.Points, ii);
-                        var cc = vv.Version.Points[ii];
-                        var cc2 = GetNextVertex(vv.Version.Points, ii);
+                        var cc1 = GetPrevVertex(vv.Version.ps, ii);
+                        var cc = vv.Version.ps[ii];
+                        var cc2 = GetNextVertex(vv.Version.ps, ii);
                         if (cp != null && cp.Sameto(cc))
                         {
 
@@ -523,19 +523,19 @@ namespace LanveRix.Engine.CadDatOp
                 V3dLine line = ls[i];
 
                 string str = "";
-                if (line.朝向四至 == szEnum.东)
+                if (line.朝向四至 == szEnum.东至右)
                 {
                     str = "东至" + line.四至;
                 }
-                if (line.朝向四至 == szEnum.北)
+                if (line.朝向四至 == szEnum.北至上)
                 {
                     str = "北至" + line.四至;
                 }
-                if (line.朝向四至 == szEnum.南)
+                if (line.朝向四至 == szEnum.南至下)
                 {
                     str = line.四至 + "南至";
                 }
-                if (line.朝向四至 == szEnum.西)
+                if (line.朝向四至 == szEnum.西至左)
                 {
                     str = "西至" + line.四至;
                 }

@@ -10,7 +10,6 @@ using ValneBex.GisBase;
 using ValneBex.GisVer;
 using CoreSYS;
 using System.Xml.Serialization;
-using GeoAPI.Geometries;
 using NetTopologySuite.Geometries;
 using LanveRix.GisMath;
 
@@ -377,7 +376,7 @@ namespace LanveRix.Engine.CadDatOp
         }
         internal static object BuildPolygon(object factory, object ring)
         {
-            return ((GeometryFactory)factory).CreatePolygon((ILinearRing)ring);
+            return ((GeometryFactory)factory).CreatePolygon((LinearRing)ring);
         }
         internal static object BuildLineString(object factory, object coordinates)
         {
@@ -385,11 +384,11 @@ namespace LanveRix.Engine.CadDatOp
         }
         internal static OgcGeometryType GetOgcGeometryType(object geometry)
         {
-            return ((IGeometry)geometry).OgcGeometryType;
+            return ((Geometry)geometry).OgcGeometryType;
         }
         internal static int CountGeometries(object list)
         {
-            return ((List<IGeometry>)list).Count;
+            return ((List<Geometry>)list).Count;
         }
         internal static double GetBoxCenterX(object box)
         {
@@ -417,7 +416,7 @@ namespace LanveRix.Engine.CadDatOp
         }
         internal static bool GeometryContains(object geometry, object other)
         {
-            return ((IGeometry)geometry).Contains((IGeometry)other);
+            return ((Geometry)geometry).Contains((Geometry)other);
         }
         internal static int CountLines(object list)
         {
@@ -425,15 +424,15 @@ namespace LanveRix.Engine.CadDatOp
         }
         internal static object GetInteriorPoint(object geometry)
         {
-            return ((IGeometry)geometry).InteriorPoint;
+            return ((Geometry)geometry).InteriorPoint;
         }
         internal static double GetPointY(object point)
         {
-            return ((IPoint)point).Y;
+            return ((Point)point).Y;
         }
         internal static double GetPointX(object point)
         {
-            return ((IPoint)point).X;
+            return ((Point)point).X;
         }
         internal static bool AreStringsEqual(object first, object second)
         {
@@ -442,7 +441,7 @@ namespace LanveRix.Engine.CadDatOp
         }
         internal static object GetCentroid(object geometry)
         {
-            return ((IGeometry)geometry).Centroid;
+            return ((Geometry)geometry).Centroid;
         }
         internal static object ExtendPoint(object from, object to, double distance)
         {

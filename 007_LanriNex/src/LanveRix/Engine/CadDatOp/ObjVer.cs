@@ -2,17 +2,13 @@ using Autodesk.AutoCAD.DatabaseServices;
 using Autodesk.AutoCAD.Geometry;
 using OSGeo.OGR;
 using LanriNex.Engine.CadDatOp;
-using LanriNex.Engine.CadGeoCurves;
-using LanriNex.Engine.GeoSpatial;
-using ValneBex.GisAdap;
 using ValneBex.GisBase;
 using ValneBex.GisVer;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using Polyline = Autodesk.AutoCAD.DatabaseServices.Polyline;
-using GeoAPI;
-using GeoAPI.Geometries;
+using NetTopologySuite.Geometries;
 using Geometry = OSGeo.OGR.Geometry;
 using GisMath;
 
@@ -33,7 +29,7 @@ namespace LanveRix.Engine.CadDatOp
 
         public List<Point3d2> z删除的回头点;
         public List<Point3d2> z共线相切结果;
-        private IGeometry cachedGeometry;
+        private NetTopologySuite.Geometries.Geometry cachedGeometry;
         private Geometry cachedGdalGeometry;
         private Point3d2 cachedPoint;
         private bool hasBestDistance;

@@ -11,7 +11,6 @@ using System.Drawing;
 using System.Linq;
 using System.Text;
 using System.Windows.Forms;
-using CADCode = ValneBex.CADCode;
 using ZDType = ValneBex.GisVer.ZDType;
 
 namespace LanveRix.Engine.CadDatOp
@@ -241,7 +240,7 @@ namespace LanveRix.Engine.CadDatOp
         /// </summary>
         public string CASS码_完整
         {
-            get { return this.obj.ExtendedData.GetZDvalue(Resources2.StringTable.GetString2(15948), "", ValneBex.CADCode.字符串); }
+            get { return this.obj.ExtendedData.GetZDvalue(Resources2.StringTable.GetString2(15948), "", CADCode.字符串); }
             set { this.SetZDvalue(Resources2.StringTable.GetString2(15948), value, true); }
         }
 
@@ -451,7 +450,7 @@ namespace LanveRix.Engine.CadDatOp
         /// </summary>
         /// <param name="name"></param>
         /// <returns></returns>
-        public string GetZDvalue(string name, string voidChar = "", CADCode code = ValneBex.CADCode.字符串)
+        public string GetZDvalue(string name, string voidChar = "", CADCode code = CADCode.字符串)
         {
             string zd = "";
             var o = GetZDALLNamedat(name, false);
@@ -491,7 +490,7 @@ namespace LanveRix.Engine.CadDatOp
         /// </summary>
         /// <param name="name"></param>
         /// <returns></returns>
-        public bool SetZDvalue(string name, string value, bool isCreate = false, bool isCover = false, CADCode code = ValneBex.CADCode.字符串)
+        public bool SetZDvalue(string name, string value, bool isCreate = false, bool isCover = false, CADCode code = CADCode.字符串)
         {
             var o = GetZDALLNamedat(name, isCreate, code);
             if (o == null)
@@ -510,7 +509,7 @@ namespace LanveRix.Engine.CadDatOp
         /// <param name="name"></param>
         /// <param name="isAdd"></param>
         /// <returns></returns>
-        public ZDdat GetZDALLNamedat(string name, bool isAdd = false, CADCode code = ValneBex.CADCode.字符串, bool 是否翻译CASS = true)
+        public ZDdat GetZDALLNamedat(string name, bool isAdd = false, CADCode code = CADCode.字符串, bool 是否翻译CASS = true)
         {
             string remame = name;
 
@@ -820,7 +819,7 @@ namespace LanveRix.Engine.CadDatOp
                 if ((int)oo == code)
                     return (CADCode)code;
             }
-            return ValneBex.CADCode.未知;
+            return CADCode.未知;
         }
 
         /// <summary>

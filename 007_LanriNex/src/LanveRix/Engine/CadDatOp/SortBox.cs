@@ -260,7 +260,7 @@ namespace LanveRix.Engine.CadDatOp
                 }
                 // Boxes with no crossing edges still count as crossing when their outlines come
                 // within 2*rc, which covers one box lying just inside the other.
-                if (SortBox.PolToPolDisPoint(t.Points, obj.Points, rc) < rc * 2) //最后只要小于设置的最小距离，那么也返回真
+                if (SortBox.PolToPolDisPoint(t.ps, obj.ps, rc) < rc * 2) //最后只要小于设置的最小距离，那么也返回真
                 {
                     return true;
                 }

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using ValneBex.GisBase;
-using ValneBex.GisGeometry;
 namespace LanveRix.Engine.CadDatOp
 {
     /// <summary>

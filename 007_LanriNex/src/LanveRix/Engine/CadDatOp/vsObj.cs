@@ -8,14 +8,9 @@ using Autodesk.AutoCAD.DatabaseServices;
 using Autodesk.AutoCAD.Colors;
 using Autodesk.AutoCAD.Windows;
 using System.Management;
-using SkyLayer.Draw;
-using SkyLayer.DataEdit;
-using GeoAPI.Geometries;
 using NetTopologySuite.Geometries;
 using GisMath;
 using NetTopologySuite.IO;
-using SkyTeach;
-using Geometry = GeoAPI.Geometries;
 using NetTopologySuite.Operation.Overlay;
 
 namespace LanveRix.Engine.CadDatOp
@@ -75,7 +70,7 @@ namespace LanveRix.Engine.CadDatOp
         /// <summary>
         /// 空间计算的GIS的空间图形对象
         /// </summary>
-        public Geometry.IGeometry g;
+        public NetTopologySuite.Geometries.Geometry g;
 
         /// <summary>
         /// 用来记录面积的数值

@@ -1,21 +1,8 @@
 using LanveRix.Engine.CadDatOp;
-using LanveRix.UI;
-using LanveRix.Uma;
-using LanveRix.Uma.BaseLibraryExpand;
-using LanveRix.Uma.SkyEnNet.SkGeo.Net;
-using LanveRix.Uma.UmaPoint;
-using LanveRix.UCommon;
 using Autodesk.AutoCAD.Geometry;
-using LanveRix.Uma.UmaUtilityToolkit.umaDraw;
-using LanveRix.SkBaseBusiness;
-using LanveRix.Uma.UmaTable;
 using System.Windows.Forms;
 
-using LanveRix.Uma.UmaUtilityToolkit;
-using LanveRix.Uma.UmaAlgorithm.umaGeometry;
 
-using LanveRix.Uma.UmaInterface.SkNet.Source;
-using LanveRix.Uma.SkyEnNet.CADNet;
 
 namespace LanriNex.CADBase.Engine.CADToFile
 {

@@ -70,7 +70,7 @@ namespace LanriNex.CADBase.Engine.CadDatOp
                     // A progress message is written every 进度步长 objects. A value of 0 makes the
                     // modulo throw.
                     if ((i + 1) % 进度步长 == 0)
-                        CadUtil.FlyController.sel.OutMsg(string.Format("{0}/{1}{2}", i + 1, objs.Count, "建立包围盒ing"));
+                        CadUtil.Exp.sel.OutMsg(string.Format("{0}/{1}{2}", i + 1, objs.Count, "建立包围盒ing"));
                     foreach (var item in topologyObjs)
                     {
                         // The comparison is by reference, so an object is never registered as its
@@ -89,7 +89,7 @@ namespace LanriNex.CADBase.Engine.CadDatOp
                 catch (Exception)
                 {
                     if ((i + 1) % 进度步长 == 0)
-                        CadUtil.FlyController.sel.OutMsg(string.Format("{0}/{1}{2}", i + 1, objs.Count, "建立包围盒ing"));
+                        CadUtil.Exp.sel.OutMsg(string.Format("{0}/{1}{2}", i + 1, objs.Count, "建立包围盒ing"));
                     foreach (var item in topologyObjs)
                     {
                         if (item != objs[i])
@@ -102,7 +102,7 @@ namespace LanriNex.CADBase.Engine.CadDatOp
                     }
                 }
             }
-            CadUtil.FlyController.sel.OutMsg(string.Format("{0}/{1}{2}", objs.Count, objs.Count, "建立包围盒ing"));
+            CadUtil.Exp.sel.OutMsg(string.Format("{0}/{1}{2}", objs.Count, objs.Count, "建立包围盒ing"));
 
         }
         ///<summary>
