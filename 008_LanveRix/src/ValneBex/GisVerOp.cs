@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using CoreSYS;
-using CoreSYS.IO;
 using OSGeo.GDAL;
 using OSGeo.OGR;
 using OSGeo.OSR;
@@ -414,7 +413,7 @@ namespace ValneBex
         {
             // An existing PROJ_LIB value is kept, so a system-wide setting wins over the bundled
             // folder.
-            if (SysEnv.GetSysEnvironmentByName(name) == "")  //防止多次设置
+            if (string.IsNullOrEmpty(Environment.GetEnvironmentVariable(name)))  //防止多次设置
                 Environment.SetEnvironmentVariable(name, value);
         }
     }

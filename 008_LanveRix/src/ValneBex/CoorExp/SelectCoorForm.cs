@@ -1,5 +1,4 @@
 using CoreSYS;
-using CoreSYS.IO;
 using CoreUI;
 using System;
 using System.Collections.Generic;
@@ -153,11 +152,11 @@ namespace ValneBex.CoorExp
 			tableLayoutPanel1.SuspendLayout();
 			panel3.SuspendLayout();
 			SuspendLayout();
-			panel1.aliType = CoreUI.AliType.Left;
+			panel1.aliType = CoreUI.AliType.上或左;
 			panel1.AllCon = null;
 			panel1.BodyNoBackColor = false;
 			panel1.Controls.Add(sysCoorView);
-			panel1.direction = CoreUI.Direction.Left;
+			panel1.direction = CoreUI.Direction.纵向;
 			panel1.Dock = System.Windows.Forms.DockStyle.Fill;
 			panel1.Location = new System.Drawing.Point(3, 3);
 			panel1.Name = "panel1";
@@ -170,11 +169,11 @@ namespace ValneBex.CoorExp
 			panel1.是否自动颜色 = false;
 			panel1.标题填充颜色 = System.Drawing.Color.FromArgb(230, 230, 230);
 			panel1.边框颜色 = System.Drawing.Color.FromArgb(180, 180, 180);
-			panel2.aliType = CoreUI.AliType.Left;
+			panel2.aliType = CoreUI.AliType.上或左;
 			panel2.AllCon = null;
 			panel2.BodyNoBackColor = false;
 			panel2.Controls.Add(myCoorView);
-			panel2.direction = CoreUI.Direction.Left;
+			panel2.direction = CoreUI.Direction.纵向;
 			panel2.Dock = System.Windows.Forms.DockStyle.Fill;
 			panel2.Location = new System.Drawing.Point(383, 3);
 			panel2.Name = "panel2";

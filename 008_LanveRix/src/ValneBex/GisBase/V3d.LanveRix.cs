@@ -9,16 +9,6 @@ namespace ValneBex.GisBase
     /// </summary>
     public partial class V3d
     {
-        /// <summary>
-        /// 构造函数，三维坐标
-        /// </summary>
-        public V3d(double x, double y, double z)
-        {
-            z优先级 = 10;
-            this.x = x;
-            this.y = y;
-            this.z = z;
-        }
         public V3d Copy() { return new V3d(x, y, z); }
         /// <summary>
         /// 判断是否与某点重叠

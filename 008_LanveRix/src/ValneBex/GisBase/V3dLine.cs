@@ -421,7 +421,7 @@ namespace ValneBex.GisBase
         /// <returns></returns>
         public override string ToString()
         {
-            return string.Format("优先级" + 优先级.ToString() + "\t方向为{0}\t长\t{1:F5}\t{2}\t线内\t{3}\t{4}\t所属四至\t{5}", 朝向四至, Dis, CoreSYS.CommonHelper.ListToText<string>(this.线外地物, "", ""), CoreSYS.CommonHelper.ListToText<string>(this.线内地物, "", ""), this.四至, this.所属四至);
+            return string.Format("优先级" + 优先级.ToString() + "\t方向为{0}\t长\t{1:F5}\t{2}\t线内\t{3}\t{4}\t所属四至\t{5}", 朝向四至, Dis, CoreSYS.ListCounter.ListToText<string>(this.线外地物, "", ""), CoreSYS.ListCounter.ListToText<string>(this.线内地物, "", ""), this.四至, this.所属四至);
         }
         #endregion
         #region   自有属性方法
@@ -433,7 +433,7 @@ namespace ValneBex.GisBase
         {
             // The text "四至" is removed from the joined neighbour names. When the list is null this
             // gives an empty string. The constructors always create the list.
-            get { if (this.线外地物 == null)return ""; return CoreSYS.CommonHelper.ListToText<string>(线外地物, "", "").Replace("四至", "");
+            get { if (this.线外地物 == null)return ""; return CoreSYS.ListCounter.ListToText<string>(线外地物, "", "").Replace("四至", "");
             }
         }
 

@@ -23,7 +23,7 @@ namespace ValneBex.GisVer
         /// <summary>
         /// 对图层按类型进行分组，便于后续合并
         /// </summary>
-        public List<List<GisVerOp>> vopss { get { return vops.FenZu(
+        public List<List<GisVerOp>> vopss { get { return LinqExp.GroupByPredicate(vops,
             (a, b) => { return a.ls.lays[0].Type == b.ls.lays[0].Type; }
             ); } }
 
@@ -131,7 +131,7 @@ namespace ValneBex.GisVer
                 // Field names are de-duplicated case-insensitively, so "NAME" and "name" from
                 // different inputs become one output field. The first spelling seen is kept.
                 zds = zds.Distinct((t) => { return t.name.ToUpper(); }).ToList();
-                var zss = zds.FenZu((a, b) => { return a.name == b.name; });
+                var zss = LinqExp.GroupByPredicate(zds, (a, b) => { return a.name == b.name; });
                 List<ZDPro> lzds = new List<ZDPro>();
                 foreach (var item in zss)
                 {

@@ -1,5 +1,4 @@
 using CoreSYS;
-using CoreSYS.IO;
 using CoreUI;
 using System;
 using System.Collections.Generic;
@@ -82,7 +81,7 @@ namespace ValneBex.GisVer
 
             // An empty path means no folder was chosen.
             if (path == "") { return; }
-            List<string> paths = new SkyDirectory(path, true, ".shp").GetFileListText();
+            List<string> paths = new SkyDirectory(path, true, ".shp", SortType.Name).GetFileListText();
             progressBar.Minimum = 0;
             progressBar.Maximum = paths.Count;
 
