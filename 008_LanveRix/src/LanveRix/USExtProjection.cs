@@ -37,6 +37,17 @@ namespace LanveRix
         private double m_false_easting;
 
         /// <summary>
+        /// 高斯-克吕格投影：6度带，比例因子1，纬度原点为赤道
+        /// </summary>
+        public GaussProjection()
+        {
+            zone_wide = 6;
+            m_scale = 1.0;
+            m_lat_origin = 0.0;
+            m_false_northing = 0.0;
+        }
+
+        /// <summary>
         /// Wraps an angle in radians into [-pi, pi]. It stops after five passes, so a very large
         /// input can come back still outside that range.
         /// </summary>

@@ -1,0 +1,133 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing.Imaging;
+using System.IO;
+using System.Linq;
+using LanveRix;
+using LanveRix.Raster;
+using OSGeo.GDAL;
+using Xunit;
+
+namespace LanriNex.Tests
+{
+    /// <summary>The jobs of LanveRix (008): rasters and tiles, coordinates, shapefiles.</summary>
+    public class LanveRixTests : IDisposable
+    {
+        readonly string dir = Path.Combine(Path.GetTempPath(), "lanverix-" + Guid.NewGuid().ToString("N"));
+
+        public LanveRixTests() { Directory.CreateDirectory(dir); }
+        public void Dispose() { try { Directory.Delete(dir, true); } catch { } }
+
+        // A GeoTIFF of size×size pixels from (114 E, 31 N) with the given pixel size; band values
+        // from f(column, row), one band per function.
+        string GeoTiff(string name, int size, double pixel, DataType type, params Func<int, int, float>[] bands)
+        {
+            string file = Path.Combine(dir, name);
+            Gdal.AllRegister();
+            using (Dataset ds = Gdal.GetDriverByName("GTiff").Create(file, size, size, bands.Length, type, null))
+            {
+                ds.SetGeoTransform(new[] { 114.0, pixel, 0, 31.0, 0, -pixel });
+                for (int b = 0; b < bands.Length; b++)
+                {
+                    float[] v = new float[size * size];
+                    for (int r = 0; r < size; r++)
+                        for (int c = 0; c < size; c++)
+                            v[r * size + c] = bands[b](c, r);
+                    ds.GetRasterBand(b + 1).WriteRaster(0, 0, size, size, v, size, size, 0, 0);
+                }
+            }
+            return file;
+        }
+
+        string Dem(double pixel) { return GeoTiff("dem.tif", 20, pixel, DataType.GDT_Float32, (c, r) => 100 + c * 10 + r); }
+        string Dom(double pixel)
+        {
+            return GeoTiff("dom.tif", 20, pixel, DataType.GDT_Byte, (c, r) => 200, (c, r) => 10 * c, (c, r) => 10 * r);
+        }
+
+        [Fact]
+        public void RasterIsReadWithItsPixelMappingAndHillShading()
+        {
+            var dop = new DatasetOperate(Dem(0.05), 0, 0);
+            Assert.Equal("", dop.Error);
+            Assert.Equal(20, dop.dataConf.xSize);
+            Assert.Equal(115.0, dop.dataConf.lat2, 6);
+            Assert.Equal(30.0, dop.dataConf.lon2, 6);
+
+            int x, y;
+            RasterOperate.CoorToPixe(114.52, 30.73, out x, out y, dop.dataConf);
+            Assert.Equal(new[] { 10, 5 }, new[] { x, y });
+            double lat, lon;
+            RasterOperate.PixeToCoor(10, 5, out lat, out lon, dop.dataConf);
+            Assert.Equal(114.5, lat, 6);
+            Assert.Equal(30.75, lon, 6);
+
+            RasterStruct<float> r = dop.RasterList[0].ReadRasterFloat(0, 0, 20, 20, 20, 20);
+            Assert.Equal(100 + 3 * 10 + 2, r.dat[2 * 20 + 3]);
+            Assert.NotEqual(dop.RasterList[0].GetHillShadingColor(100), dop.RasterList[0].GetHillShadingColor(300));
+            TileDat shade = dop.ReadRasterDEM(114.0, 31.0, 115.0, 30.0, 16, 16);
+            Assert.Equal(16, shade.bitMap.Width);
+            dop.Dispose();
+        }
+
+        [Fact]
+        public void PyramidCutsImageAndTerrainTilesNamedByTheirRowAndColumn()
+        {
+            var rd = new RasterDat { Name = "t", DomFilePath = Dom(0.05), DemFilePath = Dem(0.05), Pyramid = Path.Combine(dir, "pyr") };
+            var pyramid = new TilePyramid(rd);
+            pyramid.InitPyramid();
+            Assert.Null(pyramid.error);
+            Assert.True(pyramid.WorkerThread.Join(120000));
+            Assert.True(rd.isPyramid);
+
+            string name = new TileNameOper(3, 8).topLeftName;
+            Assert.Equal(8, name.Length);
+            // images are written by GDI+, which takes the product's backslashes as part of the name
+            var files = Directory.GetFiles(dir, "*", SearchOption.AllDirectories);
+            Assert.Contains(files, f => f.EndsWith(name + ".tdf{0}.png"));
+            Assert.Contains(files, f => f.EndsWith(name + ".3ds"));
+            Assert.Contains(files, f => f.EndsWith("imgthumb.png"));
+            Assert.Equal(2, pyramid.schedule.level + 1);
+        }
+
+        [Fact]
+        public void TileCuttingWritesTilesAndTerrainModelsLevelByLevel()
+        {
+            var messages = new List<string>();
+            var cut = new TileCutting(Dom(0.00001), Dem(0.00001), Path.Combine(dir, "cut"), ImageFormat.Png, ".png");
+            cut.EventMessage += (t, m) => messages.Add(m);
+            cut.StartCutting();
+            Assert.True(cut.WorkerThread.Join(120000));
+            Assert.Equal(new[] { "IMAGE_OPEN", "TERRAIN_OPEN", "CUT_START" }, messages.Take(3));
+            Assert.Equal("THE END", messages.Last());
+            Assert.True(messages.Count > 4);
+            var model = Directory.GetFiles(Path.Combine(dir, "cut"), "*.3ds", SearchOption.AllDirectories).First();
+            // a 3DS file: main chunk 0x4D4D, and 21×21 grid points of x, y, z
+            byte[] b = File.ReadAllBytes(model);
+            Assert.Equal(0x4D4D, BitConverter.ToUInt16(b, 0));
+            Assert.Equal(b.Length, (int)BitConverter.ToUInt32(b, 2));
+        }
+
+        [Fact]
+        public void CoordinatesConvertBetweenWgs84Cgcs2000MercatorAndDms()
+        {
+            double x, y, lat, lon;
+            Wgs84To2000Op.Wgs84To2000(30.5, 114.3, out x, out y);
+            Assert.InRange(y, 528000, 530000);
+            Wgs84To2000Op.c2000ToWgs84(x, y, out lat, out lon);
+            Assert.Equal(30.5, lat, 3);
+            Assert.Equal(114.3, lon, 3);
+            Assert.Equal(114.51, Wgs84To2000Op.dms2dec(new double[] { 114, 30, 36 }), 9);
+
+            CoordinateTransformation.LonlatToMercator(0, 0, out x, out y);
+            Assert.Equal(-11390000, x, 3);
+            CoordinateTransformation.LonlatToMercator(114.3, 30.5, out x, out y);
+            CoordinateTransformation.MercatorToLonLat(x, y, out lat, out lon);
+            Assert.Equal(114.3, lat, 6);
+            Assert.Equal(30.5, lon, 6);
+
+            CoordinateTransformation.WGS84ToXiAn80(114.3, 30.5, out x, out y);
+            Assert.InRange(x, 520000, 540000);
+        }
+    }
+}
