@@ -62,6 +62,13 @@ namespace CoreUI
             while (Mlock)
                 ;
             addTemp.Add(new MoveCon(con, fun));
+            // 第一个控件加入时启动帧循环线程
+            if (MoveThread == null)
+            {
+                MoveThread = new Thread(MoveList_Task);
+                MoveThread.IsBackground = true;
+                MoveThread.Start();
+            }
         }
 
         public void DelCon(Control con)

@@ -886,7 +886,7 @@ namespace CoreUI
             // A missing file is skipped silently. The collection is then empty, so GetFont() and
             // everything that draws a glyph fail on Families[0], while GetFont(int, ...) falls
             // back to a generic sans-serif font.
-            string text = OSEnvironment.RunPath_Dir() + CSV_String.ForwardSlash + brandsFontFile;
+            string text = OSEnvironment.RunPath_Dir() + "/" + brandsFontFile;
             if (File.Exists(text))
             {
                 fontCollection.AddFontFile(text);

@@ -90,7 +90,7 @@ namespace CoreUI
                     index = IPL.Count - 1;
                 }
 
-                string name = FontAwesome.IconKey(SkyCon.X16Base) + icon.Key;
+                string name = icon.Key;
                 ItemBase itemBase = new ItemBase(name, ItemType.菜单项, 0, "");
                 itemBase.ico = ((char)icon.Value).ToString();
                 IPL[index].Items.Add(itemBase);

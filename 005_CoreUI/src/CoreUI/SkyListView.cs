@@ -550,6 +550,14 @@ namespace CoreUI
             public ItemPage nextPage;
             public System.Windows.Forms.MouseButtons MouseButtion;
 
+            public EventDat(EventType type, ItemPage page, ItemBase item, string text)
+            {
+                this.type = type;
+                this.page = page;
+                this.item = item;
+                this.text = text;
+            }
+
             #region 方法:  判断是否为同一数据  
             /// <summary>
             /// Equality used to match press and release; the mouse button is not compared.

@@ -138,10 +138,7 @@ namespace CoreUI
         public SkyMenuListView():base()
         {
             // Registration with the main window is delayed 100 ms.
-            RalvoDor.Post(100, () =>
-            {
-                RalvoDor.MainWin.AddCon(this, this.回弹定时器);
-            });
+            ConMove.m.AddCon(this, this.回弹定时器);
 
             this.MouseMove += SkyMenuListView_MouseMove;
         }

@@ -168,6 +168,14 @@ namespace RalvoDor
             this.type = ItemType.菜单按钮项;
             this.MenuButtionText = MenuButtionText;
         }
+        /// <summary>
+        /// 带备注的项
+        /// </summary>
+        public ItemBase(string Text, string Remarks, ItemType type) : this(Text, type)
+        {
+            this.Remarks = Remarks;
+        }
+
         public ItemBase(string Text,ItemType type=ItemType.菜单项,int TextHeight=0,string TextYZ="")
         {
             this.Text = Text;

@@ -11,6 +11,20 @@ namespace RalvoDor
 
     public partial class ItemPage
     {
+        /// <summary>
+        /// 录入项的验证函数，返回是否通过
+        /// </summary>
+        public delegate bool 验证Fun(string text);
+
+        public ItemPage()
+        {
+        }
+
+        public ItemPage(string Text)
+        {
+            this.Text = Text;
+        }
+
         public static ARGB red = new ARGB(255,0,0);
         public static ARGB huise = new ARGB(200,200,200);
           

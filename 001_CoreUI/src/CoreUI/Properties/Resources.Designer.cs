@@ -42,6 +42,24 @@ namespace CoreUI.Properties
             }
         }
 
+        internal static Bitmap Arrow26
+        {
+            get
+            {
+                object @object = ResourceManager.GetObject("Arrow26", resourceCulture);
+                return (Bitmap)@object;
+            }
+        }
+
+        internal static Bitmap ArrowB26
+        {
+            get
+            {
+                object @object = ResourceManager.GetObject("ArrowB26", resourceCulture);
+                return (Bitmap)@object;
+            }
+        }
+
         internal static Bitmap CheckFalse
         {
             get

@@ -89,7 +89,7 @@ namespace CoreUI.TabMenu
         /// <summary>
         /// 增加标签
         /// </summary>        
-        public void AddTab(TabPar tab, bool isSelect, int newTabIndex, bool isCloseButtion = true)
+        public void AddTab(TabPar tab, bool isSelect = true, int newTabIndex = -1, bool isCloseButtion = true)
         {
             ButConX btn = new ButConX(tabSkin.TabXStyle.TabClose, this, new Point(0, 0));
             tab.ButX_TabClose = btn;

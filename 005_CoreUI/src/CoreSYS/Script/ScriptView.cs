@@ -43,7 +43,7 @@ namespace CoreSYS.Script
 
             splitMain.Dock = DockStyle.Fill;
             splitMain.Location = new Point(0, 0);
-            splitMain.Name = FUNC.SetMsg(1918, " ! ");
+            splitMain.Name = "splitMain";
 
             splitMain.Panel1.Controls.Add(panelTree);
             splitMain.Panel2.Controls.Add(splitRight);
@@ -56,7 +56,7 @@ namespace CoreSYS.Script
             panelTree.Controls.Add(treeScripts);
             panelTree.Dock = DockStyle.Fill;
             panelTree.Location = new Point(0, 0);
-            panelTree.Name = FUNC.SetMsg(1952, " ! ");
+            panelTree.Name = "panelTree";
             panelTree.Size = new Size(199, 413);
             panelTree.TabIndex = 0;
 
@@ -64,13 +64,13 @@ namespace CoreSYS.Script
             treeScripts.BorderStyle = BorderStyle.None;
             treeScripts.BseSelectedNode = null;
             treeScripts.Location = new Point(3, 3);
-            treeScripts.Name = FUNC.SetMsg(1360, " ! ");
+            treeScripts.Name = "treeScripts";
             treeScripts.Size = new Size(193, 407);
             treeScripts.TabIndex = 0;
 
             splitRight.Dock = DockStyle.Fill;
             splitRight.Location = new Point(0, 0);
-            splitRight.Name = FUNC.SetMsg(1974, " ! ");
+            splitRight.Name = "splitRight";
             splitRight.Orientation = Orientation.Horizontal;
 
             splitRight.Panel1.Controls.Add(panelTop);
@@ -83,7 +83,7 @@ namespace CoreSYS.Script
             panelTop.ColorBK = Color.FromArgb(180, 180, 180);
             panelTop.Dock = DockStyle.Fill;
             panelTop.Location = new Point(0, 0);
-            panelTop.Name = FUNC.SetMsg(1842, " ! ");
+            panelTop.Name = "panelTop";
             panelTop.Size = new Size(395, 178);
             panelTop.TabIndex = 1;
             panelTop.Paint += new PaintEventHandler(panelTop_Paint);
@@ -92,14 +92,14 @@ namespace CoreSYS.Script
             panelBottom.ColorBK = Color.FromArgb(180, 180, 180);
             panelBottom.Dock = DockStyle.Fill;
             panelBottom.Location = new Point(0, 0);
-            panelBottom.Name = FUNC.SetMsg(2008, " ! ");
+            panelBottom.Name = "panelBottom";
             panelBottom.Size = new Size(395, 231);
             panelBottom.TabIndex = 2;
 
             AutoScaleDimensions = new SizeF(6F, 12F);
             AutoScaleMode = AutoScaleMode.Font;
             Controls.Add(splitMain);
-            Name = FUNC.SetMsg(2030, " ! ");
+            Name = "ScriptView";
             Size = new Size(598, 413);
 
             splitMain.Panel1.ResumeLayout(false);

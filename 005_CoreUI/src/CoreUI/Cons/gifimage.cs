@@ -81,6 +81,30 @@ namespace CoreUI.Cons
         private int _animateEnd;
 
         /// <summary>
+        /// 画像を受け取り、コマの分割を別スレッドで始める
+        /// </summary>
+        public AnimateImage(Image img)
+        {
+            _animatedImage = img;
+            _slides = new List<Image>();
+            _canPlay = ImageAnimator.CanAnimate(img);
+            if (_canPlay)
+            {
+                _nextFrame = new FrameDimension(img.FrameDimensionsList[0]);
+                _frameCount = img.GetFrameCount(_nextFrame);
+                _animateStart = 0;
+                _animateEnd = _frameCount;
+                _MainThread = new Thread(InitializeSlides);
+                _MainThread.IsBackground = true;
+                _MainThread.Start();
+            }
+            else
+            {
+                _isInitialized = true;
+            }
+        }
+
+        /// <summary>
         /// 画像
         /// </summary>
         public Image Image
@@ -335,7 +359,7 @@ namespace CoreUI.Cons
             // BackgroundImage.
             if (CoreSYS.OSEnvironment.IsInDesignMode())
             {
-                SkyGraphics.SkyGraphic.DrawMode(e.Graphics, this.Name, this);
+                SX.DrawMode(e.Graphics, this.Name, this);
             }
         }
     }

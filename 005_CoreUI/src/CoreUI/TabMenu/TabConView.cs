@@ -33,7 +33,7 @@ namespace CoreUI.TabMenu
         /// <summary>
         /// 文本颜色
         /// </summary>
-        public ARGB tcColor = new ARGB(255);
+        public ARGB tcColor = new ARGB(255, 255, 255);
         private PELVILIAFont textFont;
         private ARGB textColor;
 
