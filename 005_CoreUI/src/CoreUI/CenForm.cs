@@ -17,7 +17,7 @@ namespace CoreUI
             // Init runs first so the system layer receives a form whose size and layout are
             // already set.
             Init();
-            CoreSYS.SystemUtils.SetCenForm(this);
+            CoreSYS.OsHelper.SetCenForm(this);
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
         protected override void Dispose(bool disposing)

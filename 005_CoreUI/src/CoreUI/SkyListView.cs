@@ -3,7 +3,6 @@ using CoreSYS;
 using HelpEditLib;
 using RalvoDor;
 using System;
-using CoreSYS.IO;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;

@@ -3,7 +3,6 @@ using LANRIVEX.Frame;
 using PublicLib;
 using SuperExcel.NOPI;
 using System;
-using CoreSYS.IO;
 using System.CodeDom;
 using System.Collections.Generic;
 using System.ComponentModel;

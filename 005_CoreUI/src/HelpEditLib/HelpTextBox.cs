@@ -566,7 +566,7 @@ namespace HelpEditLib
 
 				if (thelp != "")
 				{
-					CoreSYS.IO.Steep.SteepShowhd(textBox1, thelp);
+					CoreSYS.Steep.SteepShowhd(textBox1, thelp);
 				}
 			}
 		}

@@ -1,5 +1,4 @@
 using System;
-using CoreSYS.IO;
 using System.Collections.Generic;
 using System.Reflection;
 using System.Windows.Forms;

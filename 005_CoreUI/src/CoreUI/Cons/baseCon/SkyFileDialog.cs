@@ -2,7 +2,6 @@ using System;
 using System.Windows.Forms;
 using NorvaFen;
 using CoreSYS;
-using CoreSYS.IO;
 
 namespace CoreUI.Cons.baseCon
 {
