@@ -25,7 +25,7 @@ namespace CoreUI
 			
 
 		public bool VisibleTile = true;
-		public SkinConfig skinConfig = new SkinConfig();
+		public SkinConfig skinConfig = SkinConfig.FormDefConf();
 
 		#region  INITIALIZE RESIZING
 		public void InitForm()

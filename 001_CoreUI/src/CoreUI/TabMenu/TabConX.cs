@@ -57,6 +57,18 @@ namespace CoreUI.TabMenu
 
         #region 初始化
         /// <summary>
+        /// 默认皮肤与默认的新增按钮；TabForm 用 init 换上自己的新增按钮
+        /// </summary>
+        public TabConX()
+        {
+            tabSkin = new TabSkin();
+            ButX_Add = new ButX();
+            ButX_Add.Init(tabSkin.ButtionTabAdd);
+            drawBZ = true;
+            DoubleClick += TabConX_DoubleClick;
+        }
+
+        /// <summary>
         /// 初始化
         /// </summary>
         public void init(ButX add, TabForm tabForm)

@@ -13,6 +13,11 @@ namespace CoreUI.Cons {
     private TextBox parameterTextBox;
     private CoreUI.Cons.baseCon.HelpButtion helpButton;
 
+    public ScriptParView() {
+      InitializeComponent();
+      Load += ScriptParView_Load;
+    }
+
     [MethodImpl(MethodImplOptions.NoInlining)]
     private void ScriptParView_Load(object sender, EventArgs e) {
     }
