@@ -35,6 +35,23 @@ namespace LanriNex.Tests
         }
 
         [Fact]
+        public void TabFormShowsOnlyTheSelectedPage()
+        {
+            using (var form = new TabForm { Size = new Size(500, 300) })
+            {
+                form.Show();
+                var one = new Label(); var two = new Label();
+                form.AddTab(one);
+                form.AddTab(two);
+                Assert.Equal(2, form.tabConX1.TabList.Count);
+                Assert.True(two.Visible && !one.Visible);
+                form.tabConX1.SelectTab_ = 0;
+                form.UpVis();
+                Assert.True(one.Visible && !two.Visible);
+            }
+        }
+
+        [Fact]
         public void SkyFormPaintsTheDefaultSkin()
         {
             using (var form = new SkyForm { Text = "窗体", Size = new Size(300, 200) })

@@ -10,6 +10,25 @@ namespace CoreUI
 
 
         public delegate void NewTabFun();
+
+        /// <summary>
+        /// 窗口按钮换上皮肤的样式，标签栏用窗体的新增按钮
+        /// </summary>
+        public TabForm()
+        {
+            InitializeComponent();
+            butMin.Init(skinConfig.ButtionMin);
+            butMax.Init(skinConfig.ButtionMax);
+            butRestore.Init(skinConfig.ButtionMaxReset);
+            butRestore.Visible = false;
+            butClose.Init(skinConfig.ButtionClose);
+            tabConX1.init(butAdd, this);
+            tabConX1.OnTabClose += TabConX_TabClose;
+            tabConX1.OnTabChane += TabConX_TabChange;
+            tabConX1.OnTabMouseUp += TabConX_MouseUp;
+            WindowStateChanged += TTableT_WindowStateChanged;
+            SetLocation();
+        }
         public Rectangle BrowSerRect;
         /// <summary>
         /// Runs from OnSizeChanged, which can fire before the buttons exist, so it returns until
