@@ -21,7 +21,7 @@ namespace LanriNex
         public static void OpenIn_(ValneBex.gisDialog gd, ShowFun showFun, bool isDir = false,string CadlayerName="")
         {
             string blockName = null;
-            ValneBex.GisVerOp gv = ValneBex.GisVerOp.OpenShowDialog(gd, ref blockName, isDir);
+            ValneBex.GisVerOp gv = ValneBex.GisVerOp.OpenShowDialog(gd, out blockName, isDir);
             if (gv == null)
             {
                 return;
@@ -48,7 +48,7 @@ namespace LanriNex
         public static void OpenIn(ValneBex.gisDialog gd, bool isDir = false,string CadlayerName="")
         {
             string blockName = null;
-            ValneBex.GisVerOp gv = ValneBex.GisVerOp.OpenShowDialog(gd, ref blockName, isDir);
+            ValneBex.GisVerOp gv = ValneBex.GisVerOp.OpenShowDialog(gd, out blockName, isDir);
             if (gv == null)
             {
                 return;

@@ -52,7 +52,7 @@ namespace LanveRix
 		{
 			if (doc != null)
 			{
-				CoreSYS.OsHelper.SetFocus(doc.Editor.Document.Window.Handle);
+				CoreSYS.SystemUtils.SetFocus(doc.Editor.Document.Window.Handle);
 			}
 		}
 

@@ -56,7 +56,7 @@ namespace LanveRix
 		/// The cast throws InvalidCastException when the object is not an Entity. Only the null
 		/// case is handled.
 		/// </summary>
-		public static Entity GetEn_(ObjectId id, OpenMode mode = OpenMode.ForWrite)
+		public static Entity GetEn_(this ObjectId id, OpenMode mode = OpenMode.ForWrite)
 		{
 			DBObject db = GetDB_(id, mode);
 
@@ -70,7 +70,7 @@ namespace LanveRix
 			appCom.Update();
 		}
 
-		public static Entity GetEn_(string id, OpenMode mode = OpenMode.ForWrite)
+		public static Entity GetEn_(this string id, OpenMode mode = OpenMode.ForWrite)
 		{
 			// The string must parse as an int, otherwise a FormatException is thrown before the
 			// lookup.

@@ -38,7 +38,7 @@ namespace LanveRix
 		{
 			if (IsShowError)
 			{
-				NoticeDialogs.NoticeForm a = new NoticeDialogs.NoticeForm(ex.Message);
+				Dialogs.Notice.NoticeForm a = new Dialogs.Notice.NoticeForm(ex.Message);
 
 				a.ShowDialog(); return a.Confirmed;
 			}

@@ -70,8 +70,8 @@ namespace LanriNex.Engine
         public ZJTextConf ZJ1muil = new ZJTextConf();
         public ZJTextConf  ZjText = new ZJTextConf();
 
-        public ZjSecondConf SecondZjConf = new ZjSecondConf();
-        public ZjThirdConf ThirdZjConf= new ZjThirdConf();
+        public FractionLabel SecondZjConf = new FractionLabel();
+        public AreaFractionLabel ThirdZjConf= new AreaFractionLabel();
 
         //------------------------------打印设置------------------
         public string dy打印机名称;

@@ -267,6 +267,11 @@ namespace LanriNex.Engine
             }, "丙", "乙", "甲");
         }
 
+        /// <summary>
+        /// 由一条边的弦的两端求标注点
+        /// </summary>
+        private delegate Point3d2 PointSelector(Point3d2 v1, Point3d2 v2);
+
         private void AssignSide(List<V3dLine> side, string a, PointSelector getGwPoint, string first, string middle, string last)
         {
             if (side.Count == 0)
@@ -323,7 +328,7 @@ namespace LanriNex.Engine
             // An empty side gives the configured default text, as does a result that joins to
             // empty.
             if (szLines.Count == 0)
-                return LanveRix.CadUtil.Config.sz_def;
+                return LanveRix.CadUtil.Config.sz二次四至文本;
             var Rs = new List<string>();
             foreach (var v in szLines)
             {
@@ -365,7 +370,7 @@ namespace LanriNex.Engine
                 }
             }
             var sz = Rs.ListToText(LanveRix.CadUtil.Config.sz四至间隔符, "");
-            if (sz == "") sz = LanveRix.CadUtil.Config.sz_def;
+            if (sz == "") sz = LanveRix.CadUtil.Config.sz二次四至文本;
 
             sz = sz.Replace(LanveRix.CadUtil.Config.sz四至间隔符, ProjectInfo.xpg_sz四至间隔符);
             // The joined text is split on '♂' and duplicates are dropped, keeping the first
@@ -477,6 +482,12 @@ namespace LanriNex.Engine
 
             public LabelLength()
             {
+            }
+
+            public LabelLength(string label, double totalLength)
+            {
+                Label = label;
+                TotalLength = totalLength;
             }
         }
     }

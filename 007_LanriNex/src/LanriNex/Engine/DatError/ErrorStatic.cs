@@ -13,6 +13,11 @@ namespace LanriNex.Engine.DatError
         /// Runs fun on each chosen error node, either the whole selection or only the focused node
         /// when IsSels is false.
         /// </summary>
+        /// <summary>
+        /// 修复一个错误节点
+        /// </summary>
+        public delegate void xfFunction(NodeItem node);
+
         public static void xf修复选中项目(this NodeItem par, xfFunction fun, bool IsSels = true)
         {
             SkyTree itm = par.treeNode.TreeView as SkyTree;

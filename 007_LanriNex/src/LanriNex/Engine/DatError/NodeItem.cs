@@ -16,9 +16,7 @@ using LanveRix.Engine;
 using LanveRix.Engine.CadDatOp;
 using LanriNex.Engine.CadDatOp;
 using LanriNex.Engine.Exp;
-using LanriNex.Engine.Exp.SleepRun;
 
-using CADColorIndex = LanveRix.Engine.CadDatOp.ObjCAD.CADColorIndex;
 
 namespace LanriNex.Engine.DatError
 {
@@ -61,6 +59,8 @@ namespace LanriNex.Engine.DatError
         /// <summary>
         /// 执行临时标记
         /// </summary>
+        public delegate void delegateXF(ObjDat obj);
+        public delegate void delegateXF2(List<ObjDat> objs);
         public delegateXF XFcode;
         /// <summary>
         /// 执行临时标记
@@ -279,7 +279,7 @@ namespace LanriNex.Engine.DatError
 
             // The flight is queued with a 100 delay and runs inside a CAD lock, because it creates
             // and edits drawing entities.
-            CadUtil.Exp.eve.sRun.AddFunOne(new RunFun(delegate ()
+            CadUtil.Exp.eve.sRun.AddFunOne(new SleepRun.RunFun(delegate ()
             {
                 CadUtil.LockCAD_t(new CadUtil.ObjMangFunction(delegate (object t)
                 {
@@ -455,7 +455,7 @@ namespace LanriNex.Engine.DatError
                             x.Radius = R * 0.05;
                             x.Visible = false;
                         });//定义点样式
-                        hatchMark = new ObjDat(CadUtil.TabOps.hatch.TC(circleMark.en.ObjectId, cyd.cydClass.新插入图层, HatchType.预定义, 0, 1, cyd.cydClass.新插入图层, CADColorIndex.白), false, true);
+                        hatchMark = new ObjDat(CadUtil.TabOps.hatch.CreateHatch(circleMark.en.ObjectId, cyd.cydClass.新插入图层, HatchType.预定义, 0, 1, cyd.cydClass.新插入图层, CADColorIndex.白), false, true);
 
                         hLine = ObjDat.CreateLine((Line x) => 
                         {
@@ -480,7 +480,7 @@ namespace LanriNex.Engine.DatError
                         Hatch h = null;
                         try
                         {
-                            h = CadUtil.TabOps.hatch.TC(op.en.ObjectId, cyd.cydClass.新插入图层, HatchType.预定义, 0, 1, cyd.cydClass.新插入图层, CADColorIndex.绿);
+                            h = CadUtil.TabOps.hatch.CreateHatch(op.en.ObjectId, cyd.cydClass.新插入图层, HatchType.预定义, 0, 1, cyd.cydClass.新插入图层, CADColorIndex.绿);
                             closedMark = new ObjDat(h, false, false);
                         }
                         catch (Exception)
@@ -555,7 +555,7 @@ namespace LanriNex.Engine.DatError
                     {
                         if (l2.Version.Geometry.Area > 0.000001)
                         {
-                            var hhs = CadUtil.TabOps.hatch.TC(l2.en.ObjectId, cyd.cydClass.新插入图层, HatchType.预定义, 0, 1, cyd.cydClass.新插入图层, CADColorIndex.绿);
+                            var hhs = CadUtil.TabOps.hatch.CreateHatch(l2.en.ObjectId, cyd.cydClass.新插入图层, HatchType.预定义, 0, 1, cyd.cydClass.新插入图层, CADColorIndex.绿);
                             ids2.Add(hhs.ObjectId);
                         }
                     }

@@ -15,5 +15,10 @@ namespace LanriNex.Engine.Exp
         /// <summary>
         /// </summary>
         public RegAppTableRecord app;
+
+        public AppTab(RegAppTableRecord app) : base(app)
+        {
+            this.app = app;
+        }
     }
 }

@@ -15,6 +15,11 @@ namespace LanriNex.Engine.Exp
         /// (for write, when a setter is used) before any member is touched.
         /// </summary>
         public BlockTableRecord block;
+
+        public BlockTab(BlockTableRecord block) : base(block)
+        {
+            this.block = block;
+        }
         #region 属性
 
         /// <summary>

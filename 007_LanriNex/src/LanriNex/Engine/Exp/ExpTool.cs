@@ -181,7 +181,7 @@ namespace LanriNex.Engine.Exp
 
             dats = LanriNex.Engine.CadDatOp.PolsOp.ToPols_(dats, false);
 
-            var conf = LanveRix.CadUtil.Config.ZJ1;
+            var conf = LanveRix.CadUtil.Config.ZjText;
             conf.EnsureFontAndLayer();
             var frm = new TextNoteDialogs.TextNoteSettingsForm(conf, _names, false, false);
             frm.presetComboBox.Items.Clear();
@@ -276,7 +276,7 @@ namespace LanriNex.Engine.Exp
 
             dats = LanriNex.Engine.CadDatOp.PolsOp.ToPols_(dats, false);
 
-            var conf = LanveRix.CadUtil.Config.ZJ2;
+            var conf = LanveRix.CadUtil.Config.SecondZjConf;
             // Cancelling the settings box returns before anything is saved or drawn.
             if (!conf.ShowBox(_names, true, 禁用牵引)) return false;
             conf.Refresh();
@@ -360,7 +360,7 @@ namespace LanriNex.Engine.Exp
 
             dats = LanriNex.Engine.CadDatOp.PolsOp.ToPols_(dats, false);
 
-            var conf = LanveRix.CadUtil.Config.ZJ3;
+            var conf = LanveRix.CadUtil.Config.ThirdZjConf;
             if (!conf.ShowBox(_names, true, 禁用牵引))
             {
                 return false;

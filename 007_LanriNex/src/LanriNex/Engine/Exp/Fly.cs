@@ -188,10 +188,10 @@ namespace LanriNex.Engine.Exp
             };
             while (isWait)
             {
-                OsHelper.DoEvents(0);
+                SystemUtils.DoEvents(0);
             }
             // One more pump lets the last redraw reach the screen before returning.
-            OsHelper.DoEvents(0);
+            SystemUtils.DoEvents(0);
         }
 
         /// <summary>
@@ -227,7 +227,7 @@ namespace LanriNex.Engine.Exp
                 });
                 ObjDat obj1 = null;
 
-                obj1 = new ObjDat(CadUtil.TabOps.hatch.TC(ObjDat_b.en.ObjectId, "SOLID"
+                obj1 = new ObjDat(CadUtil.TabOps.hatch.CreateHatch(ObjDat_b.en.ObjectId, "SOLID"
                                    , HatchType.预定义, 0, 1
                                    , "0", 7), false, false);
 
@@ -309,7 +309,7 @@ namespace LanriNex.Engine.Exp
             });
             ObjDat obj1 =null;
 
-            obj1 = new ObjDat(CadUtil.TabOps.hatch.TC(ObjDat_b.en.ObjectId, "SOLID"
+            obj1 = new ObjDat(CadUtil.TabOps.hatch.CreateHatch(ObjDat_b.en.ObjectId, "SOLID"
                                , HatchType.预定义, 0, 1
                                , "0", 7), false, false);
 

@@ -188,6 +188,18 @@ namespace LanriNex.Engine.Exp
         public bool isDel = false;
         public bool isVisON = false;
 
+        /// <summary>
+        /// Keeps the entity's colour and lineweight to restore them after flashing; it flashes red.
+        /// </summary>
+        public Fdat(Entity en, bool isDel)
+        {
+            objid = en.ObjectId;
+            codeColor = CopyColor(en.Color);
+            fireColor = Color.FromColorIndex(ColorMethod.ByAci, (short)LanriNex.CADColorIndex.红);
+            width = en.LineWeight;
+            this.isDel = isDel;
+        }
+
         public static Color CopyColor(Color c)
         {
             return c.Clone() as Color;

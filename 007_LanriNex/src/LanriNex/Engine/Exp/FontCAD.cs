@@ -10,6 +10,11 @@ namespace LanriNex.Engine.Exp
     public class FontCAD : TabObj
     {
         public TextStyleTableRecord font;
+
+        public FontCAD(TextStyleTableRecord font) : base(font)
+        {
+            this.font = font;
+        }
         #region 属性
         /// <summary>
         /// 获取或设置与文本样式一起使用的大字体文件的名称。

@@ -14,5 +14,15 @@ namespace LanriNex.Engine.Exp
     /// </summary>
     public class FontStyleOp : TabsBase<FontCAD>
     {
+        public void Up_(Transaction tr, BlockTable bt, BlockTableRecord btr)
+        {
+            // Rebuilds the list from the drawing's text style table, as LineTypeOp.Up_ does.
+            objs.Clear();
+            TextStyleTable table = (TextStyleTable)tr.GetObject(LanveRix.CadUtil.db.TextStyleTableId, OpenMode.ForRead);
+            foreach (ObjectId item in table)
+            {
+                objs.Add(new FontCAD((TextStyleTableRecord)tr.GetObject(item, OpenMode.ForWrite)));
+            }
+        }
     }
 }

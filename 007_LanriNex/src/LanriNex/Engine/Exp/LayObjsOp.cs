@@ -91,6 +91,20 @@ namespace LanriNex.Engine.Exp
         public ObjType typeObj;
         public List<ObjDat> Objs = new List<ObjDat>();
 
+        public LayObjs()
+        {
+        }
+
+        /// <summary>
+        /// A group for the type of obj, holding obj.
+        /// </summary>
+        public LayObjs(ObjDat obj)
+        {
+            type = obj.type.typeCAD;
+            typeObj = obj.type;
+            Objs.Add(obj);
+        }
+
         /// <summary>
         /// Collects the extended-data field names of every object in order.
         /// </summary>

@@ -20,6 +20,12 @@ namespace LanriNex.Engine.Exp
         /// </summary>
         public LayerTableRecord layObj;//这个可以设置为public
 
+        public Layer(LayerTableRecord layObj)
+        {
+            this.layObj = layObj;
+            ObjDats_ = new LayObjsOp();
+        }
+
         /// <summary>
         ///是否上冻结成功
         /// </summary>
@@ -192,7 +198,7 @@ namespace LanriNex.Engine.Exp
             {
                 string txt = "", txt_ = ""; char b;
                 LineWeight lineweigth = LineWeight;
-                CoreSYS.BoxSelector.TextToTextOrNum(lineweigth.ToString(), ref txt, ref txt_);
+                CoreSYS.BoxSelector.TextToTextOrNum(lineweigth.ToString(), out txt, out txt_);
 
                 // The numeric digits of the enum name are split after the first digit, so a name
                 // carrying "025" reads as "0.25"; with no digits the result is empty.
@@ -213,7 +219,7 @@ namespace LanriNex.Engine.Exp
             {
                 string txt = "", txt_ = ""; char b;
                 LineWeight lineweigth = LineWeight;
-                CoreSYS.BoxSelector.TextToTextOrNum(lineweigth.ToString(), ref txt, ref txt_);
+                CoreSYS.BoxSelector.TextToTextOrNum(lineweigth.ToString(), out txt, out txt_);
 
                 if (txt_ != "")
                 {

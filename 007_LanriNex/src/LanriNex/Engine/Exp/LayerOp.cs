@@ -5,7 +5,6 @@ using Autodesk.AutoCAD.DatabaseServices;
 using CoreSYS;
 using ProgressDialogs;
 using LanveRix;
-using Layer = LanveRix.Engine.Layer;
 
 namespace LanriNex.Engine.Exp
 {
@@ -85,6 +84,99 @@ namespace LanriNex.Engine.Exp
             ReadLayers();
         }
 
+        /// <summary>
+        /// 从当前事务读图层表; 没有事务时列表为空
+        /// </summary>
+        void ReadLayers()
+        {
+            layers.Clear();
+            isRead = false;
+            Transaction tr = LanveRix.CadUtil.CurrentTransaction;
+            if (tr == null)
+                return;
+            LayerTable lt = (LayerTable)tr.GetObject(LanveRix.CadUtil.db.LayerTableId, OpenMode.ForRead);
+            foreach (ObjectId id in lt)
+            {
+                layers.Add(new Layer((LayerTableRecord)tr.GetObject(id, OpenMode.ForWrite)));
+            }
+        }
+
+        /// <summary>
+        /// 换了事务就重读图层表
+        /// </summary>
+        public void Up_(Transaction tr, BlockTable bt, BlockTableRecord btr)
+        {
+            ReadLayers();
+        }
+
+        /// <summary>
+        /// 新建没有的图层, 已有的不变
+        /// </summary>
+        public void CreateLayer_(params string[] names)
+        {
+            foreach (string name in names)
+            {
+                if (string.IsNullOrEmpty(name) || isLayer(name))
+                    continue;
+                LayerTableRecord ltr = new LayerTableRecord();
+                ltr.Name = name;
+                CreateLayer_(ltr);
+            }
+        }
+
+        /// <summary>
+        /// 把图层记录加入图层表
+        /// </summary>
+        public void CreateLayer_(LayerTableRecord ltr)
+        {
+            Transaction tr = LanveRix.CadUtil.CurrentTransaction;
+            LayerTable lt = (LayerTable)tr.GetObject(LanveRix.CadUtil.db.LayerTableId, OpenMode.ForWrite);
+            lt.Add(ltr);
+            tr.AddNewlyCreatedDBObject(ltr, true);
+            layers.Add(new Layer(ltr));
+        }
+
+        /// <summary>
+        /// 新建图层并给说明和颜色; 图层已有时返回 false
+        /// </summary>
+        public bool CreateLayer1_(string name, string description, System.Drawing.Color color)
+        {
+            if (isLayer(name))
+                return false;
+            CreateLayer_(name);
+            Layer lay = GetLayer(name);
+            lay.Description = description;
+            lay.Color = color;
+            return true;
+        }
+
+        /// <summary>
+        /// 新建图层并给说明和颜色号; isUpdate 时已有的图层也改成这个说明和颜色
+        /// </summary>
+        public bool CreateLayer1_(string name, string description, int colorIndex, bool isUpdate = false)
+        {
+            bool isNew = !isLayer(name);
+            if (!isNew && !isUpdate)
+                return false;
+            CreateLayer_(name);
+            Layer lay = GetLayer(name);
+            lay.Description = description;
+            lay.layObj.Color = Autodesk.AutoCAD.Colors.Color.FromColorIndex(Autodesk.AutoCAD.Colors.ColorMethod.ByAci, (short)colorIndex);
+            return isNew;
+        }
+
+        /// <summary>
+        /// 锁上或解开图层; 没有这个图层时返回 false
+        /// </summary>
+        public bool SetLayerIsLock(string name, bool isLock)
+        {
+            Layer lay = GetLayer(name);
+            if (lay == null)
+                return false;
+            lay.IsLocked = isLock;
+            return true;
+        }
+
         public Layer ReadObjs_(bool isReadVer=false,bool isReadZD=false,bool isShowForm=false,string layName="")
         {
             // Once objects have been read, later calls return the cached layer without scanning
@@ -154,7 +246,7 @@ namespace LanriNex.Engine.Exp
                         // A failed erase only queues a message and moves on to the next name.
                         LanveRix.CadUtil.Exp.eve.sRun.AddFunOne((() =>
                         {
-                            "当前图层被锁定，无法删除".SteepShow();
+                            CoreSYS.IO.Steep.SteepShow("当前图层被锁定，无法删除");
                         }), 100);
                     }
                 }

@@ -13,6 +13,11 @@ namespace LanriNex.Engine.Exp
         /// </summary>
         public LinetypeTableRecord line;
 
+        public LintTypeCAD(LinetypeTableRecord line) : base(line)
+        {
+            this.line = line;
+        }
+
 
         /// <summary>
         /// Ascii描述    AsciiDescription

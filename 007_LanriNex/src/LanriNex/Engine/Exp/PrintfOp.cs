@@ -22,6 +22,11 @@ namespace LanriNex.Engine.Exp
         {
             public string name;
             public string navName;
+            public prDat(string name, string navName)
+            {
+                this.name = name;
+                this.navName = navName;
+            }
             public override string ToString()
             {
                 return name;
@@ -342,7 +347,7 @@ namespace LanriNex.Engine.Exp
             PlotInfo pi = new PlotInfo();
             // The settings are filled in while a transaction is open, and the same PlotInfo object
             // is returned once it is done.
-            CadUtil.RunInTrans(() =>
+            CadUtil.RunInTrans(t =>
             {
                 Database db = HostApplicationServices.WorkingDatabase;
                 using (Transaction t = db.TransactionManager.StartTransaction())

@@ -36,6 +36,21 @@ namespace LanriNex.Engine.Exp
         /// </summary>
         public List<T> objs; 
         public string cmd; 
+        public TabsBase()
+        {
+            objs = new List<T>();
+        }
+
+        /// <summary>
+        /// cmd is the command that opens the settings of this table (see ShowConfig).
+        /// </summary>
+        public TabsBase(string cmd) : this()
+        {
+            this.cmd = cmd;
+        }
+
+        public delegate bool DelFun(T obj);
+
         /// <summary>
         /// Gives a quoted, comma-separated list, for example "A","B". An empty list gives an empty
         /// string.

@@ -9,6 +9,9 @@ namespace LanriNex.Engine.Exp
     {
         public Point3d2 point;
         public bool isBoxZer;
+        public ZoomPoint() : this(new Point3d2(), false)
+        {
+        }
         public ZoomPoint(Point3d2 v, bool isBoxZer)
         {
             this.point = v;

@@ -29,6 +29,24 @@ namespace LanveRix.Engine.CadDatOp
 			ToToBottom_(((DBObject)obj.en).ObjectId);
 		}
 
+		/// <summary>
+		/// 放到绘图次序的最前/最后 (当前事务的模型空间)
+		/// </summary>
+		static void ToTop_(ObjectId id)
+		{
+			DrawOrder(id).MoveToTop(new ObjectIdCollection(new ObjectId[] { id }));
+		}
+
+		static void ToToBottom_(ObjectId id)
+		{
+			DrawOrder(id).MoveToBottom(new ObjectIdCollection(new ObjectId[] { id }));
+		}
+
+		static DrawOrderTable DrawOrder(ObjectId id)
+		{
+			return (DrawOrderTable)CadUtil.CurrentTransaction.GetObject(CadUtil.CurrentBlockRecord.DrawOrderTableId, OpenMode.ForWrite);
+		}
+
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public Level(ObjDat obj)
 			: base(obj)

@@ -14,4 +14,15 @@ using NetTopologySuite.Operation.Overlay;
 
 namespace LanveRix.Engine.CadDatOp
 {
+    public partial class ObjBase
+    {
+        public ObjBase()
+        {
+        }
+
+        public ObjBase(ObjDat obj)
+        {
+            this.obj = obj;
+        }
+    }
 }

@@ -2,7 +2,7 @@ using ValneBex.GisBase;
 
 namespace LanveRix.Engine.CadDatOp
 {
-    public class ObjBase
+    public partial class ObjBase
     {
         /// <summary>
         /// Holds the underlying object for derived types.

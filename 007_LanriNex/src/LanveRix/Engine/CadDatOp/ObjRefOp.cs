@@ -10,8 +10,13 @@ namespace LanveRix.Engine.CadDatOp
 	{
 		public List<ObjRef<T>> ObjItem;
 
+		public ObjRefOp()
+		{
+			ObjItem = new List<ObjRef<T>>();
+		}
+
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		public ObjRef<T> GetObjRef(string name)
+		public ObjRef<T> GetObjRef(string name = "")
 		{
 			// Lookup creates a missing group, so even a read such as Cout adds an empty entry.
 			foreach (ObjRef<T> item in ObjItem)

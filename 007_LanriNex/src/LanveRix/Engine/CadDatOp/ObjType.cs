@@ -114,6 +114,11 @@ namespace LanveRix.Engine.CadDatOp
         /// </summary>
         public ValneBex.GisVer.GisType shpType;
 
+        public ObjType(DBObject db, ObjDat obj) : base(obj)
+        {
+            typeCAD = GetType_(db);
+        }
+
         /// <summary>
         /// 将CAD中的对象类型转换为GIS中的地理类型
         /// </summary>

@@ -221,7 +221,7 @@ namespace LanveRix.Engine.CadDatOp
                     // groups within reach is followed up.
                     do
                     {
-                        count = RunCount();
+                        count = RunCount;
                         LinqExp.DelNull(sides);
                         LinqExp.SortSky(sides, new LinqExp.ComparisonWrapper<LineGroup>(ComparerCache.Default.CompareSortValue));
                         if (sides.Count == 0)
@@ -235,20 +235,20 @@ namespace LanveRix.Engine.CadDatOp
                         LinqExp.SortSky(sides, new LinqExp.ComparisonWrapper<LineGroup>(ComparerCache.Default.CompareSortValueWithHelper));
                         MergeNodeLines(sides[0], true);
                     }
-                    while (count != RunCount());
+                    while (count != RunCount);
                 }
 
                 int countBefore;
                 do
                 {
-                    countBefore = RunCount();
+                    countBefore = RunCount;
                     foreach (LineGroup side in sides)
                     {
                         MergeNodeLines(side, false);
                         MergeNodeLines(side, true);
                     }
                 }
-                while (countBefore != RunCount());
+                while (countBefore != RunCount);
 
                 // Every unmarked group is folded into the group before it, with the first wrapping
                 // to the last, until only marked groups remain. An unmarked group can absorb its

@@ -9,7 +9,7 @@ using LanriNex.Engine;
 using RalvoDor;
 using ValneBex;
 using ValneBex.GisBase;
-using CoreSYS.LinqExp;
+using CoreSYS;
 using AcWindows = Autodesk.AutoCAD.Windows;
 namespace LanveRix.Engine.CadDatOp
 {
@@ -22,12 +22,12 @@ namespace LanveRix.Engine.CadDatOp
       /// </summary>
       internal static double ReadSortValue(object a)
       {
-        return ((LineGroup) a).TotalLength();
+        return ((LineGroup) a).TotalLength;
       }
 
       internal static int ReadSortRank(object a)
       {
-        return ((LineGroup) a).SegmentCount();
+        return ((LineGroup) a).SegmentCount;
       }
 
       internal static int CountLines(object a)
@@ -53,12 +53,12 @@ namespace LanveRix.Engine.CadDatOp
         /// </summary>
         internal bool CompareSortValue(LineGroup a, LineGroup b)
         {
-          return a.TotalLength() > b.TotalLength();
+          return a.TotalLength > b.TotalLength;
         }
 
         internal bool CompareSortValueWithHelper(LineGroup a, LineGroup b)
         {
-          return a.TotalLength() > b.TotalLength();
+          return a.TotalLength > b.TotalLength;
         }
       }
     }
@@ -142,7 +142,7 @@ namespace LanveRix.Engine.CadDatOp
       public static Func<Point3d2, double> ZOfPointSelector;
       public static Func<Point3d2, double> ZOfPointSelectorAlt;
       public static Func<Point3d2, string> Point2DTextSelector;
-      public static 一参数<InterDat> InterDatArgSelector;
+      public static SkyExtensions.一参数<InterDat> InterDatArgSelector;
       public static EndpointSelector LineComparerOne;
       public static EndpointSelector LineComparerTwo;
       public static EndpointSelector LineComparerThree;

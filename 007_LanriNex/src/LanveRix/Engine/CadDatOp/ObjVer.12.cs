@@ -103,6 +103,11 @@ namespace LanveRix.Engine.CadDatOp
         /// <summary>
         /// 对应矢量的类型
         /// </summary>
+        /// <summary>
+        /// Chooses which of two lines at a shared corner moves to the other side.
+        /// </summary>
+        public delegate XSType EndpointSelector(V3dLine a, V3dLine b);
+
         public enum XSType
         {
             /// <summary>

@@ -584,7 +584,7 @@ namespace LanveRix.Engine.CadDatOp
                                 Point3d2 v3 = otherObjVer.ps[j];
 
 
-                                if (LineMath.GetPointXJ(v1, v, v3, ref xjPoint) < rc)
+                                if (LineMath.GetPointXJ(v1, v, v3, out xjPoint) < rc)
                                 {
 
                                     var d1 = GeometryMath.Distance(v1, v3);

@@ -109,7 +109,7 @@ namespace LanveRix.Engine.CadDatOp
                     var d1 = double.MaxValue;
                     for (int j = 1; j < ps.Count; j++)
                     {
-                        var d2 = GisMath.LineMath.GetPointXJ(ps[j-1],ps[j],l.cen,ref pd);
+                        var d2 = GisMath.LineMath.GetPointXJ(ps[j-1],ps[j],l.cen,out pd);
                         if (d1 > d2)
                             d1 = d2;
                     }
@@ -426,9 +426,9 @@ namespace LanveRix.Engine.CadDatOp
             // This is the nearest vertex pair only; edges passing closer between vertices are not
             // measured. With an empty point list the result stays double.MaxValue.
             var result = double.MaxValue;
-            foreach (var v1 in a.Version.Points)
+            foreach (var v1 in a.Version.ps)
             {
-                foreach (var v2 in b.Version.Points)
+                foreach (var v2 in b.Version.ps)
                 {
                     var d = GeometryMath.Distance(v1, v2);
                     if (d < result)
@@ -486,7 +486,7 @@ namespace LanveRix.Engine.CadDatOp
 
             // Only single-point objects, such as text or point markers, are tested; anything else
             // returns false.
-            if (text.Version.Points.Count != 1)
+            if (text.Version.ps.Count != 1)
             {
                 return false;
             }
@@ -534,7 +534,7 @@ namespace LanveRix.Engine.CadDatOp
                 }
                 catch (Exception)
                 {
-                    return global::GisMath.GisBool.PointInPolygon(text.Version.Points[0], ps);
+                    return global::GisMath.GisBool.PointInPolygon(text.Version.ps[0], ps);
                 }
 
             }
@@ -599,18 +599,18 @@ namespace LanveRix.Engine.CadDatOp
 
             // At least two points are needed, but only the first two vertices are tested; later
             // vertices of a longer line are ignored.
-            if (pol_v2.Version.Points.Count <= 1)
+            if (pol_v2.Version.ps.Count <= 1)
             {
                 return false;
             }
 
             if (包围盒是否重叠(pol_v2.Version,0.0001))
             {
-                if (点是否在多边形内(pol_v2.Version.Points[0]))
+                if (点是否在多边形内(pol_v2.Version.ps[0]))
                 {
                     return true;
                 }
-                else if (点是否在多边形内(pol_v2.Version.Points[1]))
+                else if (点是否在多边形内(pol_v2.Version.ps[1]))
                 {
                     return true;
                 }
@@ -649,7 +649,7 @@ namespace LanveRix.Engine.CadDatOp
                }
                else
                {
-                   var dis2 = GisMath.LineMath.GetPointXJ(ps[i - 1], ps[i], sp, ref pd);
+                   var dis2 = GisMath.LineMath.GetPointXJ(ps[i - 1], ps[i], sp, out pd);
                    // With no crossing, a start point lying within 0.000001 of an edge still counts
                    // as an intersection, and dis is overwritten with that tiny distance instead of
                    // kept as a minimum.

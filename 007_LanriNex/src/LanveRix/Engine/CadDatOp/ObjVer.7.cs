@@ -685,7 +685,7 @@ namespace LanveRix.Engine.CadDatOp
                 foreach (var post in postls)
                 {
                     Point3d2 szp;
-                    szp = line.GetSZtest(d, ref tem, post);
+                    szp = line.GetSZtest(d, out tem, post);
                     List<EntityRecord> txtQs = new List<EntityRecord>();
                     //先处理地块
                     foreach (var t1 in qsx)

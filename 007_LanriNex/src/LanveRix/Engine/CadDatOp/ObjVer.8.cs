@@ -119,7 +119,7 @@ namespace LanveRix.Engine.CadDatOp
                     var mm = ipPolygon[i];
                     // intp receives the foot of the perpendicular from mm onto the extended base
                     // line.
-                    double maingdis = GisMath.LineMath.GetPointMinDis(exn1, exn2, mm, ref intp);
+                    double maingdis = GisMath.LineMath.GetPointMinDis(exn1, exn2, mm, out intp);
                     if (maxdis < maingdis)
                     {
                         maxdis = maingdis;
@@ -164,7 +164,7 @@ namespace LanveRix.Engine.CadDatOp
                 Point3d2 jg2c1 = GeometryMath.Rotate(chu1, Angle.FromDegrees(-90), exn12);
                 Point3d2 jg3c1 = null;
                 // The foot of mp on that perpendicular line is the box corner opposite chu1.
-                GisMath.LineMath.GetPointMinDis(jg1c1, jg2c1, mp, ref jg3c1);///找到旋转线
+                GisMath.LineMath.GetPointMinDis(jg1c1, jg2c1, mp, out jg3c1);///找到旋转线
                 ////c2-----------
                 var exn22 = GeometryMath.Extend(chu2, chu1, ex);
 
@@ -172,7 +172,7 @@ namespace LanveRix.Engine.CadDatOp
                 Point3d2 jg1c2 = GeometryMath.Rotate(chu2, Angle.FromDegrees(90), exn22);
                 Point3d2 jg2c2 = GeometryMath.Rotate(chu2, Angle.FromDegrees(-90), exn22);
                 Point3d2 jg3c2 = null;
-                GisMath.LineMath.GetPointMinDis(jg1c2, jg2c2, mp, ref jg3c2);
+                GisMath.LineMath.GetPointMinDis(jg1c2, jg2c2, mp, out jg3c2);
                 #endregion
                 // The vertices are listed as a closed ring, ending at chu1 again. width is the
                 // depth, measured from chu1 to the far corner. height is the length along the

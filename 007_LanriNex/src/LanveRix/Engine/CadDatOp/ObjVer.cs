@@ -178,6 +178,21 @@ namespace LanveRix.Engine.CadDatOp
 
         }
         public static System.Random SharedRandom = new Random();
+        /// <summary>
+        /// Reads the points of the owner's entity; the readers are tried in the order SaveVer_
+        /// writes them, and Polyline3d comes last.
+        /// </summary>
+        public ObjVer(DBObject db, ObjDat obj) : base(obj)
+        {
+            randomSource = new Random();
+            ps = new List<Point3d2>();
+            if (!(ReadPointEntity() || ReadTextEntity() || ReadBlockReference() || ReadLineEntity() || ReadPolylineEntity()
+                || ReadPolyline2dVertices() || ReadCircle() || ReadArc() || ReadMText() || ReadSpline() || ReadEllipse()
+                || ReadHatch() || ReadXline() || ReadRasterImage()))
+            {
+                ReadPolyline3dVertices();
+            }
+        }
         System.Random randomSource ;
         public ObjVer(List<Point3d2> ps, ObjDat obj = null) : base(obj)
         {
@@ -245,6 +260,11 @@ namespace LanveRix.Engine.CadDatOp
             WritePolyline3d();
 
             return false;
+        }
+
+        private bool WriteOtherEntity()
+        {
+            return WriteHatch() || WriteXline();
         }
 
         private bool ReadPointEntity()

@@ -826,6 +826,21 @@ namespace LanveRix.Engine.CadDatOp
         /// 初始化对象
         /// </summary>
         /// <param name="xdat"></param>
+        public ObjZD() : base(null)
+        {
+            this.Text = "";
+            this.xdat = new List<ZDdat>();
+        }
+
+        /// <summary>
+        /// 读对象的扩展数据
+        /// </summary>
+        public ObjZD(Autodesk.AutoCAD.DatabaseServices.DBObject a, ObjDat obj = null) : base(obj)
+        {
+            this.Text = "";
+            SetXdata(a);
+        }
+
         public ObjZD(List<ZDdat> xdat) : base(null)
         {
             this.Text = "";

@@ -323,7 +323,7 @@ namespace LanveRix.Engine.CadDatOp
             // skipped. Fewer than two points gives double.MaxValue.
             for (int i = 1; i < ps.Count; i++)
             {
-                double dis = LineMath.GetPointXJ(ps[i - 1], ps[i], v, ref tm);
+                double dis = LineMath.GetPointXJ(ps[i - 1], ps[i], v, out tm);
                 if (min > dis)
                 {
                     min = dis;
@@ -743,6 +743,43 @@ namespace LanveRix.Engine.CadDatOp
         public double minY;
         public double maxX;
         public double maxY;
+        /// <summary>
+        /// The box of one entity, from its geometric extents.
+        /// </summary>
+        public SortBox(Entity en)
+        {
+            Extents3d e = en.GeometricExtents;
+            this.minX = e.MinPoint.X;
+            this.minY = e.MinPoint.Y;
+            this.maxX = e.MaxPoint.X;
+            this.maxY = e.MaxPoint.Y;
+        }
+        /// <summary>
+        /// A copy, so moving or zooming it leaves box unchanged.
+        /// </summary>
+        public SortBox(SortBox box)
+        {
+            this.minX = box.minX;
+            this.minY = box.minY;
+            this.maxX = box.maxX;
+            this.maxY = box.maxY;
+        }
+        public SortBox(params Point3d2[] ps) : this(ps.ToList())
+        {
+        }
+        /// <summary>
+        /// The box of the object's vertices (its Version must have been read).
+        /// </summary>
+        public SortBox(ObjDat obj) : this(obj.Version.box)
+        {
+        }
+        public SortBox(NetTopologySuite.Geometries.Envelope env)
+        {
+            this.minX = env.MinX;
+            this.minY = env.MinY;
+            this.maxX = env.MaxX;
+            this.maxY = env.MaxY;
+        }
         public SortBox(List<Entity> ens)
         {
             // Starting at the extreme values means that, with no entities, the box stays inverted:

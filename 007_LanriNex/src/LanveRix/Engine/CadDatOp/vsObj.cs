@@ -89,6 +89,47 @@ namespace LanveRix.Engine.CadDatOp
         /// </summary>
         public vsObj one { get { if (this.vs.Count == 0) return null; return vs[0]; } }
 
+        /// <summary>
+        /// The result g of overlaying v1 with v2 (either may be null): points are 共点, lines 共线,
+        /// areas 交集, each polygon's outer ring kept as one vsObj.
+        /// </summary>
+        public InterDat(NetTopologySuite.Geometries.Geometry g, ObjVer v1, ObjVer v2)
+        {
+            this.g = g;
+            vs = new List<vsObj>();
+            type = InterType.无;
+            if (g == null || g.IsEmpty)
+                return;
+            if (g.Dimension == NetTopologySuite.Geometries.Dimension.Point)
+            {
+                type = InterType.共点;
+                ArgeInt = g.NumPoints;
+            }
+            else if (g.Dimension == NetTopologySuite.Geometries.Dimension.Curve)
+            {
+                type = InterType.共线;
+                ArgeInt = g.NumGeometries;
+            }
+            else
+            {
+                type = InterType.交集;
+                Arge = g.Area;
+                for (int i = 0; i < g.NumGeometries; i++)
+                {
+                    var pol = g.GetGeometryN(i) as NetTopologySuite.Geometries.Polygon;
+                    if (pol == null) continue;
+                    var ring = new List<Point3d2>();
+                    foreach (var c in pol.ExteriorRing.Coordinates)
+                        ring.Add(new Point3d2(c.X, c.Y));
+                    var v = new vsObj(ring, 1);
+                    v.重叠判断对象1 = v1 == null ? null : v1.obj;
+                    v.重叠判断对象2 = v2 == null ? null : v2.obj;
+                    vs.Add(v);
+                }
+                ArgeInt = vs.Count;
+            }
+        }
+
 
         /// <summary>
         /// True when some non-null entry with type code 3 or above has at least one member in vs.
@@ -137,6 +178,23 @@ namespace LanveRix.Engine.CadDatOp
     public class minBoxS
     {
         public List<SortBox> boxs;
+
+        /// <summary>
+        /// One box for each ring of ver, or its single box.
+        /// </summary>
+        public minBoxS(ObjVer ver)
+        {
+            boxs = new List<SortBox>();
+            if (ver.PolsV3d != null && ver.PolsV3d.Count != 0)
+            {
+                foreach (var ring in ver.PolsV3d)
+                    boxs.Add(new SortBox(ring));
+            }
+            else if (ver.box != null)
+            {
+                boxs.Add(ver.box);
+            }
+        }
 
         /// <summary>
         /// Returns true as soon as any stored box overlaps the given box within tolerance rc.

@@ -173,7 +173,7 @@ namespace LanriNex.CADBase.Engine.CadDatOp
                     }
                     else { continue; }
                     Point3d2 v = default(Point3d2);
-                    double dis = LineMath.GetPointXJ(v1, v2, v3, ref v);
+                    double dis = LineMath.GetPointXJ(v1, v2, v3, out v);
                     if (dis < 0.01)
                     {
                         // Feet are added in the order of j, not sorted along the segment.
@@ -400,7 +400,7 @@ namespace LanriNex.CADBase.Engine.CadDatOp
             for (int i = 0; i < box.Count; i++)
             {
                 Point3d2 item = box[i];
-                double dis1 = LineMath.GetPointXJ(v1, v2, item, ref foot);
+                double dis1 = LineMath.GetPointXJ(v1, v2, item, out foot);
                 // When the distance to v1 equals the perpendicular distance, the foot falls at v1.
                 // Such points touch the end, not the inside of the segment, and are skipped. Line
                 // 364 does the same for v2.

@@ -65,9 +65,9 @@ namespace LanriNex.Engine.Exp.Sys
                 {
                     // Focus is set both before and after sending so the drawing window keeps
                     // keyboard input.
-                    OsHelper.SetFocus(LanveRix.CadUtil.doc.Editor.Document.Window.Handle);
+                    SystemUtils.SetFocus(LanveRix.CadUtil.doc.Editor.Document.Window.Handle);
                     LanveRix.CadUtil.doc.SendStringToExecute(cc, true, false, true);
-                    OsHelper.SetFocus(LanveRix.CadUtil.doc.Editor.Document.Window.Handle);
+                    SystemUtils.SetFocus(LanveRix.CadUtil.doc.Editor.Document.Window.Handle);
                 }
                 catch (Exception e)
                 {

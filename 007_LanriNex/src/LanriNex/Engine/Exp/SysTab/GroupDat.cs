@@ -72,6 +72,18 @@ namespace LanriNex.Engine.Exp.SysTab
         /// </summary>
         ObjectId[] ids;
         #endregion
+
+        public GroupDat(Group group) : base(group)
+        {
+            this.group = group;
+            ParentObjDat = new ObjRefOp<ObjDat>();
+            ParentObject = new ObjRefOp<object>();
+            ParentGroup = new ObjRefOp<GroupDat>();
+            body = new ObjRefOp<GroupDat>();
+            body_ = new ObjRefOp<ObjDat>();
+            body__ = new ObjRefOp<object>();
+            ReadZD_();
+        }
         #region 方法
         #region 下放
         /// <summary>

@@ -213,7 +213,7 @@ namespace LanriNex.Engine.Exp.SysTab
             Pols = new List<GroupDat>();
             CadUtil.ForTime(new CadUtil.LoadFun(() =>
             {
-                foreach (System.Collections.DictionaryEntry item in groups)//遍历群组
+                foreach (DBDictionaryEntry item in groups)//遍历群组
                 {
                     position = position + 1;//图元分类数量统计
                     // Each group is opened for write so that Erase can be called on it.
@@ -237,7 +237,7 @@ namespace LanriNex.Engine.Exp.SysTab
                         Pols.Add(g);//add至匹配列表
                 }
 
-            }), qa.CQFHmX8lTR1vK("wupQklX"), qa.CQFHmX8lTR1vK("qrqiC"));
+            }), "读取群组", "读取群组");
 
         }
         /// <summary>
