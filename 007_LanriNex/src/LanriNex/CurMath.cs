@@ -310,7 +310,7 @@ namespace LanriNex
                 // of points; the fit is checked against the source polygon before the text is
                 // moved, and a text that would spill over is deleted again, because it was already
                 // added.
-                if(CoreSYS.CommonHelper.GetListListCount(ClipByBox(_newSb.BoxPS.ToList(), boxPs)) == _newSb.BoxPS.Length)
+                if(CoreSYS.ListCounter.GetListListCount(ClipByBox(_newSb.BoxPS.ToList(), boxPs)) == _newSb.BoxPS.Length)
                 {
                     _newCenter = BoxMoveZoom(_v, boxPs, newBoxPs);
                     MatrixOp.MoveToPoint(_newEn, _newCenter, false);

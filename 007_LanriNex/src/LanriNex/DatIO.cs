@@ -84,7 +84,7 @@ namespace LanriNex
                         index++;
                         lname = lay.name + index.ToString();
                     }
-                    LanveRix.CadUtil.TabOps.layer.CreateLayer1_(lname, lay.coor.CoorName, CoreSYS.CommonHelper.GetRandomColor(200));
+                    LanveRix.CadUtil.TabOps.layer.CreateLayer1_(lname, lay.coor.CoorName, CoreSYS.ListCounter.GetRandomColor(200));
                 }
                 int exout;
                 // exout receives a count that, when nonzero, is reported along with the number of

@@ -52,7 +52,7 @@ namespace LanveRix
 		{
 			if (doc != null)
 			{
-				CoreSYS.SystemUtils.SetFocus(doc.Editor.Document.Window.Handle);
+				CoreSYS.OsHelper.SetFocus(doc.Editor.Document.Window.Handle);
 			}
 		}
 

@@ -455,17 +455,17 @@ namespace LanriNex.Engine
         {
             switch (v.朝向四至)
             {
-                case szEnum.东至右:
+                case szEnum.东:
                     东.Add(v);
                     break;
-                case szEnum.南至下:
+                case szEnum.南:
                     南.Add(v);
                     break;
-                case szEnum.西至左:
+                case szEnum.西:
 
                     西.Add(v);
                     break;
-                case szEnum.北至上:
+                case szEnum.北:
                     北.Add(v);
                     break;
                 default:

@@ -56,7 +56,7 @@ namespace LanveRix.Engine
             {
                 // Focus is moved to the active document window so the prompt takes input without
                 // an extra click.
-                CoreSYS.SystemUtils.SetFocus(CadUtil.doc.Editor.Document.Window.Handle);//获取当前的文档上的窗口句柄
+                CoreSYS.OsHelper.SetFocus(CadUtil.doc.Editor.Document.Window.Handle);//获取当前的文档上的窗口句柄
             }
         }
         /// <summary>

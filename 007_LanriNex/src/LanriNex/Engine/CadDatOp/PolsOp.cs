@@ -8,7 +8,6 @@ using ValneBex.GisVer;
 using LanveRix;
 using LanveRix.Engine.CadDatOp;
 using System.Linq;
-using static LanveRix.CadUtil.FlyController;
 
 namespace LanriNex.Engine.CadDatOp
 {
@@ -101,7 +100,7 @@ namespace LanriNex.Engine.CadDatOp
                 {
                     if (i % 8 == 0)
                     {
-                        sel.OutMsg($"正在处理{i}/{ges.Count}");
+                        CadUtil.Exp.sel.OutMsg($"正在处理{i}/{ges.Count}");
                     }
                     for (int j = i + 1; j < gs.Count; j++)
                     {
@@ -198,7 +197,7 @@ namespace LanriNex.Engine.CadDatOp
                 {
                     if (i % 8 == 0)
                     {
-                        sel.OutMsg($"正在处理{i}/{ges.Count}");
+                        CadUtil.Exp.sel.OutMsg($"正在处理{i}/{ges.Count}");
                     }
                     for (int j = i + 1; j < ges.Count; j++)
                     {

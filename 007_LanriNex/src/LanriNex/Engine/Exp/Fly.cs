@@ -188,10 +188,10 @@ namespace LanriNex.Engine.Exp
             };
             while (isWait)
             {
-                SystemUtils.DoEvents(0);
+                OsHelper.DoEvents(0);
             }
             // One more pump lets the last redraw reach the screen before returning.
-            SystemUtils.DoEvents(0);
+            OsHelper.DoEvents(0);
         }
 
         /// <summary>

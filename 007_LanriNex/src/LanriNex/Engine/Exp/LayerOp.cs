@@ -246,7 +246,7 @@ namespace LanriNex.Engine.Exp
                         // A failed erase only queues a message and moves on to the next name.
                         LanveRix.CadUtil.Exp.eve.sRun.AddFunOne((() =>
                         {
-                            CoreSYS.IO.Steep.SteepShow("当前图层被锁定，无法删除");
+                            CoreSYS.Steep.SteepShow("当前图层被锁定，无法删除");
                         }), 100);
                     }
                 }

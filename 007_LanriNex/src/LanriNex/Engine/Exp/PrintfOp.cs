@@ -347,7 +347,7 @@ namespace LanriNex.Engine.Exp
             PlotInfo pi = new PlotInfo();
             // The settings are filled in while a transaction is open, and the same PlotInfo object
             // is returned once it is done.
-            CadUtil.RunInTrans(t =>
+            CadUtil.RunInTrans(z =>
             {
                 Database db = HostApplicationServices.WorkingDatabase;
                 using (Transaction t = db.TransactionManager.StartTransaction())

@@ -65,19 +65,19 @@ namespace LanveRix.Engine.CadDatOp
                     // compared against real coordinates.
                     if (found == -1)
                     {
-                        if (direction == szEnum.北至上)
+                        if (direction == szEnum.北)
                         {
                             extreme = V3dLine.GetMaxY(node.lines);
                         }
-                        if (direction == szEnum.南至下)
+                        if (direction == szEnum.南)
                         {
                             extreme = V3dLine.GetMinY(node.lines);
                         }
-                        if (direction == szEnum.西至左)
+                        if (direction == szEnum.西)
                         {
                             extreme = V3dLine.GetMinX(node.lines);
                         }
-                        if (direction == szEnum.东至右)
+                        if (direction == szEnum.东)
                         {
                             extreme = V3dLine.GetMaxX(node.lines);
                         }
@@ -85,25 +85,25 @@ namespace LanveRix.Engine.CadDatOp
                         continue;
                     }
                     value = 0d;
-                    if (direction == szEnum.北至上)
+                    if (direction == szEnum.北)
                     {
                         value = V3dLine.GetMaxY(node.lines);
                     }
-                    if (direction == szEnum.南至下)
+                    if (direction == szEnum.南)
                     {
                         value = V3dLine.GetMinY(node.lines);
                     }
-                    if (direction == szEnum.西至左)
+                    if (direction == szEnum.西)
                     {
                         value = V3dLine.GetMinX(node.lines);
                     }
-                    if (direction == szEnum.东至右)
+                    if (direction == szEnum.东)
                     {
                         value = V3dLine.GetMaxX(node.lines);
                     }
                     // 北 and 东 keep the larger coordinate and 南 and 西 keep the smaller; ties keep
                     // the earlier group.
-                    if (direction == szEnum.北至上 || direction == szEnum.东至右)
+                    if (direction == szEnum.北 || direction == szEnum.东)
                     {
                         if (extreme < value)
                         {
@@ -206,10 +206,10 @@ namespace LanveRix.Engine.CadDatOp
             public SZLine BuildLoop()
             {
                 List<LineGroup> sides = new List<LineGroup>();
-                sides.Add(FindExtremeNode(szEnum.北至上));
-                sides.Add(FindExtremeNode(szEnum.东至右));
-                sides.Add(FindExtremeNode(szEnum.南至下));
-                sides.Add(FindExtremeNode(szEnum.西至左));
+                sides.Add(FindExtremeNode(szEnum.北));
+                sides.Add(FindExtremeNode(szEnum.东));
+                sides.Add(FindExtremeNode(szEnum.南));
+                sides.Add(FindExtremeNode(szEnum.西));
                 // A copy is taken before nulls are dropped, so the four positions survive for the
                 // gap filling later.
                 List<LineGroup> corners = sides.ToList();
@@ -343,31 +343,31 @@ namespace LanveRix.Engine.CadDatOp
                 try
                 {
                     SZLine loop = new SZLine { lines = Lines };
-                    loop.北 = GetMarkedLines(szEnum.北至上);
-                    loop.东 = GetMarkedLines(szEnum.东至右);
-                    loop.南 = GetMarkedLines(szEnum.南至下);
-                    loop.西 = GetMarkedLines(szEnum.西至左);
+                    loop.北 = GetMarkedLines(szEnum.北);
+                    loop.东 = GetMarkedLines(szEnum.东);
+                    loop.南 = GetMarkedLines(szEnum.南);
+                    loop.西 = GetMarkedLines(szEnum.西);
                     double total = loop.GetDisCout;
                     // Edges are passed clockwise round the boundary, each side to the one after
                     // it, and 西 hands back to 北.
-                    TransferSideLines(loop.北, loop.东, szEnum.北至上, szEnum.东至右, total);
-                    TransferSideLines(loop.东, loop.南, szEnum.东至右, szEnum.南至下, total);
-                    TransferSideLines(loop.南, loop.西, szEnum.南至下, szEnum.西至左, total);
-                    TransferSideLines(loop.西, loop.北, szEnum.西至左, szEnum.北至上, total);
+                    TransferSideLines(loop.北, loop.东, szEnum.北, szEnum.东, total);
+                    TransferSideLines(loop.东, loop.南, szEnum.东, szEnum.南, total);
+                    TransferSideLines(loop.南, loop.西, szEnum.南, szEnum.西, total);
+                    TransferSideLines(loop.西, loop.北, szEnum.西, szEnum.北, total);
                     return loop;
                 }
                 catch (Exception)
                 {
                     SZLine loop = new SZLine { lines = Lines };
-                    loop.北 = GetMarkedLines(szEnum.北至上);
-                    loop.东 = GetMarkedLines(szEnum.东至右);
-                    loop.南 = GetMarkedLines(szEnum.南至下);
-                    loop.西 = GetMarkedLines(szEnum.西至左);
+                    loop.北 = GetMarkedLines(szEnum.北);
+                    loop.东 = GetMarkedLines(szEnum.东);
+                    loop.南 = GetMarkedLines(szEnum.南);
+                    loop.西 = GetMarkedLines(szEnum.西);
                     double total = ReadDiscount(loop);
-                    TransferSideLines(loop.北, loop.东, szEnum.北至上, szEnum.东至右, total);
-                    TransferSideLines(loop.东, loop.南, szEnum.东至右, szEnum.南至下, total);
-                    TransferSideLines(loop.南, loop.西, szEnum.南至下, szEnum.西至左, total);
-                    TransferSideLines(loop.西, loop.北, szEnum.西至左, szEnum.北至上, total);
+                    TransferSideLines(loop.北, loop.东, szEnum.北, szEnum.东, total);
+                    TransferSideLines(loop.东, loop.南, szEnum.东, szEnum.南, total);
+                    TransferSideLines(loop.南, loop.西, szEnum.南, szEnum.西, total);
+                    TransferSideLines(loop.西, loop.北, szEnum.西, szEnum.北, total);
                     return loop;
                 }
             }

@@ -441,10 +441,10 @@ namespace LanveRix.Engine.CadDatOp
             var 绘制宽度 = sline.GetDisCout;
             // Each adjacent pair is joined in turn round the parcel, north to east through west
             // back to north.
-            SwapLineEnds(sline.北, sline.东, selector, ValneBex.GisBase.szEnum.北至上, ValneBex.GisBase.szEnum.东至右, 绘制宽度);
-            SwapLineEnds(sline.东, sline.南, selector, ValneBex.GisBase.szEnum.东至右, ValneBex.GisBase.szEnum.南至下, 绘制宽度);
-            SwapLineEnds(sline.南, sline.西, selector, ValneBex.GisBase.szEnum.南至下, ValneBex.GisBase.szEnum.西至左, 绘制宽度);
-            SwapLineEnds(sline.西, sline.北, selector, ValneBex.GisBase.szEnum.西至左, ValneBex.GisBase.szEnum.北至上, 绘制宽度);
+            SwapLineEnds(sline.北, sline.东, selector, ValneBex.GisBase.szEnum.北, ValneBex.GisBase.szEnum.东, 绘制宽度);
+            SwapLineEnds(sline.东, sline.南, selector, ValneBex.GisBase.szEnum.东, ValneBex.GisBase.szEnum.南, 绘制宽度);
+            SwapLineEnds(sline.南, sline.西, selector, ValneBex.GisBase.szEnum.南, ValneBex.GisBase.szEnum.西, 绘制宽度);
+            SwapLineEnds(sline.西, sline.北, selector, ValneBex.GisBase.szEnum.西, ValneBex.GisBase.szEnum.北, 绘制宽度);
         }
         #endregion
     }

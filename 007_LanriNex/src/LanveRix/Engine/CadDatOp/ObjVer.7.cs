@@ -5,7 +5,7 @@ using System.Runtime.CompilerServices;
 using ValneBex.GisBase;
 using LanriNex.Engine;
 using System.Windows.Forms;
-using CoreSYS.LinqExp;
+using CoreSYS;
 
 namespace LanveRix.Engine.CadDatOp
 {
@@ -523,19 +523,19 @@ namespace LanveRix.Engine.CadDatOp
                 V3dLine line = ls[i];
 
                 string str = "";
-                if (line.朝向四至 == szEnum.东至右)
+                if (line.朝向四至 == szEnum.东)
                 {
                     str = "东至" + line.四至;
                 }
-                if (line.朝向四至 == szEnum.北至上)
+                if (line.朝向四至 == szEnum.北)
                 {
                     str = "北至" + line.四至;
                 }
-                if (line.朝向四至 == szEnum.南至下)
+                if (line.朝向四至 == szEnum.南)
                 {
                     str = line.四至 + "南至";
                 }
-                if (line.朝向四至 == szEnum.西至左)
+                if (line.朝向四至 == szEnum.西)
                 {
                     str = "西至" + line.四至;
                 }
@@ -589,7 +589,7 @@ namespace LanveRix.Engine.CadDatOp
             {
                 if (item.线外地物.Count == 0)
                 {
-                    item.线外地物.Add(CadUtil.Config.sz_def);
+                    item.线外地物.Add(CadUtil.Config.sz二次四至文本);
                 }
             }
             四至 = line;
@@ -654,7 +654,7 @@ namespace LanveRix.Engine.CadDatOp
             {
                 if (item.线外地物.Count == 0)
                 {
-                    item.线外地物.Add(CadUtil.Config.sz_def);
+                    item.线外地物.Add(CadUtil.Config.sz二次四至文本);
                 }
             }
             四至 = line;

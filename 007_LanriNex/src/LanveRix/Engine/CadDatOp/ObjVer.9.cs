@@ -102,7 +102,7 @@ namespace LanveRix.Engine.CadDatOp
                 // After this swap a holds the smaller value, and only a is tested below.
                 if (a > b)
                 {
-                    CoreSYS.CommonHelper.Swap(ref a, ref b);
+                    CoreSYS.ListCounter.Swap(ref a, ref b);
                 }
 
                 // Each side owns a half-open range from its bound up to the next bound, for
@@ -204,7 +204,7 @@ namespace LanveRix.Engine.CadDatOp
             public List<V3dLine> lines=new List<V3dLine>();
             
             public int Index= -1;//顺序
-            public szEnum Direction=szEnum.东至右;
+            public szEnum Direction=szEnum.东1;
             public bool IsMarked;
 
             //添加一个边框
@@ -231,11 +231,11 @@ namespace LanveRix.Engine.CadDatOp
                 // Any value not listed, including 南2, is named south.
                 switch (a)
                 {
-                    case szEnum.西至左:
+                    case szEnum.西3:
                         return "西";
-                    case szEnum.东至右:
+                    case szEnum.东1:
                         return "东";
-                    case szEnum.北至上:
+                    case szEnum.北4:
                         return "北";
                     default:
                       
@@ -338,7 +338,7 @@ namespace LanveRix.Engine.CadDatOp
             private LineGroup MergeRuns(LineGroup first, LineGroup second)
             {
                 
-                szEnum ncg=szEnum.东至右;
+                szEnum ncg=szEnum.东1;
                 bool sdf1 = false;
                 LineGroup merged = null;
                 // Merging needs both runs to be at least 1 long and to hold at least two lines.
@@ -360,14 +360,14 @@ namespace LanveRix.Engine.CadDatOp
                 // Only a west run followed by an east run, or a south run followed by a north run,
                 // produces a new corner run. Any other pair returns null and leaves both runs
                 // untouched.
-                if (first.Direction == szEnum.西至左 && second.Direction == szEnum.东至右)
+                if (first.Direction == szEnum.西3 && second.Direction == szEnum.东1)
                 {
-                    ncg = szEnum.北至上;
+                    ncg = szEnum.北4;
                     sdf1 = true;
                 }
-                if (first.Direction == szEnum.南至下 && second.Direction == szEnum.北至上)
+                if (first.Direction == szEnum.南2 && second.Direction == szEnum.北4)
                 {
-                    ncg = szEnum.西至左;
+                    ncg = szEnum.西3;
                     sdf1 = true;
                 }
 
@@ -399,7 +399,7 @@ namespace LanveRix.Engine.CadDatOp
                 Nodes.Add(new LineGroup(lines[0]));
                 // The first run is set to south whatever the first line's own direction. Following
                 // lines are compared against south.
-                Nodes[0].Direction = szEnum.南至下;
+                Nodes[0].Direction = szEnum.南2;
                 //循环添加
                 for (int i = 1; i < lines.Count; i++)
                 {

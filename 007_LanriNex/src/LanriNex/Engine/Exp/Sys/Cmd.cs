@@ -65,9 +65,9 @@ namespace LanriNex.Engine.Exp.Sys
                 {
                     // Focus is set both before and after sending so the drawing window keeps
                     // keyboard input.
-                    SystemUtils.SetFocus(LanveRix.CadUtil.doc.Editor.Document.Window.Handle);
+                    OsHelper.SetFocus(LanveRix.CadUtil.doc.Editor.Document.Window.Handle);
                     LanveRix.CadUtil.doc.SendStringToExecute(cc, true, false, true);
-                    SystemUtils.SetFocus(LanveRix.CadUtil.doc.Editor.Document.Window.Handle);
+                    OsHelper.SetFocus(LanveRix.CadUtil.doc.Editor.Document.Window.Handle);
                 }
                 catch (Exception e)
                 {

@@ -73,8 +73,9 @@ namespace LanriNex.Engine.Exp.SysTab
         ObjectId[] ids;
         #endregion
 
-        public GroupDat(Group group) : base(group)
+        public GroupDat(Group group)
         {
+            Name = group.Name;
             this.group = group;
             ParentObjDat = new ObjRefOp<ObjDat>();
             ParentObject = new ObjRefOp<object>();
