@@ -11,6 +11,22 @@ namespace CoreSYS
         public Node Left;
         public Node Right;
 
+        /// <param name="Operation">运算符</param>
+        /// <param name="PRI">优先级</param>
+        /// <param name="Expression">不为0表示运算节点</param>
+        public Node(char Operation, int PRI, int Expression)
+        {
+            this.Operation = Operation;
+            this.PRI = PRI;
+            this.Expression = Expression;
+        }
+
+        /// <param name="value">数值节点的值</param>
+        public Node(char Operation, int PRI, int Expression, double value) : this(Operation, PRI, Expression)
+        {
+            this.value = value;
+        }
+
         private char GetOperation()
         {
             return Operation;

@@ -558,7 +558,7 @@ namespace CoreSYS
 
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public static bool isInt(string d)
+        public static bool isInt(this string d)
         {
             int t;
             if (int.TryParse(d, out t))

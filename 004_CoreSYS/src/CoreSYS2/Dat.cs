@@ -244,14 +244,14 @@ namespace CoreSYS2
         }
     }
     [Serializable]
-    public class DataEntry
+    public class DatLab
     {
         public string name;
         public string value;
         public string defValue;
-        public bool IsVersioned;
+        public bool isVer;
 
-        public DataEntry()
+        public DatLab()
         {
 
         }
@@ -260,11 +260,11 @@ namespace CoreSYS2
             // Name and value are separated by a tab.
             return this.name + "	" + this.value;
         }
-        public DataEntry(string name, string value, bool 是否属于自动生成字段 = false)
+        public DatLab(string name, string value, bool 是否属于自动生成字段 = false)
         {
             this.name = name;
             this.value = value;
-            this.IsVersioned = 是否属于自动生成字段;
+            this.isVer = 是否属于自动生成字段;
         }
 
     }

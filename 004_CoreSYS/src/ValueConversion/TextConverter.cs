@@ -9,7 +9,7 @@ using System.Runtime.CompilerServices;
 using Sky.Script;
 namespace ValueConversion
 {
-	internal class TextConverter
+	internal static class TextConverter
 	{
 		/// <summary>
 		/// 文本√
@@ -441,7 +441,7 @@ namespace ValueConversion
 		/// 列表
 		/// </summary>
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public static 列表<T> ConvertToSkyList<T>(List<T> list)
+		public static 列表<T> ConvertToSkyList<T>(this List<T> list)
 
 		{
   列表<T> result =new 列表<T>() ;

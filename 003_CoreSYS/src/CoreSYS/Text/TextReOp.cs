@@ -495,5 +495,21 @@ namespace CoreSYS.Text
 
             return string.Format("{0}{1}{2}", A_B, c, yu);
         }
-    }
+    
+        /// <summary>
+        /// 将A标志到B标志之间的文本替换为C（同 A___B）
+        /// </summary>
+        public static string ReplaceBetween(string text, string A, string B, string C, bool isDelA, bool isDelB)
+        {
+            return A___B(text, A, B, C, isDelA, isDelB);
+        }
+
+        /// <summary>
+        /// 将指定位置a到指定位置b之间的文本替换为c（同 A___B）
+        /// </summary>
+        public static string ReplaceRange(string text, int a, int b, string c, bool isDelA, bool isDelB)
+        {
+            return A___B(text, a, b, c, isDelA, isDelB);
+        }
+}
 }
