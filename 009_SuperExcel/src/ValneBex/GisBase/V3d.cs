@@ -1,5 +1,4 @@
 using CoreSYS;
-using GeoAPI.Geometries;
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
@@ -287,7 +286,7 @@ namespace ValneBex.GisBase
                 // position, as SetIndex sets it.
                 var prev = f(ps, null, t.curr.index);
 
-                var back = prev.Invertj();
+                var back = CoreSYS.Z.Invertj(prev);
 
                 foreach (var f in back)
                 {
@@ -393,6 +392,13 @@ namespace ValneBex.GisBase
             this.x = x;
             this.y = y;
             z = 0;
+        }
+
+        public V3d(double x, double y, double z)
+        {
+            this.x = x;
+            this.y = y;
+            this.z = z;
         }
 
 
