@@ -8,6 +8,8 @@
 //   @shot FILE.png    save a picture of the open dialog, or of the main window
 //   @wait MS          let the window run for a while
 //   @menu             print the menus the plug-in put on the menu bar (label and macro of each item)
+// A dialog that the plug-in opens itself (Form.ShowDialog) is found while it waits and handled the same
+// way; a message box (MessageBox.Show) is printed as "[message] TEXT" and answered with its first button.
 using System;
 using System.Collections.Generic;
 using System.Drawing;
@@ -24,12 +26,42 @@ namespace AcadHost
         readonly MainForm main;
         int pos;
 
+        readonly HashSet<Form> handled = new HashSet<Form>();
+        readonly Timer watch = new Timer { Interval = 200 };
+
         public Script(string[] lines, MainForm main)
         {
             this.lines = lines; this.main = main;
             CommandLine.Input = prompt => Next(true);
-            Host.ShowModal = (owner, form) => Dialog(form);
-            Host.ShowModeless = (owner, form) => { form.Show(); Application.DoEvents(); Dialog(form, false); };
+            Host.ShowModal = (owner, form) => { handled.Add(form); return Dialog(form); };
+            Host.ShowModeless = (owner, form) => { handled.Add(form); form.Show(); Application.DoEvents(); Dialog(form, false); };
+            watch.Tick += (s, e) => Watch();
+            watch.Start();
+        }
+
+        /// <summary>Finds a dialog that the plug-in opened with ShowDialog (it waits in its own loop) and handles it.</summary>
+        void Watch()
+        {
+            var open = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f != main && f.Modal && f.Visible && !handled.Contains(f));
+            if (open == null) return;
+            handled.Add(open);
+            watch.Stop();
+            try
+            {
+                if (open.GetType().FullName.Contains("MessageBox")) Message(open);
+                else Dialog(open, true, true);
+            }
+            finally { watch.Start(); }
+        }
+
+        /// <summary>Prints a message box's text and presses its first button.</summary>
+        static void Message(Form box)
+        {
+            var text = box.GetType().GetFields(System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                .Where(f => f.FieldType == typeof(string)).Select(f => f.GetValue(box) as string).FirstOrDefault(t => !string.IsNullOrEmpty(t) && t != box.Text);
+            CommandLine.Write("[message] " + (box.Text.Length > 0 ? box.Text + ": " : "") + text + "\n");
+            var button = All(box).OfType<Button>().FirstOrDefault();
+            if (button != null) button.PerformClick(); else box.Close();
         }
 
         /// <summary>The next line that is not a comment; '@' lines are acted on first when actions is true.</summary>
@@ -60,10 +92,10 @@ namespace AcadHost
         }
 
         /// <summary>A dialog opened during the script: the '@' lines that follow act on it; then it is closed.</summary>
-        DialogResult Dialog(Form form, bool modal = true)
+        DialogResult Dialog(Form form, bool modal = true, bool shown = false)
         {
             CommandLine.Write("[dialog] " + form.Text + "\n");
-            if (modal) { form.StartPosition = FormStartPosition.CenterScreen; form.Show(); }
+            if (modal && !shown) { form.StartPosition = FormStartPosition.CenterScreen; form.Show(); }
             Application.DoEvents();
             while (pos < lines.Length && (lines[pos].TrimStart().StartsWith("@") || lines[pos].TrimStart().StartsWith(";")))
             {
@@ -78,8 +110,8 @@ namespace AcadHost
             if (modal && !form.IsDisposed)
             {
                 if (r == DialogResult.None) r = DialogResult.Cancel;
-                form.Close();
-                form.Dispose();
+                if (shown) form.DialogResult = r;   // ends the plug-in's ShowDialog
+                else { form.Close(); form.Dispose(); }
             }
             CommandLine.Write("[dialog closed: " + r + "]\n");
             return r;

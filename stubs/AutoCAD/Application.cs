@@ -140,6 +140,7 @@ namespace Autodesk.AutoCAD.ApplicationServices
             docs.Add(d); DocumentCreated?.Invoke(this, new DocumentCollectionEventArgs(d)); MdiActiveDocument = d; return d;
         }
         public Document Open(string fileName) { return Open(fileName, false); }
+        public Document Open(string fileName, bool forReadOnly, string password) { return Open(fileName, forReadOnly); }
         public Document Open(string fileName, bool forReadOnly)
         {
             var db = new Database(false, true);

@@ -24,6 +24,7 @@ namespace Autodesk.AutoCAD.Geometry
     public partial struct Point2d
     {
         public Point2d(double x, double y) { X = x; Y = y; }
+        public Point2d(double[] xy) { X = xy[0]; Y = xy[1]; }
         public double X { get; }
         public double Y { get; }
         public static Point2d Origin { get { return new Point2d(0, 0); } }
