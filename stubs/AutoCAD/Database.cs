@@ -11,6 +11,7 @@ namespace Autodesk.AutoCAD.DatabaseServices
 {
     public enum OpenMode { ForRead = 0, ForWrite = 1, ForNotify = 2 }
 
+    [Serializable]
     public partial struct Handle
     {
         public Handle(long value) { Value = value; }
@@ -25,13 +26,16 @@ namespace Autodesk.AutoCAD.DatabaseServices
     /// <summary>Refers to one object of a database; the stand-in keeps the object itself. Its old id (OldId,
     /// as AutoCAD's 32-bit API has it) is a number unique in the session, and new ObjectId(oldId) finds the
     /// object again; an old id that names no object makes an id that keeps just that number.</summary>
+    [Serializable]
     public partial struct ObjectId : IComparable<ObjectId>
     {
         internal readonly DBObject obj;
         readonly int raw;
         static int lastOld;
         static readonly Dictionary<int, WeakReference> byOld = new Dictionary<int, WeakReference>();
-        internal ObjectId(DBObject o) { obj = o; raw = 0; if (o.oldId == 0) { o.oldId = ++lastOld; byOld[o.oldId] = new WeakReference(o); } }
+        internal ObjectId(DBObject o) { obj = o; raw = 0; Register(o); }
+        /// <summary>Gives the object its session-wide old id (once).</summary>
+        internal static void Register(DBObject o) { if (o.oldId == 0) { o.oldId = ++lastOld; byOld[o.oldId] = new WeakReference(o); } }
         public ObjectId(int oldId) { WeakReference w; obj = byOld.TryGetValue(oldId, out w) ? w.Target as DBObject : null; raw = oldId; }
         public ObjectId(IntPtr oldIdPtr) : this(oldIdPtr.ToInt32()) { }
         public static ObjectId Null { get { return default(ObjectId); } }
@@ -60,6 +64,7 @@ namespace Autodesk.AutoCAD.DatabaseServices
         public override string ToString() { return "(" + OldId + ")"; }
     }
 
+    [Serializable]
     public partial class ObjectIdCollection : List<ObjectId>
     {
         public ObjectIdCollection() { }
@@ -69,7 +74,7 @@ namespace Autodesk.AutoCAD.DatabaseServices
 
     public partial class Database : DisposableWrapper
     {
-        long nextHandle = 1;
+        internal long nextHandle = 1;
         internal readonly Dictionary<long, DBObject> objects = new Dictionary<long, DBObject>();
 
         public Database() : this(true, true) { }
@@ -128,18 +133,18 @@ namespace Autodesk.AutoCAD.DatabaseServices
         internal void RaiseModified(DBObject o) { ObjectModified?.Invoke(this, new ObjectEventArgs(o)); }
 
         public TransactionManager TransactionManager { get; }
-        public ObjectId BlockTableId { get; }
-        public ObjectId LayerTableId { get; }
-        public ObjectId TextStyleTableId { get; }
-        public ObjectId LinetypeTableId { get; }
-        public ObjectId RegAppTableId { get; }
-        public ObjectId DimStyleTableId { get; }
-        public ObjectId ViewportTableId { get; }
-        public ObjectId ViewTableId { get; }
-        public ObjectId UcsTableId { get; }
-        public ObjectId NamedObjectsDictionaryId { get; }
-        public ObjectId GroupDictionaryId { get; }
-        public ObjectId LayoutDictionaryId { get; }
+        public ObjectId BlockTableId { get; private set; }
+        public ObjectId LayerTableId { get; private set; }
+        public ObjectId TextStyleTableId { get; private set; }
+        public ObjectId LinetypeTableId { get; private set; }
+        public ObjectId RegAppTableId { get; private set; }
+        public ObjectId DimStyleTableId { get; private set; }
+        public ObjectId ViewportTableId { get; private set; }
+        public ObjectId ViewTableId { get; private set; }
+        public ObjectId UcsTableId { get; private set; }
+        public ObjectId NamedObjectsDictionaryId { get; private set; }
+        public ObjectId GroupDictionaryId { get; private set; }
+        public ObjectId LayoutDictionaryId { get; private set; }
         public ObjectId CurrentSpaceId { get; set; }
         public ObjectId Clayer { get; set; }
         public ObjectId Textstyle { get; set; }
@@ -161,6 +166,24 @@ namespace Autodesk.AutoCAD.DatabaseServices
         public Point3d Insbase { get; set; }
         public int Insunits { get; set; } = 6;
         public static Database FromHandle(IntPtr p) { return null; }
+
+        /// <summary>The drawing's tables and current settings, as a file keeps them.</summary>
+        internal object[] Header()
+        {
+            return new object[] { BlockTableId, LayerTableId, TextStyleTableId, LinetypeTableId, RegAppTableId, DimStyleTableId, ViewportTableId, ViewTableId, UcsTableId,
+                NamedObjectsDictionaryId, GroupDictionaryId, LayoutDictionaryId, CurrentSpaceId, Clayer, Textstyle, Celtype, Cecolor, Celtscale, Ltscale, Pdmode, Pdsize,
+                Textsize, Plinewid, TileMode, Limmin, Limmax, Insbase, Insunits };
+        }
+        internal void Header(object[] h)
+        {
+            int i = 0;
+            BlockTableId = (ObjectId)h[i++]; LayerTableId = (ObjectId)h[i++]; TextStyleTableId = (ObjectId)h[i++]; LinetypeTableId = (ObjectId)h[i++];
+            RegAppTableId = (ObjectId)h[i++]; DimStyleTableId = (ObjectId)h[i++]; ViewportTableId = (ObjectId)h[i++]; ViewTableId = (ObjectId)h[i++];
+            UcsTableId = (ObjectId)h[i++]; NamedObjectsDictionaryId = (ObjectId)h[i++]; GroupDictionaryId = (ObjectId)h[i++]; LayoutDictionaryId = (ObjectId)h[i++];
+            CurrentSpaceId = (ObjectId)h[i++]; Clayer = (ObjectId)h[i++]; Textstyle = (ObjectId)h[i++]; Celtype = (ObjectId)h[i++]; Cecolor = (Colors.Color)h[i++];
+            Celtscale = (double)h[i++]; Ltscale = (double)h[i++]; Pdmode = (int)h[i++]; Pdsize = (double)h[i++]; Textsize = (double)h[i++]; Plinewid = (double)h[i++];
+            TileMode = (bool)h[i++]; Limmin = (Point3d)h[i++]; Limmax = (Point3d)h[i++]; Insbase = (Point3d)h[i++]; Insunits = (int)h[i++];
+        }
 
         Extents3d Extents()
         {
@@ -305,28 +328,35 @@ namespace Autodesk.AutoCAD.DatabaseServices
         public override void Dispose() { if (!ended) Abort(); base.Dispose(); }
     }
 
-    /// <summary>Saves a stand-in database to a file and reads it back (the stand-in's own format, not DWG).</summary>
+    /// <summary>Saves a stand-in database to a file and reads it back (the stand-in's own format, not DWG):
+    /// every object with its tables, dictionaries, blocks, xdata, and the drawing's current settings.</summary>
     static class DwgFile
     {
+        const string Tag = "AcadStandIn drawing 1";
+        static System.Runtime.Serialization.Formatters.Binary.BinaryFormatter Formatter() { return new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter(); }
+
         internal static void Save(Database db, string path)
         {
-            var ms = (BlockTableRecord)((BlockTable)db.BlockTableId.obj)[BlockTableRecord.ModelSpace].obj;
-            var ents = ms.Cast<ObjectId>().Select(i => i.obj).OfType<Entity>().Where(e => !e.IsErased).ToList();
-            var layers = ((LayerTable)db.LayerTableId.obj).Records().Select(r => r.Name).ToList();
-            using (var f = System.IO.File.Create(path))
-                new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter().Serialize(f, new object[] { layers, ents });
+            var state = new object[] { Tag, db.objects.Values.ToList(), db.Header() };
+            using (var f = System.IO.File.Create(path)) Formatter().Serialize(f, state);
         }
 
         internal static void Load(Database db, string path)
         {
-            if (!System.IO.File.Exists(path)) throw new Runtime.Exception(ErrorStatus.InvalidInput, "eFileNotFound");
-            object[] data;
-            using (var f = System.IO.File.OpenRead(path))
-                data = (object[])new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter().Deserialize(f);
-            var lt = (LayerTable)db.LayerTableId.obj;
-            foreach (string name in (List<string>)data[0]) if (!lt.Has(name)) lt.Add(new LayerTableRecord { Name = name });
-            var ms = (BlockTableRecord)((BlockTable)db.BlockTableId.obj)[BlockTableRecord.ModelSpace].obj;
-            foreach (Entity e in (List<Entity>)data[1]) { e.ObjectId = ObjectId.Null; e.Database = null; ms.AppendEntity(e); }
+            if (!System.IO.File.Exists(path)) throw new Runtime.Exception(ErrorStatus.FilerError, "eFileNotFound");
+            object[] state;
+            try { using (var f = System.IO.File.OpenRead(path)) state = (object[])Formatter().Deserialize(f); }
+            catch (System.Exception) { throw new Runtime.Exception(ErrorStatus.FilerError, "eBadDwgHeader"); }
+            if (!Tag.Equals(state[0])) throw new Runtime.Exception(ErrorStatus.FilerError, "eBadDwgHeader");
+            db.objects.Clear();
+            long last = 0;
+            foreach (var o in (List<DBObject>)state[1])
+            {
+                o.db = db; ObjectId.Register(o);
+                db.objects[o.Handle.Value] = o; last = Math.Max(last, o.Handle.Value);
+            }
+            db.nextHandle = last + 1;
+            db.Header((object[])state[2]);
         }
     }
 }

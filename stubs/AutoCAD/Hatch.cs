@@ -82,6 +82,7 @@ namespace Autodesk.AutoCAD.DatabaseServices
     }
 
     /// <summary>A named set of entities, kept in the group dictionary under its name.</summary>
+    [Serializable]
     public partial class Group : DBObject
     {
         readonly List<ObjectId> members = new List<ObjectId>();

@@ -13,8 +13,8 @@ namespace Autodesk.AutoCAD.DatabaseServices
     public abstract partial class DBObject : RXObject, ICloneable
     {
         [NonSerialized] internal Database db;
-        [NonSerialized] internal ObjectId id;
-        [NonSerialized] internal ObjectId owner;
+        internal ObjectId id;
+        internal ObjectId owner;
         internal Handle handle;
         [NonSerialized] internal int oldId;
         internal bool erased;
@@ -119,6 +119,7 @@ namespace Autodesk.AutoCAD.DatabaseServices
         public override string ToString() { return "(" + TypeCode + "," + Value + ")"; }
     }
 
+    [Serializable]
     public partial class ResultBuffer : DisposableWrapper, IEnumerable
     {
         readonly List<TypedValue> values = new List<TypedValue>();
@@ -137,6 +138,7 @@ namespace Autodesk.AutoCAD.DatabaseServices
         public bool IsResolved { get { return true; } }
     }
 
+    [Serializable]
     public abstract partial class SymbolTable : DBObject, IEnumerable
     {
         internal readonly List<ObjectId> records = new List<ObjectId>();
@@ -177,18 +179,18 @@ namespace Autodesk.AutoCAD.DatabaseServices
         public void Dispose() { }
     }
 
-    public partial class BlockTable : SymbolTable { }
-    public partial class LayerTable : SymbolTable { }
-    public partial class TextStyleTable : SymbolTable { }
-    public partial class LinetypeTable : SymbolTable
+    [Serializable] public partial class BlockTable : SymbolTable { }
+    [Serializable] public partial class LayerTable : SymbolTable { }
+    [Serializable] public partial class TextStyleTable : SymbolTable { }
+    [Serializable] public partial class LinetypeTable : SymbolTable
     {
         public void LoadLineTypeFile(string name, string file) { if (!Has(name)) Add(new LinetypeTableRecord { Name = name }); }
     }
-    public partial class RegAppTable : SymbolTable { }
-    public partial class DimStyleTable : SymbolTable { }
-    public partial class ViewportTable : SymbolTable { }
-    public partial class ViewTable : SymbolTable { }
-    public partial class UcsTable : SymbolTable { }
+    [Serializable] public partial class RegAppTable : SymbolTable { }
+    [Serializable] public partial class DimStyleTable : SymbolTable { }
+    [Serializable] public partial class ViewportTable : SymbolTable { }
+    [Serializable] public partial class ViewTable : SymbolTable { }
+    [Serializable] public partial class UcsTable : SymbolTable { }
 
     [Serializable] public class RegAppTableRecord : SymbolTableRecord { }
     [Serializable] public class DimStyleTableRecord : SymbolTableRecord { }
@@ -261,7 +263,7 @@ namespace Autodesk.AutoCAD.DatabaseServices
     {
         public const string ModelSpace = "*Model_Space";
         public const string PaperSpace = "*Paper_Space";
-        [NonSerialized] internal List<ObjectId> entities = new List<ObjectId>();
+        internal List<ObjectId> entities = new List<ObjectId>();
         public Point3d Origin { get; set; }
         public string Comments { get; set; } = "";
         public bool IsLayout { get { return Name == ModelSpace || Name == PaperSpace; } }
@@ -321,6 +323,7 @@ namespace Autodesk.AutoCAD.DatabaseServices
         public void Dispose() { }
     }
 
+    [Serializable]
     public partial class DBDictionary : DBObject, IEnumerable<DBDictionaryEntry>
     {
         readonly Dictionary<string, ObjectId> entries = new Dictionary<string, ObjectId>(StringComparer.OrdinalIgnoreCase);
@@ -372,6 +375,7 @@ namespace Autodesk.AutoCAD.DatabaseServices
         public static implicit operator System.Collections.DictionaryEntry(DBDictionaryEntry e) { return new System.Collections.DictionaryEntry(e.Key, e.Value); }
     }
 
+    [Serializable]
     public partial class Xrecord : DBObject
     {
         public ResultBuffer Data { get; set; }

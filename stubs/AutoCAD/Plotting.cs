@@ -30,6 +30,7 @@ namespace Autodesk.AutoCAD.DatabaseServices
         public Point2d MaxPoint { get; }
     }
 
+    [Serializable]
     public partial class PlotSettings : DBObject
     {
         public PlotSettings(bool modelType) { ModelType = modelType; }
@@ -59,6 +60,7 @@ namespace Autodesk.AutoCAD.DatabaseServices
     }
 
     /// <summary>A layout (Model or a paper layout) with its plot settings.</summary>
+    [Serializable]
     public partial class Layout : PlotSettings
     {
         public Layout() : base(false) { }

@@ -129,6 +129,7 @@ namespace Autodesk.AutoCAD.DatabaseServices
         }
     }
 
+    [Serializable]
     public partial class AttributeCollection : List<ObjectId>
     {
         readonly BlockReference owner;
@@ -143,7 +144,7 @@ namespace Autodesk.AutoCAD.DatabaseServices
     [Serializable]
     public partial class BlockReference : Entity
     {
-        [NonSerialized] AttributeCollection attributes;
+        AttributeCollection attributes;
         public BlockReference(Point3d position, ObjectId blockTableRecord) { Position = position; BlockTableRecord = blockTableRecord; }
         public Point3d Position { get; set; }
         public ObjectId BlockTableRecord { get; set; }
