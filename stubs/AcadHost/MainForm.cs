@@ -141,22 +141,43 @@ namespace AcadHost
         }
     }
 
-    /// <summary>Draws the entities of model space, fitted to the window.</summary>
+    /// <summary>Draws the entities of model space, fitted to the window; tells the editor what is under the pointer.</summary>
     class Canvas : Panel
     {
+        Extents3d? shown;
         public Canvas() { DoubleBuffered = true; }
+
+        static Extents3d? Extents(IEnumerable<Entity> ents)
+        {
+            Extents3d? ext = null;
+            foreach (var en in ents) { try { var x = en.GeometricExtents; if (ext == null) ext = x; else { var y = ext.Value; y.AddExtents(x); ext = y; } } catch (Autodesk.AutoCAD.Runtime.Exception) { } }
+            return ext;
+        }
+
+        static List<Entity> Entities(Database db)
+        {
+            var ents = new List<Entity>();
+            foreach (ObjectId id in (BlockTableRecord)db.CurrentSpaceId.GetObject(OpenMode.ForRead)) ents.Add((Entity)id.GetObject(OpenMode.ForRead));
+            return ents;
+        }
 
         protected override void OnPaint(PaintEventArgs e)
         {
             base.OnPaint(e);
             var db = AcApp.DocumentManager.MdiActiveDocument.Database;
-            var ents = new List<Entity>();
-            foreach (ObjectId id in (BlockTableRecord)db.CurrentSpaceId.GetObject(OpenMode.ForRead)) ents.Add((Entity)id.GetObject(OpenMode.ForRead));
-            if (ents.Count == 0) return;
-            Extents3d? ext = null;
-            foreach (var en in ents) { try { var x = en.GeometricExtents; if (ext == null) ext = x; else { var y = ext.Value; y.AddExtents(x); ext = y; } } catch (Autodesk.AutoCAD.Runtime.Exception) { } }
-            if (ext == null) return;
-            Render.Draw(e.Graphics, db, ext.Value, ClientRectangle, false);
+            shown = Extents(Entities(db));
+            if (shown != null) Render.Draw(e.Graphics, db, shown.Value, ClientRectangle, false);
+        }
+
+        protected override void OnMouseMove(MouseEventArgs e)
+        {
+            base.OnMouseMove(e);
+            if (shown == null) return;
+            var doc = AcApp.DocumentManager.MdiActiveDocument;
+            double px;
+            var p = Render.ToWorld(shown.Value, ClientRectangle, e.Location, out px);
+            var under = Entities(doc.Database).Where(en => en is Curve c && c.GetClosestPointTo(p, false).GetDistanceTo(p) <= 4 * px).Select(en => en.ObjectId).ToArray();
+            doc.Editor.MonitorPoint(p, under);
         }
     }
 }

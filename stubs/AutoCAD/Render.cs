@@ -15,10 +15,9 @@ namespace AcadStandIn
         public static int Draw(Graphics g, Database db, Extents3d area, Rectangle target, bool paper)
         {
             var ms = (BlockTableRecord)((BlockTable)db.BlockTableId.GetObject(OpenMode.ForRead))[BlockTableRecord.ModelSpace].GetObject(OpenMode.ForRead);
-            var min = area.MinPoint; var max = area.MaxPoint;
-            double w = Math.Max(max.X - min.X, 1e-6), h = Math.Max(max.Y - min.Y, 1e-6);
-            double s = Math.Min((target.Width - 40) / w, (target.Height - 40) / h);
-            double ox = target.X + (target.Width - w * s) / 2, oy = target.Y + (target.Height + h * s) / 2;
+            double s, ox, oy;
+            Fit(area, target, out s, out ox, out oy);
+            var min = area.MinPoint;
             Func<Point3d, PointF> map = p => new PointF((float)(ox + (p.X - min.X) * s), (float)(oy - (p.Y - min.Y) * s));
             g.SmoothingMode = System.Drawing.Drawing2D.SmoothingMode.AntiAlias;
             int n = 0;
@@ -32,6 +31,24 @@ namespace AcadStandIn
                 n++;
             }
             return n;
+        }
+
+        /// <summary>The scale and offset that fit the area into the rectangle (a 20 pixel margin).</summary>
+        static void Fit(Extents3d area, Rectangle target, out double s, out double ox, out double oy)
+        {
+            var min = area.MinPoint; var max = area.MaxPoint;
+            double w = Math.Max(max.X - min.X, 1e-6), h = Math.Max(max.Y - min.Y, 1e-6);
+            s = Math.Min((target.Width - 40) / w, (target.Height - 40) / h);
+            ox = target.X + (target.Width - w * s) / 2; oy = target.Y + (target.Height + h * s) / 2;
+        }
+
+        /// <summary>The drawing point under a pixel of the rectangle the area was drawn into, and the size of a pixel there.</summary>
+        public static Point3d ToWorld(Extents3d area, Rectangle target, System.Drawing.Point pixel, out double pixelSize)
+        {
+            double s, ox, oy;
+            Fit(area, target, out s, out ox, out oy);
+            pixelSize = 1 / s;
+            return new Point3d(area.MinPoint.X + (pixel.X - ox) / s, area.MinPoint.Y + (oy - pixel.Y) / s, 0);
         }
 
         static bool Visible(Database db, Entity en)

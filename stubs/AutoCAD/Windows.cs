@@ -75,6 +75,36 @@ namespace Autodesk.AutoCAD.Windows
         public void Dispose() { Visible = false; }
         public void Close() { Visible = false; }
     }
+
+    /// <summary>AutoCAD's colour picker, as a small dialog with the colour index (1-255): a script sets
+    /// "ColorIndex" and clicks "OK".</summary>
+    public partial class ColorDialog : IDisposable
+    {
+        [Flags]
+        public enum ColorTabs { ACITab = 1, TrueColorTab = 2, ColorBookTab = 4 }
+        public Colors.Color Color { get; set; } = Colors.Color.FromColorIndex(Colors.ColorMethod.ByAci, 7);
+        public bool IncludeByBlockByLayer { get; set; }
+        public void SetDialogTabs(ColorTabs tabs) { }
+        public DialogResult ShowDialog()
+        {
+            using (var f = new Form { Text = "Select Color", FormBorderStyle = FormBorderStyle.FixedDialog, ClientSize = new Size(240, 80), StartPosition = FormStartPosition.CenterScreen })
+            {
+                var index = new NumericUpDown { Name = "ColorIndex", Minimum = IncludeByBlockByLayer ? 0 : 1, Maximum = IncludeByBlockByLayer ? 256 : 255, Value = Math.Max(1, Math.Min(255, (int)Color.ColorIndex)), Location = new Point(10, 10) };
+                var ok = new Button { Name = "OK", Text = "OK", DialogResult = DialogResult.OK, Location = new Point(70, 45) };
+                var cancel = new Button { Name = "Cancel", Text = "Cancel", DialogResult = DialogResult.Cancel, Location = new Point(155, 45) };
+                f.Controls.AddRange(new Control[] { index, ok, cancel });
+                f.AcceptButton = ok; f.CancelButton = cancel;
+                var r = f.ShowDialog(Host.MainForm);
+                if (r == DialogResult.OK)
+                {
+                    short i = (short)index.Value;
+                    Color = i == 256 ? Colors.Color.FromColorIndex(Colors.ColorMethod.ByLayer, 256) : i == 0 ? Colors.Color.FromColorIndex(Colors.ColorMethod.ByBlock, 0) : Colors.Color.FromColorIndex(Colors.ColorMethod.ByAci, i);
+                }
+                return r;
+            }
+        }
+        public void Dispose() { }
+    }
 }
 
 namespace Autodesk.AutoCAD.GraphicsInterface
