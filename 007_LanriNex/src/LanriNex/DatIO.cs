@@ -21,7 +21,7 @@ namespace LanriNex
         public static void OpenIn_(ValneBex.gisDialog gd, ShowFun showFun, bool isDir = false,string CadlayerName="")
         {
             string blockName = null;
-            ValneBex.GisVerOp gv = ValneBex.GisVerOp.OpenShowDialog(gd, ref blockName, isDir);
+            ValneBex.GisVerOp gv = ValneBex.GisVerOp.OpenShowDialog(gd, out blockName, isDir);
             if (gv == null)
             {
                 return;
@@ -48,7 +48,7 @@ namespace LanriNex
         public static void OpenIn(ValneBex.gisDialog gd, bool isDir = false,string CadlayerName="")
         {
             string blockName = null;
-            ValneBex.GisVerOp gv = ValneBex.GisVerOp.OpenShowDialog(gd, ref blockName, isDir);
+            ValneBex.GisVerOp gv = ValneBex.GisVerOp.OpenShowDialog(gd, out blockName, isDir);
             if (gv == null)
             {
                 return;
@@ -84,7 +84,7 @@ namespace LanriNex
                         index++;
                         lname = lay.name + index.ToString();
                     }
-                    LanveRix.CadUtil.TabOps.layer.CreateLayer1_(lname, lay.coor.CoorName, CoreSYS.CommonHelper.GetRandomColor(200));
+                    LanveRix.CadUtil.TabOps.layer.CreateLayer1_(lname, lay.coor.CoorName, CoreSYS.ListCounter.GetRandomColor(200));
                 }
                 int exout;
                 // exout receives a count that, when nonzero, is reported along with the number of
