@@ -29,5 +29,16 @@ namespace LanriNex.Tests
             Assert.Equal("J1", db.GetTable("tab").Rows[0]["bh"]);
             Assert.Equal(new List<string> { "bh" }, db.GetTableZD("tab"));
         }
+
+        [Fact]
+        public void LaySelsViewPicksTheCheckedLayers()
+        {
+            using (var view = new SuperExcel.LaySelsView())
+            {
+                view.namesText = new List<string> { "宗地", "界址线", "房屋", "道路" };
+                view.SelCheck(true, "界址线", "道路");
+                Assert.Equal(new List<string> { "界址线", "道路" }, view.GetSelNamesText());
+            }
+        }
     }
 }

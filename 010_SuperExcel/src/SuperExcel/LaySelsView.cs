@@ -23,6 +23,16 @@ namespace SuperExcel
       private List<object> _names = new List<object>();
       private System.ComponentModel.IContainer components = null;
       private SourceGrid.Grid grid1;
+
+      public LaySelsView()
+      {
+         InitializeComponent();
+         // 选中的格子由定时器涂成黄色
+         Tm.Interval = 200;
+         Tm.Tick += Tm_Tick;
+         Tm.Start();
+         Disposed += (s, e) => Tm.Stop();
+      }
       public int Xnum
       {
          get

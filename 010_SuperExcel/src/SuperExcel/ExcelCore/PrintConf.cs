@@ -3,6 +3,15 @@ using System;
 namespace SuperExcel.ExcelCore
 {
 	/// <summary>
+	/// 打印范围
+	/// </summary>
+	public enum PageType
+	{
+		活动单元格,
+		页码范围,
+	}
+
+	/// <summary>
 	/// Print settings persisted as XML; Read remembers the file path so Save writes back to the
 	/// same file.
 	/// </summary>

@@ -46,6 +46,11 @@ namespace SuperExcel.NOPI
 			this.label2.BackColor = System.Drawing.Color.FromArgb(230, 230, 230);
 		}
 
+		public CheckGZForm(SourceGrid.Cells.ColumnHeader cell) : this()
+		{
+			this.cell = cell;
+		}
+
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private void comboBox1_SelectionChangeCommitted(System.Object sender,System.EventArgs e)
 		{

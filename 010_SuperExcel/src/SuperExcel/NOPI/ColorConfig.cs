@@ -1,6 +1,7 @@
 using SourceGrid.Cells.Views;
 using SourceGrid;
 using System.Drawing;
+using static SuperExcel.NOPI.TableBrow;
 
 namespace SuperExcel.NOPI
 {

@@ -1,6 +1,4 @@
 using CoreSYS;
-using CoreSYS.ToolKit;
-using SuperExcel.DataModel;
 using System;
 
 namespace SuperExcel.NOPI

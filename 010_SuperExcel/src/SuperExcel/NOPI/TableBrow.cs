@@ -17,6 +17,17 @@ namespace SuperExcel.NOPI
     /// </summary>  
     public partial class TableBrow : UserControl
     {
+        /// <summary>
+        /// 单元格背景类型
+        /// </summary>
+        public enum backType
+        {
+            无,
+            浅黄背景,
+            浅红背景,
+        }
+        public delegate void HeadClick(SourceGrid.Cells.Header header);
+        public delegate void HeadClick2(SourceGrid.Cells.ColumnHeader header);
         public DataTable tab;
 
         public delegate void EditOkFun();
@@ -88,7 +99,7 @@ namespace SuperExcel.NOPI
                             // A column whose name has a reference list gets a combo box listing
                             // its names. Other columns get a null slot, so the list stays aligned
                             // with column order.
-                            BaseList BaseList = GB.GetListForZDname(tab.Columns[i].ColumnName);
+                            BaseList BaseList = NationalStandardCodes.GetListForZDname(tab.Columns[i].ColumnName);
                             if (BaseList != null)
                             {
                                 SourceGrid.Cells.Editors.ComboBox comboType = new SourceGrid.Cells.Editors.ComboBox(typeof(string));
@@ -175,7 +186,7 @@ namespace SuperExcel.NOPI
             }
 
             // Pumps pending window messages so the UI keeps responding during long column scans.
-            CoreSYS.OS.DoEventsGo();
+            CoreSYS.SystemUtils.DoEventsGo();
             return result;
         }
 
@@ -253,7 +264,7 @@ namespace SuperExcel.NOPI
                 }
             }
 
-            CoreSYS.OS.DoEventsGo();
+            CoreSYS.SystemUtils.DoEventsGo();
             return result;
         }
 
@@ -910,7 +921,7 @@ namespace SuperExcel.NOPI
                 text = grid[y, x].Value.ToString();
             }
 
-            BaseList BaseList = GB.GetListForZDname(grid[0, x].Value.ToString());
+            BaseList BaseList = NationalStandardCodes.GetListForZDname(grid[0, x].Value.ToString());
             // A column with a reference list is only checked for membership. Its rule is never
             // run, and its background is reset.
             if (BaseList != null)
@@ -1135,7 +1146,7 @@ namespace SuperExcel.NOPI
             {
                 if (tip.Trim() != "")
                 {
-                    CoreSYS.Steep.SteepShowXY(tip, point.X, point.Y);
+                    CoreSYS.IO.Steep.SteepShowXY(tip, point.X, point.Y);
                 }
             }
             catch (Exception)
