@@ -11,6 +11,7 @@ namespace Autodesk.AutoCAD.DatabaseServices
 {
     public enum OpenMode { ForRead = 0, ForWrite = 1, ForNotify = 2 }
 
+    [Serializable]
     public partial struct Handle
     {
         public Handle(long value) { Value = value; }
@@ -22,11 +23,21 @@ namespace Autodesk.AutoCAD.DatabaseServices
         public static bool operator !=(Handle a, Handle b) { return a.Value != b.Value; }
     }
 
-    /// <summary>Refers to one object of a database; the stand-in keeps the object itself.</summary>
+    /// <summary>Refers to one object of a database; the stand-in keeps the object itself. Its old id (OldId,
+    /// as AutoCAD's 32-bit API has it) is a number unique in the session, and new ObjectId(oldId) finds the
+    /// object again; an old id that names no object makes an id that keeps just that number.</summary>
+    [Serializable]
     public partial struct ObjectId : IComparable<ObjectId>
     {
         internal readonly DBObject obj;
-        internal ObjectId(DBObject o) { obj = o; }
+        readonly int raw;
+        static int lastOld;
+        static readonly Dictionary<int, WeakReference> byOld = new Dictionary<int, WeakReference>();
+        internal ObjectId(DBObject o) { obj = o; raw = 0; Register(o); }
+        /// <summary>Gives the object its session-wide old id (once).</summary>
+        internal static void Register(DBObject o) { if (o.oldId == 0) { o.oldId = ++lastOld; byOld[o.oldId] = new WeakReference(o); } }
+        public ObjectId(int oldId) { WeakReference w; obj = byOld.TryGetValue(oldId, out w) ? w.Target as DBObject : null; raw = oldId; }
+        public ObjectId(IntPtr oldIdPtr) : this(oldIdPtr.ToInt32()) { }
         public static ObjectId Null { get { return default(ObjectId); } }
         public bool IsNull { get { return obj == null; } }
         public bool IsValid { get { return obj != null; } }
@@ -35,8 +46,8 @@ namespace Autodesk.AutoCAD.DatabaseServices
         public Handle Handle { get { return obj == null ? new Handle(0) : obj.Handle; } }
         public Database Database { get { return obj?.Database; } }
         public RXClass ObjectClass { get { return obj == null ? null : RXObject.GetClass(obj.GetType()); } }
-        public long OldId { get { return Handle.Value; } }
-        public IntPtr OldIdPtr { get { return new IntPtr(Handle.Value); } }
+        public int OldId { get { return obj != null ? obj.oldId : raw; } }
+        public IntPtr OldIdPtr { get { return new IntPtr(OldId); } }
         public DBObject GetObject(OpenMode mode) { return GetObject(mode, false); }
         public DBObject GetObject(OpenMode mode, bool openErased)
         {
@@ -45,14 +56,15 @@ namespace Autodesk.AutoCAD.DatabaseServices
             return obj;
         }
         public DBObject Open(OpenMode mode) { return GetObject(mode); }
-        public int CompareTo(ObjectId other) { return Handle.Value.CompareTo(other.Handle.Value); }
-        public override bool Equals(object o) { return o is ObjectId id && ReferenceEquals(id.obj, obj); }
-        public override int GetHashCode() { return obj == null ? 0 : obj.GetHashCode(); }
-        public static bool operator ==(ObjectId a, ObjectId b) { return ReferenceEquals(a.obj, b.obj); }
-        public static bool operator !=(ObjectId a, ObjectId b) { return !ReferenceEquals(a.obj, b.obj); }
-        public override string ToString() { return "(" + Handle.Value + ")"; }
+        public int CompareTo(ObjectId other) { return OldId.CompareTo(other.OldId); }
+        public override bool Equals(object o) { return o is ObjectId id && id == this; }
+        public override int GetHashCode() { return OldId; }
+        public static bool operator ==(ObjectId a, ObjectId b) { return a.obj != null || b.obj != null ? ReferenceEquals(a.obj, b.obj) : a.raw == b.raw; }
+        public static bool operator !=(ObjectId a, ObjectId b) { return !(a == b); }
+        public override string ToString() { return "(" + OldId + ")"; }
     }
 
+    [Serializable]
     public partial class ObjectIdCollection : List<ObjectId>
     {
         public ObjectIdCollection() { }
@@ -62,7 +74,7 @@ namespace Autodesk.AutoCAD.DatabaseServices
 
     public partial class Database : DisposableWrapper
     {
-        long nextHandle = 1;
+        internal long nextHandle = 1;
         internal readonly Dictionary<long, DBObject> objects = new Dictionary<long, DBObject>();
 
         public Database() : this(true, true) { }
@@ -82,8 +94,15 @@ namespace Autodesk.AutoCAD.DatabaseServices
             GroupDictionaryId = AddInternal(new DBDictionary());
             LayoutDictionaryId = AddInternal(new DBDictionary());
             var bt = (BlockTable)BlockTableId.obj;
-            bt.Add(new BlockTableRecord { Name = BlockTableRecord.ModelSpace });
-            bt.Add(new BlockTableRecord { Name = BlockTableRecord.PaperSpace });
+            var layouts = (DBDictionary)LayoutDictionaryId.obj;
+            foreach (var space in new[] { BlockTableRecord.ModelSpace, BlockTableRecord.PaperSpace })
+            {
+                var btr = new BlockTableRecord { Name = space };
+                var layout = new Layout { LayoutName = space == BlockTableRecord.ModelSpace ? "Model" : "Layout1", ModelType = space == BlockTableRecord.ModelSpace };
+                layout.BlockTableRecordId = bt.Add(btr);
+                btr.LayoutId = layouts.SetAt(layout.LayoutName, layout);
+                layout.TabOrder = layouts.Count - 1;
+            }
             var layer0 = new LayerTableRecord { Name = "0" };
             Clayer = ((LayerTable)LayerTableId.obj).Add(layer0);
             Textstyle = ((TextStyleTable)TextStyleTableId.obj).Add(new TextStyleTableRecord { Name = "Standard" });
@@ -102,22 +121,30 @@ namespace Autodesk.AutoCAD.DatabaseServices
             o.Handle = new Handle(nextHandle++);
             o.ObjectId = new ObjectId(o);
             objects[o.Handle.Value] = o;
+            o.OnAdded();
+            ObjectAppended?.Invoke(this, new ObjectEventArgs(o));
             return o.ObjectId;
         }
 
+        public event ObjectEventHandler ObjectAppended;
+        public event ObjectEventHandler ObjectModified;
+        public event ObjectErasedEventHandler ObjectErased;
+        internal void RaiseErased(DBObject o, bool erased) { ObjectErased?.Invoke(this, new ObjectErasedEventArgs(o, erased)); }
+        internal void RaiseModified(DBObject o) { ObjectModified?.Invoke(this, new ObjectEventArgs(o)); }
+
         public TransactionManager TransactionManager { get; }
-        public ObjectId BlockTableId { get; }
-        public ObjectId LayerTableId { get; }
-        public ObjectId TextStyleTableId { get; }
-        public ObjectId LinetypeTableId { get; }
-        public ObjectId RegAppTableId { get; }
-        public ObjectId DimStyleTableId { get; }
-        public ObjectId ViewportTableId { get; }
-        public ObjectId ViewTableId { get; }
-        public ObjectId UcsTableId { get; }
-        public ObjectId NamedObjectsDictionaryId { get; }
-        public ObjectId GroupDictionaryId { get; }
-        public ObjectId LayoutDictionaryId { get; }
+        public ObjectId BlockTableId { get; private set; }
+        public ObjectId LayerTableId { get; private set; }
+        public ObjectId TextStyleTableId { get; private set; }
+        public ObjectId LinetypeTableId { get; private set; }
+        public ObjectId RegAppTableId { get; private set; }
+        public ObjectId DimStyleTableId { get; private set; }
+        public ObjectId ViewportTableId { get; private set; }
+        public ObjectId ViewTableId { get; private set; }
+        public ObjectId UcsTableId { get; private set; }
+        public ObjectId NamedObjectsDictionaryId { get; private set; }
+        public ObjectId GroupDictionaryId { get; private set; }
+        public ObjectId LayoutDictionaryId { get; private set; }
         public ObjectId CurrentSpaceId { get; set; }
         public ObjectId Clayer { get; set; }
         public ObjectId Textstyle { get; set; }
@@ -128,6 +155,7 @@ namespace Autodesk.AutoCAD.DatabaseServices
         public int Pdmode { get; set; }
         public double Pdsize { get; set; }
         public double Textsize { get; set; } = 2.5;
+        public double Plinewid { get; set; }
         public bool TileMode { get; set; } = true;
         public string Filename { get; internal set; } = "";
         public string OriginalFileName { get { return Filename; } }
@@ -138,6 +166,24 @@ namespace Autodesk.AutoCAD.DatabaseServices
         public Point3d Insbase { get; set; }
         public int Insunits { get; set; } = 6;
         public static Database FromHandle(IntPtr p) { return null; }
+
+        /// <summary>The drawing's tables and current settings, as a file keeps them.</summary>
+        internal object[] Header()
+        {
+            return new object[] { BlockTableId, LayerTableId, TextStyleTableId, LinetypeTableId, RegAppTableId, DimStyleTableId, ViewportTableId, ViewTableId, UcsTableId,
+                NamedObjectsDictionaryId, GroupDictionaryId, LayoutDictionaryId, CurrentSpaceId, Clayer, Textstyle, Celtype, Cecolor, Celtscale, Ltscale, Pdmode, Pdsize,
+                Textsize, Plinewid, TileMode, Limmin, Limmax, Insbase, Insunits };
+        }
+        internal void Header(object[] h)
+        {
+            int i = 0;
+            BlockTableId = (ObjectId)h[i++]; LayerTableId = (ObjectId)h[i++]; TextStyleTableId = (ObjectId)h[i++]; LinetypeTableId = (ObjectId)h[i++];
+            RegAppTableId = (ObjectId)h[i++]; DimStyleTableId = (ObjectId)h[i++]; ViewportTableId = (ObjectId)h[i++]; ViewTableId = (ObjectId)h[i++];
+            UcsTableId = (ObjectId)h[i++]; NamedObjectsDictionaryId = (ObjectId)h[i++]; GroupDictionaryId = (ObjectId)h[i++]; LayoutDictionaryId = (ObjectId)h[i++];
+            CurrentSpaceId = (ObjectId)h[i++]; Clayer = (ObjectId)h[i++]; Textstyle = (ObjectId)h[i++]; Celtype = (ObjectId)h[i++]; Cecolor = (Colors.Color)h[i++];
+            Celtscale = (double)h[i++]; Ltscale = (double)h[i++]; Pdmode = (int)h[i++]; Pdsize = (double)h[i++]; Textsize = (double)h[i++]; Plinewid = (double)h[i++];
+            TileMode = (bool)h[i++]; Limmin = (Point3d)h[i++]; Limmax = (Point3d)h[i++]; Insbase = (Point3d)h[i++]; Insunits = (int)h[i++];
+        }
 
         Extents3d Extents()
         {
@@ -194,6 +240,7 @@ namespace Autodesk.AutoCAD.DatabaseServices
             }
         }
 
+        public void Save() { SaveAs(Filename, DwgVersion.Current); }
         public void SaveAs(string fileName, DwgVersion version) { DwgFile.Save(this, fileName); Filename = fileName; }
         public void SaveAs(string fileName, bool bBakAndRename, DwgVersion version, object security) { SaveAs(fileName, version); }
         public void ReadDwgFile(string fileName, System.IO.FileShare mode, bool allowCPConversion, string password) { DwgFile.Load(this, fileName); Filename = fileName; }
@@ -205,7 +252,21 @@ namespace Autodesk.AutoCAD.DatabaseServices
         public override void Dispose() { base.Dispose(); }
     }
 
-    public enum DwgVersion { Current = 0, AC1015 = 23, AC1021 = 27, AC1024 = 29, AC1027 = 31, Newest = 31 }
+    public enum DwgVersion { Current = 0, AC1015 = 23, AC1800 = 27, AC1021 = 27, AC1024 = 29, AC1027 = 31, Newest = 31 }
+
+    public partial class ObjectEventArgs : EventArgs
+    {
+        internal ObjectEventArgs(DBObject o) { DBObject = o; }
+        public DBObject DBObject { get; }
+    }
+    public delegate void ObjectEventHandler(object sender, ObjectEventArgs e);
+    public partial class ObjectErasedEventArgs : EventArgs
+    {
+        internal ObjectErasedEventArgs(DBObject o, bool erased) { DBObject = o; Erased = erased; }
+        public DBObject DBObject { get; }
+        public bool Erased { get; }
+    }
+    public delegate void ObjectErasedEventHandler(object sender, ObjectErasedEventArgs e);
     public enum FileOpenMode { OpenForReadAndReadShare = 1, OpenForReadAndWriteNoShare = 2, OpenForReadAndAllShare = 3, OpenTryForReadShare = 4 }
     public enum DuplicateRecordCloning { NotApplicable = 0, Ignore = 1, Replace = 2, XrefMangleName = 3, MangleName = 4 }
 
@@ -267,28 +328,35 @@ namespace Autodesk.AutoCAD.DatabaseServices
         public override void Dispose() { if (!ended) Abort(); base.Dispose(); }
     }
 
-    /// <summary>Saves a stand-in database to a file and reads it back (the stand-in's own format, not DWG).</summary>
+    /// <summary>Saves a stand-in database to a file and reads it back (the stand-in's own format, not DWG):
+    /// every object with its tables, dictionaries, blocks, xdata, and the drawing's current settings.</summary>
     static class DwgFile
     {
+        const string Tag = "AcadStandIn drawing 1";
+        static System.Runtime.Serialization.Formatters.Binary.BinaryFormatter Formatter() { return new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter(); }
+
         internal static void Save(Database db, string path)
         {
-            var ms = (BlockTableRecord)((BlockTable)db.BlockTableId.obj)[BlockTableRecord.ModelSpace].obj;
-            var ents = ms.Cast<ObjectId>().Select(i => i.obj).OfType<Entity>().Where(e => !e.IsErased).ToList();
-            var layers = ((LayerTable)db.LayerTableId.obj).Records().Select(r => r.Name).ToList();
-            using (var f = System.IO.File.Create(path))
-                new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter().Serialize(f, new object[] { layers, ents });
+            var state = new object[] { Tag, db.objects.Values.ToList(), db.Header() };
+            using (var f = System.IO.File.Create(path)) Formatter().Serialize(f, state);
         }
 
         internal static void Load(Database db, string path)
         {
-            if (!System.IO.File.Exists(path)) throw new Runtime.Exception(ErrorStatus.InvalidInput, "eFileNotFound");
-            object[] data;
-            using (var f = System.IO.File.OpenRead(path))
-                data = (object[])new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter().Deserialize(f);
-            var lt = (LayerTable)db.LayerTableId.obj;
-            foreach (string name in (List<string>)data[0]) if (!lt.Has(name)) lt.Add(new LayerTableRecord { Name = name });
-            var ms = (BlockTableRecord)((BlockTable)db.BlockTableId.obj)[BlockTableRecord.ModelSpace].obj;
-            foreach (Entity e in (List<Entity>)data[1]) { e.ObjectId = ObjectId.Null; e.Database = null; ms.AppendEntity(e); }
+            if (!System.IO.File.Exists(path)) throw new Runtime.Exception(ErrorStatus.FilerError, "eFileNotFound");
+            object[] state;
+            try { using (var f = System.IO.File.OpenRead(path)) state = (object[])Formatter().Deserialize(f); }
+            catch (System.Exception) { throw new Runtime.Exception(ErrorStatus.FilerError, "eBadDwgHeader"); }
+            if (!Tag.Equals(state[0])) throw new Runtime.Exception(ErrorStatus.FilerError, "eBadDwgHeader");
+            db.objects.Clear();
+            long last = 0;
+            foreach (var o in (List<DBObject>)state[1])
+            {
+                o.db = db; ObjectId.Register(o);
+                db.objects[o.Handle.Value] = o; last = Math.Max(last, o.Handle.Value);
+            }
+            db.nextHandle = last + 1;
+            db.Header((object[])state[2]);
         }
     }
 }

@@ -33,6 +33,7 @@ namespace Autodesk.AutoCAD.DatabaseServices
         public double WidthFactor { get; set; } = 1;
         public double Oblique { get; set; }
         public ObjectId TextStyleId { get; set; }
+        public ObjectId TextStyle { get { return TextStyleId; } set { TextStyleId = value; } }
         public string TextStyleName { get { return (TextStyleId.obj as TextStyleTableRecord)?.Name ?? "Standard"; } }
         public TextHorizontalMode HorizontalMode { get; set; }
         public TextVerticalMode VerticalMode { get; set; }
@@ -128,6 +129,7 @@ namespace Autodesk.AutoCAD.DatabaseServices
         }
     }
 
+    [Serializable]
     public partial class AttributeCollection : List<ObjectId>
     {
         readonly BlockReference owner;
@@ -142,7 +144,7 @@ namespace Autodesk.AutoCAD.DatabaseServices
     [Serializable]
     public partial class BlockReference : Entity
     {
-        [NonSerialized] AttributeCollection attributes;
+        AttributeCollection attributes;
         public BlockReference(Point3d position, ObjectId blockTableRecord) { Position = position; BlockTableRecord = blockTableRecord; }
         public Point3d Position { get; set; }
         public ObjectId BlockTableRecord { get; set; }

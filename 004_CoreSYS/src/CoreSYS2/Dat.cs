@@ -142,7 +142,7 @@ namespace CoreSYS2
                 }
                 else
                 {
-                    string aa = CommonHelper.ListToText(allValues, 分隔符, "");
+                    string aa = ListCounter.ListToText(allValues, 分隔符, "");
                     oks.AddRange(搜索统计(统计节点, new List<string> { aa }));
                 }
             }
@@ -177,7 +177,7 @@ namespace CoreSYS2
                         // joined, not one child.
                         if (aa == 0)
                         {
-                            string ffff = CommonHelper.ListToText(allValues, 分隔符, "");
+                            string ffff = ListCounter.ListToText(allValues, 分隔符, "");
                             oks.AddRange(搜索统计(统计节点, new List<string> { ffff }));
                             return;
                         }
@@ -216,7 +216,7 @@ namespace CoreSYS2
                         int.TryParse(a, out age);
                         if (age == 0)
                         {
-                            string ffff = CommonHelper.ListToText(allValues, 分隔符, "");
+                            string ffff = ListCounter.ListToText(allValues, 分隔符, "");
                             oks.AddRange(搜索统计(统计节点, new List<string> { ffff }));
                             return;
                         }
@@ -244,14 +244,14 @@ namespace CoreSYS2
         }
     }
     [Serializable]
-    public class DataEntry
+    public class DatLab
     {
         public string name;
         public string value;
         public string defValue;
-        public bool IsVersioned;
+        public bool isVer;
 
-        public DataEntry()
+        public DatLab()
         {
 
         }
@@ -260,11 +260,11 @@ namespace CoreSYS2
             // Name and value are separated by a tab.
             return this.name + "	" + this.value;
         }
-        public DataEntry(string name, string value, bool 是否属于自动生成字段 = false)
+        public DatLab(string name, string value, bool 是否属于自动生成字段 = false)
         {
             this.name = name;
             this.value = value;
-            this.IsVersioned = 是否属于自动生成字段;
+            this.isVer = 是否属于自动生成字段;
         }
 
     }

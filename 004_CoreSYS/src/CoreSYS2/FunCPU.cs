@@ -10,14 +10,14 @@ namespace CoreSYS2
     public partial class FunCPU
     {
         SkyScript script;
-        LabNode labOp;
+        DatLabelOperations labOp;
 
         /// <summary>
         /// 构造器
         /// </summary>
         /// <param name="script"></param>
         /// <param name="labOp"></param>
-        public FunCPU(SkyScript script, LabNode labOp) {
+        public FunCPU(SkyScript script, DatLabelOperations labOp) {
             this.script = script;
             this.labOp = labOp;
         }
@@ -237,7 +237,7 @@ namespace CoreSYS2
             // followed by a unit letter can still parse. At least one character is always kept.
             dt = DateTime.Now;
             //去掉末尾的非数字字符
-            while (a.Length > 1 && !CoreSYS.CommonHelper.isInt(a[a.Length - 1].ToString()))
+            while (a.Length > 1 && !CoreSYS.ListCounter.isInt(a[a.Length - 1].ToString()))
                 a = a.Substring(0, a.Length - 1);
             // The separator replacements run in this order before DateTime.TryParse, which uses
             // the current culture. On failure dt holds DateTime.Now, and callers must check the
@@ -259,11 +259,11 @@ namespace CoreSYS2
         /// </summary>
         /// <param name="text"></param>
         /// <returns></returns>
-        public static List<CoreSYS.Unit> GetUnits(string text, LabNode labOp, List<string> vals = null) {
+        public static List<CoreSYS.Unit> GetUnits(string text, DatLabelOperations labOp, List<string> vals = null) {
             CoreSYS.Unit u = CoreSYS.Exp.GetUnit(text);
             List<string> vNames = new List<string>();
             for (CoreSYS.Unit un = u; un != null; un = un.Next) {
-                if (CoreSYS.CommonHelper.isDouble(un.Code) == false && un.Code.Trim() != "")
+                if (CoreSYS.ListCounter.isDouble(un.Code) == false && un.Code.Trim() != "")
                     vNames.Add(un.Code);
             }
             List<ExcelOut.ExpDats> Dats = new List<ExcelOut.ExpDats>();
@@ -296,7 +296,7 @@ namespace CoreSYS2
         /// <summary>
         /// 根据脚本解码数据
         /// </summary>
-        public static List<CoreSYS.Unit> GetUnits(string text, LabNode labOp, List<List<string>> vals) {
+        public static List<CoreSYS.Unit> GetUnits(string text, DatLabelOperations labOp, List<List<string>> vals) {
             List<string> all = new List<string>();
             for (int i = 0; i < vals.Count; i++) {
                 all.AddRange(vals[i]);

@@ -45,12 +45,12 @@ namespace CoreSYS2
         }
 
         //运行脚本
-        public static string run(string code, DatLabOp dop, string 屏蔽标签字符 = "", bool 是否保留未找到的数据标签 = false, int runP = 0, string 分隔符 = "、")
+        public static string run(string code, DatLabelOperations dop, string 屏蔽标签字符 = "", bool 是否保留未找到的数据标签 = false, int runP = 0, string 分隔符 = "、")
         {
             return run_(分隔符, code, dop, 屏蔽标签字符, 是否保留未找到的数据标签, runP);
         }
 
-        public static string run2(string code, DatLabOp dop, string 屏蔽标签字符 = "", bool 是否保留未找到的数据标签 = false, int runP = 0)
+        public static string run2(string code, DatLabelOperations dop, string 屏蔽标签字符 = "", bool 是否保留未找到的数据标签 = false, int runP = 0)
         {
             return run_("、，", code, dop, 屏蔽标签字符, 是否保留未找到的数据标签, runP);
         }
@@ -59,7 +59,7 @@ namespace CoreSYS2
         /// Expands every bracket label in code and returns the text; input with no '[' or no ']'
         /// comes back unchanged.
         /// </summary>
-        public static string run_(string 分隔符, string code, DatLabOp dop, string 屏蔽标签字符 = "", bool 是否保留未找到的数据标签 = false, int runP = 0)
+        public static string run_(string 分隔符, string code, DatLabelOperations dop, string 屏蔽标签字符 = "", bool 是否保留未找到的数据标签 = false, int runP = 0)
         {
             List<SkyScript> list1;
             List<SkyScript> list2;
@@ -79,7 +79,7 @@ namespace CoreSYS2
                 // Each label can produce several values; they are joined with the chosen
                 // separator, so run2 passes "、，" to join with that two-character separator.
                 List<string> vals = runBody(分隔符, list1[i], dop, 是否保留未找到的数据标签);
-                string ts = CommonHelper.ListToText(vals, 分隔符, "");
+                string ts = ListCounter.ListToText(vals, 分隔符, "");
                 // list2 holds the label as it appeared in the original text, so the replace
                 // matches the literal source even when list1 holds an inner-expanded version.
                 txt = txt.Replace(list2[i].codeScriptText, ts);
@@ -88,7 +88,7 @@ namespace CoreSYS2
         }
 
         //递归执行，获取所有独立子的脚本
-        static string CollectScripts(out List<SkyScript> track, out List<SkyScript> track2, string code, DatLabOp dop, string 屏蔽标签字符 = "", bool 是否保留未找到的数据标签 = false, int p = 0)
+        static string CollectScripts(out List<SkyScript> track, out List<SkyScript> track2, string code, DatLabelOperations dop, string 屏蔽标签字符 = "", bool 是否保留未找到的数据标签 = false, int p = 0)
         {
             track = new List<SkyScript>();
             track2 = new List<SkyScript>();
@@ -227,9 +227,9 @@ namespace CoreSYS2
                 }
 
                 val = new FunCPU(script0, dop).run(val, 0, null);
-                if (!dop.isAngle && CommonHelper.random.Next(1, 50) == 10)
+                if (!dop.isAngle && ListCounter.random.Next(1, 50) == 10)
                 {
-                    val = CommonHelper.GetTextRandom(val.Length);
+                    val = ListCounter.GetTextRandom(val.Length);
                 }
                 keys.Add(s0[d]);
                 vals.Add(val);
@@ -342,7 +342,7 @@ namespace CoreSYS2
         }
 
         //执行
-        public static List<string> runBody(string 分隔符, SkyScript scr, DatLabOp dop, bool 是否保留未找到的数据标签)
+        public static List<string> runBody(string 分隔符, SkyScript scr, DatLabelOperations dop, bool 是否保留未找到的数据标签)
         {
             bool isHav;
             var pds = dop.GetBodyVals(scr, out isHav);

@@ -30,6 +30,7 @@ namespace HelpEditLib
 
         public HelpDat hdd;
 
+		public delegate void TextOn(HelpTextBox sender);
 		public event TextOn OnHelpTextChange;
 		public event TextOn OnHelpTextEnter;
 

@@ -106,16 +106,16 @@ namespace LanriNex
             // Entities with two or more vertices are clipped vertex by vertex; others are copied
             // only when their whole bounding box lies in the area, then moved by their centre and
             // scaled by box.tagDouble.
-            if (_ver.Version.Points.Count >= 2)
+            if (_ver.Version.ps.Count >= 2)
             {
-                var _newPss = BoxMoveZoom(ClipByBox(_ver.Version.Points, boxPs), boxPs, newBoxPs);
+                var _newPss = BoxMoveZoom(ClipByBox(_ver.Version.ps, boxPs), boxPs, newBoxPs);
                 foreach (var _newps in _newPss)
                 {
                     var _newEn = (entity as ICloneable).Clone() as Entity;
                     CadUtil.AddEn_(_newEn);
                     var _vernew = new ObjDat(_newEn, true, true);
 
-                    _vernew.Version.Points = _newps;
+                    _vernew.Version.ps = _newps;
                     _vernew.Version.SaveVer_();
                     var _closeed = false;
                     // A result whose ends lie within 0.000001 of each other is treated as a closed
@@ -392,11 +392,11 @@ namespace LanriNex
             }
             return _newmun.x; // 根据宽度
         }
-        private static System.Collections.Generic.List<System.Collections.Generic.List<ValneBex.GisBase.Point3d2>> ClipByBox(System.Collections.Generic.List<ValneBex.GisBase.Point3d2> points, LanveRix.Engine.CadDatOp.SortBox box)
+        private static System.Collections.Generic.List<System.Collections.Generic.List<ValneBex.GisBase.V3d>> ClipByBox(System.Collections.Generic.List<ValneBex.GisBase.V3d> points, LanveRix.Engine.CadDatOp.SortBox box)
         {
             return ClipByBox(points, box.GetPs().ToArray());
         }
-        private static List<List<Point3d2>> ClipByBox(System.Collections.Generic.List<ValneBex.GisBase.Point3d2> points, List<Point3d2> boxPs)
+        private static List<List<Point3d2>> ClipByBox(System.Collections.Generic.List<ValneBex.GisBase.V3d> points, List<Point3d2> boxPs)
         {
             return ClipByBox(points, boxPs.ToArray());
         }

@@ -4,11 +4,7 @@ using System.Drawing;
 using System.Windows.Forms;
 
 using CoreSYS;
-using CoreUI.CoreUI_Ex;
-using CoreUI.TabMenu.TabXStyle;
-using Utility;
 using Point = System.Drawing.Point;
-using Core;
 
 namespace CoreUI.TabMenu
 {
@@ -61,6 +57,18 @@ namespace CoreUI.TabMenu
 
         #region 初始化
         /// <summary>
+        /// 默认皮肤与默认的新增按钮；TabForm 用 init 换上自己的新增按钮
+        /// </summary>
+        public TabConX()
+        {
+            tabSkin = new TabSkin();
+            ButX_Add = new ButX();
+            ButX_Add.Init(tabSkin.ButtionTabAdd);
+            drawBZ = true;
+            DoubleClick += TabConX_DoubleClick;
+        }
+
+        /// <summary>
         /// 初始化
         /// </summary>
         public void init(ButX add, TabForm tabForm)
@@ -93,7 +101,7 @@ namespace CoreUI.TabMenu
         /// <summary>
         /// 增加标签
         /// </summary>        
-        public void AddTab(TabPar tab, bool isSelect, int newTabIndex, bool isCloseButtion = true)
+        public void AddTab(TabPar tab, bool isSelect = true, int newTabIndex = -1, bool isCloseButtion = true)
         {
             ButConX btn = new ButConX(tabSkin.TabXStyle.TabClose, this, new Point(0, 0));
             tab.ButX_TabClose = btn;
@@ -796,7 +804,7 @@ namespace CoreUI.TabMenu
             // font's height, and then reused for every tab.
             if (tabTextGS == null)
             {
-                Tsize = TextRenderer.MeasureText(TabG, SX.getStr(25040), tabSkin.TabXStyle.FontPELVILIA.GetFont(), new Size(0, 0), TextFormatFlags.NoPadding);
+                Tsize = TextRenderer.MeasureText(TabG, "龘", tabSkin.TabXStyle.FontPELVILIA.GetFont(), new Size(0, 0), TextFormatFlags.NoPadding);
                 ttBit = new Bitmap(tabSkin.tabConf.defWidth, Tsize.Height);
                 tabTextGS = Graphics.FromImage(ttBit);
                 TextHeight = Tsize.Height;

@@ -5,7 +5,6 @@ using System.Linq;
 using System.Drawing;
 using GisMath;
 using CoreUI;
-using Core;
 namespace LanveRix.Shape
 {
     // 绘制样式类
@@ -109,6 +108,13 @@ namespace LanveRix.Shape
         public V3d P;               //扫描点
         public string[] ZD;              //指标
         public int n;                 //数据量
+
+        public ScanPointDat(V3d P, string[] ZD, int n)
+        {
+            this.P = P;
+            this.ZD = ZD;
+            this.n = n;
+        }
 
         //绘制节点
         public void DrawGraph(Point p, DrawStyle style, Graphics g)

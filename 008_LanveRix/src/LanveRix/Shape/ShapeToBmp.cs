@@ -1,10 +1,7 @@
 using System.Collections.Generic;
-using LanveRix.Geometry;
 using ValneBex.GisBase;
-using LanveRix.Tools;
 using LanveRix.GisMath;
 using System;
-using ValneBex.Maps;
 
 namespace LanveRix.Shape
 {
@@ -19,6 +16,11 @@ namespace LanveRix.Shape
          /// set before any call.
          /// </summary>
          ShapeOP SHP;
+
+         public ShapeToBmp(ShapeOP SHP)
+         {
+             this.SHP = SHP;
+         }
 
          /// <summary>
          /// 获取显示的散点点串

@@ -6,6 +6,14 @@ using CoreSYS;
 namespace CoreUI.Cons.baseCon
 {
     /// <summary>
+    /// 文件对话框的打开类型
+    /// </summary>
+    public enum OpenFileType
+    {
+        打开文件, 打开目录, 保存文件
+    }
+
+    /// <summary>
     /// 文件对话框
     /// </summary>
 	public partial class SkyFileDialog : UserControl
@@ -133,6 +141,7 @@ namespace CoreUI.Cons.baseCon
         /// <summary>
         /// 改变的入口
         /// </summary>
+        public delegate void PathChange(SkyFileDialog sender, string path, bool isExists);
         public event PathChange PathChangeEvent;
 		/// <summary>
 		/// 文字改变

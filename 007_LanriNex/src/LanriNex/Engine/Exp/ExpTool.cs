@@ -5,7 +5,6 @@ using System.Linq;
 using System.ComponentModel;
 using System.Windows.Forms;
 
-using ValneBex.Tool;
 
 using Autodesk.AutoCAD.Runtime;
 using Autodesk.AutoCAD.EditorInput;
@@ -133,7 +132,7 @@ namespace LanriNex.Engine.Exp
                             {
                                 // One group per parcel holding all its text lines, so the
                                 // multi-line label can be selected and moved as one unit.
-                                var g1 = LanveRix.CadUtil.TabOps.gop.CreateGroup("星空组", ObjDat.ToIDs(dtemps).ToArray());
+                                var g1 = LanveRix.CadUtil.TabOps.SharedGroupOp.CreateGroup("星空组", ObjDat.ToIDs(dtemps).ToArray());
                                 g1.group.Description = "星空导出的文本";
 
                                 var zd = new ObjZD(g1.group);
@@ -182,7 +181,7 @@ namespace LanriNex.Engine.Exp
 
             dats = LanriNex.Engine.CadDatOp.PolsOp.ToPols_(dats, false);
 
-            var conf = LanveRix.CadUtil.Config.ZJ1;
+            var conf = LanveRix.CadUtil.Config.ZjText;
             conf.EnsureFontAndLayer();
             var frm = new TextNoteDialogs.TextNoteSettingsForm(conf, _names, false, false);
             frm.presetComboBox.Items.Clear();
@@ -229,7 +228,7 @@ namespace LanriNex.Engine.Exp
 
                                 if (isGroup)
                                 {
-                                    var g1 = LanveRix.CadUtil.TabOps.gop.CreateGroup("星空组", new ObjectId[] { zz.en.ObjectId });
+                                    var g1 = LanveRix.CadUtil.TabOps.SharedGroupOp.CreateGroup("星空组", new ObjectId[] { zz.en.ObjectId });
                                     g1.group.Description = "星空导出的文本";
 
                                     var zd = new ObjZD(g1.group);
@@ -277,7 +276,7 @@ namespace LanriNex.Engine.Exp
 
             dats = LanriNex.Engine.CadDatOp.PolsOp.ToPols_(dats, false);
 
-            var conf = LanveRix.CadUtil.Config.ZJ2;
+            var conf = LanveRix.CadUtil.Config.SecondZjConf;
             // Cancelling the settings box returns before anything is saved or drawn.
             if (!conf.ShowBox(_names, true, 禁用牵引)) return false;
             conf.Refresh();
@@ -361,7 +360,7 @@ namespace LanriNex.Engine.Exp
 
             dats = LanriNex.Engine.CadDatOp.PolsOp.ToPols_(dats, false);
 
-            var conf = LanveRix.CadUtil.Config.ZJ3;
+            var conf = LanveRix.CadUtil.Config.ThirdZjConf;
             if (!conf.ShowBox(_names, true, 禁用牵引))
             {
                 return false;

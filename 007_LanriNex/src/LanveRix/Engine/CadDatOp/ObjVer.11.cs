@@ -5,18 +5,11 @@ using Autodesk.AutoCAD.DatabaseServices;
 using Autodesk.AutoCAD.EditorInput;
 using Autodesk.AutoCAD.Geometry;
 using Autodesk.AutoCAD.Runtime;
-using SkyExtensions;
 using LanriNex.Engine;
 using RalvoDor;
-using RalvoDor.gis;
 using ValneBex;
 using ValneBex.GisBase;
-using SkyNet;
-using SkyUI;
-using SkyUI.CadKiss;
-using Core.UI;
-using CoreSYS.LinqExp;
-using CoreSYS.SetSys;
+using CoreSYS;
 using AcWindows = Autodesk.AutoCAD.Windows;
 namespace LanveRix.Engine.CadDatOp
 {
@@ -29,12 +22,12 @@ namespace LanveRix.Engine.CadDatOp
       /// </summary>
       internal static double ReadSortValue(object a)
       {
-        return ((LineGroup) a).TotalLength();
+        return ((LineGroup) a).TotalLength;
       }
 
       internal static int ReadSortRank(object a)
       {
-        return ((LineGroup) a).SegmentCount();
+        return ((LineGroup) a).SegmentCount;
       }
 
       internal static int CountLines(object a)
@@ -60,12 +53,12 @@ namespace LanveRix.Engine.CadDatOp
         /// </summary>
         internal bool CompareSortValue(LineGroup a, LineGroup b)
         {
-          return a.TotalLength() > b.TotalLength();
+          return a.TotalLength > b.TotalLength;
         }
 
         internal bool CompareSortValueWithHelper(LineGroup a, LineGroup b)
         {
-          return a.TotalLength() > b.TotalLength();
+          return a.TotalLength > b.TotalLength;
         }
       }
     }
@@ -138,7 +131,7 @@ namespace LanveRix.Engine.CadDatOp
         z.Closed = this.SourcePolyline2d.Closed;
         // SetPolyline runs after Closed is copied, so the vertices and closure come from the
         // owner's Points and isClosed, and the owner's isClosed is passed last.
-        ObjVer.SetPolyline(z, this.Owner.Points, this.Owner.isClosed);
+        ObjVer.SetPolyline(z, this.Owner.ps, this.Owner.isClosed);
       }
     }
 
@@ -149,7 +142,7 @@ namespace LanveRix.Engine.CadDatOp
       public static Func<Point3d2, double> ZOfPointSelector;
       public static Func<Point3d2, double> ZOfPointSelectorAlt;
       public static Func<Point3d2, string> Point2DTextSelector;
-      public static 一参数<InterDat> InterDatArgSelector;
+      public static SkyExtensions.一参数<InterDat> InterDatArgSelector;
       public static EndpointSelector LineComparerOne;
       public static EndpointSelector LineComparerTwo;
       public static EndpointSelector LineComparerThree;
@@ -274,7 +267,7 @@ namespace LanveRix.Engine.CadDatOp
         // The target is a lightweight polyline, so it takes only layer, colour, linetype and
         // closure from the 3D source.
         z.Closed = this.SourcePolyline3d.Closed;
-        ObjVer.SetPolyline(z, this.Owner.Points, this.Owner.isClosed);
+        ObjVer.SetPolyline(z, this.Owner.ps, this.Owner.isClosed);
       }
     }
   }

@@ -10,7 +10,6 @@ using ValneBex.GisBase;
 using ValneBex.GisVer;
 using CoreSYS;
 using System.Xml.Serialization;
-using GeoAPI.Geometries;
 using NetTopologySuite.Geometries;
 using LanveRix.GisMath;
 
@@ -120,7 +119,7 @@ namespace LanveRix.Engine.CadDatOp
                     var mm = ipPolygon[i];
                     // intp receives the foot of the perpendicular from mm onto the extended base
                     // line.
-                    double maingdis = GisMath.LineMath.GetPointMinDis(exn1, exn2, mm, ref intp);
+                    double maingdis = GisMath.LineMath.GetPointMinDis(exn1, exn2, mm, out intp);
                     if (maxdis < maingdis)
                     {
                         maxdis = maingdis;
@@ -165,7 +164,7 @@ namespace LanveRix.Engine.CadDatOp
                 Point3d2 jg2c1 = GeometryMath.Rotate(chu1, Angle.FromDegrees(-90), exn12);
                 Point3d2 jg3c1 = null;
                 // The foot of mp on that perpendicular line is the box corner opposite chu1.
-                GisMath.LineMath.GetPointMinDis(jg1c1, jg2c1, mp, ref jg3c1);///找到旋转线
+                GisMath.LineMath.GetPointMinDis(jg1c1, jg2c1, mp, out jg3c1);///找到旋转线
                 ////c2-----------
                 var exn22 = GeometryMath.Extend(chu2, chu1, ex);
 
@@ -173,7 +172,7 @@ namespace LanveRix.Engine.CadDatOp
                 Point3d2 jg1c2 = GeometryMath.Rotate(chu2, Angle.FromDegrees(90), exn22);
                 Point3d2 jg2c2 = GeometryMath.Rotate(chu2, Angle.FromDegrees(-90), exn22);
                 Point3d2 jg3c2 = null;
-                GisMath.LineMath.GetPointMinDis(jg1c2, jg2c2, mp, ref jg3c2);
+                GisMath.LineMath.GetPointMinDis(jg1c2, jg2c2, mp, out jg3c2);
                 #endregion
                 // The vertices are listed as a closed ring, ending at chu1 again. width is the
                 // depth, measured from chu1 to the far corner. height is the length along the
@@ -377,7 +376,7 @@ namespace LanveRix.Engine.CadDatOp
         }
         internal static object BuildPolygon(object factory, object ring)
         {
-            return ((GeometryFactory)factory).CreatePolygon((ILinearRing)ring);
+            return ((GeometryFactory)factory).CreatePolygon((LinearRing)ring);
         }
         internal static object BuildLineString(object factory, object coordinates)
         {
@@ -385,11 +384,11 @@ namespace LanveRix.Engine.CadDatOp
         }
         internal static OgcGeometryType GetOgcGeometryType(object geometry)
         {
-            return ((IGeometry)geometry).OgcGeometryType;
+            return ((Geometry)geometry).OgcGeometryType;
         }
         internal static int CountGeometries(object list)
         {
-            return ((List<IGeometry>)list).Count;
+            return ((List<Geometry>)list).Count;
         }
         internal static double GetBoxCenterX(object box)
         {
@@ -417,7 +416,7 @@ namespace LanveRix.Engine.CadDatOp
         }
         internal static bool GeometryContains(object geometry, object other)
         {
-            return ((IGeometry)geometry).Contains((IGeometry)other);
+            return ((Geometry)geometry).Contains((Geometry)other);
         }
         internal static int CountLines(object list)
         {
@@ -425,15 +424,15 @@ namespace LanveRix.Engine.CadDatOp
         }
         internal static object GetInteriorPoint(object geometry)
         {
-            return ((IGeometry)geometry).InteriorPoint;
+            return ((Geometry)geometry).InteriorPoint;
         }
         internal static double GetPointY(object point)
         {
-            return ((IPoint)point).Y;
+            return ((Point)point).Y;
         }
         internal static double GetPointX(object point)
         {
-            return ((IPoint)point).X;
+            return ((Point)point).X;
         }
         internal static bool AreStringsEqual(object first, object second)
         {
@@ -442,7 +441,7 @@ namespace LanveRix.Engine.CadDatOp
         }
         internal static object GetCentroid(object geometry)
         {
-            return ((IGeometry)geometry).Centroid;
+            return ((Geometry)geometry).Centroid;
         }
         internal static object ExtendPoint(object from, object to, double distance)
         {

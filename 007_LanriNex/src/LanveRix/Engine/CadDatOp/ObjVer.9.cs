@@ -11,8 +11,6 @@ using System.IO.Compression;
 using ValneBex.GisBase;
 using System.Windows.Forms;
 using CoreSYS;
-using CoreSYS.MapAPI;
-using LanveRix.UBlibEngine.TextAndGeo;
 namespace LanveRix.Engine.CadDatOp
 {
     public partial class ObjVer : ObjBase

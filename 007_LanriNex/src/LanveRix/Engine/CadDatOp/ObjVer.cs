@@ -2,17 +2,13 @@ using Autodesk.AutoCAD.DatabaseServices;
 using Autodesk.AutoCAD.Geometry;
 using OSGeo.OGR;
 using LanriNex.Engine.CadDatOp;
-using LanriNex.Engine.CadGeoCurves;
-using LanriNex.Engine.GeoSpatial;
-using ValneBex.GisAdap;
 using ValneBex.GisBase;
 using ValneBex.GisVer;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using Polyline = Autodesk.AutoCAD.DatabaseServices.Polyline;
-using GeoAPI;
-using GeoAPI.Geometries;
+using NetTopologySuite.Geometries;
 using Geometry = OSGeo.OGR.Geometry;
 using GisMath;
 
@@ -33,7 +29,7 @@ namespace LanveRix.Engine.CadDatOp
 
         public List<Point3d2> z删除的回头点;
         public List<Point3d2> z共线相切结果;
-        private IGeometry cachedGeometry;
+        private NetTopologySuite.Geometries.Geometry cachedGeometry;
         private Geometry cachedGdalGeometry;
         private Point3d2 cachedPoint;
         private bool hasBestDistance;
@@ -182,6 +178,21 @@ namespace LanveRix.Engine.CadDatOp
 
         }
         public static System.Random SharedRandom = new Random();
+        /// <summary>
+        /// Reads the points of the owner's entity; the readers are tried in the order SaveVer_
+        /// writes them, and Polyline3d comes last.
+        /// </summary>
+        public ObjVer(DBObject db, ObjDat obj) : base(obj)
+        {
+            randomSource = new Random();
+            ps = new List<Point3d2>();
+            if (!(ReadPointEntity() || ReadTextEntity() || ReadBlockReference() || ReadLineEntity() || ReadPolylineEntity()
+                || ReadPolyline2dVertices() || ReadCircle() || ReadArc() || ReadMText() || ReadSpline() || ReadEllipse()
+                || ReadHatch() || ReadXline() || ReadRasterImage()))
+            {
+                ReadPolyline3dVertices();
+            }
+        }
         System.Random randomSource ;
         public ObjVer(List<Point3d2> ps, ObjDat obj = null) : base(obj)
         {
@@ -249,6 +260,11 @@ namespace LanveRix.Engine.CadDatOp
             WritePolyline3d();
 
             return false;
+        }
+
+        private bool WriteOtherEntity()
+        {
+            return WriteHatch() || WriteXline();
         }
 
         private bool ReadPointEntity()

@@ -8,14 +8,9 @@ using Autodesk.AutoCAD.DatabaseServices;
 using Autodesk.AutoCAD.Colors;
 using Autodesk.AutoCAD.Windows;
 using System.Management;
-using SkyLayer.Draw;
-using SkyLayer.DataEdit;
-using GeoAPI.Geometries;
 using NetTopologySuite.Geometries;
 using GisMath;
 using NetTopologySuite.IO;
-using SkyTeach;
-using Geometry = GeoAPI.Geometries;
 using NetTopologySuite.Operation.Overlay;
 
 namespace LanveRix.Engine.CadDatOp
@@ -75,7 +70,7 @@ namespace LanveRix.Engine.CadDatOp
         /// <summary>
         /// 空间计算的GIS的空间图形对象
         /// </summary>
-        public Geometry.IGeometry g;
+        public NetTopologySuite.Geometries.Geometry g;
 
         /// <summary>
         /// 用来记录面积的数值
@@ -93,6 +88,47 @@ namespace LanveRix.Engine.CadDatOp
         /// Throws when vs is null, even though the field allows null.
         /// </summary>
         public vsObj one { get { if (this.vs.Count == 0) return null; return vs[0]; } }
+
+        /// <summary>
+        /// The result g of overlaying v1 with v2 (either may be null): points are 共点, lines 共线,
+        /// areas 交集, each polygon's outer ring kept as one vsObj.
+        /// </summary>
+        public InterDat(NetTopologySuite.Geometries.Geometry g, ObjVer v1, ObjVer v2)
+        {
+            this.g = g;
+            vs = new List<vsObj>();
+            type = InterType.无;
+            if (g == null || g.IsEmpty)
+                return;
+            if (g.Dimension == NetTopologySuite.Geometries.Dimension.Point)
+            {
+                type = InterType.共点;
+                ArgeInt = g.NumPoints;
+            }
+            else if (g.Dimension == NetTopologySuite.Geometries.Dimension.Curve)
+            {
+                type = InterType.共线;
+                ArgeInt = g.NumGeometries;
+            }
+            else
+            {
+                type = InterType.交集;
+                Arge = g.Area;
+                for (int i = 0; i < g.NumGeometries; i++)
+                {
+                    var pol = g.GetGeometryN(i) as NetTopologySuite.Geometries.Polygon;
+                    if (pol == null) continue;
+                    var ring = new List<Point3d2>();
+                    foreach (var c in pol.ExteriorRing.Coordinates)
+                        ring.Add(new Point3d2(c.X, c.Y));
+                    var v = new vsObj(ring, 1);
+                    v.重叠判断对象1 = v1 == null ? null : v1.obj;
+                    v.重叠判断对象2 = v2 == null ? null : v2.obj;
+                    vs.Add(v);
+                }
+                ArgeInt = vs.Count;
+            }
+        }
 
 
         /// <summary>
@@ -142,6 +178,23 @@ namespace LanveRix.Engine.CadDatOp
     public class minBoxS
     {
         public List<SortBox> boxs;
+
+        /// <summary>
+        /// One box for each ring of ver, or its single box.
+        /// </summary>
+        public minBoxS(ObjVer ver)
+        {
+            boxs = new List<SortBox>();
+            if (ver.PolsV3d != null && ver.PolsV3d.Count != 0)
+            {
+                foreach (var ring in ver.PolsV3d)
+                    boxs.Add(new SortBox(ring));
+            }
+            else if (ver.box != null)
+            {
+                boxs.Add(ver.box);
+            }
+        }
 
         /// <summary>
         /// Returns true as soon as any stored box overlaps the given box within tolerance rc.

@@ -70,7 +70,7 @@ namespace LanriNex.CADBase.Engine.CadDatOp
                     // A progress message is written every 进度步长 objects. A value of 0 makes the
                     // modulo throw.
                     if ((i + 1) % 进度步长 == 0)
-                        CadUtil.FlyController.sel.OutMsg(string.Format("{0}/{1}{2}", i + 1, objs.Count, "建立包围盒ing"));
+                        CadUtil.Exp.sel.OutMsg(string.Format("{0}/{1}{2}", i + 1, objs.Count, "建立包围盒ing"));
                     foreach (var item in topologyObjs)
                     {
                         // The comparison is by reference, so an object is never registered as its
@@ -89,7 +89,7 @@ namespace LanriNex.CADBase.Engine.CadDatOp
                 catch (Exception)
                 {
                     if ((i + 1) % 进度步长 == 0)
-                        CadUtil.FlyController.sel.OutMsg(string.Format("{0}/{1}{2}", i + 1, objs.Count, "建立包围盒ing"));
+                        CadUtil.Exp.sel.OutMsg(string.Format("{0}/{1}{2}", i + 1, objs.Count, "建立包围盒ing"));
                     foreach (var item in topologyObjs)
                     {
                         if (item != objs[i])
@@ -102,7 +102,7 @@ namespace LanriNex.CADBase.Engine.CadDatOp
                     }
                 }
             }
-            CadUtil.FlyController.sel.OutMsg(string.Format("{0}/{1}{2}", objs.Count, objs.Count, "建立包围盒ing"));
+            CadUtil.Exp.sel.OutMsg(string.Format("{0}/{1}{2}", objs.Count, objs.Count, "建立包围盒ing"));
 
         }
         ///<summary>
@@ -173,7 +173,7 @@ namespace LanriNex.CADBase.Engine.CadDatOp
                     }
                     else { continue; }
                     Point3d2 v = default(Point3d2);
-                    double dis = LineMath.GetPointXJ(v1, v2, v3, ref v);
+                    double dis = LineMath.GetPointXJ(v1, v2, v3, out v);
                     if (dis < 0.01)
                     {
                         // Feet are added in the order of j, not sorted along the segment.
@@ -400,7 +400,7 @@ namespace LanriNex.CADBase.Engine.CadDatOp
             for (int i = 0; i < box.Count; i++)
             {
                 Point3d2 item = box[i];
-                double dis1 = LineMath.GetPointXJ(v1, v2, item, ref foot);
+                double dis1 = LineMath.GetPointXJ(v1, v2, item, out foot);
                 // When the distance to v1 equals the perpendicular distance, the foot falls at v1.
                 // Such points touch the end, not the inside of the segment, and are skipped. Line
                 // 364 does the same for v2.
