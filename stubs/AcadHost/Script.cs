@@ -1,12 +1,14 @@
 // Stand-in for AutoCAD (not Autodesk code): runs a script of commands and answers, as AutoCAD's
 // SCRIPT command does. A line at command level is a command; the lines after it answer its prompts.
 // Lines starting with ';' are comments. Lines starting with '@' act on the window or dialog that is
-// open at that moment:
+// open at that moment (the dialog waiting for an answer, else the newest window the plug-in showed,
+// else the main window with its palettes):
 //   @dump             print the open dialog's controls (type, name, text)
 //   @set NAME VALUE   set a control's value (text, check, number, list item) by its Name
 //   @click NAME       click a control (by Name, or by its text)
 //   @shot FILE.png    save a picture of the open dialog, or of the main window
 //   @wait MS          let the window run for a while
+//   @close            close the window acted on (not the main window)
 //   @menu             print the menus the plug-in put on the menu bar (label and macro of each item)
 // A dialog that the plug-in opens itself (Form.ShowDialog) is found while it waits and handled the same
 // way; a message box (MessageBox.Show) is printed as "[message] TEXT" and answered with its first button.
@@ -131,7 +133,8 @@ namespace AcadHost
         void Act(string line, Form form)
         {
             var words = line.Split(new[] { ' ' }, 3, StringSplitOptions.RemoveEmptyEntries);
-            Control root = form ?? (Control)main;
+            // At command level the '@' lines act on the newest window the plug-in has open (Form.Show), else on the main window.
+            Control root = form ?? (Control)Application.OpenForms.Cast<Form>().LastOrDefault(f => f != main && f.Visible && !f.Modal) ?? main;
             switch (words[0])
             {
                 case "@dump":
@@ -143,12 +146,15 @@ namespace AcadHost
                         for (int i = 0; i < bar.Count; i++) PrintMenu(bar.Item(i), "  ");
                         break;
                     }
+                case "@close":
+                    if (root is Form w && w != main) { CommandLine.Write("[closed] " + w.Text + "\n"); w.Close(); }
+                    break;
                 case "@wait":
                     var until = DateTime.Now.AddMilliseconds(words.Length > 1 ? int.Parse(words[1]) : 500);
                     while (DateTime.Now < until) { Application.DoEvents(); System.Threading.Thread.Sleep(10); }
                     break;
                 case "@shot":
-                    if (form != null) Snapshot(form, words[1]); else main.Snapshot(words[1]);
+                    if (root != main) Snapshot(root, words[1]); else main.Snapshot(words[1]);
                     CommandLine.Write("[shot] " + words[1] + "\n");
                     break;
                 case "@set":

@@ -89,7 +89,7 @@ namespace AcadStandIn
                 }
                 else if (en is DBText t)
                 {
-                    var p = map(t.Position);
+                    var p = map(t.LeftBase());
                     using (var f = new Font(FontFamily.GenericSansSerif, Math.Max(6f, (float)(t.Height * s)), GraphicsUnit.Pixel))
                     {
                         var st = g.Save();

@@ -42,21 +42,24 @@ namespace Autodesk.AutoCAD.DatabaseServices
         public bool IsMirroredInY { get; set; }
         public Vector3d Normal { get; set; } = Vector3d.ZAxis;
         public double Thickness { get; set; }
-        public void AdjustAlignment(Database db) { }
+        /// <summary>Moves the insertion point to where the alignment puts the text's left baseline.</summary>
+        public void AdjustAlignment(Database db) { if (Aligned) Position = LeftBase(); }
         bool Aligned { get { return HorizontalMode != TextHorizontalMode.TextLeft || VerticalMode != TextVerticalMode.TextBase; } }
+        internal Point3d LeftBase()
+        {
+            if (!Aligned) return Position;
+            double w = TextWidth(TextString, Height * WidthFactor), h = Height;
+            double dx = HorizontalMode == TextHorizontalMode.TextCenter || HorizontalMode == TextHorizontalMode.TextMid ? -w / 2 : HorizontalMode == TextHorizontalMode.TextRight ? -w : 0;
+            double dy = VerticalMode == TextVerticalMode.TextVerticalMid || HorizontalMode == TextHorizontalMode.TextMid ? -h / 2 : VerticalMode == TextVerticalMode.TextTop ? -h : 0;
+            return AlignmentPoint + new Vector3d(dx * Math.Cos(Rotation) - dy * Math.Sin(Rotation), dx * Math.Sin(Rotation) + dy * Math.Cos(Rotation), 0);
+        }
         /// <summary>Box of the text taken as (characters × height × width factor) by height, wide characters counted twice.</summary>
         public override Extents3d GeometricExtents
         {
             get
             {
                 double w = TextWidth(TextString, Height * WidthFactor), h = Height;
-                var basePt = Position;
-                if (Aligned)
-                {
-                    double dx = HorizontalMode == TextHorizontalMode.TextCenter || HorizontalMode == TextHorizontalMode.TextMid ? -w / 2 : HorizontalMode == TextHorizontalMode.TextRight ? -w : 0;
-                    double dy = VerticalMode == TextVerticalMode.TextVerticalMid || HorizontalMode == TextHorizontalMode.TextMid ? -h / 2 : VerticalMode == TextVerticalMode.TextTop ? -h : 0;
-                    basePt = AlignmentPoint + new Vector3d(dx * Math.Cos(Rotation) - dy * Math.Sin(Rotation), dx * Math.Sin(Rotation) + dy * Math.Cos(Rotation), 0);
-                }
+                var basePt = LeftBase();
                 var ux = new Vector3d(Math.Cos(Rotation), Math.Sin(Rotation), 0); var uy = new Vector3d(-Math.Sin(Rotation), Math.Cos(Rotation), 0);
                 return Extents3d.Of(new[] { basePt, basePt + ux * w, basePt + uy * h, basePt + ux * w + uy * h });
             }
