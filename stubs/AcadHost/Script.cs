@@ -1,13 +1,17 @@
 // Stand-in for AutoCAD (not Autodesk code): runs a script of commands and answers, as AutoCAD's
 // SCRIPT command does. A line at command level is a command; the lines after it answer its prompts.
 // Lines starting with ';' are comments. Lines starting with '@' act on the window or dialog that is
-// open at that moment:
+// open at that moment (the dialog waiting for an answer, else the newest window the plug-in showed,
+// else the main window with its palettes):
 //   @dump             print the open dialog's controls (type, name, text)
 //   @set NAME VALUE   set a control's value (text, check, number, list item) by its Name
 //   @click NAME       click a control (by Name, or by its text)
 //   @shot FILE.png    save a picture of the open dialog, or of the main window
 //   @wait MS          let the window run for a while
+//   @close            close the window acted on (not the main window)
 //   @menu             print the menus the plug-in put on the menu bar (label and macro of each item)
+// A dialog that the plug-in opens itself (Form.ShowDialog) is found while it waits and handled the same
+// way; a message box (MessageBox.Show) is printed as "[message] TEXT" and answered with its first button.
 using System;
 using System.Collections.Generic;
 using System.Drawing;
@@ -24,12 +28,42 @@ namespace AcadHost
         readonly MainForm main;
         int pos;
 
+        readonly HashSet<Form> handled = new HashSet<Form>();
+        readonly Timer watch = new Timer { Interval = 200 };
+
         public Script(string[] lines, MainForm main)
         {
             this.lines = lines; this.main = main;
             CommandLine.Input = prompt => Next(true);
-            Host.ShowModal = (owner, form) => Dialog(form);
-            Host.ShowModeless = (owner, form) => { form.Show(); Application.DoEvents(); Dialog(form, false); };
+            Host.ShowModal = (owner, form) => { handled.Add(form); return Dialog(form); };
+            Host.ShowModeless = (owner, form) => { handled.Add(form); form.Show(); Application.DoEvents(); Dialog(form, false); };
+            watch.Tick += (s, e) => Watch();
+            watch.Start();
+        }
+
+        /// <summary>Finds a dialog that the plug-in opened with ShowDialog (it waits in its own loop) and handles it.</summary>
+        void Watch()
+        {
+            var open = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f != main && f.Modal && f.Visible && !handled.Contains(f));
+            if (open == null) return;
+            handled.Add(open);
+            watch.Stop();
+            try
+            {
+                if (open.GetType().FullName.Contains("MessageBox")) Message(open);
+                else Dialog(open, true, true);
+            }
+            finally { watch.Start(); }
+        }
+
+        /// <summary>Prints a message box's text and presses its first button.</summary>
+        static void Message(Form box)
+        {
+            var text = box.GetType().GetFields(System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                .Where(f => f.FieldType == typeof(string)).Select(f => f.GetValue(box) as string).FirstOrDefault(t => !string.IsNullOrEmpty(t) && t != box.Text);
+            CommandLine.Write("[message] " + (box.Text.Length > 0 ? box.Text + ": " : "") + text + "\n");
+            var button = All(box).OfType<Button>().FirstOrDefault();
+            if (button != null) button.PerformClick(); else box.Close();
         }
 
         /// <summary>The next line that is not a comment; '@' lines are acted on first when actions is true.</summary>
@@ -60,10 +94,10 @@ namespace AcadHost
         }
 
         /// <summary>A dialog opened during the script: the '@' lines that follow act on it; then it is closed.</summary>
-        DialogResult Dialog(Form form, bool modal = true)
+        DialogResult Dialog(Form form, bool modal = true, bool shown = false)
         {
             CommandLine.Write("[dialog] " + form.Text + "\n");
-            if (modal) { form.StartPosition = FormStartPosition.CenterScreen; form.Show(); }
+            if (modal && !shown) { form.StartPosition = FormStartPosition.CenterScreen; form.Show(); }
             Application.DoEvents();
             while (pos < lines.Length && (lines[pos].TrimStart().StartsWith("@") || lines[pos].TrimStart().StartsWith(";")))
             {
@@ -78,8 +112,8 @@ namespace AcadHost
             if (modal && !form.IsDisposed)
             {
                 if (r == DialogResult.None) r = DialogResult.Cancel;
-                form.Close();
-                form.Dispose();
+                if (shown) form.DialogResult = r;   // ends the plug-in's ShowDialog
+                else { form.Close(); form.Dispose(); }
             }
             CommandLine.Write("[dialog closed: " + r + "]\n");
             return r;
@@ -99,7 +133,8 @@ namespace AcadHost
         void Act(string line, Form form)
         {
             var words = line.Split(new[] { ' ' }, 3, StringSplitOptions.RemoveEmptyEntries);
-            Control root = form ?? (Control)main;
+            // At command level the '@' lines act on the newest window the plug-in has open (Form.Show), else on the main window.
+            Control root = form ?? (Control)Application.OpenForms.Cast<Form>().LastOrDefault(f => f != main && f.Visible && !f.Modal) ?? main;
             switch (words[0])
             {
                 case "@dump":
@@ -111,12 +146,15 @@ namespace AcadHost
                         for (int i = 0; i < bar.Count; i++) PrintMenu(bar.Item(i), "  ");
                         break;
                     }
+                case "@close":
+                    if (root is Form w && w != main) { CommandLine.Write("[closed] " + w.Text + "\n"); w.Close(); }
+                    break;
                 case "@wait":
                     var until = DateTime.Now.AddMilliseconds(words.Length > 1 ? int.Parse(words[1]) : 500);
                     while (DateTime.Now < until) { Application.DoEvents(); System.Threading.Thread.Sleep(10); }
                     break;
                 case "@shot":
-                    if (form != null) Snapshot(form, words[1]); else main.Snapshot(words[1]);
+                    if (root != main) Snapshot(root, words[1]); else main.Snapshot(words[1]);
                     CommandLine.Write("[shot] " + words[1] + "\n");
                     break;
                 case "@set":
