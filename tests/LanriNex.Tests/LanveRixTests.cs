@@ -6,6 +6,10 @@ using System.Linq;
 using LanveRix;
 using LanveRix.Raster;
 using OSGeo.GDAL;
+using ValneBex;
+using ValneBex.GisBase;
+using LanveRix.Shape;
+using OSGeo.OGR;
 using Xunit;
 
 namespace LanriNex.Tests
@@ -128,6 +132,61 @@ namespace LanriNex.Tests
 
             CoordinateTransformation.WGS84ToXiAn80(114.3, 30.5, out x, out y);
             Assert.InRange(x, 520000, 540000);
+        }
+
+        [Fact]
+        public void MapSheetNumberComesFromTheTruncatedCoordinates()
+        {
+            // x 3456789 and y 512345 without their last three digits, floored to tens: 345-0 and 51-0
+            Assert.Equal("51-0-345-0", TFHOp.GetTFH(new V3d(3456789.7, 512345.2), 3, 10));
+        }
+
+        [Fact]
+        public void GeometryHelpersFindHullsBoxesAndCrossings()
+        {
+            var pts = new List<V3d> { new V3d(0, 0), new V3d(4, 0), new V3d(4, 4), new V3d(0, 4), new V3d(2, 2), new V3d(1, 3) };
+            var hull = MathTuBao.Com(pts);
+            // each hull edge gives both its end points
+            Assert.Equal(8, hull.Count);
+            Assert.Equal(4, hull.Select(v => v.x + "," + v.y).Distinct().Count());
+            Assert.DoesNotContain(hull, v => v.x == 2 && v.y == 2);
+            Assert.True(global::GisMath.GisBool.LineCross(new[] { new V3d(0, 0), new V3d(4, 4) }, new[] { new V3d(0, 4), new V3d(4, 0) }));
+            Assert.False(global::GisMath.GisBool.LineCross(new[] { new V3d(0, 0), new V3d(1, 1) }, new[] { new V3d(3, 0), new V3d(4, 1) }));
+            Assert.Equal(45.0, Cal.angle(new V3d(0, 0), new V3d(1, 0), new V3d(1, 1)).Degrees360 % 360, 6);
+        }
+
+        [Fact]
+        public void ShapePointsInTheViewBecomeScanPointsAndSqlSelectsByField()
+        {
+            string shp = Path.Combine(dir, "pts.shp");
+            Ogr.RegisterAll();
+            using (DataSource ds = Ogr.GetDriverByName("ESRI Shapefile").CreateDataSource(shp, null))
+            {
+                Layer lay = ds.CreateLayer("pts", null, wkbGeometryType.wkbPoint, null);
+                lay.CreateField(new FieldDefn("BH", FieldType.OFTString), 0);
+                for (int i = 0; i < 3; i++)
+                {
+                    var f = new Feature(lay.GetLayerDefn());
+                    f.SetField("BH", "J" + i);
+                    var g = new Geometry(wkbGeometryType.wkbPoint);
+                    g.AddPoint_2D(10 * i + 5, 5);
+                    f.SetGeometry(g);
+                    lay.CreateFeature(f);
+                }
+            }
+            var op = new ShapeOP(shp, "ESRI Shapefile");
+            Assert.Equal("", op.error);
+            Assert.Equal(skyGeometryType.wkbPoint, op.SHPType);
+            var view = new DrawDat(new Range(0, 0, 20, 10), 200, 100);
+            var scan = new ShapeToBmp(op).GetScanPointList(view);
+            Assert.Equal(new[] { "J0", "J1" }, scan.Select(p => p.ZD[0]));
+            Assert.Equal(new System.Drawing.Point(150, 50), view.GetCoorToPixe(scan[1].P));
+
+            var sql = new OgrSQL { ds = op.poDS };
+            Layer res = sql.ds.ExecuteSQL("SELECT * FROM pts WHERE BH = 'J2'", null, "");
+            Assert.Equal(1, res.GetFeatureCount(1));
+            sql.ds.ReleaseResultSet(res);
+            op.CloseSHP();
         }
     }
 }
