@@ -19,7 +19,11 @@ namespace CoreUI
     {
         上或左 = 0,
         中 = 1,
-        下或右 = 2
+        下或右 = 2,
+        // The same values under the names other parts' designers use.
+        Left = 上或左, LeftTop = 上或左, Top = 上或左, top_Title_LeftHalfColor = 上或左, NormalLayout = 上或左, TitleSizePanel = 上或左, PopupWindows = 上或左,
+        Center = 中, Middle = 中, Mid = 中, MacOs = 中,
+        Right = 下或右, right = 下或右, Bottom = 下或右
     }
 
     /// <summary>
@@ -27,7 +31,10 @@ namespace CoreUI
     /// </summary>
     public enum Direction
     {
-        横向, 纵向
+        横向, 纵向,
+        // The same values under the names other parts' designers use.
+        Top = 横向, 上 = 横向, 左上 = 横向, Horizontal = 横向, LtoR = 横向, LeftToRight = 横向, Normal = 横向, NONE = 横向, Controls = 横向, down = 横向, bottom = 横向,
+        left = 纵向, Vertical = 纵向, Right = 纵向
     }
 
     /// <summary>

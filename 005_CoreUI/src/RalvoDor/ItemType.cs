@@ -14,6 +14,8 @@ namespace RalvoDor
         标题项,
         标题项可单击,
         自定义控件,
-        无效
+        无效,
+        // The same values under the names the app list, the favourites and the menus use.
+        menu = 菜单项, 导航 = 菜单项, 文本框 = 菜单录入项, OnlyText = 标题项, WithExtension = 标题项可单击, 文本 = 标题项可单击, line = 无效, Null = 无效
     }
 }

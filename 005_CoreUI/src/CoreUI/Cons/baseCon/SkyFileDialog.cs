@@ -10,7 +10,8 @@ namespace CoreUI.Cons.baseCon
     /// </summary>
     public enum OpenFileType
     {
-        打开文件, 打开目录, 保存文件
+        打开文件, 打开目录, 保存文件,
+        FILE = 打开文件
     }
 
     /// <summary>
