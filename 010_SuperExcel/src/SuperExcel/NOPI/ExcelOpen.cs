@@ -8,7 +8,7 @@ using NPOI.HSSF.UserModel;
 using NPOI.XSSF.UserModel;
 using System.Drawing;
 using CoreUI.Cons.baseCon;
-using CoreSYS.IO;
+using CoreSYS;
 using CoreSYS;
 
 namespace SuperExcel.NOPI

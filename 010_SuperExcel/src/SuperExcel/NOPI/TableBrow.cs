@@ -186,7 +186,7 @@ namespace SuperExcel.NOPI
             }
 
             // Pumps pending window messages so the UI keeps responding during long column scans.
-            CoreSYS.SystemUtils.DoEventsGo();
+            CoreSYS.OsHelper.DoEventsGo();
             return result;
         }
 
@@ -264,7 +264,7 @@ namespace SuperExcel.NOPI
                 }
             }
 
-            CoreSYS.SystemUtils.DoEventsGo();
+            CoreSYS.OsHelper.DoEventsGo();
             return result;
         }
 
@@ -1146,7 +1146,7 @@ namespace SuperExcel.NOPI
             {
                 if (tip.Trim() != "")
                 {
-                    CoreSYS.IO.Steep.SteepShowXY(tip, point.X, point.Y);
+                    CoreSYS.Steep.SteepShowXY(tip, point.X, point.Y);
                 }
             }
             catch (Exception)
