@@ -152,7 +152,7 @@ namespace ValneBex.CoorExp
 			tableLayoutPanel1.SuspendLayout();
 			panel3.SuspendLayout();
 			SuspendLayout();
-			panel1.aliType = CoreUI.AliType.上或左;
+			panel1.aliType = CoreUI.AliType.Left;
 			panel1.AllCon = null;
 			panel1.BodyNoBackColor = false;
 			panel1.Controls.Add(sysCoorView);
@@ -169,7 +169,7 @@ namespace ValneBex.CoorExp
 			panel1.是否自动颜色 = false;
 			panel1.标题填充颜色 = System.Drawing.Color.FromArgb(230, 230, 230);
 			panel1.边框颜色 = System.Drawing.Color.FromArgb(180, 180, 180);
-			panel2.aliType = CoreUI.AliType.上或左;
+			panel2.aliType = CoreUI.AliType.Left;
 			panel2.AllCon = null;
 			panel2.BodyNoBackColor = false;
 			panel2.Controls.Add(myCoorView);
