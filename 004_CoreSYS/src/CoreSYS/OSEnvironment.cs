@@ -293,6 +293,14 @@ namespace CoreSYS {
             // the path returned is that of this library, not of the exe.
             return RunPath_File(new testClass());
         }
+        /// <summary>
+        /// 版本合法性检查：本机没有有效的注册授权（加密锁或授权文件 machine.lic）时，此版本非法，抛出异常
+        /// </summary>
+        public static void VersionIllegalityTest() {
+            PublicLib.Reg.Authorize au = null;
+            try { au = CalbeVio.UserReg.GetRegAuthorize(); } catch (Exception) { }
+            if (au == null) throw new Exception("版本非法：未找到有效的注册授权");
+        }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]//获取正在运行dll的目录
         public static string RunPath_Dir() {
             return GetDir(RunPath_File(new testClass()));
