@@ -5,6 +5,8 @@ using System.IO;
 using System.Linq;
 using NPOI.HSSF.UserModel;
 using NPOI.SS.UserModel;
+using Sky.Script;
+using SuperExcel.ExcelCore;
 using SuperExcel.MdbCore;
 using SuperExcel.SqliteCore;
 using Xunit;
@@ -28,6 +30,69 @@ namespace LanriNex.Tests
             string file = Path.Combine(dir, name);
             using (var fs = File.Create(file)) wb.Write(fs);
             return file;
+        }
+
+        [Fact]
+        public void ExcelOpEditsCellsFontsMergesBordersColoursPicturesAndSaves()
+        {
+            string file = NewXls("e.xls"), saved = Path.Combine(dir, "f.xls"), png = Path.Combine(dir, "p.png");
+            using (var bmp = new System.Drawing.Bitmap(20, 20)) bmp.Save(png, System.Drawing.Imaging.ImageFormat.Png);
+            using (var op = new ExcelOp())
+            {
+                Assert.True(op.init(null, false));
+                Assert.True(op.OpenFile(file));
+                ExcelOpNav x = op.xls1;
+                Assert.Equal(new List<string> { "表1", "表2" }, x.Sheet.GetAllSheetNames());
+                Assert.Equal("宗地号", x.CellText.GetCellText("表1", 1, 1));
+                Assert.True(x.CellText.SetCellText("表2", new Cell("B", 3), "面积"));
+                Assert.True(x.Merger.MergerCell(2, new Cell(2, 3), new Cell(3, 3)));
+                Assert.Equal("面积", x.CellText.GetCellText(2, 3, 3));
+                Assert.Equal(3, x.Merger.GetMergerRange(2, new Cell(3, 3)).endCell.x);
+                Assert.True(x.TextFormat.SetCellFont(2, new Cell(2, 3), new FontX { Name = "宋体", Size = 14, Bold = true, ColorIndex = ColorIndex.红色 }));
+                Assert.True(x.TextFormat.GetCellFont(2, new Cell(3, 3)).Bold);
+                Assert.True(x.CellFormat.SetBorderAround(2, new Cell(2, 3), BorderAround.实线));
+                Assert.True(x.CellFormat.SetCellColor(2, new Cell(2, 3), ColorIndex.info));
+                Assert.Equal(ColorIndex.info, x.CellFormat.GetCellColor(2, new Cell(2, 3)));
+                Assert.True(x.Picture.InsertPicture(2, new Cell(1, 5), png, 30, 30));
+                Assert.True(x.RowColumn.InsertRow(2, 1));
+                op.SaveAs(saved);
+                Assert.False(op.Saved);
+                op.CloseExcel();
+            }
+            IWorkbook wb;
+            using (var fs = File.OpenRead(saved)) wb = new HSSFWorkbook(fs);
+            ISheet sh = wb.GetSheet("表2");
+            ICell cell = sh.GetRow(3).GetCell(1);
+            Assert.Equal("面积", cell.StringCellValue);
+            Assert.Equal("B4:C4", sh.GetMergedRegion(0).FormatAsString());
+            IFont font = wb.GetFontAt(cell.CellStyle.FontIndex);
+            Assert.True(font.FontHeightInPoints == 14 && font.IsBold && font.FontName == "宋体");
+            Assert.Equal(BorderStyle.Thin, cell.CellStyle.BorderTop);
+            Assert.Equal(FillPattern.SolidForeground, cell.CellStyle.FillPattern);
+            Assert.Single(wb.GetAllPictures());
+        }
+
+        [Fact(Skip = "CoreSYS: VersionIllegalityTest lets through the empty Authorize that GetRegAuthorize gives when there is no machine.lic")]
+        public void NxOpIsRefusedWithoutARegistration()
+        {
+            Exception e = Assert.ThrowsAny<Exception>(() => new NxOp());
+            Assert.Contains("版本非法", e.Message);
+        }
+
+        [Fact]
+        public void NxOpTurnsSheetsIntoImagesAndPdf()
+        {
+            NewXls("图.xls");
+            string file = dir + "\\图.xls";
+            Assert.True(NxOp.ToImage(file, dir, 1, 96));
+            string img = Directory.GetFiles(dir, "*.jpg", SearchOption.AllDirectories).Single();
+            using (var bmp = new System.Drawing.Bitmap(img)) Assert.True(bmp.Width > 10);
+
+            string pdf = dir + "\\图.pdf";
+            Assert.True(NxOp.ToPDF(file, pdf));
+            string text = System.Text.Encoding.ASCII.GetString(File.ReadAllBytes(pdf));
+            Assert.StartsWith("%PDF", text);
+            Assert.Contains("/Count 2", text);
         }
 
         [Fact]

@@ -37,6 +37,10 @@ namespace SuperExcel.ExcelCore
         {
             x_ = x; this.y = y;
         }
+        public Cell(string ABC, int y)
+        {
+            this.ABC = ABC; this.y = y;
+        }
         public static bool IsSame(Cell a, Cell b)
         { 
 

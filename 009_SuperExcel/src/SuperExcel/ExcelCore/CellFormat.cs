@@ -1,7 +1,6 @@
 using System;
 using Microsoft.Office.Interop.Excel;
 using System.Windows.Forms;
-using Core.UI;
 namespace SuperExcel.ExcelCore
 {
     /// <summary>
@@ -39,8 +38,8 @@ namespace SuperExcel.ExcelCore
                ret.BorderAround = (BorderAround)range.Borders.LineStyle;
                ret.width = (double)range.ColumnWidth;
                ret.height = (double)range.RowHeight;
-               ret.HorizontalAlignment = (Core.UI.XHAlign)range.HorizontalAlignment;
-               ret.VerticalAlignment = (Core.UI.XVAlign)range.VerticalAlignment;
+               ret.HorizontalAlignment = (XHAlign)range.HorizontalAlignment;
+               ret.VerticalAlignment = (XVAlign)range.VerticalAlignment;
                return ret;
            }
            catch
@@ -126,8 +125,8 @@ namespace SuperExcel.ExcelCore
                BorderAround BorderAround = (BorderAround)cell.Borders.LineStyle;
                double width = (double)cell.ColumnWidth;
                double height = (double)cell.RowHeight;
-               Core.UI.XHAlign HorizontalAlignment = (Core.UI.XHAlign)cell.HorizontalAlignment;
-               Core.UI.XVAlign VerticalAlignment = (Core.UI.XVAlign)cell.VerticalAlignment;
+               XHAlign HorizontalAlignment = (XHAlign)cell.HorizontalAlignment;
+               XVAlign VerticalAlignment = (XVAlign)cell.VerticalAlignment;
 
                Range newMerge = curSheet.Cells[newSheetCell.cell.y, newSheetCell.cell.x].MergeArea;
                // A single target cell returns here; the code after this block runs only for a
@@ -162,7 +161,7 @@ namespace SuperExcel.ExcelCore
        /// <summary>
        /// 设置边框整体属性 不含颜色
        /// </summary>
-       public bool SetBorderAround( int sheetNum, Cell cell, Core.UI.BorderAround BorderAround )
+       public bool SetBorderAround( int sheetNum, Cell cell, BorderAround BorderAround )
        {
            try
            {
@@ -190,7 +189,7 @@ namespace SuperExcel.ExcelCore
        /// <summary>
        ///  容错的 
        /// </summary>
-       public bool SetBorderAround( string sheetName, Cell cell, Core.UI.BorderAround BorderAround )
+       public bool SetBorderAround( string sheetName, Cell cell, BorderAround BorderAround )
        {
            // The sheet name is turned into an index here, and any failure in GetSheetNum is not
            // caught by this overload.
@@ -199,7 +198,7 @@ namespace SuperExcel.ExcelCore
        /// <summary>
        ///  容错的 
        /// </summary>
-       public bool SetBorderAround( SheetCell sheetCell, Core.UI.BorderAround BorderAround )
+       public bool SetBorderAround( SheetCell sheetCell, BorderAround BorderAround )
        {
            // A null SheetCell returns false instead of throwing.
            if (sheetCell != null)
@@ -314,7 +313,7 @@ namespace SuperExcel.ExcelCore
        /// <summary>
        /// 设置水平位置
        /// </summary>
-       public bool SetHorizontalAlignment( int sheetNum, Cell cell, Core.UI.XHAlign HorizontalAlignment )
+       public bool SetHorizontalAlignment( int sheetNum, Cell cell, XHAlign HorizontalAlignment )
        {
            try
            {
@@ -336,11 +335,11 @@ namespace SuperExcel.ExcelCore
                return false;
            }
        }
-       public bool SetHorizontalAlignment( string sheetName, Cell cell, Core.UI.XHAlign HorizontalAlignment )
+       public bool SetHorizontalAlignment( string sheetName, Cell cell, XHAlign HorizontalAlignment )
        {
            return this.SetHorizontalAlignment( this.exb.Sheet.GetSheetNum( sheetName ), cell, HorizontalAlignment );
        }
-       public bool SetHorizontalAlignment( SheetCell sheetCell, Core.UI.XHAlign HorizontalAlignment )
+       public bool SetHorizontalAlignment( SheetCell sheetCell, XHAlign HorizontalAlignment )
        {
            if (sheetCell != null)
            {
@@ -351,7 +350,7 @@ namespace SuperExcel.ExcelCore
        /// <summary>
        /// 设置垂直位置
        /// </summary>
-       public bool SetVerticalAlignment( int sheetNum, Cell cell, Core.UI.XVAlign VerticalAlignment ) 
+       public bool SetVerticalAlignment( int sheetNum, Cell cell, XVAlign VerticalAlignment ) 
        {
            try
            {
@@ -374,11 +373,11 @@ namespace SuperExcel.ExcelCore
                return false;
            }
        }
-       public bool SetVerticalAlignment( string sheetName, Cell cell, Core.UI.XVAlign VerticalAlignment )
+       public bool SetVerticalAlignment( string sheetName, Cell cell, XVAlign VerticalAlignment )
        {
            return this.SetVerticalAlignment( this.exb.Sheet.GetSheetNum( sheetName ), cell, VerticalAlignment );
        }
-       public bool SetVerticalAlignment( SheetCell sheetCell, Core.UI.XVAlign VerticalAlignment )
+       public bool SetVerticalAlignment( SheetCell sheetCell, XVAlign VerticalAlignment )
        {
            if (sheetCell != null)
            {
@@ -428,7 +427,7 @@ namespace SuperExcel.ExcelCore
        /// <summary>
        /// 设置填充颜色
        /// </summary>
-       public bool SetCellColor( int sheetNum, Cell cell, Core.UI.ColorIndex ColorIndex )
+       public bool SetCellColor( int sheetNum, Cell cell, ColorIndex ColorIndex )
        {
            try
            {
@@ -453,11 +452,20 @@ namespace SuperExcel.ExcelCore
                return false;
            }
        }
-       public bool SetCellColor( string sheetName, Cell cell, Core.UI.ColorIndex ColorIndex )
+       /// <summary>
+       /// 读取填充颜色 合并的cell读左上角
+       /// </summary>
+       public ColorIndex GetCellColor( int sheetNum, Cell cell )
+       {
+           Worksheet curSheet = (Worksheet)wb.Worksheets[sheetNum];
+           Range curMerge = (Range)curSheet.Cells[cell.y, cell.x].MergeArea;
+           return (ColorIndex)Convert.ToInt32(((Range)curSheet.Cells[curMerge.Row, curMerge.Column]).Interior.ColorIndex);
+       }
+       public bool SetCellColor( string sheetName, Cell cell, ColorIndex ColorIndex )
        {
            return this.SetCellColor( this.exb.Sheet.GetSheetNum( sheetName ), cell, ColorIndex );
        }
-       public bool SetCellColor( SheetCell sheetCell, Core.UI.ColorIndex ColorIndex )
+       public bool SetCellColor( SheetCell sheetCell, ColorIndex ColorIndex )
        {
            if (sheetCell != null)
            {

@@ -26,6 +26,12 @@ namespace SuperExcel.ExcelCore
         public CellRange()
         {
         }
+        public CellRange(int sheetNum, Cell startCell, Cell endCell)
+        {
+            this.sheetNum = sheetNum;
+            this.startCell = startCell;
+            this.endCell = endCell;
+        }
 
         /// <summary>
         /// 开始表格单元格

@@ -18,15 +18,11 @@ namespace SuperExcel.ExcelCore
     using System.Collections.Generic;
     using System.Reflection;
     using System.IO;
-    using Core.SYS;
-    using Core.SYS.CoreModule;
     using NPOI.HSSF.UserModel;
     using NPOI.SS.UserModel;
     using NPOI.HPSF;
     using NPOI.POIFS.FileSystem;
     using NPOI.XSSF.UserModel;
-    using SuperExcel.Comom.Rely.ExcelEx.Deleteduplication;
-    using SuperExcel.Excels;
     #endregion
     unsafe public partial class ExcelOpNav : System.Windows.Forms.Control
     {
@@ -159,7 +155,9 @@ namespace SuperExcel.ExcelCore
 
         public void ShowInControl()
         {
-            if (application == null)
+            // excelHandle stays 0 when Excel has no window of its own (the interop stand-in):
+            // there is nothing to embed.
+            if (application == null || excelHandle == IntPtr.Zero)
                 return;
             //设置excel界面显示方式
             application.WindowState = XlWindowState.xlNormal;
@@ -184,7 +182,7 @@ namespace SuperExcel.ExcelCore
         }
         public void ShowOutOfControl()
         {
-            if (application == null)
+            if (application == null || excelHandle == IntPtr.Zero)
             { return; }
             // Giving a zero parent makes the Excel window top-level again, and its frame bits are
             // added back below.
@@ -342,7 +340,7 @@ namespace SuperExcel.ExcelCore
             }
             catch
             {
-                if (workbook != null)
+                if (workbook != null && Marshal.IsComObject(workbook))
                 { Marshal.ReleaseComObject(workbook); }
                 try
                 {
@@ -380,12 +378,13 @@ namespace SuperExcel.ExcelCore
             }
             finally
             {
-                if (workbooks != null)
+                // Only a COM object has a reference to release (the interop stand-in's objects are not).
+                if (workbooks != null && Marshal.IsComObject(workbooks))
                     Marshal.ReleaseComObject(workbooks);
                 // ReleaseComObject is called before the fields are set to null, so these
                 // references must not be used again after this block; the finally runs even when
                 // Close throws.
-                if (workbook != null)
+                if (workbook != null && Marshal.IsComObject(workbook))
                     Marshal.ReleaseComObject(workbook);
             }
             try

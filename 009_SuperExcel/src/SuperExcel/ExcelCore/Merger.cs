@@ -1,9 +1,8 @@
 using System;
-using SuperExcel.ExcelExpBase;
 
 namespace SuperExcel.ExcelCore
 {
-    public class Merger : ExcelExpBase.ExcelExpBase
+    public class Merger : ExcelExpBase
     {
         public Merger(ExcelOpNav exb):base(exb)
         {

@@ -14,6 +14,11 @@ namespace SuperExcel.ExcelCore
         {
 
         }
+        public SheetCell(int sheetNum, Cell cell)
+        {
+            this.sheetNum = sheetNum;
+            this.cell = cell;
+        }
         public static bool IsSame(SheetCell a, SheetCell b)
         {
             if (a == null && b == null)

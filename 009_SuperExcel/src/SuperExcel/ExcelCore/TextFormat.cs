@@ -1,4 +1,3 @@
-using Cells;
 using Microsoft.Office.Interop.Excel;
 using System;
 

@@ -49,6 +49,8 @@ namespace SuperExcel.ExcelCore
         /// Calls funcellCpu for each sheet in the fixed block x 1..14 and y 1..25. Cell(j, k) makes
         /// j the column and k the row.
         /// </summary>
+        public delegate void FuncellCpu(SheetCell sheetCell, string cellText);
+
         public void WhileCell(FuncellCpu funcellCpu)
         {
             for (int i = 1; i <= wb.Worksheets.Count; i++)
