@@ -380,7 +380,7 @@ namespace CoreSYS {
         public static string GetDir(string Path) {
             int a = Path.Length;
             for (int i = Path.Length - 1; i >= 0; i--) {
-                if (Path[i] == '\\') {
+                if (Path[i] == '\\' || Path[i] == '/') {
                     a = i;
                     break;
                 }
@@ -388,7 +388,7 @@ namespace CoreSYS {
             string DirPath = Path.Substring(0, a);
             int c = DirPath.Length - 1;
             while (c >= 0) {
-                if (DirPath[c] != '\\')
+                if (DirPath[c] != '\\' && DirPath[c] != '/')
                     return DirPath.Substring(0, c + 1);
                 else
                     c--;
@@ -400,12 +400,12 @@ namespace CoreSYS {
             if (Path == null || Path == "") {
                 return "";
             }
-            if (!Path.Contains('\\')) {
+            if (!Path.Contains('\\') && !Path.Contains('/')) {
                 return Path;
             }
             int a = Path.Length;
             for (int b = Path.Length - 1; b >= 0; b--) {
-                if (Path[b] == '\\') {
+                if (Path[b] == '\\' || Path[b] == '/') {
                     a = b;
                     break;
                 }
@@ -416,7 +416,7 @@ namespace CoreSYS {
         public static string GetDirNameNoKZM(string Path) {
             int a = Path.Length;
             for (int b = Path.Length - 1; b >= 0; b--) {
-                if (Path[b] == '\\') {
+                if (Path[b] == '\\' || Path[b] == '/') {
                     a = b;
                     break;
                 }

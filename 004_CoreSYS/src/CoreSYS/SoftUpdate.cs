@@ -97,7 +97,7 @@ namespace CoreSYS
             string msg = "";
             if (UpdateCheck(out msg))
             {
-                fileDow("Up¸üÐÂÏÂÔØÖÐ...");
+                fileDow("Up更新下载中...");
                 if (!IsNewUpdate)
                 {
                     IsNewUpdate = true;
@@ -152,7 +152,7 @@ namespace CoreSYS
 
                         if (xIO.upList == null)
                         {
-                            msg = "Äîì¦Â¥I£jÐÆ(×ì¤î'¤O³£jÐÆ©Ä(ýÐ¤_¤¦¤_¤ªÄÉner UÌ:¤z¤I			  Úì¤[";
+                            msg = "获取更新列表失败，请检查网络！";
                             return false;
                         }
 
@@ -212,7 +212,7 @@ namespace CoreSYS
                                 }
                                 
 
-                                msg = "²£Îë¤z¤Í¤UúºØÈÚì¤I[ÚìÉ¤ìÐ¤¡ÕÅº¤YA¤°¤ì¤ÏLã¤z¤Í»§¤_¨¨ÁìºÌ¤@Í»";
+                                msg = "已取消本次更新，下次启动时再提示。";
                                 return false;
                             }
 
@@ -226,7 +226,7 @@ namespace CoreSYS
             foreach (UpStruct us in up_fileList.upList)
             {
                 string filePath = us.FilePath.Replace("masgzero\\", "\\");
-                OsHelper.UpdateMsg = "Œ×À±¤¯Áá¤´¤YÙ÷Å»¤Y¤..." + (up_fileList.upList.Count - ixs) + "ì¤I»é×ì¤°";
+                OsHelper.UpdateMsg = "正在下载更新文件..." + (up_fileList.upList.Count - ixs) + "个文件";
                 string upurl = url.Substring(0, url.Length - 4) + "\\" + filePath;
                 string local = OSEnvironment.RunPath_Dir() + @"freeway\\" + us.FilePath;
                 if (!_isInside(OSEnvironment.RunPath_Dir() + @"freeway\\", us.FilePath))

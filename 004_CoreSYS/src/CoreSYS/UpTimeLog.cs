@@ -19,6 +19,10 @@ namespace CoreSYS
         /// </summary>
         public bool isUpdateOKOK;
         /// <summary>
+        /// 更新日志地址（UpdateFormMsg 下载后显示）
+        /// </summary>
+        public string logUrl = "http://127.0.0.1/HttpData/uplog.rtf";
+        /// <summary>
         /// Falls back to a record stamped at one second after the epoch, so a fresh install looks
         /// as if no update has run yet.
         /// </summary>

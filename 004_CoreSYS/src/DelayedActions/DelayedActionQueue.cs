@@ -16,6 +16,19 @@ namespace DelayedActions
 
 		private List<RalvoDor.Timing.延迟执行委托> pendingActions;
 
+		/// <summary>
+		/// The timer ticks on the thread that creates the queue, so that thread must pump messages.
+		/// </summary>
+		public DelayedActionQueue()
+		{
+			this.runningActions = new List<RalvoDor.Timing.延迟执行委托>();
+			this.pendingActions = new List<RalvoDor.Timing.延迟执行委托>();
+			this.timer = new System.Windows.Forms.Timer();
+			this.timer.Interval = 100;
+			this.timer.Tick += OnTimerTick;
+			this.timer.Start();
+		}
+
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void ScheduleAction(RalvoDor.Timing.延迟执行委托 a, int b = 100)
 		{

@@ -172,7 +172,7 @@ namespace PublicLib
             // so Del can still remove more than one entry.
             if (!Exists(text))
             {
-                list.Add(new HelpTextDat(text));
+                list.Add(new HelpTextDat(text, ""));
             }
         }
 

@@ -16,6 +16,11 @@ namespace CoreSYS.IO
 
 		public TextBox textBox1;
 
+		public DebugForm()
+		{
+			InitializeComponent();
+		}
+
 		private void textBox1_TextChanged(object sender, EventArgs e)
 		{
 		}

@@ -26,7 +26,7 @@ namespace CoreSYS.UpSoft
 			this.InitializeComponent();
 			this.logTextBox.ReadOnly = true;
 			this.TopMost = true;
-			this.DownloadAndShowLog("http://updates.example/HttpData/uplog.rtf");
+			this.DownloadAndShowLog(UpTimeLog.Read().logUrl);
 			this.isError = isError;
 			this.Shown += delegate(object a, EventArgs b)
 			{

@@ -1,0 +1,237 @@
+using System;
+using System.Diagnostics;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading;
+using System.Windows.Forms;
+using CoreNet;
+using CoreSYS;
+using CoreSYS.IO;
+using Xunit;
+
+namespace LanriNex.Tests
+{
+    /// <summary>The jobs of CoreSYS (002/003/004): update check and log, HTTP client and server, zip, file helpers, threads, licence, debug window, single instance.</summary>
+    public class CoreSYSTests
+    {
+        static string TempDir()
+        {
+            var d = Path.Combine(Path.GetTempPath(), "coresys-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(d);
+            return d;
+        }
+
+        static int FreePort()
+        {
+            var l = new TcpListener(IPAddress.Loopback, 0);
+            l.Start();
+            int port = ((IPEndPoint)l.LocalEndpoint).Port;
+            l.Stop();
+            return port;
+        }
+
+        /// <summary>A plain file server on 127.0.0.1 made of the code's own embedded server.</summary>
+        static HttpServerOp Serve(string root, int port)
+        {
+            var server = new HttpServerOp();
+            server.RequestEvent += (req, res, user) =>
+            {
+                var file = Path.Combine(root, Uri.UnescapeDataString(req.Url.AbsolutePath).TrimStart('/'));
+                if (req.HttpMethod == "POST")
+                    server.SenText(new StreamReader(req.InputStream).ReadToEnd(), res);
+                else if (File.Exists(file))
+                    server.SenFile(file, res);
+                else
+                    res.StatusCode = 404;
+            };
+            Assert.True(server.Run(port, false));
+            return server;
+        }
+
+        static bool WaitFor(Func<bool> done, int ms = 20000)
+        {
+            var sw = Stopwatch.StartNew();
+            while (!done() && sw.ElapsedMilliseconds < ms)
+            {
+                Application.DoEvents();
+                Thread.Sleep(20);
+            }
+            return done();
+        }
+
+        [Fact]
+        public void HttpClientTalksToTheEmbeddedServer()
+        {
+            var root = TempDir();
+            File.WriteAllText(Path.Combine(root, "a.txt"), "你好");
+            int port = FreePort();
+            var server = Serve(root, port);
+            try
+            {
+                var http = new HttpClient();
+                string url = "http://127.0.0.1:" + port + "/";
+                Assert.Equal("你好", http.Get_txt(url + "a.txt"));
+                Assert.Equal("name=张三&id=7", http.Post_txt(url + "p", "name", "张三", "id", "7"));
+                var saved = Path.Combine(root, "b", "a.txt");
+                Assert.True(http.Get_File(url + "a.txt", saved));
+                Assert.Equal("你好", File.ReadAllText(saved));
+            }
+            finally { server.End(); Directory.Delete(root, true); }
+        }
+
+        [Fact]
+        public void SoftUpdateDownloadsChangedFilesAndShowsTheLog()
+        {
+            var root = TempDir();
+            var run = OSEnvironment.RunPath_Dir();
+            var log = UpTimeLog.Read();
+            int port = FreePort();
+            log.logUrl = "http://127.0.0.1:" + port + "/HttpData/uplog.rtf";
+            log.Save();
+            Directory.CreateDirectory(Path.Combine(root, "HttpData", "LanriNex"));
+            File.WriteAllText(Path.Combine(root, "HttpData", "LanriNex", "a.txt"), "new");
+            File.WriteAllText(Path.Combine(root, "HttpData", "uplog.rtf"), @"{\rtf1\ansi 1.2.3 fixes}");
+            var list = new UpServer.UpXML { upList = new System.Collections.Generic.List<UpServer.UpStruct>() };
+            list.upList.Add(new UpServer.UpStruct(Path.Combine(root, "HttpData", "LanriNex", "a.txt"), Path.Combine(root, "HttpData", "LanriNex") + "/"));
+            XmlIO<UpServer.UpXML>.ObjToXml(list, Path.Combine(root, "HttpData", "LanriNex.xml"));
+            var server = Serve(root, port);
+            var messages = new System.Collections.Concurrent.ConcurrentQueue<string>();
+            try
+            {
+                new SoftUpdate("http://127.0.0.1:" + port + "/HttpData/LanriNex.xml", new Product(), "LanriNex",
+                    () => { }, m => messages.Enqueue(m), true);
+                // Once every changed file is down, the check asks with UpSoftMessageForm; no answer keeps the old version.
+                Assert.True(WaitFor(() => Application.OpenForms.OfType<CoreSYS.UpSoft.UpSoftMessageForm>().Any()));
+                var ask = Application.OpenForms.OfType<CoreSYS.UpSoft.UpSoftMessageForm>().First();
+                ask.Invoke(new MethodInvoker(ask.Close));
+                Assert.Contains("Up更新下载中...", messages);
+                Assert.Equal("new", File.ReadAllText(run + "freeway/a.txt"));
+                Assert.True(UpTimeLog.Read().isUpdate);
+                Assert.True(WaitFor(() => File.Exists(run + "/UP_SYS/uplog.rtf")));
+                var window = new CoreSYS.UpSoft.UpdateFormMsg("", false);
+                Assert.Contains("1.2.3 fixes", window.Controls.OfType<RichTextBox>().Single().Text);
+                window.Dispose();
+            }
+            finally
+            {
+                server.End();
+                Directory.Delete(root, true);
+                File.Delete(run + "/UpTime.txt");
+                if (Directory.Exists(run + "freeway")) Directory.Delete(run + "freeway", true);
+                if (Directory.Exists(run + "/UP_SYS")) Directory.Delete(run + "/UP_SYS", true);
+            }
+        }
+
+        [Fact]
+        public void ZipOpPacksAFolderAndUnpacksIt()
+        {
+            var root = TempDir();
+            var src = Path.Combine(root, "src");
+            Directory.CreateDirectory(src);
+            File.WriteAllText(Path.Combine(src, "a.txt"), "宗地");
+            File.WriteAllBytes(Path.Combine(src, "b.bin"), new byte[] { 1, 2, 3 });
+            var zip = Path.Combine(root, "src.zip");
+            Assert.Equal("", LorlaZo.Models.ZipOp.ZipDir(src, zip));
+            Assert.Equal("", LorlaZo.Models.ZipOp.UnZipFile(zip, Path.Combine(root, "out")));
+            Assert.Equal("宗地", File.ReadAllText(Path.Combine(root, "out", "a.txt")));
+            Assert.Equal(new byte[] { 1, 2, 3 }, File.ReadAllBytes(Path.Combine(root, "out", "b.bin")));
+            Assert.Equal("压缩文件不存在！", LorlaZo.Models.ZipOp.UnZipFile(Path.Combine(root, "none.zip"), ""));
+            Directory.Delete(root, true);
+        }
+
+        [Fact]
+        public void FileHelpersListWriteAndReadBack()
+        {
+            var root = TempDir();
+            Directory.CreateDirectory(Path.Combine(root, "sub"));
+            File.WriteAllText(Path.Combine(root, "b.txt"), "");
+            File.WriteAllText(Path.Combine(root, "a.shp"), "");
+            File.WriteAllText(Path.Combine(root, "sub", "c.TXT"), "");
+            var tree = new SkyDirectory(root, true, "txt", SortType.NameSort);
+            Assert.Equal(new[] { "b.txt", "c.TXT" }, tree.GetFileList().Select(f => f.name));
+            Assert.Equal("shp", OSEnvironment.GetKZM(Path.Combine(root, "a.shp")));
+
+            var txt = new TextFileOp(Path.Combine(root, "t.txt"), true);
+            Assert.True(txt.AddText(new System.Collections.Generic.List<string> { "第一行", "第二行" }));
+            Assert.True(txt.AddText("第三"));
+            Assert.Equal(new[] { "第一行", "第二行", "第三" }, txt.Read());
+            txt.Close();
+
+            var file = Path.Combine(root, "x", "log.xml");
+            var saved = UpTimeLog.Read(file);
+            saved.isUpdate = true;
+            Assert.True(saved.Save());
+            Assert.True(UpTimeLog.Read(file).isUpdate);
+            Assert.Equal("a[x]b", CoreSYS.Text.TextReOp.ReplaceBetween("a[123]b", "[", "]", "x", false, false));
+            Directory.Delete(root, true);
+        }
+
+        [Fact]
+        public void ThreadsAndDelayedActionsRunTheirCallbacks()
+        {
+            int calls = 0;
+            var op = new ThreadOp("t", name => Interlocked.Increment(ref calls) >= 3, 10, 1, ThreadPriority.Normal);
+            op.Start();
+            Assert.True(WaitFor(() => calls == 3, 5000));
+            var seen = new System.Collections.Concurrent.ConcurrentDictionary<string, int>();
+            var server = new ThreadServer(2, name => { seen.AddOrUpdate(name, 1, (k, v) => v + 1); return true; }, 0, 1);
+            server.Start();
+            Assert.True(WaitFor(() => seen.Count == 2, 5000));
+            Assert.Equal(new[] { "0", "1" }, seen.Keys.OrderBy(k => k));
+            bool ran = false;
+            RalvoDor.Timing.延时执行(10, () => ran = true);
+            Assert.True(WaitFor(() => ran, 5000));
+        }
+
+        [Fact]
+        public void LicenceRefusesARunWithoutLicenceFile()
+        {
+            Assert.False(File.Exists(PublicLib.Reg.Authorize.KyePath));
+            string msg = "";
+            var auth = CalbeVio.UserReg.GetRegAuthorize();
+            Assert.Equal(-1, auth.IsReg("LanriNex", ref msg));
+            Assert.Equal("此产品未授权", msg);
+            Assert.False(CalbeVio.UserReg.ISOK);
+        }
+
+        [Fact]
+        public void DebugOutWritesToTheDebugWindow()
+        {
+            using (var main = new Form())
+            {
+                DebugForm.MainForm = main;
+                OSEnvironment.DebugOut("第一条");
+                OSEnvironment.DebugOut("第二条");
+                Assert.EndsWith(":第二条\r\n", DebugForm.df.textBox1.Text);
+                Assert.Contains(":第一条\r\n", DebugForm.df.textBox1.Text);
+                DebugForm.MainForm = null;
+            }
+        }
+
+        [Fact]
+        public void SingleInstanceCheckSeesTheFirstRun()
+        {
+            RunOne.IsRun();
+            Assert.True(RunOne.IsRun());
+        }
+
+        [Fact]
+        public void UpdateAskWindowPaintsItsPanelTones()
+        {
+            using (var form = new CoreSYS.UpSoft.UpSoftMessageForm())
+            using (var bmp = new Bitmap(form.Width, form.Height))
+            {
+                form.CreateControl();
+                var panel = form.Controls.OfType<Panel>().Single(p => p.Name == "panel");
+                using (var pb = new Bitmap(panel.Width, panel.Height))
+                {
+                    panel.DrawToBitmap(pb, new Rectangle(0, 0, panel.Width, panel.Height));
+                    Assert.Equal(Color.FromArgb(180, 180, 180).ToArgb(), pb.GetPixel(0, 200).ToArgb());
+                }
+            }
+        }
+    }
+}
