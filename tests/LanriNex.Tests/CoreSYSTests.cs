@@ -233,5 +233,21 @@ namespace LanriNex.Tests
                 }
             }
         }
+
+        [Fact]
+        public void ValidatorRefusesBadInputWithATip()
+        {
+            using (var form = new Form())
+            {
+                var box = new TextBox { Text = "-3" };
+                form.Controls.Add(box);
+                form.Show();
+                Assert.False(TextValidator.con是否为大于0的整数(box));
+                var tip = Application.OpenForms.Cast<Form>().Where(f => f.Visible).SelectMany(f => f.Controls.OfType<Label>());
+                Assert.Contains(tip, l => l.Text == "请输入大于0的整数!");
+                box.Text = "12";
+                Assert.True(TextValidator.con是否为大于0的整数(box));
+            }
+        }
     }
 }

@@ -9,8 +9,52 @@ namespace CoreSYS
     public static class Steep
     {
       
-        [DllImport("Steep.dll",EntryPoint= "Hd_P")]
-        public static extern void Hd_P(CallBack x);
+        // Steep.dll, the maker's native helper, cannot be had under Mono: the entry points the program
+        // starts through (Hd_P, the tip window, the window bounds, the hardware code) are written
+        // here in C#; the others stay native.
+        public static void Hd_P(CallBack x)
+        {
+            callBack = x;
+        }
+        static CallBack callBack;
+        static Form tip;
+        static Label tipText;
+        static Timer tipTimer;
+
+        /// <summary>
+        /// 提示窗：去掉标签的文字显示3秒，点击时把文字交给 abc
+        /// </summary>
+        static void ShowTip(string html, Point at)
+        {
+            string text = System.Text.RegularExpressions.Regex.Replace(html ?? "", "<br\\s*/?>", "\n", System.Text.RegularExpressions.RegexOptions.IgnoreCase);
+            text = System.Text.RegularExpressions.Regex.Replace(text, "<[^>]+>", "");
+            if (tip == null)
+            {
+                tip = new Form { FormBorderStyle = FormBorderStyle.None, ShowInTaskbar = false, TopMost = true, StartPosition = FormStartPosition.Manual,
+                                 AutoSize = true, AutoSizeMode = AutoSizeMode.GrowAndShrink, BackColor = Color.FromArgb(255, 255, 225) };
+                tipText = new Label { AutoSize = true, Padding = new Padding(6), MaximumSize = new Size(400, 0) };
+                tip.Controls.Add(tipText);
+                tipTimer = new Timer { Interval = 3000 };
+                tipTimer.Tick += (a, b) => { tipTimer.Stop(); tip.Hide(); };
+                tipText.Click += (a, b) =>
+                {
+                    tip.Hide();
+                    IntPtr c = Marshal.StringToHGlobalAnsi(tipText.Text);
+                    if (callBack != null) callBack(c);
+                    Marshal.FreeHGlobal(c);
+                };
+            }
+            tipTimer.Stop();
+            if (text.Trim() == "")
+            {
+                tip.Hide();
+                return;
+            }
+            tipText.Text = text;
+            tip.Location = at;
+            tip.Show();
+            tipTimer.Start();
+        }
         /// <summary>
         /// 人民币大写-注意：该接口仅返回C字符串指针
         /// </summary>
@@ -23,23 +67,30 @@ namespace CoreSYS
         /// 图片显示到窗体hwnd上
         /// </summary>
         /// <param name="Html"></param>
-        [DllImport("Steep.dll",EntryPoint = "ShowMouse")]
-        private static extern void ShowMouse(IntPtr Html);
+        private static void ShowMouse(IntPtr Html)
+        {
+            ShowTip(P_to_S(Html), Control.MousePosition);
+        }
         /// <summary>
         /// 图片显示到指定位置
         /// </summary>
         /// <param name="Html"></param>
         /// <param name="X"></param>
         /// <param name="Y"></param>
-        [DllImport("Steep.dll",EntryPoint = "ShowXY")]
-        private static extern void ShowXY(IntPtr Html, IntPtr X, IntPtr Y);
+        private static void ShowXY(IntPtr Html, IntPtr X, IntPtr Y)
+        {
+            ShowTip(P_to_S(Html), new Point((int)X, (int)Y));
+        }
         /// <summary>
         /// 图片显示到指定窗体句柄里
         /// </summary>
         /// <param name="hd"></param>
         /// <param name="strTxt"></param>
-        [DllImport("Steep.dll",EntryPoint = "ShowMouse_hd")]
-        private static extern void ShowMouse_hd(IntPtr hd, IntPtr strTxt);
+        private static void ShowMouse_hd(IntPtr hd, IntPtr strTxt)
+        {
+            Control con = Control.FromHandle(hd);
+            ShowTip(P_to_S(strTxt), con == null ? Control.MousePosition : con.PointToScreen(new Point(0, con.Height)));
+        }
         /// <summary>
         /// 文件、网页地址打开接口
         /// </summary>
@@ -75,8 +126,23 @@ namespace CoreSYS
         /// 读取硬盘ID、CPUID等值
         /// </summary>
         /// <returns></returns>
-        [DllImport("Steep.dll",EntryPoint = "GetDisk")]
-        private static extern IntPtr GetDisk();
+        private static IntPtr GetDisk()
+        {
+            // 本机的机器标识（/sys/class/dmi/id/product_uuid 或 /etc/machine-id）的散列
+            foreach (string file in new[] { "/sys/class/dmi/id/product_uuid", "/etc/machine-id", "/var/lib/dbus/machine-id" })
+            {
+                try
+                {
+                    string id = System.IO.File.ReadAllText(file).Trim();
+                    if (id != "")
+                        return (IntPtr)(int)(Fnv1aHasher.ComputeStringHash(id) & 0x7FFFFFFF);
+                }
+                catch (Exception)
+                {
+                }
+            }
+            return IntPtr.Zero;
+        }
         /// <summary>
         /// 获取窗口句柄的矩形范围值
         /// </summary>
@@ -87,9 +153,19 @@ namespace CoreSYS
         /// <param name="y2">右下角y</param>
         /// <param name="x5">左下角x</param>
         /// <param name="y5">左下角y</param>
-        [DllImport("Steep.dll", EntryPoint = "GetHnXY")]
-
-        private static extern void GetHnXY(IntPtr hd, ref IntPtr x1, ref IntPtr y1, ref IntPtr x2, ref IntPtr y2, ref IntPtr x5, ref IntPtr y5);
+        private static void GetHnXY(IntPtr hd, ref IntPtr x1, ref IntPtr y1, ref IntPtr x2, ref IntPtr y2, ref IntPtr x5, ref IntPtr y5)
+        {
+            Control con = Control.FromHandle(hd);
+            if (con == null)
+                return;
+            Rectangle r = con.RectangleToScreen(con.ClientRectangle);
+            x1 = (IntPtr)r.Left;
+            y1 = (IntPtr)r.Top;
+            x2 = (IntPtr)r.Right;
+            y2 = (IntPtr)r.Bottom;
+            x5 = (IntPtr)r.Left;
+            y5 = (IntPtr)r.Bottom;
+        }
         /// <summary>
         /// Win32的WindowFromPoint
         /// </summary>
