@@ -10,14 +10,14 @@ namespace CoreSYS2
     public partial class FunCPU
     {
         SkyScript script;
-        DatLabelOperations labOp;
+        LabNode labOp;
 
         /// <summary>
         /// 构造器
         /// </summary>
         /// <param name="script"></param>
         /// <param name="labOp"></param>
-        public FunCPU(SkyScript script, DatLabelOperations labOp) {
+        public FunCPU(SkyScript script, LabNode labOp) {
             this.script = script;
             this.labOp = labOp;
         }
@@ -259,7 +259,7 @@ namespace CoreSYS2
         /// </summary>
         /// <param name="text"></param>
         /// <returns></returns>
-        public static List<CoreSYS.Unit> GetUnits(string text, DatLabelOperations labOp, List<string> vals = null) {
+        public static List<CoreSYS.Unit> GetUnits(string text, LabNode labOp, List<string> vals = null) {
             CoreSYS.Unit u = CoreSYS.Exp.GetUnit(text);
             List<string> vNames = new List<string>();
             for (CoreSYS.Unit un = u; un != null; un = un.Next) {
@@ -296,7 +296,7 @@ namespace CoreSYS2
         /// <summary>
         /// 根据脚本解码数据
         /// </summary>
-        public static List<CoreSYS.Unit> GetUnits(string text, DatLabelOperations labOp, List<List<string>> vals) {
+        public static List<CoreSYS.Unit> GetUnits(string text, LabNode labOp, List<List<string>> vals) {
             List<string> all = new List<string>();
             for (int i = 0; i < vals.Count; i++) {
                 all.AddRange(vals[i]);

@@ -9,20 +9,20 @@ using System.Windows.Forms;
 namespace CoreSYS2
 {
 	[Serializable]
-	public partial class DatLabelOperations
+	public partial class LabNode
 	{
 		public List<DatLab> dats;
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public static DatLabelOperations ReadFile(string file)
+		public static LabNode ReadFile(string file)
 		{
-			return XmlIO<DatLabelOperations>.XmlToObj(file);
+			return XmlIO<LabNode>.XmlToObj(file);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public bool SaveFile(string file)
 		{
-			return XmlIO<DatLabelOperations>.ObjToXml(this, file);
+			return XmlIO<LabNode>.ObjToXml(this, file);
 		}
 
 		public List<string> names
@@ -71,15 +71,15 @@ namespace CoreSYS2
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public DatLabelOperations Copy()
+		public LabNode Copy()
 		{
-			// The lists are new, but they hold the same DatLab and DatLabelOperations objects, so editing a
+			// The lists are new, but they hold the same DatLab and LabNode objects, so editing a
 			// field value on the copy also changes it on this record.
-			return new DatLabelOperations
+			return new LabNode
 			{
 				dats = dats.ToList<DatLab>(),
-				bodys = bodys.ToList<DatLabelOperations>(),
-				parbodys = parbodys.ToList<DatLabelOperations>(),
+				bodys = bodys.ToList<LabNode>(),
+				parbodys = parbodys.ToList<LabNode>(),
 				name = name,
 				DataId = DataId,
 				dataName = dataName,
@@ -132,17 +132,17 @@ namespace CoreSYS2
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public static DatLabelOperations MergeDatLab(List<DatLabelOperations> labs)
+		public static LabNode MergeDatLab(List<LabNode> labs)
 		{
 			List<List<DatLab>> list = new List<List<DatLab>>();
-			using (List<DatLabelOperations>.Enumerator enumerator = labs.GetEnumerator())
+			using (List<LabNode>.Enumerator enumerator = labs.GetEnumerator())
 			{
 				while (enumerator.MoveNext())
 				{
-					DatLabelOperations datLabOp = enumerator.Current;
+					LabNode datLabOp = enumerator.Current;
 					foreach (DatLab datLab in datLabOp.dats)
 					{
-						List<DatLab> list2 = DatLabelOperations.GetLab(list, datLab.name);
+						List<DatLab> list2 = LabNode.GetLab(list, datLab.name);
 						if (list2 == null)
 						{
 							// The first record of each name is stored as a new DatLab copy, so
@@ -191,7 +191,7 @@ namespace CoreSYS2
 				}
 				list3.Add(datLab3);
 			}
-			return new DatLabelOperations(list3);
+			return new LabNode(list3);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -240,7 +240,7 @@ namespace CoreSYS2
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		private TreeNode BuildTreeNode(string prefix, DatLabelOperations datLabOp, int dirIco, int labIco, string str, ContextMenuStrip menu, List<DatLabelOperations> visited = null)
+		private TreeNode BuildTreeNode(string prefix, LabNode datLabOp, int dirIco, int labIco, string str, ContextMenuStrip menu, List<LabNode> visited = null)
 		{
 			TreeNode treeNode = new TreeNode(str, dirIco, dirIco);
 			string text = prefix;
@@ -249,7 +249,7 @@ namespace CoreSYS2
 				text += ".";
 			}
 			TreeNode treeNode2 = new TreeNode("内部数据项");
-			foreach (DatLabelOperations datLabOp2 in datLabOp.parbodys)
+			foreach (LabNode datLabOp2 in datLabOp.parbodys)
 			{
 				TreeNode treeNode3 = new TreeNode(datLabOp2.name, dirIco, dirIco);
 				foreach (DatLab datLab in datLabOp2.dats)
@@ -278,15 +278,15 @@ namespace CoreSYS2
 			{
 				// The delegate is created on first use and cached in a static field, so later
 				// calls reuse it.
-				List<List<DatLabelOperations>> groups = LinqExp.GroupByPredicate<DatLabelOperations>(datLabOp.bodys, DatLabelOperations.LabComparers.NamesEqualFunc ?? (DatLabelOperations.LabComparers.NamesEqualFunc = new LinqExp.GroupPredicate<DatLabelOperations>(DatLabelOperations.LabComparers.Instance.NamesMatch)));
+				List<List<LabNode>> groups = LinqExp.GroupByPredicate<LabNode>(datLabOp.bodys, LabNode.LabComparers.NamesEqualFunc ?? (LabNode.LabComparers.NamesEqualFunc = new LinqExp.GroupPredicate<LabNode>(LabNode.LabComparers.Instance.NamesMatch)));
 				TreeNode treeNode10 = new TreeNode("数据体");
-				foreach (List<DatLabelOperations> list in groups)
+				foreach (List<LabNode> list in groups)
 				{
 					TreeNode treeNode5 = new TreeNode(list[0].name);
 					List<TreeNode> list2 = new List<TreeNode>();
 					for (int i = 0; i < list.Count; i++)
 					{
-						DatLabelOperations datLabOp3 = list[i];
+						LabNode datLabOp3 = list[i];
 						// visited holds the ancestors on the current path; a child already in it
 						// is skipped, which stops a body that refers back to an ancestor from
 						// recursing forever.
@@ -296,7 +296,7 @@ namespace CoreSYS2
 							{
 								// Each branch takes its own copy of the path, so sibling subtrees
 								// do not see each other's entries.
-								List<DatLabelOperations> list3 = visited.ToList<DatLabelOperations>();
+								List<LabNode> list3 = visited.ToList<LabNode>();
 								list3.Add(datLabOp);
 								TreeNode treeNode6 = this.BuildTreeNode(text + datLabOp3.name, datLabOp3, dirIco, labIco, datLabOp3.name, menu, list3);
 								list2.Add(treeNode6);
@@ -304,7 +304,7 @@ namespace CoreSYS2
 						}
 						else
 						{
-							TreeNode treeNode7 = this.BuildTreeNode(text + datLabOp3.name, datLabOp3, dirIco, labIco, datLabOp3.name, menu, new List<DatLabelOperations>
+							TreeNode treeNode7 = this.BuildTreeNode(text + datLabOp3.name, datLabOp3, dirIco, labIco, datLabOp3.name, menu, new List<LabNode>
 							{
 								datLabOp
 							});
@@ -392,7 +392,7 @@ namespace CoreSYS2
 				'.'
 			}).Length > 1)
 			{
-				foreach (DatLabelOperations datLabOp in this.parbodys)
+				foreach (LabNode datLabOp in this.parbodys)
 				{
 					if (datLabOp.name == script.字段名.Split(new char[]
 					{
@@ -437,7 +437,7 @@ namespace CoreSYS2
 		public bool GetBodyLab(SkyScript script, BodyLabs lab, int p = 0)
 		{
 			bool result = false;
-			List<List<DatLabelOperations>> groups = LinqExp.GroupByPredicate<DatLabelOperations>(this.bodys, DatLabelOperations.LabComparers.HasSameNameFunc ?? (DatLabelOperations.LabComparers.HasSameNameFunc = new LinqExp.GroupPredicate<DatLabelOperations>(DatLabelOperations.LabComparers.Instance.HasSameName)));
+			List<List<LabNode>> groups = LinqExp.GroupByPredicate<LabNode>(this.bodys, LabNode.LabComparers.HasSameNameFunc ?? (LabNode.LabComparers.HasSameNameFunc = new LinqExp.GroupPredicate<LabNode>(LabNode.LabComparers.Instance.HasSameName)));
 			// When p passes the last path part there is nothing left to match, so the method
 			// returns false.
 			if (p >= script.目录节点.Count)
@@ -445,7 +445,7 @@ namespace CoreSYS2
 				return result;
 			}
 			string value = script.目录节点[p];
-			foreach (List<DatLabelOperations> group in groups)
+			foreach (List<LabNode> group in groups)
 			{
 				if (group[0].name != value)
 				{
@@ -459,7 +459,7 @@ namespace CoreSYS2
 				if (p == script.目录节点.Count - 1)
 				{
 					lab.dats = new List<string>();
-					foreach (DatLabelOperations datLabOp in group)
+					foreach (LabNode datLabOp in group)
 					{
 						string value2 = datLabOp.GetTabValue(script, out result);
 						lab.dats.Add(value2);
@@ -467,7 +467,7 @@ namespace CoreSYS2
 					continue;
 				}
 				List<BodyLabs> list = new List<BodyLabs>();
-				foreach (DatLabelOperations datLabOp2 in group)
+				foreach (LabNode datLabOp2 in group)
 				{
 					BodyLabs bodyLabs = new BodyLabs();
 					// Deeper levels fill their own BodyLabs, and their found flag is ignored;
@@ -481,19 +481,19 @@ namespace CoreSYS2
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public DatLabelOperations()
+		public LabNode()
 		{
 			this.dats = new List<DatLab>();
-			this.bodys = new List<DatLabelOperations>();
-			this.parbodys = new List<DatLabelOperations>();
+			this.bodys = new List<LabNode>();
+			this.parbodys = new List<LabNode>();
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public DatLabelOperations(List<DatLab> dats)
+		public LabNode(List<DatLab> dats)
 		{
 			this.dats = new List<DatLab>();
-			this.bodys = new List<DatLabelOperations>();
-			this.parbodys = new List<DatLabelOperations>();
+			this.bodys = new List<LabNode>();
+			this.parbodys = new List<LabNode>();
 			// This replaces the empty list made above, so the caller's list is kept by reference
 			// and shared with this record.
 			this.dats = dats;
@@ -533,36 +533,36 @@ namespace CoreSYS2
 
 		public int DataId;
 
-		public DatLabelOperations Parent;
+		public LabNode Parent;
 
-		public List<DatLabelOperations> bodys;
+		public List<LabNode> bodys;
 
-		public List<DatLabelOperations> parbodys;
+		public List<LabNode> parbodys;
 
 		public bool isAngle;
 
-		public DatLabelOperations.RunScriptBackFunction ScriptFunction;
+		public LabNode.RunScriptBackFunction ScriptFunction;
 
 		[Serializable]
 		private sealed class LabComparers
 		{
 			[MethodImpl(MethodImplOptions.NoInlining)]
-			internal bool NamesMatch(DatLabelOperations left, DatLabelOperations right)
+			internal bool NamesMatch(LabNode left, LabNode right)
 			{
 				return left.name == right.name;
 			}
 
 			[MethodImpl(MethodImplOptions.NoInlining)]
-			internal bool HasSameName(DatLabelOperations left, DatLabelOperations right)
+			internal bool HasSameName(LabNode left, LabNode right)
 			{
 				return left.name == right.name;
 			}
 
-			public static readonly DatLabelOperations.LabComparers Instance = new DatLabelOperations.LabComparers();
+			public static readonly LabNode.LabComparers Instance = new LabNode.LabComparers();
 
-			public static LinqExp.GroupPredicate<DatLabelOperations> NamesEqualFunc;
+			public static LinqExp.GroupPredicate<LabNode> NamesEqualFunc;
 
-			public static LinqExp.GroupPredicate<DatLabelOperations> HasSameNameFunc;
+			public static LinqExp.GroupPredicate<LabNode> HasSameNameFunc;
 		}
 	}
 }

@@ -222,7 +222,7 @@ namespace CoreSYS2
             /// <summary>
             /// An empty first or second parameter leaves that bound unset.
             /// </summary>
-            public fun范围(ScriptFunDat fd, DatLabelOperations labOp)
+            public fun范围(ScriptFunDat fd, LabNode labOp)
             {
                 if (fd.par.Count >= 1)
                 {
@@ -330,7 +330,7 @@ namespace CoreSYS2
                 return vals[vals.Count - 1];
             }
 
-            public valDAT(string val, DatLabelOperations labOp)
+            public valDAT(string val, LabNode labOp)
             {
                 this.val = val;
                 // Only a value wrapped in brackets is treated as a label; any other text stays
@@ -430,7 +430,7 @@ namespace CoreSYS2
                 return value;
             }
             //将脚本函数组装成替换体系
-            public static List<fun替换> Get替换(List<ScriptFunDat> fds, DatLabelOperations labOp)
+            public static List<fun替换> Get替换(List<ScriptFunDat> fds, LabNode labOp)
             {
                 List<fun替换> kds = new List<fun替换>();
                 foreach (var v in fds)
@@ -532,7 +532,7 @@ namespace CoreSYS2
             /// Parameters: condition, text when false, text when true. Both sides are kept as text
             /// and as numbers so one operator set can compare either way.
             /// </summary>
-            public fun条件(ScriptFunDat fd, DatLabelOperations labOp)
+            public fun条件(ScriptFunDat fd, LabNode labOp)
             {
                 string lf, rf, 条;
                 if (fd.par.Count >= 1)
@@ -783,7 +783,7 @@ namespace CoreSYS2
                     }
                 }
             }
-            public fun字体大小(ScriptFunDat fd, DatLabelOperations labOp)
+            public fun字体大小(ScriptFunDat fd, LabNode labOp)
             {
 
                 if (fd.par.Count >= 1)
@@ -822,7 +822,7 @@ namespace CoreSYS2
                     }
                 }
             }
-            public fun取随机数(ScriptFunDat fd, DatLabelOperations labOp)
+            public fun取随机数(ScriptFunDat fd, LabNode labOp)
             {
                 if (fd.par.Count >= 1)
                 {
@@ -914,7 +914,7 @@ namespace CoreSYS2
                     }
                 }
             }
-            public fun取随机误差(ScriptFunDat fd, DatLabelOperations labOp)
+            public fun取随机误差(ScriptFunDat fd, LabNode labOp)
             {
                 if (fd.par.Count >= 1)
                 {
@@ -1016,7 +1016,7 @@ namespace CoreSYS2
                 }
             }
             static Random random = null;
-            public fun校验码(ScriptFunDat fd, DatLabelOperations labOp)
+            public fun校验码(ScriptFunDat fd, LabNode labOp)
             {
             }
             /// <summary>
@@ -1084,7 +1084,7 @@ namespace CoreSYS2
         }
         public class fun求和
         {
-            public fun求和(ScriptFunDat fd, DatLabelOperations labOp)
+            public fun求和(ScriptFunDat fd, LabNode labOp)
             {
 
             }
@@ -1227,7 +1227,7 @@ namespace CoreSYS2
                 return value;
             }
 
-            public fun四舍五入进位(ScriptFunDat fd, DatLabelOperations labOp)
+            public fun四舍五入进位(ScriptFunDat fd, LabNode labOp)
             {
                 // Defaults to 2 decimal places when the parameter is missing or not an integer.
                 if (fd.par.Count < 1)
@@ -1298,7 +1298,7 @@ namespace CoreSYS2
                 }
                 return value;
             }
-            public fun四舍六入(ScriptFunDat fd, DatLabelOperations labOp)
+            public fun四舍六入(ScriptFunDat fd, LabNode labOp)
             {
                 if (fd.par.Count < 1)
                 {
@@ -1341,7 +1341,7 @@ namespace CoreSYS2
                 }
                 return value;
             }
-            public fun四舍六入进位(ScriptFunDat fd, DatLabelOperations labOp)
+            public fun四舍六入进位(ScriptFunDat fd, LabNode labOp)
             {
                 if (fd.par.Count < 1)
                 {
@@ -1429,7 +1429,7 @@ namespace CoreSYS2
 
                 return CoreSYS.Text.TextReOp.ReplaceBetween(value, a, b, k, isDelA, isDelB);
             }
-            public static List<fun高级替换> Get高级替换(List<ScriptFunDat> fds, DatLabelOperations labOp)
+            public static List<fun高级替换> Get高级替换(List<ScriptFunDat> fds, LabNode labOp)
             {
                 List<fun高级替换> kds = new List<fun高级替换>();
                 foreach (var v in fds)
@@ -1563,7 +1563,7 @@ namespace CoreSYS2
                 return "";
             }
 
-            public fun身份证性别(ScriptFunDat fd, DatLabelOperations labOp)
+            public fun身份证性别(ScriptFunDat fd, LabNode labOp)
             {
             }
         }
@@ -1669,7 +1669,7 @@ namespace CoreSYS2
                 return zfc;
             }
 
-            public fun后补位(ScriptFunDat fd, DatLabelOperations labOp)
+            public fun后补位(ScriptFunDat fd, LabNode labOp)
             {
                 if (fd.par.Count >= 1)
                 {
@@ -1740,7 +1740,7 @@ namespace CoreSYS2
                 return b_w_s;
             }
 
-            public fun前剔除补位(ScriptFunDat fd, DatLabelOperations labOp)
+            public fun前剔除补位(ScriptFunDat fd, LabNode labOp)
             {
                 if (fd.par.Count >= 1)
                 {
@@ -1803,7 +1803,7 @@ namespace CoreSYS2
                 return os;
             }
 
-            public fun后剔除补位(ScriptFunDat fd, DatLabelOperations labOp)
+            public fun后剔除补位(ScriptFunDat fd, LabNode labOp)
             {
                 if (fd.par.Count >= 1)
                 {
@@ -1840,7 +1840,7 @@ namespace CoreSYS2
                 // converted text.
                 return fun(lx, value);
             }
-            public fun字典转换(ScriptFunDat fd, DatLabelOperations labOp, zdFun fun)
+            public fun字典转换(ScriptFunDat fd, LabNode labOp, zdFun fun)
             {
                 this.fun = fun;
                 if (fd.par.Count >= 1)

@@ -45,12 +45,12 @@ namespace CoreSYS2
         }
 
         //运行脚本
-        public static string run(string code, DatLabelOperations dop, string 屏蔽标签字符 = "", bool 是否保留未找到的数据标签 = false, int runP = 0, string 分隔符 = "、")
+        public static string run(string code, LabNode dop, string 屏蔽标签字符 = "", bool 是否保留未找到的数据标签 = false, int runP = 0, string 分隔符 = "、")
         {
             return run_(分隔符, code, dop, 屏蔽标签字符, 是否保留未找到的数据标签, runP);
         }
 
-        public static string run2(string code, DatLabelOperations dop, string 屏蔽标签字符 = "", bool 是否保留未找到的数据标签 = false, int runP = 0)
+        public static string run2(string code, LabNode dop, string 屏蔽标签字符 = "", bool 是否保留未找到的数据标签 = false, int runP = 0)
         {
             return run_("、，", code, dop, 屏蔽标签字符, 是否保留未找到的数据标签, runP);
         }
@@ -59,7 +59,7 @@ namespace CoreSYS2
         /// Expands every bracket label in code and returns the text; input with no '[' or no ']'
         /// comes back unchanged.
         /// </summary>
-        public static string run_(string 分隔符, string code, DatLabelOperations dop, string 屏蔽标签字符 = "", bool 是否保留未找到的数据标签 = false, int runP = 0)
+        public static string run_(string 分隔符, string code, LabNode dop, string 屏蔽标签字符 = "", bool 是否保留未找到的数据标签 = false, int runP = 0)
         {
             List<SkyScript> list1;
             List<SkyScript> list2;
@@ -88,7 +88,7 @@ namespace CoreSYS2
         }
 
         //递归执行，获取所有独立子的脚本
-        static string CollectScripts(out List<SkyScript> track, out List<SkyScript> track2, string code, DatLabelOperations dop, string 屏蔽标签字符 = "", bool 是否保留未找到的数据标签 = false, int p = 0)
+        static string CollectScripts(out List<SkyScript> track, out List<SkyScript> track2, string code, LabNode dop, string 屏蔽标签字符 = "", bool 是否保留未找到的数据标签 = false, int p = 0)
         {
             track = new List<SkyScript>();
             track2 = new List<SkyScript>();
@@ -342,7 +342,7 @@ namespace CoreSYS2
         }
 
         //执行
-        public static List<string> runBody(string 分隔符, SkyScript scr, DatLabelOperations dop, bool 是否保留未找到的数据标签)
+        public static List<string> runBody(string 分隔符, SkyScript scr, LabNode dop, bool 是否保留未找到的数据标签)
         {
             bool isHav;
             var pds = dop.GetBodyVals(scr, out isHav);
