@@ -249,5 +249,16 @@ namespace LanriNex.Tests
                 Assert.True(TextValidator.con是否为大于0的整数(box));
             }
         }
+
+        [Fact]
+        public void NationalStandardCodesLookUpTheHouseholdRelations()
+        {
+            var list = NationalStandardCodes.GetListForZDname("表Y015_1");
+            Assert.Same(NationalStandardCodes.户主关系, list);
+            Assert.Equal("户主", list.CodeToName("02"));
+            Assert.Equal("46", list.NameToCode("孙女婿或外孙女婿"));
+            Assert.Equal("独生女", list.CodeToName("31"));
+            Assert.Equal("男", NationalStandardCodes.GetGBobj("表Y014 性别").CodeToName("1"));
+        }
     }
 }

@@ -150,7 +150,7 @@ namespace CoreSYS
             {
                 // The separator is turned into a backtick before splitting, so any backtick
                 // already in the text also splits a column.
-                var s = strs[i].Replace(fgf, "`").Split('`');
+                var s = strs[i].Trim(' ').Replace(fgf, "`").Split('`');
 
                 // Lines without a separator or with an empty code are skipped.
                 if (s.Length < 2) continue;

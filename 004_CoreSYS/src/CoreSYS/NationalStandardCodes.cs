@@ -119,47 +119,47 @@ namespace CoreSYS
         {
             户主关系 = new BaseList("", GB4761.codes, GB4761.names);
 
-            控制点类型 = new BaseList("表R001 控制点类型", "0 卫星定位控制点类型 \n 1 一级导线点类型\n 2 二级导线点类型\n 3 图根控制点类型", "");
+            控制点类型 = new BaseList("表R001 控制点类型", "0 卫星定位控制点类型 \n 1 一级导线点类型\n 2 二级导线点类型\n 3 图根控制点类型", " ");
 
-            标石类型 = new BaseList("表R002 标石类型", "0 钢管水泥桩标石\n 1 混凝土桩标石\n 2 喷漆桩\n 3 刻石桩\n 4 钢钉标石\n 5 天然物标石\n 6 其他类型", "");
+            标石类型 = new BaseList("表R002 标石类型", "0 钢管水泥桩标石\n 1 混凝土桩标石\n 2 喷漆桩\n 3 刻石桩\n 4 钢钉标石\n 5 天然物标石\n 6 其他类型", " ");
 
-            标志类型 = new BaseList("表R003 标志类型", "0 喷漆标记\n1 钢钉标记\n2 其他类型", "");
+            标志类型 = new BaseList("表R003 标志类型", "0 喷漆标记\n1 钢钉标记\n2 其他类型", " ");
 
-            界线类型 = new BaseList("表J001 界址线类型", "0 本县（市）内部地类界线\n1 不同行政区域之间界线", "");
+            界线类型 = new BaseList("表J001 界址线类型", "0 本县（市）内部地类界线\n1 不同行政区域之间界线", " ");
 
-            界址线性质 = new BaseList("表J005 界址线性质", "0 已定界址界线\n1 未定界址界线", "");
+            界址线性质 = new BaseList("表J005 界址线性质", "0 已定界址界线\n1 未定界址界线", " ");
 
-            所有权性质 = new BaseList("", "", "");
+            所有权性质 = new BaseList("", "", " ");
 
-            地块类别 = new BaseList("地块类别_3", "", "");
+            地块类别 = new BaseList("地块类别_3", "", " ");
 
-            地力等级 = new BaseList("地力等级_5", "", "");
+            地力等级 = new BaseList("地力等级_5", "", " ");
 
-            土地用途 = new BaseList("土地用途_6", "", "");
+            土地用途 = new BaseList("土地用途_6", "", " ");
 
-            承包地经营权取得方式 = new BaseList("", "", "");
+            承包地经营权取得方式 = new BaseList("", "", " ");
 
-            界址点类型 = new BaseList("表J007 界址点类型", "0 角点\n1 拐点\n2 截止点\n3 地物点", "");
+            界址点类型 = new BaseList("表J007 界址点类型", "0 角点\n1 拐点\n2 截止点\n3 地物点", " ");
 
-            界标类型 = new BaseList("表J008 界标类型", "0 混凝土桩\n1 刻槽桩\n2 钢管桩\n3 喷漆桩\n4 钢钉\n5 木桩\n6 石桩\n7 铝合金桩\n8 监督卡片\n9 界址墩", "");
+            界标类型 = new BaseList("表J008 界标类型", "0 混凝土桩\n1 刻槽桩\n2 钢管桩\n3 喷漆桩\n4 钢钉\n5 木桩\n6 石桩\n7 铝合金桩\n8 监督卡片\n9 界址墩", " ");
 
-            界址线类别 = new BaseList("表J009 界址线类别", "0 主管基线界址线\n1 其他一般线界址线", "");
+            界址线类别 = new BaseList("表J009 界址线类别", "0 主管基线界址线\n1 其他一般线界址线", " ");
 
-            界址线位置 = new BaseList("表J010 界址线位置", "0 在左边\n1 在右边\n2 重合", "");
+            界址线位置 = new BaseList("表J010 界址线位置", "0 在左边\n1 在右边\n2 重合", " ");
 
-            界址线位置加零 = new BaseList("表J011 界址线位置加零", "0 线左\n1 线右\n2 两者\n3 s1,s2在c1,c2外侧\n4 s1,s2在c1,c2内侧\n5 s1,s2依次在c1,c2左侧\n6 s1,s2依次在c1,c2右侧\n7 s1,s2依次在c1,c2两侧", "");
+            界址线位置加零 = new BaseList("表J011 界址线位置加零", "0 线左\n1 线右\n2 两者\n3 s1,s2在c1,c2外侧\n4 s1,s2在c1,c2内侧\n5 s1,s2依次在c1,c2左侧\n6 s1,s2依次在c1,c2右侧\n7 s1,s2依次在c1,c2两侧", " ");
 
-            证件类型 = new BaseList("证件类型_1", "", "");
+            证件类型 = new BaseList("证件类型_1", "", " ");
 
-            承包方类型 = new BaseList("表C006 承包方类型", "0 农户\n1 集体组织", "");
+            承包方类型 = new BaseList("表C006 承包方类型", "0 农户\n1 集体组织", " ");
 
-            性别 = new BaseList("表Y014 性别", "0 女\n1 男", "");
+            性别 = new BaseList("表Y014 性别", "0 女\n1 男", " ");
 
-            成员备注 = new BaseList("表Y016 成员备注", "0 户主\n1 其他成员", "");
+            成员备注 = new BaseList("表Y016 成员备注", "0 户主\n1 其他成员", " ");
 
-            是否 = new BaseList("表S101 是否", "0 否\n1 是", "");
+            是否 = new BaseList("表S101 是否", "0 否\n1 是", " ");
 
-            土地利用类型二级 = new BaseList("表T201 土地利用类型二级", "专用于表C007 地块类地区用于赋值 \n 0 无 \n 特殊二级地类代码和值,如 村庄", "");
+            土地利用类型二级 = new BaseList("表T201 土地利用类型二级", "专用于表C007 地块类地区用于赋值 \n 0 无 \n 特殊二级地类代码和值,如 村庄", " ");
 
             // Built empty and named by hand so it can be filled from another list rather than
             // parsed from text.
@@ -169,7 +169,7 @@ namespace CoreSYS
             // Entries added to it later do not appear here.
             土地利用类型全部.Entries.AddRange(土地利用类型二级.Entries);
 
-            要素代码 = new BaseList("表Y019 要素代码", "0 商业街\n1 双综线\n2 子午线", "");
+            要素代码 = new BaseList("表Y019 要素代码", "0 商业街\n1 双综线\n2 子午线", " ");
 
 
             // Lookups scan this list in insertion order, so reordering the Add calls can change
