@@ -26,13 +26,13 @@ namespace ValneBex.GisVer
         /// </summary>
         public List<ZDop> bodys;
 
-        DatLabOp lab;
+        LabNode lab;
 
         Feature feature;
         /// <summary>
         /// 标签脚本数据
         /// </summary>
-        public DatLabOp Lab
+        public LabNode Lab
         {
             get
             {
@@ -51,7 +51,7 @@ namespace ValneBex.GisVer
         {
             // Lab must be assigned before the Lab getter is used below, or the getter would call
             // ReadLab again without end.
-            lab = new DatLabOp();
+            lab = new LabNode();
             Lab.dats = new List<DatLab>();
             foreach (var i in zds)
             {

@@ -214,12 +214,12 @@ namespace SuperExcel.NOPI
         /// </summary>
         /// <param name="p"></param>
         /// <returns></returns>
-        public CoreSYS2.DatLabOp CreateLab(int p, System.Collections.Generic.List<string> zds = null)
+        public CoreSYS2.LabNode CreateLab(int p, System.Collections.Generic.List<string> zds = null)
         {
             if (zds == null)
                 zds = GetZDNames(false);
 
-            CoreSYS2.DatLabOp labs = new CoreSYS2.DatLabOp();
+            CoreSYS2.LabNode labs = new CoreSYS2.LabNode();
             foreach (string zd in zds)
             {
                 string text = tab.Rows[p][zd].ToString();
@@ -246,7 +246,7 @@ namespace SuperExcel.NOPI
                 {
                     // Each row is wrapped as name/value pairs so the column's script can refer to
                     // other fields. The result is trimmed.
-                    CoreSYS2.DatLabOp labs = CreateLab(i, zds);
+                    CoreSYS2.LabNode labs = CreateLab(i, zds);
 
                     result.Add(labs.RunScript(name, "", true, "Trim"));
 
