@@ -18,6 +18,10 @@ namespace SuperExcel.ExcelCore
         private RichTextBox richTextBox1;
         private LinkLabel linkLabel1;
 
+        // The body of PrepareControl is in no part (the same call stands in 007's FilterSettingsControl):
+        // without it the call does nothing.
+        partial void PrepareControl(Control control);
+
         public NoOffice()
         {
             // PrepareControl runs on this control before InitializeComponent builds the panel,
@@ -46,7 +50,7 @@ namespace SuperExcel.ExcelCore
             // 
             // skyTitlePanel1
             // 
-            this.skyTitlePanel1.aliType = AliType.居中;
+            this.skyTitlePanel1.aliType = AliType.中;
             this.skyTitlePanel1.AllCon = null;
             this.skyTitlePanel1.Anchor = AnchorStyles.Top;
             this.skyTitlePanel1.BackColor = Color.White;

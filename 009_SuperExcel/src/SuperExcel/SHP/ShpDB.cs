@@ -5,7 +5,7 @@ using System.Text;
 using System.Data;
 using System.Data.SQLite;
 using System.Data.OleDb;
-using ValneBex.SQLite;
+using ValneBex;
 using CoreSYS;
 using ValneBex.GisVer;
 using ValneBex.GisBase;
@@ -98,7 +98,7 @@ namespace SuperExcel.SHP
                             // Parts with fewer than two vertices add nothing to the length, but
                             // they are still counted as parts.
                             if (l1.Count >= 2)
-                                len += V3dLine.Distance(l1);
+                                len += Cal.Distances(l1);
                             point++;
                         }
                         // The nine values appended here must match, in order, the nine columns
