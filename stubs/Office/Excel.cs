@@ -578,13 +578,24 @@ namespace Microsoft.Office.Interop.Excel
             {
                 IFont cellFont = range.FirstStyle.GetFont(Book);
                 ICell cell = range.ws.GetCell(range.r1, range.c1, false);
-                if (start > 0 && cell != null && cell.CellType == CellType.String && cell.RichStringCellValue is HSSFRichTextString rich && rich.Length >= start)
+                if (start > 0 && cell != null && cell.CellType == CellType.String && cell.RichStringCellValue.Length >= start)
                 {
-                    short f = rich.GetFontAtIndex(start - 1);
-                    if (f != HSSFRichTextString.NO_FONT) return Book.GetFontAt(f);
+                    if (cell.RichStringCellValue is HSSFRichTextString rich && rich.GetFontAtIndex(start - 1) != HSSFRichTextString.NO_FONT)
+                        return Book.GetFontAt(rich.GetFontAtIndex(start - 1));
+                    if (cell.RichStringCellValue is XSSFRichTextString xrich && xrich.GetFontAtIndex(start - 1) != null)
+                        return xrich.GetFontAtIndex(start - 1);
                 }
                 return cellFont;
             }
+        }
+
+        /// <summary>A new font like src (XSSF's CloneStyleFrom would share src's record).</summary>
+        IFont Copy(IFont src)
+        {
+            IFont f = Book.CreateFont();
+            f.FontName = src.FontName; f.FontHeightInPoints = src.FontHeightInPoints; f.IsBold = src.IsBold; f.IsItalic = src.IsItalic;
+            f.IsStrikeout = src.IsStrikeout; f.Underline = src.Underline; f.Color = src.Color; f.TypeOffset = src.TypeOffset;
+            return f;
         }
 
         void Change(Action<IFont> change)
@@ -594,8 +605,7 @@ namespace Microsoft.Office.Interop.Excel
                 ICell cell = range.ws.GetCell(range.r1, range.c1, true);
                 IRichTextString rich = cell.RichStringCellValue;
                 int end = length < 0 ? rich.Length : Math.Min(rich.Length, start - 1 + length);
-                IFont f = Book.CreateFont();
-                f.CloneStyleFrom(Current);
+                IFont f = Copy(Current);
                 change(f);
                 rich.ApplyFont(start - 1, end, f);
                 cell.SetCellValue(rich);
@@ -604,8 +614,7 @@ namespace Microsoft.Office.Interop.Excel
             }
             range.Restyle(st =>
             {
-                IFont f = Book.CreateFont();
-                f.CloneStyleFrom(st.GetFont(Book));
+                IFont f = Copy(st.GetFont(Book));
                 change(f);
                 st.SetFont(f);
             });

@@ -43,7 +43,7 @@ namespace LanriNex.Tests
                 Assert.True(op.OpenFile(file));
                 ExcelOpNav x = op.xls1;
                 Assert.Equal(new List<string> { "表1", "表2" }, x.Sheet.GetAllSheetNames());
-                Assert.Equal("宗地号", x.CellText.GetCellText("表1", 1, 1));
+                Assert.Equal("宗地号", op.CellText.GetCellText("表1", 1, 1));
                 Assert.True(x.CellText.SetCellText("表2", new Cell("B", 3), "面积"));
                 Assert.True(x.Merger.MergerCell(2, new Cell(2, 3), new Cell(3, 3)));
                 Assert.Equal("面积", x.CellText.GetCellText(2, 3, 3));

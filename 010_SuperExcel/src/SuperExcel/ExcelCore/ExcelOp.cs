@@ -19,6 +19,12 @@ namespace SuperExcel.ExcelCore
         public ZCellText CellText;
         public ZPrint Print;
 
+        public ExcelOp()
+        {
+            CellText = new ZCellText(this);
+            Print = new ZPrint(this);
+        }
+
         /// <summary>
         /// Without xls1 this returns a new empty list on each read, so items added to it are not
         /// kept.

@@ -9,6 +9,11 @@ namespace SuperExcel.ExcelCore
     {
         private ExcelOp excelOp;
 
+        public ZCellText(ExcelOp excelOp)
+        {
+            this.excelOp = excelOp;
+        }
+
         /// <summary>
         /// 获取单元格值
         /// </summary>

@@ -9,6 +9,11 @@ namespace SuperExcel.ExcelCore
     {
         private ExcelOp excelOp;
 
+        public ZPrint(ExcelOp excelOp)
+        {
+            this.excelOp = excelOp;
+        }
+
         public void ShowPrintConfig(PrintConf pc)
         {
             // Uses the same xls1-first choice as ExcelOp. xls1.Print must be cast to Print to
