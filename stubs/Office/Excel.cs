@@ -340,7 +340,7 @@ namespace Microsoft.Office.Interop.Excel
         }
         ICell First { get { return ws.GetCell(r1, c1, false); } }
         internal ICellStyle FirstStyle { get { return First?.CellStyle ?? ws.Book.GetCellStyleAt(0); } }
-        void Changed() { ws.wb.Saved = false; ws.Application.Changed(ws, this); }
+        void Changed() { ws.wb.Saved = false; }
         internal void Restyle(Action<ICellStyle> change)
         {
             foreach (ICell cell in CellsToWrite())
@@ -365,6 +365,7 @@ namespace Microsoft.Office.Interop.Excel
                 else cell.SetCellValue(value.ToString());
             }
             Changed();
+            ws.Application.Changed(ws, this);
         }
 
         /// <summary>The text shown in the top-left cell.</summary>

@@ -55,6 +55,10 @@ namespace LanriNex.Tests
                 Assert.Equal(ColorIndex.info, x.CellFormat.GetCellColor(2, new Cell(2, 3)));
                 Assert.True(x.Picture.InsertPicture(2, new Cell(1, 5), png, 30, 30));
                 Assert.True(x.RowColumn.InsertRow(2, 1));
+                List<SheetNameCell> picked = null;
+                op.OnSelectCellEvent += (cells, names) => picked = names;
+                Assert.True(x.CellText.ShowCell("表1", 2, 3));
+                Assert.Equal("表1-(B,3)", picked.Single().ToString());
                 op.SaveAs(saved);
                 Assert.False(op.Saved);
                 op.CloseExcel();
