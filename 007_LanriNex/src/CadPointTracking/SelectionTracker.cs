@@ -39,6 +39,14 @@ namespace CadPointTracking
 		#region 方法
 
 		#region 初始化
+		public SelectionTracker()
+		{
+			documents = new List<Document>();
+			moveThreshold = 10;
+			Autodesk.AutoCAD.ApplicationServices.Application.DocumentManager.DocumentCreated += OnDocumentCreated;
+			Autodesk.AutoCAD.ApplicationServices.Application.DocumentManager.DocumentActivated += OnDocumentActivated;
+			AttachToCurrentDocument();
+		}
 		void OnDocumentCreated(object sender, DocumentCollectionEventArgs e)
 		{
 			AttachToCurrentDocument();
@@ -254,7 +262,8 @@ namespace CadPointTracking
 			string cassName = "";
 			if (dat.ExtendedData.CASS码_前缀 != "" && LanriNex.FireSteep.CassHelp.CodeToName != null)
 			{
-				cassName = LanriNex.FireSteep.CassHelp.CodeToName(dat.ExtendedData.CASS码_前缀);
+				string modules = "";
+				LanriNex.FireSteep.CassHelp.CodeToName(dat.ExtendedData.CASS码_前缀, ref cassName, ref modules);
 			}
 			if (cassName == "")
 			{
@@ -438,7 +447,7 @@ data.xdat[i].name, data.xdat[i].index, (int)data.xdat[i].cadCode, data.xdat[i].c
 				}
 			}
 			CoreSYS.LinqExp.SortSky<TextBoxDat>(result,
-				new CoreSYS.LinqExp.ComparisonWrapper<TextBoxDat>((x, y) => x.SortIndex > y.SortIndex));
+				new CoreSYS.LinqExp.SortPredicate<TextBoxDat>((x, y) => x.SortIndex > y.SortIndex));
 
 			return result;
 		}

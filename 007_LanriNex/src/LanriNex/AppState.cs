@@ -2,12 +2,10 @@ using System;
 using System.Windows.Forms;
 using System.Reflection.Emit;
 using CoreSYS;
-using SkyUI;
 using SkyNet;
 using LoginSettings;
 using GalvaLia;
 using GalvaLia.SkyZmq;
-using SkyUIExts;
 using System.Collections.Generic;
 using System.Threading;
 using TDQQ.s10;
@@ -35,7 +33,7 @@ namespace LanriNex
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static void ShowMyUserForm()
         {
-            ProfileEditor.MyUserForm o = new ProfileEditor.MyUserForm(login);
+            ProfileEditor.ProfileEditForm o = new ProfileEditor.ProfileEditForm(login);
             o.ShowDialog();
         }
 
@@ -347,5 +345,35 @@ namespace LanriNex
         public List<string> expNames;
         public string expMainAppName;
         public List<string> noApps;
+    }
+
+    /// <summary>
+    /// 程序配置（AppState.AppConfig）：属性置顶字段、属性编辑器标签、图幅号、SHP 输出和宗地图的选项，存于运行目录的 AppConfig.xml
+    /// </summary>
+    [Serializable]
+    public class Config : CoreSYS.XmlBase
+    {
+        public static Config Read()
+        {
+            return CoreSYS.XmlBase.Read(OSEnvironment.RunPath_Dir() + "AppConfig.xml", XmlIO<Config>.GetType(),
+                new XmlBase.VoidFun(() => { return new Config(); })) as Config;
+        }
+        public Config() : base() { }
+        public List<string> sx置顶字段 = new List<string>();
+        public string sx属性编辑器标签 = "";
+        public bool TFH颠倒XY = true;
+        public int TFH分幅大小X = 500;
+        public int TFH小数点位X = 2;
+        public int TFH保留小数点X = 0;
+        public int TFH分幅大小Y = 500;
+        public int TFH小数点位Y = 2;
+        public int TFH保留小数点Y = 0;
+        public int TFH删除X前缀 = 0;
+        public int TFH删除Y前缀 = 0;
+        public int TFH最大保留数量 = 1;
+        public string outshp坐标系 = "";
+        public bool outshp使用中心点 = false;
+        public bool outshp保留Z = false;
+        public bool zdt禁用缩略图 = false;
     }
 }

@@ -41,7 +41,7 @@ namespace LoginSettings
             }
             try
             {
-                CoreSYS.TextFileOp tf = new CoreSYS.TextFileOp(fn, true, true);
+                CoreSYS.TextFileOp tf = new CoreSYS.TextFileOp(fn);
                 string j = tf.ReadAll();
                 tf.Close();
                 j = Codec.PayloadCodec.DecodeAndDecompress(j);

@@ -2,11 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using System.Threading;
-using CoreBase;
 using CoreSYS;
-using CoreUI;
-using SkyUI;
-using CoreSYS.MSC;
 
 using System.IO;
 using ET = System.StringComparison;
@@ -17,7 +13,6 @@ using cls = System.Object;
 
 
 using CoreNet;
-using LorlaZo.Models;
 
 namespace MessageRelay
 {
@@ -75,7 +70,7 @@ namespace MessageRelay
 					continue;
 				}
 
-				T compressed = (string)CompressionHelper.Compress((string)message.Payload);
+				T compressed = Codec.PayloadCodec.CompressAndEncode(message.Payload);
 				// While sending is disabled, messages stay unsent and are tried again on the next
 				// tick.
 				if (!sendEnabled)
@@ -86,15 +81,15 @@ namespace MessageRelay
 				T endpoint = Codec.PayloadCodec.DecodeAndDecompress(Resources2.StringTable.GetString2(148));
 				T reply = httpClient.Post_txt(baseUrl + endpoint, new string[] { compressed });
 
-				CoreSYS.Payload response;
+				T response;
 				try
 				{
 					// A reply that does not decompress is passed to the callback as it arrived.
-					response = (CoreSYS.Payload)CompressionHelper.DeCompress(reply);
+					response = Codec.PayloadCodec.DecodeAndDecompress(reply);
 				}
 				catch (Exception)
 				{
-					response = (CoreSYS.Payload)reply;
+					response = reply;
 				}
 				// The message is marked sent before its callback runs, so the removal pass below
 				// drops it whatever the callback does.
@@ -132,7 +127,7 @@ namespace MessageRelay
 		/// <summary>
 		/// Locks the same list that the removal pass in TimerTick locks.
 		/// </summary>
-		public void Enqueue(CoreSYS.Payload payload, ResponseCallback callback)
+		public void Enqueue(T payload, ResponseCallback callback)
 		{
 			List<QueuedMessage> syncRoot = messages;
 
@@ -150,9 +145,16 @@ namespace MessageRelay
 
 		#endregion
 
+		public delegate void ResponseCallback(T reply);
+
 		public partial class QueuedMessage
 		{
-			public CoreSYS.Payload Payload;
+			public QueuedMessage(T payload, ResponseCallback callback)
+			{
+				Payload = payload;
+				Callback = callback;
+			}
+			public T Payload;
 			public ResponseCallback Callback;
 			public bool IsSent;
 		}

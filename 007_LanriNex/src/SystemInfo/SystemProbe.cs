@@ -108,7 +108,7 @@ namespace SystemInfo {
 			// An empty string marks the key as not yet built, so it is computed once and then
 			// reused for the life of the process.
 			if(machineKey == "") {
-				string t1 = e6NKehoQSuSP0plTGm7.IdentityProvider.ohbrZwXHTl() + HostName() + RegistryInfo();
+				string t1 = GetMacAddress() + HostName() + RegistryInfo();
 				// This fallback is taken only when the identity value, host name and OS text
 				// together are blank or whitespace.
 				if(t1.Trim() == "") {
@@ -129,7 +129,7 @@ namespace SystemInfo {
 		/// </summary>
 		public static string RunPathHash() {
 			if(runPathHash == null) {
-				runPathHash = md5.md5_hash(OSEnvironment.RunPath_File(new yr0N5ioliD3CgTbVnRA.RunPathLocator()));
+				runPathHash = md5.md5_hash(OSEnvironment.RunPath_File());
 			}
 
 			return runPathHash;

@@ -29,6 +29,13 @@ namespace GalvaLia.SkyZmq
         private MessageRelay.RelayWorker relay;
         private Control invokeControl;
         private string clientId;
+        public SkyClient(Control owner)
+        {
+            invokeControl = owner;
+            clientId = Guid.NewGuid().ToString();
+            pendingRequests = new List<PendingRequests.PendingRequest>();
+            relay = new MessageRelay.RelayWorker(true, owner);
+        }
         public string url {
             get {
                 return (string)relay.GetBaseUrl();
@@ -106,21 +113,21 @@ namespace GalvaLia.SkyZmq
         }
         private List<PendingRequests.PendingRequest> pendingRequests;
         public void Send(SkyNet.MsgDat dat, receiveFun fun) {
-            relay.Enqueue((Payload)dat.ToText(),
+            relay.Enqueue(dat.ToText(),
                 t =>
                 {
                     if (t == null)
-                        t = (Payload)"";
+                        t = "";
                     // An empty reply is replaced by a fixed resource text so it still reaches the
                     // parser and the callback instead of being dropped.
-                    if ((string)t == "")
-                        t = (Payload)Resources2.StringTable.GetString2(65508);
-                    SkyNet.MsgDat reply = SkyNet.MsgDat.Create((string)t);
+                    if (t == "")
+                        t = Resources2.StringTable.GetString2(65508);
+                    SkyNet.MsgDat reply = SkyNet.MsgDat.Create(t);
                     // A reply that does not parse as a message is wrapped in one carrying the
                     // request's guid, user and type, so the callback always gets a non-null
                     // message.
                     if (reply == null)
-                        reply = new SkyNet.MsgDat(dat.guid, dat.userGuid, dat.type, (string)t);
+                        reply = new SkyNet.MsgDat(dat.guid, dat.userGuid, dat.type, t);
                     // A reply_message with a user id is parked in the pending list keyed by its
                     // guid; its callback is not called here.
                     if (reply.type == SkyNet.RequestType.reply_message && reply.userGuid != "")
