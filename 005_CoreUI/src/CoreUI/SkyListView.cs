@@ -3,7 +3,6 @@ using CoreSYS;
 using HelpEditLib;
 using RalvoDor;
 using System;
-using CoreSYS.IO;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
@@ -549,6 +548,14 @@ namespace CoreUI
             public EventType type;
             public ItemPage nextPage;
             public System.Windows.Forms.MouseButtons MouseButtion;
+
+            public EventDat(EventType type, ItemPage page, ItemBase item, string text)
+            {
+                this.type = type;
+                this.page = page;
+                this.item = item;
+                this.text = text;
+            }
 
             #region 方法:  判断是否为同一数据  
             /// <summary>

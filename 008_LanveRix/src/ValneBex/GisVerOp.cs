@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using CoreSYS;
-using CoreSYS.IO;
 using OSGeo.GDAL;
 using OSGeo.OGR;
 using OSGeo.OSR;
@@ -42,6 +41,15 @@ namespace ValneBex
         /// 驱动加载标识
         /// </summary>
         public static bool IsReg;
+
+        /// <summary>
+        /// 构造：数据源，并读取其全部图层
+        /// </summary>
+        public GisVerOp(DataSource ds)
+        {
+            this.ds = ds;
+            ls = new Lays(this);
+        }
 
         //*********函数定义***************
 
@@ -405,8 +413,8 @@ namespace ValneBex
         {
             // An existing PROJ_LIB value is kept, so a system-wide setting wins over the bundled
             // folder.
-            if (SysEnv.GetSysEnvironmentByName(name) == "")  //防止多次设置
-                SetEnvironmentVariable(name, value);
+            if (string.IsNullOrEmpty(Environment.GetEnvironmentVariable(name)))  //防止多次设置
+                Environment.SetEnvironmentVariable(name, value);
         }
     }
 }
