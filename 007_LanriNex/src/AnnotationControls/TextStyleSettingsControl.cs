@@ -31,7 +31,6 @@ namespace AnnotationControls
         /// </summary>
         static TextStyleSettingsControl()
         {
-            Resources.EmbeddedResources.RegisterResourceResolver();
         }
 
         public string GetTitleText() => titlePanel.TitleText;
@@ -52,9 +51,9 @@ namespace AnnotationControls
             colorCombo.Items.Clear();
             layerCombo.Items.Clear();
 
-            fontCombo.Items.AddRange(LanveRix.CadUtil.GisData.font.Names.ToArray());
+            fontCombo.Items.AddRange(LanveRix.CadUtil.TabOps.font.Names.ToArray());
             colorCombo.Items.AddRange(CoreSYS.enumOp.EnumToListForString<LanriNex.CADColor>(LanriNex.CADColor.绿).ToArray());
-            layerCombo.Items.AddRange(LanveRix.CadUtil.GisData.layer.layerNames.ToArray());
+            layerCombo.Items.AddRange(LanveRix.CadUtil.TabOps.layer.layerNames.ToArray());
         }
 
         /// <summary>
@@ -226,7 +225,7 @@ namespace AnnotationControls
             titlePanel.Controls.Add(sizeLabel);
             titlePanel.Controls.Add(layerLabel);
             titlePanel.Controls.Add(colorLabel);
-            titlePanel.direction = Direction.bottom;
+            titlePanel.direction = Direction.纵向;
             titlePanel.Dock = DockStyle.Fill;
             titlePanel.Location = new Point(0, 0);
             titlePanel.Name = Resources2.StringTable.GetString2(5264);

@@ -189,7 +189,7 @@ namespace AnnotationSettings
 			this.PullToNeighborCheckBox.Text = "允许牵引到邻地注记内部";
 			this.PullToNeighborCheckBox.UseVisualStyleBackColor = false;
 			this.PullToNeighborCheckBox.CheckedChanged += this.PullToNeighborCheckBox_CheckedChanged;
-			this.titlePanel.aliType = AliType.Center;
+			this.titlePanel.aliType = AliType.中;
 			this.titlePanel.AllCon = null;
 			this.titlePanel.BodyNoBackColor = false;
 			this.titlePanel.Controls.Add(this.positionComboBox);
@@ -198,7 +198,7 @@ namespace AnnotationSettings
 			this.titlePanel.Controls.Add(this.numeratorButton);
 			this.titlePanel.Controls.Add(this.areaButton);
 			this.titlePanel.Controls.Add(this.denominatorButton);
-			this.titlePanel.direction = Direction.Top;
+			this.titlePanel.direction = Direction.横向;
 			this.titlePanel.Location = new Point(12, 39);
 			this.titlePanel.Name = "panel1";
 			this.titlePanel.Size = new Size(304, 133);

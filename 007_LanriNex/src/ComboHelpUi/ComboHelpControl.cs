@@ -4,7 +4,6 @@ using System.Drawing;
 using System.Runtime.CompilerServices;
 using System.Windows.Forms;
 using ComboHelpUi;
-using Resources;
 namespace ComboHelpUi
 {
 	/// <summary>
@@ -100,12 +99,10 @@ namespace ComboHelpUi
 		{
 			// The static constructor registers the resource resolver before any instance loads its
 			// strings from the string table.
-			Resources.EmbeddedResources.RegisterResourceResolver();
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static void PrepareApplication()
 		{
-			Bootstrap2.Startup.Touch();
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static void SetControlSize(object control, System.Drawing.Size size)

@@ -144,7 +144,6 @@ namespace ControlShell
 
 		public ExplorerControl()
 		{
-			Bootstrap2.Startup.Touch();
 			this.FilePath = "";
 			this.findReplaceOptions = new ActiproSoftware.SyntaxEditor.FindReplaceOptions();
 			this.InitializeComponents();

@@ -528,7 +528,7 @@ namespace CuttingAnchorUi
             // 
             // titlePanel
             // 
-            this.titlePanel.aliType = CoreUI.AliType.Center;
+            this.titlePanel.aliType = CoreUI.AliType.中;
             this.titlePanel.AllCon = null;
             this.titlePanel.BodyNoBackColor = false;
             this.titlePanel.Controls.Add(this.rotateCheck);
@@ -542,7 +542,7 @@ namespace CuttingAnchorUi
             this.titlePanel.Controls.Add(this.layerCombo);
             this.titlePanel.Controls.Add(this.levelLabel);
             this.titlePanel.Controls.Add(this.layerLabel);
-            this.titlePanel.direction = CoreUI.Direction.Right;
+            this.titlePanel.direction = CoreUI.Direction.纵向;
             this.titlePanel.Dock = System.Windows.Forms.DockStyle.Fill;
             this.titlePanel.Location = new System.Drawing.Point(0, 0);
             this.titlePanel.Name = "titlePanel";

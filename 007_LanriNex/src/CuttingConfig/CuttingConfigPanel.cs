@@ -25,9 +25,9 @@ namespace CuttingConfig
 			// Items are appended, not replaced, so calling this more than once lists every colour
 			// and layer twice. The colour lists are filled from the CADColor enum names.
 			this.circleColorComboBox.Items.AddRange(CoreSYS.enumOp.EnumToListForString<LanriNex.CADColor>(LanriNex.CADColor.绿).ToArray());
-			this.circleLayerComboBox.Items.AddRange(CadUtil.GisData.layer.layerNames.ToArray());
+			this.circleLayerComboBox.Items.AddRange(CadUtil.TabOps.layer.layerNames.ToArray());
 			this.fillColorComboBox.Items.AddRange(CoreSYS.enumOp.EnumToListForString<LanriNex.CADColor>(LanriNex.CADColor.绿).ToArray());
-			this.fillLayerComboBox.Items.AddRange(CadUtil.GisData.layer.layerNames.ToArray());
+			this.fillLayerComboBox.Items.AddRange(CadUtil.TabOps.layer.layerNames.ToArray());
 		}
 
 		/// <summary>
@@ -163,7 +163,7 @@ namespace CuttingConfig
 			this.circlePanel.SuspendLayout();
 			this.fillPanel.SuspendLayout();
 			base.SuspendLayout();
-			this.blockPanel.aliType = AliType.上下;
+			this.blockPanel.aliType = AliType.中;
 			this.blockPanel.AllCon = null;
 			this.blockPanel.Anchor = (AnchorStyles.Top | AnchorStyles.Right);
 			this.blockPanel.BodyNoBackColor = false;
@@ -172,7 +172,7 @@ namespace CuttingConfig
 			this.blockPanel.Controls.Add(this.blockIdTextBox);
 			this.blockPanel.Controls.Add(this.blockIdLabel);
 			this.blockPanel.Controls.Add(this.blockReferenceCheckBox);
-			this.blockPanel.direction = Direction.上;
+			this.blockPanel.direction = Direction.横向;
 			this.blockPanel.Location = new Point(208, 166);
 			this.blockPanel.Name = "sTitlePanel1";
 			this.blockPanel.Size = new Size(155, 219);
@@ -225,7 +225,7 @@ namespace CuttingConfig
 			this.blockReferenceCheckBox.Text = "是否绘制块参照注记";
 			this.blockReferenceCheckBox.UseVisualStyleBackColor = false;
 			this.blockReferenceCheckBox.CheckedChanged += new EventHandler(this.blockReferenceCheckBox_CheckedChanged);
-			this.circlePanel.aliType = AliType.充满;
+			this.circlePanel.aliType = AliType.中;
 			this.circlePanel.AllCon = null;
 			this.circlePanel.Anchor = (AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right);
 			this.circlePanel.BackColor = Color.FromArgb(250, 250, 250);
@@ -238,7 +238,7 @@ namespace CuttingConfig
 			this.circlePanel.Controls.Add(this.circleRadiusLabel);
 			this.circlePanel.Controls.Add(this.circleColorLabel);
 			this.circlePanel.Controls.Add(this.circleLayerLabel);
-			this.circlePanel.direction = Direction.上;
+			this.circlePanel.direction = Direction.横向;
 			this.circlePanel.Location = new Point(0, 166);
 			this.circlePanel.Name = "sTitleAndMiddlePanel1";
 			this.circlePanel.Size = new Size(209, 219);
@@ -250,7 +250,7 @@ namespace CuttingConfig
 			this.circlePanel.是否自动颜色 = false;
 			this.circlePanel.标题填充颜色 = Color.FromArgb(230, 230, 230);
 			this.circlePanel.边框颜色 = Color.FromArgb(180, 180, 180);
-			this.fillPanel.aliType = AliType.充满;
+			this.fillPanel.aliType = AliType.中;
 			this.fillPanel.AllCon = null;
 			this.fillPanel.Anchor = (AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right);
 			this.fillPanel.BackColor = Color.FromArgb(250, 250, 250);
@@ -264,7 +264,7 @@ namespace CuttingConfig
 			this.fillPanel.Controls.Add(this.fillRadiusLabel);
 			this.fillPanel.Controls.Add(this.fillColorLabel);
 			this.fillPanel.Controls.Add(this.fillLayerLabel);
-			this.fillPanel.direction = Direction.上;
+			this.fillPanel.direction = Direction.横向;
 			this.fillPanel.Location = new Point(10, 104);
 			this.fillPanel.Name = "sTitleAndMiddlePanel4";
 			this.fillPanel.Size = new Size(190, 109);

@@ -29,7 +29,6 @@ namespace CuttingConfigUI2
         {
             // Runs before InitializeComponent, so it sees the control before any child controls
             // exist.
-            InitializeBase(this);
             this.InitializeComponent();
         }
         #region PopulateLists 加载图层和颜色列表
@@ -40,7 +39,7 @@ namespace CuttingConfigUI2
             this.colorComboBox.Items.Clear();
             // Items are cleared first so calling this again replaces the lists instead of
             // appending duplicates.
-            this.layerComboBox.Items.AddRange(LanveRix.CadUtil.GisData.layer.layerNames.ToArray());
+            this.layerComboBox.Items.AddRange(LanveRix.CadUtil.TabOps.layer.layerNames.ToArray());
             this.colorComboBox.Items.AddRange(CoreSYS.enumOp.EnumToListForString<LanriNex.CADColor>(LanriNex.CADColor.绿).ToArray());
         }
         #endregion
@@ -134,7 +133,7 @@ namespace CuttingConfigUI2
             this.layerComboBox = new System.Windows.Forms.ComboBox();
             this.titlePanel.SuspendLayout();
             base.SuspendLayout();
-            this.titlePanel.aliType = AliType.Center;
+            this.titlePanel.aliType = AliType.中;
             this.titlePanel.AllCon = null;
             this.titlePanel.BodyNoBackColor = false;
             this.titlePanel.Controls.Add(this.helpButton);
@@ -147,7 +146,7 @@ namespace CuttingConfigUI2
             this.titlePanel.Controls.Add(this.layerLabel);
             this.titlePanel.Controls.Add(this.lengthMultiplierLabel);
             this.titlePanel.Controls.Add(this.layerComboBox);
-            this.titlePanel.direction = Direction.Top;
+            this.titlePanel.direction = Direction.横向;
             this.titlePanel.Dock = DockStyle.Fill;
             this.titlePanel.Location = new System.Drawing.Point(0, 0);
             this.titlePanel.Name = Resources2.StringTable.GetString2(5264);

@@ -28,7 +28,6 @@ namespace CuttingMoveConfigUI
 		{
 			// Runs once before any instance is built, so the resolver is registered before
 			// InitializeComponent asks the string table for names and captions.
-			global::Resources.EmbeddedResources.RegisterResourceResolver();
 		}
 
 		public string Title
@@ -95,7 +94,7 @@ namespace CuttingMoveConfigUI
 			this.contentLabel = new global::System.Windows.Forms.Label();
 			global::CuttingMoveConfigUI.TableColumnEditor.SuspendControlLayout(this.titlePanel);
 			this.SuspendLayout();
-			global::CuttingMoveConfigUI.TableColumnEditor.SetPanelAliType(this.titlePanel, global::CoreUI.AliType.NormalLayout);
+			global::CuttingMoveConfigUI.TableColumnEditor.SetPanelAliType(this.titlePanel, global::CoreUI.AliType.中);
 			this.titlePanel.AllCon = null;
 			global::CuttingMoveConfigUI.TableColumnEditor.SetControlAnchor(this.titlePanel, (global::System.Windows.Forms.AnchorStyles.Top | (global::System.Windows.Forms.AnchorStyles.Left | global::System.Windows.Forms.AnchorStyles.Right)));
 			global::CuttingMoveConfigUI.TableColumnEditor.SetBodyNoBackColor(this.titlePanel, false);
@@ -103,7 +102,7 @@ namespace CuttingMoveConfigUI
 			this.titlePanel.Controls.Add(this.contentComboBox);
 			this.titlePanel.Controls.Add(this.headerLabel);
 			global::CuttingMoveConfigUI.TableColumnEditor.AddControl(this.titlePanel.Controls, this.contentLabel);
-			global::CuttingMoveConfigUI.TableColumnEditor.SetDirection(this.titlePanel, global::CoreUI.Direction.LeftToRight);
+			global::CuttingMoveConfigUI.TableColumnEditor.SetDirection(this.titlePanel, global::CoreUI.Direction.横向);
 			this.titlePanel.Location = new global::System.Drawing.Point(0, 0);
 			this.titlePanel.Name = global::Resources2.StringTable.GetString2(8672);
 			this.titlePanel.Size = new global::System.Drawing.Size(498, 66);

@@ -275,7 +275,7 @@ namespace CuttingPanels
             this.外延方式帮助按钮.TabIndex = 98;
             this.外延方式帮助按钮.Text = StringTable.GetString2(23048);
             // 外圈线裁剪面板
-            this.外圈线裁剪面板.aliType = AliType.Center;
+            this.外圈线裁剪面板.aliType = AliType.中;
             this.外圈线裁剪面板.AllCon = null;
             this.外圈线裁剪面板.Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right;
             this.外圈线裁剪面板.BodyNoBackColor = false;
@@ -287,7 +287,7 @@ namespace CuttingPanels
             this.外圈线裁剪面板.Controls.Add(this.外圈多段线图层下拉框);
             this.外圈线裁剪面板.Controls.Add(this.外圈多段线图层标签);
             this.外圈线裁剪面板.Controls.Add(this.不规则外延多段线设置按钮);
-            this.外圈线裁剪面板.direction = Direction.Horizontal;
+            this.外圈线裁剪面板.direction = Direction.横向;
             this.外圈线裁剪面板.Location = new Point(0, 154);
             this.外圈线裁剪面板.Name = StringTable.GetString2(5264);
             this.外圈线裁剪面板.Size = new Size(355, 128);

@@ -56,7 +56,7 @@ namespace CuttingSettings
             this.anchorPanel.RefreshLayers(cache, new ComboBox[0]);
             this.hatchColorComboBox.Items.AddRange(CoreSYS.enumOp.EnumToListForString<LanriNex.CADColor>(LanriNex.CADColor.绿).ToArray());
             this.hatchTypeComboBox.Items.AddRange(CoreSYS.enumOp.EnumToListForString<LanriNex.Engine.CadDatOp.HatchType>(LanriNex.Engine.CadDatOp.HatchType.预定义).ToArray());
-            this.lineTypeComboBox.Items.AddRange(LanveRix.CadUtil.GisData.line.Names);
+            this.lineTypeComboBox.Items.AddRange(LanveRix.CadUtil.TabOps.line.Names);
             this.colorComboBox.Items.AddRange(CoreSYS.enumOp.EnumToListForString<LanriNex.CADColor>(LanriNex.CADColor.绿).ToArray());
         }
 
@@ -284,11 +284,11 @@ namespace CuttingSettings
             // 
             // headerPanel
             // 
-            this.headerPanel.aliType = CoreUI.AliType.Bottom;
+            this.headerPanel.aliType = CoreUI.AliType.下或右;
             this.headerPanel.AllCon = null;
             this.headerPanel.Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right;
             this.headerPanel.BodyNoBackColor = false;
-            this.headerPanel.direction = CoreUI.Direction.Top;
+            this.headerPanel.direction = CoreUI.Direction.横向;
             this.headerPanel.Location = new Point(0, 0);
             this.headerPanel.Name = Resources2.StringTable.GetString2(5264);
             this.headerPanel.Size = new Size(571, 24);
@@ -404,7 +404,7 @@ namespace CuttingSettings
             // 
             // hatchPanel
             // 
-            this.hatchPanel.aliType = CoreUI.AliType.Bottom;
+            this.hatchPanel.aliType = CoreUI.AliType.下或右;
             this.hatchPanel.AllCon = null;
             this.hatchPanel.Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right;
             this.hatchPanel.BodyNoBackColor = false;
@@ -421,7 +421,7 @@ namespace CuttingSettings
             this.hatchPanel.Controls.Add(this.hatchTypeLabel);
             this.hatchPanel.Controls.Add(this.hatchNameLabel);
             this.hatchPanel.Controls.Add(this.hatchNameComboBox);
-            this.hatchPanel.direction = CoreUI.Direction.Top;
+            this.hatchPanel.direction = CoreUI.Direction.横向;
             this.hatchPanel.Location = new Point(0, 158);
             this.hatchPanel.Name = Resources2.StringTable.GetString2(8672);
             this.hatchPanel.Size = new Size(571, 187);

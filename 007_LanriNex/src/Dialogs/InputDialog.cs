@@ -78,13 +78,13 @@ namespace Dialogs {
       resultTextBox.Size = new Size(216, 21);
       resultTextBox.TabIndex = 2;
 
-      titlePanel.aliType = AliType.PopupWindows;
+      titlePanel.aliType = AliType.中;
       titlePanel.AllCon = null;
       ((Control)titlePanel).Anchor = (((AnchorStyles.Top | AnchorStyles.Left) | AnchorStyles.Right));
       titlePanel.BodyNoBackColor = false;
       ((Control)titlePanel).Controls.Add(promptLabel);
       ((Control)titlePanel).Controls.Add(resultTextBox);
-      titlePanel.direction = Direction.LtoR;
+      titlePanel.direction = Direction.横向;
       ((Control)titlePanel).Location = new Point(12, 12);
       ((Control)titlePanel).Name = "ucFusionTitlePanel1";
       ((Control)titlePanel).Size = new Size(243, 100);

@@ -203,7 +203,7 @@ namespace FavoritesMenu
                     String removeStr =
                         Resources2.StringTable.GetString2(20262) + a.item.Text +
                         Resources2.StringTable.GetString2(20302);
-                    LanveRix.CadUtil.FlyController.
+                    LanveRix.CadUtil.Exp.
                         sel.OutMsg(removeStr);
                     CoreSYS.Steep.SteepShow(Resources2.StringTable.GetString2(20326));
                     ((CoreSYS.XmlBase)LanriNex.AppState.Favorites).Save();
@@ -215,7 +215,7 @@ namespace FavoritesMenu
                     Resources2.StringTable.GetString2(20262) + a.item.Text +
                     Resources2.StringTable.GetString2(20268);
                 CoreSYS.Steep.SteepShow(Resources2.StringTable.GetString2(20292));
-                LanveRix.CadUtil.FlyController.
+                LanveRix.CadUtil.Exp.
                         sel.OutMsg(cmdstr);
                 ((CoreSYS.XmlBase)LanriNex.AppState.Favorites).Save();
                 ItemBrowser.ItemBrowserControl.CadMenuBuilder.SoXaVCv6yw();

@@ -43,14 +43,12 @@ namespace FilterSettingsUi
 		/// </summary>
 		static FilterSettingsControl()
 		{
-			Resources.EmbeddedResources.RegisterResourceResolver();
 		}
 
 		public FilterSettingsControl()
 		{
 			// Startup and PrepareControl run before InitializeComponent; moving them after it
 			// would let the designer code run without that setup.
-			Bootstrap2.Startup.Touch();
 			PrepareControl(this);
 			this.InitializeComponent();
 		}
@@ -103,7 +101,7 @@ namespace FilterSettingsUi
 			this.optionPanel.SuspendLayout();
 			this.advancedPanel.SuspendLayout();
 			this.SuspendLayout();
-			this.mainPanel.aliType = AliType.right;
+			this.mainPanel.aliType = AliType.下或右;
 			this.mainPanel.AllCon = null;
 			this.mainPanel.Anchor = (AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right);
 			this.mainPanel.BodyNoBackColor = false;
@@ -115,7 +113,7 @@ namespace FilterSettingsUi
 			this.mainPanel.Controls.Add(this.mainHelpButton);
 			this.mainPanel.Controls.Add(this.MainCombo);
 			this.mainPanel.Controls.Add(this.mainLabel);
-			this.mainPanel.direction = Direction.down;
+			this.mainPanel.direction = Direction.纵向;
 			this.mainPanel.Location = new Point(0, 0);
 			this.mainPanel.Name = StringTable.GetString2(5264);
 			this.mainPanel.Size = new Size(370, 149);
@@ -238,7 +236,7 @@ namespace FilterSettingsUi
 			this.mainLabel.Size = new Size(65, 12);
 			this.mainLabel.TabIndex = 73;
 			this.mainLabel.Text = StringTable.GetString2(56748);
-			this.advancedPanel.aliType = AliType.right;
+			this.advancedPanel.aliType = AliType.下或右;
 			this.advancedPanel.AllCon = null;
 			this.advancedPanel.Anchor = (AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right);
 			this.advancedPanel.BodyNoBackColor = false;
@@ -250,7 +248,7 @@ namespace FilterSettingsUi
 			this.advancedPanel.Controls.Add(this.secondFilterCheckBox);
 			this.advancedPanel.Controls.Add(this.firstFilterCombo);
 			this.advancedPanel.Controls.Add(this.firstFilterCheckBox);
-			this.advancedPanel.direction = Direction.down;
+			this.advancedPanel.direction = Direction.纵向;
 			this.advancedPanel.Location = new Point(0, 158);
 			this.advancedPanel.Name = StringTable.GetString2(8672);
 			this.advancedPanel.Size = new Size(370, 147);

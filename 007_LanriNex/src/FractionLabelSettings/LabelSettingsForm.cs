@@ -160,7 +160,7 @@ namespace FractionLabelSettings
             titlePanel.TitleText = "注记设置";
             titlePanel.内容填充颜色 = System.Drawing.Color.FromArgb(((int)(((byte)(250)))), ((int)(((byte)(250)))), ((int)(((byte)(250)))));
             titlePanel.字体颜色 = System.Drawing.Color.FromArgb(((int)(((byte)(0)))), ((int)(((byte)(0)))), ((int)(((byte)(0)))));
-            titlePanel.direction = CoreUI.Direction.左上;
+            titlePanel.direction = CoreUI.Direction.横向;
             titlePanel.是否自动颜色 = false;
             titlePanel.标题填充颜色 = System.Drawing.Color.FromArgb(((int)(((byte)(230)))), ((int)(((byte)(230)))), ((int)(((byte)(230)))));
             titlePanel.边框颜色 = System.Drawing.Color.FromArgb(((int)(((byte)(180)))), ((int)(((byte)(180)))), ((int)(((byte)(180)))));
@@ -169,7 +169,7 @@ namespace FractionLabelSettings
             titlePanel.Controls.Add(numeratorButton);
             titlePanel.Controls.Add(lineStyleButton);
             titlePanel.Controls.Add(denominatorButton);
-            titlePanel.aliType = CoreUI.AliType.TitleSizePanel;
+            titlePanel.aliType = CoreUI.AliType.中;
 
             denominatorButton.Size = new System.Drawing.Size(45, 23);
             denominatorButton.TabIndex = 5;

@@ -43,7 +43,7 @@ namespace GalvaLia
             //
             // titlePanel
             //
-            this.titlePanel.aliType = CoreUI.AliType.Left;
+            this.titlePanel.aliType = CoreUI.AliType.上或左;
             this.titlePanel.Controls.Add(this.layMsg);
             this.titlePanel.Controls.Add(this.hintLabel);
             this.titlePanel.Controls.Add(this.fieldComboBox);
@@ -52,7 +52,7 @@ namespace GalvaLia
             this.titlePanel.Controls.Add(this.typeLabel);
             this.titlePanel.Controls.Add(this.cancelButton);
             this.titlePanel.Controls.Add(this.okButton);
-            this.titlePanel.direction = CoreUI.Direction.Controls;
+            this.titlePanel.direction = CoreUI.Direction.横向;
             this.titlePanel.Dock = System.Windows.Forms.DockStyle.Fill;
             this.titlePanel.Location = new System.Drawing.Point(0, 0);
             this.titlePanel.Name = "标题栏";

@@ -34,7 +34,7 @@ namespace GalvaLia
             if (a == null)
                 return;
             lay = a;
-            Objects = a.verOp.GetObjs(ref objCount, d=>LanveRix.CadUtil.FlyController.sel.OutMsg(d));
+            Objects = a.verOp.GetObjs(ref objCount, d=>LanveRix.CadUtil.Exp.sel.OutMsg(d));
             layMsg.OpenLay(new Layer2[] { a });
             FillComboItems();
 

@@ -13,12 +13,10 @@ namespace ItemModel
 		{
 			// Both constructors run this first, so the second one's assignments override any
 			// values it sets.
-			InitializeFields(this);
 		}
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public ItemRecord(string path, int level, int order, string label)
 		{
-			InitializeFields(this);
 			this.Path = path;
 			this.Level = level;
 			this.Order = order;
@@ -27,7 +25,6 @@ namespace ItemModel
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		static ItemRecord()
 		{
-			Resources.EmbeddedResources.RegisterResourceResolver();
 		}
 	}
 }

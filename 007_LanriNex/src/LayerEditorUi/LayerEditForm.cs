@@ -98,7 +98,7 @@ namespace LayerEditorUi
                     return;
                 }
             }
-            foreach (LanriNex.Engine.Exp.Layer layer in LanveRix.CadUtil.GisData.layer.layers)
+            foreach (LanriNex.Engine.Exp.Layer layer in LanveRix.CadUtil.TabOps.layer.layers)
             {
                 // A match on the layer's own original name is not a conflict, so renaming a layer
                 // to its current name passes.
@@ -196,7 +196,7 @@ namespace LayerEditorUi
         {
             // The layer is looked up by its original name, so a layer that was removed meanwhile
             // is skipped, but the callback still runs.
-            LanriNex.Engine.Exp.Layer layer2 = LanveRix.CadUtil.GisData.layer.GetLayer(this.OriginalName);
+            LanriNex.Engine.Exp.Layer layer2 = LanveRix.CadUtil.TabOps.layer.GetLayer(this.OriginalName);
             if (layer2 != null)
             {
                 layer2.Name = this.nameTextBox.Text;

@@ -100,11 +100,11 @@ namespace LayerSelection
             this.layerSelsView.TabIndex = 1;
             this.layerSelsView.Xnum = 2;
 
-            this.titlePanel.aliType = CoreUI.AliType.Center;
+            this.titlePanel.aliType = CoreUI.AliType.中;
             this.titlePanel.AllCon = this.layerSelsView;
             this.titlePanel.BodyNoBackColor = false;
             this.titlePanel.Controls.Add(this.layerSelsView);
-            this.titlePanel.direction = CoreUI.Direction.Horizontal;
+            this.titlePanel.direction = CoreUI.Direction.横向;
             this.titlePanel.Dock = System.Windows.Forms.DockStyle.Fill;
             this.titlePanel.Location = new System.Drawing.Point(0, 0);
             this.titlePanel.Name = Resources2.StringTable.GetString2(8672);

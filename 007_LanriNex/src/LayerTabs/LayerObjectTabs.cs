@@ -13,7 +13,6 @@ namespace LayerTabs
 		/// </summary>
 		static LayerObjectTabs()
 		{
-			global::Resources.EmbeddedResources.RegisterResourceResolver();
 		}
 
 		private void LoadTabs()

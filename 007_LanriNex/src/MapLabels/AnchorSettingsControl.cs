@@ -251,7 +251,7 @@ internal class AnchorSettingsControl : UserControl
 		positionLabel = new Label();
 		titlePanel.SuspendLayout();
 		SuspendLayout();
-		titlePanel.aliType = AliType.标准;
+		titlePanel.aliType = AliType.中;
 		titlePanel.AllCon = null;
 		titlePanel.BodyNoBackColor = false;
 		titlePanel.Controls.Add(advancedEditButton);
@@ -270,7 +270,7 @@ internal class AnchorSettingsControl : UserControl
 		titlePanel.Controls.Add(layerLabel);
 		titlePanel.Controls.Add(offsetXLabel);
 		titlePanel.Controls.Add(positionLabel);
-		titlePanel.direction = Direction.垂直;
+		titlePanel.direction = Direction.纵向;
 		titlePanel.Dock = DockStyle.Fill;
 		titlePanel.Location = new Point(0, 0);
 		titlePanel.Name = "skyTitlePanel1";

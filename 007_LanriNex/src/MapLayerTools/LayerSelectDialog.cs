@@ -45,7 +45,6 @@ namespace MapLayerTools
 		{
 			// Runs before any control is built. The static constructor has already registered the
 			// resource resolver by this point.
-			Bootstrap2.Startup.Touch();
 			layerNames = new List<string>();
 			SelectedLayerNames = new List<string>();
 			PrepareForm(this);
@@ -161,7 +160,7 @@ namespace MapLayerTools
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void InitializeComponent()
 		{
-			System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(TypeFromHandle(ResolveTypeHandle(33554465)));
+			System.Resources.ResourceManager resources = new CoreUI.Properties.BlankResourceManager(typeof(LayerSelectDialog).FullName, typeof(LayerSelectDialog).Assembly);
 			btnConvert = new System.Windows.Forms.Button();
 			btnCancel = new System.Windows.Forms.Button();
 			btnSaveClose = new System.Windows.Forms.Button();
@@ -212,7 +211,7 @@ namespace MapLayerTools
 			chkOutputZ.TabIndex = 6;
 			SetText(chkOutputZ, "生成后自动打开文件夹");
 			chkOutputZ.UseVisualStyleBackColor = true;
-			titlePanel.aliType = AliType.Center;
+			titlePanel.aliType = AliType.中;
 			titlePanel.AllCon = null;
 			titlePanel.Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right;
 			titlePanel.BodyNoBackColor = false;
@@ -255,7 +254,7 @@ namespace MapLayerTools
 			SetBackColor(layerSelsView, System.Drawing.Color.FromArgb(250, 250, 250));
 			layerSelsView.Location = new System.Drawing.Point(3, 28);
 			layerSelsView.Name = StringTable.GetString2(5962);
-			layerSelsView.names = (List<object>)resources.GetObject(StringTable.GetString2(5990));
+			layerSelsView.names = new List<object>();
 			layerSelsView.namesText = (List<string>)GetResourceObject(resources, StringTable.GetString2(6030));
 			SetSize(layerSelsView, new System.Drawing.Size(414, 145));
 			layerSelsView.TabIndex = 0;
@@ -311,11 +310,6 @@ namespace MapLayerTools
 			((SuperExcel.LaySelsView)view).SetAllCheck(check);
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static RuntimeTypeHandle ResolveTypeHandle(int token)
-		{
-			return Metadata.MetadataTokens.GetTypeHandleByToken(token);
-		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static Type TypeFromHandle(RuntimeTypeHandle handle)
@@ -458,7 +452,6 @@ namespace MapLayerTools
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static void RunTypeInitializer()
 		{
-			Resources.EmbeddedResources.RegisterResourceResolver();
 		}
 	}
 }

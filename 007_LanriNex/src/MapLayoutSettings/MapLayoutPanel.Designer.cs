@@ -67,7 +67,7 @@ namespace MapLayoutSettings
             // 
             // titlePanel
             // 
-            this.titlePanel.aliType = CoreUI.AliType.Center;
+            this.titlePanel.aliType = CoreUI.AliType.中;
             this.titlePanel.AllCon = null;
             this.titlePanel.BodyNoBackColor = false;
             this.titlePanel.Controls.Add(this.btnVerticalGapHelp);

@@ -24,7 +24,6 @@ namespace MobileLogin
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         static PhoneLoginView()
         {
-            Resources.EmbeddedResources.RegisterResourceResolver();
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]

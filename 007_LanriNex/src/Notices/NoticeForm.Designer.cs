@@ -57,7 +57,7 @@ namespace Notices
 
 		private void InitializeComponent()
 		{
-			ComponentResourceManager resources = new ComponentResourceManager(Type.GetTypeFromHandle(NoticeForm.GetTypeHandle(33554837)));
+			System.Resources.ResourceManager resources = new CoreUI.Properties.BlankResourceManager(typeof(NoticeForm).FullName, typeof(NoticeForm).Assembly);
 			this.valueLabel = new Label();
 			this.websiteLinkLabel = new LinkLabel();
 			this.captionLabel = new Label();
@@ -223,10 +223,6 @@ namespace Notices
 			((IDisposable)a).Dispose();
 		}
 
-		internal static RuntimeTypeHandle GetTypeHandle(int token)
-		{
-			return Metadata.MetadataTokens.GetTypeHandleByToken(token);
-		}
 
 		internal static void BeginInitialize(object a)
 		{
@@ -350,7 +346,6 @@ namespace Notices
 
 		internal static void RunBootstrap()
 		{
-			Resources.EmbeddedResources.RegisterResourceResolver();
 		}
 	}
 }

@@ -109,7 +109,7 @@ namespace PageEditing
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private void InitializeComponent()
 		{
-			System.ComponentModel.ComponentResourceManager componentResourceManager = new System.ComponentModel.ComponentResourceManager(Type.GetTypeFromHandle(Metadata.MetadataTokens.GetTypeHandleByToken(33554728)));
+			System.Resources.ResourceManager componentResourceManager = new CoreUI.Properties.BlankResourceManager(typeof(MainForm).FullName, typeof(MainForm).Assembly);
 			this.explorerControl = new ControlShell.ExplorerControl();
 			this.SuspendLayout();
 			this.explorerControl.Dock = DockStyle.Fill;
@@ -131,7 +131,6 @@ namespace PageEditing
 		}
 		static MainForm()
 		{
-			Resources.EmbeddedResources.RegisterResourceResolver();
 		}
 	}
 }

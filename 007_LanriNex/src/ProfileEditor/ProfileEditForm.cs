@@ -177,7 +177,7 @@ namespace ProfileEditor
             // 
             // panelTitle
             // 
-            this.panelTitle.aliType = AliType.Center;
+            this.panelTitle.aliType = AliType.中;
             this.panelTitle.AllCon = null;
             this.panelTitle.Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right;
             this.panelTitle.BodyNoBackColor = false;
@@ -193,7 +193,7 @@ namespace ProfileEditor
             this.panelTitle.Controls.Add(this.lbl生日);
             this.panelTitle.Controls.Add(this.txt姓名);
             this.panelTitle.Controls.Add(this.lbl姓名);
-            this.panelTitle.direction = Direction.Top;
+            this.panelTitle.direction = Direction.横向;
             this.panelTitle.Location = new Point(19, 17);
             this.panelTitle.Name = Resources2.StringTable.GetString2(5264);
             this.panelTitle.Size = new Size(408, 310);

@@ -22,7 +22,6 @@ namespace ProgressDialogs
 			// the form is being built; a null layerName passed in would later fail the empty check
 			// and match no layer.
 			this.layerFilter = "";
-			A1KMnI3REj952dMilqkd(this);
 			this.InitializeComponent();
 			this.readVersion = readVersion;
 			this.readZd = readZd;

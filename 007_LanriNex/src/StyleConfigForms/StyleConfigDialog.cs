@@ -62,7 +62,6 @@ namespace StyleConfigForms
 		/// </summary>
 		static StyleConfigDialog()
 		{
-			global::Resources.EmbeddedResources.RegisterResourceResolver();
 		}
 
 		private void InitializeComponent()

@@ -193,14 +193,14 @@ namespace TableConfigEditor
             // 
             // titlePanel
             // 
-            this.titlePanel.aliType = AliType.Top;
+            this.titlePanel.aliType = AliType.上或左;
             this.titlePanel.AllCon = null;
             this.titlePanel.BodyNoBackColor = false;
             this.titlePanel.Controls.Add(this.drawBorderCheckBox);
             this.titlePanel.Controls.Add(this.noDrawCheckBox);
             this.titlePanel.Controls.Add(this.titleTextBox);
             this.titlePanel.Controls.Add(this.titleLabel);
-            this.titlePanel.direction = Direction.Vertical;
+            this.titlePanel.direction = Direction.纵向;
             this.titlePanel.Location = new Point(0, 332);
             this.titlePanel.Name = "select";
             this.titlePanel.Size = new Size(370, 254);

@@ -63,12 +63,12 @@ namespace TextNoteDialogs
             presetComboBox.Items.AddRange(NameStrings.ToArray());
             scaleTextBox.Text = conf.Spacing.ToString();
             字体样式.Text = config.字体样式;
-            字体样式.Items.AddRange(LanveRix.CadUtil.GisData.font.Names);
+            字体样式.Items.AddRange(LanveRix.CadUtil.TabOps.font.Names);
             字体大小Edit.Text = config.字体大小.ToString();
             字体颜色.Text = config.字体颜色.ToString();
             字体颜色.Items.AddRange(CoreSYS.enumOp.EnumToListForString<CADColor>(CADColor.白).ToArray());
             文本图层.Text = config.字体图层;
-            文本图层.Items.AddRange(LanveRix.CadUtil.GisData.layer.layerNames.ToArray());
+            文本图层.Items.AddRange(LanveRix.CadUtil.TabOps.layer.layerNames.ToArray());
             // Items[0] throws when the list is empty, so these fallbacks assume GisData supplied
             // at least one font name and one layer name.
             if (字体样式.Text == "") 字体样式.Text = 字体样式.Items[0].ToString();
@@ -297,7 +297,7 @@ namespace TextNoteDialogs
             字体样式_Label.Text = RProperties.Resources.November2;
 
             // 下层_Panel
-            下层_Panel.aliType = AliType.top_Title_LeftHalfColor;
+            下层_Panel.aliType = AliType.中;
             下层_Panel.AllCon = null;
             下层_Panel.BodyNoBackColor = false;
             下层_Panel.Controls.Add(字体样式);
@@ -308,7 +308,7 @@ namespace TextNoteDialogs
             下层_Panel.Controls.Add(字体颜色);
             下层_Panel.Controls.Add(字体大小Edit);
             下层_Panel.Controls.Add(label3);
-            下层_Panel.direction = Direction.left;
+            下层_Panel.direction = Direction.横向;
             下层_Panel.Location = new Point(12, 155);
             下层_Panel.Name = "下层_Panel";
             下层_Panel.Size = new Size(498, 145);
@@ -322,7 +322,7 @@ namespace TextNoteDialogs
             下层_Panel.边框颜色 = Color.FromArgb(180, 180, 180);
 
             // 标注参数_Panel
-            标注参数_Panel.aliType = AliType.top_Title_LeftHalfColor;
+            标注参数_Panel.aliType = AliType.中;
             标注参数_Panel.AllCon = null;
             标注参数_Panel.BodyNoBackColor = false;
             标注参数_Panel.Controls.Add(kuai);
@@ -334,7 +334,7 @@ namespace TextNoteDialogs
             标注参数_Panel.Controls.Add(验证_Help);
             标注参数_Panel.Controls.Add(presetComboBox);
             标注参数_Panel.Controls.Add(hintLabel);
-            标注参数_Panel.direction = Direction.left;
+            标注参数_Panel.direction = Direction.横向;
             标注参数_Panel.Location = new Point(12, 12);
             标注参数_Panel.Name = "标注参数_Panel";
             标注参数_Panel.Size = new Size(498, 121);

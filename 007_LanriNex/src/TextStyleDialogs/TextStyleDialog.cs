@@ -53,13 +53,13 @@ namespace TextStyleDialogs
             }
             presetComboBox.Items.AddRange(this.presets.ToArray());
             fontComboBox.Text = this.config.字体样式;
-            fontComboBox.Items.AddRange(LanveRix.CadUtil.GisData.font.Names);
+            fontComboBox.Items.AddRange(LanveRix.CadUtil.TabOps.font.Names);
             sizeTextBox.Text = this.config.字体大小.ToString();
             spacingTextBox.Text = config.Spacing.ToString();
             colorComboBox.Text = this.config.字体颜色.ToString();
             colorComboBox.Items.AddRange(CoreSYS.enumOp.EnumToListForString<LanriNex.CADColor>(LanriNex.CADColor.白).ToArray());
             layerComboBox.Text = this.config.字体图层;
-            layerComboBox.Items.AddRange(LanveRix.CadUtil.GisData.layer.layerNames.ToArray());
+            layerComboBox.Items.AddRange(LanveRix.CadUtil.TabOps.layer.layerNames.ToArray());
             // Items[0] throws ArgumentOutOfRangeException if the font list is empty, so the
             // fallback depends on the font names added above.
             if (fontComboBox.Text == "")
@@ -196,7 +196,7 @@ namespace TextStyleDialogs
             // 
             // textPanel
             // 
-            this.textPanel.aliType = CoreUI.AliType.Center;
+            this.textPanel.aliType = CoreUI.AliType.中;
             this.textPanel.AllCon = null;
             this.textPanel.BodyNoBackColor = false;
             this.textPanel.Controls.Add(this.helpButton);
@@ -205,7 +205,7 @@ namespace TextStyleDialogs
             this.textPanel.Controls.Add(this.noteTextBox);
             this.textPanel.Controls.Add(this.presetLabel);
             this.textPanel.Controls.Add(this.presetComboBox);
-            this.textPanel.direction = CoreUI.Direction.Horizontal;
+            this.textPanel.direction = CoreUI.Direction.横向;
             this.textPanel.Location = new Point(12, 12);
             this.textPanel.Name = Resources2.StringTable.GetString2(8672);
             this.textPanel.Size = new Size(498, 232);
@@ -288,7 +288,7 @@ namespace TextStyleDialogs
             // 
             // fontPanel
             // 
-            this.fontPanel.aliType = CoreUI.AliType.Center;
+            this.fontPanel.aliType = CoreUI.AliType.中;
             this.fontPanel.AllCon = null;
             this.fontPanel.BodyNoBackColor = false;
             this.fontPanel.Controls.Add(this.spacingLabel);
@@ -301,7 +301,7 @@ namespace TextStyleDialogs
             this.fontPanel.Controls.Add(this.colorComboBox);
             this.fontPanel.Controls.Add(this.sizeTextBox);
             this.fontPanel.Controls.Add(this.colorLabel);
-            this.fontPanel.direction = CoreUI.Direction.Horizontal;
+            this.fontPanel.direction = CoreUI.Direction.横向;
             this.fontPanel.Location = new Point(12, 250);
             this.fontPanel.Name = Resources2.StringTable.GetString2(5264);
             this.fontPanel.Size = new Size(498, 172);

@@ -33,12 +33,12 @@ namespace TextStyleEditor
         public void ShowConfig(LanriNex.TextConf config)
         {
             this.fontComboBox.Text = config.字体样式;
-            this.fontComboBox.Items.AddRange(LanveRix.CadUtil.GisData.font.Names);
+            this.fontComboBox.Items.AddRange(LanveRix.CadUtil.TabOps.font.Names);
             this.sizeTextBox.Text = config.字体大小.ToString();
             this.colorComboBox.Text = config.字体颜色.ToString();
             this.colorComboBox.Items.AddRange(CoreSYS.enumOp.EnumToListForString<LanriNex.CADColor>(LanriNex.CADColor.白).ToArray());
             this.layerComboBox.Text = config.字体图层;
-            this.layerComboBox.Items.AddRange(LanveRix.CadUtil.GisData.layer.layerNames.ToArray());
+            this.layerComboBox.Items.AddRange(LanveRix.CadUtil.TabOps.layer.layerNames.ToArray());
             // Text is set before Items are filled, so an empty config value falls back to the
             // first list entry; this throws if the list is empty.
             if (this.fontComboBox.Text == "")

@@ -39,7 +39,7 @@ namespace TextStyles
 
 
 		/// <summary>
-		/// The argument is not used; all lists come from CadUtil.GisData and CADColor.
+		/// The argument is not used; all lists come from CadUtil.TabOps and CADColor.
 		/// </summary>
 		public void PopulateComboBoxes(zdCachOp a)
 		{
@@ -48,9 +48,9 @@ namespace TextStyles
 			fontComboBox.Items.Clear();
 			colorComboBox.Items.Clear();
 			layerComboBox.Items.Clear();
-			fontComboBox.Items.AddRange(CadUtil.GisData.font.Names.ToArray<string>());
+			fontComboBox.Items.AddRange(CadUtil.TabOps.font.Names.ToArray<string>());
 			colorComboBox.Items.AddRange(CoreSYS.enumOp.EnumToListForString<CADColor>(CADColor.绿).ToArray<object>());
-			layerComboBox.Items.AddRange(CadUtil.GisData.layer.layerNames.ToArray<string>());
+			layerComboBox.Items.AddRange(CadUtil.TabOps.layer.layerNames.ToArray<string>());
 		}
 
 
@@ -184,7 +184,7 @@ namespace TextStyles
 			this.layerLabel.TabIndex = 21;
 			this.layerLabel.Text = Resources2.StringTable.GetString2(27402);
 			// titlePanel
-			this.titlePanel.aliType = AliType.左对齐;
+			this.titlePanel.aliType = AliType.上或左;
 			this.titlePanel.AllCon = null;
 			this.titlePanel.BodyNoBackColor = false;
 			this.titlePanel.Controls.Add(this.fontComboBox);
@@ -195,7 +195,7 @@ namespace TextStyles
 			this.titlePanel.Controls.Add(this.sizeLabel);
 			this.titlePanel.Controls.Add(this.layerLabel);
 			this.titlePanel.Controls.Add(this.colorLabel);
-			this.titlePanel.direction = Direction.上;
+			this.titlePanel.direction = Direction.横向;
 			this.titlePanel.Dock = System.Windows.Forms.DockStyle.Fill;
 			this.titlePanel.Location = new System.Drawing.Point(0, 0);
 			this.titlePanel.Name = Resources2.StringTable.GetString2(5264);

@@ -103,7 +103,7 @@ namespace App.LineStyle {
 			this.saveButton.Text = "保存";
 			this.saveButton.UseVisualStyleBackColor = true;
 			this.saveButton.Click += new System.EventHandler (SaveButton_Click);
-			this.settingsPanel.aliType = CoreUI.AliType.MacOs;
+			this.settingsPanel.aliType = CoreUI.AliType.中;
 			this.settingsPanel.Controls.Add (this.helpButton);
 			this.settingsPanel.Controls.Add (this.scaleTextBox);
 			this.settingsPanel.Controls.Add (this.colorLabel);
@@ -114,7 +114,7 @@ namespace App.LineStyle {
 			this.settingsPanel.Controls.Add (this.layerLabel);
 			this.settingsPanel.Controls.Add (this.scaleLabel);
 			this.settingsPanel.Controls.Add (this.layerComboBox);
-			this.settingsPanel.direction = CoreUI.Direction.上;
+			this.settingsPanel.direction = CoreUI.Direction.横向;
 			this.settingsPanel.Location = new Point (12 , 12);
 			this.settingsPanel.Name = "settingsPanel";
 			this.settingsPanel.Size = new System.Drawing.Size (329 , 191);

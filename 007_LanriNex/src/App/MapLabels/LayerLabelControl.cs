@@ -260,7 +260,7 @@ namespace App.MapLabels
             // 
             // titlePanel
             // 
-            this.titlePanel.aliType = CoreUI.AliType.Center;
+            this.titlePanel.aliType = CoreUI.AliType.中;
             this.titlePanel.AllCon = null;
             this.titlePanel.BodyNoBackColor = false;
             this.titlePanel.Controls.Add(this.browseButton);
@@ -273,7 +273,7 @@ namespace App.MapLabels
             this.titlePanel.Controls.Add(this.levelLabel);
             this.titlePanel.Controls.Add(this.conditionLabel);
             this.titlePanel.Controls.Add(this.layerLabel);
-            this.titlePanel.direction = CoreUI.Direction.Top;
+            this.titlePanel.direction = CoreUI.Direction.横向;
             this.titlePanel.Dock = DockStyle.Fill;
             this.titlePanel.Location = new Point(0, 0);
             this.titlePanel.Name = Resources2.StringTable.GetString2(5264);

@@ -7,7 +7,6 @@ namespace App.Registration
    {
       static RegisterForm()
       {
-         Resources.EmbeddedResources.RegisterResourceResolver();
       }
 
       /// <summary>

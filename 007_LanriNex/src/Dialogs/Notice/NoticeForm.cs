@@ -26,7 +26,6 @@ namespace Dialogs.Notice
         {
             // Runs once before the first instance, so resources the designer code loads can be
             // resolved.
-            Resources.EmbeddedResources.RegisterResourceResolver();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -51,7 +50,7 @@ namespace Dialogs.Notice
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void InitializeComponent()
         {
-            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(Type.GetTypeFromHandle(Metadata.MetadataTokens.GetTypeHandleByToken(33555062)));
+            System.Resources.ResourceManager resources = new CoreUI.Properties.BlankResourceManager(typeof(NoticeForm).FullName, typeof(NoticeForm).Assembly);
             this.picTip = new System.Windows.Forms.PictureBox();
             this.pnlBG = new SkyPanel();
             this.lblTip = new System.Windows.Forms.RichTextBox();

@@ -25,7 +25,6 @@ namespace Dialogs.Update
         static UpdateForm()
         {
             // Must run before InitializeComponent reads any stored text or image.
-            Resources.EmbeddedResources.RegisterResourceResolver();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -49,7 +48,7 @@ namespace Dialogs.Update
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void InitializeComponent()
         {
-            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(Type.GetTypeFromHandle(Metadata.MetadataTokens.GetTypeHandleByToken(33555063)));
+            System.Resources.ResourceManager resources = new CoreUI.Properties.BlankResourceManager(typeof(UpdateForm).FullName, typeof(UpdateForm).Assembly);
             this.pnlBG = new SkyPanel();
             this.lblTip = new System.Windows.Forms.RichTextBox();
             this.pnlTop = new SkyPanel();

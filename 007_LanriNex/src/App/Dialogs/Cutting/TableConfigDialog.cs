@@ -55,7 +55,6 @@ namespace App.Dialogs.Cutting
 		/// </summary>
 		static TableConfigDialog()
 		{
-			global::Resources.EmbeddedResources.RegisterResourceResolver();
 		}
 
 		private void InitializeComponent()

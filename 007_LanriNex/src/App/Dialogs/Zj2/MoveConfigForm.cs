@@ -166,7 +166,6 @@ namespace App.Dialogs.Zj2
         {
             // Called from a static constructor; an exception here makes the type unusable for the
             // rest of the process.
-            global::Resources.EmbeddedResources.RegisterResourceResolver();
         }
 
     }

@@ -22,8 +22,6 @@ namespace App.Dialogs.Zj3
         {
             // These two calls run before InitializeComponent, so whatever they prepare exists
             // before any control is created.
-            global::Bootstrap2.Startup.Touch();
-            dXJddA3EhMMa7rUA9Feb(this);
             InitializeComponent();
         }
 
@@ -183,7 +181,6 @@ namespace App.Dialogs.Zj3
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void InitializeEnvironment()
         {
-            global::Resources.EmbeddedResources.RegisterResourceResolver();
         }
 
     }

@@ -54,7 +54,7 @@ namespace LanriNex.SystemPlugin.WebControl
             // callback, so the browser event returns first.
             if (url != "")
             {
-                LanveRix.CadUtil.FlyController.eve.sRun.AddFunOne(() =>
+                LanveRix.CadUtil.Exp.eve.sRun.AddFunOne(() =>
                 {
                     // AppState.isSkyBrowser picks an in-application browser window owned by the
                     // AutoCAD main window; otherwise the system browser opens the url.
