@@ -313,14 +313,14 @@ namespace AppLauncher
                     if (host.CompileOnLoad)
                         appContextMenu.Show(Control.MousePosition.X, Control.MousePosition.Y + 5);
                     else if (host.HasError)
-                        RalvoDor.ui.qpk气泡框(Resources2.StringTable.GetString2(32774), lastEvent.item.Remarks);
+                        RalvoDor.UiHelper.qpk气泡框(Resources2.StringTable.GetString2(32774), lastEvent.item.Remarks);
                 }
                 else if (a.type == CoreUI.SkyListView.EventType.单击 && host.HasError)
                 {
                     if (host.CompileOnLoad)
                         appContextMenu.Show(Control.MousePosition.X, Control.MousePosition.Y + 5);
                     else
-                        RalvoDor.ui.qpk气泡框(Resources2.StringTable.GetString2(32774), lastEvent.item.Remarks);
+                        RalvoDor.UiHelper.qpk气泡框(Resources2.StringTable.GetString2(32774), lastEvent.item.Remarks);
                 }
             }
             if (lastEvent != null && lastEvent.item != null && lastEvent.item.tag is ScriptMenus.MenuCommand && a.type == CoreUI.SkyListView.EventType.右键按下)

@@ -37,19 +37,19 @@ namespace CuttingLabelForms
                 return true;
             if (!this.annotationPicker.ValidateInput())
                 return false;
-            if (CoreSYS.BoxSelector.con是否为小数(this.ShuXian_Distance_txt) == false)
+            if (CoreSYS.TextValidator.con是否为小数(this.ShuXian_Distance_txt) == false)
             {
                 return false;
             }
-            if (CoreSYS.BoxSelector.con是否为大于等于0的小数(this.DuanJuJuLi_txt) == false)
+            if (CoreSYS.TextValidator.con是否为大于等于0的小数(this.DuanJuJuLi_txt) == false)
             {
                 return false;
             }
-            if (CoreSYS.BoxSelector.con是否为小数(this.Min_txt) == false)
+            if (CoreSYS.TextValidator.con是否为小数(this.Min_txt) == false)
             {
                 return false;
             }
-            if (CoreSYS.BoxSelector.con是否为小数(this.MaxVal_txt) == false)
+            if (CoreSYS.TextValidator.con是否为小数(this.MaxVal_txt) == false)
             {
                 return false;
             }
@@ -57,7 +57,7 @@ namespace CuttingLabelForms
             double minVal = RalvoDor.SkyExtensions.toDouble(this.Min_txt.Text);
             if (RalvoDor.SkyExtensions.toDouble(this.MaxVal_txt.Text) < minVal)
             {
-                RalvoDor.ui.qpk气泡框(this.MaxVal_txt, "注记数值/小数/必须大于0");
+                RalvoDor.UiHelper.qpk气泡框(this.MaxVal_txt, "注记数值/小数/必须大于0");
                 return false;
             }
             // The angle tolerance is checked only when merging is on. Otherwise an empty or bad
@@ -70,13 +70,13 @@ namespace CuttingLabelForms
             double d = RalvoDor.SkyExtensions.toDouble(this.HeCheJiaoDu_txt.Text, out setradio);
             if (setradio == false)
             {
-                RalvoDor.ui.qpk气泡框(this.HeCheJiaoDu_txt, "合车角度容差/不能为空");
+                RalvoDor.UiHelper.qpk气泡框(this.HeCheJiaoDu_txt, "合车角度容差/不能为空");
                 return false;
             }
             // The accepted range is 0 to 5 inclusive. For example, 5 passes and 5.1 fails.
             if (d > 5 || d < 0)
             {
-                RalvoDor.ui.qpk气泡框(this.HeCheJiaoDu_txt, "合车角度容差/输入的值太小，不具有实际意义");
+                RalvoDor.UiHelper.qpk气泡框(this.HeCheJiaoDu_txt, "合车角度容差/输入的值太小，不具有实际意义");
                 return false;
             }
             return true;

@@ -183,12 +183,12 @@ namespace FavoritesMenu
                         // in a bubble so the user can open it by hand.
                         CoreSYS.OsHelper.
                             SetCopyDat(fun.Feature.相关网址);
-                        RalvoDor.ui.
+                        RalvoDor.UiHelper.
                             qpk气泡框(Resources2.StringTable.GetString2(3214), Resources2.StringTable.GetString2(20216) + fun.Feature.相关网址);
                     }
                 }
                 else
-                RalvoDor.ui.qpk气泡框(Resources2.StringTable.GetString2(3214), fun.Feature.使用说明);
+                RalvoDor.UiHelper.qpk气泡框(Resources2.StringTable.GetString2(3214), fun.Feature.使用说明);
                 return;
             }
             if (a.text == Resources2.StringTable.GetString2(10992))

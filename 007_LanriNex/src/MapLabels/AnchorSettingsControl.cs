@@ -156,23 +156,23 @@ internal class AnchorSettingsControl : UserControl
 	public bool ValidateInputs()
 	{
 		// Checks stop at the first failing box, so later boxes are not validated.
-		if (!BoxSelector.isBoxSel(positionComboBox, true))
+		if (!TextValidator.isBoxSel(positionComboBox, true))
 		{
 			return false;
 		}
-		if (!BoxSelector.con是否为小数(offsetXComboBox))
+		if (!TextValidator.con是否为小数(offsetXComboBox))
 		{
 			return false;
 		}
-		if (!BoxSelector.isBoxSel(layerComboBox, true))
+		if (!TextValidator.isBoxSel(layerComboBox, true))
 		{
 			return false;
 		}
-		if (!BoxSelector.isBoxSel(conditionComboBox, true))
+		if (!TextValidator.isBoxSel(conditionComboBox, true))
 		{
 			return false;
 		}
-		if (!BoxSelector.con是否为小数(levelComboBox))
+		if (!TextValidator.con是否为小数(levelComboBox))
 		{
 			return false;
 		}

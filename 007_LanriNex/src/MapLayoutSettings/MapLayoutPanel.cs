@@ -62,9 +62,9 @@ namespace MapLayoutSettings
             // Row and column boxes are checked only in template mode.
             if (rbTemplate.Checked)
             {
-                if (!CoreSYS.BoxSelector.con是否为大于0的整数(cbRow))
+                if (!CoreSYS.TextValidator.con是否为大于0的整数(cbRow))
                     return false;
-                if (!CoreSYS.BoxSelector.con是否为大于0的整数(cbCol))
+                if (!CoreSYS.TextValidator.con是否为大于0的整数(cbCol))
                     return false;
             }
 
@@ -74,13 +74,13 @@ namespace MapLayoutSettings
             {
                 if (值 <= 0)
                 {
-                    RalvoDor.ui.qpk气泡框(txtColumnCount, "x8eJWCBFI");
+                    RalvoDor.UiHelper.qpk气泡框(txtColumnCount, "x8eJWCBFI");
                     return false;
                 }
             }
             else
             {
-                RalvoDor.ui.qpk气泡框(txtColumnCount, "x8eJWCBFI");
+                RalvoDor.UiHelper.qpk气泡框(txtColumnCount, "x8eJWCBFI");
                 return false;
             }
             return true;

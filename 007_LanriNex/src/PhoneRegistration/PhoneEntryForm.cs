@@ -28,23 +28,23 @@ namespace PhoneRegistration
 			// and sent.
 			if (customer.PhoneNumber.Trim() == "")
 			{
-				RalvoDor.ui.qpk气泡框((Control)this.phoneTextBox, "手机号不能为空!");
+				RalvoDor.UiHelper.qpk气泡框((Control)this.phoneTextBox, "手机号不能为空!");
 				return;
 			}
 			if (customer.name.Trim() == "")
 			{
-				RalvoDor.ui.qpk气泡框((Control)this.nameTextBox, "姓名不能为空!");
+				RalvoDor.UiHelper.qpk气泡框((Control)this.nameTextBox, "姓名不能为空!");
 				return;
 			}
 			string a2;
 			if (!Validators.sj手机号(customer.PhoneNumber, out a2))
 			{
-				RalvoDor.ui.qpk气泡框((Control)this.phoneTextBox, a2);
+				RalvoDor.UiHelper.qpk气泡框((Control)this.phoneTextBox, a2);
 				return;
 			}
 			if (!Validators.xm姓名(customer.name, out a2))
 			{
-				RalvoDor.ui.qpk气泡框((Control)this.nameTextBox, a2);
+				RalvoDor.UiHelper.qpk气泡框((Control)this.nameTextBox, a2);
 				return;
 			}
 			string text = string.Format("转账手机号: {0}\r\n转账姓名: {1}", customer.PhoneNumber, customer.name);
@@ -54,7 +54,7 @@ namespace PhoneRegistration
 			// validator's message instead.
 			if (zmq身份.手机号 == customer.PhoneNumber)
 			{
-				RalvoDor.ui.qpk气泡框((Control)this.phoneTextBox, "与本机手机号相同，不能转账给自己!");
+				RalvoDor.UiHelper.qpk气泡框((Control)this.phoneTextBox, "与本机手机号相同，不能转账给自己!");
 				return;
 			}
 			// A non-empty reply is an error shown at the button; an empty one asks for a second
@@ -206,7 +206,7 @@ namespace PhoneRegistration
 				string text = dat.dat;
 				if (text != "")
 				{
-					RalvoDor.ui.qpk气泡框((Control)this.Owner.transferButton, text);
+					RalvoDor.UiHelper.qpk气泡框((Control)this.Owner.transferButton, text);
 				}
 				else if (CoreSYS.OSEnvironment.ShowBox(string.Format("请再次确认转账账户\r\n\r\n转账姓名: {0}\r\n转账手机号: {1}", this.name, this.PhoneNumber), "确认"))
 				{

@@ -29,22 +29,22 @@ namespace PointTransfer
             // runs. The name check below follows the same pattern.
             if (friendPhone.Trim() == "")
             {
-                RalvoDor.ui.qpk气泡框(friendPhoneTextBox, Resources2.StringTable.GetString2(44750));
+                RalvoDor.UiHelper.qpk气泡框(friendPhoneTextBox, Resources2.StringTable.GetString2(44750));
                 return;
             }
             if (!Validators.sj手机号(friendPhone, ref tip))
             {
-                RalvoDor.ui.qpk气泡框(friendPhoneTextBox, tip);
+                RalvoDor.UiHelper.qpk气泡框(friendPhoneTextBox, tip);
                 return;
             }
             if (friendName.Trim() == "")
             {
-                RalvoDor.ui.qpk气泡框(friendNameTextBox, Resources2.StringTable.GetString2(44768));
+                RalvoDor.UiHelper.qpk气泡框(friendNameTextBox, Resources2.StringTable.GetString2(44768));
                 return;
             }
             if (!Validators.xm姓名(friendName, ref tip))
             {
-                RalvoDor.ui.qpk气泡框(friendNameTextBox, tip);
+                RalvoDor.UiHelper.qpk气泡框(friendNameTextBox, tip);
                 return;
             }
             SkyNet.zmq身份 identity = LanriNex.MainUI.MainUI.Buy.BuyView.Getzmq身份("");
@@ -53,36 +53,36 @@ namespace PointTransfer
             // one's own account.
             if (identity.手机号 == friendPhone)
             {
-                RalvoDor.ui.qpk气泡框(friendPhoneTextBox, Resources2.StringTable.GetString2(44804));
+                RalvoDor.UiHelper.qpk气泡框(friendPhoneTextBox, Resources2.StringTable.GetString2(44804));
                 return;
             }
             int amount = 0;
             if (!int.TryParse(amountTextBox.Text, out amount))
             {
-                RalvoDor.ui.qpk气泡框(amountTextBox, Resources2.StringTable.GetString2(45122));
+                RalvoDor.UiHelper.qpk气泡框(amountTextBox, Resources2.StringTable.GetString2(45122));
                 return;
             }
             if (amount <= 0)
             {
-                RalvoDor.ui.qpk气泡框(amountTextBox, Resources2.StringTable.GetString2(45140));
+                RalvoDor.UiHelper.qpk气泡框(amountTextBox, Resources2.StringTable.GetString2(45140));
                 return;
             }
             // The balance is held as text and parsed for each comparison, so it must hold a
             // number.
             if (amount > double.Parse(pointCard.余额))
             {
-                RalvoDor.ui.qpk气泡框(amountTextBox, string.Format(Resources2.StringTable.GetString2(45186), pointCard.余额, pointCard.点卡名称));
+                RalvoDor.UiHelper.qpk气泡框(amountTextBox, string.Format(Resources2.StringTable.GetString2(45186), pointCard.余额, pointCard.点卡名称));
                 return;
             }
             if (!Validators.gc过长(remarkTextBox.Text, ref lengthTip))
             {
-                RalvoDor.ui.qpk气泡框(remarkTextBox, lengthTip);
+                RalvoDor.UiHelper.qpk气泡框(remarkTextBox, lengthTip);
                 return;
             }
             // The password is not trimmed, so only a truly empty box is rejected here.
             if (passwordTextBox.Text == "")
             {
-                RalvoDor.ui.qpk气泡框(passwordTextBox, Resources2.StringTable.GetString2(45238));
+                RalvoDor.UiHelper.qpk气泡框(passwordTextBox, Resources2.StringTable.GetString2(45238));
                 return;
             }
             string softwareName = pointCard.软件名称;
@@ -131,7 +131,7 @@ namespace PointTransfer
             string result = response.dat;
             if (result != Resources2.StringTable.GetString2(18092))
             {
-                RalvoDor.ui.qpk气泡框(transferButton, result);
+                RalvoDor.UiHelper.qpk气泡框(transferButton, result);
                 return;
             }
             ShowSuccess();

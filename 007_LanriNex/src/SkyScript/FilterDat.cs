@@ -319,19 +319,19 @@ namespace SkyScript
                         // uint parsing rejects negative text before the prime check.
                         if (uint.TryParse(a, out uint num))
                         {
-                            return BoxSelector.PrimeNum((int)num);
+                            return TextValidator.PrimeNum((int)num);
                         }
                         return false;
                     }
 
                 case opChar.是字母:
                     {
-                        return BoxSelector.isABC(a);
+                        return TextValidator.IsLetterText(a);
                     }
 
                 case opChar.是汉字:
                     {
-                        return BoxSelector.isHZ(a);
+                        return TextValidator.IsChineseText(a);
                     }
 
                 case opChar.是二代身份证:

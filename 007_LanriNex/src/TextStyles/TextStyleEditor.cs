@@ -60,15 +60,15 @@ namespace TextStyles
 		/// </summary>
 		public bool IsInputValid()
 		{
-			if (!BoxSelector.isBoxSel(fontComboBox, true))
+			if (!TextValidator.isBoxSel(fontComboBox, true))
 			{
 				return false;
 			}
-			if (!BoxSelector.con是否为大于0的小数(sizeTextBox))
+			if (!TextValidator.con是否为大于0的小数(sizeTextBox))
 			{
 				return false;
 			}
-			if (!BoxSelector.isBoxSel(colorComboBox, true))
+			if (!TextValidator.isBoxSel(colorComboBox, true))
 			{
 				return false;
 			}
