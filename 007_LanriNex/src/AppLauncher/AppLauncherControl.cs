@@ -338,12 +338,12 @@ namespace AppLauncher
                 return;
             string cmd = selectedCommand.Feature.默认命令;
             // A command already in favourites is not added twice.
-            if (LanriNex.AppState.Favorites.cmds.Count(t => t == cmd) != 0)
+            if (LanriNex.AppState.Favorites.Commands.Count(t => t == cmd) != 0)
                 return;
-            LanriNex.AppState.Favorites.cmds.Add(cmd);
+            LanriNex.AppState.Favorites.Commands.Add(cmd);
             LanriNex.AppState.Favorites.Save();
             // The favourites list is saved before the CAD favourites menu is rebuilt from it.
-            ItemBrowser.ItemBrowserControl.CadMenuBuilder.SoXaVCv6yw();
+            ItemBrowser.ItemBrowserControl.CadMenuBuilder.list();
         }
         private void RemoveFavorite_Click(object a, EventArgs b)
         {
@@ -352,9 +352,9 @@ namespace AppLauncher
             string cmd = selectedCommand.Feature.默认命令;
             // Removing a command that is not in favourites leaves the list unchanged, but it is
             // still saved and the menu rebuilt.
-            LanriNex.AppState.Favorites.cmds.Remove(cmd);
+            LanriNex.AppState.Favorites.Commands.Remove(cmd);
             LanriNex.AppState.Favorites.Save();
-            ItemBrowser.ItemBrowserControl.CadMenuBuilder.SoXaVCv6yw();
+            ItemBrowser.ItemBrowserControl.CadMenuBuilder.list();
         }
         /// <summary>
         /// 按模板创建新的扩展应用
@@ -385,7 +385,7 @@ namespace AppLauncher
             reader.Close();
             TextFileOp writer = new TextFileOp(appDir + Resources2.StringTable.GetString2(32958), true);
             text = text.Replace(Resources2.StringTable.GetString2(32978), dat.应用名称);
-            writer.Write((Payload)text, false);
+            writer.Write(text, false);
             writer.Close();
             reader = new TextFileOp(OSEnvironment.RunPath_Dir() + Resources2.StringTable.GetString2(32992), false);
             text = (string)reader.ReadAll();
@@ -397,13 +397,13 @@ namespace AppLauncher
             text = text.Replace(Resources2.StringTable.GetString2(33128), dat.开发商);
             text = text.Replace(Resources2.StringTable.GetString2(33144), dat.联系方式);
             writer = new TextFileOp(appDir + Resources2.StringTable.GetString2(33162), true);
-            writer.Write((Payload)text, false);
+            writer.Write(text, false);
             writer.Close();
             reader = new TextFileOp(OSEnvironment.RunPath_Dir() + Resources2.StringTable.GetString2(33188), false);
             text = (string)reader.ReadAll();
             reader.Close();
             writer = new TextFileOp(appDir + Resources2.StringTable.GetString2(33284), true);
-            writer.Write((Payload)text, false);
+            writer.Write(text, false);
             writer.Close();
             // The page is closed and marked for removal before the main page is replaced, and Back
             // then lands on the new main page.

@@ -56,7 +56,7 @@ namespace ControlShell
                 // Here the content goes in through a direct cast, while EnsureTemplateFile
                 // converts it with ConvertStringToPathText. Keep each path as it is unless both
                 // template formats are checked.
-                WriteTextFile(newFile, (Payload)content, false);
+                WriteTextFile(newFile, content, false);
                 newFile.Close();
             }
             catch (Exception)

@@ -181,7 +181,7 @@ namespace ControlShell
         {
             // The explicit cast relies on a conversion operator defined on Payload, and an
             // argument of any other type throws InvalidCastException.
-            return (string)(Payload)value;
+            return (string)value;
         }
 
         internal static object ReplaceString(object text, object oldValue, object newValue)
@@ -196,7 +196,7 @@ namespace ControlShell
 
         internal static bool WriteTextFile(object file, object content, bool append)
         {
-            return ((TextFileOp)file).Write((Payload)content, append);
+            return ((TextFileOp)file).Write((string)content, append);
         }
 
         internal static object ReadTextFile(object file)
@@ -206,7 +206,7 @@ namespace ControlShell
 
         internal static object ConvertStringToPathText(object value)
         {
-            return (Payload)(string)value;
+            return (string)value;
         }
 
         internal static void MoveFile(object source, object target)

@@ -14,6 +14,8 @@ namespace ControlShell
 
 		private ExplorerControl.ListingRequestHandler refreshRequested;
 
+		public delegate List<ItemModel.ItemRecord> ListingRequestHandler(string path);
+
 		private LanriNex.FindReplaceForm2 findReplaceForm;
 
 		private ActiproSoftware.SyntaxEditor.FindReplaceOptions findReplaceOptions;

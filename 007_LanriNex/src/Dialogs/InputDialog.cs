@@ -7,6 +7,10 @@ using CoreSYS;
 namespace Dialogs {
   internal partial class InputDialog : Form {
     private InputDialog.IInputResolver resolver;
+    /// <summary>
+    /// 检查输入的文本：返回空串为接受，否则为提示
+    /// </summary>
+    public delegate string IInputResolver(string text);
     private bool confirmed;
     private System.ComponentModel.IContainer components;
     private Button okButton;

@@ -207,7 +207,7 @@ namespace FavoritesMenu
                         sel.OutMsg(removeStr);
                     CoreSYS.Steep.SteepShow(Resources2.StringTable.GetString2(20326));
                     ((CoreSYS.XmlBase)LanriNex.AppState.Favorites).Save();
-                    ItemBrowser.ItemBrowserControl.CadMenuBuilder.SoXaVCv6yw();
+                    ItemBrowser.ItemBrowserControl.CadMenuBuilder.list();
                     return;
                 }
                 ((LanriNex.FavoritesConfig)LanriNex.AppState.Favorites).Commands.Add(fun.Feature.默认命令);
@@ -218,7 +218,7 @@ namespace FavoritesMenu
                 LanveRix.CadUtil.Exp.
                         sel.OutMsg(cmdstr);
                 ((CoreSYS.XmlBase)LanriNex.AppState.Favorites).Save();
-                ItemBrowser.ItemBrowserControl.CadMenuBuilder.SoXaVCv6yw();
+                ItemBrowser.ItemBrowserControl.CadMenuBuilder.list();
                 return;
             }
             // Clicks that are neither help nor favourite run the command.

@@ -49,7 +49,6 @@ namespace FilterSettingsUi
 		{
 			// Startup and PrepareControl run before InitializeComponent; moving them after it
 			// would let the designer code run without that setup.
-			PrepareControl(this);
 			this.InitializeComponent();
 		}
 

@@ -40,6 +40,8 @@ namespace HfcMbjz4FgRMacNIOg
 
         public event LineChangedHandler LineChanged;
         public event ActionHandler Closing;
+        public delegate void LineChangedHandler(int line, CodeEditorPanel editor);
+        public delegate void ActionHandler();
 
         private string text0
         {
@@ -928,7 +930,7 @@ namespace HfcMbjz4FgRMacNIOg
         public bool SaveFile()
         {
             CoreSYS.TextFileOp tfo0 = new CoreSYS.TextFileOp(FilePath, true);
-            tfo0.Write((CoreSYS.Payload)Editor.Text, false);
+            tfo0.Write(Editor.Text, false);
             tfo0.Close();
             return true;
         }

@@ -157,7 +157,7 @@ namespace SkyScript
                 }
                 // When deserialization fails, ok is false but m is still dereferenced before the
                 // check below, so this relies on BitTOObj returning a non-null object.
-                m = XmlIO<MainTable>.BitTOObj(file, ref ok);
+                m = XmlIO<MainTable>.BitTOObj(file, out ok);
                 dir = OSEnvironment.GetDir(file);
             }
             if (m.mdbFile == null) { m.mdbFile = ""; }
@@ -300,6 +300,8 @@ namespace SkyScript
             }
         }
     }
+
+    public delegate void DatConfFun(DatConf conf);
 
    [Serializable]
     public class DatConf

@@ -39,7 +39,7 @@ namespace ItemBrowser
 
         public void list()
         {
-            var AllNodes = CadMenuLoader.AppLauncherControl.Instance.ItemListView.AllNodes;
+            var AllNodes = AppLauncher.AppLauncherControl.Instance.ItemListView.AllNodes;
             var _items = new List<ItemBase>();
             foreach (var i in AllNodes)
             {

@@ -10,6 +10,7 @@ namespace MapLayoutSettings
     internal partial class MapLayoutPanel : UserControl
     {
         private LayoutAppliedHandler layoutApplied = null;
+        public delegate void LayoutAppliedHandler(DesignConfig config);
 
         public MapLayoutPanel()
         {

@@ -18,8 +18,8 @@ namespace PageEditing
 			{
 				// Resets the list view to its main page first, so NextPage always steps from the
 				// main page and not from whatever page was showing.
-				CadMenuLoader.AppLauncherControl.Instance.ItemListView.page = CadMenuLoader.AppLauncherControl.Instance.ItemListView.mainPage;
-				CadMenuLoader.AppLauncherControl.Instance.ItemListView.NextPage(page);
+				AppLauncher.AppLauncherControl.Instance.ItemListView.page = AppLauncher.AppLauncherControl.Instance.ItemListView.mainPage;
+				AppLauncher.AppLauncherControl.Instance.ItemListView.NextPage(page);
 			}
 		}
 		private SkyLoader.ScriptHost scriptHost;
@@ -78,7 +78,7 @@ namespace PageEditing
 			if (list.Count == 0)
 			{
 				pageLoader.page = this.scriptHost.LoadContext.CreatePage(this.scriptHost.SourcePath, null);
-				using (List<RalvoDor.ItemBase>.Enumerator enumerator = CadMenuLoader.AppLauncherControl.Instance.ItemListView.page.Items.GetEnumerator())
+				using (List<RalvoDor.ItemBase>.Enumerator enumerator = AppLauncher.AppLauncherControl.Instance.ItemListView.page.Items.GetEnumerator())
 				{
 					while (enumerator.MoveNext())
 					{

@@ -4,7 +4,6 @@ using GalvaLia;
 using GalvaLia.SkyZmq;
 using LanriNex.MainUI.MainUI.Buy;
 using SkyNet;
-using SkyUI;
 using Sharing;
 using System;
 using System.ComponentModel;

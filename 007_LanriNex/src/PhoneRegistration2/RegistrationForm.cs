@@ -372,22 +372,22 @@ namespace PhoneRegistration2
             // The checks run in tab order and stop at the first failure. sr carries that check's
             // message.
             string sr = "";
-            if (!Validators.gs公司(tx单位.Text, ref sr))
+            if (!Validators.gs公司(tx单位.Text, out sr))
             {
                 Steep.SteepShowhd(tx单位, sr);
                 return;
             }
-            if (!Validators.xm姓名(tx姓名.Text, ref sr))
+            if (!Validators.xm姓名(tx姓名.Text, out sr))
             {
                 Steep.SteepShowhd(tx姓名, sr);
                 return;
             }
-            if (!Validators.zw职务(tx职务.Text, ref sr))
+            if (!Validators.zw职务(tx职务.Text, out sr))
             {
                 Steep.SteepShowhd(tx职务, sr);
                 return;
             }
-            if (!Validators.sj手机号(tx手机号.Text, ref sr))
+            if (!Validators.sj手机号(tx手机号.Text, out sr))
             {
                 Steep.SteepShowhd(tx手机号, sr);
                 return;
@@ -404,7 +404,7 @@ namespace PhoneRegistration2
             // mobile number.
             if (o.referrer != "")
             {
-                if (!Validators.sj手机号(tx引荐人.Text.Trim(), ref sr))
+                if (!Validators.sj手机号(tx引荐人.Text.Trim(), out sr))
                 {
                     Steep.SteepShowhd(tx引荐人, sr + StringTable.GetString2(17908));
                     return;

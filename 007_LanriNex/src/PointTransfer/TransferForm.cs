@@ -1,5 +1,4 @@
 using CoreSYS;
-using CoreSYS.sUI;
 using CoreUI;
 using GalvaLia.SkyZmq;
 using SkyNet;
@@ -32,7 +31,7 @@ namespace PointTransfer
                 RalvoDor.UiHelper.qpk气泡框(friendPhoneTextBox, Resources2.StringTable.GetString2(44750));
                 return;
             }
-            if (!Validators.sj手机号(friendPhone, ref tip))
+            if (!Validators.sj手机号(friendPhone, out tip))
             {
                 RalvoDor.UiHelper.qpk气泡框(friendPhoneTextBox, tip);
                 return;
@@ -42,7 +41,7 @@ namespace PointTransfer
                 RalvoDor.UiHelper.qpk气泡框(friendNameTextBox, Resources2.StringTable.GetString2(44768));
                 return;
             }
-            if (!Validators.xm姓名(friendName, ref tip))
+            if (!Validators.xm姓名(friendName, out tip))
             {
                 RalvoDor.UiHelper.qpk气泡框(friendNameTextBox, tip);
                 return;
@@ -74,7 +73,7 @@ namespace PointTransfer
                 RalvoDor.UiHelper.qpk气泡框(amountTextBox, string.Format(Resources2.StringTable.GetString2(45186), pointCard.余额, pointCard.点卡名称));
                 return;
             }
-            if (!Validators.gc过长(remarkTextBox.Text, ref lengthTip))
+            if (!Validators.gc过长(remarkTextBox.Text, out lengthTip))
             {
                 RalvoDor.UiHelper.qpk气泡框(remarkTextBox, lengthTip);
                 return;

@@ -15,6 +15,8 @@ namespace TabWindow
 
 		private static TabSelectHandler tabSelectHandlers;
 
+		public delegate void TabSelectHandler(int index, TabPar tab);
+
 		private IContainer components;
 
 		public static void OpenTab(string title, Control control)

@@ -19,6 +19,7 @@ namespace TimerHelpers
         /// 定时符合时的触发器
         /// </summary>
         ActionHandler StopTimeGo;
+        public delegate void ActionHandler();
         #endregion
 
         #region 方法
