@@ -12,7 +12,7 @@ namespace GalvaLia
 {
     internal partial class ObjectSelectForm : System.Windows.Forms.Form
     {
-        Layer2 lay;
+        Lay lay;
         public List<string> SelectedFieldNames;
         private int objCount;
         public bool IsAccepted = false;
@@ -24,7 +24,7 @@ namespace GalvaLia
 		{
 			InitializeComponent();
 		}
-        public ObjectSelectForm(Layer2 a)
+        public ObjectSelectForm(Lay a)
         {
             //
             // The InitializeComponent() call is required for Windows Forms designer support.
@@ -35,7 +35,7 @@ namespace GalvaLia
                 return;
             lay = a;
             Objects = a.verOp.GetObjs(ref objCount, d=>LanveRix.CadUtil.Exp.sel.OutMsg(d));
-            layMsg.OpenLay(new Layer2[] { a });
+            layMsg.OpenLay(new Lay[] { a });
             FillComboItems();
 
         }

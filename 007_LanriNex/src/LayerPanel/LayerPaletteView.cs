@@ -1175,7 +1175,7 @@ namespace LayerPanel
         public static void ShowGisVerDialog(ValneBex.gisDialog dialog, bool dialogOption = false, string cadLayerName = "")
         {
             string filePath = null;
-            var gisVerOp = ValneBex.GisVerOperation.OpenShowDialog(dialog, ref filePath, dialogOption);
+            var gisVerOp = ValneBex.GisVerOp.OpenShowDialog(dialog, out filePath, dialogOption);
 
             // A null result means the file dialog gave nothing to import.
             if (gisVerOp == null)
@@ -1184,7 +1184,7 @@ namespace LayerPanel
 
             }
 
-            var selectForm = new EDUZbUMJkmEefuFix7.ObjectSelectForm(gisVerOp.ls.GetLay(filePath));
+            var selectForm = new GalvaLia.ObjectSelectForm(gisVerOp.ls.GetLay(filePath));
             selectForm.ShowDialog();
             // Closing the field form without accepting imports nothing.
             if (!selectForm.IsAccepted)
@@ -1199,7 +1199,7 @@ namespace LayerPanel
 
 
         }
-        private static void ImportGisLayer(ValneBex.GisVer.Layer2 lay, string[] nameFilter, LanveRix.Engine.CadDatOp.CadObjType cadObj, string zdName, string CadlayerName = "")
+        private static void ImportGisLayer(ValneBex.GisVer.Lay lay, string[] nameFilter, LanveRix.Engine.CadDatOp.CadObjType cadObj, string zdName, string CadlayerName = "")
         {
             LanriNex.Engine.Exp.ZoomPoint boxZer = null;
 

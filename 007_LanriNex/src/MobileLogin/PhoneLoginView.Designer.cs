@@ -34,7 +34,7 @@ namespace MobileLogin
             if (!registrationForm.IsSubmitted)
                 return;
 
-            var registerForm = new App.Registration.RegisterForm(registrationForm.Registration);
+            var registerForm = new App.Registration.RegisterForm { Registration = registrationForm.Registration };
             registerForm.ShowDialog();
             if (!registerForm.Registered)
                 return;
