@@ -80,9 +80,9 @@ namespace AppLauncher
                 ScriptHost menu = itembases[i].tag as ScriptHost;
                 if (menu.HasError)
                     continue;
-                for(int k=0; k< menu.LoadContext.DuAyPmywQG.Count; k++)
+                for(int k=0; k< menu.LoadContext.Items.Count; k++)
                 {
-                    FavoritesMenu.FavoritesPageBuilder serMenu = menu.LoadContext.DuAyPmywQG[k];
+                    FavoritesMenu.FavoritesPageBuilder serMenu = menu.LoadContext.Items[k];
                     for(int j=0; j< serMenu.Functions.Count; j++)
                     {
                         ScriptMenus.MenuCommand ps = serMenu.Functions[j];
@@ -231,7 +231,7 @@ namespace AppLauncher
                 }
             }
             List<string> ribbonFiles = GetRibbonConfigFiles();
-            LinqExp.SortSky<string>(ribbonFiles, new LinqExp.ComparisonWrapper<string>(CompareByRank));
+            LinqExp.SortSky<string>(ribbonFiles, new LinqExp.SortPredicate<string>(CompareByRank));
             for (int i = 0; i < ribbonFiles.Count; i++)
             {
                 string appName = OSEnvironment.GetDirName(OSEnvironment.GetDir(ribbonFiles[i]));
@@ -492,10 +492,10 @@ namespace AppLauncher
             }
             else
             {
-                NewKey.bodyPage = exec.LoadContext.eWOyoGbq6y(exec.LoadContext.ywEykjNw1m.环境_.插件目录, null);
-                NewKey.Text = exec.LoadContext.ywEykjNw1m.产品_.产品名称;
-                NewKey.icoDir = exec.LoadContext.ywEykjNw1m.环境_.插件目录;
-                NewKey.icoFile = exec.LoadContext.ywEykjNw1m.产品_.图标;
+                NewKey.bodyPage = exec.LoadContext.BuildPage(exec.LoadContext.App.环境_.插件目录, null);
+                NewKey.Text = exec.LoadContext.App.产品_.产品名称;
+                NewKey.icoDir = exec.LoadContext.App.环境_.插件目录;
+                NewKey.icoFile = exec.LoadContext.App.产品_.图标;
             }
             string nameText = NewKey.Text + 1.ToString();
             // Expansion is restored only when exactly one matching entry exists.
@@ -582,33 +582,33 @@ namespace AppLauncher
                 string verHide = "";
                 // A single group becomes one menu titled with the product name. It is built even
                 // when hidden but only kept when visible.
-                if (item.LoadContext.DuAyPmywQG.Count == 1)
+                if (item.LoadContext.Items.Count == 1)
                 {
-                    LanriNex.Engine.Exp.MenuDat item2 = BuildMenu(item.LoadContext.DuAyPmywQG[0], item.LoadContext.ywEykjNw1m.产品_.产品名称 + verHide);
-                    if (item.LoadContext.DuAyPmywQG[0].GroupInfo.是否隐藏 == false)
+                    LanriNex.Engine.Exp.MenuDat item2 = BuildMenu(item.LoadContext.Items[0], item.LoadContext.App.产品_.产品名称 + verHide);
+                    if (item.LoadContext.Items[0].GroupInfo.是否隐藏 == false)
                         cadMenus.Add(item2);
                 }
-                if (item.LoadContext.DuAyPmywQG.Count > 1)
+                if (item.LoadContext.Items.Count > 1)
                 {
                     // With grouping on, each visible group becomes a submenu. Otherwise all
                     // visible commands go into one menu with a separator after each group.
-                    if (item.LoadContext.ywEykjNw1m.产品_.命令分组)
+                    if (item.LoadContext.App.产品_.命令分组)
                     {
-                        LanriNex.Engine.Exp.MenuDat menuDat = new LanriNex.Engine.Exp.MenuDat(item.LoadContext.ywEykjNw1m.产品_.产品名称 + verHide, "", null, false);
-                        for (int j = 0; j < item.LoadContext.DuAyPmywQG.Count; j++)
+                        LanriNex.Engine.Exp.MenuDat menuDat = new LanriNex.Engine.Exp.MenuDat(item.LoadContext.App.产品_.产品名称 + verHide, "", null, false);
+                        for (int j = 0; j < item.LoadContext.Items.Count; j++)
                         {
-                            LanriNex.Engine.Exp.MenuDat itemsSub = BuildMenu(item.LoadContext.DuAyPmywQG[j], "");
-                            if (item.LoadContext.DuAyPmywQG[j].GroupInfo.是否隐藏 == false)
+                            LanriNex.Engine.Exp.MenuDat itemsSub = BuildMenu(item.LoadContext.Items[j], "");
+                            if (item.LoadContext.Items[j].GroupInfo.是否隐藏 == false)
                                 menuDat.body.Add(itemsSub);
                         }
                         cadMenus.Add(menuDat);
                     }
                     else
                     {
-                        LanriNex.Engine.Exp.MenuDat menuDat = new LanriNex.Engine.Exp.MenuDat(item.LoadContext.ywEykjNw1m.产品_.产品名称 + verHide, "", null, false);
-                        for (int j = 0; j < item.LoadContext.DuAyPmywQG.Count; j++)
+                        LanriNex.Engine.Exp.MenuDat menuDat = new LanriNex.Engine.Exp.MenuDat(item.LoadContext.App.产品_.产品名称 + verHide, "", null, false);
+                        for (int j = 0; j < item.LoadContext.Items.Count; j++)
                         {
-                            FavoritesMenu.FavoritesPageBuilder serMenu = item.LoadContext.DuAyPmywQG[j];
+                            FavoritesMenu.FavoritesPageBuilder serMenu = item.LoadContext.Items[j];
                             if (serMenu.GroupInfo.是否隐藏)
                                 continue;
                             for (int k = 0; k < serMenu.Functions.Count; k++)
@@ -616,7 +616,7 @@ namespace AppLauncher
                                 ScriptMenus.MenuCommand ps = serMenu.Functions[k];
                                 if (ps.Feature.分隔符)
                                     new LanriNex.Engine.Exp.MenuDat("-", "", menuDat, false);
-                                new LanriNex.Engine.Exp.MenuDat(ps.i7sd80Bdol(), ps.Feature.默认命令, menuDat, false);
+                                new LanriNex.Engine.Exp.MenuDat(ps.GetFeatureName(), ps.Feature.默认命令, menuDat, false);
                             }
 
                             new LanriNex.Engine.Exp.MenuDat("-", "", menuDat, false);
@@ -656,7 +656,7 @@ namespace AppLauncher
                 ScriptMenus.MenuCommand ps = serMenu.Functions[k];
                 if (ps.Feature.分隔符)
                     new LanriNex.Engine.Exp.MenuDat("-", "", item, false);
-                new LanriNex.Engine.Exp.MenuDat(ps.i7sd80Bdol(),ps.Feature.默认命令,item,false);
+                new LanriNex.Engine.Exp.MenuDat(ps.GetFeatureName(),ps.Feature.默认命令,item,false);
             }
             return item;
         }

@@ -42,7 +42,7 @@ namespace FavoritesMenu
             ItemPage 菜单 = new ItemPage(GetDisplayName());
             菜单.Items = new List<ItemBase>();
             List<MenuCommand> 列表 = Functions;
-            CoreSYS.LinqExp.ComparisonWrapper<MenuCommand>
+            CoreSYS.LinqExp.SortPredicate<MenuCommand>
               fn = delegate (MenuCommand x, MenuCommand y)
               {
                   return x.Feature.排序 > y.Feature.排序;

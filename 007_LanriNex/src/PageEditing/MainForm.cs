@@ -77,7 +77,7 @@ namespace PageEditing
 			// opened in their place.
 			if (list.Count == 0)
 			{
-				pageLoader.page = this.scriptHost.LoadContext.CreatePage(this.scriptHost.SourcePath, null);
+				pageLoader.page = this.scriptHost.LoadContext.BuildPage(this.scriptHost.SourcePath, null);
 				using (List<RalvoDor.ItemBase>.Enumerator enumerator = AppLauncher.AppLauncherControl.Instance.ItemListView.page.Items.GetEnumerator())
 				{
 					while (enumerator.MoveNext())

@@ -34,7 +34,7 @@ namespace ProductAbout
             // This overrides the caption set in InitializeComponent, so it must run after that
             // call.
             Text = text;
-            Title = command.i7sd80Bdol();
+            Title = command.GetFeatureName();
             // A blank or whitespace-only address hides the button instead of wiring a handler, so
             // only a non-blank address can be opened.
             if (command.Feature.相关网址.Trim() != "")

@@ -36,7 +36,7 @@ public RalvoDor.ItemPage BuildPage(string path,PageEditing.MainForm may=null){
 this.ownerForm=may;
 RalvoDor.ItemPage treePage123=new RalvoDor.ItemPage(this.App.产品_.产品名称);
 // Items is sorted in place, so callers see the new order.
-CoreSYS.LinqExp.SortSky<FavoritesMenu.FavoritesPageBuilder>(this.Items,new CoreSYS.LinqExp.ComparisonWrapper<FavoritesMenu.FavoritesPageBuilder>(
+CoreSYS.LinqExp.SortSky<FavoritesMenu.FavoritesPageBuilder>(this.Items,new CoreSYS.LinqExp.SortPredicate<FavoritesMenu.FavoritesPageBuilder>(
 delegate (FavoritesMenu.FavoritesPageBuilder first, FavoritesMenu.FavoritesPageBuilder second)
 {return first.GroupInfo.排序 > second.GroupInfo.排序;}));
 
@@ -105,5 +105,5 @@ return treePage123;}
 /// Only left-button events are handled. Mouse down or up shows the owner form one time and then
 /// drops it; other events go on to the shared handler.
 /// </summary>
-private void OnListViewEvent(CoreUI.SkyListView.EventDat arg){if(arg.MouseButtion!=System.Windows.Forms.MouseButtons.Left){return;}if(arg.type==CoreUI.SkyListView.EventType.MouseDown||arg.type==CoreUI.SkyListView.EventType.MouseUp){if(ownerForm!=null){ownerForm.Visible=true;ownerForm=null;};return;}FavoritesMenu.FavoritesPageBuilder.exodIkACHE(arg);}
+private void OnListViewEvent(CoreUI.SkyListView.EventDat arg){if(arg.MouseButtion!=System.Windows.Forms.MouseButtons.Left){return;}if(arg.type==CoreUI.SkyListView.EventType.MouseDown||arg.type==CoreUI.SkyListView.EventType.MouseUp){if(ownerForm!=null){ownerForm.Visible=true;ownerForm=null;};return;}FavoritesMenu.FavoritesPageBuilder.HandleItemAction(arg);}
 }}

@@ -219,7 +219,7 @@ namespace TableConfigEditor
             this.column9Editor.Name = "column9Editor";
             this.column9Editor.Size = new Size(406, 66);
             this.column9Editor.TabIndex = 101;
-            this.column9Editor.MIOM9MhhoX("定位[9号点]");
+            this.column9Editor.Title = "定位[9号点]";
             // 
             // drawBorderCheckBox
             // 
@@ -238,7 +238,7 @@ namespace TableConfigEditor
             this.column8Editor.Name = "column8Editor";
             this.column8Editor.Size = new Size(406, 66);
             this.column8Editor.TabIndex = 100;
-            this.column8Editor.MIOM9MhhoX("模版[8号点]");
+            this.column8Editor.Title = "模版[8号点]";
             // 
             // column5Editor
             // 
@@ -246,7 +246,7 @@ namespace TableConfigEditor
             this.column5Editor.Name = "column5Editor";
             this.column5Editor.Size = new Size(406, 66);
             this.column5Editor.TabIndex = 97;
-            this.column5Editor.MIOM9MhhoX("序号[5号点]");
+            this.column5Editor.Title = "序号[5号点]";
             // 
             // column7Editor
             // 
@@ -254,7 +254,7 @@ namespace TableConfigEditor
             this.column7Editor.Name = "column7Editor";
             this.column7Editor.Size = new Size(406, 66);
             this.column7Editor.TabIndex = 99;
-            this.column7Editor.MIOM9MhhoX("备注[7号点]");
+            this.column7Editor.Title = "备注[7号点]";
             // 
             // column6Editor
             // 
@@ -262,7 +262,7 @@ namespace TableConfigEditor
             this.column6Editor.Name = "column6Editor";
             this.column6Editor.Size = new Size(406, 66);
             this.column6Editor.TabIndex = 98;
-            this.column6Editor.MIOM9MhhoX("挡料距离[6号点]");
+            this.column6Editor.Title = "挡料距离[6号点]";
             // 
             // column4Editor
             // 
@@ -270,7 +270,7 @@ namespace TableConfigEditor
             this.column4Editor.Name = "column4Editor";
             this.column4Editor.Size = new Size(406, 66);
             this.column4Editor.TabIndex = 96;
-            this.column4Editor.MIOM9MhhoX("首件开始[4号点]");
+            this.column4Editor.Title = "首件开始[4号点]";
             // 
             // column3Editor
             // 
@@ -278,7 +278,7 @@ namespace TableConfigEditor
             this.column3Editor.Name = "column3Editor";
             this.column3Editor.Size = new Size(406, 66);
             this.column3Editor.TabIndex = 95;
-            this.column3Editor.MIOM9MhhoX("数量[3号点]");
+            this.column3Editor.Title = "数量[3号点]";
             // 
             // column2Editor
             // 
@@ -286,7 +286,7 @@ namespace TableConfigEditor
             this.column2Editor.Name = "column2Editor";
             this.column2Editor.Size = new Size(406, 66);
             this.column2Editor.TabIndex = 94;
-            this.column2Editor.MIOM9MhhoX("排料长度[2号点]");
+            this.column2Editor.Title = "排料长度[2号点]";
             // 
             // column1Editor
             // 
@@ -294,7 +294,7 @@ namespace TableConfigEditor
             this.column1Editor.Name = "column1Editor";
             this.column1Editor.Size = new Size(406, 66);
             this.column1Editor.TabIndex = 93;
-            this.column1Editor.MIOM9MhhoX("排料宽度[1号点]");
+            this.column1Editor.Title = "排料宽度[1号点]";
             // 
             // anchorPanel
             // 
