@@ -7,6 +7,10 @@ using CoreSYS;
 namespace Dialogs {
   internal partial class InputDialog : Form {
     private InputDialog.IInputResolver resolver;
+    /// <summary>
+    /// 检查输入的文本：返回空串为接受，否则为提示
+    /// </summary>
+    public delegate string IInputResolver(string text);
     private bool confirmed;
     private System.ComponentModel.IContainer components;
     private Button okButton;
@@ -78,13 +82,13 @@ namespace Dialogs {
       resultTextBox.Size = new Size(216, 21);
       resultTextBox.TabIndex = 2;
 
-      titlePanel.aliType = AliType.PopupWindows;
+      titlePanel.aliType = AliType.中;
       titlePanel.AllCon = null;
       ((Control)titlePanel).Anchor = (((AnchorStyles.Top | AnchorStyles.Left) | AnchorStyles.Right));
       titlePanel.BodyNoBackColor = false;
       ((Control)titlePanel).Controls.Add(promptLabel);
       ((Control)titlePanel).Controls.Add(resultTextBox);
-      titlePanel.direction = Direction.LtoR;
+      titlePanel.direction = Direction.横向;
       ((Control)titlePanel).Location = new Point(12, 12);
       ((Control)titlePanel).Name = "ucFusionTitlePanel1";
       ((Control)titlePanel).Size = new Size(243, 100);
