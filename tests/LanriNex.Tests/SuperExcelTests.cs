@@ -76,7 +76,7 @@ namespace LanriNex.Tests
             Assert.Single(wb.GetAllPictures());
         }
 
-        [Fact(Skip = "CoreSYS: VersionIllegalityTest lets through the empty Authorize that GetRegAuthorize gives when there is no machine.lic")]
+        [Fact]
         public void NxOpIsRefusedWithoutARegistration()
         {
             Exception e = Assert.ThrowsAny<Exception>(() => new NxOp());

@@ -297,9 +297,14 @@ namespace CoreSYS {
         /// 版本合法性检查：本机没有有效的注册授权（加密锁或授权文件 machine.lic）时，此版本非法，抛出异常
         /// </summary>
         public static void VersionIllegalityTest() {
-            PublicLib.Reg.Authorize au = null;
-            try { au = CalbeVio.UserReg.GetRegAuthorize(); } catch (Exception) { }
-            if (au == null) throw new Exception("版本非法：未找到有效的注册授权");
+            bool ok = false;
+            try {
+                // A licence counts only when it names this machine (or the key's serial number), as Authorize.IsReg checks.
+                PublicLib.Reg.Authorize au = CalbeVio.UserReg.GetRegAuthorize();
+                string code = CalbeVio.UserReg.isGO && CalbeVio.UserReg.SN != "" ? CalbeVio.UserReg.SN : new PublicLib.Reg.MachineCode().GetCode();
+                ok = au != null && !string.IsNullOrEmpty(au.bsm) && !string.IsNullOrEmpty(au.machineCode) && au.machineCode == code;
+            } catch (Exception) { }
+            if (!ok) throw new Exception("版本非法：未找到有效的注册授权");
         }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]//获取正在运行dll的目录
         public static string RunPath_Dir() {
