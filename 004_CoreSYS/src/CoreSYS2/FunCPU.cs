@@ -242,10 +242,10 @@ namespace CoreSYS2
             // The separator replacements run in this order before DateTime.TryParse, which uses
             // the current culture. On failure dt holds DateTime.Now, and callers must check the
             // return value.
-            a = a.Replace("DATE_SEP_1", "DATE_SEP");
-            a = a.Replace("DATE_SEP_2", "DATE_SEP");
-            a = a.Replace("DATE_SEP_3", "");
-            a = a.Replace("DATE_SEP_4", "DATE_SEP");
+            a = a.Replace("年", "-");
+            a = a.Replace("月", "-");
+            a = a.Replace("日", "");
+            a = a.Replace(".", "-");
             DateTime parsed = DateTime.Now;
             if (DateTime.TryParse(a, out parsed)) {
                 dt = parsed;

@@ -358,6 +358,23 @@ namespace CoreSYS2
             public List<string> vals;
 
             /// <summary>
+            /// 数字原样留在 exp；公式（可含数据标签）按每组标签值逐个算出放在 vals
+            /// </summary>
+            public expDat(string exp, LabNode labOp)
+            {
+                this.exp = exp;
+                vals = new List<string>();
+                double d;
+                if (!double.TryParse(exp, out d) && exp.Trim() != "")
+                {
+                    foreach (Unit u in FunCPU.GetUnits(exp, labOp))
+                    {
+                        vals.Add(Exp.Comput(u));
+                    }
+                }
+            }
+
+            /// <summary>
             /// A numeric parameter; with no list values the expression text itself is parsed,
             /// otherwise index p is used, repeating the last value past the end. Non-numeric text
             /// throws.
@@ -384,6 +401,17 @@ namespace CoreSYS2
         {
             public valDAT code;
             public valDAT newCode;
+            public fun替换(ScriptFunDat fd, LabNode labOp)
+            {
+                if (fd.par.Count >= 1)
+                {
+                    code = new valDAT(fd.par[0], labOp);
+                }
+                if (fd.par.Count >= 2)
+                {
+                    newCode = new valDAT(fd.par[1], labOp);
+                }
+            }
             /// <summary>
             /// Empty source with an empty search text gives the replacement, so this can supply a
             /// default for a blank value; a non-empty search text replaces every occurrence.
@@ -448,6 +476,18 @@ namespace CoreSYS2
             public valDAT NonewCode;
             public string fontname;
             public short fontSize;
+            /// <summary>参数：查找值`相等时的文本`不等时的文本`字体`字号</summary>
+            public fun置换(ScriptFunDat fd, LabNode labOp)
+            {
+                if (fd.par.Count >= 2)
+                {
+                    code = new valDAT(fd.par[0], labOp);
+                    newCode = new valDAT(fd.par[1], labOp);
+                }
+                NonewCode = new valDAT(fd.par.Count >= 3 ? fd.par[2] : "", labOp);
+                fontname = fd.par.Count >= 4 ? fd.par[3] : "";
+                short.TryParse(fd.par.Count >= 5 ? fd.par[4] : "", out fontSize);
+            }
             public bool isVoid()
             {
                 if (code == null || newCode == null)
@@ -684,6 +724,14 @@ namespace CoreSYS2
         {
             public expDat start;
             public expDat leng;
+            public fun截取(ScriptFunDat fd, LabNode labOp)
+            {
+                if (fd.par.Count >= 2)
+                {
+                    start = new expDat(fd.par[0], labOp);
+                    leng = new expDat(fd.par[1], labOp);
+                }
+            }
             public bool isVoid
             {
                 get
@@ -742,6 +790,13 @@ namespace CoreSYS2
         public class fun计算
         {
             public expDat cpu;
+            public fun计算(ScriptFunDat fd, LabNode labOp)
+            {
+                if (fd.par.Count >= 1)
+                {
+                    cpu = new expDat(fd.par[0], labOp);
+                }
+            }
             public bool isVoid
             {
                 get
@@ -1177,6 +1232,24 @@ namespace CoreSYS2
         public class fun四舍五入
         {
             public valDAT code;
+            public fun四舍五入(ScriptFunDat fd, LabNode labOp)
+            {
+                if (fd.par.Count < 1)
+                {
+                    code = new valDAT("2", labOp);
+                    return;
+                }
+
+                int n1;
+                if (int.TryParse(fd.par[0], out n1))
+                {
+                    code = new valDAT(fd.par[0], labOp);
+                }
+                else
+                {
+                    code = new valDAT("2", labOp);
+                }
+            }
 
             public string run(string value, int p = 0)
             {
@@ -1251,6 +1324,24 @@ namespace CoreSYS2
         public class fun直接舍入
         {
             public valDAT code;
+            public fun直接舍入(ScriptFunDat fd, LabNode labOp)
+            {
+                if (fd.par.Count < 1)
+                {
+                    code = new valDAT("2", labOp);
+                    return;
+                }
+
+                int n1;
+                if (int.TryParse(fd.par[0], out n1))
+                {
+                    code = new valDAT(fd.par[0], labOp);
+                }
+                else
+                {
+                    code = new valDAT("2", labOp);
+                }
+            }
             public string run(string value, int p = 0)
             {
                 int c1;
@@ -1368,6 +1459,19 @@ namespace CoreSYS2
             public bool isDelB;
             public valDAT okValue;
             public bool isOK;
+            /// <summary>参数：起点（位置或文本）`终点`替换成`是否连起点删`是否连终点删</summary>
+            public fun高级替换(ScriptFunDat fd, LabNode labOp)
+            {
+                if (fd.par.Count >= 3)
+                {
+                    a1 = new valDAT(fd.par[0], labOp);
+                    a2 = new valDAT(fd.par[1], labOp);
+                    okValue = new valDAT(fd.par[2], labOp);
+                    isOK = true;
+                }
+                isDelA = fd.par.Count >= 4 && (fd.par[3] == "1" || fd.par[3] == "是" || fd.par[3].ToLower() == "true");
+                isDelB = fd.par.Count >= 5 && (fd.par[4] == "1" || fd.par[4] == "是" || fd.par[4].ToLower() == "true");
+            }
             /// <summary>
             /// The search bounds can be integer positions or text, and each combination selects a
             /// different replacement routine; surrounding double quotes are removed, so quoted
@@ -1444,6 +1548,14 @@ namespace CoreSYS2
             public valDAT a1;
             public valDAT a2;
             public valDAT okValue;
+            public fun高级截取(ScriptFunDat fd, LabNode labOp)
+            {
+                if (fd.par.Count >= 2)
+                {
+                    a1 = new valDAT(fd.par[0], labOp);
+                    a2 = new valDAT(fd.par[1], labOp);
+                }
+            }
             /// <summary>
             /// Two integer bounds select the span from aa up to but not including bb, with
             /// out-of-range values clamped; a negative end means to the end of the text. Text
@@ -1572,6 +1684,15 @@ namespace CoreSYS2
         {
             public valDAT code;
             public valDAT newCode;
+            /// <summary>参数：位数`补位字符（省略时补 0）</summary>
+            public fun前补位(ScriptFunDat fd, LabNode labOp)
+            {
+                if (fd.par.Count >= 1)
+                {
+                    code = new valDAT(fd.par[0], labOp);
+                    newCode = new valDAT(fd.par.Count >= 2 ? fd.par[1] : "", labOp);
+                }
+            }
             /// <summary>
             /// Pads on the left with the first character of the padding text up to the given
             /// length; values already that long or longer are unchanged.
@@ -1861,6 +1982,21 @@ namespace CoreSYS2
             public string nameText;
 
             public bool 是否选中;
+
+            /// <summary>
+            /// 一个函数：函数名`参数`参数…（如 四舍五入`2）；未知的函数名记在 error 里
+            /// </summary>
+            public ScriptFunDat(string text)
+            {
+                code = text;
+                List<string> ps = 顶层拆分(text, "`");
+                nameText = ps[0].Trim();
+                par = ps.Skip(1).ToList();
+                if (!TextToFunName(nameText, out name))
+                {
+                    error = "未知函数：" + nameText;
+                }
+            }
 
             /// <summary>
             /// Matches a function name against the enum member names exactly; on failure nameEnum

@@ -44,6 +44,95 @@ namespace CoreSYS2
             return code;
         }
 
+        /// <summary>
+        /// 解释一个标签：[目录.目录.字段{索引,索引}【统计】->函数`参数`参数->函数…]。
+        /// 目录节点为数据体名，字段名可用 ” 与目录隔开（字段名含点时），“组【字段”读内部数据项；
+        /// 索引从1起，-1为最后一个，*为全部；统计为 得总数、得和、得字数、得到节点数。
+        /// </summary>
+        public SkyScript(string text)
+        {
+            codeScriptText = text;
+            目录节点 = new List<string>();
+            索引节点 = new List<string>();
+            统计节点 = "";
+            funs = new List<ScriptFunDat>();
+            if (text.Length >= 2 && text[0] == '[' && text[text.Length - 1] == ']')
+            {
+                text = text.Substring(1, text.Length - 2);
+            }
+            List<string> parts = 顶层拆分(text, "->");
+            code = parts[0];
+            for (int i = 1; i < parts.Count; i++)
+            {
+                ScriptFunDat fun = new ScriptFunDat(parts[i]);
+                isError |= fun.error != null;
+                funs.Add(fun);
+            }
+            string lab = code.Trim();
+            while (lab.EndsWith("】") || lab.EndsWith("}"))
+            {
+                int a = lab.EndsWith("】") ? lab.LastIndexOf('【') : lab.LastIndexOf('{');
+                if (a < 0)
+                {
+                    break;
+                }
+                string t = lab.Substring(a + 1, lab.Length - a - 2);
+                if (lab.EndsWith("】"))
+                {
+                    统计节点 = t;
+                }
+                else
+                {
+                    索引节点 = t.Split(',', '，').Select(x => x.Trim()).ToList();
+                }
+                lab = lab.Substring(0, a);
+            }
+            // 目录与字段：” 之后整段为字段名；“组【字段”的组是内部数据项（按“组.字段”查找）
+            int q = lab.LastIndexOf('”');
+            int g = lab.IndexOf('【');
+            string dir = q >= 0 ? lab.Substring(0, q) : g >= 0 ? lab.Substring(0, g) : lab;
+            List<string> path = dir.Split('.').ToList();
+            字段名 = q >= 0 ? lab.Substring(q + 1).Replace("【", ".") : path[path.Count - 1];
+            if (q < 0)
+            {
+                path.RemoveAt(path.Count - 1);
+                if (g >= 0)
+                {
+                    字段名 += "." + lab.Substring(g + 1).Replace("【", ".");
+                }
+            }
+            目录节点 = path.Where(x => x != "").ToList();
+        }
+
+        /// <summary>
+        /// 按分隔符拆分，中括号里的不拆（嵌套标签与其函数保持完整）
+        /// </summary>
+        public static List<string> 顶层拆分(string text, string fg)
+        {
+            List<string> parts = new List<string>();
+            int depth = 0;
+            int start = 0;
+            for (int i = 0; i < text.Length; i++)
+            {
+                if (text[i] == '[')
+                {
+                    depth++;
+                }
+                else if (text[i] == ']')
+                {
+                    depth--;
+                }
+                else if (depth == 0 && string.CompareOrdinal(text, i, fg, 0, fg.Length) == 0)
+                {
+                    parts.Add(text.Substring(start, i - start));
+                    start = i + fg.Length;
+                    i = start - 1;
+                }
+            }
+            parts.Add(text.Substring(start));
+            return parts;
+        }
+
         //运行脚本
         public static string run(string code, LabNode dop, string 屏蔽标签字符 = "", bool 是否保留未找到的数据标签 = false, int runP = 0, string 分隔符 = "、")
         {

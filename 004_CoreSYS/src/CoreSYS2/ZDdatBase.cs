@@ -13,5 +13,15 @@ namespace CoreSYS2
         /// 上游原始数据
         /// </summary>
         public string value;
+
+        public ZDdatBase()
+        {
+        }
+
+        public ZDdatBase(string name, string value)
+        {
+            this.name = name;
+            this.value = value;
+        }
     }
 }
