@@ -260,5 +260,65 @@ namespace LanriNex.Tests
             Assert.Equal("独生女", list.CodeToName("31"));
             Assert.Equal("男", NationalStandardCodes.GetGBobj("表Y014 性别").CodeToName("1"));
         }
+
+        /// <summary>A parcel's label set as ObjDat.ReadDatLab builds it: its fields, and 界址点 bodies with their own fields.</summary>
+        static CoreSYS2.LabNode Parcel()
+        {
+            var lab = new CoreSYS2.LabNode(new System.Collections.Generic.List<CoreSYS2.DatLab>
+            {
+                new CoreSYS2.DatLab("ZDDM", "001"), new CoreSYS2.DatLab("面积m^2", "123.456"), new CoreSYS2.DatLab("权利人", "张村"),
+                new CoreSYS2.DatLab("日期", "2021年3月5日"), new CoreSYS2.DatLab("位数", "1"),
+            });
+            foreach (var n in new[] { "J1", "J2", "J3" })
+                lab.bodys.Add(new CoreSYS2.LabNode(new System.Collections.Generic.List<CoreSYS2.DatLab> { new CoreSYS2.DatLab("点号", n), new CoreSYS2.DatLab("边长", "2.5") }) { name = "界址点" });
+            return lab;
+        }
+
+        [Fact]
+        public void LabelScriptFillsFieldsAndKeepsWhatItIsAskedTo()
+        {
+            var lab = Parcel();
+            Assert.Equal("宗地001面积123.456", lab.RunScript("宗地[ZDDM]面积[面积m^2]"));
+            Assert.Equal("无标签", lab.RunScript("无标签"));
+            Assert.Equal("a", lab.RunScript("a[没有]"));
+            Assert.Equal("a[没有]001", lab.RunScript("a[没有][ZDDM]", "", true, true));
+            Assert.Equal("[%ZDDM]001", lab.RunScript("[%ZDDM][ZDDM]", "%"));
+            lab.ScriptFunction = t => t + "!";
+            Assert.Equal("001!", lab.RunScript("[ZDDM]"));
+        }
+
+        [Fact]
+        public void LabelScriptRunsTheFunctionsAfterTheArrow()
+        {
+            var lab = Parcel();
+            Assert.Equal("123.46", lab.RunScript("[面积m^2->四舍五入`2]"));
+            Assert.Equal("123.5", lab.RunScript("[面积m^2->四舍五入`[位数]]"));
+            Assert.Equal("00001", lab.RunScript("[ZDDM->后剔除补位`x->前补位`5]"));
+            Assert.Equal("张社区", lab.RunScript("[权利人->替换`村`社区]"));
+            Assert.Equal("大", lab.RunScript("[面积m^2->条件`[面积m^2]>100`小`大]"));
+            Assert.Equal("是张村", lab.RunScript("[权利人->条件`[权利人]==张村`否`是张村]"));
+            Assert.Equal("246.912", lab.RunScript("[->计算`[面积m^2]*2]"));
+            Assert.Equal("2021-3", lab.RunScript("[日期->取年]-[日期->取月]"));
+            Assert.Equal("001张村", lab.RunScript("[[ZDDM][权利人]->截取`0`5]"));
+        }
+
+        [Fact]
+        public void LabelScriptReadsBodiesAndTheParentParcel()
+        {
+            var lab = Parcel();
+            Assert.Equal("J1、J2、J3", lab.RunScript("[界址点.点号]"));
+            Assert.Equal(new[] { "J1", "J2", "J3" }, lab.RunScript("[界址点.点号]", "", true, "`").Split('`'));
+            Assert.Equal("J2", lab.RunScript("[界址点.点号{2}]"));
+            Assert.Equal("J3", lab.RunScript("[界址点.点号{-1}]"));
+            Assert.Equal("3", lab.RunScript("[界址点.点号【得总数】]"));
+            Assert.Equal("7.5", lab.RunScript("[界址点.边长->求和]"));
+            Assert.Equal("2.5m、2.5m、2.5m", lab.RunScript("[界址点.边长->后补位`4`m]"));
+            // A boundary line's record reads its parcel through the Parent copy (MoveJZDConfig.Create界址点界址线).
+            var line = new CoreSYS2.LabNode(new System.Collections.Generic.List<CoreSYS2.DatLab> { new CoreSYS2.DatLab("S1", "J1") });
+            var par = lab.Copy();
+            par.name = "Parent";
+            line.parbodys.Add(par);
+            Assert.Equal("001-J1", line.RunScript("[Parent【ZDDM]-[S1]"));
+        }
     }
 }
