@@ -242,11 +242,11 @@ namespace LanriNex.Tests
                 var box = new TextBox { Text = "-3" };
                 form.Controls.Add(box);
                 form.Show();
-                Assert.False(TextValidator.con是否为大于0的整数(box));
+                Assert.False(BoxSelector.con是否为大于0的整数(box));
                 var tip = Application.OpenForms.Cast<Form>().Where(f => f.Visible).SelectMany(f => f.Controls.OfType<Label>());
                 Assert.Contains(tip, l => l.Text == "请输入大于0的整数!");
                 box.Text = "12";
-                Assert.True(TextValidator.con是否为大于0的整数(box));
+                Assert.True(BoxSelector.con是否为大于0的整数(box));
             }
         }
 

@@ -156,7 +156,7 @@ namespace CoreSYS
             }
             return result;
         }
-        public static string RoundText(double v, int x, RoundType roundType)
+        public static string RoundText(double v, int x, RoundType roundType = RoundType.四舍五入)
         {
             // Rounds first and then pads to exactly x decimals. ForText alone only cuts digits
             // off.

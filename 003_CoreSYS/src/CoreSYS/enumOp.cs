@@ -28,7 +28,12 @@ namespace CoreSYS
 			return list2;
 		}
 
-		public static T TextToEnum<T>(string t)
+		public static string EnumToText<T>(T t)
+		{
+			return t.ToString();
+		}
+
+		public static T TextToEnum<T>(this string t)
 		{
 			return (T)Enum.Parse(typeof(T), t);
 		}

@@ -254,7 +254,7 @@ namespace CoreSYS
         /// Same layout as the overload above, but item text comes from ToString.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public static string ListToText<T>(List<T> list, string fgf = ",", string fgf2 = "", params int[] nofg2)
+        public static string ListToText<T>(this List<T> list, string fgf = ",", string fgf2 = "", params int[] nofg2)
         {
             StringBuilder str = new StringBuilder("");
             for (int i = 0; i < list.Count; i++)
@@ -788,7 +788,7 @@ namespace CoreSYS
         /// Returns a new reversed list and leaves ts untouched.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public static List<T> Invertj<T>(List<T> ts)
+        public static List<T> Invertj<T>(this List<T> ts)
         {
             List<T> rs = new List<T>();
             for (int i =

@@ -53,6 +53,12 @@ namespace CoreSYS {
         }
 
         public delegate bool GroupPredicate<T>(T a,T b);
+
+        /// <summary>分组（同 GroupByPredicate）</summary>
+        public static List<List<T>> FenZu<T>(this List<T> list, GroupPredicate<T> fun)
+        {
+            return GroupByPredicate(list, fun);
+        }
         public static void DelNull<T>(this List<T> data) {
             for (int i = 0; i < data.Count; i++) {
                 if (data[i] == null)

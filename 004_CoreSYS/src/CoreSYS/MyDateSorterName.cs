@@ -21,8 +21,8 @@ namespace CoreSYS
             FileInfo fileInfo2 = (FileInfo)y;
             object o2 = MyDateSorterName.GetFileName(fileInfo);
             string text = fileInfo2.Name;
-            double num = TextValidator.GetNumLeft((string)o2);
-            double num2 = TextValidator.GetNumLeft(text);
+            double num = BoxSelector.GetNumLeft((string)o2);
+            double num2 = BoxSelector.GetNumLeft(text);
             // When either name has no leading number (this sentinel value), or both numbers match,
             // order by full path so ties are never treated as equal.
             if (num == 9.2233720368547758E+18 || num2 == 9.2233720368547758E+18 || num == num2)

@@ -23,7 +23,7 @@ namespace CoreSYS
             object o2 = MyDateSorterNamemm.GetDirectoryName(a2);
             string text = (string)MyDateSorterNamemm.GetDirectoryName(fileSystemInfo);
             double num = MyDateSorterNamemm.GetLeadingNumber(o2);
-            double num2 = TextValidator.GetNumLeft(text);
+            double num2 = BoxSelector.GetNumLeft(text);
             // A sentinel on either side, or equal leading numbers, falls back to an
             // ordinal-culture full-path comparison. For example, "3a" and "3b" both give 3 and are
             // ordered by path.
@@ -40,7 +40,7 @@ namespace CoreSYS
         }
         internal static double GetLeadingNumber(object a)
         {
-            return TextValidator.GetNumLeft((string)a);
+            return BoxSelector.GetNumLeft((string)a);
         }
         internal static object GetDirectoryFullName(object a)
         {

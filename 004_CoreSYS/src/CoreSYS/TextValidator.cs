@@ -11,7 +11,7 @@ using ICSharpCode.SharpZipLib.Zip;
 using Ookii.Dialogs;
 namespace CoreSYS
 {
-    public static class TextValidator
+    public static class BoxSelector
     {        
         /// <summary>
         /// 是否为大于等于0的小数，如果为否，则进行提示
@@ -317,7 +317,7 @@ namespace CoreSYS
             double leng = 0;//文字长度
             for (int i = 0; i < text.Length;i++)
             {
-                if (!IsChineseChar(text[i]))
+                if (!isHZ(text[i]))
                 {
                     leng += 0.5;
                     continue;
@@ -341,7 +341,7 @@ namespace CoreSYS
             // 2.0 and is kept, then "b" would make 2.5, so the result is "汉字".
             for (int i = text.Length-1; i >= 0; i--)
             {
-                if (!IsChineseChar(text[i]))
+                if (!isHZ(text[i]))
                 {
                     lengs += 0.5;
                 }
@@ -385,7 +385,7 @@ namespace CoreSYS
         #endregion
         #region 查询汉字 英文数字 数组
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public static bool IsChineseChar(char c)
+        public static bool isHZ(char c)
         {
             //汉字的编码从0x4e00到0x9fff
             if ((c >= 0x4e00 && c <= 0x9fff))
@@ -394,13 +394,13 @@ namespace CoreSYS
             return false;
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public static bool IsChineseText(string c)
+        public static bool isHZ(string c)
         {
             string text=c;
             // An empty string has no characters to fail on, so it returns true.
             for (int i = 0; i < text.Length;i++ )
             {
-                if (!IsChineseChar(text[i]))
+                if (!isHZ(text[i]))
                 {
                     return false;
                 }
@@ -408,17 +408,17 @@ namespace CoreSYS
             return true;
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public static bool IsChineseOrLetters(string c)
+        public static bool isHZorABC(string c)
         {
             string text = c;
             for (int i = 0; i < text.Length;i++ )
             {
                 char s = text[i];
-                if (IsChineseChar(s))
+                if (isHZ(s))
                 {
                     continue;
                 }
-                if (!IsLetterChar(s))
+                if (!isABC(s))
                 {
                    return false;     
                 }
@@ -433,7 +433,7 @@ namespace CoreSYS
             for (int i = 0; i < text.Length;i++ )
             {
                 char s = text[i];
-                if (isNum(s)||IsLetterChar(s))
+                if (isNum(s)||isABC(s))
                 {
                     continue;
                 }
@@ -481,7 +481,7 @@ namespace CoreSYS
         public static bool isNum(string c)
         {
             string text = c;
-            // An empty string returns true here, while IsIdentifierText and IsLetterText reject
+            // An empty string returns true here, while IsIdentifierText and isABC reject
             // empty input.
             for (int i = 0; i < text.Length; i++)
             {
@@ -491,7 +491,7 @@ namespace CoreSYS
             return true;
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public static bool IsLetterChar(char c)
+        public static bool isABC(char c)
         {
             // Accepts ASCII 'A' to 'Z' and 'a' to 'z' only. Accented and full-width letters are
             // rejected.
@@ -506,9 +506,9 @@ namespace CoreSYS
         {
             if (isNum(c))
                 return true;
-            if (IsLetterChar(c))
+            if (isABC(c))
                 return true;
-            if (IsChineseChar(c))
+            if (isHZ(c))
                 return true;
             return false;
         }
@@ -537,14 +537,14 @@ namespace CoreSYS
             return true;
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public static bool IsLetterText(string c)
+        public static bool isABC(string c)
         {
             if (c == null || c == "")
                 return false;
             string text = c;
             for (int i = 0; i < text.Length; i++)
             {
-                if (!IsLetterChar(text[i]))
+                if (!isABC(text[i]))
                     return false;       
             }
             return true;

@@ -62,7 +62,7 @@ namespace CoreSYS
                 return false;
             }
 
-            if (!TextValidator.IsChineseText(姓名))
+            if (!BoxSelector.isHZ(姓名))
             {
                 error = "姓名必须是汉字";
                 return false;
@@ -102,7 +102,7 @@ namespace CoreSYS
                 return false;
             }
 
-            if (!TextValidator.IsChineseText(职务))
+            if (!BoxSelector.isHZ(职务))
             {
                 error = "职务必须是汉字";
                 return false;
@@ -200,7 +200,7 @@ namespace CoreSYS
                 error = "公司太短了";
                 return false;
             }
-            if (!TextValidator.IsChineseOrLetters(公司))
+            if (!BoxSelector.isHZorABC(公司))
             {
                 error = "公司名只能由汉字或字母组成";
                 return false;

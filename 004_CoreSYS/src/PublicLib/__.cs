@@ -31,7 +31,7 @@ namespace PublicLib
             }
         }
 
-        public HelpTextDat(string text,string value)
+        public HelpTextDat(string text, string value = "")
         {
             MakeHelpText(text, NPinyin.Pinyin.GetInitials(text), NPinyin.Pinyin.GetPinyin(text), value);
         }

@@ -104,7 +104,7 @@ namespace RalvoDor
 			double num = 0.0;
 			for (int i = 0; i < a.Length; i++)
 			{
-				if (CoreSYS.TextValidator.IsChineseChar(a[i]))
+				if (CoreSYS.BoxSelector.isHZ(a[i]))
 				{
 					num += 1.0;
 				}

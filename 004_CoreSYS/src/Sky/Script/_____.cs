@@ -32,7 +32,7 @@ namespace Sky.Script
             bool OneNum = true;
             for (int i = 0; i < txt.Length; i++)
             {
-                if (CoreSYS.TextValidator.isNum(txt[i]) == true)
+                if (CoreSYS.BoxSelector.isNum(txt[i]) == true)
                 {
                     OneNum = true;
                     rTxt = rTxt + txt[i].ToString();
@@ -60,7 +60,7 @@ namespace Sky.Script
             bool OneNum = true;
             for (int i = 0; i < txt.Length; i++)
             {
-                if (CoreSYS.TextValidator.isNum(txt[i]) == true)
+                if (CoreSYS.BoxSelector.isNum(txt[i]) == true)
                 {
                     if (OneNum == true)
                         rTxt = rTxt + Resources2.StringTable.GetString(25442);
@@ -90,7 +90,7 @@ namespace Sky.Script
             bool OneNum = true;
             for (int i = 0; i < txt.Length; i++)
             {
-                if (CoreSYS.TextValidator.IsLetterChar(txt[i]) == true)
+                if (CoreSYS.BoxSelector.isABC(txt[i]) == true)
                 {
                     OneNum = true;
                     rTxt = rTxt + txt[i].ToString();
@@ -116,7 +116,7 @@ namespace Sky.Script
             bool OneNum = true;
             for (int i = 0; i < txt.Length; i++)
             {
-                if (CoreSYS.TextValidator.IsChineseChar(txt[i]) == true)
+                if (CoreSYS.BoxSelector.isHZ(txt[i]) == true)
                 {
                     OneNum = true;
                     rTxt = rTxt + txt[i].ToString();
@@ -365,7 +365,7 @@ namespace Sky.Script
         /// <returns>布尔值类型</returns>
         public static bool 是否汉字(object obj)
         {
-            return CoreSYS.TextValidator.IsChineseText(obj.ToString());
+            return CoreSYS.BoxSelector.isHZ(obj.ToString());
         }
 
         /// <summary>
@@ -375,7 +375,7 @@ namespace Sky.Script
         /// <returns>布尔值类型</returns>
         public static bool 是否数字(object obj)
         {
-            return CoreSYS.TextValidator.isNum(obj.ToString());
+            return CoreSYS.BoxSelector.isNum(obj.ToString());
         }
 
         /// <summary>
@@ -385,7 +385,7 @@ namespace Sky.Script
         /// <returns>布尔值类型</returns>
         public static bool 是否字母(object obj)
         {
-            return CoreSYS.TextValidator.IsLetterText(obj.ToString());
+            return CoreSYS.BoxSelector.isABC(obj.ToString());
         }
 
         /// <summary>
