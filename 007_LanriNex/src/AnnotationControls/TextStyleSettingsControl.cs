@@ -68,17 +68,17 @@ namespace AnnotationControls
                 return true;
             }
 
-            if (!CoreSYS.TextValidator.isBoxSel(fontCombo, true))
+            if (!CoreSYS.BoxSelector.isBoxSel(fontCombo, true))
             {
                 return false;
             }
 
-            if (!CoreSYS.TextValidator.con是否为大于0的小数(sizeTextBox))
+            if (!CoreSYS.BoxSelector.con是否为大于0的小数(sizeTextBox))
             {
                 return false;
             }
 
-            if (CoreSYS.TextValidator.isBoxSel(colorCombo, true))
+            if (CoreSYS.BoxSelector.isBoxSel(colorCombo, true))
             {
                 return true;
             }

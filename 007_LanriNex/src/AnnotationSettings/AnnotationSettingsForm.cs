@@ -86,9 +86,9 @@ namespace AnnotationSettings
 
 		private void OkButton_Click(object sender, EventArgs e)
 		{
-			// Only the position is written back here, and only when TextValidator.isBoxSel accepts
+			// Only the position is written back here, and only when BoxSelector.isBoxSel accepts
 			// the combo text; otherwise the dialog stays open with Modified unset.
-			if (TextValidator.isBoxSel(this.positionComboBox, ref this.fractionLabel.注记位置, true))
+			if (BoxSelector.isBoxSel(this.positionComboBox, ref this.fractionLabel.注记位置, true))
 			{
 				this.Modified = true;
 				base.Close();

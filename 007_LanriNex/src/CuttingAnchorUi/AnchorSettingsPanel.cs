@@ -170,27 +170,27 @@ namespace CuttingAnchorUi
         /// </summary>
         public new bool Validate()
         {
-            if (TextValidator.isBoxSel(this.referenceCombo, true) == false)
+            if (BoxSelector.isBoxSel(this.referenceCombo, true) == false)
             {
                 return false;
             }
 
-            if (TextValidator.isBoxSel(this.alignCombo, true) == false)
+            if (BoxSelector.isBoxSel(this.alignCombo, true) == false)
             {
                 return false;
             }
 
-            if (TextValidator.isBoxSel(this.positionCombo, true) == false)
+            if (BoxSelector.isBoxSel(this.positionCombo, true) == false)
             {
                 return false;
             }
 
-            if (TextValidator.con是否为小数(this.xOffsetBox) == false)
+            if (BoxSelector.con是否为小数(this.xOffsetBox) == false)
             {
                 return false;
             }
 
-            if (TextValidator.con是否为小数(this.yOffsetBox) == false)
+            if (BoxSelector.con是否为小数(this.yOffsetBox) == false)
             {
                 return false;
             }
@@ -202,24 +202,24 @@ namespace CuttingAnchorUi
                 // distance panel is also shown for 环绕.
                 if (position.Contains("左") || position.Contains("右"))
                 {
-                    if (TextValidator.con是否为小数(this.distanceBox) == false)
+                    if (BoxSelector.con是否为小数(this.distanceBox) == false)
                     {
                         return false;
                     }
                 }
             }
 
-            if (TextValidator.isBoxSel(this.layerCombo, true) == false)
+            if (BoxSelector.isBoxSel(this.layerCombo, true) == false)
             {
                 return false;
             }
 
-            if (TextValidator.isBoxSel(this.conditionCombo, true) == false)
+            if (BoxSelector.isBoxSel(this.conditionCombo, true) == false)
             {
                 return false;
             }
 
-            if (TextValidator.con是否为小数(this.levelCombo) == false)
+            if (BoxSelector.con是否为小数(this.levelCombo) == false)
             {
                 return false;
             }

@@ -41,11 +41,11 @@ namespace CuttingConfig
 			{
 				result = false;
 			}
-			else if (!this.skipCircleCheckBox.Checked && (!TextValidator.con是否为大于0的小数(this.circleRadiusComboBox) || !TextValidator.isBoxSel(this.circleColorComboBox, true)))
+			else if (!this.skipCircleCheckBox.Checked && (!BoxSelector.con是否为大于0的小数(this.circleRadiusComboBox) || !BoxSelector.isBoxSel(this.circleColorComboBox, true)))
 			{
 				result = false;
 			}
-			else if (!this.fillCheckBox.Checked && (!TextValidator.con是否为大于等于0的小数(this.fillRadiusComboBox) || !TextValidator.isBoxSel(this.fillColorComboBox, true)))
+			else if (!this.fillCheckBox.Checked && (!BoxSelector.con是否为大于等于0的小数(this.fillRadiusComboBox) || !BoxSelector.isBoxSel(this.fillColorComboBox, true)))
 			{
 				result = false;
 			}

@@ -66,11 +66,11 @@ namespace CuttingConfigEditor
             }
             // Runs after the style and line checks, so the first failing part stops validation and
             // later boxes are not checked.
-            if (!TextValidator.con是否为大于等于0的小数(this.NumeratorGapBox))
+            if (!BoxSelector.con是否为大于等于0的小数(this.NumeratorGapBox))
             {
                 return false;
             }
-            if (!TextValidator.con是否为大于等于0的小数(this.DenominatorGapBox))
+            if (!BoxSelector.con是否为大于等于0的小数(this.DenominatorGapBox))
             {
                 return false;
             }

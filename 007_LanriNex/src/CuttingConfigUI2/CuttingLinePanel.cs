@@ -58,17 +58,17 @@ namespace CuttingConfigUI2
             }
             // The multiplier may be zero, while the width below must be strictly greater than
             // zero.
-            if (!CoreSYS.TextValidator.con是否为大于等于0的小数(this.lengthMultiplierTextBox))
+            if (!CoreSYS.BoxSelector.con是否为大于等于0的小数(this.lengthMultiplierTextBox))
             {
                 return false;
             }
-            if (!CoreSYS.TextValidator.con是否为大于0的小数(this.lineWidthTextBox))
+            if (!CoreSYS.BoxSelector.con是否为大于0的小数(this.lineWidthTextBox))
             {
                 return false;
             }
             // Only the colour must be chosen; the layer box is not checked, so an empty layer
             // passes.
-            return CoreSYS.TextValidator.isBoxSel(this.colorComboBox, true);
+            return CoreSYS.BoxSelector.isBoxSel(this.colorComboBox, true);
         }
         #endregion
         #region GetConfig 获得控件值

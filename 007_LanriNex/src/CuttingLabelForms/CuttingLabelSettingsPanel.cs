@@ -37,19 +37,19 @@ namespace CuttingLabelForms
                 return true;
             if (!this.annotationPicker.ValidateInput())
                 return false;
-            if (CoreSYS.TextValidator.con是否为小数(this.ShuXian_Distance_txt) == false)
+            if (CoreSYS.BoxSelector.con是否为小数(this.ShuXian_Distance_txt) == false)
             {
                 return false;
             }
-            if (CoreSYS.TextValidator.con是否为大于等于0的小数(this.DuanJuJuLi_txt) == false)
+            if (CoreSYS.BoxSelector.con是否为大于等于0的小数(this.DuanJuJuLi_txt) == false)
             {
                 return false;
             }
-            if (CoreSYS.TextValidator.con是否为小数(this.Min_txt) == false)
+            if (CoreSYS.BoxSelector.con是否为小数(this.Min_txt) == false)
             {
                 return false;
             }
-            if (CoreSYS.TextValidator.con是否为小数(this.MaxVal_txt) == false)
+            if (CoreSYS.BoxSelector.con是否为小数(this.MaxVal_txt) == false)
             {
                 return false;
             }

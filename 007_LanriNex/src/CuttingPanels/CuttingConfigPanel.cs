@@ -62,12 +62,12 @@ namespace CuttingPanels
         }
         public bool ValidateInput()
         {
-            if (TextValidator.con是否为大于等于0的小数(this.不满幅距离设置) == false) return false;
+            if (BoxSelector.con是否为大于等于0的小数(this.不满幅距离设置) == false) return false;
             // The unit and extension-mode boxes must have a selection; text typed into the box
             // alone does not count unless isBoxSel accepts it.
-            if (TextValidator.isBoxSel(this.外延单位, true) == false) return false;
-            if (TextValidator.isBoxSel(this.外延方式, true) == false) return false;
-            if (TextValidator.con是否为大于等于0的小数(this.邻图最大裁剪距离设置) == false) return false;
+            if (BoxSelector.isBoxSel(this.外延单位, true) == false) return false;
+            if (BoxSelector.isBoxSel(this.外延方式, true) == false) return false;
+            if (BoxSelector.con是否为大于等于0的小数(this.邻图最大裁剪距离设置) == false) return false;
             return true;
 
         }

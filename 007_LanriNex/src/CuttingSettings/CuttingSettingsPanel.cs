@@ -102,22 +102,22 @@ namespace CuttingSettings
             // checked here.
             if (this.HatchCB.Checked)
             {
-                if (!CoreSYS.TextValidator.isBoxSel(this.hatchColorComboBox, true))
+                if (!CoreSYS.BoxSelector.isBoxSel(this.hatchColorComboBox, true))
                 {
                     return false;
                 }
-                if (!CoreSYS.TextValidator.isBoxSel(this.hatchTypeComboBox, true))
+                if (!CoreSYS.BoxSelector.isBoxSel(this.hatchTypeComboBox, true))
                 {
                     return false;
                 }
             }
             // Each optional style is checked only when its check box is ticked, so unticked styles
             // may hold any text.
-            if (this.ColorCB.Checked && !CoreSYS.TextValidator.isBoxSel(this.colorComboBox, true))
+            if (this.ColorCB.Checked && !CoreSYS.BoxSelector.isBoxSel(this.colorComboBox, true))
             {
                 return false;
             }
-            if (this.LineTypeCB.Checked && !CoreSYS.TextValidator.isBoxSel(this.lineTypeComboBox, true))
+            if (this.LineTypeCB.Checked && !CoreSYS.BoxSelector.isBoxSel(this.lineTypeComboBox, true))
             {
                 return false;
             }

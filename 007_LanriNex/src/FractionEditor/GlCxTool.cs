@@ -11,7 +11,7 @@ namespace FractionEditor{internal partial class CuttingConfigEditor2:System.Wind
 /// fraction line, anchor, then the two spacing boxes. Any check after a failing one never runs, so
 /// any message a later check would show is not reached.
 /// </summary>
-[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]public bool IsInputValid(){if(!numeratorStyleControl.ValidateInput())return false;if(!IsEditorValid(denominatorStyleControl))return false;if(!cuttingLinePanel.IsInputValid())return false;if(!anchorPanel.Validate())return false;if(!CoreSYS.TextValidator.con是否为小数(NumeratorSpacingBox))return false;if(!CoreSYS.TextValidator.con是否为小数(DenominatorSpacingBox))return false;return true;}
+[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]public bool IsInputValid(){if(!numeratorStyleControl.ValidateInput())return false;if(!IsEditorValid(denominatorStyleControl))return false;if(!cuttingLinePanel.IsInputValid())return false;if(!anchorPanel.Validate())return false;if(!CoreSYS.BoxSelector.con是否为小数(NumeratorSpacingBox))return false;if(!CoreSYS.BoxSelector.con是否为小数(DenominatorSpacingBox))return false;return true;}
 /// <summary>
 /// Expects IsInputValid to have returned true first. The two spacing values use double.TryParse
 /// without a culture, so they follow the current thread culture; text that fails to parse leaves

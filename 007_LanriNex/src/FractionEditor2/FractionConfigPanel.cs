@@ -48,15 +48,15 @@ namespace FractionEditor2
 				return false;
 			}
 			// Each gap must be a decimal of zero or more.
-			if (!CoreSYS.TextValidator.con是否为大于等于0的小数(numeratorGapBox))
+			if (!CoreSYS.BoxSelector.con是否为大于等于0的小数(numeratorGapBox))
 			{
 				return false;
 			}
-			if (!CoreSYS.TextValidator.con是否为大于等于0的小数(denominatorGapBox))
+			if (!CoreSYS.BoxSelector.con是否为大于等于0的小数(denominatorGapBox))
 			{
 				return false;
 			}
-			if (!CoreSYS.TextValidator.con是否为大于等于0的小数(rightGapBox))
+			if (!CoreSYS.BoxSelector.con是否为大于等于0的小数(rightGapBox))
 			{
 				return false;
 			}
@@ -84,7 +84,7 @@ namespace FractionEditor2
 
 		internal static bool IsNonNegativeDecimal(object a)
 		{
-			return CoreSYS.TextValidator.con是否为大于等于0的小数((System.Windows.Forms.Control)a);
+			return CoreSYS.BoxSelector.con是否为大于等于0的小数((System.Windows.Forms.Control)a);
 		}
 		public LanriNex.CADBase.Tool.ZJDraw.CuttingConf.x3Config BuildConfig()
 		{

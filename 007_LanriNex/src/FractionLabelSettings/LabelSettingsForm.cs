@@ -88,7 +88,7 @@ namespace FractionLabelSettings
             // The combo box text is written back only when isBoxSel returns true. On false the
             // form stays open and PositionConfirmed stays false, so callers should read it as "not
             // confirmed".
-            if (TextValidator.isBoxSel(LabelPositionComboBox, ref fractionLabel.注记位置, true))
+            if (BoxSelector.isBoxSel(LabelPositionComboBox, ref fractionLabel.注记位置, true))
             {
                 PositionConfirmed = true;
                 Close();

@@ -481,7 +481,7 @@ namespace HfcMbjz4FgRMacNIOg
             }
 
             string word = GetWordBeforeCaret();
-            if (word != "" && CoreSYS.TextValidator.isNum(word[0]))
+            if (word != "" && CoreSYS.BoxSelector.isNum(word[0]))
             {
                 return;
             }

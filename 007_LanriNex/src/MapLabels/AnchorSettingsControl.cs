@@ -156,23 +156,23 @@ internal class AnchorSettingsControl : UserControl
 	public bool ValidateInputs()
 	{
 		// Checks stop at the first failing box, so later boxes are not validated.
-		if (!TextValidator.isBoxSel(positionComboBox, true))
+		if (!BoxSelector.isBoxSel(positionComboBox, true))
 		{
 			return false;
 		}
-		if (!TextValidator.con是否为小数(offsetXComboBox))
+		if (!BoxSelector.con是否为小数(offsetXComboBox))
 		{
 			return false;
 		}
-		if (!TextValidator.isBoxSel(layerComboBox, true))
+		if (!BoxSelector.isBoxSel(layerComboBox, true))
 		{
 			return false;
 		}
-		if (!TextValidator.isBoxSel(conditionComboBox, true))
+		if (!BoxSelector.isBoxSel(conditionComboBox, true))
 		{
 			return false;
 		}
-		if (!TextValidator.con是否为小数(levelComboBox))
+		if (!BoxSelector.con是否为小数(levelComboBox))
 		{
 			return false;
 		}

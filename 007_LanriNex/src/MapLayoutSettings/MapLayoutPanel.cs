@@ -63,9 +63,9 @@ namespace MapLayoutSettings
             // Row and column boxes are checked only in template mode.
             if (rbTemplate.Checked)
             {
-                if (!CoreSYS.TextValidator.con是否为大于0的整数(cbRow))
+                if (!CoreSYS.BoxSelector.con是否为大于0的整数(cbRow))
                     return false;
-                if (!CoreSYS.TextValidator.con是否为大于0的整数(cbCol))
+                if (!CoreSYS.BoxSelector.con是否为大于0的整数(cbCol))
                     return false;
             }
 

@@ -319,19 +319,19 @@ namespace SkyScript
                         // uint parsing rejects negative text before the prime check.
                         if (uint.TryParse(a, out uint num))
                         {
-                            return TextValidator.PrimeNum((int)num);
+                            return BoxSelector.PrimeNum((int)num);
                         }
                         return false;
                     }
 
                 case opChar.是字母:
                     {
-                        return TextValidator.IsLetterText(a);
+                        return BoxSelector.isABC(a);
                     }
 
                 case opChar.是汉字:
                     {
-                        return TextValidator.IsChineseText(a);
+                        return BoxSelector.isHZ(a);
                     }
 
                 case opChar.是二代身份证:

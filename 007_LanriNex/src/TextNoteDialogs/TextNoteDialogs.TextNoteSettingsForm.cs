@@ -89,7 +89,7 @@ namespace TextNoteDialogs
             // The position box is validated only when visible, so a dialog opened with is具有注记 true
             // never changes config.注记位置. Note that config.is禁用 is written before any check, so it
             // sticks even when validation later fails.
-            if (positionComboBox.Visible && !TextValidator.isBoxSel(positionComboBox, ref config.注记位置, true)) return false; //标注端点
+            if (positionComboBox.Visible && !BoxSelector.isBoxSel(positionComboBox, ref config.注记位置, true)) return false; //标注端点
             if (nameTextBox.Text.Trim() == "")
             {
                 Steep.SteepShowhd(nameTextBox, RProperties.Resources.baseStrEmpty50130);
@@ -118,13 +118,13 @@ namespace TextNoteDialogs
                 config.Spacing = temxoff;
             }
 
-            if (TextValidator.isBoxSel(字体样式, ref config.字体样式, true) == false) return false;
-            if (TextValidator.IsDoubleEdit(字体大小Edit, ref config.字体大小, 0d) == false) return false;
+            if (BoxSelector.isBoxSel(字体样式, ref config.字体样式, true) == false) return false;
+            if (BoxSelector.IsDoubleEdit(字体大小Edit, ref config.字体大小, 0d) == false) return false;
             // The colour passes through str because enumOp.TextToEnum needs the text before the
             // enum field can be set.
-            if (TextValidator.isBoxSel(字体颜色, ref str, true) == false) return false;
+            if (BoxSelector.isBoxSel(字体颜色, ref str, true) == false) return false;
             config.字体颜色 = enumOp.TextToEnum<CADColor>(str);
-            if (TextValidator.isBoxSel(文本图层, ref config.字体图层, true) == false) return false;
+            if (BoxSelector.isBoxSel(文本图层, ref config.字体图层, true) == false) return false;
             return true;
         }
 

@@ -84,7 +84,7 @@ namespace TextStyleDialogs
         {
             // Fields are written to the shared config object one by one. A failure further down
             // returns false while the earlier fields are already changed.
-            if (!CoreSYS.TextValidator.isBoxSel(positionComboBox, ref config.注记位置, true))
+            if (!CoreSYS.BoxSelector.isBoxSel(positionComboBox, ref config.注记位置, true))
             {
                 return false;
             }
@@ -95,26 +95,26 @@ namespace TextStyleDialogs
                 return false;
             }
             config.name = noteTextBox.Text;
-            if (!CoreSYS.TextValidator.IsDoubleEdit(spacingTextBox, ref config.Spacing, 0d))
+            if (!CoreSYS.BoxSelector.IsDoubleEdit(spacingTextBox, ref config.Spacing, 0d))
             {
                 return false;
             }
-            if (!CoreSYS.TextValidator.isBoxSel(fontComboBox, ref config.字体样式, true))
+            if (!CoreSYS.BoxSelector.isBoxSel(fontComboBox, ref config.字体样式, true))
             {
                 return false;
             }
-            if (!CoreSYS.TextValidator.IsDoubleEdit(sizeTextBox, ref config.字体大小, 0d))
+            if (!CoreSYS.BoxSelector.IsDoubleEdit(sizeTextBox, ref config.字体大小, 0d))
             {
                 return false;
             }
             // The colour goes through a string first because the config keeps a CADColor value.
             string colorText = "";
-            if (!CoreSYS.TextValidator.isBoxSel(colorComboBox, ref colorText, true))
+            if (!CoreSYS.BoxSelector.isBoxSel(colorComboBox, ref colorText, true))
             {
                 return false;
             }
             config.字体颜色 = CoreSYS.enumOp.TextToEnum<LanriNex.CADColor>(colorText);
-            return CoreSYS.TextValidator.isBoxSel(layerComboBox, ref config.字体图层, true);
+            return CoreSYS.BoxSelector.isBoxSel(layerComboBox, ref config.字体图层, true);
         }
 
         private void okButton_Click(object sender, EventArgs e)

@@ -63,23 +63,23 @@ namespace TextStyleEditor
         /// </summary>
         public bool TryReadSettings()
         {
-            if (!CoreSYS.TextValidator.isBoxSel(this.fontComboBox, ref this.TextConfig.字体样式, true))
+            if (!CoreSYS.BoxSelector.isBoxSel(this.fontComboBox, ref this.TextConfig.字体样式, true))
             {
                 return false;
             }
-            if (!CoreSYS.TextValidator.IsDoubleEdit(this.sizeTextBox, ref this.TextConfig.字体大小, 0.0))
+            if (!CoreSYS.BoxSelector.IsDoubleEdit(this.sizeTextBox, ref this.TextConfig.字体大小, 0.0))
             {
                 return false;
             }
             // The colour is read as text first and then converted, because the box holds enum
             // names rather than CADColor values.
             string str = "";
-            if (!CoreSYS.TextValidator.isBoxSel(this.colorComboBox, ref str, true))
+            if (!CoreSYS.BoxSelector.isBoxSel(this.colorComboBox, ref str, true))
             {
                 return false;
             }
             this.TextConfig.字体颜色 = CoreSYS.enumOp.TextToEnum<LanriNex.CADColor>(str);
-            return CoreSYS.TextValidator.isBoxSel(this.layerComboBox, ref this.TextConfig.字体图层, true);
+            return CoreSYS.BoxSelector.isBoxSel(this.layerComboBox, ref this.TextConfig.字体图层, true);
         }
 
         protected override void Dispose(bool disposing)

@@ -60,15 +60,15 @@ namespace TextStyles
 		/// </summary>
 		public bool IsInputValid()
 		{
-			if (!TextValidator.isBoxSel(fontComboBox, true))
+			if (!BoxSelector.isBoxSel(fontComboBox, true))
 			{
 				return false;
 			}
-			if (!TextValidator.con是否为大于0的小数(sizeTextBox))
+			if (!BoxSelector.con是否为大于0的小数(sizeTextBox))
 			{
 				return false;
 			}
-			if (!TextValidator.isBoxSel(colorComboBox, true))
+			if (!BoxSelector.isBoxSel(colorComboBox, true))
 			{
 				return false;
 			}

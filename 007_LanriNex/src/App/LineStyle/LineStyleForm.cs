@@ -60,13 +60,13 @@ namespace App.LineStyle {
 				return;
 			}
 			config.lineWidth = width;
-			if (!TextValidator.isBoxSel(layerComboBox, ref config.layer, true)) {
+			if (!BoxSelector.isBoxSel(layerComboBox, ref config.layer, true)) {
 				return;
 			}
 			var colorText = "";
 			// Both combo checks return without closing, so the user can correct the selection and
 			// save again.
-			if (!TextValidator.isBoxSel(colorComboBox, ref colorText, true)) {
+			if (!BoxSelector.isBoxSel(colorComboBox, ref colorText, true)) {
 				return;
 			}
 			// The colour is stored by parsing the selected item text back into a CADColor.

@@ -161,11 +161,11 @@ namespace App.MapLabels
         /// </summary>
         public Boolean ValidateInput()
         {
-            if (TextValidator.isBoxSel(layerBox, true))
+            if (BoxSelector.isBoxSel(layerBox, true))
             {
-                if (TextValidator.isBoxSel(conditionBox, true))
+                if (BoxSelector.isBoxSel(conditionBox, true))
                 {
-                    if (!TextValidator.con是否为小数(levelBox))
+                    if (!BoxSelector.con是否为小数(levelBox))
                     {
                         return false;
                     }
