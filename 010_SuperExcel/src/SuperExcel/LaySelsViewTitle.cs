@@ -105,7 +105,7 @@ namespace SuperExcel
             }
             string text2 = this.Title;
             if (list.Count != 0)
-                text2 += string.Format("({0})", CoreSYS.Z.ListToText<object>(list, ",", ""));
+                text2 += string.Format("({0})", CoreSYS.ListCounter.ListToText<object>(list, ",", ""));
             if (!(text2 != this.panel.TitleText))
                 return;
             this.panel.TitleText = text2;
