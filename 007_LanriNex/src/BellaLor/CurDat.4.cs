@@ -25,7 +25,7 @@ namespace BellaLor
                 // The layer for page grid lines is created once, on the first run only.
                 if (Index == 0)
                 {
-                    CadUtil.GisData.layer.CreateLayer_(new string[] { Resources2.StringTable.GetString2(65116) });
+                    CadUtil.TabOps.layer.CreateLayer_(new string[] { Resources2.StringTable.GetString2(65116) });
                 }
 
                 List<ObjDat> activeObjs = owner.activeObjs[Index];
@@ -193,18 +193,18 @@ namespace BellaLor
                                 if (rotate)
                                 {
                                     miniBox = cellObj.Version.GetMiniBoxForBox();
-                                    points.AddRange(miniBox.RotationZheng(cellObj.Version.Points, center));
+                                    points.AddRange(miniBox.RotationZheng(cellObj.Version.ps, center));
                                     foreach (ObjDat obj in clipObjs)
                                     {
-                                        points.AddRange(miniBox.RotationZheng(obj.Version.Points, center));
+                                        points.AddRange(miniBox.RotationZheng(obj.Version.ps, center));
                                     }
                                 }
                                 else
                                 {
-                                    points.AddRange(cellObj.Version.Points);
+                                    points.AddRange(cellObj.Version.ps);
                                     foreach (ObjDat obj in clipObjs)
                                     {
-                                        points.AddRange(obj.Version.Points);
+                                        points.AddRange(obj.Version.ps);
                                     }
                                 }
 
@@ -466,8 +466,8 @@ namespace BellaLor
 
                                 foreach (ObjDat body in mapInfo.GetBodyDat())
                                 {
-                                    body.Version.Points = rotationBox.RotationZheng(body.Version.Points, rotationCenter);
-                                    body.Version.box = new SortBox(body.Version.Points);
+                                    body.Version.ps = rotationBox.RotationZheng(body.Version.ps, rotationCenter);
+                                    body.Version.box = new SortBox(body.Version.ps);
                                 }
                             }
                             else
@@ -489,7 +489,7 @@ namespace BellaLor
                             {
                                 // Boxes are rebuilt from the possibly rotated points before the
                                 // clip box is taken.
-                                dat.Version.box = new SortBox(dat.Version.Points);
+                                dat.Version.box = new SortBox(dat.Version.ps);
                             }
                             SortBox clipBox = new SortBox(clipContent);
 
@@ -588,7 +588,7 @@ namespace BellaLor
                                 outerFrame.ExtendedData.SetZDvalue(Resources2.StringTable.GetString2(8054), (groupIndex + 1).ToString(), true, false, CADCode.字符串);
                                 outerFrame.ExtendedData.SetZDvalue(Resources2.StringTable.GetString2(8062), pageGroups.Count.ToString(), true, false, CADCode.字符串);
 
-                                CoreSYS2.DatLabelOperations labels = mapInfo.DataLabel;
+                                CoreSYS2.LabNode labels = mapInfo.DataLabel;
                                 if (mapInfo.SecondaryTag is ObjDat)
                                 {
                                     labels = (mapInfo.SecondaryTag as ObjDat).DataLabel;
@@ -625,13 +625,13 @@ namespace BellaLor
                                 var hullPoints = new List<Point3d2>();
                                 foreach (ObjDat dat in clipContent)
                                 {
-                                    hullPoints.AddRange(dat.Version.Points);
+                                    hullPoints.AddRange(dat.Version.ps);
                                 }
                                 hull = new ObjVer(hullPoints, (ObjDat)null).GetConvexHull();
                             }
 
                             inset = inset * 0.5;
-                            List<Point3d2> offsetOutline = ValneBex.GisBase.GeometryMath.PolZoomOffset(hull, inset);
+                            List<Point3d2> offsetOutline = ValneBex.GisBase.Cal.PolZoomOffset(hull, inset);
                             // The offset outline is mapped from clip-box space into layout-box
                             // space for the target drawing.
                             List<Point3d2> targetOutline = LanriNex.CurMath.BoxMoveZoom(offsetOutline, clipBox, layoutBox);
@@ -684,7 +684,7 @@ namespace BellaLor
                                         var distances = new List<LanveRix.GisMath.LineDisDat>();
                                         foreach (ObjDat mainObj in mainObjs.Values)
                                         {
-                                            distances.Add(LanveRix.GisMath.LineMath.多边形与多边形的最短距离(mainObj.Version.Points, pieceObj.Version.Points));
+                                            distances.Add(LanveRix.GisMath.LineMath.多边形与多边形的最短距离(mainObj.Version.ps, pieceObj.Version.ps));
                                         }
                                         CoreSYS.LinqExp.SortSky(distances, new CoreSYS.LinqExp.SortPredicate<LanveRix.GisMath.LineDisDat>(FuncCache.Instance.DisGreater));
                                         // After sorting, the first entry is taken as the nearest
@@ -723,8 +723,8 @@ namespace BellaLor
                                     if (known == null) continue;
 
                                     ObjDat pieceObj = new ObjDat(piece, true, true);
-                                    if (pieceObj.Version.Points.Count < 2) continue;
-                                    List<Point3d2> ring = pieceObj.Version.Points;
+                                    if (pieceObj.Version.ps.Count < 2) continue;
+                                    List<Point3d2> ring = pieceObj.Version.ps;
                                     // The ring is closed before its length is measured so the
                                     // closing edge is included.
                                     ring.Add(ring[0]);
@@ -781,9 +781,9 @@ namespace BellaLor
                                         innerShapes.Add(shape);
                                         if (!shape.Version.IsPsClosed)
                                         {
-                                            shape.Version.Points.Add(shape.Version.Points[0]);
+                                            shape.Version.ps.Add(shape.Version.ps[0]);
                                         }
-                                        innerRings.Add(shape.Version.Points);
+                                        innerRings.Add(shape.Version.ps);
                                     }
                                     break;
                                 }
@@ -846,10 +846,10 @@ namespace BellaLor
                                     {
                                         var matcher = new IdMatcher();
                                         bool inside = true;
-                                        foreach (Point3d2 vertex in pieceObj.Version.Points)
+                                        foreach (Point3d2 vertex in pieceObj.Version.ps)
                                         {
                                             Point3d2 point = vertex;
-                                            if (pieceObj.Version.Points.Count == 1)
+                                            if (pieceObj.Version.ps.Count == 1)
                                             {
                                                 // A single-point piece is tested at its box centre.
                                                 point = pieceObj.Version.box.CenV3d;
@@ -934,7 +934,7 @@ namespace BellaLor
                                         // Source objects with at least two points go by the
                                         // clip-layer rules, single-point text by the text rules,
                                         // and anything else by the circle rules.
-                                        if (cut.codeObjDat.Version.Points.Count >= 2)
+                                        if (cut.codeObjDat.Version.ps.Count >= 2)
                                         {
                                             foreach (var zoom in owner.conf.裁剪图层.lays)
                                             {
@@ -1004,7 +1004,7 @@ namespace BellaLor
                                     layerName = string.Concat(layerName, suffix);
                                     // The new layer copies the colour of the piece's current
                                     // layer, so it must be created before the layer is reassigned.
-                                    CreateLayerWithColor(CadUtil.GisData.layer, layerName, "", CadUtil.GisData.layer.GetLayer(piece.Layer).Color);
+                                    CreateLayerWithColor(CadUtil.TabOps.layer, layerName, "", CadUtil.TabOps.layer.GetLayer(piece.Layer).Color);
                                     piece.Layer = layerName;
                                 }
                                 cut.dels = removed;
@@ -1242,8 +1242,8 @@ namespace BellaLor
                                 }
                                 // Only the main page object's points are rotated back here. Body
                                 // points rotated earlier keep their rotated values.
-                                mapInfo.Version.Points = rotationBox.RotationFan(mapInfo.Version.Points, rotationCenter);
-                                mapInfo.Version.box = new SortBox(mapInfo.Version.Points);
+                                mapInfo.Version.ps = rotationBox.RotationFan(mapInfo.Version.ps, rotationCenter);
+                                mapInfo.Version.box = new SortBox(mapInfo.Version.ps);
                             }
                         }
                     }

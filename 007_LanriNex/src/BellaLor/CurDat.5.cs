@@ -93,7 +93,7 @@ namespace BellaLor
 
             internal static object GetObjEntity(ObjDat obj)
             {
-                return obj.SourceEntity;
+                return obj.en;
             }
 
             internal static ObjectId GetObjectId(DBObject dbObject)
@@ -367,21 +367,21 @@ namespace BellaLor
             /// </summary>
             internal void ProcessObject(ObjDat Bodyobj, ObjDat parObj)
             {
-                Store.Entities.Add(Bodyobj.SourceEntity);
+                Store.Entities.Add(Bodyobj.en);
                 // A level-1 body maps straight to cur, so later lookups by its OldId return the
                 // current object itself rather than a copy.
                 if (Bodyobj.PolDat_Level == 1)
                 {
                     // Dictionary.Add throws ArgumentException when the same OldId is processed
                     // twice, so each source entity may pass through here only once per collector.
-                    Store.dic优先原始对象.Add(Bodyobj.SourceEntity.ObjectId.OldId, cur);
+                    Store.dic优先原始对象.Add(Bodyobj.en.ObjectId.OldId, cur);
                     return;
                 }
                 // Other levels get a clone carrying cur's layerName_虚拟, leaving Bodyobj's own
                 // layer value untouched.
                 ObjDat copy = Bodyobj.CloneObjDat();
                 copy.layerName_虚拟 = cur.layerName_虚拟;
-                Store.dic优先原始对象.Add(Bodyobj.SourceEntity.ObjectId.OldId, copy);
+                Store.dic优先原始对象.Add(Bodyobj.en.ObjectId.OldId, copy);
             }
         }
 
@@ -395,7 +395,7 @@ namespace BellaLor
 
             internal bool MatchesId(ObjDat t)
             {
-                return t.SourceEntity.ObjectId.OldId == OldId;
+                return t.en.ObjectId.OldId == OldId;
             }
         }
 
@@ -418,7 +418,7 @@ namespace BellaLor
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             internal void HideMainLayers(object state)
             {
-                LanveRix.CadUtil.GisData.layer.SetLayer可视(false, 主图层s);
+                LanveRix.CadUtil.TabOps.layer.SetLayer可视(false, 主图层s);
             }
         }
 

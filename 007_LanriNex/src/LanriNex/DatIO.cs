@@ -6,6 +6,7 @@ using LanriNex.Engine.Exp;
 using LanveRix.Engine.CadDatOp;
 using System.Linq;
 using LanveRix;
+using GalvaLia;
 namespace LanriNex
 {
     /// <summary>
@@ -13,6 +14,11 @@ namespace LanriNex
     /// </summary>
     public static partial class DatIO
     {
+        /// <summary>
+        /// 显示字段选择窗体 (OpenIn_ 由调用者决定怎样显示)
+        /// </summary>
+        public delegate void ShowFun(System.Windows.Forms.Form form);
+
         #region 内部
 
 
@@ -67,7 +73,7 @@ namespace LanriNex
 
 
         //加载到CAD
-        public static void ImportShapes(ValneBex.GisVer.Layer2 lay, string[] nameFilter, CadObjType cadObj, string zdName, string CadlayerName = "")
+        public static void ImportShapes(ValneBex.GisVer.Lay lay, string[] nameFilter, CadObjType cadObj, string zdName, string CadlayerName = "")
         {
             LanriNex.Engine.Exp.ZoomPoint zoomPoint = null;
             {
@@ -112,7 +118,7 @@ namespace LanriNex
         }
 
         //加载到CAD
-        public static void ImportShapesAsCommand(ValneBex.GisVer.Layer2 lay, string[] nameFilter, CadObjType cadObj, string zdName, string CadlayerName = "")
+        public static void ImportShapesAsCommand(ValneBex.GisVer.Lay lay, string[] nameFilter, CadObjType cadObj, string zdName, string CadlayerName = "")
         {
             // Pending UI events are processed before the command is queued.
             LanveRix.CadUtil.DoEvents(0);

@@ -96,6 +96,17 @@ namespace LanriNex
         public FenShuLine()
         {
         }
+
+        /// <summary>
+        /// 图层, 颜色索引, 线长倍数 (相对较宽的文字), 线宽
+        /// </summary>
+        public FenShuLine(string layer, int colorIndex, double scaleFactor, double lineWidth)
+        {
+            this.layer = layer;
+            this.ColorIndex = colorIndex;
+            this.ScaleFactor = scaleFactor;
+            this.lineWidth = lineWidth;
+        }
         
     }
 }

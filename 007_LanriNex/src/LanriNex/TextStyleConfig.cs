@@ -45,7 +45,7 @@ namespace LanriNex {
 
             LanveRix.CadUtil.TabOps.layer.CreateLayer_(绘制图层);
             txt.Layer = 绘制图层;
-            txt.ColorIndex = (int)CoreSYS.enumOp.TextToEnum<Color.CADColor>(字体颜色);
+            txt.ColorIndex = (int)CoreSYS.enumOp.TextToEnum<CADColor>(字体颜色);
 
             fon = LanveRix.CadUtil.TabOps.font.GetObj(字体样式);
             if (fon == null) {

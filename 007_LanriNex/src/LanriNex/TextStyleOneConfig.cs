@@ -62,7 +62,7 @@ namespace LanriNex
             // drawing lacks.
             LanveRix.CadUtil.TabOps.layer.CreateLayer_(this.绘制图层);
             db.Layer = this.绘制图层;
-            db.ColorIndex = (int)字体颜色.TextToEnum<CADColor>();
+            db.ColorIndex = (int)enumOp.TextToEnum<CADColor>(字体颜色);
             //设置字体样式
             var selectfont = LanveRix.CadUtil.TabOps.font.GetObj(this.字体样式);
             if (selectfont == null)

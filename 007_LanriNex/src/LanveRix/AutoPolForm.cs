@@ -59,8 +59,8 @@ namespace LanveRix
                 CoreSYS.Steep.SteepShowhd(this.laySelsView, "正在读取数据");
                 return false;
             }
-            if (!CoreSYS.BoxSelector.isBoxSel(this.comboOutputLayer, ref 构面输出图层, true)) return false;
-            if (!CoreSYS.BoxSelector.IsDoubleEdit(textBoxMinArea, ref 构面最小面积, 0))
+            if (!CoreSYS.TextValidator.isBoxSel(this.comboOutputLayer, ref 构面输出图层, true)) return false;
+            if (!CoreSYS.TextValidator.IsDoubleEdit(textBoxMinArea, ref 构面最小面积, 0))
             {
                 return false;
             }
@@ -213,9 +213,9 @@ namespace LanveRix
                         {
                             int count = 0;
                             //相切要多个
-                            foreach (var p in o.Version.Points)
+                            foreach (var p in o.Version.ps)
                             {
-                                foreach (var t in objTem.Version.Points)
+                                foreach (var t in objTem.Version.ps)
                                 {
                                     if (p.is重叠(t, 0.000001))
                                     {
@@ -301,7 +301,7 @@ namespace LanveRix
                     ll.Add(o);
                     // Passing only o itself as the reference adds nodes where the line crosses
                     // itself.
-                    ver.Points = 相交加点(ver.Points, ll, 0.0001, out errors);
+                    ver.ps = 相交加点(ver.ps, ll, 0.0001, out errors);
 
                 }
                 foreach (var o in objs)
@@ -310,7 +310,7 @@ namespace LanveRix
                     var errors = new List<Point3d2>();
                     List<ObjDat> ll = new List<ObjDat>();
                     ll.Add(o);
-                    ver.Points = 相切加点(ver.Points, ll, 0.0001, out errors);
+                    ver.ps = 相切加点(ver.ps, ll, 0.0001, out errors);
                 }
                 // Links each object to the others whose bounding boxes overlap, so the neighbour
                 // splitting below does not compare every pair.
@@ -319,9 +319,9 @@ namespace LanveRix
                 {
                     var Objs = o.body.GetObjRefObjDats(new string[] { Resources2.StringTable.GetString2(9478) });
                     var errors = new List<Point3d2>();
-                    o.Version.Points = 相交加点(o.Version.Points, Objs, 0.0001, out errors);
+                    o.Version.ps = 相交加点(o.Version.ps, Objs, 0.0001, out errors);
                     errors = new List<Point3d2>();
-                    o.Version.Points = 相切加点(o.Version.Points, Objs, 0.0001, out errors);
+                    o.Version.ps = 相切加点(o.Version.ps, Objs, 0.0001, out errors);
                 }
             }
             //构面
@@ -369,7 +369,7 @@ namespace LanveRix
                     {
                         if (o != p)
                         {
-                            bool isJb = p.tagBool == false && o.Version.sfcd是否完全重叠(p.Version.Points);
+                            bool isJb = p.tagBool == false && o.Version.sfcd是否完全重叠(p.Version.ps);
                             if (isJb)
                             {
                                 p.tagBool = true;
@@ -377,7 +377,7 @@ namespace LanveRix
                         }
                     }
                 }
-                if (ObjVer.是否自相交(o.Version.Points))
+                if (ObjVer.是否自相交(o.Version.ps))
                 {
                     o.tagBool = true;
                 }
@@ -480,7 +480,7 @@ namespace LanveRix
                 {
                     t.Layer = 构面输出图层;
                     t.ColorIndex = 3;
-                    ObjVer.SetPolyline(t, d.Version.Points, true);
+                    ObjVer.SetPolyline(t, d.Version.ps, true);
                 });
                 outObjs.Add(p);
             }
@@ -722,7 +722,7 @@ namespace LanveRix
         }
         public static List<Point3d2> 相交加点(List<Point3d2> v3d, List<ObjDat> box, double rc, out List<Point3d2> addPoints)
         {
-            return 相交加点(v3d, box.Select(t => t.Version.Points).ToList(), rc, out addPoints);
+            return 相交加点(v3d, box.Select(t => t.Version.ps).ToList(), rc, out addPoints);
         }
         /// <summary>
         /// Returns v3d with every crossing against the reference lines inserted between the two
@@ -821,7 +821,7 @@ namespace LanveRix
         }
         public static List<Point3d2> 相切加点(List<Point3d2> v3d, List<ObjDat> box, double rc, out List<Point3d2> addPoints)
         {
-            return 相切加点(v3d, box.Select(t => t.Version.Points).ToList(), rc, out addPoints);
+            return 相切加点(v3d, box.Select(t => t.Version.ps).ToList(), rc, out addPoints);
         }
         public static List<Point3d2> 相切加点(List<Point3d2> v3d, List<List<Point3d2>> box, double rc, out List<Point3d2> addPoints)
         {
@@ -912,9 +912,9 @@ namespace LanveRix
                     CadUtil.DoEvents();
                     //输出的点，需要检测重合的点不要
                     List<V3dLine> lineTemp = new List<V3dLine>();
-                    for (int i = 1; i < a0.Version.Points.Count; i++)
+                    for (int i = 1; i < a0.Version.ps.Count; i++)
                     {
-                        V3dLine b = new V3dLine(a0.Version.Points[i - 1], a0.Version.Points[i]);
+                        V3dLine b = new V3dLine(a0.Version.ps[i - 1], a0.Version.ps[i]);
                         bool isSave = true;
                         foreach (var body in a0.body.GetObjRef("①所有面层切").objs)
                         {
@@ -960,7 +960,7 @@ namespace LanveRix
                             p.Add(lineStringN);
                             if (a != null && AddEdgeError)
                             {
-                                new NodeItem(b.ps.ToArray(), a, "", false, true);
+                                new NodeItem(b.ps, a, "", false, true);
                             }
                         }
                     }
@@ -1008,7 +1008,7 @@ namespace LanveRix
             foreach (var o in objs)
             {
                 CadUtil.DoEvents();
-                o.Version.Points = o.Version.共线相切加点(o.body.GetObjRef("①所有面层切").objs);
+                o.Version.ps = o.Version.共线相切加点(o.body.GetObjRef("①所有面层切").objs);
             }
             //构面
             ICollection<Geometry> lines = BuildPolygonizer(objs, null).GetPolygons();
@@ -1050,7 +1050,7 @@ namespace LanveRix
                     {
                         if (o != p)
                         {
-                            bool isJb = p.tagBool == false && o.Version.sfcd是否完全重叠(p.Version.Points);
+                            bool isJb = p.tagBool == false && o.Version.sfcd是否完全重叠(p.Version.ps);
                             if (isJb)
                             {
                                 p.tagBool = true;
@@ -1058,7 +1058,7 @@ namespace LanveRix
                         }
                     }
                 }
-                if (ObjVer.是否自相交(o.Version.Points))
+                if (ObjVer.是否自相交(o.Version.ps))
                 {
                     o.tagBool = true;
                 }

@@ -122,7 +122,7 @@ namespace RalvoDor
         /// <param name="欲执行的CAD命令"></param>
         public static void 执行(string 欲执行的CAD命令)
         {
-            CadUtil.FlyController.cmd.RunCmd(欲执行的CAD命令);
+            CadUtil.Exp.cmd.RunCmd(欲执行的CAD命令);
         }
 
 

@@ -221,7 +221,7 @@ namespace RalvoDor
         public override string ToString()
         {
             // Prints the field values joined by commas, in the order they were stored.
-            return CoreSYS.CommonHelper.ListToText(字段值, ",", "");
+            return CoreSYS.ListCounter.ListToText(字段值, ",", "");
         }
     }
 }

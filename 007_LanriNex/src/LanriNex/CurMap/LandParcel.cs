@@ -69,7 +69,7 @@ namespace LanriNex.CurMap
                         if (dat.Version.box.Height < 0.001)//误差范围小于1毫米
                         {
                             // Positive when the label box centre lies above the leader line.
-                            return box.CenY - dat.Version.Points[0].y;
+                            return box.CenY - dat.Version.ps[0].y;
                         }
                     }
                 }

@@ -42,7 +42,7 @@ namespace LanriNex.CurMap
 
         public static V3dNode CreateNode(ObjVer obj)
         {
-            return CreateNode(obj.Points);
+            return CreateNode(obj.ps);
         }
 
         public static V3dNode CreateNode(List<Point3d2> vs)

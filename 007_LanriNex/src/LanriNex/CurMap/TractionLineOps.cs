@@ -19,7 +19,7 @@ namespace LanriNex.CurMap
         public static int 刷新牵引线_()
         {
             int num = 0;
-            foreach (GroupDat item in CadUtil.TabOps.gop.objs)
+            foreach (GroupDat item in CadUtil.TabOps.SharedGroupOp.objs)
             {
                 // Only groups described as project parcels get a redrawn leader.
                 if (item.Description == "工程地块")
@@ -279,7 +279,7 @@ namespace LanriNex.CurMap
             }
             ObjDat zJLine3 = zj.GetZJLine();
             // The marker is placed at the height of the annotation line's first vertex.
-            v3d2.y = zJLine3.Version.Points[0].y;
+            v3d2.y = zJLine3.Version.ps[0].y;
             string text = "牵引小标";
             CadUtil.TabOps.layer.CreateLayer_("牵引小标");
             ObjDat objDat = ObjDat.CreateCircle_(v3d2, zj.box.Height * 0.05, text, 1);

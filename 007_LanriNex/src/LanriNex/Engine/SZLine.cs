@@ -347,14 +347,14 @@ namespace LanriNex.Engine
                     {
                         // Edges whose neighbour lists join to the same text are merged, and their
                         // lengths are summed under one label.
-                        if (v.线外地物.ListToText(LanveRix.CadUtil.Config.sz四至间隔符, "") == Rog[i].Label)
+                        if (ListCounter.ListToText(v.线外地物, LanveRix.CadUtil.Config.sz四至间隔符, "") == Rog[i].Label)
                         {
                             flag = true;
                             Rog[i].TotalLength = Rog[i].TotalLength + v.Dis;
                         }
                     }
                     if (!flag)
-                        Rog.Add(new LabelLength(v.线外地物.ListToText(LanveRix.CadUtil.Config.sz四至间隔符, ""), v.Dis));
+                        Rog.Add(new LabelLength(ListCounter.ListToText(v.线外地物, LanveRix.CadUtil.Config.sz四至间隔符, ""), v.Dis));
                 }
                 LinqExp.SortSky(Rog, (a, b) => { return a.TotalLength < b.TotalLength; });
                 Rs = new List<string>();
@@ -369,7 +369,7 @@ namespace LanriNex.Engine
                     }
                 }
             }
-            var sz = Rs.ListToText(LanveRix.CadUtil.Config.sz四至间隔符, "");
+            var sz = ListCounter.ListToText(Rs, LanveRix.CadUtil.Config.sz四至间隔符, "");
             if (sz == "") sz = LanveRix.CadUtil.Config.sz二次四至文本;
 
             sz = sz.Replace(LanveRix.CadUtil.Config.sz四至间隔符, ProjectInfo.xpg_sz四至间隔符);
@@ -434,7 +434,7 @@ namespace LanriNex.Engine
 
 
 
-            return Rg.ListToText(LanveRix.CadUtil.Config.sz四至间隔符, "");
+            return ListCounter.ListToText(Rg, LanveRix.CadUtil.Config.sz四至间隔符, "");
         }
 
         public string 东至 { get { return GetSZText(东); } }

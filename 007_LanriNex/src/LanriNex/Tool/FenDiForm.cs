@@ -49,7 +49,7 @@ namespace LanriNex.Tool
             {
                 if (guideLayerComboBox.Text != "")
                 {
-                    if (!BoxSelector.isBoxSel(guideLayerComboBox, ref LanveRix.CadUtil.Config.ft引导线图层, true))
+                    if (!TextValidator.isBoxSel(guideLayerComboBox, ref LanveRix.CadUtil.Config.ft引导线图层, true))
                     {
                         return false;
                     }
@@ -70,23 +70,23 @@ namespace LanriNex.Tool
                 return false;
             }
 
-            if (!BoxSelector.isBoxSel(algorithmComboBox, ref algorithmName, true))
+            if (!TextValidator.isBoxSel(algorithmComboBox, ref algorithmName, true))
             {
                 return false;
             }
-            if (!BoxSelector.isBoxSel(bsmLayerComboBox, ref LanveRix.CadUtil.Config.ftBSM图层, true))
+            if (!TextValidator.isBoxSel(bsmLayerComboBox, ref LanveRix.CadUtil.Config.ftBSM图层, true))
             {
                 return false;
             }
-            if (!BoxSelector.isBoxSel(parcelLayerComboBox, ref LanveRix.CadUtil.Config.ft地块多边形图层, true))
+            if (!TextValidator.isBoxSel(parcelLayerComboBox, ref LanveRix.CadUtil.Config.ft地块多边形图层, true))
             {
                 return false;
             }
-            if (!BoxSelector.isBoxSel(outputLayerComboBox, ref LanveRix.CadUtil.Config.ft地块输出图层, true))
+            if (!TextValidator.isBoxSel(outputLayerComboBox, ref LanveRix.CadUtil.Config.ft地块输出图层, true))
             {
                 return false;
             }
-            if (!BoxSelector.isBoxSel(codeLayerComboBox, ref LanveRix.CadUtil.Config.ft挂接码输出图层, true))
+            if (!TextValidator.isBoxSel(codeLayerComboBox, ref LanveRix.CadUtil.Config.ft挂接码输出图层, true))
             {
                 return false;
             }
@@ -140,7 +140,7 @@ namespace LanriNex.Tool
 
             LanveRix.CadUtil.Config.ft删除原始 = deleteOriginalCheckBox.Checked;
             LanveRix.CadUtil.Config.ft优先切割面积大的 = largerFirstCheckBox.Checked;
-            if (!BoxSelector.IsIntEdit(maxTriesTextBox, ref LanveRix.CadUtil.Config.ft最大尝试次数, 1))
+            if (!TextValidator.IsIntEdit(maxTriesTextBox, ref LanveRix.CadUtil.Config.ft最大尝试次数, 1))
             {
                 return false;
             }
@@ -210,7 +210,7 @@ namespace LanriNex.Tool
                         if (!poly.Version.box.包围盒是否重叠(guide.Version.box, 0.0001))
                             continue;
                         bool inside = true;
-                        foreach (Point3d2 point in guide.Version.Points)
+                        foreach (Point3d2 point in guide.Version.ps)
                         {
                             if (!poly.Version.点是否在多边形内(point))
                             {
@@ -275,8 +275,8 @@ namespace LanriNex.Tool
                 {
                     // The guide's first and last vertices become the cut corners for algorithm 1.
                     group.PrimaryObject = poly.tagObjDat;
-                    group.FirstCorner = poly.tagObjDat.Version.Points[0];
-                    group.SecondCorner = poly.tagObjDat.Version.Points[poly.tagObjDat.Version.Points.Count - 1];
+                    group.FirstCorner = poly.tagObjDat.Version.ps[0];
+                    group.SecondCorner = poly.tagObjDat.Version.ps[poly.tagObjDat.Version.ps.Count - 1];
                 }
                 poly.body_.Add("仄夗錍y硬", group);
             }
@@ -292,7 +292,7 @@ namespace LanriNex.Tool
                 }
                 else if (labels.Count >= 2)
                 {
-                    TreeNode node = new NodeItem(labels, multiLabelNode, string.Format("[{0}]地块匹配边界标号多个", labels[0].ExtendedData.Text), true);
+                    NodeItem node = new NodeItem(labels, multiLabelNode, string.Format("[{0}]地块匹配边界标号多个", labels[0].ExtendedData.Text), true);
                     foreach (var item in labels)
                     {
                         new NodeItem(item, node, true);
@@ -316,7 +316,7 @@ namespace LanriNex.Tool
                 List<ObjDat> same = bsmList.Where(t => t.ExtendedData.Text == label.ExtendedData.Text).ToList();
                 if (same.Count >= 2)
                 {
-                    TreeNode tagNode = new NodeItem(same, duplicateLabelNode, string.Format("[{0}]地块多个匹配标号{1}\r\n", same[0].ExtendedData.Text, same.Count), true);
+                    NodeItem tagNode = new NodeItem(same, duplicateLabelNode, string.Format("[{0}]地块多个匹配标号{1}\r\n", same[0].ExtendedData.Text, same.Count), true);
                     foreach (var item in same)
                     {
                         new NodeItem(item, tagNode, true);
@@ -509,7 +509,7 @@ namespace LanriNex.Tool
         {
             ObjDat dl = new ObjDat(points);
             dl.Version.删除回头线和直线点();
-            if (dl.Version.Points.Count < 2)
+            if (dl.Version.ps.Count < 2)
             {
                 return null;
             }
@@ -517,7 +517,7 @@ namespace LanriNex.Tool
             dl.Version.get转换为顺时针();
             dl.Version.get从右上角开始重排();
 
-            return dl.Version.Points;
+            return dl.Version.ps;
         }
 
         /// <summary>
@@ -557,7 +557,7 @@ namespace LanriNex.Tool
                 LinqExp.SortSky<ParamEntry>(par.Params, (x, y) => double.Parse(x.Value) < double.Parse(y.Value));
             }
 
-            List<Point3d2> rest = objpol.Version.Points.ToList();
+            List<Point3d2> rest = objpol.Version.ps.ToList();
             // The working ring is normalised to clockwise, starting at the top right, so every
             // algorithm sees the same vertex order.
             rest = NormalizePolygon(rest);
@@ -646,7 +646,7 @@ namespace LanriNex.Tool
                     // each following cut searches further along the guide.
                     if (guidePoints == null)
                     {
-                        guidePoints = ExtendGuideLine(objpol.Version.Points.ToList(), par.PrimaryObject.Version.Points);
+                        guidePoints = ExtendGuideLine(objpol.Version.ps.ToList(), par.PrimaryObject.Version.ps);
                     }
                     piece = CutAlongGuide(ref rest, guidePoints, targetArea, guideRatio, out guideRatio);
                 }
@@ -1210,9 +1210,9 @@ namespace LanriNex.Tool
                         if (Math.Abs(difference) < 0.001)
                         {
                             // 找到合适的切割线
-                            points = second.Version.Points;
+                            points = second.Version.ps;
                             foundRatio = ratio;
-                            return first.Version.Points;
+                            return first.Version.ps;
                         }
                         // The piece is too large. The window shrinks to end at the current ratio
                         // and restarts one step back, so the next pass walks the narrower range in
@@ -1431,8 +1431,8 @@ namespace LanriNex.Tool
 
                         if (Math.Abs(firstArea - targetArea) < 0.01)
                         {
-                            points = second.Version.Points;
-                            return first.Version.Points;
+                            points = second.Version.ps;
+                            return first.Version.ps;
                         }
 
                         // 二分法调整切割线位置
@@ -1589,8 +1589,8 @@ namespace LanriNex.Tool
 
                         if (Math.Abs(firstArea - targetArea) < 0.001)
                         {
-                            points = second.Version.Points;
-                            return first.Version.Points;
+                            points = second.Version.ps;
+                            return first.Version.ps;
                         }
 
                         // 二分法调整切割线位置

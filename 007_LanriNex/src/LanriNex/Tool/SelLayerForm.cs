@@ -21,7 +21,7 @@ namespace LanriNex.Tool
             InitializeComponent();
             // The layer list is replaced with the drawing's current layer names, so any names
             // loaded by InitializeComponent are never shown.
-            layView.namesText = LanveRix.CadUtil.GisData.layer.layerNames.ToList();
+            layView.namesText = LanveRix.CadUtil.TabOps.layer.layerNames.ToList();
             if (selLayerName != null)
             {
                 // Pre-ticking runs after the list is filled; names not present in the drawing's

@@ -84,14 +84,14 @@ namespace LanriNex.Tool
                 // on, but other lines can still be revisited, so depth depends on the input.
                 if (v != parObj)
                 {
-                    for (int i = 0; i < v.Version.Points.Count; i++)
+                    for (int i = 0; i < v.Version.ps.Count; i++)
                     {
-                        var vp = v.Version.Points[i];
+                        var vp = v.Version.ps[i];
                         if (GeometryMath.Distance(codePS[0], vp) < d)
                         {
-                            for (int k = i + 1; k < v.Version.Points.Count; k++)
+                            for (int k = i + 1; k < v.Version.ps.Count; k++)
                             {
-                                var com = v.Version.Points[k];
+                                var com = v.Version.ps[k];
                                 // A point that lands back on codePS1[1] is skipped, so the walk
                                 // never steps straight back onto the point it came from.
                                 if (GeometryMath.Distance(com, codePS1[1]) > d)
@@ -114,7 +114,7 @@ namespace LanriNex.Tool
                             // leak into it.
                             for (int k = i - 1; k >= 0; k--)
                             {
-                                var com = v.Version.Points[k];
+                                var com = v.Version.ps[k];
                                 if (GeometryMath.Distance(com, codePS2[1]) > d)
                                 {
                                     codePS2.Insert(0, com);
@@ -168,14 +168,14 @@ namespace LanriNex.Tool
         {
             List<ObjDat> ok_s = new List<ObjDat>();
             //递归组合无结点寻路
-            TopCpu(objs[0].Version.Points.ToList(), objs, objs[0], ok_s);
+            TopCpu(objs[0].Version.ps.ToList(), objs, objs[0], ok_s);
             return ok_s;
         }
         private static List<ObjDat> GraphPathNearest(List<ObjDat> objs)
         {
             List<ObjDat> ok_s = new List<ObjDat>();
             //无向图寻路 最近
-            List<Point3d2> codePS = NodePoint.CreatePoint(objs).GetPolOne(objs[0].Version.Points);
+            List<Point3d2> codePS = NodePoint.CreatePoint(objs).GetPolOne(objs[0].Version.ps);
             ok_s.Add(new ObjDat(codePS));
             return ok_s;
         }
@@ -183,7 +183,7 @@ namespace LanriNex.Tool
         {
             List<ObjDat> ok_s = new List<ObjDat>();
             //无向图寻路 全部
-            foreach (var codePS in NodePoint.CreatePoint(objs).GetPol(objs[0].Version.Points))
+            foreach (var codePS in NodePoint.CreatePoint(objs).GetPol(objs[0].Version.ps))
             {
                 ok_s.Add(new ObjDat(codePS));
             }
@@ -207,7 +207,7 @@ namespace LanriNex.Tool
             {
                 // Rings with two points or fewer have no area and are dropped; i-- makes up for
                 // RemoveAt shifting the list.
-                if (ok_s[i].Version.Points.Count <= 2)
+                if (ok_s[i].Version.ps.Count <= 2)
                 {
                     ok_s.RemoveAt(i);
                     i--;
@@ -242,12 +242,12 @@ namespace LanriNex.Tool
                         // not taken by a ring.
                         ObjDat.CreatePolyline_(zz =>
                         {
-                            zz.Layer = d.SourceEntity.Layer;
-                            zz.Color = d.SourceEntity.Color;
+                            zz.Layer = d.en.Layer;
+                            zz.Color = d.en.Color;
                             ObjVer.SetPolyline(zz, w);
                         });
                     }
-                    LanveRix.CadUtil.DelEn_(d.SourceEntity);
+                    LanveRix.CadUtil.DelEn_(d.en);
                 }
             }
 
@@ -259,7 +259,7 @@ namespace LanriNex.Tool
                     t.Layer = 构面输出图层;
                     // Colour index 3 gives the new outlines the green the tool uses for them.
                     t.ColorIndex = 3;
-                    ObjVer.SetPolyline(t, v.Version.Points, true);
+                    ObjVer.SetPolyline(t, v.Version.ps, true);
                 });
             }
         }

@@ -16,6 +16,18 @@ namespace LanveRix.Engine
     public partial class Select
     {
         /// <summary>
+        /// 选中一个多段线后的处理
+        /// </summary>
+        public delegate void SelPolFun(ObjDat obj);
+        /// <summary>
+        /// 选中多个多段线后的处理 (图层名, 对象)
+        /// </summary>
+        public delegate void TarCPU(string layer, List<ObjDat> objs);
+        /// <summary>
+        /// 选中多个对象后的处理
+        /// </summary>
+        public delegate void TarCPU2(List<ObjDat> objs);
+        /// <summary>
         /// 提示信息
         /// </summary>
         /// <param name="message"></param>

@@ -119,7 +119,7 @@ namespace TDQQ.outShp {
             }
             // The layer is named from the file path through GetDirNameNoKZM, and takes the chosen
             // geometry type and WKT.
-            ValneBex.GisVer.Layer2 lay = shp.ls.CreateLayer(CoreSYS.OSEnvironment.GetDirNameNoKZM(path), type, wtk);
+            ValneBex.GisVer.Lay lay = shp.ls.CreateLayer(CoreSYS.OSEnvironment.GetDirNameNoKZM(path), type, wtk);
             // 添加属性
             for (int i = 0; i < this.zdDist.Count; i++) {
                 lay.lay.CreateField(this.zdDist[i].GetField(), 0);
@@ -306,21 +306,21 @@ namespace TDQQ.outShp {
         /// </summary>
         private void ExportPoints() {
             this.SaveShp(this.shpfileName, this.Wkt, this.shpType, this.zdNames, new AddDatFun(this.BuildPointObjs));
-            LanveRix.CadUtil.FlyController.sel.OutMsg(string.Format(Resources2.StringTable.GetString2(4770), this.objs.Count, this.objs.Count));
+            LanveRix.CadUtil.Exp.sel.OutMsg(string.Format(Resources2.StringTable.GetString2(4770), this.objs.Count, this.objs.Count));
         }
         /// <summary>
         /// 面层导出类型
         /// </summary>
         private void ExportPolygons() {
             this.SaveShp(this.shpfileName, this.Wkt, this.shpType, this.zdNames, new AddDatFun(this.BuildPolygonObjs));
-            LanveRix.CadUtil.FlyController.sel.OutMsg(string.Format(Resources2.StringTable.GetString2(4770), this.objs.Count, this.objs.Count));
+            LanveRix.CadUtil.Exp.sel.OutMsg(string.Format(Resources2.StringTable.GetString2(4770), this.objs.Count, this.objs.Count));
         }
         /// <summary>
         /// 线层导出类型
         /// </summary>
         private void ExportLines() {
             this.SaveShp(this.shpfileName, this.Wkt, this.shpType, this.zdNames, new AddDatFun(this.BuildLineObjs));
-            LanveRix.CadUtil.FlyController.sel.OutMsg(string.Format(Resources2.StringTable.GetString2(4770), this.objs.Count, this.objs.Count));
+            LanveRix.CadUtil.Exp.sel.OutMsg(string.Format(Resources2.StringTable.GetString2(4770), this.objs.Count, this.objs.Count));
         }
         /// <summary>
         /// 保存配置信息文档中
@@ -595,7 +595,7 @@ namespace TDQQ.outShp {
                 }
             }
         }
-        private List<ValneBex.GisVer.VerObj> BuildPointObjs(ValneBex.GisVer.Layer2 l) {
+        private List<ValneBex.GisVer.VerObj> BuildPointObjs(ValneBex.GisVer.Lay l) {
             List<ValneBex.GisVer.VerObj> list = new List<ValneBex.GisVer.VerObj>();
             // Row numbers start at 1 and are passed before the increment, so the first object gets
             // 1. The progress message uses the incremented value and appears every 100 rows.
@@ -604,7 +604,7 @@ namespace TDQQ.outShp {
                 List<string> outvequip = this.BuildFieldValues(dat, row);
                 row++;
                 if (row % 100 == 0) {
-                    LanveRix.CadUtil.FlyController.sel.OutMsg(string.Format("正在解析坐标{0}/{1}", row, this.objs.Count));
+                    LanveRix.CadUtil.Exp.sel.OutMsg(string.Format("正在解析坐标{0}/{1}", row, this.objs.Count));
                 }
                 // Choice of the exported point: a single-vertex object uses its bounding-box
                 // centre when chkCenter is checked, otherwise its vertex. A closed multi-vertex
@@ -625,14 +625,14 @@ namespace TDQQ.outShp {
             }
             return list;
         }
-        private List<ValneBex.GisVer.VerObj> BuildPolygonObjs(ValneBex.GisVer.Layer2 l) {
+        private List<ValneBex.GisVer.VerObj> BuildPolygonObjs(ValneBex.GisVer.Lay l) {
             List<ValneBex.GisVer.VerObj> list = new List<ValneBex.GisVer.VerObj>();
             int row = 1;
             foreach (ObjDat dat in this.objs) {
                 List<string> outvequip = this.BuildFieldValues(dat, row);
                 row++;
                 if (row % 100 == 0) {
-                    LanveRix.CadUtil.FlyController.sel.OutMsg(string.Format("正在解析坐标{0}/{1}", row, this.objs.Count));
+                    LanveRix.CadUtil.Exp.sel.OutMsg(string.Format("正在解析坐标{0}/{1}", row, this.objs.Count));
                 }
                 List<List<Point3d2>> outvers = dat.Version.GetShpVers();
                 ValneBex.GisVer.VerObj des = new ValneBex.GisVer.VerObj(l, outvers, outvequip.ToArray());
@@ -640,14 +640,14 @@ namespace TDQQ.outShp {
             }
             return list;
         }
-        private List<ValneBex.GisVer.VerObj> BuildLineObjs(ValneBex.GisVer.Layer2 l) {
+        private List<ValneBex.GisVer.VerObj> BuildLineObjs(ValneBex.GisVer.Lay l) {
             List<ValneBex.GisVer.VerObj> list = new List<ValneBex.GisVer.VerObj>();
             int row = 1;
             foreach (ObjDat dat in this.objs) {
                 List<string> outvequip = this.BuildFieldValues(dat, row);
                 row++;
                 if (row % 100 == 0) {
-                    LanveRix.CadUtil.FlyController.sel.OutMsg(string.Format("正在解析坐标{0}/{1}", row, this.objs.Count));
+                    LanveRix.CadUtil.Exp.sel.OutMsg(string.Format("正在解析坐标{0}/{1}", row, this.objs.Count));
                 }
                 ValneBex.GisVer.VerObj des = new ValneBex.GisVer.VerObj(l, dat.Version.ps, outvequip.ToArray());
                 list.Add(des);
@@ -784,7 +784,7 @@ namespace TDQQ.outShp {
                 string s = "";
                 for (int i = 0; i < item.Length; i++) {
                     string ds = s + item[i];
-                    if (CoreSYS.BoxSelector.GetBJLeng(ds) > 10) {
+                    if (CoreSYS.TextValidator.GetBJLeng(ds) > 10) {
                         break;
                     }
                     s = ds;

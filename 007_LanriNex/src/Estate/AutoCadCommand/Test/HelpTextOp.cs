@@ -66,7 +66,7 @@ namespace Estate.AutoCadCommand.Test
             // Fields from all objects are grouped by their name string, so one box stands for
             // every object that carries that field. For example, three objects each with field A
             // and one with field B give two groups, of sizes 3 and 1.
-            List<List<LanveRix.Engine.CadDatOp.ZDdat>> zds= CoreSYS.LinqExp.FenZu(zdstrs, (a, b) => { return a.ToZDNameString().Equals(b.ToZDNameString()); });
+            List<List<LanveRix.Engine.CadDatOp.ZDdat>> zds= CoreSYS.LinqExp.GroupByPredicate(zdstrs, (a, b) => { return a.ToZDNameString().Equals(b.ToZDNameString()); });
 
             List<TextBoxDat> text = new List<TextBoxDat>();
 

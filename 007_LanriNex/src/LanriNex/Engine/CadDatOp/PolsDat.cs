@@ -17,6 +17,8 @@ using LanriNex.Engine.Exp.SysTab;
 using System.Windows.Forms;
 using OSGeo.OGR;
 using LanriNex.Engine.DatError;
+using Geometry = NetTopologySuite.Geometries.Geometry;
+using Exception = System.Exception;
 
 
 namespace LanriNex.Engine.CadDatOp
@@ -142,7 +144,7 @@ namespace LanriNex.Engine.CadDatOp
                             {
                                 foreach (var v in vsObjList)
                                 {
-                                    itlist.Add(new NodeItem(v.vs.ToArray(),par,$"环岛被遮盖矢量:{v.Area}", false, true));
+                                    itlist.Add(new NodeItem(v.vs,par,$"环岛被遮盖矢量:{v.Area}", false, true));
                                 }
                             }
                         }

@@ -14,6 +14,17 @@ namespace LanriNex.Engine.CadDatOp
     public static partial class PolsOp
     {
         /// <summary>
+        /// 由一组对象求出几何结果 (重复处理 的回调)
+        /// </summary>
+        public delegate List<OSGeo.OGR.Geometry> GeometryListFunc(List<ObjDat> objs);
+        /// <summary>
+        /// 图斑脚本的屏蔽标签字符
+        /// </summary>
+        static class cs_code
+        {
+            public const string 地类代码转换 = "";
+        }
+        /// <summary>
         /// The shapes in ges are subtracted from obj in list order. When ges is empty, the geometry
         /// of obj is returned unchanged.
         /// </summary>
@@ -338,7 +349,7 @@ namespace LanriNex.Engine.CadDatOp
 
             // Objects are grouped by the same PolsGroup instance. A group with one member has
             // nothing to assemble and is returned as a plain object.
-            var fzs = objs3.FenZu((a, b) => { return a.PolsGroup == b.PolsGroup; });
+            var fzs = LinqExp.GroupByPredicate(objs3, (a, b) => { return a.PolsGroup == b.PolsGroup; });
             for (int i = 0; i < fzs.Count; i++)
             {
                 var tr = fzs[i];
@@ -445,7 +456,7 @@ namespace LanriNex.Engine.CadDatOp
         public static PolsDat GetPolsDat(GroupDat gop)
         {
             // Only groups described as k_pols are read. Any other group yields null.
-            if (gop.Description != CSDAT.k_pols)
+            if (gop.Description != Resources2.StringTable.GetString2(14934))
             {
                 return null;
             }

@@ -781,6 +781,36 @@ namespace LanriNex.Engine.DatError
             this.isError = isError;
         }
 
+        /// <summary>
+        /// 根节点 (没有上级), 只有标题和状态
+        /// </summary>
+        public NodeItem(string text, bool isError, bool isOK, bool hasTransform)
+        {
+            this.text = text;
+            this.isError = isError;
+            this.isOK = isOK;
+            this.hasTransform = hasTransform;
+        }
+
+        /// <summary>
+        /// 带右键菜单的文字节点; 给出点时, 点击节点飞到这些点
+        /// </summary>
+        public NodeItem(string text, NodeItem par, ContextMenuStrip menu, bool isError = true, params Point3d2[] ps)
+        {
+            this.text = text;
+            this.par = par;
+            if (par != null)
+            {
+                par.body.Add(this);
+            }
+            this.menu = menu;
+            this.isError = isError;
+            if (ps != null && ps.Length != 0)
+            {
+                this.points = ps.ToList();
+            }
+        }
+
         [MethodImpl(MethodImplOptions.NoInlining)]
         public TreeNode GetNode()
         {

@@ -284,7 +284,7 @@ namespace LanriNex.Engine.DatError
                     te.Add(item.text + Resources2.StringTable.GetString2(16134) + item.ErrorNum);
                     count += item.ErrorNum;
                 }
-                errorText = te.ToArray().TextLink();
+                errorText = ListCounter.TextLink(te.ToArray());
                 msg = MsgText + Resources2.StringTable.GetString2(2706) + msg + Resources2.StringTable.GetString2(62990) + count.ToString() + Resources2.StringTable.GetString2(62998);
 
                 MessageBox.Show(msg, Resources2.StringTable.GetString2(42980));

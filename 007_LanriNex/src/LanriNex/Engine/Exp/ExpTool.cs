@@ -17,6 +17,7 @@ using LanveRix.Engine.CadDatOp;
 
 using LanriNex.Engine.Exp;
 using LanriNex.CurMap;
+using Exception = System.Exception;
 
 namespace LanriNex.Engine.Exp
 {
@@ -37,7 +38,7 @@ namespace LanriNex.Engine.Exp
                 _names.AddRange(v.Lab.names_中括号);
                 // The name list is de-duplicated after every object, so the dialog lists each
                 // bracketed field name once however many parcels share it.
-                _names = ValneBex.Tool.CoreSYS.LinqExp.Distinct(_names, u => u).ToList();
+                _names = CoreSYS.LinqExp.Distinct(_names, u => u).ToList();
                 dats.Add(v);
             }
 
@@ -175,7 +176,7 @@ namespace LanriNex.Engine.Exp
                 ObjDat v = new ObjDat(LanveRix.CadUtil.GetDB_(z, OpenMode.ForRead), true, true);
                 v.ReadDatLab(false);
                 _names.AddRange(v.Lab.names_中括号);
-                _names = ValneBex.Tool.CoreSYS.LinqExp.Distinct(_names, u => u).ToList();
+                _names = CoreSYS.LinqExp.Distinct(_names, u => u).ToList();
                 dats.Add(v);
             }
 
@@ -270,7 +271,7 @@ namespace LanriNex.Engine.Exp
                 ObjDat v = new ObjDat(LanveRix.CadUtil.GetDB_(z, OpenMode.ForRead), true, true);
                 v.ReadDatLab(false);
                 _names.AddRange(v.Lab.names_中括号);
-                _names = ValneBex.Tool.CoreSYS.LinqExp.Distinct(_names, u => u).ToList();
+                _names = CoreSYS.LinqExp.Distinct(_names, u => u).ToList();
                 dats.Add(v);
             }
 
@@ -296,7 +297,7 @@ namespace LanriNex.Engine.Exp
                     foreach (var v in dats)
                     {
                         var p = v.Version.x根据配置取注记点(conf.注记位置);
-                        var z = conf.Draw(p, v);
+                        var z = conf.Draw(p, v, 1, v);
                         var z2 = new LandParcel(z.Entities, v);
                         z2.groupDat = z.groupDat;
                         zs.Add(z2);
@@ -354,7 +355,7 @@ namespace LanriNex.Engine.Exp
                 ObjDat v = new ObjDat(LanveRix.CadUtil.GetDB_(z, OpenMode.ForRead), true, true);
                 v.ReadDatLab(false);
                 _names.AddRange(v.Lab.names_中括号);
-                _names = ValneBex.Tool.CoreSYS.LinqExp.Distinct(_names, u => u).ToList();
+                _names = CoreSYS.LinqExp.Distinct(_names, u => u).ToList();
                 dats.Add(v);
             }
 

@@ -30,7 +30,7 @@ namespace LanriNex.Tool.FX
             foreach (var v in obj)
             {
                 count++;
-                if (count % 500 == 0) CadUtil.FlyController.sel.OutMsg($"进行{count}/{obj.Count}");
+                if (count % 500 == 0) CadUtil.Exp.sel.OutMsg($"进行{count}/{obj.Count}");
                 // Search box is padded to rc * 2 + 1, e.g. rc = 0.5 gives 2, so neighbours just
                 // outside the tolerance still get looked at.
                 var 寻找包围盒 = v.Version.寻找包围盒(obj, "", rc * 2 + 1);
@@ -80,7 +80,7 @@ namespace LanriNex.Tool.FX
                 // Without saving, the merge spots are only shown in a docked tree; the point lists
                 // stay changed in memory.
                 var va = new DatTreeControl(门挡);
-                var pp = CadUtil.FlyController.ui.CreatePalette("11", "11", va, DockSides.None | DockSides.Left, PaletteSetStyles.NameEditable);
+                var pp = CadUtil.Exp.ui.CreatePalette("11", "11", va, DockSides.None | DockSides.Left, PaletteSetStyles.NameEditable);
                 va.Palette = pp;
             }
 
@@ -273,7 +273,7 @@ namespace LanriNex.Tool.FX
             foreach (var v in obj)
             {
                 count++;
-                if (count % 500 == 0) CadUtil.FlyController.sel.OutMsg($"进行{count}/{obj.Count}");
+                if (count % 500 == 0) CadUtil.Exp.sel.OutMsg($"进行{count}/{obj.Count}");
                 var 寻找包围盒 = v.Version.寻找包围盒2(obj, rc * 2 + 1);
                 var mh = new MearDat(v);
 

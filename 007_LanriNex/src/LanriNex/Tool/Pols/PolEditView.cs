@@ -1008,7 +1008,7 @@ namespace LanriNex.Tool.Pols
                 {
                     try
                     {
-                        en = new ObjDat((DBObject)LanveRix.CadUtil.TabOps.hatch.TC(((DBObject)item.en).ObjectId, "JS", HatchType.预定义, 0, 1, "SOLID", CADColorIndex.黄), false , true);
+                        en = new ObjDat((DBObject)LanveRix.CadUtil.TabOps.hatch.CreateHatch(((DBObject)item.en).ObjectId, "JS", HatchType.预定义, 0, 1, "SOLID", CADColorIndex.黄), false , true);
                     }
                     catch (System.Exception)
                     {

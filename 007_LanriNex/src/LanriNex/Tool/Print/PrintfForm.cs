@@ -57,10 +57,10 @@ namespace LanriNex.Tool.Print
             {
                 // Only an axis-aligned rectangle fills its bounding box exactly. Rotated
                 // rectangles and other polygons fail this test.
-                if (Math.Abs(dat.Version.g.Area - dat.Version.box.Width * dat.Version.box.Height) < 0.001 && dat.Version.isClosed)
+                if (Math.Abs(dat.Version.Geometry.Area - dat.Version.box.Width * dat.Version.box.Height) < 0.001 && dat.Version.isClosed)
                 {
                     // The area is stored in tagDouble so it can be used as a sort key.
-                    dat.tagDouble = dat.Version.g.Area;
+                    dat.tagDouble = dat.Version.Geometry.Area;
                     rects.Add(dat);
                 }
             }
@@ -282,7 +282,7 @@ namespace LanriNex.Tool.Print
             // The paper list is cleared first, so sizes from the previous printer do not remain
             // when the selection is invalid.
             this.paperComboBox.Items.Clear();
-            if (!CoreSYS.BoxSelector.isBoxSel(this.printerComboBox, ref printerName, false))
+            if (!CoreSYS.TextValidator.isBoxSel(this.printerComboBox, ref printerName, false))
             {
                 return;
             }
@@ -290,11 +290,11 @@ namespace LanriNex.Tool.Print
         }
         private void printButton_Click(object sender, EventArgs e)
         {
-            if (!CoreSYS.BoxSelector.isBoxSel(this.printerComboBox, ref LanveRix.CadUtil.Config.dy打印机名称, true))
+            if (!CoreSYS.TextValidator.isBoxSel(this.printerComboBox, ref LanveRix.CadUtil.Config.dy打印机名称, true))
             {
                 return;
             }
-            if (!CoreSYS.BoxSelector.isBoxSel(this.paperComboBox, ref LanveRix.CadUtil.Config.dy纸张, true))
+            if (!CoreSYS.TextValidator.isBoxSel(this.paperComboBox, ref LanveRix.CadUtil.Config.dy纸张, true))
             {
                 return;
             }
@@ -318,11 +318,11 @@ namespace LanriNex.Tool.Print
                 this.Close();
                 return;
             }
-            if (!CoreSYS.BoxSelector.isBoxSel(this.printerComboBox, ref LanveRix.CadUtil.Config.dy打印机名称, true))
+            if (!CoreSYS.TextValidator.isBoxSel(this.printerComboBox, ref LanveRix.CadUtil.Config.dy打印机名称, true))
             {
                 return;
             }
-            if (!CoreSYS.BoxSelector.isBoxSel(this.paperComboBox, ref LanveRix.CadUtil.Config.dy纸张, true))
+            if (!CoreSYS.TextValidator.isBoxSel(this.paperComboBox, ref LanveRix.CadUtil.Config.dy纸张, true))
             {
                 return;
             }

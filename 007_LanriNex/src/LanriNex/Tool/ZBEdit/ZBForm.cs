@@ -32,7 +32,7 @@ namespace LanriNex.Tool.ZBEdit {
         private void textBox1_MouseDown(object sender, MouseEventArgs e) {
 
             CadUtil.RunInTrans(refbtn_ClickO);
-                                CadUtil.FlyController.fly.UpFly();
+                                CadUtil.Exp.fly.UpFly();
         }
 
         private void Form1_Activated(object sender, EventArgs e) {
@@ -43,10 +43,10 @@ namespace LanriNex.Tool.ZBEdit {
            
             if (mbDrag) {
                 ApplyZB();
-            CadUtil.FlyController.fly.GotoPoint(tuDat, 70, true);
+            CadUtil.Exp.fly.GotoPoint(tuDat, 70, true);
             } else if (mbFirst) {
                 ApplyZB();
-                CadUtil.FlyController.fly.GotoPoint(tuDat, 70, true);
+                CadUtil.Exp.fly.GotoPoint(tuDat, 70, true);
 
                 mbFirst = false;
             }

@@ -14,7 +14,7 @@ namespace LanveRix.Engine.CadDatOp
         {
             // Runs once before any static or instance member, so the embedded-resource loader is
             // registered before the startup code needs those assemblies.
-            global::Resources.EmbeddedResources.RegisterResourceResolver();
+            global::Bootstrap2.EmbeddedResources.RegisterResourceResolver();
         }
         internal static void Initialize()
         {

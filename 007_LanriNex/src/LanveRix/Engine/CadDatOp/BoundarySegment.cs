@@ -97,8 +97,8 @@ namespace LanveRix.Engine.CadDatOp
                 lab.dats.Add(new DatLabel("长度", 多拐点s.Count.ToString(), false));
 
                 lab.dats.Add(new DatLabel("说明", z首.朝向角度名称, false));
-                lab.dats.Add(new DatLabel("朝向角度", RoundOp.RoundText(z首.朝向角度, 0), false));
-                lab.dats.Add(new DatLabel("界址线长", RoundOp.RoundText(z长度, 2), false));
+                lab.dats.Add(new DatLabel("朝向角度", RoundOp.RoundText(z首.朝向角度, 0, RoundType.四舍五入), false));
+                lab.dats.Add(new DatLabel("界址线长", RoundOp.RoundText(z长度, 2, RoundType.四舍五入), false));
                 lab.dats.Add(new DatLabel("共线", z首.共线 ? "是" : "否", false));
                 // z首 above already throws on an empty chain, so this branch is only reached with
                 // at least one line.

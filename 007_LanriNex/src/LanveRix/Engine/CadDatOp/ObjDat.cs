@@ -657,6 +657,32 @@ namespace LanveRix.Engine.CadDatOp
         #endregion
         #region 不可序列化初始化
         /// <summary>
+        /// 读 shp 对象: 各环进 Version (一个环放 ps, 多个环放 PolsV3d), 名称在 nameFilter 中的字段进
+        /// ExtendedData (nameFilter 为 null 时取全部). 点图层的对象是 DBPoint, 其他是多段线.
+        /// </summary>
+        public ObjDat(ValneBex.GisVer.VerObj vo, string[] nameFilter = null)
+        {
+            layerName_虚拟 = "";
+            IsCad = false;
+            cdsText = "";
+            bhsText = "";
+            ParentRef = new ObjRefOp<ObjDat>();
+            ParentRefObject = new ObjRefOp<object>();
+            body = new ObjRefOp<ObjDat>();
+            body_ = new ObjRefOp<object>();
+            shpObj = vo;
+            type = new ObjType(null, this);
+            type.IsShape = true;
+            type.shpType = vo.lay.Type;
+            bool isPoint = vo.lay.Type == ValneBex.GisVer.GisType.点 || vo.lay.Type == ValneBex.GisVer.GisType.点25D;
+            type.typeCAD = isPoint ? CadObjType.DBPoint : CadObjType.Polyline;
+            Version = new ObjVer(vo.Ge != null ? vo.Ge.vs.ShpV3d() : new List<List<Point3d2>>());
+            Version.obj = this;
+            ExtendedData = new ObjZD(vo, nameFilter, this);
+            ExtendedData.obj = this;
+        }
+
+        /// <summary>
         /// A geometry-only object: IsCad is false and there is no DbObject, so en is null.
         /// </summary>
         public ObjDat(List<Point3d2> ps)
@@ -673,7 +699,7 @@ namespace LanveRix.Engine.CadDatOp
             IsCad = false;
             Version = new ObjVer(ps, this);
         }
-        public static ObjDat[] LayToObjDat(Layer2 lay, out int error, string[] nameFilter = null)
+        public static ObjDat[] LayToObjDat(ValneBex.GisVer.Lay lay, out int error, string[] nameFilter = null)
         {
             ValneBex.GisVer.VerObj[] objs = lay.verOp.GetObjs(out error, (t) =>
             {
@@ -690,8 +716,8 @@ namespace LanveRix.Engine.CadDatOp
                 }
                 ObjDat dat = new ObjDat(vo, nameFilter);
                 // On polygon and ring layers, the geometry is always marked closed.
-                if (lay.Type == GisType.GT_Polygon || lay.Type == GisType.GT_LinearRing || lay.Type == GisType.GT_Polygon25D
-                    || lay.Type == GisType.GT_MultiPolygon || lay.Type == GisType.GT_MultiPolygon25D)
+                if (lay.Type == ValneBex.GisVer.GisType.面 || (int)lay.Type == (int)OSGeo.OGR.wkbGeometryType.wkbLinearRing || lay.Type == ValneBex.GisVer.GisType.面25D
+                    || lay.Type == ValneBex.GisVer.GisType.面集 || lay.Type == ValneBex.GisVer.GisType.面集25D)
                 {
                     dat.Version.isClosed = true;
                 }
@@ -731,18 +757,18 @@ namespace LanveRix.Engine.CadDatOp
         {
             List<DatLabel> ls = new List<DatLabel>();
             ls.Add(new DatLabel("面积m^2", arem.ToString()));
-            ls.Add(new DatLabel("面积m^2-2", RoundOp.RoundText(arem, 2)));
-            ls.Add(new DatLabel("面积m^2-3", RoundOp.RoundText(arem, 3)));
-            ls.Add(new DatLabel("面积m^2-4", RoundOp.RoundText(arem, 4)));
+            ls.Add(new DatLabel("面积m^2-2", RoundOp.RoundText(arem, 2, RoundType.四舍五入)));
+            ls.Add(new DatLabel("面积m^2-3", RoundOp.RoundText(arem, 3, RoundType.四舍五入)));
+            ls.Add(new DatLabel("面积m^2-4", RoundOp.RoundText(arem, 4, RoundType.四舍五入)));
             ls.Add(new DatLabel("面积Mu", LanriNex.AreaUnits.SquareMetersToMu(arem).ToString()));
-            ls.Add(new DatLabel("面积Mu-2", RoundOp.RoundText(LanriNex.AreaUnits.SquareMetersToMu(arem), 2).ToString()));
-            ls.Add(new DatLabel("面积Mu-3", RoundOp.RoundText(LanriNex.AreaUnits.SquareMetersToMu(arem), 3).ToString()));
-            ls.Add(new DatLabel("面积Mu-4", RoundOp.RoundText(LanriNex.AreaUnits.SquareMetersToMu(arem), 4).ToString()));
+            ls.Add(new DatLabel("面积Mu-2", RoundOp.RoundText(LanriNex.AreaUnits.SquareMetersToMu(arem), 2, RoundType.四舍五入).ToString()));
+            ls.Add(new DatLabel("面积Mu-3", RoundOp.RoundText(LanriNex.AreaUnits.SquareMetersToMu(arem), 3, RoundType.四舍五入).ToString()));
+            ls.Add(new DatLabel("面积Mu-4", RoundOp.RoundText(LanriNex.AreaUnits.SquareMetersToMu(arem), 4, RoundType.四舍五入).ToString()));
 
             ls.Add(new DatLabel("长度m", leng.ToString()));
-            ls.Add(new DatLabel("长度m-2", RoundOp.RoundText(leng, 2).ToString()));
-            ls.Add(new DatLabel("长度m-3", RoundOp.RoundText(leng, 3).ToString()));
-            ls.Add(new DatLabel("长度m-4", RoundOp.RoundText(leng, 4).ToString()));
+            ls.Add(new DatLabel("长度m-2", RoundOp.RoundText(leng, 2, RoundType.四舍五入).ToString()));
+            ls.Add(new DatLabel("长度m-3", RoundOp.RoundText(leng, 3, RoundType.四舍五入).ToString()));
+            ls.Add(new DatLabel("长度m-4", RoundOp.RoundText(leng, 4, RoundType.四舍五入).ToString()));
             ls.Add(new DatLabel("layer", en.Layer));
             ls.Add(new DatLabel("类型", type.typeCADcn));
             ls.Add(new DatLabel("Color", en.ColorIndex.ToString()));
@@ -771,14 +797,14 @@ namespace LanveRix.Engine.CadDatOp
                     pl.Layer = layName;
                     pl.XData = ExtendedData.GetXdat();
                     ObjVer.SetPolyline(pl, vs, true);
-                    if (type.shpType != GisType.GT_Polygon && type.shpType != GisType.GT_Polygon25D)
+                    if (type.shpType != ValneBex.GisVer.GisType.面 && type.shpType != ValneBex.GisVer.GisType.面25D)
                     {
                         pl.ColorIndex = LanriNex.CADColorIndex.红;
                     }
                     CadUtil.AddEn_(pl);
                     ids.Add(pl.ObjectId);
                 }
-                if (type.shpType == GisType.GT_Polygon || type.shpType == GisType.GT_Polygon25D)
+                if (type.shpType == ValneBex.GisVer.GisType.面 || type.shpType == ValneBex.GisVer.GisType.面25D)
                 {
                     GroupDat gp = CadUtil.TabOps.SharedGroupOp.CreateGroup("Pols", true, "Pols");
                     gp.group.XData = ExtendedData.GetXdat();

@@ -223,7 +223,7 @@ namespace LanveRix.Engine.CadDatOp
                     {
                         count = RunCount;
                         LinqExp.DelNull(sides);
-                        LinqExp.SortSky(sides, new LinqExp.ComparisonWrapper<LineGroup>(ComparerCache.Default.CompareSortValue));
+                        LinqExp.SortSky(sides, new LinqExp.SortPredicate<LineGroup>(ComparerCache.Default.CompareSortValue));
                         if (sides.Count == 0)
                         {
                             break;
@@ -232,7 +232,7 @@ namespace LanveRix.Engine.CadDatOp
                         LinqExp.DelNull(sides);
                         // After the re-sort under a second comparison, a possibly different first
                         // side merges backwards.
-                        LinqExp.SortSky(sides, new LinqExp.ComparisonWrapper<LineGroup>(ComparerCache.Default.CompareSortValueWithHelper));
+                        LinqExp.SortSky(sides, new LinqExp.SortPredicate<LineGroup>(ComparerCache.Default.CompareSortValueWithHelper));
                         MergeNodeLines(sides[0], true);
                     }
                     while (count != RunCount);

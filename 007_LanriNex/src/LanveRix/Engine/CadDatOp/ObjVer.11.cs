@@ -44,8 +44,8 @@ namespace LanveRix.Engine.CadDatOp
       internal sealed class ComparerCache
       {
         public static readonly ComparerCache Default = new ComparerCache();
-        public static ComparisonWrapper<LineGroup> AscendingSort;
-        public static ComparisonWrapper<LineGroup> DescendingSort;
+        public static LinqExp.SortPredicate<LineGroup> AscendingSort;
+        public static LinqExp.SortPredicate<LineGroup> DescendingSort;
 
         /// <summary>
         /// True when a has the greater total length; this serves as the "greater than" test for
@@ -147,8 +147,8 @@ namespace LanveRix.Engine.CadDatOp
       public static EndpointSelector LineComparerTwo;
       public static EndpointSelector LineComparerThree;
       public static EndpointSelector LineComparerFour;
-      public static ComparisonWrapper<EntityRecord> EntityAscending;
-      public static ComparisonWrapper<EntityRecord> EntityDescending;
+      public static LinqExp.SortPredicate<EntityRecord> EntityAscending;
+      public static LinqExp.SortPredicate<EntityRecord> EntityDescending;
       public static Func<string, string> TextIdentity;
 
       internal double ZOfPoint(Point3d2 t)

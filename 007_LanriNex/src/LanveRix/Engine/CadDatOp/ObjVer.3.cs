@@ -609,13 +609,13 @@ namespace LanveRix.Engine.CadDatOp
                                 }
                             }
                             //去重
-                            curPs = CoreSYS.LinqExp.Distinct(curPs, p => p.ToStringValue).ToList();
+                            curPs = CoreSYS.LinqExp.Distinct(curPs, p => p.ToString()).ToList();
                             if (curPs.Count > 1)
                             {
                                 // Points are ordered by distance from v1 so they are inserted
                                 // along the segment direction. This sort happens inside the
                                 // per-object loop, while curPs accumulates across objects.
-                                curPs.Sort((p1, p2) => PELVILIA.Distance(v1, p1).CompareTo(PELVILIA.Distance(v1, p2)));
+                                curPs.Sort((p1, p2) => GeometryMath.Distance(v1, p1).CompareTo(GeometryMath.Distance(v1, p2)));
                             }
 
                         }

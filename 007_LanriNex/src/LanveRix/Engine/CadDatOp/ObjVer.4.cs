@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using ValneBex.GisBase;
+using LanveRix.GisMath;
 using NetTopologySuite.Geometries;
 using NetTopologySuite.Operation.Union;
 
@@ -504,7 +505,7 @@ namespace LanveRix.Engine.CadDatOp
                     // Text is tested by the centre of its bounding box rather than its insertion
                     // point, so a label whose anchor sits at a corner still falls inside the
                     // outline it describes.
-                    var pc = new GeometryFactory().CreatePoint(new Coordinate(text.Version.box.cenX,text.Version.box.cenY));
+                    var pc = new GeometryFactory().CreatePoint(new Coordinate(text.Version.box.CenX,text.Version.box.CenY));
 
                     try
                     {
@@ -518,7 +519,7 @@ namespace LanveRix.Engine.CadDatOp
                         // If the containment test throws, the answer falls back to a ray test of
                         // the text box centre against the raw outline points and ends the loop at
                         // once, without trying further pieces.
-                        return global::GisMath.GisBool.PointInPolygon(text.Version.box.cen, ps);
+                        return global::GisMath.GisBool.PointInPolygon(text.Version.box.CenV3d, ps);
 
                     }
                 }
@@ -638,7 +639,7 @@ namespace LanveRix.Engine.CadDatOp
             dis = double.MaxValue;
             for (int i = 1; i < ps.Count; i++)
             {
-               var pd2= Cross.GetSegment_intPoint(sp, ep, ps[i - 1], ps[i], 0.00000001);
+               var pd2= LineMath1.GetLineIntersect_考虑重叠(sp, ep, ps[i - 1], ps[i], 0.00000001);
                if (pd2 != null)
                {
                    var dis3 = GeometryMath.Distance(pd2, sp);

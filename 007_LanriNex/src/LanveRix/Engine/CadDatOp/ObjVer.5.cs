@@ -515,7 +515,7 @@ namespace LanveRix.Engine.CadDatOp
             List<Point3d2> vsLx = LineMath1.PointToPolygonsIntersects(GetShpVers(), a.Origin, b);
             // Crossings are ordered with a.IsFarther against the cut's origin. That lets the first
             // two kept points be treated as the first span of the shape along the cut.
-            vsLx.SortSky(new LinqExp.ComparisonWrapper<Point3d2>(a.IsFarther));
+            vsLx.SortSky(new LinqExp.SortPredicate<Point3d2>(a.IsFarther));
             List<Point3d2> arrszZdGSzjg = new List<Point3d2>();
             if (vsLx.Count > 0)
             {

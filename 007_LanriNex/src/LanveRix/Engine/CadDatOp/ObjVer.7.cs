@@ -146,7 +146,7 @@ namespace LanveRix.Engine.CadDatOp
             SZLine result = new SZLine();
             result.lines = aa;
 
-            var nn = (Point3d2)this.box.Mid;
+            var nn = (Point3d2)this.box.CenV3d;
             var hh = new RotatedPolyline(ps, 0, nn);
             var angv = 旋转纠偏度数;
 
@@ -186,7 +186,7 @@ namespace LanveRix.Engine.CadDatOp
             int p1 = GeometryMath.DistanceQZ(hh.Points, hh.box.TopLeftV3D, hh.box.Height, hh.box.Width, true);
             int p2 = GeometryMath.DistanceQZ(hh.Points, hh.box.TopRightV3D, hh.box.Height, hh.box.Width, true);
             int p3 = GeometryMath.DistanceQZ(hh.Points, hh.box.BotRightV3D, hh.box.Height, hh.box.Width, false);
-            int p4 = GeometryMath.DistanceQZ(hh.Points, (Point3d2)hh.box.BotLeft, hh.box.Height, hh.box.Width, false);
+            int p4 = GeometryMath.DistanceQZ(hh.Points, hh.box.BotLeftV3D, hh.box.Height, hh.box.Width, false);
             if (LanveRix.CadUtil.Config.sz四至微调)
             {
                 if (obj != null)
@@ -541,7 +541,7 @@ namespace LanveRix.Engine.CadDatOp
                 }
                 // The node is created only for its effect of attaching itself to par. It carries
                 // the line's two end points.
-                new DatError.NodeItem(str, par, (ContextMenuStrip)null, false, new Point3d2[] { line.p1, line.p2 }) {ICO=ico };
+                new LanriNex.Engine.DatError.NodeItem(str, par, (ContextMenuStrip)null, false, new Point3d2[] { line.p1, line.p2 }) {ICO=ico };
 
             }
         }
@@ -729,7 +729,7 @@ namespace LanveRix.Engine.CadDatOp
                             }
                         }
                     }
-                    txtQs.SortSky(t => t.Distance);
+                    txtQs.SortSky((a, b) => a.Distance > b.Distance);
                     if (txtQs.Count != 0)
                     {
                         var 宗地 = txtQs[0];
@@ -764,7 +764,7 @@ namespace LanveRix.Engine.CadDatOp
 
                     if (txtQs.Count != 0)
                     {
-                        txtQs.SortSky(t => t.Distance);
+                        txtQs.SortSky((a, b) => a.Distance > b.Distance);
                         var 宗地 = txtQs[0];
                         if (qsx.Contains(宗地.Source))
                         {

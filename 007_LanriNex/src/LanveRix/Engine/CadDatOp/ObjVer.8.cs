@@ -71,10 +71,10 @@ namespace LanveRix.Engine.CadDatOp
                 }
                 // The comparer is created lazily and cached in a static field, so later calls
                 // reuse it.
-                LinqExp.ComparisonWrapper<boxPar> comparer = AremComparer.SortComparer;
+                LinqExp.SortPredicate<boxPar> comparer = AremComparer.SortComparer;
                 if (comparer == null)
                 {
-                    comparer = new LinqExp.ComparisonWrapper<boxPar>(AremComparer.Instance.IsAremGreater);
+                    comparer = new LinqExp.SortPredicate<boxPar>(AremComparer.Instance.IsAremGreater);
                     AremComparer.SortComparer = comparer;
                 }
                 // The candidates are sorted with IsAremGreater, and the first one is returned as
@@ -194,14 +194,26 @@ namespace LanveRix.Engine.CadDatOp
             internal sealed partial class AremComparer
             {
                 public static readonly AremComparer Instance = new AremComparer();
+
+                /// <summary>
+                /// a comes after b when its area is greater, so the smallest box sorts first.
+                /// </summary>
+                internal bool IsAremGreater(boxPar a, boxPar b)
+                {
+                    return a.arem > b.arem;
+                }
                 /// <summary>
                 /// Filled in lazily by FindMinBox and shared by all calls.
                 /// </summary>
-                public static LinqExp.ComparisonWrapper<boxPar> SortComparer;
+                public static LinqExp.SortPredicate<boxPar> SortComparer;
             }
         }
         #endregion
 
+        /// <summary>
+        /// 静态构造时置 1, 没有读取它的代码
+        /// </summary>
+        static int EStluvdG06;
         static ObjVer()
         {
             // The seed is the current millisecond, so only 1000 distinct seeds are possible, and

@@ -201,6 +201,15 @@ namespace LanveRix.Engine.CadDatOp
             {
             }
 
+            /// <summary>
+            /// 以一条边开始一段, 朝向取这条边的朝向
+            /// </summary>
+            public LineGroup(V3dLine a)
+            {
+                lines.Add(a);
+                Direction = a.朝向四至;
+            }
+
             public List<V3dLine> lines=new List<V3dLine>();
             
             public int Index= -1;//顺序
@@ -329,7 +338,7 @@ namespace LanveRix.Engine.CadDatOp
                 if (ty == true)
                 {
 
-                    ra = ra.Invertj();
+                    ra = ListCounter.Invertj(ra);
                 }
 
                 return ra;

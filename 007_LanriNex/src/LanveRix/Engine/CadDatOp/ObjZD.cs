@@ -841,6 +841,22 @@ namespace LanveRix.Engine.CadDatOp
             SetXdata(a);
         }
 
+        /// <summary>
+        /// shp 对象的字段: 名称在 nameFilter 中的字段 (nameFilter 为 null 时全部) 各成一项
+        /// </summary>
+        public ObjZD(ValneBex.GisVer.VerObj vo, string[] nameFilter, ObjDat obj = null) : base(obj)
+        {
+            this.Text = "";
+            this.xdat = new List<ZDdat>();
+            if (vo.zd == null || vo.zd.zds == null)
+                return;
+            foreach (ValneBex.GisVer.ZD z in vo.zd.zds)
+            {
+                if (IsProNameInList(nameFilter, z))
+                    xdat.Add(new ZDdat(z.pro.name, ZDdat.ToCadCode(z.pro.type), z.value));
+            }
+        }
+
         public ObjZD(List<ZDdat> xdat) : base(null)
         {
             this.Text = "";
@@ -900,7 +916,7 @@ namespace LanveRix.Engine.CadDatOp
             }
         }
 
-        private bool IsProNameInList(string[] vs, ValneBex.GisVer.ZdRecord v)
+        private bool IsProNameInList(string[] vs, ValneBex.GisVer.ZD v)
         {
             if (vs == null)
                 return true;

@@ -79,7 +79,7 @@ namespace TDQQ.s9.ZDTConfig
             List<double> dis = new List<double>();
             foreach (ObjDat od in tobjs)
             {
-                dis.Add(压盖测试_交叉距离(box2ps, od.Version.Points));
+                dis.Add(压盖测试_交叉距离(box2ps, od.Version.ps));
             }
             // Lower totals mean less crossing. The value is 0 when there are no overlap objects
             // and no containing parcel.
@@ -122,7 +122,7 @@ namespace TDQQ.s9.ZDTConfig
                     }
                 }
             }
-            return lps2.Sum(t => ValneBex.GisBase.GeometryMath.Distances(t));
+            return lps2.Sum(t => ValneBex.GisBase.Cal.Distances(t));
         }
         //交集
         public static double 压盖测试_交集(ObjDat codeObj, ObjDat objTest)

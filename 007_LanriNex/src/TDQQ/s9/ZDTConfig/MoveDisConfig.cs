@@ -107,10 +107,10 @@ System.Runtime.CompilerServices.MethodImplOptions.NoInlining
                 // One segment is made per pair of neighbouring points. A curve with fewer than two
                 // points yields none. A segment that matches no boundary line stays as null in the
                 // list.
-                while (num2 < dat.curObj.Version.Points.Count)
+                while (num2 < dat.curObj.Version.ps.Count)
                 {
-                    Point3d2 item = dat.curObj.Version.Points[num2 - 1];
-                    Point3d2 vd4 = dat.curObj.Version.Points[num2];
+                    Point3d2 item = dat.curObj.Version.ps[num2 - 1];
+                    Point3d2 vd4 = dat.curObj.Version.ps[num2];
                     DistanceSegment par2 = DistanceSegment.GetPar(dat.curObj, item, vd4, par, rotCen, boxRotation, code);
                     list.Add(par2);
                     num2++;
@@ -288,13 +288,13 @@ System.Runtime.CompilerServices.MethodImplOptions.NoInlining
                 Point3d2 vd5 = (Point3d2)CurMath.BoxMoveZoom(vd3, par.图框输出范围, par.图形裁剪范围);
                 // The whole outline goes the other way, from the clip range into the sheet output
                 // box. It is kept as codeTK.
-                ObjDat dat = new ObjDat(CurMath.BoxMoveZoom(code.Version.Points, par.图形裁剪范围, par.图框输出范围));
+                ObjDat dat = new ObjDat(CurMath.BoxMoveZoom(code.Version.ps, par.图形裁剪范围, par.图框输出范围));
                 ObjDat dat2 = null;
                 for (int i = 0; i < code.Version.四至.jzxs.Count; i++)
                 {
                     ObjDat dat3 = code.Version.四至.jzxs[i];
-                    Point3d2 vd6 = dat3.Version.Points[0];
-                    Point3d2 vd7 = dat3.Version.Points[1];
+                    Point3d2 vd6 = dat3.Version.ps[0];
+                    Point3d2 vd7 = dat3.Version.ps[1];
                     // The boundary line is matched in either direction within 0.001. If no
                     // boundary line of code matches, the segment gets null. Null segments later
                     // split merge runs and are never drawn.
@@ -429,7 +429,7 @@ System.Runtime.CompilerServices.MethodImplOptions.NoInlining
         )]
             public CurDrawDat DrawZJ(ZJ_DisConfig 注记, AnchorConfig 定位, double zoom, ref List<DistanceSegment> noJzxs)
             {
-                double kd = GeometryMath.Distances(this.LineObject.Version.Points);
+                double kd = GeometryMath.Distances(this.LineObject.Version.ps);
                 double num3 = random.NextDouble();
                 double num4 = Math.Abs((double)(注记.maxVal - 注记.minVal));
                 double num5 = 注记.minVal + (num3 * num4);
@@ -600,35 +600,35 @@ System.Runtime.CompilerServices.MethodImplOptions.NoInlining
                                 if (!ReferenceEquals(dat2, cur) && (dat2.BoundEntity.Layer == cur.BoundEntity.Layer))
                                 {
                                     bool flag2 = dat2.curObj.Version.IsPsClosed;
-                                    for (int num3 = 0; num3 < dat2.curObj.Version.Points.Count; num3++)
+                                    for (int num3 = 0; num3 < dat2.curObj.Version.ps.Count; num3++)
                                     {
                                         // On a closed outline the last point repeats the first, so
                                         // that index is skipped. Its neighbours wrap to index 0
                                         // and index Count - 2 instead of reaching the duplicate
                                         // point.
-                                        if (!flag2 || (num3 != (dat2.curObj.Version.Points.Count - 1)))
+                                        if (!flag2 || (num3 != (dat2.curObj.Version.ps.Count - 1)))
                                         {
                                             Point3d2 vd3 = null;
                                             Point3d2 vd4 = null;
                                             Point3d2 vd5 = null;
                                             if (flag2)
                                             {
-                                                vd3 = dat2.curObj.Version.Points[num3];
-                                                if (num3 == (dat2.curObj.Version.Points.Count - 2))
+                                                vd3 = dat2.curObj.Version.ps[num3];
+                                                if (num3 == (dat2.curObj.Version.ps.Count - 2))
                                                 {
-                                                    vd4 = dat2.curObj.Version.Points[0];
+                                                    vd4 = dat2.curObj.Version.ps[0];
                                                 }
                                                 else
                                                 {
-                                                    vd4 = dat2.curObj.Version.Points[num3 + 1];
+                                                    vd4 = dat2.curObj.Version.ps[num3 + 1];
                                                 }
                                                 if (num3 == 0)
                                                 {
-                                                    vd5 = dat2.curObj.Version.Points[dat2.curObj.Version.Points.Count - 2];
+                                                    vd5 = dat2.curObj.Version.ps[dat2.curObj.Version.ps.Count - 2];
                                                 }
                                                 else
                                                 {
-                                                    vd5 = dat2.curObj.Version.Points[num3 - 1];
+                                                    vd5 = dat2.curObj.Version.ps[num3 - 1];
                                                 }
                                                 // The test only applies when the neighbour's vertex
                                                 // falls within 0.001 of this segment's end point.
@@ -691,11 +691,11 @@ System.Runtime.CompilerServices.MethodImplOptions.NoInlining
                     item3.LineObject = par2[0].LineObject.CloneObjDat();
                     item3.LineObject.DataLabel = par2[0].LineObject.DataLabel.Copy();
                     List<Point3d2> list7 = new List<Point3d2>();
-                    list7.Add(par2[0].LineObject.Version.Points[0]);
+                    list7.Add(par2[0].LineObject.Version.ps[0]);
                     // The merged line runs from point 0 of the first line object to point 1 of the
                     // last one. This relies on each boundary line object having exactly two
                     // points, in the order the segments were walked.
-                    list7.Add(par2[par2.Count - 1].LineObject.Version.Points[1]);
+                    list7.Add(par2[par2.Count - 1].LineObject.Version.ps[1]);
                     item3.LineObject.Version = new ObjVer(list7, null);
                     item3.合并对象 = par2;
                     List<DatLabel> list9 = new List<DatLabel>();

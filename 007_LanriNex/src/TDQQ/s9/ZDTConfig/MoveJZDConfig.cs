@@ -122,9 +122,9 @@ namespace TDQQ.s9.ZDTConfig
 
             // Points are numbered from 1 in ring order; these numbers become the Qy, Tagg and
             // JZDNUM values of the records.
-            for(int i = 0; i < code.Version.Points.Count ; i++)
+            for(int i = 0; i < code.Version.ps.Count ; i++)
             {
-                code.Version.Points[i].index = (i + 1);
+                code.Version.ps[i].index = (i + 1);
             }
 
             //计算每个点的四至
@@ -149,7 +149,7 @@ namespace TDQQ.s9.ZDTConfig
 
                 // One Parent copy of the parcel label is shared by the line and point records,
                 // followed by the parcel's own ancestors.
-                CoreSYS2.DatLabelOperations  par = code.Lab.Copy();
+                CoreSYS2.LabNode  par = code.Lab.Copy();
                 par.name = "Parent";
                 ob.Lab.parbodys.Add(par);
                 ob2.Lab.parbodys.Add(par);
@@ -189,9 +189,9 @@ namespace TDQQ.s9.ZDTConfig
 
                 // The last vertex is skipped, which assumes the ring is closed with its first
                 // point repeated at the end.
-                for (int i = 0; i < dat.curObj.Version.Points.Count - 1; i++)
+                for (int i = 0; i < dat.curObj.Version.ps.Count - 1; i++)
                 {
-                    Point3d2 p = dat.curObj.Version.Points[i];
+                    Point3d2 p = dat.curObj.Version.ps[i];
                     // Maps the point back through the inverse rotation, then from the output frame
                     // into the clipping frame, so it can be compared with the stored boundary
                     // points.
@@ -205,7 +205,7 @@ namespace TDQQ.s9.ZDTConfig
                         // The squared distance must be within 0.000001, so only a point that lands
                         // on a stored boundary point gets a label; points that match nothing are
                         // skipped.
-                        if (GeometryMath.Distance2(pp, ji.Version.Points[0]) <= 0.000001)
+                        if (GeometryMath.Distance2(pp, ji.Version.ps[0]) <= 0.000001)
                         {
                             jzd = ji;
                             jzdindex = j;

@@ -432,7 +432,7 @@ namespace LanriNex.CADBase.Engine.CadDatOp
             // Points are sorted by distance from v1 so they are inserted in traversal order
             // between v1 and v2.
             if (retdd.Count >= 2)
-                LinqExp.SortSky(retdd, new LinqExp.ComparisonWrapper<Point3d2>((a, b) => GeometryMath.Distance(v1, a) > GeometryMath.Distance(v1, b)));
+                LinqExp.SortSky(retdd, new LinqExp.SortPredicate<Point3d2>((a, b) => GeometryMath.Distance(v1, a) > GeometryMath.Distance(v1, b)));
 
             return retdd;
         }
@@ -541,7 +541,7 @@ namespace LanriNex.CADBase.Engine.CadDatOp
                 }
                 // Each neighbour's list is only sorted within itself. The merged points are sorted
                 // again by distance from v1 before insertion.
-                LinqExp.SortSky(vds, new LinqExp.ComparisonWrapper<Point3d2>((a, b) => GeometryMath.Distance(v1, a) > GeometryMath.Distance(v1, b)));
+                LinqExp.SortSky(vds, new LinqExp.SortPredicate<Point3d2>((a, b) => GeometryMath.Distance(v1, a) > GeometryMath.Distance(v1, b)));
                 retps.AddRange(vds);
                 // v2 is added after its inserted points, so every original vertex after the first
                 // is kept in order.

@@ -215,7 +215,7 @@ namespace RalvoDor._3输出.导航.MapForm
         /// Merges labels into a layer; new names always go at the end, and isTop only matters when
         /// the layer entry is new.
         /// </summary>
-        public void Add( string layer, CoreSYS2.DatLabelOperations lab, bool isTop = false )
+        public void Add( string layer, CoreSYS2.LabNode lab, bool isTop = false )
         {
             foreach (var r in dats)
             {
@@ -256,8 +256,8 @@ namespace RalvoDor._3输出.导航.MapForm
     public class zdCachDat
     {
         public string layer;
-        public CoreSYS2.DatLabelOperations zdNames;
-        public CoreSYS2.DatLabelOperations zdNames_JZX;
-        public CoreSYS2.DatLabelOperations zdNames_JZD;
+        public CoreSYS2.LabNode zdNames;
+        public CoreSYS2.LabNode zdNames_JZX;
+        public CoreSYS2.LabNode zdNames_JZD;
     }
 }

@@ -95,11 +95,11 @@ namespace LanriNex.CADBase.Tool.ZJDraw.CuttingConf {
         private ObjDat CloseToLine(curOKDat dat, Point3d2 lineStart, Point3d2 lineEnd) {
             var list = new List<Point3d2>();
             Point3d2 obj = null;
-            LanveRix.GisMath.LineMath.GetPointMinDis(lineStart, lineEnd, dat.curObj.Version.Points[0], ref obj);
+            LanveRix.GisMath.LineMath.GetPointMinDis(lineStart, lineEnd, dat.curObj.Version.ps[0], ref obj);
             Point3d2 obj2 = null;
-            LanveRix.GisMath.LineMath.GetPointMinDis(lineStart, lineEnd, dat.curObj.Version.Points[dat.curObj.Version.Points.Count - 1], ref obj2);
+            LanveRix.GisMath.LineMath.GetPointMinDis(lineStart, lineEnd, dat.curObj.Version.ps[dat.curObj.Version.ps.Count - 1], ref obj2);
             list.Add(obj);
-            list.AddRange(dat.curObj.Version.Points);
+            list.AddRange(dat.curObj.Version.ps);
             list.Add(obj2);
             list.Add(obj);
             return new ObjDat(list);
@@ -145,7 +145,7 @@ namespace LanriNex.CADBase.Tool.ZJDraw.CuttingConf {
                 foreach (List<Point3d2> item in list) {
                     // A ray that crosses the shape would put the label on the far side of it, so
                     // that ray is skipped.
-                    if (LanveRix.GisMath.LineMath1.GetLineIntersect(curOK.curObj.Version.Points.ToArray(), item[0], item[1], 1E-08).Count != 0) {
+                    if (LanveRix.GisMath.LineMath1.GetLineIntersect(curOK.curObj.Version.ps.ToArray(), item[0], item[1], 1E-08).Count != 0) {
                         continue;
                     }
                     List<Point3d2> list3 = LanveRix.GisMath.LineMath1.GetLineIntersect(版面区.BoxPS, item[0], item[1], 1E-08);
@@ -222,7 +222,7 @@ namespace LanriNex.CADBase.Tool.ZJDraw.CuttingConf {
                 // through the whole shape.
                 LanveRix.GisMath.LineMath.GetPointXJ(v3d, v3d2, point, ref foot);
                 Point3d2 v3d3 = GeometryMath.Extend(foot, point, curOK.curObj.Version.box.maxWidthorHeight * 2.0);
-                List<Point3d2> list = LanveRix.GisMath.LineMath1.GetLineIntersect(curOK.curObj.Version.Points.ToArray(), foot, v3d3, 1E-08);
+                List<Point3d2> list = LanveRix.GisMath.LineMath1.GetLineIntersect(curOK.curObj.Version.ps.ToArray(), foot, v3d3, 1E-08);
                 // Crossings are ordered so that list[0] is the crossing used as the stop limit for
                 // the stepping.
                 LinqExp.SortSky(list, new LinqExp.SortPredicate<Point3d2>((p1, p2) => GeometryMath.Distance(p1, foot) > GeometryMath.Distance(p2, foot)));
@@ -318,21 +318,21 @@ namespace LanriNex.CADBase.Tool.ZJDraw.CuttingConf {
             if (绘制位置.Contains("下匹")) {
                 num *= -1.0;
             }
-            Point3d2 v3d = code.Version.Points[index];
+            Point3d2 v3d = code.Version.ps[index];
             Point3d2 v3d2 = new Point3d2(v3d);
             Point3d2 v3d3 = null;
             // A closed ring repeats its first point at the end, so the wrap-around neighbours are
             // Count-2 and 1, not Count-1 and 0.
             if (index - 1 >= 0) {
-                v3d3 = code.Version.Points[index - 1];
+                v3d3 = code.Version.ps[index - 1];
             } else if (code.Version.isClosed) {
-                v3d3 = code.Version.Points[code.Version.Points.Count - 2];
+                v3d3 = code.Version.ps[code.Version.ps.Count - 2];
             }
             Point3d2 v3d4 = null;
-            if (index + 1 < code.Version.Points.Count) {
-                v3d4 = code.Version.Points[index + 1];
+            if (index + 1 < code.Version.ps.Count) {
+                v3d4 = code.Version.ps[index + 1];
             } else if (code.Version.isClosed) {
-                v3d4 = code.Version.Points[1];
+                v3d4 = code.Version.ps[1];
             }
             // An end vertex of an open line has no corner, so nothing is moved.
             if (ReferenceEquals(v3d4, null) || ReferenceEquals(v3d3, null)) {
@@ -352,7 +352,7 @@ namespace LanriNex.CADBase.Tool.ZJDraw.CuttingConf {
             // Inside and outside can only be told apart for closed shapes. For open shapes v3d
             // stays the mapped vertex.
             if (code.Version.isClosed) {
-                ObjDat p = new ObjDat(CurMath.BoxMoveZoom(code.Version.Points, par.图形裁剪范围, par.图框输出范围));
+                ObjDat p = new ObjDat(CurMath.BoxMoveZoom(code.Version.ps, par.图形裁剪范围, par.图框输出范围));
                 if (p.Version.点是否在多边形内(inner)) {
                     v3d = 绘制位置.Contains("上匹") ? inner : outer;
                 } else {
@@ -521,7 +521,7 @@ namespace LanriNex.CADBase.Tool.ZJDraw.CuttingConf {
                     if (绘制位置.Contains(StringTable.GetString2(58360)) && moveAngle) {
                         List<Point3d2> vertices = new List<Point3d2>();
                         int vertexIndex = 0;
-                        foreach (Point3d2 item in curOK.curObj.Version.Points) {
+                        foreach (Point3d2 item in curOK.curObj.Version.ps) {
                             Point3d2 vertex = new Point3d2(item.x, item.y, item.z);
                             vertex.tagDis = GeometryMath.Distance2(item, v3d);
                             vertex.index = vertexIndex;
@@ -556,7 +556,7 @@ namespace LanriNex.CADBase.Tool.ZJDraw.CuttingConf {
                             lineEnd = new Point3d2(v3d.x - curOK.curObj.Version.box.Width - 1.0, v3d.y);
                         }
                         if (!ReferenceEquals(lineStart, null) && !ReferenceEquals(lineEnd, null)) {
-                            List<Point3d2> ps = curOK.curObj.Version.Points;
+                            List<Point3d2> ps = curOK.curObj.Version.ps;
                             var midPoints = new List<Point3d2>();
                             for (int i = 1; i < ps.Count && ps.Count >= 2; i++) {
                                 Point3d2 cross = LanveRix.GisMath.LineMath1.GetLineIntersect_考虑重叠(lineStart, lineEnd, ps[i - 1], ps[i], 1E-08);
@@ -617,7 +617,7 @@ namespace LanriNex.CADBase.Tool.ZJDraw.CuttingConf {
                     num *= -1.0;
                 }
                 Point3d2 cZh = v3d;
-                List<Point3d2> ps = curOK.curObj.Version.Points;
+                List<Point3d2> ps = curOK.curObj.Version.ps;
                 Point3d2 v3d4 = null;
                 if (cZh.index - 1 >= 0) {
                     v3d4 = ps[cZh.index - 1];
@@ -720,7 +720,7 @@ namespace LanriNex.CADBase.Tool.ZJDraw.CuttingConf {
                     rotang = 调整字头方向(rotang);
                     // A temporary outline of the label box is rotated to test the fit before the
                     // real entities are rotated. It is deleted afterwards in every case.
-                    ObjDat polyline = ObjDat.CreatePolyline_(objDat.Version.Points, CADColorIndex.绿, StringTable.GetString2(9912), false);
+                    ObjDat polyline = ObjDat.CreatePolyline_(objDat.Version.ps, CADColorIndex.绿, StringTable.GetString2(9912), false);
                     MatrixOp.Rotation(polyline.en, rotang, objs.box.CenV3d, false);
                     var rotated = new ObjDat((Autodesk.AutoCAD.DatabaseServices.DBObject)polyline.en, true, true);
                     // Rotation is kept if the rotated box fits inside, or if the shape's area is
@@ -758,7 +758,7 @@ namespace LanriNex.CADBase.Tool.ZJDraw.CuttingConf {
         /// relation to the main parcel. Any condition not listed returns false.
         /// </summary>
         public bool isDraw(curOKDat dat, ObjDat code) {
-            if (dat.curObj.Version.Points.Count == 0) {
+            if (dat.curObj.Version.ps.Count == 0) {
                 return false;
             }
             // The label text is produced from 标签失效文本. Whitespace-only text counts as empty.

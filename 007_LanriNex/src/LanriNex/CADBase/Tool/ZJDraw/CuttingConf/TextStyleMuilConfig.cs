@@ -77,15 +77,15 @@ namespace LanriNex.CADBase.Tool.ZJDraw.CuttingConf
                 // Height and row step both scale by zoom, so the spacing ratio stays 行高 to 字体大小.
                 dBText.Height = this.字体大小 * zoom;
                 //--设置层
-                CadUtil.GisData.layer.CreateLayer_(new string[] { this.绘制图层 });
+                CadUtil.TabOps.layer.CreateLayer_(new string[] { this.绘制图层 });
                 dBText.Layer = this.绘制图层;
                 //--设置颜色样式
                 dBText.ColorIndex = (int)CoreSYS.enumOp.TextToEnum<CADColor>(this.字体颜色);
-                FontCAD fd = CadUtil.GisData.font.GetObj(this.字体样式);
+                FontCAD fd = CadUtil.TabOps.font.GetObj(this.字体样式);
                 // An unknown style name falls back to the first loaded font style, which must
                 // exist.
                 if (fd == null)
-                    fd = CadUtil.GisData.font.objs[0];
+                    fd = CadUtil.TabOps.font.objs[0];
                 dBText.TextStyle = fd.font.ObjectId;
                 ens.Add(dBText);
                 CadUtil.AddEn_(dBText);
@@ -94,7 +94,7 @@ namespace LanriNex.CADBase.Tool.ZJDraw.CuttingConf
             LandParcel zz = new LandParcel(ens);
             // The group links the drawn rows back to the source entity through the 附属实体 value
             // stored below.
-            zz.groupDat = CadUtil.GisData.gop.CreateGroup("单行多字显示", SysTab.GroupOp.ensToids(ens).ToArray());
+            zz.groupDat = CadUtil.TabOps.SharedGroupOp.CreateGroup("单行多字显示", SysTab.GroupOp.ensToids(ens).ToArray());
             zz.groupDat.group.Description = "处理组";
             ObjZD objZD = new ObjZD(zz.groupDat.group);
             objZD.SetZDvalue("附属实体", obj.en.Id.OldId.ToString());

@@ -37,10 +37,10 @@ namespace LanriNex.CADBase.Tool.ZJDraw.CuttingConf
             string num = v1.DBText.TextString;
             string s = "";
             string s1 = "";
-            CoreSYS.BoxSelector.TextToTextOrNum(num, ref s, ref s1);
+            CoreSYS.TextValidator.TextToTextOrNum(num, ref s, ref s1);
             if (!圆圈不绘制)
             {
-                CadUtil.GisData.layer.CreateLayer_(new string[] { 圆圈图层 });
+                CadUtil.TabOps.layer.CreateLayer_(new string[] { 圆圈图层 });
                 // An empty text part falls back to Label.土名, and an empty number part falls back
                 // to the object's PointNumber value.
                 if (s == "")
@@ -52,7 +52,7 @@ namespace LanriNex.CADBase.Tool.ZJDraw.CuttingConf
                     s1 = code.RunLab("PointNumber");
                 }
                 var v2 = ObjDat.CreateCircle_(v, 圆圈半径 * zoom, 圆圈图层, (int)CoreSYS.enumOp.TextToEnum<CADColor>(圆圈颜色));
-                CadUtil.GisData.app.AddRegApp_(new string[] { "LanveRix" });
+                CadUtil.TabOps.app.AddRegApp_(new string[] { "LanveRix" });
                 v2.en.XData = new ResultBuffer(new TypedValue((int)DxfCode.ExtendedDataRegAppName, "LanveRix"),
                   new TypedValue((int)DxfCode.ExtendedDataAsciiString, Label.ZJ_土名),
                   new TypedValue((int)DxfCode.ExtendedDataAsciiString, s),
@@ -64,7 +64,7 @@ namespace LanriNex.CADBase.Tool.ZJDraw.CuttingConf
                 // zoom 1 this gives a band from 1.6 to 2.
                 if (!绘制内部填充 && 自动消隐)
                 {
-                    CadUtil.GisData.layer.CreateLayer_(new string[] { 填充图层 });
+                    CadUtil.TabOps.layer.CreateLayer_(new string[] { 填充图层 });
                     HatchOp.Instance.CreateHatch(v2.en.ObjectId, "solid", HatchType.预定义, 0, 1, 填充图层, (int)CoreSYS.enumOp.TextToEnum<CADColor>(圆圈颜色));
                     ObjDat v3 = ObjDat.CreateCircle_(v, 圆圈半径 * zoom * 0.8, 填充图层, (int)CoreSYS.enumOp.TextToEnum<CADColor>(圆圈颜色));
                     Hatch v4 = HatchOp.Instance.CreateHatch(v3.en.ObjectId, "solid", HatchType.预定义, 0, 1, 填充图层, (int)CoreSYS.enumOp.TextToEnum<CADColor>(填充颜色));
@@ -113,7 +113,7 @@ namespace LanriNex.CADBase.Tool.ZJDraw.CuttingConf
                     if (v6 != null)
                     {
                         Entity v10 = CadUtil.CopyEntity_(v6);
-                        CadUtil.GisData.app.AddRegApp_(new string[] { "LanveRix" });
+                        CadUtil.TabOps.app.AddRegApp_(new string[] { "LanveRix" });
                         v10.XData = new ResultBuffer(new TypedValue((int)DxfCode.ExtendedDataRegAppName, "LanveRix"),
                         new TypedValue((int)DxfCode.ExtendedDataAsciiString, Label.ZJ_土名),
                         new TypedValue((int)DxfCode.ExtendedDataAsciiString, s),

@@ -56,7 +56,7 @@ namespace LanriNex.CADBase.Tool.ZJDraw.CuttingConf
             // 在分子的左下角之下，留出分子间隔*缩放比例的空间，再留出分母间隔*缩放比例的空间
             MatrixOp.MoveToPoint(_分母_en,
                 _分母.Version.box.BotLeftV3D,
-                new ValneBex.GisBase.Point3d2(_分母.Version.box.BotLeftV3D.x, _分子.Version.box.BotLeft.Y - 分子间隔 * zoom - 分母间隔 * zoom - _分母.Version.box.Height));
+                new ValneBex.GisBase.V3d(_分母.Version.box.BotLeftV3D.x, _分子.Version.box.BotLeft.Y - 分子间隔 * zoom - 分母间隔 * zoom - _分母.Version.box.Height));
             // 重新获取分母的ObjDat以获取新包围盒
             _分母 = new ObjDat(_分母.en);
             // 获取分数线y值
@@ -70,12 +70,12 @@ namespace LanriNex.CADBase.Tool.ZJDraw.CuttingConf
             // 将分子和分母的都移动的分数线中点位置
             // 移动分子
             MatrixOp.MoveToPoint(_分子.en,
-                new ValneBex.GisBase.Point3d2(_分子.Version.box.CenX, _分子.Version.box.CenY),
-                new ValneBex.GisBase.Point3d2(_分数线中心x, _分子.Version.box.CenY));
+                new ValneBex.GisBase.V3d(_分子.Version.box.CenX, _分子.Version.box.CenY),
+                new ValneBex.GisBase.V3d(_分数线中心x, _分子.Version.box.CenY));
             // 移动分母
             MatrixOp.MoveToPoint(_分母.en,
-                new ValneBex.GisBase.Point3d2(_分母.Version.box.CenX, _分母.Version.box.CenY),
-                new ValneBex.GisBase.Point3d2(_分数线中心x, _分母.Version.box.CenY));
+                new ValneBex.GisBase.V3d(_分母.Version.box.CenX, _分母.Version.box.CenY),
+                new ValneBex.GisBase.V3d(_分数线中心x, _分母.Version.box.CenY));
 
             // 最后要刷新以下ObjDat以获取新包围盒
             _分子 = new ObjDat(_分子.en);
@@ -112,7 +112,7 @@ namespace LanriNex.CADBase.Tool.ZJDraw.CuttingConf
             var _zjEns = new LandParcel(_实体组);
             // The group name and the description written next are matched elsewhere by name, so
             // they must stay unchanged.
-            _zjEns.groupDat = CadUtil.GisData.gop.CreateGroup("症结标注", GroupOp.ensToids(_实体组).ToArray());
+            _zjEns.groupDat = CadUtil.TabOps.SharedGroupOp.CreateGroup("症结标注", GroupOp.ensToids(_实体组).ToArray());
             _zjEns.groupDat.group.Description = "不要改组里的名字和描述，否则影响业务逻辑";
             // 写入扩展数据，记录被标注实体的Id
             var _ZD = new ObjZD(_zjEns.groupDat.group);

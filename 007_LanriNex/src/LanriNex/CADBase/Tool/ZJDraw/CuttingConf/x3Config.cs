@@ -105,7 +105,7 @@ namespace LanriNex.CADBase.Tool.ZJDraw.CuttingConf
                 }
 
                 CurMap.LandParcel zjens = new CurMap.LandParcel(ens, null);
-                zjens.groupDat = LanveRix.CadUtil.GisData.gop.CreateGroup("工艺_符号化常碎石", GroupOp.ensToids(ens).ToArray());
+                zjens.groupDat = LanveRix.CadUtil.TabOps.SharedGroupOp.CreateGroup("工艺_符号化常碎石", GroupOp.ensToids(ens).ToArray());
                 zjens.groupDat.group.Description = "夹信岩层处理引导成组";
                 // The group is tagged with the source object's id.
                 ObjZD zd = new ObjZD(zjens.groupDat.group);

@@ -117,10 +117,10 @@ namespace LanriNex.CADBase.Tool.ZJDraw.CuttingMoveConf
                         // gives "房屋_填充", so fills can be switched or removed apart from the
                         // outlines.
                         string tclayer = dat.curObj.layerName + "_填充";
-                        LanveRix.CadUtil.GisData.layer.CreateLayer_(tclayer);
+                        LanveRix.CadUtil.TabOps.layer.CreateLayer_(tclayer);
                         try
                         {
-                            LanveRix.CadUtil.GisData.hatch.TC(dat.curObj.en.ObjectId, cur.tc_name, htype, cur.tc_angle, cur.tc_zoom, dat.curObj.layerName + "_填充", (int)col);             
+                            LanveRix.CadUtil.TabOps.hatch.CreateHatch(dat.curObj.en.ObjectId, cur.tc_name, htype, cur.tc_angle, cur.tc_zoom, dat.curObj.layerName + "_填充", (int)col);             
                         }
                         catch (Exception)
                         {
