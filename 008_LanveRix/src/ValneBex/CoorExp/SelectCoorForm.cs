@@ -1,5 +1,4 @@
 using CoreSYS;
-using CoreSYS.IO;
 using CoreUI;
 using System;
 using System.Collections.Generic;
@@ -157,7 +156,7 @@ namespace ValneBex.CoorExp
 			panel1.AllCon = null;
 			panel1.BodyNoBackColor = false;
 			panel1.Controls.Add(sysCoorView);
-			panel1.direction = CoreUI.Direction.Left;
+			panel1.direction = CoreUI.Direction.纵向;
 			panel1.Dock = System.Windows.Forms.DockStyle.Fill;
 			panel1.Location = new System.Drawing.Point(3, 3);
 			panel1.Name = "panel1";
@@ -174,7 +173,7 @@ namespace ValneBex.CoorExp
 			panel2.AllCon = null;
 			panel2.BodyNoBackColor = false;
 			panel2.Controls.Add(myCoorView);
-			panel2.direction = CoreUI.Direction.Left;
+			panel2.direction = CoreUI.Direction.纵向;
 			panel2.Dock = System.Windows.Forms.DockStyle.Fill;
 			panel2.Location = new System.Drawing.Point(383, 3);
 			panel2.Name = "panel2";

@@ -9,6 +9,7 @@ using NPOI.XSSF.UserModel;
 using System.Drawing;
 using CoreUI.Cons.baseCon;
 using CoreSYS;
+using CoreSYS;
 
 namespace SuperExcel.NOPI
 {
