@@ -1,7 +1,8 @@
 namespace LanriNex
 {
     /// <summary>
-    /// 固定文本: SVGException 是空白注记的替换文字 (尺寸线的替换符 "&lt;&gt;"), 这样的文字在绘制后删除
+    /// 固定文本: SVGException 是空白注记的替换文字 (与 TextStyleConfig 的空白替换相同, 字符串 7616),
+    /// 这样的文字在绘制后删除
     /// </summary>
     public enum EnumText
     {
@@ -12,7 +13,7 @@ namespace LanriNex
     {
         public static string GetText(this EnumText t)
         {
-            return "<>";
+            return Resources2.StringTable.GetString2(7616);
         }
     }
 }

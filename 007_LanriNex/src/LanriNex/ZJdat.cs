@@ -185,6 +185,14 @@ namespace LanriNex
         public curOKDat()
         { }
 
+        public curOKDat(Autodesk.AutoCAD.DatabaseServices.Entity boundEntity, curType type, ObjDat curObj, bool 是否隶属于主图形)
+        {
+            this.BoundEntity = boundEntity;
+            this.type = type;
+            this.curObj = curObj;
+            this.是否隶属于主图形 = 是否隶属于主图形;
+        }
+
         public Autodesk.AutoCAD.DatabaseServices.Entity BoundEntity;
         public curType type;
         public bool 是否隶属于主图形;

@@ -30,7 +30,7 @@ namespace LanveRix
         private System.Windows.Forms.PictureBox pictureBoxLogo;
         private CoreUI.SkyPanel panelHeader;
         private System.Windows.Forms.RichTextBox richTextBoxInfo;
-        private SuperExcel.LaySelsView laySelsView;
+        private SuperExcel.LaySelsViewTitle laySelsView;
         private System.Windows.Forms.CheckBox checkBoxDelete;
         private System.Windows.Forms.Label labelMinArea;
         private System.Windows.Forms.TextBox textBoxMinArea;
@@ -1155,7 +1155,7 @@ namespace LanveRix
         {
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(AutoPolForm));
             this.titlePanelLayers = new CoreUI.SkyTitlePanel();
-            this.laySelsView = new SuperExcel.LaySelsView();
+            this.laySelsView = new SuperExcel.LaySelsViewTitle();
             this.titlePanelOptions = new CoreUI.SkyTitlePanel();
             this.textBoxMinArea = new System.Windows.Forms.TextBox();
             this.labelMinArea = new System.Windows.Forms.Label();

@@ -310,14 +310,14 @@ namespace LanveRix
 		/// </summary>
 		public static bool ShowSelLayer(string title, ref string layer)
 		{
-			TitleBarDemo.MainForm form = new TitleBarDemo.MainForm(title, layer);
+			LanriNex.Tool.SelLayerForm form = new LanriNex.Tool.SelLayerForm(title, true, new List<string> { layer });
 			form.ShowDialog();
-			if (!form.SelectionMade)
+			if (!form.isOK || form.lays.Count == 0)
 			{
 				return false;
 			}
 
-			layer = form.SelectedText;
+			layer = form.lays[0];
 			return true;
 		}
 

@@ -20,15 +20,15 @@ namespace RalvoDor
         {
             get
             {
-                if (点 != null) return GisType.Point;
-                if (线 != null) return GisType.Line;
-                if (面!= null) return GisType.Polygon;
-                return GisType.Image;
+                if (点 != null) return GisType.点;
+                if (线 != null) return GisType.线;
+                if (面!= null) return GisType.面;
+                return default(GisType);
             }
         }
         public List<List<Point3d2>> GetV3ds()
         {
-            if(矢量类型==GisType.Point&&点!=null)
+            if(矢量类型==GisType.点&&点!=null)
             {
                 List<List<Point3d2>> result = new List<List<Point3d2>>();
                 List<Point3d2> list = new List<Point3d2>();
@@ -37,13 +37,13 @@ namespace RalvoDor
 
                 return result;
             }
-            else if(矢量类型==GisType.Line && 线!=null)
+            else if(矢量类型==GisType.线 && 线!=null)
             {
                 List<List<Point3d2>> result = new List<List<Point3d2>>();
                 result.Add(线.线坐标.Select(x => new Point3d2(x.x, x.y, x.z)).ToList());
                 return result;
             }
-            else if (矢量类型 == GisType.Polygon && 面!=null)
+            else if (矢量类型 == GisType.面 && 面!=null)
             {
                 List<List<Point3d2>> result = new List<List<Point3d2>>();
 

@@ -213,7 +213,7 @@ namespace LanriNex.CurMap
         /// new
         /// </summary>
         /// <param name="ens"></param>
-        public LandParcel(List<Entity> ens, ObjDat obj) 
+        public LandParcel(List<Entity> ens, ObjDat obj = null)
         {
             this.Entities = ens;
 			this.obj = obj;

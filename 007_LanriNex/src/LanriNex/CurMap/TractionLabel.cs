@@ -40,6 +40,17 @@ namespace LanriNex.CurMap
             v.Add(内坐标); v.Add(外坐标); v.Add(牵引点); return v; } }
 
 		/// <summary>
+		/// 内坐标、外坐标、牵引点; 注记中心在注记点 (牵引线上文字的中点) 上方, 高出注记中心偏移量
+		/// </summary>
+		public TractionLabel(Point3d2 内坐标, Point3d2 外坐标, Point3d2 牵引点, Point3d2 注记点, double 注记中心偏移量)
+		{
+			this.内坐标 = 内坐标;
+			this.外坐标 = 外坐标;
+			this.牵引点 = 牵引点;
+			this.注记中心 = new Point3d2(注记点.x, 注记点.y + 注记中心偏移量);
+		}
+
+		/// <summary>
 		/// 绘制牵引线
 		/// </summary>
 		public void Draw(string lay)

@@ -17,8 +17,8 @@ namespace LanriNex.Engine
         System.Random zt = new System.Random();
         public List<V3dLine> lines = new List<V3dLine>();
 
-        public List<ObjDat> BuildingLineObjects = new List<ObjDat>();
-        public List<ObjDat> BuildingPointObjects = new List<ObjDat>();
+        public List<ObjDat> jzxs = new List<ObjDat>();//界址线
+        public List<ObjDat> jzds = new List<ObjDat>();//界址点
 
         /// <summary>
         /// Turns a chain of edges into its vertices: n edges give n+1 points, and an empty list

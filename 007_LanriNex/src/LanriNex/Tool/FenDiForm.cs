@@ -744,12 +744,25 @@ namespace LanriNex.Tool
             public double Distance;
             public Point3d2 Point;
             public int Index;
+
+            public CrossPoint(double distance, Point3d2 point, int index)
+            {
+                Distance = distance;
+                Point = point;
+                Index = index;
+            }
         }
 
         private partial class CutLine
         {
             public CrossPoint StartCross;
             public CrossPoint EndCross;
+
+            public CutLine(CrossPoint startCross, CrossPoint endCross)
+            {
+                StartCross = startCross;
+                EndCross = endCross;
+            }
 
             public Point3d2 ComputeMidpoint()
             {
@@ -1283,10 +1296,10 @@ namespace LanriNex.Tool
                 CrossPoint nearest = crosses[0];
 
                 Point3d2 nextFoot = null;
-                LineMath.GetPointXJ(start, end, polygonPoints[nearest.Index], ref nextFoot);
+                LineMath.GetPointXJ(start, end, polygonPoints[nearest.Index], out nextFoot);
 
                 Point3d2 prevFoot = null;
-                LineMath.GetPointXJ(start, end, polygonPoints[nearest.Index - 1], ref prevFoot);
+                LineMath.GetPointXJ(start, end, polygonPoints[nearest.Index - 1], out prevFoot);
                 if (!polygon.Version.点是否在多边形内(nextFoot))
                 {
                     return nextFoot;

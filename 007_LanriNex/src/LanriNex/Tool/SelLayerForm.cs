@@ -14,7 +14,7 @@ namespace LanriNex.Tool
         private System.ComponentModel.IContainer components;
         private CoreUI.SkyTitlePanel supPanel;
         private Button btn_ok;
-        private SuperExcel.LaySelsView layView;
+        private SuperExcel.LaySelsViewTitle layView;
 
         public SelLayerForm(string title, bool isOne,List<string> selLayerName = null)
         {
@@ -88,7 +88,7 @@ namespace LanriNex.Tool
         {
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(SelLayerForm));
             this.supPanel = new CoreUI.SkyTitlePanel();
-            this.layView = new SuperExcel.LaySelsView();
+            this.layView = new SuperExcel.LaySelsViewTitle();
             this.btn_ok = new Button();
             this.supPanel.SuspendLayout();
             this.SuspendLayout();

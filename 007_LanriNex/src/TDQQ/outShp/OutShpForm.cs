@@ -21,7 +21,7 @@ namespace TDQQ.outShp {
 
         public bool isExit;
         List<string> typeNames;
-        GisType shpType;
+        ValneBex.GisVer.GisType shpType;
         TypeOp typeobj;
         private List<string> zdNames;
         private List<string> cassZd;
@@ -50,8 +50,42 @@ namespace TDQQ.outShp {
         private CoreUI.SkyPanel keepZPanel;
         private CheckBox chkCenter;
         private CoreUI.SkyPanel centerPanel;
+        /// <summary>
+        /// 导出对象的数据生成函数 (按图层建 shp 对象)
+        /// </summary>
+        public delegate List<ValneBex.GisVer.VerObj> AddDatFun(ValneBex.GisVer.Lay lay);
         public OutShpForm()
             : this(null) {
+        }
+        /// <summary>
+        /// 图层和导出类型 (点、线、面, 是否带高程) 取自图层选择对话框; dialog 为 null 时先弹出它.
+        /// 取消选择或没有可导出的对象时, 窗体在加载时关闭.
+        /// </summary>
+        internal OutShpForm(MapLayerTools.LayerSelectDialog dialog) {
+            InitializeComponent();
+            this.errs = new List<errDat>();
+            this.typeobj = new TypeOp();
+            if (dialog == null) {
+                dialog = new MapLayerTools.LayerSelectDialog();
+                dialog.ShowDialog();
+            }
+            if (!dialog.IsConfirmed) {
+                this.isExit = true;
+                return;
+            }
+            this.typeNames = dialog.SelectedLayerNames;
+            this.shpType = dialog.SelectedExportKind;
+            this.txtCoor.Text = LanriNex.AppState.AppConfig.outshp坐标系;
+            this.chkCenter.Checked = LanriNex.AppState.AppConfig.outshp使用中心点;
+            this.chkKeepZ.Checked = ((LanriNex.Config)LanriNex.AppState.AppConfig).outshp保留Z;
+            this.LoadObjects();
+            foreach (TypeTJ item in this.typeobj.objType) {
+                this.typeTree.Nodes.Add(item.ToString()).Checked = true;
+            }
+            if (this.typeobj.Count == 0) {
+                MessageBox.Show("所选图层中没有可导出的对象");
+                this.isExit = true;
+            }
         }
         private void LoadObjects() {
             objs = new List<ObjDat>();
@@ -110,11 +144,11 @@ namespace TDQQ.outShp {
         /// exist and UpZD must run before objects are added, because each object carries its values
         /// by column position.
         /// </summary>
-        public bool SaveShp(string path, string wtk, GisType type, List<string> names, AddDatFun addFun) {
+        public bool SaveShp(string path, string wtk, ValneBex.GisVer.GisType type, List<string> names, AddDatFun addFun) {
             errs.Clear();
-            GisVerOperation shp = GisVerOperation.CreateVerFile(path, Resources2.StringTable.GetString2(4168));
+            ValneBex.GisVerOp shp = ValneBex.GisVerOp.CreateVerFile(path, Resources2.StringTable.GetString2(4168));
             if (shp == null) {
-                MessageBox.Show(GisVerOperation.error);
+                MessageBox.Show(ValneBex.GisVerOp.error);
                 return false;
             }
             // The layer is named from the file path through GetDirNameNoKZM, and takes the chosen
@@ -250,7 +284,7 @@ namespace TDQQ.outShp {
             } else {
                 List<string> names = ConvetShpZDnames(zdTexts);
                 for (int i = 0; i < zdTexts.Count; i++) {
-                    ShpConvert item = new ShpConvert(names[i], GisVer.ZDType.字符串, 254, 0);
+                    ShpConvert item = new ShpConvert(names[i], ValneBex.GisVer.ZDType.字符串, 254, 0);
                     item.value = string.Format(Resources2.StringTable.GetString2(4622), zdTexts[i].Replace(@";", @"；"));
                     this.zdDist.Add(item);
                 }
@@ -261,7 +295,7 @@ namespace TDQQ.outShp {
             this.Wkt = this.txtCoor.Text;
             // Polygon export converts the collected objects with ToPols_ before the save dialog
             // opens.
-            if (this.shpType == GisType.ShpPolygon) {
+            if (this.shpType == ValneBex.GisVer.GisType.面) {
                 this.objs = LanriNex.Engine.CadDatOp.PolsOp.ToPols_(this.objs, false);
             }
             this.objs[0].ReadDatLab(false);
@@ -277,7 +311,7 @@ namespace TDQQ.outShp {
                     this.btnExport.Enabled = true;
                     return;
                 }
-                GisVerOperation.DelShp(this.shpfileName);
+                ValneBex.GisVerOp.DelShp(this.shpfileName);
             }
             // Names from ShpFieldForm are shortened here as well, after the dialog, so names the
             // user typed also satisfy the 10-byte limit.
@@ -287,11 +321,11 @@ namespace TDQQ.outShp {
                     this.zdDist[i].name = shpNames[i];
                 }
             }
-            if (this.shpType == GisType.ShpPoint || this.shpType == GisType.ShpPointZ) {
+            if (this.shpType == ValneBex.GisVer.GisType.点 || this.shpType == ValneBex.GisVer.GisType.点25D) {
                 this.ExportPoints();
-            } else if (this.shpType == GisType.ShpLine || this.shpType == GisType.ShpLineZ) {
+            } else if (this.shpType == ValneBex.GisVer.GisType.线 || this.shpType == ValneBex.GisVer.GisType.线25D) {
                 this.ExportLines();
-            } else if (this.shpType == GisType.ShpPolygon || this.shpType == GisType.ShpPolygonZ) {
+            } else if (this.shpType == ValneBex.GisVer.GisType.面 || this.shpType == ValneBex.GisVer.GisType.面25D) {
                 this.ExportPolygons();
             }
             this.btnExport.Text = text;
@@ -574,17 +608,17 @@ namespace TDQQ.outShp {
             if (this.typeNames.Where(t => t == a.en.Layer).Count() == 0) {
                 return;
             }
-            if ((this.shpType == GisType.ShpPoint || this.shpType == GisType.ShpPointZ) && this.IsPointType(a.type.typeCAD)) {
+            if ((this.shpType == ValneBex.GisVer.GisType.点 || this.shpType == ValneBex.GisVer.GisType.点25D) && this.IsPointType(a.type.typeCAD)) {
                 a.ReadVer_(false);
                 a.ReadZD_(false);
                 this.typeobj.Add(a);
             }
-            if ((this.shpType == GisType.ShpLine || this.shpType == GisType.ShpLineZ) && this.IsLineType(a.type.typeCAD)) {
+            if ((this.shpType == ValneBex.GisVer.GisType.线 || this.shpType == ValneBex.GisVer.GisType.线25D) && this.IsLineType(a.type.typeCAD)) {
                 a.ReadVer_(false);
                 a.ReadZD_(false);
                 this.typeobj.Add(a);
             }
-            if ((this.shpType == GisType.ShpPolygon || this.shpType == GisType.ShpPolygonZ) && this.IsPolygonType(a.type.typeCAD)) {
+            if ((this.shpType == ValneBex.GisVer.GisType.面 || this.shpType == ValneBex.GisVer.GisType.面25D) && this.IsPolygonType(a.type.typeCAD)) {
                 // Vertices are read before the closed test because isClosed comes from Version.
                 // Open polylines are skipped for polygon layers, and their attributes are never
                 // read.
@@ -683,7 +717,7 @@ namespace TDQQ.outShp {
                     flag2 = true;
                 }
                 string code = aiType;
-                if (item.type == GisVer.ZDType.整数) {
+                if (item.type == ValneBex.GisVer.ZDType.整数) {
                     // If neither parse succeeds, c is still 0, so the field is written as "0" and
                     // the original text is kept in the error record.
                     aiType = c.ToString();
@@ -695,7 +729,7 @@ namespace TDQQ.outShp {
                         err.outValues.Add(aiType);
                         err.zdNames.Add(item);
                     }
-                } else if (item.type == GisVer.ZDType.浮点数) {
+                } else if (item.type == ValneBex.GisVer.ZDType.浮点数) {
                     // A failed double parse leaves value at 0, so the field is written as "0".
                     aiType = value.ToString();
                     if (!flag) {
@@ -703,7 +737,7 @@ namespace TDQQ.outShp {
                         err.outValues.Add(aiType);
                         err.zdNames.Add(item);
                     }
-                } else if (item.type == GisVer.ZDType.DoubleTime) {
+                } else if (item.type == ValneBex.GisVer.ZDType.DoubleTime) {
                     aiType = CleanDateText(aiType);
                     DateTime outc;
                     if (DateTime.TryParse(aiType, out outc)) {
@@ -866,6 +900,12 @@ namespace TDQQ.outShp {
             public List<ShpConvert> zdNames;
             public List<string> codeValues;
             public List<string> outValues;
+            public errDat(ObjDat obj) {
+                this.obj = obj;
+                this.zdNames = new List<ShpConvert>();
+                this.codeValues = new List<string>();
+                this.outValues = new List<string>();
+            }
             /// <summary>
             /// Builds one child node per failed field, plus three detail nodes under it. The format
             /// strings take the same args array: name, type, source text, written value, template.

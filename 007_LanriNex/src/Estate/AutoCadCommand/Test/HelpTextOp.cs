@@ -76,7 +76,7 @@ namespace Estate.AutoCadCommand.Test
                 string name = zds[i][0].ToZDNameString();
                 string ream = "";
 
-                ream = LanriNex.Engine.CadDatOp.SZOp.GetReam(name);
+                ream = LanriNex.Engine.CadDatOp.CadDatOperator.GetReam(name);
 
 
                 // A lookup that gives back the name itself means no meaning was found, so the
@@ -167,7 +167,7 @@ namespace Estate.AutoCadCommand.Test
                 // marks; other fields show no meaning.
                 if (operaton.IsCass == true)
                 {
-                    ream = LanriNex.Engine.CadDatOp.SZOp.GetReam(name);
+                    ream = LanriNex.Engine.CadDatOp.CadDatOperator.GetReam(name);
                 }
                 if (ream == name)
                 {

@@ -754,6 +754,12 @@ namespace LanriNex.Engine.DatError
             }
         }
 
+        public NodeItem(ObjDat obj, NodeItem par, string text, bool isError = true)
+            : this(obj, par, isError)
+        {
+            this.text = text;
+        }
+
         [MethodImpl(MethodImplOptions.NoInlining)]
         public NodeItem(List<ObjDat> objs, NodeItem par, string text, bool isError = true)
         {

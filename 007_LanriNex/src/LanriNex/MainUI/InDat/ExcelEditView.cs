@@ -1057,7 +1057,7 @@ namespace LanriNex.MainUI.InDat
 			imgLst1.Images.SetKeyName(4, StringTable.GetString2(46950));
 			imgLst1.Images.SetKeyName(5, StringTable.GetString2(46966));
 			imgLst1.Images.SetKeyName(6, StringTable.GetString2(46984));
-			skyTitlePanel1.aliType = CoreUI.AliType.滴driftAli;
+			skyTitlePanel1.aliType = CoreUI.AliType.中;
 			skyTitlePanel1.AllCon = null;
 			skyTitlePanel1.BodyNoBackColor = true;
 			skyTitlePanel1.Controls.Add(topTooBar);
@@ -1136,7 +1136,7 @@ namespace LanriNex.MainUI.InDat
 			splitContainer1.Size = new Size(482, 357);
 			splitContainer1.SplitterDistance = 193;
 			splitContainer1.TabIndex = 15;
-			skyTitlePanel2.aliType = CoreUI.AliType.滴driftAli;
+			skyTitlePanel2.aliType = CoreUI.AliType.中;
 			skyTitlePanel2.AllCon = skyTree1;
 			skyTitlePanel2.BodyNoBackColor = false;
 			skyTitlePanel2.Controls.Add(skyTitlePanel3);
@@ -1164,7 +1164,7 @@ namespace LanriNex.MainUI.InDat
 			skyTree1.SelectedImageIndex = 0;
 			skyTree1.Size = new Size(191, 330);
 			skyTree1.TabIndex = 1;
-			skyTitlePanel3.aliType = CoreUI.AliType.滴driftAli;
+			skyTitlePanel3.aliType = CoreUI.AliType.中;
 			skyTitlePanel3.AllCon = skyTree1;
 			skyTitlePanel3.BodyNoBackColor = false;
 			skyTitlePanel3.Controls.Add(zoomBtn);
@@ -1190,7 +1190,7 @@ namespace LanriNex.MainUI.InDat
 			zoomBtn.Text = StringTable.GetString2(34604);
 			zoomBtn.UseVisualStyleBackColor = true;
 			zoomBtn.Click += zoomBtn_Click;
-			skyTitlePanel4.aliType = CoreUI.AliType.滴driftAli;
+			skyTitlePanel4.aliType = CoreUI.AliType.中;
 			skyTitlePanel4.AllCon = null;
 			skyTitlePanel4.BodyNoBackColor = false;
 			skyTitlePanel4.Controls.Add(label1);

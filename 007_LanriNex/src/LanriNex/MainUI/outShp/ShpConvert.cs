@@ -11,7 +11,7 @@ namespace LanriNex.MainUI.outShp
         /// <summary>
         ///  实行转换
         /// </summary>
-        public ShpConvert(ZdFieldDef pro)
+        public ShpConvert(ZDPro pro)
         {
             // Width and precision are copied from the schema field at construction, so later edits
             // to it are not seen.
@@ -19,6 +19,19 @@ namespace LanriNex.MainUI.outShp
             type = pro.type;
             length = pro.fiel.GetWidth();
             precision = pro.fiel.GetPrecision();
+            value = "";
+            defValue = "";
+        }
+
+        /// <summary>
+        /// 按名称、类型、宽度和小数位新建字段
+        /// </summary>
+        public ShpConvert(string name, ValneBex.GisVer.ZDType type, int length, int precision)
+        {
+            this.name = name;
+            this.type = type;
+            this.length = length;
+            this.precision = precision;
             value = "";
             defValue = "";
         }

@@ -509,7 +509,7 @@ namespace LanriNex.Tool.FenTan
             public bool IsValidCut(List<Point3d2> ps)
             {
                 // 中点在外面
-                if (!GisBool.PointInPolygon(PointAt(0.5), ps)) return false;
+                if (!global::GisMath.GisBool.PointInPolygon(PointAt(0.5), ps)) return false;
 
                 // Every crossing with the outline must lie within 0.00001 of one of the cut's own
                 // ends. Any crossing in between means the cut passes through a boundary.
@@ -610,7 +610,7 @@ namespace LanriNex.Tool.FenTan
             /// </summary>
             public SplitResult Search(CutDelegate cut = null, int depth = 0)
             {
-                if (depth > CadUtil.AppSettings.ft最大尝试次数) return null;
+                if (depth > CadUtil.Config.ft最大尝试次数) return null;
 
                 double t = MidParameter();
                 Segment line = null;

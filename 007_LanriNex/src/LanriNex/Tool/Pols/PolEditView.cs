@@ -376,6 +376,7 @@ namespace LanriNex.Tool.Pols
                         selss.Add(t);
                     }
                 }
+                return true;
             });
             if (selss.Count != 0)
             {
@@ -399,6 +400,7 @@ namespace LanriNex.Tool.Pols
                                 selNode = tt;
                             }
                         }
+                        return true;
                     });
                 }
                 if (selNode != null)
@@ -487,7 +489,7 @@ namespace LanriNex.Tool.Pols
             {
                 inx = 6;
             }
-            if (obj.type.typeGis == GisType.Line || obj.type.typeGis == GisType.None)
+            if (obj.type.typeGis == GisType.Line || obj.type.typeGis == GisType.No)
             {
                 inx = 4;
             }
@@ -533,6 +535,7 @@ namespace LanriNex.Tool.Pols
                         this.skyTree2.SelectedNode = tt;
                         isOK = true;
                     }
+                    return true;
                 });
             }
             // If the previous node is no longer found, the first root node is selected.
@@ -1264,7 +1267,7 @@ namespace LanriNex.Tool.Pols
             // 
             // approvalTitleControl1
             // 
-            this.approvalTitleControl1.aliType = CoreUI.AliType.圆角;
+            this.approvalTitleControl1.aliType = CoreUI.AliType.中;
             this.approvalTitleControl1.AllCon = this.skyTree2;
             this.approvalTitleControl1.BodyNoBackColor = false;
             this.approvalTitleControl1.Controls.Add(this.tableLayoutPanel1);
@@ -1406,7 +1409,7 @@ namespace LanriNex.Tool.Pols
             // 
             // approvalTitleControl2
             // 
-            this.approvalTitleControl2.aliType = CoreUI.AliType.圆角;
+            this.approvalTitleControl2.aliType = CoreUI.AliType.中;
             this.approvalTitleControl2.AllCon = this.tabControl1;
             this.approvalTitleControl2.BodyNoBackColor = false;
             this.approvalTitleControl2.Controls.Add(this.tabControl1);

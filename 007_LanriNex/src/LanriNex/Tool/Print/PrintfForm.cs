@@ -373,7 +373,7 @@ namespace LanriNex.Tool.Print
                 // sheet.
                 LanveRix.CadUtil.LockCAD_t((tf) =>
                 {
-                    msg = LanveRix.CadUtil.Printf.Print(boxs, LanveRix.CadUtil.Config.dy打印机名称, ((LanriNex.Engine.Exp.PrintfOp.PageEntry)paperComboBox.SelectedItem).navName, title, vnode, 1, areaTree, printButton, () =>
+                    msg = LanveRix.CadUtil.Printf.Print(boxs, LanveRix.CadUtil.Config.dy打印机名称, ((LanriNex.Engine.Exp.PrintfOp.prDat)paperComboBox.SelectedItem).navName, title, vnode, 1, areaTree, printButton, () =>
                     {
                         curPage++;
                         TimeSpan day = DateTime.Now - totals;
@@ -524,7 +524,7 @@ namespace LanriNex.Tool.Print
             // 
             // areaPanel
             // 
-            this.areaPanel.aliType = AliType.左右;
+            this.areaPanel.aliType = AliType.中;
             this.areaPanel.AllCon = null;
             this.areaPanel.Anchor = ((((AnchorStyles.Top | AnchorStyles.Bottom) | AnchorStyles.Left) | AnchorStyles.Right));
             this.areaPanel.BodyNoBackColor = false;
@@ -613,7 +613,7 @@ namespace LanriNex.Tool.Print
             // 
             // settingsPanel
             // 
-            this.settingsPanel.aliType = AliType.左右;
+            this.settingsPanel.aliType = AliType.中;
             this.settingsPanel.AllCon = null;
             this.settingsPanel.Anchor = (AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right);
             this.settingsPanel.BodyNoBackColor = false;

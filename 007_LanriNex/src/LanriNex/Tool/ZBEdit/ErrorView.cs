@@ -26,7 +26,7 @@ namespace LanriNex.Tool.ZBEdit
 
                 // Every row draws the same "1" text, right-aligned and vertically centred in its
                 // cell, so the row count, not the text, shows how many errors there are.
-                DrawHelper.DrawString("1", font, color, rt, gr, AliType.Right, AliType.Mid, 0, StringFormatFlags.NoWrap);
+                Dr.DrawString("1", font, color, rt, gr, AliType.Right, AliType.Mid, 0, StringFormatFlags.NoWrap);
             }
         }
     }

@@ -683,6 +683,21 @@ namespace LanveRix.Engine.CadDatOp
         }
 
         /// <summary>
+        /// 空对象 (不是 CAD 对象), 由调用者填写几何和标签
+        /// </summary>
+        public ObjDat()
+        {
+            layerName_虚拟 = "";
+            IsCad = false;
+            cdsText = "";
+            bhsText = "";
+            ParentRef = new ObjRefOp<ObjDat>();
+            ParentRefObject = new ObjRefOp<object>();
+            body = new ObjRefOp<ObjDat>();
+            body_ = new ObjRefOp<object>();
+        }
+
+        /// <summary>
         /// A geometry-only object: IsCad is false and there is no DbObject, so en is null.
         /// </summary>
         public ObjDat(List<Point3d2> ps)

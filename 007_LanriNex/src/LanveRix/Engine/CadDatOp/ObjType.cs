@@ -125,7 +125,7 @@ namespace LanveRix.Engine.CadDatOp
         /// <param name="type">要转换的CAD中类型</param>
         /// <param name="obj">该对象的具体信息</param>
         /// <returns>转化之后的GIS中的类型,如:地图对象可能是点线面中的一种</returns>
-        static public ValneBex.GisVer.GisType GetGisType(CadObjType type, ObjDat obj=null)
+        static public GisType GetGisType(CadObjType type, ObjDat obj=null)
         {
             // Only text, circles, ellipses, points, lines and polylines map to a geometry kind.
             // Blocks, arcs, splines, hatches and every other kind fall to GisType.No.

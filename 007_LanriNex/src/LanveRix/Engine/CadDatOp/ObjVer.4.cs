@@ -362,7 +362,7 @@ namespace LanveRix.Engine.CadDatOp
             // The duplicate test compares each item's first outline point count with itself, so it
             // compares an item with itself only; whether anything is removed depends on how sc删除重复
             // applies the predicate.
-            return result.sc删除重复(d => d.vs[0].vs.Count == d.vs[0].vs.Count);
+            return RalvoDor.SkyExtensions.sc删除重复(result, d => d.vs[0].vs.Count == d.vs[0].vs.Count);
         }
 
 

@@ -729,7 +729,7 @@ namespace LanveRix.Engine.CadDatOp
                             }
                         }
                     }
-                    txtQs.SortSky((a, b) => a.Distance > b.Distance);
+                    txtQs.SortSky((a, b) => a.SortKey > b.SortKey);
                     if (txtQs.Count != 0)
                     {
                         var 宗地 = txtQs[0];
@@ -764,7 +764,7 @@ namespace LanveRix.Engine.CadDatOp
 
                     if (txtQs.Count != 0)
                     {
-                        txtQs.SortSky((a, b) => a.Distance > b.Distance);
+                        txtQs.SortSky((a, b) => a.SortKey > b.SortKey);
                         var 宗地 = txtQs[0];
                         if (qsx.Contains(宗地.Source))
                         {

@@ -245,7 +245,7 @@ namespace LanveRix.Engine.CadDatOp
             // plain reference equality on object.
             return (DisposableWrapper)first == (DisposableWrapper)second;
         }
-        internal static GisType GetGisType(object ver)
+        internal static ValneBex.GisVer.GisType GetGisType(object ver)
         {
             return ((VerGe)ver).type;
         }

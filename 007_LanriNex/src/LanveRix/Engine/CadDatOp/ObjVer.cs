@@ -118,7 +118,7 @@ namespace LanveRix.Engine.CadDatOp
                 {
                     // Three points whose first and last coincide are a there-and-back path, not a
                     // ring, so they count as open. Four points A,B,C,A count as closed.
-                    if (Point3d2.Distance2(ps[0], ps[ps.Count - 1]) < 0.0001) return false;
+                    if (GeometryMath.Distance2(ps[0], ps[ps.Count - 1]) < 0.0001) return false;
                 }
                 if (GeometryMath.Distance2(ps[0], ps[ps.Count - 1]) < 0.0001)
                 {
@@ -498,7 +498,7 @@ namespace LanveRix.Engine.CadDatOp
             }
             // An end point within tolerance of the start is replaced by an exact copy of the
             // start, so later exact comparisons see a closed ring.
-            if (Point3d2.Distance2(ps[0], ps[ps.Count - 1]) <= CadUtil.Tolerance)
+            if (GeometryMath.Distance2(ps[0], ps[ps.Count - 1]) <= CadUtil.Tolerance)
             {
                 ps[ps.Count - 1] = new Point3d2(ps[0]);
                 isClosed = true;

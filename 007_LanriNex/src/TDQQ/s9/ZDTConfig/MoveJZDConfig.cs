@@ -229,7 +229,7 @@ namespace TDQQ.s9.ZDTConfig
                         定位.MoveJZD(res, code,jzdindex,zoom, par  );
                         // Placement happens first, then an empty label is deleted from the drawing
                         // and the call returns null, dropping every label for this parcel.
-                        if (jzdzji.DBTextString == CCString.Null值)
+                        if (jzdzji.DBTextString == Resources2.StringTable.GetString2(7616))
                         {
                             jzdzji.Del();
                             res.objs.Remove(jzdzji.en);

@@ -55,7 +55,6 @@ namespace TDQQ.s9.ZDTConfig
 
         public ZJDraw()
         {
-            InitializeControl(this);
         }
 
         /// <summary>
@@ -240,7 +239,7 @@ namespace TDQQ.s9.ZDTConfig
         {
             foreach (MoveBase item in Items)
             {
-                if (DrawHelper.RectInP(item.rect, x, y))
+                if (Dr.RectInP(item.rect, x, y))
                 {
                     return item;
                 }
@@ -276,9 +275,9 @@ namespace TDQQ.s9.ZDTConfig
 
         private void 绘制范围背景(Graphics g)
         {
-            DrawHelper.DrawRectangle(new Rectangle(0, 0, Width - 1, Height - 1), g, 黑色);
-            DrawHelper.DrawRectangle(new Rectangle(0, 0, Width - 2, Height - 2), g, 黑色);
-            DrawHelper.DrawRectangle(new Rectangle(0, 0, Width - 3, Height - 3), g, 启用背景);
+            Dr.DrawRectangle(new Rectangle(0, 0, Width - 1, Height - 1), g, 黑色);
+            Dr.DrawRectangle(new Rectangle(0, 0, Width - 2, Height - 2), g, 黑色);
+            Dr.DrawRectangle(new Rectangle(0, 0, Width - 3, Height - 3), g, 启用背景);
 
             // nBox is mapped into control pixels relative to wBox; X grows right from wBox's left
             // edge, Y is flipped because the control's Y grows downward. Example: wBox 0..100,
@@ -291,7 +290,7 @@ namespace TDQQ.s9.ZDTConfig
             this.top = this.Height * ((this.wBox.TopLeft.Y - this.nBox.TopLeft.Y) / this.wBox.Height);
             this.bottom = this.Height * ((this.wBox.TopLeft.Y - this.nBox.BotLeft.Y) / this.wBox.Height);
 
-            DrawHelper.DrawRectangle(left, top, right, bottom, g, 黑色);
+            Dr.DrawRectangle(left, top, right, bottom, g, 黑色);
 
             if (!AppState.AppConfig.zdt禁用缩略图)
             {
@@ -299,10 +298,10 @@ namespace TDQQ.s9.ZDTConfig
                 double sRight = this.Width * ((this.sBox.TopRight.X - this.wBox.TopLeft.X) / this.wBox.Width);
                 double sTop = this.Height * ((this.wBox.TopLeft.Y - this.sBox.TopLeft.Y) / this.wBox.Height);
                 double sBottom = this.Height * ((this.wBox.TopLeft.Y - this.sBox.BotLeft.Y) / this.wBox.Height);
-                DrawHelper.DrawRectangle(sLeft, sTop, sRight, sBottom, g, 黑色);
+                Dr.DrawRectangle(sLeft, sTop, sRight, sBottom, g, 黑色);
                 // Draws a second rectangle from the thumbnail's bottom down to the display range's
                 // bottom edge.
-                DrawHelper.DrawRectangle(sLeft, sBottom, sRight, bottom, g, 黑色);
+                Dr.DrawRectangle(sLeft, sBottom, sRight, bottom, g, 黑色);
             }
 
             // The dashed pen is built once on first paint and reused.
@@ -404,12 +403,12 @@ namespace TDQQ.s9.ZDTConfig
                 // item shows the selection colours on top.
                 if (!item.is禁用)
                 {
-                    DrawHelper.DrawRectangleBKorTC(tf, g, 启用背景, 启用边框);
+                    Dr.DrawRectangleBKorTC(tf, g, 启用背景, 启用边框);
                 }
 
                 if (item == SelectedItem)
                 {
-                    DrawHelper.DrawRectangleBKorTC(tf, g, 禁用背景, 禁用边框红色);
+                    Dr.DrawRectangleBKorTC(tf, g, 禁用背景, 禁用边框红色);
                 }
 
                 // Each later type test overrides the earlier one, so an item matching several
@@ -440,7 +439,7 @@ namespace TDQQ.s9.ZDTConfig
 
                 g.DrawString(item.ToString(), 字体.Font, bg.Brush, tf.X + 2, tf.Y + 2);
 
-                DrawHelper.DrawCros(x, y, 5, g, 红色);
+                Dr.DrawCros(x, y, 5, g, 红色);
                 // The hit rectangle is only refreshed on paint; FindZJ tests against the last
                 // painted rectangle.
                 item.rect = tf;

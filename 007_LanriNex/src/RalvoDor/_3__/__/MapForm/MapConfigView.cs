@@ -268,7 +268,7 @@ namespace RalvoDor._3输出.导航.MapForm
         private void nebuju_Click(object sender, EventArgs e)
         {
             MoveForm finwx = new MoveForm();
-            finwx.HaXYAIRaja(cadop);
+            finwx.ApplyOperation(cadop);
             finwx.SetConfig(new MoveJZDConfig());
             finwx.ShowDialog(this);
             if (finwx.Confirmed)
@@ -321,7 +321,7 @@ namespace RalvoDor._3输出.导航.MapForm
         {
             TableConfigDialog cd = new TableConfigDialog();
             cd.LoadMapCache(cadop);
-            cd.gNbYHrvenK(new TableConfig());
+            cd.SetTableConfig(new TableConfig());
             cd.ShowDialog(this);
             if (cd.ConfirmedClose)
             {
@@ -403,7 +403,7 @@ namespace RalvoDor._3输出.导航.MapForm
             {
                 var param = con.SelectedItem as MoveJZDConfig;
                 MoveForm UpBinding1 = new MoveForm();
-                UpBinding1.HaXYAIRaja(cadop);
+                UpBinding1.ApplyOperation(cadop);
                 UpBinding1.SetConfig(param);
                 UpBinding1.ShowDialog(this);
                 if (UpBinding1.Confirmed)
@@ -464,7 +464,7 @@ namespace RalvoDor._3输出.导航.MapForm
                 var param = con.SelectedItem as LanriNex.CADBase.Tool.ZJDraw.CuttingMoveConf.TableConfig;
                 TableConfigDialog FileNameNotation = new TableConfigDialog();
                 FileNameNotation.LoadMapCache(cadop);
-                FileNameNotation.gNbYHrvenK(param);
+                FileNameNotation.SetTableConfig(param);
                 FileNameNotation.ShowDialog(this);
                 if (FileNameNotation.ConfirmedClose)
                 {

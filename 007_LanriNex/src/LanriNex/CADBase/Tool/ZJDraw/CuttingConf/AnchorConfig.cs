@@ -95,9 +95,9 @@ namespace LanriNex.CADBase.Tool.ZJDraw.CuttingConf {
         private ObjDat CloseToLine(curOKDat dat, Point3d2 lineStart, Point3d2 lineEnd) {
             var list = new List<Point3d2>();
             Point3d2 obj = null;
-            LanveRix.GisMath.LineMath.GetPointMinDis(lineStart, lineEnd, dat.curObj.Version.ps[0], ref obj);
+            LanveRix.GisMath.LineMath.GetPointMinDis(lineStart, lineEnd, dat.curObj.Version.ps[0], out obj);
             Point3d2 obj2 = null;
-            LanveRix.GisMath.LineMath.GetPointMinDis(lineStart, lineEnd, dat.curObj.Version.ps[dat.curObj.Version.ps.Count - 1], ref obj2);
+            LanveRix.GisMath.LineMath.GetPointMinDis(lineStart, lineEnd, dat.curObj.Version.ps[dat.curObj.Version.ps.Count - 1], out obj2);
             list.Add(obj);
             list.AddRange(dat.curObj.Version.ps);
             list.Add(obj2);
@@ -220,7 +220,7 @@ namespace LanriNex.CADBase.Tool.ZJDraw.CuttingConf {
                 // foot is the perpendicular foot of the point on the segment. Extending from it
                 // through the point by twice the shape's larger dimension makes the ray pass
                 // through the whole shape.
-                LanveRix.GisMath.LineMath.GetPointXJ(v3d, v3d2, point, ref foot);
+                LanveRix.GisMath.LineMath.GetPointXJ(v3d, v3d2, point, out foot);
                 Point3d2 v3d3 = GeometryMath.Extend(foot, point, curOK.curObj.Version.box.maxWidthorHeight * 2.0);
                 List<Point3d2> list = LanveRix.GisMath.LineMath1.GetLineIntersect(curOK.curObj.Version.ps.ToArray(), foot, v3d3, 1E-08);
                 // Crossings are ordered so that list[0] is the crossing used as the stop limit for

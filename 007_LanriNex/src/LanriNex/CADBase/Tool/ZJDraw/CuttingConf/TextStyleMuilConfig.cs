@@ -94,7 +94,7 @@ namespace LanriNex.CADBase.Tool.ZJDraw.CuttingConf
             LandParcel zz = new LandParcel(ens);
             // The group links the drawn rows back to the source entity through the 附属实体 value
             // stored below.
-            zz.groupDat = CadUtil.TabOps.SharedGroupOp.CreateGroup("单行多字显示", SysTab.GroupOp.ensToids(ens).ToArray());
+            zz.groupDat = CadUtil.TabOps.SharedGroupOp.CreateGroup("单行多字显示", LanriNex.Engine.Exp.SysTab.GroupOp.ensToids(ens).ToArray());
             zz.groupDat.group.Description = "处理组";
             ObjZD objZD = new ObjZD(zz.groupDat.group);
             objZD.SetZDvalue("附属实体", obj.en.Id.OldId.ToString());

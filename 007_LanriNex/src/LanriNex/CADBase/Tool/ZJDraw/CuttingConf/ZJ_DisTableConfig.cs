@@ -227,7 +227,7 @@ namespace LanriNex.CADBase.Tool.ZJDraw.CuttingConf
 
                     outs.Add(tab[c].txtObj);
 
-                    var obj_ = ObjDat.CreatePolyline_(box.GetPs(), CADColorIndex.白, 字体样式.绘制图层, 是否自动闭合: true);
+                    var obj_ = ObjDat.CreatePolyline_(box.GetPs(), CADColorIndex.白, 字体样式.绘制图层, isClose: true);
 
                     outs.Add(obj_);
 

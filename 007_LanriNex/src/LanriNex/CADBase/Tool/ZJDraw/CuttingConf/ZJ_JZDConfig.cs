@@ -9,6 +9,15 @@ namespace LanriNex.CADBase.Tool.ZJDraw.CuttingConf
 {
     public class ZJ_JZDConfig
     {
+        /// <summary>
+        /// 界址点注记的固定文字: 没有文字部分时用的土名, 写进扩展数据的土名字段名
+        /// </summary>
+        static class Label
+        {
+            public const string 土名 = "土名";
+            public const string ZJ_土名 = "ZJ_土名";
+        }
+
         public TextStyleConfig 注记;
         public bool 圆圈不绘制;
         public double 圆圈半径;
@@ -37,7 +46,7 @@ namespace LanriNex.CADBase.Tool.ZJDraw.CuttingConf
             string num = v1.DBText.TextString;
             string s = "";
             string s1 = "";
-            CoreSYS.TextValidator.TextToTextOrNum(num, ref s, ref s1);
+            CoreSYS.TextValidator.TextToTextOrNum(num, out s, out s1);
             if (!圆圈不绘制)
             {
                 CadUtil.TabOps.layer.CreateLayer_(new string[] { 圆圈图层 });

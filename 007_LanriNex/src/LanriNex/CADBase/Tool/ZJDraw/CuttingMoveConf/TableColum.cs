@@ -30,7 +30,6 @@ namespace LanriNex.CADBase.Tool.ZJDraw.CuttingMoveConf
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static void RunStaticInit()
 		{
-			global::Resources.EmbeddedResources.RegisterResourceResolver();
 		}
 	}
 }

@@ -19,14 +19,14 @@ namespace LanriNex.CADBase.Tool.ZJDraw.CuttingMoveConf
         /// Colours and hatch types are stored as enum text and turned back into enums when drawing,
         /// so the text must match an enum name.
         /// </summary>
-        public string tc_col = CoreSYS.enumOp.EnumToText(CADColor.red);//填充颜色
-        public string tc_htype = CoreSYS.enumOp.EnumToText(LanriNex.Engine.CadDatOp.HatchType.SK);//填充类型
+        public string tc_col = CADColor.红.ToString();//填充颜色
+        public string tc_htype = LanriNex.Engine.CadDatOp.HatchType.预定义.ToString();//填充类型
         public string tc_name = "ANSI31";//填充图案
         public double tc_angle = 0;//填充角度
         public double tc_zoom = 1;//填充 比例
 
         public bool isColor = false;//颜色
-        public string ColorName = CoreSYS.enumOp.EnumToText(CADColor.white);
+        public string ColorName = CADColor.白.ToString();
         public bool isLineWidth = false;//线宽
         public double LineWidth = 0;//线宽
         public bool isLineType = false;//线型
