@@ -368,21 +368,21 @@ namespace LanveRix.Engine.CadDatOp
 
             foreach (var item in sline.lines)
             {
-                // Labels are compared as strings; the east label comes from the resource table
-                // while the others are fixed mode names.
+                // ResolveLabel names the side 东/南/西/北; the east label comes from the resource
+                // table.
                 if (byP.ResolveLabel(item.n1, item.n2) == Resources2.StringTable.GetString2(15824))
                 {
                     sline.东.Add(item);
                 }
-                else if (byP.ResolveLabel(item.n1, item.n2) == "MAX_X")
+                else if (byP.ResolveLabel(item.n1, item.n2) == "南")
                 {
                     sline.南.Add(item);
                 }
-                else if (byP.ResolveLabel(item.n1, item.n2) == "MIN_X")
+                else if (byP.ResolveLabel(item.n1, item.n2) == "西")
                 {
                     sline.西.Add(item);
                 }
-                else if (byP.ResolveLabel(item.n1, item.n2) == "MAX_Y")
+                else if (byP.ResolveLabel(item.n1, item.n2) == "北")
                 {
                     sline.北.Add(item);
                 }
