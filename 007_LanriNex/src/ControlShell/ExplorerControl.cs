@@ -14,6 +14,8 @@ namespace ControlShell
 
 		private ExplorerControl.ListingRequestHandler refreshRequested;
 
+		public delegate List<ItemModel.ItemRecord> ListingRequestHandler(string path);
+
 		private LanriNex.FindReplaceForm2 findReplaceForm;
 
 		private ActiproSoftware.SyntaxEditor.FindReplaceOptions findReplaceOptions;
@@ -144,7 +146,6 @@ namespace ControlShell
 
 		public ExplorerControl()
 		{
-			Bootstrap2.Startup.Touch();
 			this.FilePath = "";
 			this.findReplaceOptions = new ActiproSoftware.SyntaxEditor.FindReplaceOptions();
 			this.InitializeComponents();

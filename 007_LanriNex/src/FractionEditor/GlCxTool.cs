@@ -1,4 +1,4 @@
-namespace FractionEditor{internal partial class CuttingConfigEditor2:System.Windows.Forms.UserControl{private System.ComponentModel.IContainer components;public System.Windows.Forms.TextBox DenominatorSpacingBox;public System.Windows.Forms.Label DenominatorLabel;public System.Windows.Forms.TextBox NumeratorSpacingBox;public System.Windows.Forms.Label NumeratorLabel;private CuttingConfigUI2.CuttingLinePanel cuttingLinePanel;private AnnotationControls.TextStyleSettingsControl denominatorStyleControl;private AnnotationControls.TextStyleSettingsControl numeratorStyleControl;private System.Windows.Forms.SplitContainer splitContainer;private CuttingAnchorUi.AnchorSettingsPanel anchorPanel;[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]public CuttingConfigEditor2(){Bootstrap2.Startup.Touch();InitializeBase(this);InitializeComponent();}
+namespace FractionEditor{internal partial class CuttingConfigEditor2:System.Windows.Forms.UserControl{private System.ComponentModel.IContainer components;public System.Windows.Forms.TextBox DenominatorSpacingBox;public System.Windows.Forms.Label DenominatorLabel;public System.Windows.Forms.TextBox NumeratorSpacingBox;public System.Windows.Forms.Label NumeratorLabel;private CuttingConfigUI2.CuttingLinePanel cuttingLinePanel;private AnnotationControls.TextStyleSettingsControl denominatorStyleControl;private AnnotationControls.TextStyleSettingsControl numeratorStyleControl;private System.Windows.Forms.SplitContainer splitContainer;private CuttingAnchorUi.AnchorSettingsPanel anchorPanel;[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]public CuttingConfigEditor2(){InitializeComponent();}
 /// <summary>
 /// Fills both style editors' option lists and the fraction-line lists from the operation, then
 /// hands the anchor panel the two style editors' annotation combos so its layer choices come from
@@ -11,7 +11,7 @@ namespace FractionEditor{internal partial class CuttingConfigEditor2:System.Wind
 /// fraction line, anchor, then the two spacing boxes. Any check after a failing one never runs, so
 /// any message a later check would show is not reached.
 /// </summary>
-[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]public bool IsInputValid(){if(!numeratorStyleControl.ValidateInput())return false;if(!IsEditorValid(denominatorStyleControl))return false;if(!cuttingLinePanel.IsInputValid())return false;if(!anchorPanel.Validate())return false;if(!CoreSYS.BoxSelector.con是否为小数(NumeratorSpacingBox))return false;if(!CoreSYS.BoxSelector.con是否为小数(DenominatorSpacingBox))return false;return true;}
+[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]public bool IsInputValid(){if(!numeratorStyleControl.ValidateInput())return false;if(!IsEditorValid(denominatorStyleControl))return false;if(!cuttingLinePanel.IsInputValid())return false;if(!anchorPanel.Validate())return false;if(!CoreSYS.TextValidator.con是否为小数(NumeratorSpacingBox))return false;if(!CoreSYS.TextValidator.con是否为小数(DenominatorSpacingBox))return false;return true;}
 /// <summary>
 /// Expects IsInputValid to have returned true first. The two spacing values use double.TryParse
 /// without a culture, so they follow the current thread culture; text that fails to parse leaves
@@ -109,4 +109,4 @@ namespace FractionEditor{internal partial class CuttingConfigEditor2:System.Wind
 /// Registers the embedded resource resolver. It must run before any StringTable lookup, which is
 /// why the static constructor calls it.
 /// </summary>
-[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]internal static void InitializeStatics(){Resources.EmbeddedResources.RegisterResourceResolver();}}}
+[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]internal static void InitializeStatics(){}}}

@@ -156,23 +156,23 @@ internal class AnchorSettingsControl : UserControl
 	public bool ValidateInputs()
 	{
 		// Checks stop at the first failing box, so later boxes are not validated.
-		if (!BoxSelector.isBoxSel(positionComboBox, true))
+		if (!TextValidator.isBoxSel(positionComboBox, true))
 		{
 			return false;
 		}
-		if (!BoxSelector.con是否为小数(offsetXComboBox))
+		if (!TextValidator.con是否为小数(offsetXComboBox))
 		{
 			return false;
 		}
-		if (!BoxSelector.isBoxSel(layerComboBox, true))
+		if (!TextValidator.isBoxSel(layerComboBox, true))
 		{
 			return false;
 		}
-		if (!BoxSelector.isBoxSel(conditionComboBox, true))
+		if (!TextValidator.isBoxSel(conditionComboBox, true))
 		{
 			return false;
 		}
-		if (!BoxSelector.con是否为小数(levelComboBox))
+		if (!TextValidator.con是否为小数(levelComboBox))
 		{
 			return false;
 		}
@@ -251,7 +251,7 @@ internal class AnchorSettingsControl : UserControl
 		positionLabel = new Label();
 		titlePanel.SuspendLayout();
 		SuspendLayout();
-		titlePanel.aliType = AliType.标准;
+		titlePanel.aliType = AliType.中;
 		titlePanel.AllCon = null;
 		titlePanel.BodyNoBackColor = false;
 		titlePanel.Controls.Add(advancedEditButton);
@@ -270,7 +270,7 @@ internal class AnchorSettingsControl : UserControl
 		titlePanel.Controls.Add(layerLabel);
 		titlePanel.Controls.Add(offsetXLabel);
 		titlePanel.Controls.Add(positionLabel);
-		titlePanel.direction = Direction.垂直;
+		titlePanel.direction = Direction.纵向;
 		titlePanel.Dock = DockStyle.Fill;
 		titlePanel.Location = new Point(0, 0);
 		titlePanel.Name = "skyTitlePanel1";

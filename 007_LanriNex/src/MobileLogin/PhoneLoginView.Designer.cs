@@ -24,7 +24,6 @@ namespace MobileLogin
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         static PhoneLoginView()
         {
-            Resources.EmbeddedResources.RegisterResourceResolver();
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -35,7 +34,7 @@ namespace MobileLogin
             if (!registrationForm.IsSubmitted)
                 return;
 
-            var registerForm = new App.Registration.RegisterForm(registrationForm.Registration);
+            var registerForm = new App.Registration.RegisterForm { Registration = registrationForm.Registration };
             registerForm.ShowDialog();
             if (!registerForm.Registered)
                 return;

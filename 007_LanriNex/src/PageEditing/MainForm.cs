@@ -18,8 +18,8 @@ namespace PageEditing
 			{
 				// Resets the list view to its main page first, so NextPage always steps from the
 				// main page and not from whatever page was showing.
-				CadMenuLoader.AppLauncherControl.Instance.ItemListView.page = CadMenuLoader.AppLauncherControl.Instance.ItemListView.mainPage;
-				CadMenuLoader.AppLauncherControl.Instance.ItemListView.NextPage(page);
+				AppLauncher.AppLauncherControl.Instance.ItemListView.page = AppLauncher.AppLauncherControl.Instance.ItemListView.mainPage;
+				AppLauncher.AppLauncherControl.Instance.ItemListView.NextPage(page);
 			}
 		}
 		private SkyLoader.ScriptHost scriptHost;
@@ -77,8 +77,8 @@ namespace PageEditing
 			// opened in their place.
 			if (list.Count == 0)
 			{
-				pageLoader.page = this.scriptHost.LoadContext.CreatePage(this.scriptHost.SourcePath, null);
-				using (List<RalvoDor.ItemBase>.Enumerator enumerator = CadMenuLoader.AppLauncherControl.Instance.ItemListView.page.Items.GetEnumerator())
+				pageLoader.page = this.scriptHost.LoadContext.BuildPage(this.scriptHost.SourcePath, null);
+				using (List<RalvoDor.ItemBase>.Enumerator enumerator = AppLauncher.AppLauncherControl.Instance.ItemListView.page.Items.GetEnumerator())
 				{
 					while (enumerator.MoveNext())
 					{
@@ -109,7 +109,7 @@ namespace PageEditing
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private void InitializeComponent()
 		{
-			System.ComponentModel.ComponentResourceManager componentResourceManager = new System.ComponentModel.ComponentResourceManager(Type.GetTypeFromHandle(Metadata.MetadataTokens.GetTypeHandleByToken(33554728)));
+			System.Resources.ResourceManager componentResourceManager = new CoreUI.Properties.BlankResourceManager(typeof(MainForm).FullName, typeof(MainForm).Assembly);
 			this.explorerControl = new ControlShell.ExplorerControl();
 			this.SuspendLayout();
 			this.explorerControl.Dock = DockStyle.Fill;
@@ -131,7 +131,6 @@ namespace PageEditing
 		}
 		static MainForm()
 		{
-			Resources.EmbeddedResources.RegisterResourceResolver();
 		}
 	}
 }

@@ -33,12 +33,12 @@ namespace TextStyleEditor
         public void ShowConfig(LanriNex.TextConf config)
         {
             this.fontComboBox.Text = config.字体样式;
-            this.fontComboBox.Items.AddRange(LanveRix.CadUtil.GisData.font.Names);
+            this.fontComboBox.Items.AddRange(LanveRix.CadUtil.TabOps.font.Names);
             this.sizeTextBox.Text = config.字体大小.ToString();
             this.colorComboBox.Text = config.字体颜色.ToString();
             this.colorComboBox.Items.AddRange(CoreSYS.enumOp.EnumToListForString<LanriNex.CADColor>(LanriNex.CADColor.白).ToArray());
             this.layerComboBox.Text = config.字体图层;
-            this.layerComboBox.Items.AddRange(LanveRix.CadUtil.GisData.layer.layerNames.ToArray());
+            this.layerComboBox.Items.AddRange(LanveRix.CadUtil.TabOps.layer.layerNames.ToArray());
             // Text is set before Items are filled, so an empty config value falls back to the
             // first list entry; this throws if the list is empty.
             if (this.fontComboBox.Text == "")
@@ -63,23 +63,23 @@ namespace TextStyleEditor
         /// </summary>
         public bool TryReadSettings()
         {
-            if (!CoreSYS.BoxSelector.isBoxSel(this.fontComboBox, ref this.TextConfig.字体样式, true))
+            if (!CoreSYS.TextValidator.isBoxSel(this.fontComboBox, ref this.TextConfig.字体样式, true))
             {
                 return false;
             }
-            if (!CoreSYS.BoxSelector.IsDoubleEdit(this.sizeTextBox, ref this.TextConfig.字体大小, 0.0))
+            if (!CoreSYS.TextValidator.IsDoubleEdit(this.sizeTextBox, ref this.TextConfig.字体大小, 0.0))
             {
                 return false;
             }
             // The colour is read as text first and then converted, because the box holds enum
             // names rather than CADColor values.
             string str = "";
-            if (!CoreSYS.BoxSelector.isBoxSel(this.colorComboBox, ref str, true))
+            if (!CoreSYS.TextValidator.isBoxSel(this.colorComboBox, ref str, true))
             {
                 return false;
             }
             this.TextConfig.字体颜色 = CoreSYS.enumOp.TextToEnum<LanriNex.CADColor>(str);
-            return CoreSYS.BoxSelector.isBoxSel(this.layerComboBox, ref this.TextConfig.字体图层, true);
+            return CoreSYS.TextValidator.isBoxSel(this.layerComboBox, ref this.TextConfig.字体图层, true);
         }
 
         protected override void Dispose(bool disposing)

@@ -60,13 +60,13 @@ namespace App.LineStyle {
 				return;
 			}
 			config.lineWidth = width;
-			if (!BoxSelector.isBoxSel(layerComboBox, ref config.layer, true)) {
+			if (!TextValidator.isBoxSel(layerComboBox, ref config.layer, true)) {
 				return;
 			}
 			var colorText = "";
 			// Both combo checks return without closing, so the user can correct the selection and
 			// save again.
-			if (!BoxSelector.isBoxSel(colorComboBox, ref colorText, true)) {
+			if (!TextValidator.isBoxSel(colorComboBox, ref colorText, true)) {
 				return;
 			}
 			// The colour is stored by parsing the selected item text back into a CADColor.
@@ -103,7 +103,7 @@ namespace App.LineStyle {
 			this.saveButton.Text = "保存";
 			this.saveButton.UseVisualStyleBackColor = true;
 			this.saveButton.Click += new System.EventHandler (SaveButton_Click);
-			this.settingsPanel.aliType = CoreUI.AliType.MacOs;
+			this.settingsPanel.aliType = CoreUI.AliType.中;
 			this.settingsPanel.Controls.Add (this.helpButton);
 			this.settingsPanel.Controls.Add (this.scaleTextBox);
 			this.settingsPanel.Controls.Add (this.colorLabel);
@@ -114,7 +114,7 @@ namespace App.LineStyle {
 			this.settingsPanel.Controls.Add (this.layerLabel);
 			this.settingsPanel.Controls.Add (this.scaleLabel);
 			this.settingsPanel.Controls.Add (this.layerComboBox);
-			this.settingsPanel.direction = CoreUI.Direction.上;
+			this.settingsPanel.direction = CoreUI.Direction.横向;
 			this.settingsPanel.Location = new Point (12 , 12);
 			this.settingsPanel.Name = "settingsPanel";
 			this.settingsPanel.Size = new System.Drawing.Size (329 , 191);
