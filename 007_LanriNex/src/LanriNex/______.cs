@@ -57,7 +57,7 @@ namespace LanriNex
             if (null == 应用名称 || 应用名称.Trim() == "") return "应用名称必须设置";
             // The name must pass BoxSelector.isHZorABC; any failure returns this message and stops
             // further checks.
-            if (!TextValidator.IsChineseOrLetters(应用名称)) return "应用名称必须全部以字母开头";
+            if (!BoxSelector.isHZorABC(应用名称)) return "应用名称必须全部以字母开头";
             
             // An empty string means every check passed; callers test for it rather than for null.
             return "";

@@ -59,8 +59,8 @@ namespace LanveRix
                 CoreSYS.Steep.SteepShowhd(this.laySelsView, "正在读取数据");
                 return false;
             }
-            if (!CoreSYS.TextValidator.isBoxSel(this.comboOutputLayer, ref 构面输出图层, true)) return false;
-            if (!CoreSYS.TextValidator.IsDoubleEdit(textBoxMinArea, ref 构面最小面积, 0))
+            if (!CoreSYS.BoxSelector.isBoxSel(this.comboOutputLayer, ref 构面输出图层, true)) return false;
+            if (!CoreSYS.BoxSelector.IsDoubleEdit(textBoxMinArea, ref 构面最小面积, 0))
             {
                 return false;
             }

@@ -690,7 +690,7 @@ namespace RalvoDor
             bool begin = true;
             for (int i = 0; i < txt.Length; i++)
             {
-                if (TextValidator.isNum(txt[i]))
+                if (BoxSelector.isNum(txt[i]))
                 {
                     begin = true;
                     aaa = aaa + txt[i];
@@ -716,7 +716,7 @@ namespace RalvoDor
             bool has = true;
             for (int i = 0; i < txt.Length; i++)
             {
-                if (TextValidator.isNum(txt[i]))
+                if (BoxSelector.isNum(txt[i]))
                 {
                     if (has)
                     {
@@ -744,7 +744,7 @@ namespace RalvoDor
             数字 = "";
             for (int i = 0; i < txt.Length; i++)
             {
-                if (TextValidator.isNum(txt[i]))
+                if (BoxSelector.isNum(txt[i]))
                 {
                     数字 = 数字 + txt[i];
                     continue;
@@ -767,7 +767,7 @@ namespace RalvoDor
             bool begin = true;
             for (int i = 0; i < txt.Length; i++)
             {
-                if (TextValidator.IsLetterChar(txt[i]))
+                if (BoxSelector.isABC(txt[i]))
                 {
                     begin = true;
                     aaa = aaa + txt[i];
@@ -793,7 +793,7 @@ namespace RalvoDor
             bool begin = true;
             for (int i = 0; i < txt.Length; i++)
             {
-                if (TextValidator.IsChineseChar(txt[i]))
+                if (BoxSelector.isHZ(txt[i]))
                 {
                     begin = true;
                     aaa = aaa + txt[i];
@@ -973,21 +973,21 @@ namespace RalvoDor
         /// </summary>
         public static bool sf是否汉字(this string obj)
         {
-            return TextValidator.IsChineseText(obj.ToString());
+            return BoxSelector.isHZ(obj.ToString());
         }
         /// <summary>
         /// 判断是否是数字
         /// </summary>
         public static bool sf是否数字(this string obj)
         {
-            return TextValidator.isNum(obj.ToString());
+            return BoxSelector.isNum(obj.ToString());
         }
         /// <summary>
         /// 判断是否是字母
         /// </summary>
         public static bool sf是否字母(this string obj)
         {
-            return TextValidator.IsLetterText(obj.ToString());
+            return BoxSelector.isABC(obj.ToString());
         }
         /// <summary>
         /// 判断是否是整数

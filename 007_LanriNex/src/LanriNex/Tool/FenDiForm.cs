@@ -49,7 +49,7 @@ namespace LanriNex.Tool
             {
                 if (guideLayerComboBox.Text != "")
                 {
-                    if (!TextValidator.isBoxSel(guideLayerComboBox, ref LanveRix.CadUtil.Config.ft引导线图层, true))
+                    if (!BoxSelector.isBoxSel(guideLayerComboBox, ref LanveRix.CadUtil.Config.ft引导线图层, true))
                     {
                         return false;
                     }
@@ -70,23 +70,23 @@ namespace LanriNex.Tool
                 return false;
             }
 
-            if (!TextValidator.isBoxSel(algorithmComboBox, ref algorithmName, true))
+            if (!BoxSelector.isBoxSel(algorithmComboBox, ref algorithmName, true))
             {
                 return false;
             }
-            if (!TextValidator.isBoxSel(bsmLayerComboBox, ref LanveRix.CadUtil.Config.ftBSM图层, true))
+            if (!BoxSelector.isBoxSel(bsmLayerComboBox, ref LanveRix.CadUtil.Config.ftBSM图层, true))
             {
                 return false;
             }
-            if (!TextValidator.isBoxSel(parcelLayerComboBox, ref LanveRix.CadUtil.Config.ft地块多边形图层, true))
+            if (!BoxSelector.isBoxSel(parcelLayerComboBox, ref LanveRix.CadUtil.Config.ft地块多边形图层, true))
             {
                 return false;
             }
-            if (!TextValidator.isBoxSel(outputLayerComboBox, ref LanveRix.CadUtil.Config.ft地块输出图层, true))
+            if (!BoxSelector.isBoxSel(outputLayerComboBox, ref LanveRix.CadUtil.Config.ft地块输出图层, true))
             {
                 return false;
             }
-            if (!TextValidator.isBoxSel(codeLayerComboBox, ref LanveRix.CadUtil.Config.ft挂接码输出图层, true))
+            if (!BoxSelector.isBoxSel(codeLayerComboBox, ref LanveRix.CadUtil.Config.ft挂接码输出图层, true))
             {
                 return false;
             }
@@ -140,7 +140,7 @@ namespace LanriNex.Tool
 
             LanveRix.CadUtil.Config.ft删除原始 = deleteOriginalCheckBox.Checked;
             LanveRix.CadUtil.Config.ft优先切割面积大的 = largerFirstCheckBox.Checked;
-            if (!TextValidator.IsIntEdit(maxTriesTextBox, ref LanveRix.CadUtil.Config.ft最大尝试次数, 1))
+            if (!BoxSelector.IsIntEdit(maxTriesTextBox, ref LanveRix.CadUtil.Config.ft最大尝试次数, 1))
             {
                 return false;
             }

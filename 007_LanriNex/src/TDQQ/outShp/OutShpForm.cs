@@ -818,7 +818,7 @@ namespace TDQQ.outShp {
                 string s = "";
                 for (int i = 0; i < item.Length; i++) {
                     string ds = s + item[i];
-                    if (CoreSYS.TextValidator.GetBJLeng(ds) > 10) {
+                    if (CoreSYS.BoxSelector.GetBJLeng(ds) > 10) {
                         break;
                     }
                     s = ds;

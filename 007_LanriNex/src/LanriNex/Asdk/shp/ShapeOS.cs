@@ -31,7 +31,7 @@ public void 文件大小排序()
       string _key="";
      for(int i=0;i<path.Length;i++)
  {
-   if(!TextValidator.IsLetterChar(path[i]))
+   if(!BoxSelector.isABC(path[i]))
    break;
    _key=_key+path[i];
  }

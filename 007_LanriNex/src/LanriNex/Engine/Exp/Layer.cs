@@ -198,7 +198,7 @@ namespace LanriNex.Engine.Exp
             {
                 string txt = "", txt_ = ""; char b;
                 LineWeight lineweigth = LineWeight;
-                CoreSYS.TextValidator.TextToTextOrNum(lineweigth.ToString(), out txt, out txt_);
+                CoreSYS.BoxSelector.TextToTextOrNum(lineweigth.ToString(), out txt, out txt_);
 
                 // The numeric digits of the enum name are split after the first digit, so a name
                 // carrying "025" reads as "0.25"; with no digits the result is empty.
@@ -219,7 +219,7 @@ namespace LanriNex.Engine.Exp
             {
                 string txt = "", txt_ = ""; char b;
                 LineWeight lineweigth = LineWeight;
-                CoreSYS.TextValidator.TextToTextOrNum(lineweigth.ToString(), out txt, out txt_);
+                CoreSYS.BoxSelector.TextToTextOrNum(lineweigth.ToString(), out txt, out txt_);
 
                 if (txt_ != "")
                 {

@@ -282,7 +282,7 @@ namespace LanriNex.Tool.Print
             // The paper list is cleared first, so sizes from the previous printer do not remain
             // when the selection is invalid.
             this.paperComboBox.Items.Clear();
-            if (!CoreSYS.TextValidator.isBoxSel(this.printerComboBox, ref printerName, false))
+            if (!CoreSYS.BoxSelector.isBoxSel(this.printerComboBox, ref printerName, false))
             {
                 return;
             }
@@ -290,11 +290,11 @@ namespace LanriNex.Tool.Print
         }
         private void printButton_Click(object sender, EventArgs e)
         {
-            if (!CoreSYS.TextValidator.isBoxSel(this.printerComboBox, ref LanveRix.CadUtil.Config.dy打印机名称, true))
+            if (!CoreSYS.BoxSelector.isBoxSel(this.printerComboBox, ref LanveRix.CadUtil.Config.dy打印机名称, true))
             {
                 return;
             }
-            if (!CoreSYS.TextValidator.isBoxSel(this.paperComboBox, ref LanveRix.CadUtil.Config.dy纸张, true))
+            if (!CoreSYS.BoxSelector.isBoxSel(this.paperComboBox, ref LanveRix.CadUtil.Config.dy纸张, true))
             {
                 return;
             }
@@ -318,11 +318,11 @@ namespace LanriNex.Tool.Print
                 this.Close();
                 return;
             }
-            if (!CoreSYS.TextValidator.isBoxSel(this.printerComboBox, ref LanveRix.CadUtil.Config.dy打印机名称, true))
+            if (!CoreSYS.BoxSelector.isBoxSel(this.printerComboBox, ref LanveRix.CadUtil.Config.dy打印机名称, true))
             {
                 return;
             }
-            if (!CoreSYS.TextValidator.isBoxSel(this.paperComboBox, ref LanveRix.CadUtil.Config.dy纸张, true))
+            if (!CoreSYS.BoxSelector.isBoxSel(this.paperComboBox, ref LanveRix.CadUtil.Config.dy纸张, true))
             {
                 return;
             }

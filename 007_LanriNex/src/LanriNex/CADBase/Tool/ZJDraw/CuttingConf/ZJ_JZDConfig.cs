@@ -46,7 +46,7 @@ namespace LanriNex.CADBase.Tool.ZJDraw.CuttingConf
             string num = v1.DBText.TextString;
             string s = "";
             string s1 = "";
-            CoreSYS.TextValidator.TextToTextOrNum(num, out s, out s1);
+            CoreSYS.BoxSelector.TextToTextOrNum(num, out s, out s1);
             if (!圆圈不绘制)
             {
                 CadUtil.TabOps.layer.CreateLayer_(new string[] { 圆圈图层 });
