@@ -14,14 +14,14 @@ namespace LanriNex.Tool
         private System.ComponentModel.IContainer components;
         private CoreUI.SkyTitlePanel supPanel;
         private Button btn_ok;
-        private SuperExcel.LaySelsView layView;
+        private SuperExcel.LaySelsViewTitle layView;
 
         public SelLayerForm(string title, bool isOne,List<string> selLayerName = null)
         {
             InitializeComponent();
             // The layer list is replaced with the drawing's current layer names, so any names
             // loaded by InitializeComponent are never shown.
-            layView.namesText = LanveRix.CadUtil.GisData.layer.layerNames.ToList();
+            layView.namesText = LanveRix.CadUtil.TabOps.layer.layerNames.ToList();
             if (selLayerName != null)
             {
                 // Pre-ticking runs after the list is filled; names not present in the drawing's
@@ -88,7 +88,7 @@ namespace LanriNex.Tool
         {
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(SelLayerForm));
             this.supPanel = new CoreUI.SkyTitlePanel();
-            this.layView = new SuperExcel.LaySelsView();
+            this.layView = new SuperExcel.LaySelsViewTitle();
             this.btn_ok = new Button();
             this.supPanel.SuspendLayout();
             this.SuspendLayout();
