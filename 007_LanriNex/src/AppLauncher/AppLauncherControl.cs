@@ -254,12 +254,12 @@ namespace AppLauncher
             // Only left-button events can open the purchase window.
             if (a.MouseButtion != MouseButtons.Left)
                 return false;
-            if (a.type == CoreUI.SkyListView.EventType.按钮)
+            if (a.type == CoreUI.SkyListView.EventType.前进按钮)
             {
                 ShowBuyForm(a.page.Text);
                 return true;
             }
-            if (a.type == CoreUI.SkyListView.EventType.左键按下 && a.page == this.ItemListView.mainPage)
+            if (a.type == CoreUI.SkyListView.EventType.菜单按钮项 && a.page == this.ItemListView.mainPage)
             {
                 ShowBuyForm(a.item.Text);
                 return true;
@@ -306,7 +306,7 @@ namespace AppLauncher
             if (lastEvent.item != null && lastEvent.item.tag is ScriptHost)
             {
                 ScriptHost host = lastEvent.item.tag as ScriptHost;
-                if (a.type == CoreUI.SkyListView.EventType.右键按下)
+                if (a.type == CoreUI.SkyListView.EventType.右键菜单项)
                 {
                     // Apps compiled on load get the context menu on right click even when they
                     // have errors. Other apps with errors only show the error text.
@@ -315,7 +315,7 @@ namespace AppLauncher
                     else if (host.HasError)
                         RalvoDor.UiHelper.qpk气泡框(Resources2.StringTable.GetString2(32774), lastEvent.item.Remarks);
                 }
-                else if (a.type == CoreUI.SkyListView.EventType.单击 && host.HasError)
+                else if (a.type == CoreUI.SkyListView.EventType.左键菜单项 && host.HasError)
                 {
                     if (host.CompileOnLoad)
                         appContextMenu.Show(Control.MousePosition.X, Control.MousePosition.Y + 5);
@@ -323,7 +323,7 @@ namespace AppLauncher
                         RalvoDor.UiHelper.qpk气泡框(Resources2.StringTable.GetString2(32774), lastEvent.item.Remarks);
                 }
             }
-            if (lastEvent != null && lastEvent.item != null && lastEvent.item.tag is ScriptMenus.MenuCommand && a.type == CoreUI.SkyListView.EventType.右键按下)
+            if (lastEvent != null && lastEvent.item != null && lastEvent.item.tag is ScriptMenus.MenuCommand && a.type == CoreUI.SkyListView.EventType.右键菜单项)
             {
                 selectedCommand = lastEvent.item.tag as ScriptMenus.MenuCommand;
                 commandContextMenu.Show(Control.MousePosition.X, Control.MousePosition.Y + 5);

@@ -5,6 +5,7 @@ namespace ControlShell {
     using System.Runtime.CompilerServices;
     using System.Threading;
     using System.Windows.Forms;
+    using HfcMbjz4FgRMacNIOg;
     using ActiproSoftware.SyntaxEditor;
     using CoreSYS;
     using CoreUI.TabMenu;
@@ -42,7 +43,7 @@ namespace ControlShell {
             this.ShowTab(tab);
             // Edits in this panel are routed to MarkDuplicateTabTitles, which appends a marker to
             // this tab's title.
-            panel.AddLineChangedHandler(new CodeEditorPanel.LineChangedHandler(this.MarkDuplicateTabTitles));
+            panel.LineChanged += new CodeEditorPanel.LineChangedHandler(this.MarkDuplicateTabTitles);
             this.emptyLabel.Visible = false;
             // Runs after the new tab is added so the new file is counted among the open tabs.
             this.RemoveStaleTabs();

@@ -29,7 +29,7 @@ namespace ControlShell
             {
                 if ((this.findReplaceForm == null))
                 {
-                    this.findReplaceForm = new FindReplaceForm2(editorPanel.Editor, this.findReplaceOptions);
+                    this.findReplaceForm = new ActiproSoftware.Windows.ProductSamples.SyntaxEditorSamples.Demo.SdiEditor.FindReplaceForm2(editorPanel.Editor, this.findReplaceOptions);
                 }
                 else
                 {
@@ -95,13 +95,13 @@ namespace ControlShell
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void ShowFileInfo()
         {
-            this.InvokeEditorAction(Resources2.StringTable.GetString2(0x9146), Resources2.StringTable.GetString2(0x9156), Resources2.StringTable.GetString2(0x8F8D), new InputDialog.IInputResolver(this.CreateFromTemplate));
+            InvokeEditorAction(Resources2.StringTable.GetString2(0x9146), Resources2.StringTable.GetString2(0x9156), Resources2.StringTable.GetString2(0x8F8D), new InputDialog.IInputResolver(this.CreateFromTemplate));
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void ShowFolderInfo()
         {
-            this.InvokeEditorAction(Resources2.StringTable.GetString2(0x9146), Resources2.StringTable.GetString2(0x9156), Resources2.StringTable.GetString2(0x8F8D), new InputDialog.IInputResolver(this.EnsureTemplateFile));
+            InvokeEditorAction(Resources2.StringTable.GetString2(0x9146), Resources2.StringTable.GetString2(0x9156), Resources2.StringTable.GetString2(0x8F8D), new InputDialog.IInputResolver(this.EnsureTemplateFile));
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -113,7 +113,7 @@ namespace ControlShell
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void CopyDirectoryPath()
         {
-            this.OpenFileInBrowser(((this.directoryTree.SelectedNode.Tag as SkyDirectory).directory.PathName));
+            OpenFileInBrowser(((this.directoryTree.SelectedNode.Tag as SkyDirectory).directory.PathName));
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -131,7 +131,7 @@ namespace ControlShell
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void OnDeleteDirectoryClick(object sender, EventArgs e)
         {
-            SkyDirectory tag = (this.GetNodeTag(this.directoryTree.SelectedNode) as SkyDirectory);
+            SkyDirectory tag = (GetNodeTag(this.directoryTree.SelectedNode) as SkyDirectory);
             if (CoreSYS.OSEnvironment.ShowBox((Resources2.StringTable.GetString2(0x9186) + tag.directory.PathName), Resources2.StringTable.GetString2(0xC8E)))
             {
                 try
@@ -150,7 +150,7 @@ namespace ControlShell
         private void OnRenameDirectoryClick(object sender, EventArgs e)
         {
             DirectoryRenamer renamer = new DirectoryRenamer();
-            renamer.Directory = (this.GetNodeTag(this.directoryTree.SelectedNode) as SkyDirectory);
+            renamer.Directory = (GetNodeTag(this.directoryTree.SelectedNode) as SkyDirectory);
             renamer.Owner = this;
             InputDialog.ShowInputDialog(Resources2.StringTable.GetString2(0x91D6), Resources2.StringTable.GetString2(0x9176), renamer.Directory.directory.name, new InputDialog.IInputResolver(renamer.RenameDirectory));
         }
@@ -177,29 +177,29 @@ namespace ControlShell
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void OnDeleteFileClick(object sender, EventArgs e)
         {
-            if (CoreSYS.OSEnvironment.GetDirName(this.SelectedFilePath()).ToUpper() == Resources2.StringTable.GetString2(0x91EC))
+            if (CoreSYS.OSEnvironment.GetDirName(this.SelectedFilePath).ToUpper() == Resources2.StringTable.GetString2(0x91EC))
             {
                 CoreSYS.Steep.SteepShow(Resources2.StringTable.GetString2(0x91FC));
                 return;
             }
-            if (this.StringEquals(this.ToUpperCase(CoreSYS.OSEnvironment.GetDirName(this.SelectedFilePath())), Resources2.StringTable.GetString2(0x9222)))
+            if (StringEquals(ToUpperCase(CoreSYS.OSEnvironment.GetDirName(this.SelectedFilePath)), Resources2.StringTable.GetString2(0x9222)))
             {
                 CoreSYS.Steep.SteepShow(Resources2.StringTable.GetString2(0x9234));
                 return;
             }
-            if (CoreSYS.OSEnvironment.ShowBox((Resources2.StringTable.GetString2(0x925C) + this.SelectedFilePath()), Resources2.StringTable.GetString2(0xC8E)))
+            if (CoreSYS.OSEnvironment.ShowBox((Resources2.StringTable.GetString2(0x925C) + this.SelectedFilePath), Resources2.StringTable.GetString2(0xC8E)))
             {
                 try
                 {
                     for (int i = 0; i < this.EditorTabs.TabList.Count; i++)
                     {
-                        if ((this.EditorTabs.TabList[i].con as CodeEditorPanel).FilePath == this.SelectedFilePath())
+                        if ((this.EditorTabs.TabList[i].con as CodeEditorPanel).FilePath == this.SelectedFilePath)
                         {
                             this.EditorTabs.CloseTab(i);
                             break;
                         }
                     }
-                    CoreSYS.OSEnvironment.DeleteFileToTrash(this.SelectedFilePath());
+                    CoreSYS.OSEnvironment.DeleteFileToTrash(this.SelectedFilePath);
                     this.BuildDirectoryTree();
                 }
                 catch (Exception)
@@ -212,23 +212,23 @@ namespace ControlShell
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void OnOpenFolderClick(object sender, EventArgs e)
         {
-            if (((string)this.GetParentDirectoryName(this.SelectedFilePath())).ToUpper() == Resources2.StringTable.GetString2(0x92A8))
+            if (((string)GetParentDirectoryName(this.SelectedFilePath)).ToUpper() == Resources2.StringTable.GetString2(0x92A8))
             {
                 CoreSYS.Steep.SteepShow(Resources2.StringTable.GetString2(0x92B2));
                 return;
             }
-            if (CoreSYS.OSEnvironment.GetDirNameNoKZM(this.SelectedFilePath()).ToUpper() == Resources2.StringTable.GetString2(0x92DE))
+            if (CoreSYS.OSEnvironment.GetDirNameNoKZM(this.SelectedFilePath).ToUpper() == Resources2.StringTable.GetString2(0x92DE))
             {
-                this.ShowSteepMessage(Resources2.StringTable.GetString2(0x92EA));
+                ShowSteepMessage(Resources2.StringTable.GetString2(0x92EA));
                 return;
             }
-            this.InvokeEditorAction(Resources2.StringTable.GetString2(0x9318), Resources2.StringTable.GetString2(0x9156), CoreSYS.OSEnvironment.GetDirNameNoKZM(this.SelectedFilePath()), new InputDialog.IInputResolver(this.DeleteFile));
+            InvokeEditorAction(Resources2.StringTable.GetString2(0x9318), Resources2.StringTable.GetString2(0x9156), CoreSYS.OSEnvironment.GetDirNameNoKZM(this.SelectedFilePath), new InputDialog.IInputResolver(this.DeleteFile));
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void OnOpenFileBrowserClick(object sender, EventArgs e)
         {
-            CoreSYS.OSEnvironment.OpenFileBrow(this.SelectedFilePath());
+            CoreSYS.OSEnvironment.OpenFileBrow(this.SelectedFilePath);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]

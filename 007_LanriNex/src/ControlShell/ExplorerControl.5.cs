@@ -6,7 +6,6 @@ using System.Windows.Forms;
 using CoreSYS;
 using CoreUI;
 using CoreUI.TabMenu;
-using CoreUI.TreeEx;
 
 namespace ControlShell
 {
@@ -156,7 +155,7 @@ namespace ControlShell
 
             // The target is built from the directory of the selected file, not from the selected
             // tree node.
-            string newPath = CoreSYS.OSEnvironment.GetDir(SelectedFilePath()) + Resources2.StringTable.GetString2(32760) + name + Resources2.StringTable.GetString2(40080);
+            string newPath = CoreSYS.OSEnvironment.GetDir(SelectedFilePath) + Resources2.StringTable.GetString2(32760) + name + Resources2.StringTable.GetString2(40080);
 
             // An existing target is never replaced. The move only runs when nothing is at the new
             // path.
@@ -167,9 +166,9 @@ namespace ControlShell
 
             try
             {
-                // SelectedFilePath() is read again on each use, so the selection must not change
+                // SelectedFilePath is read again on each use, so the selection must not change
                 // between the move and line 141.
-                MoveFile(SelectedFilePath(), newPath);
+                MoveFile(SelectedFilePath, newPath);
             }
             catch (Exception)
             {
@@ -180,7 +179,7 @@ namespace ControlShell
 
             // This runs after a successful move, so references held under the old path point at
             // the new one. It has to happen before the tree rebuild changes the selection.
-            ReplacePathPrefix(SelectedFilePath(), newPath);
+            ReplacePathPrefix(SelectedFilePath, newPath);
             BuildDirectoryTree();
             return "";
         }
@@ -282,7 +281,7 @@ namespace ControlShell
         {
             // The result is whatever SaveFile returns, so a false value means the save did not
             // succeed.
-            return ((CodeEditing.CodeEditorPanel)editorPanel).SaveFile();
+            return ((HfcMbjz4FgRMacNIOg.CodeEditorPanel)editorPanel).SaveFile();
         }
 
         internal static int GetStringLength(object text)

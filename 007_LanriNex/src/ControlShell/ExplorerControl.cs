@@ -16,7 +16,7 @@ namespace ControlShell
 
 		public delegate List<ItemModel.ItemRecord> ListingRequestHandler(string path);
 
-		private LanriNex.FindReplaceForm2 findReplaceForm;
+		private ActiproSoftware.Windows.ProductSamples.SyntaxEditorSamples.Demo.SdiEditor.FindReplaceForm2 findReplaceForm;
 
 		private ActiproSoftware.SyntaxEditor.FindReplaceOptions findReplaceOptions;
 
@@ -97,6 +97,8 @@ namespace ControlShell
 		private ToolStripMenuItem tabCloseItem;
 
 		private ToolStripMenuItem tabCloseOthersItem;
+
+		private ToolStripMenuItem tabHelpItem;
 
 		private ToolStripMenuItem tabCloseAllItem;
 

@@ -145,8 +145,8 @@ namespace FavoritesMenu
             {
                 return;
             }
-            if (a.type == CoreUI.SkyListView.EventType.MenuClosed ||
-                a.type == CoreUI.SkyListView.EventType.MouseMove)
+            if (a.type == CoreUI.SkyListView.EventType.返回按钮 ||
+                a.type == CoreUI.SkyListView.EventType.前进按钮)
             {
                 // Restores the form hidden while the menu was open, once, then drops the reference
                 // so later events leave it alone.

@@ -34,7 +34,7 @@ namespace GalvaLia
             if (a == null)
                 return;
             lay = a;
-            Objects = a.verOp.GetObjs(ref objCount, d=>LanveRix.CadUtil.Exp.sel.OutMsg(d));
+            Objects = a.verOp.GetObjs(out objCount, d=>LanveRix.CadUtil.Exp.sel.OutMsg(d));
             layMsg.OpenLay(new Lay[] { a });
             FillComboItems();
 
@@ -42,7 +42,7 @@ namespace GalvaLia
         private void FillComboItems()
         {
             bool valid = false;
-            if (this.lay.Type == GisType.Point || (int)lay.Type == -2147483647)
+            if (this.lay.Type == ValneBex.GisVer.GisType.点 || (int)lay.Type == -2147483647)
             {
                 typeComboBox.Items.Add(ObjType.TypeForCn(CadObjType.DBPoint));
                 typeComboBox.Items.Add(ObjType.TypeForCn(CadObjType.Circle));
@@ -50,8 +50,8 @@ namespace GalvaLia
                 typeComboBox.Items.Add(ObjType.TypeForCn(CadObjType.MText));
                 valid = true;
             }
-            else if (this.lay.Type == GisType.Line || (int)lay.Type == -2147483646 ||
-                this.lay.Type == GisType.Polygon || (int)lay.Type == -2147483645)
+            else if (this.lay.Type == ValneBex.GisVer.GisType.线 || (int)lay.Type == -2147483646 ||
+                this.lay.Type == ValneBex.GisVer.GisType.面 || (int)lay.Type == -2147483645)
             {
                 typeComboBox.Items.Add(ObjType.TypeForCn(CadObjType.Polyline));
                 typeComboBox.Items.Add(ObjType.TypeForCn(CadObjType.Polyline3d));

@@ -335,7 +335,7 @@ namespace SkyScript
         /// <summary>
         /// 附加过滤条件
         /// </summary>
-        public FilterOp filter;
+        public SkyScript.FilterOp filter;
 
     }
 

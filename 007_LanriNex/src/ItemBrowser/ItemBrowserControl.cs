@@ -29,7 +29,7 @@ namespace ItemBrowser
 
         private void listView_onSkyDialogMode(SkyListView.EventDat obj)
         {
-            if (obj.item.tag is MenuCommand && obj.type == SkyListView.EventType.RightClick)
+            if (obj.item.tag is MenuCommand && obj.type == SkyListView.EventType.右键菜单项)
             {
                 selected = obj.item.tag as MenuCommand;
                 // Opens the menu 5 pixels below the cursor.

@@ -4,6 +4,14 @@ using System.Linq;
 namespace ScriptMenus{
 internal class MenuCommand{public string Caption;public string MethodName;public RalvoDor.功能Attribute Feature;public object Target;public ItemPages.ItemPageBuilder ItemBuilder;public CSScriptLibrary.AsmHelper ScriptHelper;public string Hint;public string Description;public CoreSYS.Product Product;
 
+public MenuCommand(RalvoDor.功能Attribute feature,object target,CSScriptLibrary.AsmHelper helper,ItemPages.ItemPageBuilder builder){
+Feature=feature;Caption=feature.功能名称;Target=target;ScriptHelper=helper;ItemBuilder=builder;
+}
+
+public MenuCommand(string caption,object target,CSScriptLibrary.AsmHelper helper,ItemPages.ItemPageBuilder builder){
+Caption=caption;Target=target;ScriptHelper=helper;ItemBuilder=builder;
+}
+
 public string GetFeatureName(){
 return Feature.功能名称;
 }
@@ -105,5 +113,5 @@ return treePage123;}
 /// Only left-button events are handled. Mouse down or up shows the owner form one time and then
 /// drops it; other events go on to the shared handler.
 /// </summary>
-private void OnListViewEvent(CoreUI.SkyListView.EventDat arg){if(arg.MouseButtion!=System.Windows.Forms.MouseButtons.Left){return;}if(arg.type==CoreUI.SkyListView.EventType.MouseDown||arg.type==CoreUI.SkyListView.EventType.MouseUp){if(ownerForm!=null){ownerForm.Visible=true;ownerForm=null;};return;}FavoritesMenu.FavoritesPageBuilder.HandleItemAction(arg);}
+private void OnListViewEvent(CoreUI.SkyListView.EventDat arg){if(arg.MouseButtion!=System.Windows.Forms.MouseButtons.Left){return;}if(arg.type==CoreUI.SkyListView.EventType.返回按钮||arg.type==CoreUI.SkyListView.EventType.前进按钮){if(ownerForm!=null){ownerForm.Visible=true;ownerForm=null;};return;}FavoritesMenu.FavoritesPageBuilder.HandleItemAction(arg);}
 }}

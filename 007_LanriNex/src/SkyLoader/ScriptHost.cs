@@ -34,6 +34,17 @@ namespace SkyLoader
 
         public ItemPages.ItemPageBuilder LoadContext;
 
+        /// <summary>
+        /// A development app (a folder of sources) is compiled on load; a ribbon app is a built
+        /// library. Every host is kept in Instances for the lookups below.
+        /// </summary>
+        public ScriptHost(string sourcePath, bool compileOnLoad)
+        {
+            SourcePath = sourcePath;
+            CompileOnLoad = compileOnLoad;
+            Instances.Add(this);
+        }
+
         public static ScriptHost FindByAssembly(Assembly a)
         {
             foreach (ScriptHost item in Instances)

@@ -92,7 +92,7 @@ namespace SkyScript
             left = "";
             opchar = opChar.等于;
             right = "";
-            oplink = boolType.与;
+            oplink = boolType.并且;
         }
 
         /// <summary>

@@ -9,8 +9,6 @@ using CoreSYS;
 using CoreUI;
 using CoreUI.Cons.baseCon;
 using LanriNex;
-using LanveRix.UDBA.CMD;
-using LanveRix.UDBA.CMD.Cons;
 
 #endregion
 

@@ -10,6 +10,14 @@ namespace WebPopup
         LanriNex.SystemPlugin.WebControl.WebConView webConView;
         private IContainer components;
 
+        public BrowserPopupForm(string url)
+        {
+            this.url = url;
+            InitializeComponent();
+            this.Load += frmWebView_Load;
+            this.Closing += frmWebView_Closing;
+        }
+
         /// <summary>
         /// The view is created on the first Load only and then loads the url given to this form.
         /// </summary>

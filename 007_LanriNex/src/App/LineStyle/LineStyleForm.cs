@@ -22,9 +22,10 @@ namespace App.LineStyle {
 		private Button saveButton;
 		private CoreUI.SkyTitlePanel settingsPanel;
 		private CoreUI.Cons.baseCon.HelpButtion helpButton;
-		public LineStyleForm() {
+		public LineStyleForm(LanriNex.lineConfig config) {
+			this.config = config;
 			InitializeComponent();
-			var colorNames = baseReflection.getEnumToNameList(typeof(LanriNex.CADColor), typeof(colorBoxItem));
+			var colorNames = enumOp.EnumToListForString(default(LanriNex.CADColor));
 			colorComboBox.Items.AddRange(colorNames.ToArray());
 		}
 		private void LineStyleForm_Load(object sender, EventArgs e) {

@@ -4,7 +4,6 @@ using CoreSYS;
 using MiniblinkSharp;
 using MiniblinkSharp.MiniBlinkAPI;
 using MiniblinkSharp.SkyBrowserAPI;
-using LanriNex.Engine.Exp.SleepRun;
 using System;
 using System.Windows.Forms;
 using WebPopup;
@@ -17,6 +16,20 @@ namespace LanriNex.SystemPlugin.WebControl
         SkyBrowser wk_bw = null;
         private Control wkhost;
         public static bool isInit = false;
+
+        /// <summary>
+        /// Puts a browser view filling host into it; wheel and mouse-move on the host are passed
+        /// to the page.
+        /// </summary>
+        public WebConView(Control host, bool isShowNewWindows)
+        {
+            this.isShowNewWindows = isShowNewWindows;
+            wkhost = host;
+            wk_bw = new SkyBrowser { Dock = DockStyle.Fill };
+            host.Controls.Add(wk_bw);
+            host.MouseWheel += CloudView_MouseWheel;
+            host.MouseMove += hostpanel_MouseMove;
+        }
 
         /// <summary>
         /// Handles a link that asks for a new window. Returning true means the link was handled

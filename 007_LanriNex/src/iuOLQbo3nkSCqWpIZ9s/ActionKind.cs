@@ -1,0 +1,22 @@
+using System.Drawing;
+
+namespace iuOLQbo3nkSCqWpIZ9s
+{
+    /// <summary>
+    /// 菜单图标：原资源图片已不在，改用 FontAwesome 字符画出
+    /// </summary>
+    internal static class ActionKind
+    {
+        /// <summary>显示窗体</summary>
+        public static Image ygK1xCPmxR() { return CoreUI.FontAwesome.GetImage(0xf2d0); }
+
+        /// <summary>打开配置</summary>
+        public static Image NO91SSTBmV() { return CoreUI.FontAwesome.GetImage(0xf013); }
+
+        /// <summary>隐藏</summary>
+        public static Image qUGcPBRjZv() { return CoreUI.FontAwesome.GetImage(0xf070); }
+
+        /// <summary>删除</summary>
+        public static Image 删除 { get { return CoreUI.FontAwesome.GetImage(0xf1f8); } }
+    }
+}
