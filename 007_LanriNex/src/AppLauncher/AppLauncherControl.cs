@@ -702,7 +702,7 @@ namespace AppLauncher
         private void InitializeComponent()
         {
             this.components = new System.ComponentModel.Container();
-            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(AppLauncherControl));
+            System.Resources.ResourceManager resources = new CoreUI.Properties.BlankResourceManager(typeof(AppLauncherControl).FullName, typeof(AppLauncherControl).Assembly);
             this.appContextMenu = new ContextMenuStrip(this.components);
             this.showFormMenuItem = new ToolStripMenuItem();
             this.separator1 = new ToolStripSeparator();

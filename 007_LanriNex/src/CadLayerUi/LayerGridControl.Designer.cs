@@ -30,7 +30,7 @@ namespace CadLayerUi
         private void InitializeComponent()
         {
             this.components = new System.ComponentModel.Container();
-            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(LayerGridControl));
+            System.Resources.ResourceManager resources = new CoreUI.Properties.BlankResourceManager(typeof(LayerGridControl).FullName, typeof(LayerGridControl).Assembly);
             this.grid = new global::SourceGrid.Grid();
             this.bottomToolStrip = new global::System.Windows.Forms.ToolStrip();
             this.unlockEditButton = new global::System.Windows.Forms.ToolStripButton();

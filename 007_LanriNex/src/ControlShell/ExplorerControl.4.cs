@@ -19,7 +19,7 @@ namespace ControlShell
             // Images and image streams are read from the resources tied to the ExplorerControl
             // type. A resource name passed to GetObject must exist there, or the cast receives
             // null.
-            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(ExplorerControl));
+            System.Resources.ResourceManager resources = new CoreUI.Properties.BlankResourceManager(typeof(ExplorerControl).FullName, typeof(ExplorerControl).Assembly);
             // The tree nodes are built before the tree that holds them. treeNode3 gets treeNode1
             // and treeNode2 as children, and treeNode7 gets treeNode5 and treeNode6. Only the
             // parents and the single nodes are added to the tree at the AddRange below.

@@ -119,7 +119,7 @@ namespace CuttingConfigUI2
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void InitializeComponent()
         {
-            ComponentResourceManager resources = new ComponentResourceManager(typeof(CuttingLinePanel));
+            System.Resources.ResourceManager resources = new CoreUI.Properties.BlankResourceManager(typeof(CuttingLinePanel).FullName, typeof(CuttingLinePanel).Assembly);
             this.titlePanel = new CoreUI.SkyTitlePanel();
             this.helpButton = new CoreUI.Cons.baseCon.HelpButtion();
             this.lengthMultiplierTextBox = new System.Windows.Forms.TextBox();

@@ -121,7 +121,7 @@ namespace CuttingPanels
 
         private void InitializeComponent()
         {
-            ComponentResourceManager resources = new ComponentResourceManager(typeof(CuttingConfigPanel));
+            System.Resources.ResourceManager resources = new CoreUI.Properties.BlankResourceManager(typeof(CuttingConfigPanel).FullName, typeof(CuttingConfigPanel).Assembly);
             this.距离单位标签 = new Label();
             this.不满幅距离标签 = new Label();
             this.启用不规则裁剪按钮 = new CheckBox();

@@ -25,6 +25,8 @@ namespace ItemBrowser
         public ItemBrowserControl()
         {
             InitializeComponent();
+            // The favourites page that list() fills.
+            page = new ItemPage("");
         }
 
         private void listView_onSkyDialogMode(SkyListView.EventDat obj)
@@ -106,7 +108,7 @@ namespace ItemBrowser
         private void InitializeComponent()
         {
             this.components = new System.ComponentModel.Container();
-            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(ItemBrowserControl));
+            System.Resources.ResourceManager resources = new CoreUI.Properties.BlankResourceManager(typeof(ItemBrowserControl).FullName, typeof(ItemBrowserControl).Assembly);
             this.listView = new CoreUI.SkyListView();
             this.contextMenuStrip1 = new System.Windows.Forms.ContextMenuStrip(this.components);
             this.removeToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();

@@ -331,7 +331,7 @@ namespace LanriNex
         {
             // The settings file is expected in the run directory; if it is absent, the factory
             // supplies a default EngineConfig.
-            string path_FullName = OSEnvironment.RunPath_Dir() + "DevEP.xml";
+            string path_FullName = OSEnvironment.RunPath_Dir() + "\\DevEP.xml";
             EngineConfig c = CoreSYS.XmlBase.Read(path_FullName, XmlIO<EngineConfig>.GetType(),
                 new XmlBase.VoidFun(() => { return new EngineConfig(); })) as EngineConfig;
             return c;
@@ -355,7 +355,7 @@ namespace LanriNex
     {
         public static Config Read()
         {
-            return CoreSYS.XmlBase.Read(OSEnvironment.RunPath_Dir() + "AppConfig.xml", XmlIO<Config>.GetType(),
+            return CoreSYS.XmlBase.Read(OSEnvironment.RunPath_Dir() + "\\AppConfig.xml", XmlIO<Config>.GetType(),
                 new XmlBase.VoidFun(() => { return new Config(); })) as Config;
         }
         public Config() : base() { }

@@ -84,7 +84,7 @@ namespace LayerSelection
 
         private void InitializeComponent()
         {
-            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(LayerSelectPanel));
+            System.Resources.ResourceManager resources = new CoreUI.Properties.BlankResourceManager(typeof(LayerSelectPanel).FullName, typeof(LayerSelectPanel).Assembly);
             this.layerSelsView = new SuperExcel.LaySelsView();
             this.titlePanel = new CoreUI.SkyTitlePanel();
             this.titlePanel.SuspendLayout();

@@ -25,7 +25,7 @@ namespace LoginSettings
             string j = CoreNet.JsonOp.ToText(this);
             j = Codec.PayloadCodec.CompressAndEncode(j);
             // The file sits in the program's run directory, the same path Read looks for.
-            CoreSYS.TextFileOp t = new CoreSYS.TextFileOp(CoreSYS.OSEnvironment.RunPath_Dir() + "login.dat", true);
+            CoreSYS.TextFileOp t = new CoreSYS.TextFileOp(CoreSYS.OSEnvironment.RunPath_Dir() + "\\login.dat", true);
             // If encoding failed the empty string is written, which Read later fails to decode, so
             // it returns defaults.
             t.Write(j);
@@ -34,7 +34,7 @@ namespace LoginSettings
         public static Config Read()
         {
             Config e = new Config();
-            string fn = CoreSYS.OSEnvironment.RunPath_Dir() + "login.dat";
+            string fn = CoreSYS.OSEnvironment.RunPath_Dir() + "\\login.dat";
             if (!System.IO.File.Exists(fn))
             {
                 return e;

@@ -26,7 +26,7 @@ namespace MearUI
         private void InitializeComponent()
         {
             this.components = new System.ComponentModel.Container();
-            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(DatTreeControl));
+            System.Resources.ResourceManager resources = new CoreUI.Properties.BlankResourceManager(typeof(DatTreeControl).FullName, typeof(DatTreeControl).Assembly);
             this.tr1 = new SkyTree();
             this.imageList1 = new System.Windows.Forms.ImageList(this.components);
             this.bt1heb = new System.Windows.Forms.Button();

@@ -196,7 +196,7 @@ namespace TextNoteDialogs
         private void InitializeComponent()
         {
             var resources =
-                new ComponentResourceManager(typeof(TextNoteSettingsForm));
+                new CoreUI.Properties.BlankResourceManager(typeof(TextNoteSettingsForm).FullName, typeof(TextNoteSettingsForm).Assembly);
 
             文本图层 = new ComboBox();
             label7 = new Label();

@@ -3,20 +3,26 @@ using System.Drawing;
 namespace iuOLQbo3nkSCqWpIZ9s
 {
     /// <summary>
-    /// 菜单图标：原资源图片已不在，改用 FontAwesome 字符画出
+    /// 菜单图标：原资源图片已不在，改用 FontAwesome 字符画出（没有该字体时用占位图）
     /// </summary>
     internal static class ActionKind
     {
+        static Image Icon(int c)
+        {
+            try { return CoreUI.FontAwesome.GetImage(c); }
+            catch (System.Exception) { return CoreUI.SX.Placeholder(); }
+        }
+
         /// <summary>显示窗体</summary>
-        public static Image ygK1xCPmxR() { return CoreUI.FontAwesome.GetImage(0xf2d0); }
+        public static Image ygK1xCPmxR() { return Icon(0xf2d0); }
 
         /// <summary>打开配置</summary>
-        public static Image NO91SSTBmV() { return CoreUI.FontAwesome.GetImage(0xf013); }
+        public static Image NO91SSTBmV() { return Icon(0xf013); }
 
         /// <summary>隐藏</summary>
-        public static Image qUGcPBRjZv() { return CoreUI.FontAwesome.GetImage(0xf070); }
+        public static Image qUGcPBRjZv() { return Icon(0xf070); }
 
         /// <summary>删除</summary>
-        public static Image 删除 { get { return CoreUI.FontAwesome.GetImage(0xf1f8); } }
+        public static Image 删除 { get { return Icon(0xf1f8); } }
     }
 }

@@ -82,7 +82,7 @@ namespace App.LineStyle {
 			base.Dispose(disposing);
 		}
 		private void InitializeComponent()		{
-			ComponentResourceManager resources = new ComponentResourceManager (typeof (LineStyleForm));
+			System.Resources.ResourceManager resources = new CoreUI.Properties.BlankResourceManager(typeof(LineStyleForm).FullName, typeof(LineStyleForm).Assembly);
 			this.saveButton = new Button ();
 			this.settingsPanel = new CoreUI.SkyTitlePanel ();
 			this.helpButton = new CoreUI.Cons.baseCon.HelpButtion ();
