@@ -1,6 +1,7 @@
 // Stand-in for ActiproSoftware SyntaxEditor (the code editor control), not Actipro code: a
 // RichTextBox with the document, view, selection, key and IntelliPrompt members the code calls.
-// Offsets count a line break as one character; Text gives the line breaks of the text last set.
+// Offsets count a line break as one character; Text gives "\r\n" line breaks, or the text as it was
+// set while it is unchanged.
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -106,8 +107,7 @@ namespace ActiproSoftware.SyntaxEditor
     /// <summary>The text being edited; held here until a SyntaxEditor shows it.</summary>
     public class Document
     {
-        string raw = "";
-        string newline = "\r\n";
+        string raw = "", setText = "", setRaw = "";
         internal SyntaxEditor Owner;
         public Document() { Lines = new DocumentLineCollection(this); Language = new Addons.CSharp.CSharpSyntaxLanguage(); }
         public string Filename { get; set; }
@@ -120,12 +120,12 @@ namespace ActiproSoftware.SyntaxEditor
 
         public string Text
         {
-            get { return Raw.Replace("\n", newline); }
+            get { string t = Raw; return t == setRaw ? setText : t.Replace("\n", "\r\n"); }
             set
             {
-                value = value ?? "";
-                newline = value.Contains("\r\n") || !value.Contains("\n") ? "\r\n" : "\n";
-                SetRaw(value.Replace("\r\n", "\n").Replace('\r', '\n'), false);
+                setText = value ?? "";
+                setRaw = setText.Replace("\r\n", "\n").Replace('\r', '\n');
+                SetRaw(setRaw, false);
             }
         }
 

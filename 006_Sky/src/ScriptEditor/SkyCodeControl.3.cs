@@ -357,10 +357,10 @@ namespace ScriptEditor
                 splitContainer2.Panel2Collapsed = true;
                 if (z是否为空代码)
                 {
-                    CoreSYS.IO.Steep.SteepShow("请输入相应的脚本代码");
+                    CoreSYS.Steep.SteepShow("请输入相应的脚本代码");
                     return;
                 }
-                CoreSYS.IO.Steep.SteepShow($"脚本通过!");
+                CoreSYS.Steep.SteepShow($"脚本通过!");
                 return;
             }
             errorsListView.Items.Clear();
@@ -382,7 +382,7 @@ namespace ScriptEditor
                 errorsListView.Items.Add(lvi);
 
             }
-            CoreSYS.IO.Steep.SteepShowhd(errorsListView, $"异常({ok.Count})");
+            CoreSYS.Steep.SteepShowhd(errorsListView, $"异常({ok.Count})");
             splitContainer2.Panel2Collapsed = false;
 
         }

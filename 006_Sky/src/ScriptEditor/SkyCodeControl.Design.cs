@@ -34,7 +34,7 @@ namespace ScriptEditor
             Save(false);
             if (z是否为空代码)
             {
-                CoreSYS.IO.Steep.SteepShow("脚本内容为空");
+                CoreSYS.Steep.SteepShow("脚本内容为空");
                 return;
             }
             // With no run listener attached, nothing is compiled.
@@ -161,7 +161,7 @@ namespace ScriptEditor
             Save(false);
             if (z是否为空代码)
             {
-                CoreSYS.IO.Steep.SteepShow("脚本内容为空");
+                CoreSYS.Steep.SteepShow("脚本内容为空");
                 return;
             }
             if (compileFunction3 == null)
