@@ -293,6 +293,19 @@ namespace CoreSYS {
             // the path returned is that of this library, not of the exe.
             return RunPath_File(new testClass());
         }
+        /// <summary>
+        /// 版本合法性检查：本机没有有效的注册授权（加密锁或授权文件 machine.lic）时，此版本非法，抛出异常
+        /// </summary>
+        public static void VersionIllegalityTest() {
+            bool ok = false;
+            try {
+                // A licence counts only when it names this machine (or the key's serial number), as Authorize.IsReg checks.
+                PublicLib.Reg.Authorize au = CalbeVio.UserReg.GetRegAuthorize();
+                string code = CalbeVio.UserReg.isGO && CalbeVio.UserReg.SN != "" ? CalbeVio.UserReg.SN : new PublicLib.Reg.MachineCode().GetCode();
+                ok = au != null && !string.IsNullOrEmpty(au.bsm) && !string.IsNullOrEmpty(au.machineCode) && au.machineCode == code;
+            } catch (Exception) { }
+            if (!ok) throw new Exception("版本非法：未找到有效的注册授权");
+        }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]//获取正在运行dll的目录
         public static string RunPath_Dir() {
             return GetDir(RunPath_File(new testClass()));
@@ -380,7 +393,7 @@ namespace CoreSYS {
         public static string GetDir(string Path) {
             int a = Path.Length;
             for (int i = Path.Length - 1; i >= 0; i--) {
-                if (Path[i] == '\\') {
+                if (Path[i] == '\\' || Path[i] == '/') {
                     a = i;
                     break;
                 }
@@ -388,7 +401,7 @@ namespace CoreSYS {
             string DirPath = Path.Substring(0, a);
             int c = DirPath.Length - 1;
             while (c >= 0) {
-                if (DirPath[c] != '\\')
+                if (DirPath[c] != '\\' && DirPath[c] != '/')
                     return DirPath.Substring(0, c + 1);
                 else
                     c--;
@@ -400,12 +413,12 @@ namespace CoreSYS {
             if (Path == null || Path == "") {
                 return "";
             }
-            if (!Path.Contains('\\')) {
+            if (!Path.Contains('\\') && !Path.Contains('/')) {
                 return Path;
             }
             int a = Path.Length;
             for (int b = Path.Length - 1; b >= 0; b--) {
-                if (Path[b] == '\\') {
+                if (Path[b] == '\\' || Path[b] == '/') {
                     a = b;
                     break;
                 }
@@ -416,7 +429,7 @@ namespace CoreSYS {
         public static string GetDirNameNoKZM(string Path) {
             int a = Path.Length;
             for (int b = Path.Length - 1; b >= 0; b--) {
-                if (Path[b] == '\\') {
+                if (Path[b] == '\\' || Path[b] == '/') {
                     a = b;
                     break;
                 }

@@ -222,7 +222,7 @@ namespace CoreSYS2
             /// <summary>
             /// An empty first or second parameter leaves that bound unset.
             /// </summary>
-            public fun范围(ScriptFunDat fd, DatLabelOperations labOp)
+            public fun范围(ScriptFunDat fd, LabNode labOp)
             {
                 if (fd.par.Count >= 1)
                 {
@@ -330,7 +330,7 @@ namespace CoreSYS2
                 return vals[vals.Count - 1];
             }
 
-            public valDAT(string val, DatLabelOperations labOp)
+            public valDAT(string val, LabNode labOp)
             {
                 this.val = val;
                 // Only a value wrapped in brackets is treated as a label; any other text stays
@@ -356,6 +356,23 @@ namespace CoreSYS2
         {
             public string exp;
             public List<string> vals;
+
+            /// <summary>
+            /// 数字原样留在 exp；公式（可含数据标签）按每组标签值逐个算出放在 vals
+            /// </summary>
+            public expDat(string exp, LabNode labOp)
+            {
+                this.exp = exp;
+                vals = new List<string>();
+                double d;
+                if (!double.TryParse(exp, out d) && exp.Trim() != "")
+                {
+                    foreach (Unit u in FunCPU.GetUnits(exp, labOp))
+                    {
+                        vals.Add(Exp.Comput(u));
+                    }
+                }
+            }
 
             /// <summary>
             /// A numeric parameter; with no list values the expression text itself is parsed,
@@ -384,6 +401,17 @@ namespace CoreSYS2
         {
             public valDAT code;
             public valDAT newCode;
+            public fun替换(ScriptFunDat fd, LabNode labOp)
+            {
+                if (fd.par.Count >= 1)
+                {
+                    code = new valDAT(fd.par[0], labOp);
+                }
+                if (fd.par.Count >= 2)
+                {
+                    newCode = new valDAT(fd.par[1], labOp);
+                }
+            }
             /// <summary>
             /// Empty source with an empty search text gives the replacement, so this can supply a
             /// default for a blank value; a non-empty search text replaces every occurrence.
@@ -430,7 +458,7 @@ namespace CoreSYS2
                 return value;
             }
             //将脚本函数组装成替换体系
-            public static List<fun替换> Get替换(List<ScriptFunDat> fds, DatLabelOperations labOp)
+            public static List<fun替换> Get替换(List<ScriptFunDat> fds, LabNode labOp)
             {
                 List<fun替换> kds = new List<fun替换>();
                 foreach (var v in fds)
@@ -448,6 +476,18 @@ namespace CoreSYS2
             public valDAT NonewCode;
             public string fontname;
             public short fontSize;
+            /// <summary>参数：查找值`相等时的文本`不等时的文本`字体`字号</summary>
+            public fun置换(ScriptFunDat fd, LabNode labOp)
+            {
+                if (fd.par.Count >= 2)
+                {
+                    code = new valDAT(fd.par[0], labOp);
+                    newCode = new valDAT(fd.par[1], labOp);
+                }
+                NonewCode = new valDAT(fd.par.Count >= 3 ? fd.par[2] : "", labOp);
+                fontname = fd.par.Count >= 4 ? fd.par[3] : "";
+                short.TryParse(fd.par.Count >= 5 ? fd.par[4] : "", out fontSize);
+            }
             public bool isVoid()
             {
                 if (code == null || newCode == null)
@@ -532,7 +572,7 @@ namespace CoreSYS2
             /// Parameters: condition, text when false, text when true. Both sides are kept as text
             /// and as numbers so one operator set can compare either way.
             /// </summary>
-            public fun条件(ScriptFunDat fd, DatLabelOperations labOp)
+            public fun条件(ScriptFunDat fd, LabNode labOp)
             {
                 string lf, rf, 条;
                 if (fd.par.Count >= 1)
@@ -684,6 +724,14 @@ namespace CoreSYS2
         {
             public expDat start;
             public expDat leng;
+            public fun截取(ScriptFunDat fd, LabNode labOp)
+            {
+                if (fd.par.Count >= 2)
+                {
+                    start = new expDat(fd.par[0], labOp);
+                    leng = new expDat(fd.par[1], labOp);
+                }
+            }
             public bool isVoid
             {
                 get
@@ -742,6 +790,13 @@ namespace CoreSYS2
         public class fun计算
         {
             public expDat cpu;
+            public fun计算(ScriptFunDat fd, LabNode labOp)
+            {
+                if (fd.par.Count >= 1)
+                {
+                    cpu = new expDat(fd.par[0], labOp);
+                }
+            }
             public bool isVoid
             {
                 get
@@ -783,7 +838,7 @@ namespace CoreSYS2
                     }
                 }
             }
-            public fun字体大小(ScriptFunDat fd, DatLabelOperations labOp)
+            public fun字体大小(ScriptFunDat fd, LabNode labOp)
             {
 
                 if (fd.par.Count >= 1)
@@ -822,7 +877,7 @@ namespace CoreSYS2
                     }
                 }
             }
-            public fun取随机数(ScriptFunDat fd, DatLabelOperations labOp)
+            public fun取随机数(ScriptFunDat fd, LabNode labOp)
             {
                 if (fd.par.Count >= 1)
                 {
@@ -914,7 +969,7 @@ namespace CoreSYS2
                     }
                 }
             }
-            public fun取随机误差(ScriptFunDat fd, DatLabelOperations labOp)
+            public fun取随机误差(ScriptFunDat fd, LabNode labOp)
             {
                 if (fd.par.Count >= 1)
                 {
@@ -1016,7 +1071,7 @@ namespace CoreSYS2
                 }
             }
             static Random random = null;
-            public fun校验码(ScriptFunDat fd, DatLabelOperations labOp)
+            public fun校验码(ScriptFunDat fd, LabNode labOp)
             {
             }
             /// <summary>
@@ -1084,7 +1139,7 @@ namespace CoreSYS2
         }
         public class fun求和
         {
-            public fun求和(ScriptFunDat fd, DatLabelOperations labOp)
+            public fun求和(ScriptFunDat fd, LabNode labOp)
             {
 
             }
@@ -1177,6 +1232,24 @@ namespace CoreSYS2
         public class fun四舍五入
         {
             public valDAT code;
+            public fun四舍五入(ScriptFunDat fd, LabNode labOp)
+            {
+                if (fd.par.Count < 1)
+                {
+                    code = new valDAT("2", labOp);
+                    return;
+                }
+
+                int n1;
+                if (int.TryParse(fd.par[0], out n1))
+                {
+                    code = new valDAT(fd.par[0], labOp);
+                }
+                else
+                {
+                    code = new valDAT("2", labOp);
+                }
+            }
 
             public string run(string value, int p = 0)
             {
@@ -1227,7 +1300,7 @@ namespace CoreSYS2
                 return value;
             }
 
-            public fun四舍五入进位(ScriptFunDat fd, DatLabelOperations labOp)
+            public fun四舍五入进位(ScriptFunDat fd, LabNode labOp)
             {
                 // Defaults to 2 decimal places when the parameter is missing or not an integer.
                 if (fd.par.Count < 1)
@@ -1251,6 +1324,24 @@ namespace CoreSYS2
         public class fun直接舍入
         {
             public valDAT code;
+            public fun直接舍入(ScriptFunDat fd, LabNode labOp)
+            {
+                if (fd.par.Count < 1)
+                {
+                    code = new valDAT("2", labOp);
+                    return;
+                }
+
+                int n1;
+                if (int.TryParse(fd.par[0], out n1))
+                {
+                    code = new valDAT(fd.par[0], labOp);
+                }
+                else
+                {
+                    code = new valDAT("2", labOp);
+                }
+            }
             public string run(string value, int p = 0)
             {
                 int c1;
@@ -1298,7 +1389,7 @@ namespace CoreSYS2
                 }
                 return value;
             }
-            public fun四舍六入(ScriptFunDat fd, DatLabelOperations labOp)
+            public fun四舍六入(ScriptFunDat fd, LabNode labOp)
             {
                 if (fd.par.Count < 1)
                 {
@@ -1341,7 +1432,7 @@ namespace CoreSYS2
                 }
                 return value;
             }
-            public fun四舍六入进位(ScriptFunDat fd, DatLabelOperations labOp)
+            public fun四舍六入进位(ScriptFunDat fd, LabNode labOp)
             {
                 if (fd.par.Count < 1)
                 {
@@ -1368,6 +1459,19 @@ namespace CoreSYS2
             public bool isDelB;
             public valDAT okValue;
             public bool isOK;
+            /// <summary>参数：起点（位置或文本）`终点`替换成`是否连起点删`是否连终点删</summary>
+            public fun高级替换(ScriptFunDat fd, LabNode labOp)
+            {
+                if (fd.par.Count >= 3)
+                {
+                    a1 = new valDAT(fd.par[0], labOp);
+                    a2 = new valDAT(fd.par[1], labOp);
+                    okValue = new valDAT(fd.par[2], labOp);
+                    isOK = true;
+                }
+                isDelA = fd.par.Count >= 4 && (fd.par[3] == "1" || fd.par[3] == "是" || fd.par[3].ToLower() == "true");
+                isDelB = fd.par.Count >= 5 && (fd.par[4] == "1" || fd.par[4] == "是" || fd.par[4].ToLower() == "true");
+            }
             /// <summary>
             /// The search bounds can be integer positions or text, and each combination selects a
             /// different replacement routine; surrounding double quotes are removed, so quoted
@@ -1429,7 +1533,7 @@ namespace CoreSYS2
 
                 return CoreSYS.Text.TextReOp.ReplaceBetween(value, a, b, k, isDelA, isDelB);
             }
-            public static List<fun高级替换> Get高级替换(List<ScriptFunDat> fds, DatLabelOperations labOp)
+            public static List<fun高级替换> Get高级替换(List<ScriptFunDat> fds, LabNode labOp)
             {
                 List<fun高级替换> kds = new List<fun高级替换>();
                 foreach (var v in fds)
@@ -1444,6 +1548,14 @@ namespace CoreSYS2
             public valDAT a1;
             public valDAT a2;
             public valDAT okValue;
+            public fun高级截取(ScriptFunDat fd, LabNode labOp)
+            {
+                if (fd.par.Count >= 2)
+                {
+                    a1 = new valDAT(fd.par[0], labOp);
+                    a2 = new valDAT(fd.par[1], labOp);
+                }
+            }
             /// <summary>
             /// Two integer bounds select the span from aa up to but not including bb, with
             /// out-of-range values clamped; a negative end means to the end of the text. Text
@@ -1563,7 +1675,7 @@ namespace CoreSYS2
                 return "";
             }
 
-            public fun身份证性别(ScriptFunDat fd, DatLabelOperations labOp)
+            public fun身份证性别(ScriptFunDat fd, LabNode labOp)
             {
             }
         }
@@ -1572,6 +1684,15 @@ namespace CoreSYS2
         {
             public valDAT code;
             public valDAT newCode;
+            /// <summary>参数：位数`补位字符（省略时补 0）</summary>
+            public fun前补位(ScriptFunDat fd, LabNode labOp)
+            {
+                if (fd.par.Count >= 1)
+                {
+                    code = new valDAT(fd.par[0], labOp);
+                    newCode = new valDAT(fd.par.Count >= 2 ? fd.par[1] : "", labOp);
+                }
+            }
             /// <summary>
             /// Pads on the left with the first character of the padding text up to the given
             /// length; values already that long or longer are unchanged.
@@ -1669,7 +1790,7 @@ namespace CoreSYS2
                 return zfc;
             }
 
-            public fun后补位(ScriptFunDat fd, DatLabelOperations labOp)
+            public fun后补位(ScriptFunDat fd, LabNode labOp)
             {
                 if (fd.par.Count >= 1)
                 {
@@ -1740,7 +1861,7 @@ namespace CoreSYS2
                 return b_w_s;
             }
 
-            public fun前剔除补位(ScriptFunDat fd, DatLabelOperations labOp)
+            public fun前剔除补位(ScriptFunDat fd, LabNode labOp)
             {
                 if (fd.par.Count >= 1)
                 {
@@ -1803,7 +1924,7 @@ namespace CoreSYS2
                 return os;
             }
 
-            public fun后剔除补位(ScriptFunDat fd, DatLabelOperations labOp)
+            public fun后剔除补位(ScriptFunDat fd, LabNode labOp)
             {
                 if (fd.par.Count >= 1)
                 {
@@ -1840,7 +1961,7 @@ namespace CoreSYS2
                 // converted text.
                 return fun(lx, value);
             }
-            public fun字典转换(ScriptFunDat fd, DatLabelOperations labOp, zdFun fun)
+            public fun字典转换(ScriptFunDat fd, LabNode labOp, zdFun fun)
             {
                 this.fun = fun;
                 if (fd.par.Count >= 1)
@@ -1861,6 +1982,21 @@ namespace CoreSYS2
             public string nameText;
 
             public bool 是否选中;
+
+            /// <summary>
+            /// 一个函数：函数名`参数`参数…（如 四舍五入`2）；未知的函数名记在 error 里
+            /// </summary>
+            public ScriptFunDat(string text)
+            {
+                code = text;
+                List<string> ps = 顶层拆分(text, "`");
+                nameText = ps[0].Trim();
+                par = ps.Skip(1).ToList();
+                if (!TextToFunName(nameText, out name))
+                {
+                    error = "未知函数：" + nameText;
+                }
+            }
 
             /// <summary>
             /// Matches a function name against the enum member names exactly; on failure nameEnum

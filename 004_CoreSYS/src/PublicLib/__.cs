@@ -31,7 +31,7 @@ namespace PublicLib
             }
         }
 
-        public HelpTextDat(string text,string value)
+        public HelpTextDat(string text, string value = "")
         {
             MakeHelpText(text, NPinyin.Pinyin.GetInitials(text), NPinyin.Pinyin.GetPinyin(text), value);
         }
@@ -172,7 +172,7 @@ namespace PublicLib
             // so Del can still remove more than one entry.
             if (!Exists(text))
             {
-                list.Add(new HelpTextDat(text));
+                list.Add(new HelpTextDat(text, ""));
             }
         }
 

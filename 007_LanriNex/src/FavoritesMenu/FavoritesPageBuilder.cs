@@ -42,7 +42,7 @@ namespace FavoritesMenu
             ItemPage 菜单 = new ItemPage(GetDisplayName());
             菜单.Items = new List<ItemBase>();
             List<MenuCommand> 列表 = Functions;
-            CoreSYS.LinqExp.ComparisonWrapper<MenuCommand>
+            CoreSYS.LinqExp.SortPredicate<MenuCommand>
               fn = delegate (MenuCommand x, MenuCommand y)
               {
                   return x.Feature.排序 > y.Feature.排序;
@@ -183,12 +183,12 @@ namespace FavoritesMenu
                         // in a bubble so the user can open it by hand.
                         CoreSYS.OsHelper.
                             SetCopyDat(fun.Feature.相关网址);
-                        RalvoDor.ui.
+                        RalvoDor.UiHelper.
                             qpk气泡框(Resources2.StringTable.GetString2(3214), Resources2.StringTable.GetString2(20216) + fun.Feature.相关网址);
                     }
                 }
                 else
-                RalvoDor.ui.qpk气泡框(Resources2.StringTable.GetString2(3214), fun.Feature.使用说明);
+                RalvoDor.UiHelper.qpk气泡框(Resources2.StringTable.GetString2(3214), fun.Feature.使用说明);
                 return;
             }
             if (a.text == Resources2.StringTable.GetString2(10992))
@@ -203,11 +203,11 @@ namespace FavoritesMenu
                     String removeStr =
                         Resources2.StringTable.GetString2(20262) + a.item.Text +
                         Resources2.StringTable.GetString2(20302);
-                    LanveRix.CadUtil.FlyController.
+                    LanveRix.CadUtil.Exp.
                         sel.OutMsg(removeStr);
                     CoreSYS.Steep.SteepShow(Resources2.StringTable.GetString2(20326));
                     ((CoreSYS.XmlBase)LanriNex.AppState.Favorites).Save();
-                    ItemBrowser.ItemBrowserControl.CadMenuBuilder.SoXaVCv6yw();
+                    ItemBrowser.ItemBrowserControl.CadMenuBuilder.list();
                     return;
                 }
                 ((LanriNex.FavoritesConfig)LanriNex.AppState.Favorites).Commands.Add(fun.Feature.默认命令);
@@ -215,10 +215,10 @@ namespace FavoritesMenu
                     Resources2.StringTable.GetString2(20262) + a.item.Text +
                     Resources2.StringTable.GetString2(20268);
                 CoreSYS.Steep.SteepShow(Resources2.StringTable.GetString2(20292));
-                LanveRix.CadUtil.FlyController.
+                LanveRix.CadUtil.Exp.
                         sel.OutMsg(cmdstr);
                 ((CoreSYS.XmlBase)LanriNex.AppState.Favorites).Save();
-                ItemBrowser.ItemBrowserControl.CadMenuBuilder.SoXaVCv6yw();
+                ItemBrowser.ItemBrowserControl.CadMenuBuilder.list();
                 return;
             }
             // Clicks that are neither help nor favourite run the command.

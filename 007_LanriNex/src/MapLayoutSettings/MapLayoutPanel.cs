@@ -10,6 +10,7 @@ namespace MapLayoutSettings
     internal partial class MapLayoutPanel : UserControl
     {
         private LayoutAppliedHandler layoutApplied = null;
+        public delegate void LayoutAppliedHandler(DesignConfig config);
 
         public MapLayoutPanel()
         {
@@ -74,13 +75,13 @@ namespace MapLayoutSettings
             {
                 if (值 <= 0)
                 {
-                    RalvoDor.ui.qpk气泡框(txtColumnCount, "x8eJWCBFI");
+                    RalvoDor.UiHelper.qpk气泡框(txtColumnCount, "x8eJWCBFI");
                     return false;
                 }
             }
             else
             {
-                RalvoDor.ui.qpk气泡框(txtColumnCount, "x8eJWCBFI");
+                RalvoDor.UiHelper.qpk气泡框(txtColumnCount, "x8eJWCBFI");
                 return false;
             }
             return true;
