@@ -1,5 +1,13 @@
+using System;
+using System.CodeDom.Compiler;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
+using CSScriptLibrary;
 using ScriptEditor;
+using Sky.Script;
 using Xunit;
 
 namespace LanriNex.Tests
@@ -29,6 +37,45 @@ namespace LanriNex.Tests
                 Assert.True(SkyCodeControl.isCodeRun(SkyCodeControl.ClsScript(code.Code)));
             }
         }
+
+        [Fact]
+        public void CodeEditorListsACompileErrorWithItsLineAndRunsTheMendedScript()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "sky-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            string src = Path.Combine(dir, "MyClass.cs"), ran = Path.Combine(dir, "ran.txt");
+            using (var form = new Form())
+            {
+                var code = new SkyCodeControl { Dock = DockStyle.Fill };
+                form.Controls.Add(code);
+                form.Show();
+                // The editor's host compiles what it is handed with CS-Script and runs MyClass.MyFun.
+                code.CompileEvent += text =>
+                {
+                    File.WriteAllText(src, text);
+                    try { CSScript.CompileFiles(new[] { src }); return new List<CompileDat>(); }
+                    catch (CompilerException e) { return e.Errors.Cast<CompilerError>().Select(x => new CompileDat { row = x.Line, column = x.Column, msg = x.ErrorText }).ToList(); }
+                };
+                code.RunEvent += text =>
+                {
+                    var helper = new AsmHelper(CSScript.LoadFiles(new[] { src }));
+                    helper.InvokeInst(helper.CreateObject("Sky.Script.MyClass"), "MyFun");
+                    return null;
+                };
+                code.Code = "namespace Sky.Script\n{\n    public class MyClass\n    {\n        public void MyFun()\n        {\n            int n = \"x\";\n        }\n    }\n}";
+                Click(code, "toolStripButton2");
+                ListView errors = (ListView)Field(code, "errorsListView");
+                Assert.Equal("7", errors.Items.Cast<ListViewItem>().Single().Text);
+
+                code.Code = code.Code.Replace("int n = \"x\";", "System.IO.File.WriteAllText(@\"" + ran + "\", string.Join(\",\", new 列表<int> { 3, 1, 2 }.排序((a, b) => a > b).ConvertAll(i => i.ToString()).ToArray()));");
+                Click(code, "toolStripButton3");
+                Assert.Equal("1,2,3", File.ReadAllText(ran));
+            }
+            Directory.Delete(dir, true);
+        }
+
+        static object Field(object o, string name) { return o.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(o); }
+        static void Click(object o, string button) { ((ToolStripButton)Field(o, button)).PerformClick(); }
 
         [Fact]
         public void ClsScriptLeavesOnlyTheBodyOfTheOldWrapper()
