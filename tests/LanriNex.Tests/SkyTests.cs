@@ -35,6 +35,15 @@ namespace LanriNex.Tests
                 code.Code = code.Code.Replace("public void MyFun()", "public int MyFun()").Replace("{\n        }", "{ return 1; }");
                 Assert.False(code.z是否为空代码);
                 Assert.True(SkyCodeControl.isCodeRun(SkyCodeControl.ClsScript(code.Code)));
+
+                // Typing pinyin initials offers the Chinese name they stand for.
+                var editor = (ActiproSoftware.SyntaxEditor.SyntaxEditor)Field(code, "editor");
+                code.Code = code.Code.Replace("{ return 1; }", "{ 表格 t = null;  }");
+                editor.Selection.StartOffset = code.Code.IndexOf("null;") + 6;
+                editor.SelectedView.InsertSurroundingText(ActiproSoftware.SyntaxEditor.DocumentModificationType.NoChange, "bg", "");
+                typeof(SkyCodeControl).GetMethod("editor_KeyTyped", BindingFlags.Instance | BindingFlags.NonPublic)
+                    .Invoke(code, new object[] { editor, new ActiproSoftware.SyntaxEditor.KeyTypedEventArgs('g') });
+                Assert.Equal("表格", editor.IntelliPrompt.MemberList.SelectedItem.Text);
             }
         }
 

@@ -6,6 +6,7 @@ namespace ScriptEditor
     {
         public SkyCodeControl()
         {
+            key = nokey = newHelp = upcode = "";
             InitializeComponent();
         }
 
