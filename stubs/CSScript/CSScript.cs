@@ -65,16 +65,15 @@ namespace CSScriptLibrary
     }
 
     /// <summary>Calls into a compiled script assembly.</summary>
-    public class AsmHelper : IDisposable
+    public class AsmHelper
     {
         readonly Assembly asm;
         public AsmHelper(Assembly asm) { this.asm = asm; }
 
-        /// <summary>Creates an instance of the type named in full ("*" takes the first public class).</summary>
+        /// <summary>Creates an instance of the type named in full.</summary>
         public object CreateObject(string typeName, params object[] args)
         {
-            Type t = typeName == "*" ? asm.GetExportedTypes().First(x => x.IsClass && !x.IsAbstract) : asm.GetType(typeName, true);
-            return Activator.CreateInstance(t, args);
+            return Activator.CreateInstance(asm.GetType(typeName, true), args);
         }
 
         /// <summary>Calls an instance method by name, choosing the overload that takes the arguments.</summary>
@@ -95,7 +94,5 @@ namespace CSScriptLibrary
                 if (args[i] != null && !ps[i].ParameterType.IsInstanceOfType(args[i])) return false;
             return true;
         }
-
-        public void Dispose() { }
     }
 }
