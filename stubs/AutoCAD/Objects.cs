@@ -273,7 +273,16 @@ namespace Autodesk.AutoCAD.DatabaseServices
         public ObjectId LayoutId { get; set; }
         public ObjectId BlockBeginId { get { return ObjectId.Null; } }
         public ObjectId BlockEndId { get { return ObjectId.Null; } }
-        public ObjectId DrawOrderTableId { get { return ObjectId.Null; } }
+        [NonSerialized] DrawOrderTable drawOrder;
+        /// <summary>The block's draw order: the order of its entities, which the renderer draws first to last.</summary>
+        public ObjectId DrawOrderTableId
+        {
+            get
+            {
+                if (drawOrder == null || drawOrder.Database != db) { drawOrder = new DrawOrderTable(this); db.AddInternal(drawOrder); }
+                return drawOrder.ObjectId;
+            }
+        }
         public BlockScaling BlockScaling { get; set; }
         public bool Explodable { get; set; } = true;
         public bool IsDynamicBlock { get { return false; } }
@@ -379,5 +388,20 @@ namespace Autodesk.AutoCAD.DatabaseServices
     public partial class Xrecord : DBObject
     {
         public ResultBuffer Data { get; set; }
+    }
+
+    public partial class DrawOrderTable : DBObject
+    {
+        readonly BlockTableRecord block;
+        internal DrawOrderTable(BlockTableRecord block) { this.block = block; OwnerId = block.ObjectId; }
+        void Move(ObjectIdCollection ids, bool top)
+        {
+            var moved = block.entities.Where(ids.Contains).ToList();
+            block.entities.RemoveAll(ids.Contains);
+            if (top) block.entities.AddRange(moved); else block.entities.InsertRange(0, moved);
+        }
+        public void MoveToTop(ObjectIdCollection ids) { Move(ids, true); }
+        public void MoveToBottom(ObjectIdCollection ids) { Move(ids, false); }
+        public ObjectIdCollection GetFullDrawOrder(byte honorSortentsMask) { return new ObjectIdCollection(block.entities.ToArray()); }
     }
 }
