@@ -1,17 +1,23 @@
+using System;
+using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using CoreUI;
 using CoreUI.Cons;
 using CoreUI.Cons.baseCon;
 using CoreUI.TabMenu;
 using CoreUI.TableDraw;
+using HelpEditLib;
+using LANRIVEX.Frame;
+using RalvoDor;
 using Xunit;
 
 namespace LanriNex.Tests
 {
-    /// <summary>The jobs of CoreUI (001/005): tab strip, skinned form and panels, table drawing, check item, file box, script views, pinyin.</summary>
+    /// <summary>The jobs of CoreUI (001/005): tab strip, skinned form and panels, table drawing, check item, file box, script views, pinyin, help-text editor, list view, icon picker.</summary>
     public class CoreUITests
     {
         [Fact]
@@ -134,6 +140,125 @@ namespace LanriNex.Tests
             Assert.Equal("ZDT1", NPinyin.Pinyin.GetInitials("宗地图1"));
             Assert.Equal("zhongguo-A", NPinyin.Pinyin.GetPinyin("中国-A"));
             Assert.Equal("", NPinyin.Pinyin.GetPinyin(null));
+        }
+
+        static void Raise(Control c, string on, EventArgs e) =>
+            typeof(Control).GetMethod(on, BindingFlags.Instance | BindingFlags.NonPublic, null, new[] { e.GetType() }, null).Invoke(c, new object[] { e });
+
+        static void Click(Control c, MouseButtons button, int x, int y)
+        {
+            Raise(c, "OnMouseMove", new MouseEventArgs(MouseButtons.None, 0, x, y, 0));
+            c.Refresh();
+            Raise(c, "OnMouseDown", new MouseEventArgs(button, 1, x, y, 0));
+            Raise(c, "OnMouseUp", new MouseEventArgs(button, 1, x, y, 0));
+        }
+
+        [Fact]
+        public void AutoHTViewChecksItsBoxesAndKeepsTheRuleEditedInLayoutMode()
+        {
+            string name = "CoreUITestsHT";
+            AutoHTView Open(Form form)
+            {
+                var view = new AutoHTView { Name = name, Dock = DockStyle.Fill };
+                form.Controls.Add(view);
+                var count = new HelpTextBox { Name = "count" };
+                count.init(view, "数量", "%`1`");
+                var note = new HelpTextBox { Name = "note" };
+                note.init(view, "备注", "");
+                view.init(count, note);
+                form.Show();
+                return view;
+            }
+            kzOp.k.sxs = new List<KZSX> { new KZSX { name = "地类", names = { new kzdat("耕地"), new kzdat("林地") } } };
+            try
+            {
+                using (var form = new Form { ClientSize = new Size(300, 60) })
+                {
+                    var view = Open(form);
+                    var count = (HelpTextBox)view.Controls["count"];
+                    Assert.Equal(new Point(5, 0), count.Location);
+                    count.Value = "3";
+                    Assert.False(view.YZ());
+                    count.Value = "12";
+                    Assert.True(view.YZ());
+                    // two clicks near both edges switch layout mode on; E on a box opens the rule dialog
+                    Click(view, MouseButtons.Left, 2, 50);
+                    Click(view, MouseButtons.Left, 298, 50);
+                    var timer = new Timer { Interval = 50 };
+                    timer.Tick += (s, e) =>
+                    {
+                        var dlg = Application.OpenForms.OfType<UIlib2.CheckGZForm>().FirstOrDefault();
+                        if (dlg == null) return;
+                        timer.Stop();
+                        dlg.Controls["yzBox"].Text = "#`2`";
+                        dlg.Controls["helpBox"].Text = "地类";
+                        ((CheckBox)dlg.Controls["listBox"]).Checked = true;
+                        ((Button)dlg.Controls["ok"]).PerformClick();
+                    };
+                    timer.Start();
+                    Raise(count, "OnKeyDown", new KeyEventArgs(Keys.E));
+                    Assert.Equal("#`2`", count.hdd.YZText);
+                    Assert.True(count.hdd.isTextList);
+                    Click(view, MouseButtons.Left, 2, 50);
+                    Click(view, MouseButtons.Left, 298, 50);
+                }
+                using (var form = new Form { ClientSize = new Size(300, 60) })
+                {
+                    var count = (HelpTextBox)Open(form).Controls["count"];
+                    Assert.Equal("地类", count.hdd.tagText);
+                    count.Value = "草地";
+                    Assert.False(count.IsYzOk);
+                    count.Value = "耕地";
+                    Assert.True(count.IsYzOk);
+                }
+            }
+            finally
+            {
+                kzOp.k.sxs = null;
+                File.Delete(Path.Combine(CoreSYS.OSEnvironment.RunPath_Dir(), name + ".ion"));
+            }
+        }
+
+        [Fact]
+        public void SkyListViewTogglesASwitchOpensASubPageAndReportsRightClicks()
+        {
+            var sw = new ItemBase("自动保存", ItemType.菜单开关项);
+            var nav = new ItemBase("图层", ItemType.菜单项) { bodyPage = new ItemPage("图层") };
+            var page = new ItemPage("应用");
+            page.Items.Add(sw);
+            page.Items.Add(nav);
+            using (var form = new Form { ClientSize = new Size(300, 400) })
+            {
+                var list = new SkyListView { Dock = DockStyle.Fill };
+                list.init(page);
+                form.Controls.Add(list);
+                form.Show();
+                list.Refresh();
+                var events = new List<SkyListView.EventDat>();
+                ItemPage opened = null;
+                list.EventListView += events.Add;
+                list.EventPageChange += (from, to) => opened = to;
+                Click(list, MouseButtons.Left, 150, sw.rectDraw.Y + sw.rectDraw.Height / 2);
+                Assert.True(sw.isON);
+                Click(list, MouseButtons.Right, 150, nav.rectDraw.Y + nav.rectDraw.Height / 2);
+                Assert.Null(opened);
+                Click(list, MouseButtons.Left, 150, nav.rectDraw.Y + nav.rectDraw.Height / 2);
+                Assert.Same(nav.bodyPage, opened);
+                Assert.Equal(new[] { SkyListView.EventType.菜单开关项, SkyListView.EventType.右键按下, SkyListView.EventType.下一页 }, events.Select(e => e.type).ToArray());
+                Assert.Same(nav, events[1].item);
+            }
+        }
+
+        [Fact]
+        public void SelectIcoFormListsEveryIconByNameInItsColumns()
+        {
+            using (var form = new SelectIcoForm())
+            {
+                var items = form.Controls.OfType<SkyListView>().SelectMany(v => v.mainPage.Items).ToList();
+                Assert.Equal(FontAwesome.TypeDict.Count, items.Count);
+                Assert.Equal(FontAwesome.CtoT(FontAwesome.TypeDict["home"]), items.First(i => i.Text == "home").ico);
+                form.Close();
+            }
         }
     }
 }

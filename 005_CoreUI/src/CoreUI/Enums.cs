@@ -21,7 +21,7 @@ namespace CoreUI
         中 = 1,
         下或右 = 2,
         // The same values under the names other parts' designers use.
-        Left = 上或左, LeftTop = 上或左, Top = 上或左, top_Title_LeftHalfColor = 上或左, NormalLayout = 上或左, TitleSizePanel = 上或左, PopupWindows = 上或左,
+        Left = 上或左, LeftTop = 上或左, Top = 上或左, top_Title_LeftHalfColor = 上或左, NormalLayout = 上或左, TitleSizePanel = 上或左, PopupWindows = 上或左, 左右 = 上或左, 圆角 = 上或左, 滴driftAli = 上或左,
         Center = 中, Middle = 中, Mid = 中, MacOs = 中,
         Right = 下或右, right = 下或右, Bottom = 下或右
     }

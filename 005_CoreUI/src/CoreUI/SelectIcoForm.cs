@@ -14,7 +14,10 @@ namespace CoreUI
 
         public SelectIcoForm()
         {
-            
+            TabPageS = new List<SkyListView>();
+            InitializeComponent();
+            InitPage();
+            FormClosed += SelectIcoForm_FormClosed;
         }
 
         /// <summary>

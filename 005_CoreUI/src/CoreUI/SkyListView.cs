@@ -106,6 +106,11 @@ namespace CoreUI
         public SkyListView()
         {
             MouseWheel += ListView_MouseWheel;
+            MouseDown += 鼠标按下;
+            MouseUp += 鼠标松动;
+            MouseMove += 鼠标移动;
+            // 滑动、回弹、翻页动画每帧由 ConMove 的帧循环调用
+            ConMove.m.AddCon(this, Check_Timer);
             base.Font = new System.Drawing.Font("宋体", 15f);
             init();
         }
@@ -622,7 +627,10 @@ namespace CoreUI
             /// 菜单结构
             /// </summary>
             菜单录入项 = 6,
-
+            // The same values under the names other parts' callers use: the title bar's back and
+            // forward buttons are the only events without an item.
+            按钮 = 菜单按钮项, 左键按下 = 左键菜单项, 单击 = 左键菜单项, 右键按下 = 右键菜单项, RightClick = 右键菜单项,
+            MenuClosed = 返回按钮, MouseDown = 返回按钮, MouseMove = 前进按钮, MouseUp = 前进按钮,
         }
 
         #endregion

@@ -1,7 +1,6 @@
 using CoreSYS;
 using LANRIVEX.Frame;
 using PublicLib;
-using SuperExcel.NOPI;
 using System;
 using System.CodeDom;
 using System.Collections.Generic;
@@ -10,6 +9,7 @@ using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 using System.Xml.Serialization;
+using UIlib2;
 
 namespace HelpEditLib
 {

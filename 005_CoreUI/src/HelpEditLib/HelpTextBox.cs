@@ -47,6 +47,19 @@ namespace HelpEditLib
 		private StringFormat centerFormat;
 		private IContainer components = null;
 
+		public HelpTextBox()
+		{
+			el = new TextYZ();
+			infoFont = new System.Drawing.Font("宋体", 12f);
+			InitializeComponent();
+			textBox1.TextChanged += TextBox1_TextChanged;
+			textBox1.MouseWheel += textBox_MouseWheel;
+			textBox1.LostFocus += UpListBox;
+			SizeChanged += InvalidateHandler;
+			MouseDown += SetTextDefNoFireChanged;
+			hdd = HelpDat.ForTextList(Name, true);
+		}
+
 		/// <summary>
 		/// 初始化下拉框
 		/// </summary>
