@@ -9,10 +9,6 @@ namespace TalraTo
     /// </summary>
     public partial class CellText
     {
-        // The other part of this class, with Run and the text properties, is in no part: without it
-        // the call does nothing.
-        partial void Run();
-
         public CellText()
         {
             // Run is called on every construction, before the instance is used.

@@ -18,15 +18,8 @@ namespace SuperExcel.ExcelCore
         private RichTextBox richTextBox1;
         private LinkLabel linkLabel1;
 
-        // The body of PrepareControl is in no part (the same call stands in 007's FilterSettingsControl):
-        // without it the call does nothing.
-        partial void PrepareControl(Control control);
-
         public NoOffice()
         {
-            // PrepareControl runs on this control before InitializeComponent builds the panel,
-            // link and text box.
-            PrepareControl(this);
             this.InitializeComponent();
         }
 
