@@ -56,7 +56,7 @@ namespace HelpEditLib
 			textBox1.MouseWheel += textBox_MouseWheel;
 			textBox1.LostFocus += UpListBox;
 			SizeChanged += InvalidateHandler;
-			MouseDown += SetTextDefNoFireChanged;
+			MouseMove += SetTextDefNoFireChanged;
 			hdd = HelpDat.ForTextList(Name, true);
 		}
 
