@@ -66,7 +66,7 @@ namespace Estate.AutoCadCommand.Test
             // Fields from all objects are grouped by their name string, so one box stands for
             // every object that carries that field. For example, three objects each with field A
             // and one with field B give two groups, of sizes 3 and 1.
-            List<List<LanveRix.Engine.CadDatOp.ZDdat>> zds= CoreSYS.LinqExp.FenZu(zdstrs, (a, b) => { return a.ToZDNameString().Equals(b.ToZDNameString()); });
+            List<List<LanveRix.Engine.CadDatOp.ZDdat>> zds= CoreSYS.LinqExp.GroupByPredicate(zdstrs, (a, b) => { return a.ToZDNameString().Equals(b.ToZDNameString()); });
 
             List<TextBoxDat> text = new List<TextBoxDat>();
 
@@ -76,7 +76,7 @@ namespace Estate.AutoCadCommand.Test
                 string name = zds[i][0].ToZDNameString();
                 string ream = "";
 
-                ream = LanriNex.Engine.CadDatOp.SZOp.GetReam(name);
+                ream = LanriNex.Engine.CadDatOp.CadDatOperator.GetReam(name);
 
 
                 // A lookup that gives back the name itself means no meaning was found, so the
@@ -167,7 +167,7 @@ namespace Estate.AutoCadCommand.Test
                 // marks; other fields show no meaning.
                 if (operaton.IsCass == true)
                 {
-                    ream = LanriNex.Engine.CadDatOp.SZOp.GetReam(name);
+                    ream = LanriNex.Engine.CadDatOp.CadDatOperator.GetReam(name);
                 }
                 if (ream == name)
                 {
