@@ -248,6 +248,10 @@ namespace LanriNex.Tests
                 box.Text = "12";
                 Assert.True(BoxSelector.con是否为大于0的整数(box));
             }
+            // A numeric rule compares numbers; a date pattern is tried first.
+            Assert.True(TextYZ.GreaterNum("12", "%`5"));
+            Assert.False(TextYZ.GreaterNum("3", "%`5"));
+            Assert.True(TextYZ.Date("2021-02-05"));
         }
 
         [Fact]
