@@ -21,26 +21,23 @@ namespace Dialogs.Notice
         private SkyPanel pnlBG;
         private RichTextBox lblTip;
 
-        /// <summary>
-        /// Set once the user has read the message and closed the window.
-        /// </summary>
-        public bool Confirmed;
-
-        /// <summary>
-        /// Shows the message in the red text box under the picture.
-        /// </summary>
-        public NoticeForm(string message)
-        {
-            InitializeComponent();
-            lblTip.Text = message;
-            FormClosed += delegate { Confirmed = true; };
-        }
-
         [MethodImpl(MethodImplOptions.NoInlining)]
         static NoticeForm()
         {
             // Runs once before the first instance, so resources the designer code loads can be
             // resolved.
+        }
+
+        /// <summary>
+        /// The user has read the notice and closed the window.
+        /// </summary>
+        public bool Confirmed;
+
+        public NoticeForm(string message)
+        {
+            InitializeComponent();
+            lblTip.Text = message;
+            FormClosed += (s, e) => Confirmed = true;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
