@@ -25,11 +25,13 @@ namespace ItemBrowser
         public ItemBrowserControl()
         {
             InitializeComponent();
+            // The favourites page that list() fills.
+            page = new ItemPage("");
         }
 
         private void listView_onSkyDialogMode(SkyListView.EventDat obj)
         {
-            if (obj.item.tag is MenuCommand && obj.type == SkyListView.EventType.RightClick)
+            if (obj.item.tag is MenuCommand && obj.type == SkyListView.EventType.右键菜单项)
             {
                 selected = obj.item.tag as MenuCommand;
                 // Opens the menu 5 pixels below the cursor.
@@ -106,7 +108,7 @@ namespace ItemBrowser
         private void InitializeComponent()
         {
             this.components = new System.ComponentModel.Container();
-            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(ItemBrowserControl));
+            System.Resources.ResourceManager resources = new CoreUI.Properties.BlankResourceManager(typeof(ItemBrowserControl).FullName, typeof(ItemBrowserControl).Assembly);
             this.listView = new CoreUI.SkyListView();
             this.contextMenuStrip1 = new System.Windows.Forms.ContextMenuStrip(this.components);
             this.removeToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();

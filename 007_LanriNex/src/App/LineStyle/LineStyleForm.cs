@@ -22,9 +22,10 @@ namespace App.LineStyle {
 		private Button saveButton;
 		private CoreUI.SkyTitlePanel settingsPanel;
 		private CoreUI.Cons.baseCon.HelpButtion helpButton;
-		public LineStyleForm() {
+		public LineStyleForm(LanriNex.lineConfig config) {
+			this.config = config;
 			InitializeComponent();
-			var colorNames = baseReflection.getEnumToNameList(typeof(LanriNex.CADColor), typeof(colorBoxItem));
+			var colorNames = enumOp.EnumToListForString(default(LanriNex.CADColor));
 			colorComboBox.Items.AddRange(colorNames.ToArray());
 		}
 		private void LineStyleForm_Load(object sender, EventArgs e) {
@@ -81,7 +82,7 @@ namespace App.LineStyle {
 			base.Dispose(disposing);
 		}
 		private void InitializeComponent()		{
-			ComponentResourceManager resources = new ComponentResourceManager (typeof (LineStyleForm));
+			System.Resources.ResourceManager resources = new CoreUI.Properties.BlankResourceManager(typeof(LineStyleForm).FullName, typeof(LineStyleForm).Assembly);
 			this.saveButton = new Button ();
 			this.settingsPanel = new CoreUI.SkyTitlePanel ();
 			this.helpButton = new CoreUI.Cons.baseCon.HelpButtion ();
