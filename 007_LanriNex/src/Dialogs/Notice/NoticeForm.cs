@@ -43,18 +43,6 @@ namespace Dialogs.Notice
             // resolved.
         }
 
-        /// <summary>
-        /// The user has read the notice and closed the window.
-        /// </summary>
-        public bool Confirmed;
-
-        public NoticeForm(string message)
-        {
-            InitializeComponent();
-            lblTip.Text = message;
-            FormClosed += (s, e) => Confirmed = true;
-        }
-
         [MethodImpl(MethodImplOptions.NoInlining)]
         protected override void Dispose(bool disposing)
         {
