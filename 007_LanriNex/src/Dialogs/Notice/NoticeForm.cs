@@ -21,6 +21,21 @@ namespace Dialogs.Notice
         private SkyPanel pnlBG;
         private RichTextBox lblTip;
 
+        /// <summary>
+        /// Set once the user has read the message and closed the window.
+        /// </summary>
+        public bool Confirmed;
+
+        /// <summary>
+        /// Shows the message in the red text box under the picture.
+        /// </summary>
+        public NoticeForm(string message)
+        {
+            InitializeComponent();
+            lblTip.Text = message;
+            FormClosed += delegate { Confirmed = true; };
+        }
+
         [MethodImpl(MethodImplOptions.NoInlining)]
         static NoticeForm()
         {
