@@ -12,7 +12,7 @@ namespace LanriNex.Tests
     {
         // CmdMain is out of the build until the members listed in the skip text land (see the report of the
         // windows part); remove the skip then.
-        const string NeedsStart = "CmdMain is out of the build: needs MenuDat(title, cmd, parent, isLine), asmHelpOp(dll, xml, name, text), AutoCAD DrawOrderTable and Internal.Utils.AddCommand";
+        const string NeedsStart = "CmdMain is out of the build: needs MenuDat(title, cmd, parent, isLine), asmHelpOp(dll, xml, name, text) and the AutoCAD stand-in's Internal.Utils.AddCommand";
 
         [Fact(Skip = NeedsStart)]
         public void StartPrintsItsLoadLineAndShowsThePaletteTabs()
