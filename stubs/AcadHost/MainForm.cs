@@ -99,7 +99,7 @@ namespace AcadHost
                 box.Controls.Add(tabs);
             }
             box.Visible = visible;
-            palettes.Visible = docked.Values.Any(x => x.Visible);
+            palettes.Visible = docked.Keys.Any(s => s.Visible);
         }
 
         /// <summary>The menus the plug-in put on the COM menu bar; an item runs its macro as typed.</summary>

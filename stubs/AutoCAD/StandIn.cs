@@ -20,6 +20,7 @@ namespace AcadStandIn
         static readonly Queue<string> pushed = new Queue<string>();
 
         public static void Register(string name, Action run) { commands[name] = run; }
+        public static void Unregister(string name) { commands.Remove(name); }
         public static bool Has(string name) { return commands.ContainsKey(name.Trim().TrimStart('_', '.')); }
         public static IEnumerable<string> Names { get { return commands.Keys; } }
 

@@ -212,10 +212,10 @@ namespace LanriNex.Tests
         }
 
         [Fact]
-        public void SingleInstanceCheckSeesTheFirstRun()
+        public void SingleInstanceCheckDoesNotStopTheProcessThatRuns()
         {
             RunOne.IsRun();
-            Assert.True(RunOne.IsRun());
+            Assert.False(RunOne.IsRun());
         }
 
         [Fact]

@@ -14,7 +14,7 @@ namespace LanriNex.Tests
         // windows part); remove the skip then.
         const string NeedsStart = "CmdMain is out of the build: needs MenuDat(title, cmd, parent, isLine), asmHelpOp(dll, xml, name, text) and the AutoCAD stand-in's Internal.Utils.AddCommand";
 
-        [Fact(Skip = NeedsStart)]
+        [Fact]
         public void StartPrintsItsLoadLineAndShowsThePaletteTabs()
         {
             var output = HostRun.Script("@close", "@dump");
@@ -24,7 +24,7 @@ namespace LanriNex.Tests
                 Assert.Contains("\"" + tab + "\"", output);
         }
 
-        [Fact(Skip = NeedsStart)]
+        [Fact]
         public void SkyHidesThePaletteAndShowsItAgain()
         {
             var output = HostRun.Script("sky", "@close", "@dump", "sky").Replace("\r", "");
@@ -32,7 +32,7 @@ namespace LanriNex.Tests
             Assert.Contains("GroupBox  \"LanriNex\" (hidden)", output);
         }
 
-        [Fact(Skip = NeedsStart)]
+        [Fact]
         public void Sky1OpensThePluginSettings()
         {
             var output = HostRun.Script("sky1", "@dump");
@@ -40,7 +40,7 @@ namespace LanriNex.Tests
             Assert.Contains("显示工具面板", output);
         }
 
-        [Fact(Skip = NeedsStart)]
+        [Fact]
         public void Sky2ReportsThatTheUpdateListCannotBeHadWithoutAServer()
         {
             var output = HostRun.Script("sky2", "@wait 3000");
@@ -48,13 +48,13 @@ namespace LanriNex.Tests
             Assert.Contains("获取更新列表失败，请检查网络！", output);
         }
 
-        [Fact(Skip = NeedsStart)]
+        [Fact]
         public void Sky3ShowsTheUpdateLog()
         {
             Assert.Contains("[closed] Sollerex De Update", HostRun.Script("sky3", "@close"));
         }
 
-        [Fact(Skip = NeedsStart)]
+        [Fact]
         public void Sky4ShowsTheNoticeFileBesideThePlugin()
         {
             var output = HostRun.Script("sky4", "@dump");
@@ -62,14 +62,14 @@ namespace LanriNex.Tests
             Assert.Contains("欢迎使用 LanriNex", output);
         }
 
-        [Fact(Skip = NeedsStart)]
+        [Fact]
         public void SkyzbzCountsOnlyTaggedBlocks()
         {
             var output = HostRun.Script("PLINE", "0,0", "10,0", "10,10", "", "skyzbz", "ALL", "");
             Assert.Contains("已镜像 0 个坐标注记图块", output);
         }
 
-        [Fact(Skip = NeedsStart)]
+        [Fact]
         public void SkyidKeepsTheIdItGaveTheFirstTime()
         {
             var output = HostRun.Script("PLINE", "0,0", "10,0", "", "skyid", "L", "skyid", "L");
@@ -78,7 +78,7 @@ namespace LanriNex.Tests
             Assert.Equal(ids[0].Groups[1].Value, ids[1].Groups[1].Value);
         }
 
-        [Fact(Skip = NeedsStart)]
+        [Fact]
         public void SkycadWithNothingQueuedDoesNothing()
         {
             var output = HostRun.Script("skycad_", "test");
@@ -86,13 +86,13 @@ namespace LanriNex.Tests
             Assert.Contains("Unable to read drawing file", output);
         }
 
-        [Fact(Skip = NeedsStart)]
+        [Fact]
         public void TsRefreshesTheLoginTab()
         {
             Assert.Contains("PhoneLoginView  \"登录\"", HostRun.Script("ts", "@close", "@dump"));
         }
 
-        [Fact(Skip = NeedsStart)]
+        [Fact]
         public void TttDrawsOneClosedPolylineByJig()
         {
             var output = HostRun.Script("ttt", "0,0", "5,5", "skyzbz", "ALL", "");
@@ -100,7 +100,7 @@ namespace LanriNex.Tests
             Assert.Contains("1 found", output);
         }
 
-        [Fact(Skip = NeedsStart)]
+        [Fact]
         public void TestSaysWhenItsDrawingCannotBeRead()
         {
             Assert.Contains("Example: Unable to read drawing file.", HostRun.Script("test"));

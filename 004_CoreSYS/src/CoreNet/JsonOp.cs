@@ -16,11 +16,18 @@ namespace CoreNet
         }
 
         /// <summary>
-        /// 文本不是 T 的 json 时抛出异常
+        /// 文本不是 T 的 json 时返回默认值
         /// </summary>
         public static T ToObj<T>(string text)
         {
-            return JsonConvert.DeserializeObject<T>(text);
+            try
+            {
+                return JsonConvert.DeserializeObject<T>(text);
+            }
+            catch (Exception)
+            {
+                return default(T);
+            }
         }
 
         /// <summary>
@@ -48,7 +55,7 @@ namespace CoreNet
             {
                 return ToObj<T>(File.ReadAllText(path, Encoding.UTF8));
             }
-            catch (Exception)
+            catch (IOException)
             {
                 return default(T);
             }

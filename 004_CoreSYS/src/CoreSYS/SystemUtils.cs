@@ -41,8 +41,13 @@ namespace CoreSYS
         /// <summary>
         /// 设置焦点
         /// </summary>
-        [DllImport("User32.dll")]
-        public static extern IntPtr SetFocus(IntPtr hWnd);
+        public static IntPtr SetFocus(IntPtr hWnd)
+        {
+            // User32 is not there under Mono: the window's own control takes the focus.
+            Control c = Control.FromHandle(hWnd);
+            if (c != null) c.Focus();
+            return IntPtr.Zero;
+        }
 
         /// <summary>
         ///  取鼠标指向坐标下的句柄 

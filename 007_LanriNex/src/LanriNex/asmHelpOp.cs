@@ -1,6 +1,10 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
+using System.Xml.Linq;
 
 namespace LanriNex
 {
@@ -10,6 +14,31 @@ namespace LanriNex
         public string xml = "xml";
 
         public 程序集 dat;
+
+        /// <summary>
+        /// 读取程序集中的公开类及其函数、事件、变量；有 xml 文档时取其中的说明
+        /// </summary>
+        public asmHelpOp(string dllFile, string xmlFile, string 名称, string 说明)
+        {
+            dat = new 程序集 { 名称 = 名称, 说明 = 说明 };
+            if (!File.Exists(dllFile)) return;
+            var doc = new Dictionary<string, string>();
+            if (xmlFile != "" && File.Exists(xmlFile))
+                foreach (XElement m in XDocument.Load(xmlFile).Descendants("member"))
+                    doc[(string)m.Attribute("name")] = ((string)m.Element("summary") ?? "").Trim();
+            Func<string, string> 取说明 = key => doc.Where(d => d.Key == key || d.Key.StartsWith(key + "(")).Select(d => d.Value).FirstOrDefault() ?? "";
+            foreach (Type t in Assembly.LoadFrom(dllFile).GetExportedTypes())
+            {
+                类 k = new 类 { type = t, 说明 = 取说明("T:" + t.FullName) };
+                foreach (MethodInfo mi in t.GetMethods(BindingFlags.Public | BindingFlags.Instance | BindingFlags.Static | BindingFlags.DeclaredOnly).Where(x => !x.IsSpecialName))
+                    k.函数s.Add(new 函数 { member = mi, 说明 = 取说明("M:" + t.FullName + "." + mi.Name) });
+                foreach (EventInfo ev in t.GetEvents())
+                    k.事件s.Add(new 事件 { 名称 = ev.Name, eve = ev, 说明 = 取说明("E:" + t.FullName + "." + ev.Name) });
+                foreach (FieldInfo f in t.GetFields())
+                    k.变量s.Add(new 对象 { 名称 = f.Name, field = f, 类型 = f.FieldType.Name, 说明 = 取说明("F:" + t.FullName + "." + f.Name) });
+                dat.类s.Add(k);
+            }
+        }
 
         /// <summary>
         /// 含子集

@@ -276,5 +276,11 @@ namespace CoreUI.Properties
             }
             return SX.Placeholder();
         }
+
+        // Mono's ResourceManager.GetObject(name) does not go through the overload above.
+        public override object GetObject(string name)
+        {
+            return GetObject(name, null);
+        }
     }
 }

@@ -17,14 +17,18 @@ namespace CoreSYS.IO
         private static extern bool SetForegroundWindow(IntPtr hWnd);
 
         private static int SW_SHOWNOMAL = 1;
+        private static Mutex own;
 
         [MethodImplAttribute(MethodImplOptions.NoInlining)]
         public static bool IsRun()
         {
             bool createNew;
+            // The process that made the mutex keeps it, and is not "another instance" to itself.
+            if (own != null) return false;
             string mutexName = Application.ProductName;
             // A process that finds this product-named mutex already created gets createNew false.
-            new Mutex(true, mutexName, out createNew);
+            Mutex m = new Mutex(true, mutexName, out createNew);
+            if (createNew) own = m;
 
             return !createNew;
         }

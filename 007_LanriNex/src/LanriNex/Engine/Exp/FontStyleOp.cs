@@ -14,6 +14,20 @@ namespace LanriNex.Engine.Exp
     /// </summary>
     public class FontStyleOp : TabsBase<FontCAD>
     {
+        /// <summary>
+        /// 建立时读入当前图的文字样式表，事务之外也能取到样式（如 TextConf 取第一个样式）
+        /// </summary>
+        public FontStyleOp()
+        {
+            Database d = LanveRix.CadUtil.db;
+            if (d == null) return;
+            using (Transaction tr = d.TransactionManager.StartTransaction())
+            {
+                Up_(tr, null, null);
+                tr.Commit();
+            }
+        }
+
         public void Up_(Transaction tr, BlockTable bt, BlockTableRecord btr)
         {
             // Rebuilds the list from the drawing's text style table, as LineTypeOp.Up_ does.

@@ -24,6 +24,18 @@ namespace LanriNex.Engine.Exp
         public int menuIndex;
         private bool alignCommand;
 
+        /// <summary>
+        /// 菜单项；标题为"-"时是分隔线，给出父菜单时加在其后
+        /// </summary>
+        public MenuDat(string title, string cmd, MenuDat parent, bool isLine)
+        {
+            this.title = title;
+            this.cmd = cmd;
+            this.isLine = isLine || title == "-";
+            body = new List<MenuDat>();
+            if (parent != null) parent.body.Add(this);
+        }
+
         public override string ToString()
         {
             return string.Format(Resources2.StringTable.GetString2(15324), title, cmd);
