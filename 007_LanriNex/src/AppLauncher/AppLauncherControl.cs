@@ -529,10 +529,10 @@ namespace AppLauncher
             for (int i = 0; i < fileNames.Length; i++)
             {
                 FileDat dir = fileNames[i];
-                SkyDirectory fileName = new SkyDirectory(dir.PathName, true, Resources2.StringTable.GetString2(20342), SortType.名称以大小写排序);
+                SkyDirectory fileName = new SkyDirectory(dir.PathName, true, "xml", SortType.名称以大小写排序);
                 // A folder counts as an app if any file found there has an XML extension, in any
                 // letter case.
-                List<FileDat> XMLNames = fileName.GetFileList().Where(t => t.getNameOnKZM().ToUpper() == "XML").ToList();
+                List<FileDat> XMLNames = fileName.GetFileList().Where(t => t.GetExtension().ToUpper() == "XML").ToList();
                 if (XMLNames.Count != 0)
                 {
                     names.Add(dir.PathName);

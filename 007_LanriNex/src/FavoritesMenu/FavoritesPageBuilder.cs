@@ -84,6 +84,10 @@ namespace FavoritesMenu
                         // that same command text.
                         a功能.Feature.默认命令 = LanriNex2.SkyCmdOp.RegCmd(命令字符);
                     }
+                    else
+                    {
+                        LanriNex2.SkyCmdOp.AddCmd(a功能.Feature.默认命令);
+                    }
                     功能.Text = 功能.Text +
                         Resources2.StringTable.GetString2(2626) + a功能.Feature.默认命令 + Resources2.StringTable.GetString2(16932);
                     功能.IsDrawFavoritesFunction = delegate ()

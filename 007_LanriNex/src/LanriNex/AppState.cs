@@ -342,9 +342,9 @@ namespace LanriNex
         public Boolean isShowUI = true;
         public Boolean isCADMenu = false;
 
-        public List<string> expNames;
-        public string expMainAppName;
-        public List<string> noApps;
+        public List<string> expNames = new List<string>();
+        public string expMainAppName = "";
+        public List<string> noApps = new List<string>();
     }
 
     /// <summary>

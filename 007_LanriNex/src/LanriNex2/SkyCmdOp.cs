@@ -28,7 +28,14 @@ namespace LanriNex2
             int n;
             cmdCount.TryGetValue(prefix, out n);
             cmdCount[prefix] = ++n;
-            string name = prefix + n;
+            return AddCmd(prefix + n);
+        }
+
+        /// <summary>
+        /// 把功能的命令名注册到 CAD（写了默认命令的功能也由它启动），返回命令名
+        /// </summary>
+        public static string AddCmd(string name)
+        {
             Autodesk.AutoCAD.Internal.Utils.AddCommand("LanriNex", name, name, CommandFlags.Modal, delegate { Run(name); });
             return name;
         }

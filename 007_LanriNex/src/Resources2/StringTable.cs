@@ -27,7 +27,7 @@ namespace Resources2
                     {
                         int tab = line.IndexOf('\t');
                         if (tab <= 0 || line.StartsWith("#")) continue;
-                        t[line.Substring(0, tab)] = line.Substring(tab + 1).Replace("\\n", "\n").Replace("\\t", "\t").Replace("\\\\", "\\");
+                        t[line.Substring(0, tab)] = line.Substring(tab + 1).Replace("\\n", "\n").Replace("\\r", "\r").Replace("\\t", "\t").Replace("\\\\", "\\");
                     }
                 }
                 texts = t;

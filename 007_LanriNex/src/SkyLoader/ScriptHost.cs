@@ -74,6 +74,15 @@ namespace SkyLoader
             return new CoreSYS.SkyDirectory(SourcePath, true, Resources2.StringTable.GetString2(20342), CoreSYS.SortType.NameAs).GetFileListText();
         }
 
+        /// <summary>
+        /// 功能区应用的库：SourcePath 是它的 插件配置.xml，库是其中 程序集 写的文件（相对平台目录，如 LanriNex.dll）
+        /// </summary>
+        public string GetLibraryPath()
+        {
+            string name = System.Xml.Linq.XElement.Load(SourcePath).Element("程序集").Value.Trim();
+            return Path.GetFullPath(Path.Combine(CoreSYS.OSEnvironment.RunPath_Dir(), name.Replace('\\', Path.DirectorySeparatorChar)));
+        }
+
         public void SetFormVisible(bool a)
         {
             if (MainForm != null && !MainForm.IsDisposed)
@@ -199,7 +208,7 @@ namespace SkyLoader
                     {
                         // A failed library load is swallowed here, so the failure shows up in
                         // InitializeApp and is reported by the outer catch.
-                        LoadedAssembly = Assembly.LoadFile(SourcePath);
+                        LoadedAssembly = Assembly.LoadFile(GetLibraryPath());
                         Helper = new CSScriptLibrary.AsmHelper(LoadedAssembly);
                     }
                     catch (Exception)
