@@ -99,7 +99,7 @@ namespace LanriNex.Engine.Exp
             }
             else
             {
-                return title + " " + cmd + Resources2.StringTable.GetString2(16932);
+                return title + Resources2.StringTable.GetString2(2626) + cmd + Resources2.StringTable.GetString2(16932);
             }
             return title + cmd;
         }

@@ -1,0 +1,131 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using CoreUI;
+using RalvoDor;
+using Xunit;
+
+namespace LanriNex.Tests
+{
+    /// <summary>
+    /// The palette's script-app platform (issue 11): the app list (AppLauncherControl) loads the apps of the
+    /// run folder's Ribbon and of the development folder through ScriptHost, a function runs from its item
+    /// through its command, and the favourites tab follows what is added and removed.
+    /// </summary>
+    public class PlatformTests
+    {
+        [Fact]
+        public void ShippedAppIsLoadedAndAScriptStartsItsFunctionByCommand()
+        {
+            var output = HostRun.Script("LXEXIT");
+            Assert.Contains("加载应用：宗地工具", output);
+            Assert.Contains("已退出登录", output);
+        }
+
+        /// <summary>The palette made once over a development folder holding a good app and one that does not compile.</summary>
+        static class Palette
+        {
+            public static readonly string Dir = Path.Combine(Path.GetTempPath(), "lanrinex-apps-" + Guid.NewGuid().ToString("N"));
+            public static readonly string Written = Path.Combine(Dir, "written.txt");
+            static List<ItemBase> apps;
+
+            // Made on first use, not in a type initializer: Mono's WinForms cannot open the display from one.
+            public static List<ItemBase> Apps { get { if (apps == null) Make(); return apps; } }
+
+            static void Make()
+            {
+                App("好应用", @"using RalvoDor;
+public class 好应用 : 应用
+{
+    public static 好应用 实例;
+    public static 记忆支持 记忆 { get { return null; } }
+    public 好应用() { 产品_ = new 产品 { 产品名称 = ""好应用"" }; }
+    public void 初始化() { 实例 = this; }
+}
+[功能组(功能名称 = ""写"")]
+public class 写功能
+{
+    [功能(功能名称 = ""写文件"", 默认命令 = ""PLATFORMTESTWRITE"")]
+    public void 写文件() { System.IO.File.WriteAllText(@""" + Written + @""", ""ok""); }
+}");
+                App("坏应用", "public class 坏应用 : RalvoDor.应用\n{\n    int n = \"x\";\n}");
+                // The test runner copies LanriNex.dll alone to a folder of its own: the shipped app goes beside it, as in the product.
+                var ribbon = Path.Combine(Path.GetDirectoryName(typeof(CmdMain).Assembly.Location), "Ribbon", "宗地工具");
+                Directory.CreateDirectory(ribbon);
+                File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Ribbon", "宗地工具", "插件配置.xml"), Path.Combine(ribbon, "插件配置.xml"), true);
+                var old = AppState.Engine.DevAppDir;
+                AppState.Engine.DevAppDir = Dir;
+                try
+                {
+                    new CmdMain().Initialize();
+                    apps = (List<ItemBase>)Launcher.GetType().GetField("itemList").GetValue(Launcher);
+                }
+                finally { AppState.Engine.DevAppDir = old; }
+            }
+
+            static void App(string name, string source)
+            {
+                Directory.CreateDirectory(Path.Combine(Dir, name));
+                File.WriteAllText(Path.Combine(Dir, name, "插件配置.xml"), "<插件配置><应用名称>" + name + "</应用名称></插件配置>");
+                File.WriteAllText(Path.Combine(Dir, name, "主程序.cs"), source);
+            }
+
+            public static object Launcher { get { return Internal("AppLauncher.AppLauncherControl").GetField("Instance").GetValue(null); } }
+        }
+
+        static Type Internal(string name) { return typeof(LanveRix.MainTool).Assembly.GetType(name, true); }
+
+        static ItemBase Function(string app, string name)
+        {
+            return Palette.Apps.Single(a => a.Text == app).bodyPage.Items.Single(i => i.Text.StartsWith(name));
+        }
+
+        /// <summary>What the item's own handler does on a click (text "" runs it; the favourite button's text toggles it).</summary>
+        static void Click(ItemBase item, string text)
+        {
+            var e = new SkyListView.EventDat(text == "" ? SkyListView.EventType.左键菜单项 : SkyListView.EventType.菜单按钮项, item.parPage, item, text);
+            Internal("FavoritesMenu.FavoritesPageBuilder").GetMethod("HandleItemAction").Invoke(null, new object[] { e });
+        }
+
+        [Fact]
+        public void DevelopmentAppsAreCompiledAndOneThatDoesNotCompileShowsRedWithItsErrors()
+        {
+            Assert.Equal(new[] { "坏应用", "好应用", "宗地工具" }, Palette.Apps.Select(a => a.Text).ToArray());
+            Assert.Equal("写文件 [PLATFORMTESTWRITE]", Function("好应用", "写文件").Text);
+            var shipped = Palette.Apps.Single(a => a.Text == "宗地工具").bodyPage.Items;
+            Assert.Equal(new[] { "宗地图", "注记", "图层与属性", "分摊与构面", "坐标与输出", "账户" }, shipped.Select(g => g.Text).ToArray());
+            Assert.Contains(shipped.Single(g => g.Text == "注记").bodyPage.Items, i => i.Text == "四至 [LXSZ]");
+
+            var bad = Palette.Apps.Single(a => a.Text == "坏应用");
+            Assert.Null(bad.bodyPage);
+            Assert.Equal(200, bad.icoColor.r);
+            Assert.Contains("加载失败，1 个错误：", bad.Remarks);
+            Assert.Contains("CS0029", bad.Remarks);
+        }
+
+        [Fact]
+        public void ClickingAFunctionRunsItThroughItsCommand()
+        {
+            File.Delete(Palette.Written);
+            Click(Function("好应用", "写文件"), "");
+            Assert.Equal("ok", File.ReadAllText(Palette.Written));
+        }
+
+        [Fact]
+        public void AFavouriteAddedShowsOnTheFavouritesTabAndGoesWhenRemoved()
+        {
+            var item = Function("好应用", "写文件");
+            var favourites = (SkyListView)Internal("ItemBrowser.ItemBrowserControl").GetField("listView").GetValue(
+                Internal("ItemBrowser.ItemBrowserControl").GetField("CadMenuBuilder").GetValue(null));
+            Click(item, "收藏");
+            Assert.Contains("PLATFORMTESTWRITE", AppState.Favorites.Commands);
+            Assert.True(item.IsDrawFavoritesFunction());
+            Assert.Contains(favourites.page.Items, i => i.Text == item.Text);
+            Click(item, "收藏");
+            Assert.DoesNotContain("PLATFORMTESTWRITE", AppState.Favorites.Commands);
+            Assert.DoesNotContain(favourites.page.Items, i => i.Text == item.Text);
+        }
+    }
+}
