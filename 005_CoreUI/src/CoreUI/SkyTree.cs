@@ -125,7 +125,7 @@ namespace CoreUI
         #endregion
 
         #region ::: 4 复选框逻辑
-        public delegate void ForNodeFunction(TreeNode tn);
+        public delegate bool ForNodeFunction(TreeNode tn);
         public delegate bool ForNodeFun(TreeNode tn);
         public List<TreeNode> ForNode(ForNodeFun fun)
         {

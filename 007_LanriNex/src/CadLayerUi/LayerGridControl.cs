@@ -2,15 +2,11 @@ using System;
 using System.Windows.Forms;
 using SourceGrid;
 using LanveRix.InDat;
-using LanriNex.Engine.Data;
 using LanriNex.Engine;
 using LanveRix;
 using LanveRix.Engine.CadDatOp;
 using SkyNet;
 using LanriNex.Engine.Exp;
-using Microsoft.VisualC;
-using SkyUI2;
-using LanveRix.UI;
 
 namespace CadLayerUi
 {

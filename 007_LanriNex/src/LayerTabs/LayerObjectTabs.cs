@@ -15,6 +15,16 @@ namespace LayerTabs
 		{
 		}
 
+		/// <summary>
+		/// 图层对象表：每种对象类型一个页签
+		/// </summary>
+		public LayerObjectTabs(LanriNex.Engine.Exp.Layer layer)
+		{
+			this.InitializeComponent();
+			this.layer = layer;
+			this.LoadTabs();
+		}
+
 		private void LoadTabs()
 		{
 			foreach (LanriNex.Engine.Exp.LayObjs layObjs in this.layer.ObjDats.ObjTypes)

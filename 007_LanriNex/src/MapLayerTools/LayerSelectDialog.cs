@@ -91,10 +91,10 @@ namespace MapLayerTools
 			// the elevation box is ticked, for example VerShpZ here and VerShp otherwise.
 			if (IsChecked(chkOutputZ))
 			{
-				ConfirmExport(ValneBex.GisVer.GisType.VerShpZ);
+				ConfirmExport(ValneBex.GisVer.GisType.点25D);
 				return;
 			}
-			ConfirmExport(ValneBex.GisVer.GisType.VerShp);
+			ConfirmExport(ValneBex.GisVer.GisType.点);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -102,10 +102,10 @@ namespace MapLayerTools
 		{
 			if (chkOutputZ.Checked)
 			{
-				ConfirmExport(ValneBex.GisVer.GisType.WuKong2Z);
+				ConfirmExport(ValneBex.GisVer.GisType.线25D);
 				return;
 			}
-			ConfirmExport(ValneBex.GisVer.GisType.WuKong2);
+			ConfirmExport(ValneBex.GisVer.GisType.线);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -113,10 +113,10 @@ namespace MapLayerTools
 		{
 			if (chkOutputZ.Checked)
 			{
-				ConfirmExport(ValneBex.GisVer.GisType.WuKong3Z);
+				ConfirmExport(ValneBex.GisVer.GisType.面25D);
 				return;
 			}
-			ConfirmExport(ValneBex.GisVer.GisType.WuKong3);
+			ConfirmExport(ValneBex.GisVer.GisType.面);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -451,6 +451,11 @@ namespace MapLayerTools
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static void RunTypeInitializer()
+		{
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		internal static void PrepareForm(object form)
 		{
 		}
 	}

@@ -23,6 +23,11 @@ namespace LanveRix.InDat
         private LanriNex.Engine.Exp.LayObjs objs;
         List<string> ZDs;
 
+        public GridOp(SourceGrid.Grid dg)
+        {
+            this.dg = dg;
+        }
+
 
         /// <summary>
         /// Rebuilds the whole grid from objs: row 0 and column 0 are headers, so object i sits in
