@@ -22,7 +22,7 @@ using AcadStandIn;
 
 namespace AcadHost
 {
-    public class Script
+    public partial class Script
     {
         readonly string[] lines;
         readonly MainForm main;
@@ -178,6 +178,7 @@ namespace AcadHost
                         break;
                     }
                 default:
+                    if (Mouse(words, root)) break;
                     CommandLine.Write("[unknown action " + words[0] + "]\n");
                     break;
             }

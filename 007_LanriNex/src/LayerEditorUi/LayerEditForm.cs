@@ -27,6 +27,11 @@ namespace LayerEditorUi
         private Label errorLabel;
 
         // Methods
+        public LayerEditForm()
+        {
+            this.InitializeComponent();
+        }
+
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void LayerEditForm_Load(object sender, EventArgs e)
         {

@@ -1,0 +1,57 @@
+// Stand-in for AutoCAD (not Autodesk code): script actions for controls that the plug-in draws itself
+// (rows and cells that are not child controls), and for its pop-up menus:
+//   @mouse NAME X,Y [right] [double]   press and release a mouse button at X,Y in the control NAME
+//                                      (its Name, its text, or its type name)
+//   @item TEXT                         click the item TEXT of the pop-up menu that is open
+using System;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using AcadStandIn;
+
+namespace AcadHost
+{
+    public partial class Script
+    {
+        bool Mouse(string[] words, Control root)
+        {
+            if (words[0] == "@item") return Item(string.Join(" ", words.Skip(1)), root);
+            if (words[0] != "@mouse" || words.Length < 3) return false;
+            // A tip or other window the plug-in shows on top does not hide the main window's controls.
+            var c = new[] { root, main }.Select(r => Find(r, words[1]) ?? All(r).FirstOrDefault(x => x.GetType().Name == words[1])).FirstOrDefault(x => x != null);
+            if (c == null) { CommandLine.Write("[no control " + words[1] + "]\n"); return true; }
+            var rest = words[2].Split(' ');
+            var xy = rest[0].Split(',');
+            var button = rest.Contains("right") ? MouseButtons.Right : MouseButtons.Left;
+            bool twice = rest.Contains("double");
+            var e = new MouseEventArgs(button, twice ? 2 : 1, int.Parse(xy[0]), int.Parse(xy[1]), 0);
+            foreach (var name in twice ? new[] { "OnMouseDown", "OnMouseUp", "OnMouseDoubleClick" } : new[] { "OnMouseDown", "OnMouseUp", "OnMouseClick" })
+                typeof(Control).GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(c, new object[] { e });
+            Application.DoEvents();
+            return true;
+        }
+
+        /// <summary>A pop-up menu is not a child control: it is found among the fields of the controls on the window.</summary>
+        bool Item(string text, Control root)
+        {
+            var menus = All(root).Concat(root == main ? Enumerable.Empty<Control>() : All(main)).SelectMany(c => c.GetType().GetFields(BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance)
+                    .Where(f => typeof(ToolStripDropDown).IsAssignableFrom(f.FieldType)).Select(f => f.GetValue(c) as ToolStripDropDown))
+                .Where(m => m != null && m.Visible).ToList();
+            var item = menus.SelectMany(m => Items(m.Items)).FirstOrDefault(i => i.Text == text && i.Available);
+            if (item == null) { CommandLine.Write("[no menu item " + text + "]\n"); return true; }
+            menus.ForEach(m => m.Close());
+            item.PerformClick();
+            Application.DoEvents();
+            return true;
+        }
+
+        static System.Collections.Generic.IEnumerable<ToolStripItem> Items(ToolStripItemCollection items)
+        {
+            foreach (ToolStripItem i in items)
+            {
+                yield return i;
+                if (i is ToolStripMenuItem m) foreach (var s in Items(m.DropDownItems)) yield return s;
+            }
+        }
+    }
+}
