@@ -1,0 +1,114 @@
+using System.Collections.Generic;
+using System.Linq;
+using Autodesk.AutoCAD.DatabaseServices;
+using LanveRix;
+using LanveRix.Engine.CadDatOp;
+using LanriNex.CADBase.Engine.CadDatOp;
+using ValneBex.GisBase;
+using Xunit;
+
+namespace LanriNex.Tests
+{
+    /// <summary>The CAD data engine of 007 as the jobs call it, on the stand-in's open drawing, in-process.</summary>
+    public class EngineTests
+    {
+        public EngineTests()
+        {
+            // RunInTrans runs its body through the palette (CmdMain.mainTool), which the plug-in's start makes.
+            if (CmdMain.mainTool == null) new CmdMain().Initialize();
+        }
+
+        // Draws closed polylines (one per array of x,y pairs) in one transaction and reads them back as ObjDat in the next.
+        static List<ObjDat> Parcels(params double[][] rings)
+        {
+            var ids = new List<ObjectId>();
+            var dats = new List<ObjDat>();
+            CadUtil.RunInTrans(t =>
+            {
+                foreach (var xy in rings)
+                {
+                    var ps = new List<V3d>();
+                    for (int i = 0; i < xy.Length; i += 2) ps.Add(new V3d(xy[i], xy[i + 1]));
+                    ids.Add(ObjDat.CreatePolyline_(ps, 1, "0", true).en.ObjectId);
+                }
+            });
+            CadUtil.RunInTrans(t => dats.AddRange(ids.Select(id => new ObjDat(CadUtil.GetDB_(id, OpenMode.ForRead), true))));
+            return dats;
+        }
+
+        static double[] Square(double x, double y, double size) { return new[] { x, y, x + size, y, x + size, y + size, x, y + size }; }
+
+        [Fact]
+        public void ClosedPolylineIsReadIntoObjDatWithItsVerticesAndArea()
+        {
+            ObjDat dat = Parcels(new double[] { 0, 0, 20, 0, 20, 10, 0, 10 }).Single();
+            Assert.True(dat.Version.isClosed);
+            Assert.Equal(new[] { "0,0", "20,0", "20,10", "0,10", "0,0" }, dat.Version.ps.Select(p => p.x + "," + p.y));
+            Assert.Equal(200, dat.Version.Arem, 6);
+            Assert.Equal(20, dat.Version.box.Width, 6);
+        }
+
+        [Fact]
+        public void ZdFieldsAreWrittenToXdataAndReadBack()
+        {
+            ObjDat dat = Parcels(Square(0, 0, 10)).Single();
+            CadUtil.RunInTrans(t =>
+            {
+                Assert.True(dat.ExtendedData.SetZDvalue("ZDH", "001", true));
+                // a numbered name adds the next value of the same application's group
+                Assert.True(dat.ExtendedData.SetZDvalue("ZDH.1", "甲", true));
+                Assert.True(dat.ExtendedData.SetZDvalue("QLR", "张三", true));
+                Assert.True(dat.ExtendedData.SaveObjZD_());
+            });
+            TypedValue[] xd = dat.en.ObjectId.GetObject(OpenMode.ForRead).XData.AsArray();
+            Assert.Equal(new object[] { "ZDH", "001", "甲", "QLR", "张三" }, xd.Select(v => v.Value));
+            ObjDat read = null;
+            CadUtil.RunInTrans(t => read = new ObjDat(CadUtil.GetDB_(dat.en.ObjectId, OpenMode.ForRead), true));
+            Assert.Equal("张三", read.ExtendedData.GetZDvalue("QLR"));
+            Assert.Equal("", read.ExtendedData.GetZDvalue("BZ"));
+            // the second value of ZDH is the label ZDH_1, and is found again under that name
+            Assert.Contains("ZDH_1", read.Lab.names);
+            Assert.Equal("甲", read.ExtendedData.GetZDvalue("ZDH_1"));
+        }
+
+        [Fact]
+        public void ParcelsSortInRowsFromTheTopAndByCentreXWithinARow()
+        {
+            List<ObjDat> ps = Parcels(Square(0, 0, 10), Square(20, 20, 10), Square(20, 0, 10), Square(0, 20, 10));
+            List<ObjDat> sorted = ObjDat.Sort(ps, 15);
+            Assert.Equal(new[] { 1, 3, 2, 0 }, sorted.Select(o => ps.IndexOf(o)));
+        }
+
+        [Fact]
+        public void BoundaryOfAParcelIsCutIntoSegmentsAtItsCornersAndWhereANeighbourMeetsIt()
+        {
+            // the top side of the parcel runs straight through (15,10) and (5,10), where the neighbour above starts and ends
+            List<ObjDat> ps = Parcels(new double[] { 0, 0, 20, 0, 20, 10, 15, 10, 5, 10, 0, 10 }, new double[] { 5, 10, 15, 10, 15, 20, 5, 20 });
+            ps.jlbwh建立包围盒(ps, "邻接对象");
+            ObjDat a = ps[0];
+            a.Version.四至 = a.Version.Get四至方位2(35);
+            a.ReadVerJ(false, new BoundaryPointConfig(), ps);
+            Assert.Equal(new[] { "0,0", "20,0", "20,10", "15,10", "5,10", "0,10" }, a.Boundary.Chains.Select(c => c.StartPoint.x + "," + c.StartPoint.y));
+        }
+
+        [Fact]
+        public void LayersAreCreatedFrozenAndLockedThroughLayerOpAndRunInTransUnlocksThemForItsBody()
+        {
+            bool lockedInBody = true;
+            CadUtil.RunInTrans(t =>
+            {
+                var op = CadUtil.TabOps.layer;
+                Assert.True(op.CreateLayer1_("宗地", "宗地图层", 3));
+                Assert.False(op.CreateLayer1_("宗地", "宗地图层", 3));
+                op.GetLayer("宗地").IsFrozen = true;
+                Assert.True(op.SetLayerIsLock("宗地", true));
+                Assert.False(op.SetLayerIsLock("无此图层", true));
+            });
+            CadUtil.RunInTrans(t => { lockedInBody = CadUtil.TabOps.layer.GetLayer("宗地").IsLocked; });
+            Assert.False(lockedInBody);
+            var ltr = (LayerTableRecord)((LayerTable)CadUtil.db.LayerTableId.GetObject(OpenMode.ForRead))["宗地"].GetObject(OpenMode.ForRead);
+            Assert.True(ltr.IsLocked && ltr.IsFrozen);
+            Assert.Equal(3, ltr.Color.ColorIndex);
+        }
+    }
+}
