@@ -15,7 +15,7 @@ namespace LanriNex.Ribbon
         {
             ObjectId id = CadUtil.Exp.sel.SelectObj("选择图层上的对象");
             if (id.IsNull) return;
-            LanriNex.Engine.Exp.Layer layer = CadUtil.TabOps.layer.GetLayer(CadUtil.GetEn_(id, OpenMode.ForRead).Layer);
+            LanriNex.Engine.Exp.Layer layer = CadUtil.TabOps.layer.ReadObjs_(true, true, false, CadUtil.GetEn_(id, OpenMode.ForRead).Layer);
             CadUtil.Exp.ui.CreatePalette("图层对象表", "图层对象表", new LayerTabs.LayerObjectTabs(layer), DockSides.Bottom, PaletteSetStyles.NameEditable);
         }
     }
