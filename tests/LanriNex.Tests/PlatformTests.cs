@@ -51,10 +51,15 @@ public class 写功能
     public void 写文件() { System.IO.File.WriteAllText(@""" + Written + @""", ""ok""); }
 }");
                 App("坏应用", "public class 坏应用 : RalvoDor.应用\n{\n    int n = \"x\";\n}");
-                // The test runner copies LanriNex.dll alone to a folder of its own: the shipped app goes beside it, as in the product.
-                var ribbon = Path.Combine(Path.GetDirectoryName(typeof(CmdMain).Assembly.Location), "Ribbon", "宗地工具");
-                Directory.CreateDirectory(ribbon);
-                File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Ribbon", "宗地工具", "插件配置.xml"), Path.Combine(ribbon, "插件配置.xml"), true);
+                // The test runner copies LanriNex.dll alone to a folder of its own: the shipped app and the new-app templates go
+                // beside it, as in the product.
+                var bin = AppDomain.CurrentDomain.BaseDirectory;
+                foreach (var file in new[] { "Ribbon", "Template" }.SelectMany(d => Directory.GetFiles(Path.Combine(bin, d), "*", SearchOption.AllDirectories)))
+                {
+                    var to = Path.Combine(Path.GetDirectoryName(typeof(CmdMain).Assembly.Location), file.Substring(bin.Length).TrimStart('/', '\\'));
+                    Directory.CreateDirectory(Path.GetDirectoryName(to));
+                    File.Copy(file, to, true);
+                }
                 var old = AppState.Engine.DevAppDir;
                 AppState.Engine.DevAppDir = Dir;
                 try
@@ -126,6 +131,26 @@ public class 写功能
             Click(item, "收藏");
             Assert.DoesNotContain("PLATFORMTESTWRITE", AppState.Favorites.Commands);
             Assert.DoesNotContain(favourites.page.Items, i => i.Text == item.Text);
+        }
+    
+
+        [Fact]
+        public void ANewAppMadeFromTheTemplateIsListedWithItsFunction()
+        {
+            var launcher = Palette.Launcher;
+            var info = new 应用基本信息 { 应用名称 = "新应用", 应用介绍 = "测试" };
+            var old = AppState.Engine.DevAppDir;
+            AppState.Engine.DevAppDir = Palette.Dir;
+            try
+            {
+                var page = (ItemPage)AttributeOp.GetPage(info);
+                Assert.True((bool)launcher.GetType().GetMethod("CreateNewApp", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(launcher, new object[] { page, info }));
+            }
+            finally { AppState.Engine.DevAppDir = old; }
+            Assert.True(File.Exists(Path.Combine(Palette.Dir, "新应用", "插件配置.xml")));
+            var apps = (List<ItemBase>)launcher.GetType().GetField("itemList").GetValue(launcher);
+            var app = apps.Single(a => a.Text == "新应用");
+            Assert.Contains(app.bodyPage.Items, i => i.Text.StartsWith("你好 [SKY"));
         }
     }
 }
