@@ -32,7 +32,7 @@ namespace AcadHost
                 {
                     var l = (LayerTableRecord)tr.GetObject(id, OpenMode.ForRead);
                     CommandLine.Write("\n" + l.Name + "  " + (l.IsOff ? "off" : "on") + (l.IsFrozen ? " frozen" : "") + (l.IsLocked ? " locked" : "")
-                        + "  color " + l.Color.ColorIndex + (l.Name == cur.Name ? "  current" : "") + (l.Description != "" ? "  \"" + l.Description + "\"" : ""));
+                        + "  color " + l.Color.ColorNameForDisplay + (l.Name == cur.Name ? "  current" : "") + (l.Description != "" ? "  \"" + l.Description + "\"" : ""));
                 }
             }
             CommandLine.Write("\n");

@@ -99,6 +99,10 @@ namespace AcadHost
             CommandLine.Write("[dialog] " + form.Text + "\n");
             if (modal && !shown) { form.StartPosition = FormStartPosition.CenterScreen; form.Show(); }
             Application.DoEvents();
+            // A timer does not tick again while its own tick runs: a dialog opened from this one is found by a timer of its own.
+            var nested = new Timer { Interval = 200 };
+            nested.Tick += (s, e) => Watch();
+            nested.Start();
             while (pos < lines.Length && (lines[pos].TrimStart().StartsWith("@") || lines[pos].TrimStart().StartsWith(";")))
             {
                 var l = lines[pos++].Trim();
@@ -108,6 +112,7 @@ namespace AcadHost
                 Application.DoEvents();
                 if (form.IsDisposed || !form.Visible) break;
             }
+            nested.Dispose();
             var r = form.DialogResult;
             if (modal && !form.IsDisposed)
             {

@@ -3,6 +3,7 @@
 //   @mouse NAME X,Y [right] [double]   press and release a mouse button at X,Y in the control NAME
 //                                      (its Name, its text, or its type name)
 //   @item TEXT                         click the item TEXT of the pop-up menu that is open
+//   @file PATH                         answer the open or save file dialog with PATH
 using System;
 using System.Linq;
 using System.Reflection;
@@ -16,6 +17,7 @@ namespace AcadHost
         bool Mouse(string[] words, Control root)
         {
             if (words[0] == "@item") return Item(string.Join(" ", words.Skip(1)), root);
+            if (words[0] == "@file") return File(string.Join(" ", words.Skip(1)), root);
             if (words[0] != "@mouse" || words.Length < 3) return false;
             // A tip or other window the plug-in shows on top does not hide the main window's controls.
             var c = new[] { root, main }.Select(r => Find(r, words[1]) ?? All(r).FirstOrDefault(x => x.GetType().Name == words[1])).FirstOrDefault(x => x != null);
@@ -27,6 +29,18 @@ namespace AcadHost
             var e = new MouseEventArgs(button, twice ? 2 : 1, int.Parse(xy[0]), int.Parse(xy[1]), 0);
             foreach (var name in twice ? new[] { "OnMouseDown", "OnMouseUp", "OnMouseDoubleClick" } : new[] { "OnMouseDown", "OnMouseUp", "OnMouseClick" })
                 typeof(Control).GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(c, new object[] { e });
+            Application.DoEvents();
+            return true;
+        }
+
+        /// <summary>The file dialog (Mono's own form) names none of its controls: the file name is its editable combo box.</summary>
+        bool File(string path, Control root)
+        {
+            var name = All(root).FirstOrDefault(c => c.GetType() == typeof(ComboBox) && ((ComboBox)c).DropDownStyle == ComboBoxStyle.DropDown);
+            var ok = All(root).OfType<Button>().FirstOrDefault(b => b.Text == "Open" || b.Text == "Save");
+            if (name == null || ok == null) { CommandLine.Write("[no file dialog]\n"); return true; }
+            name.Text = path;
+            ok.PerformClick();
             Application.DoEvents();
             return true;
         }

@@ -1,4 +1,7 @@
+using System;
+using System.IO;
 using System.Linq;
+using OSGeo.OGR;
 using Xunit;
 
 namespace LanriNex.Tests
@@ -10,8 +13,41 @@ namespace LanriNex.Tests
     /// 删除, then the name. Each script opens the palette's 图层 tab and goes back to 应用 at its end (the
     /// palette keeps the tab it shows in its settings).
     /// </summary>
-    public class LayersTests
+    public class LayersTests : IDisposable
     {
+        readonly string dir = Path.Combine(Path.GetTempPath(), "lanrinex-layers-" + Guid.NewGuid().ToString("N"));
+
+        public LayersTests() { Directory.CreateDirectory(dir); }
+
+        public void Dispose() { try { Directory.Delete(dir, true); } catch { } }
+
+        /// <summary>A shapefile of features given as WKT, with the fields DKBM and QLR (UTF-8).</summary>
+        string Shapefile(string name, wkbGeometryType type, params string[] wktDkbmQlr)
+        {
+            Ogr.RegisterAll();
+            var path = Path.Combine(dir, name + ".shp");
+            using (var ds = Ogr.GetDriverByName("ESRI Shapefile").CreateDataSource(path, new string[0]))
+            {
+                var l = ds.CreateLayer(name, null, type, new[] { "ENCODING=UTF-8" });
+                l.CreateField(new FieldDefn("DKBM", FieldType.OFTString), 1);
+                l.CreateField(new FieldDefn("QLR", FieldType.OFTString), 1);
+                for (int i = 0; i < wktDkbmQlr.Length; i += 3)
+                {
+                    var f = new Feature(l.GetLayerDefn());
+                    f.SetField("DKBM", wktDkbmQlr[i + 1]);
+                    f.SetField("QLR", wktDkbmQlr[i + 2]);
+                    var wkt = wktDkbmQlr[i];
+                    f.SetGeometry(Ogr.CreateGeometryFromWkt(ref wkt, null));
+                    l.CreateFeature(f);
+                }
+            }
+            return path;
+        }
+
+        // The commands of the layer tools (LXLAYER, LXGRID, LXEXCEL, LXPOL) come with the app of issue 11; until it
+        // lands the tests that type them are skipped.
+        const string NeedsApp = "needs the layer tools' commands (LXLAYER, LXGRID, LXEXCEL, LXPOL) of issue 11's app";
+
         static readonly string[] Open = { "@mouse TabConX 150,10", "@wait 800" };
         static readonly string[] Close = { "@mouse TabConX 20,10" };
 
@@ -51,6 +87,28 @@ namespace LanriNex.Tests
             Assert.Contains("宗地  on  color 7  \"宗地图层\"", output);
             Assert.Contains("\"图层 0 是系统图层，不能修改\"", output);
             Assert.DoesNotContain("[dialog] 图层属性 - 0", output);
+        }
+
+        [Fact(Skip = NeedsApp)]
+        public void ShpImportMakesALayerOfParcelsWithTheirFields()
+        {
+            var shp = Shapefile("zd", wkbGeometryType.wkbPolygon, "POLYGON((0 0,100 0,100 100,0 100,0 0))", "DK001", "张三",
+                "POLYGON((200 0,300 0,300 100,200 100,200 0))", "DK002", "李四");
+            var output = Run("LXLAYER", "@file " + shp, "@end", "@click 确定", "LIST", "ALL", "", "-LAYER", "?");
+            Assert.Contains("[message] 导入完成，共2个对象", output);
+            Assert.Contains("POLYLINE  Layer: \"zd\"  Handle = 1A  Area 10000\n  Xdata: DKBM DK001 QLR 张三", output);
+            Assert.Contains("POLYLINE  Layer: \"zd\"  Handle = 1B  Area 10000\n  Xdata: DKBM DK002 QLR 李四", output);
+            Assert.Contains("\nzd  on  color ", output);
+        }
+
+        [Fact(Skip = NeedsApp)]
+        public void ShpImportAsTextAsksAboutFeaturesWithoutTheLabelField()
+        {
+            var shp = Shapefile("jzd", wkbGeometryType.wkbPoint, "POINT(10 10)", "J1", "张三", "POINT(20 10)", "J2", "");
+            var output = Run("LXLAYER", "@file " + shp, "@end", "@set comboBox1 文本", "@set comboBox2 QLR", "@click 确定", "LIST", "ALL", "");
+            Assert.Contains("[message] 提示: 当前图层中有QLR为空的要素共1个，是否忽略继续查询", output);
+            Assert.Contains("DBTEXT  Layer: \"jzd\"  Handle = 1A  Text \"张三\"", output);
+            Assert.Contains("DBTEXT  Layer: \"jzd\"  Handle = 1B  Text \"\"", output);
         }
     }
 }

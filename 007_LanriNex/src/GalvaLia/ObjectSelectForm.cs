@@ -78,7 +78,7 @@ namespace GalvaLia
         {
             // Field visibility depends on the display text from ObjType.TypeForCn, so renaming
             // that text hides the label field picker.
-            if (typeComboBox.SelectedItem.ToString() == "文本标注")
+            if (typeComboBox.SelectedItem.ToString() == ObjType.TypeForCn(CadObjType.DBText))
             {
                 fieldLabel.Visible = true;
                 fieldComboBox.Visible = true;

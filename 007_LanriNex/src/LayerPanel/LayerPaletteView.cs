@@ -1239,7 +1239,7 @@ namespace LayerPanel
                 boxZer = LanveRix.CadUtil.Exp.fly.BoxToFlyPoint(sortBox, 100d);
                 // The message box is modal, so the view moves to the imported data only after it
                 // is closed.
-                System.Windows.Forms.MessageBox.Show(Resources2.StringTable.GetString2(27278));
+                System.Windows.Forms.MessageBox.Show(string.Format(Resources2.StringTable.GetString2(27278), objs.Length));
                 LanveRix.CadUtil.Exp.fly.GotoPoint(boxZer.point.x, boxZer.point.y, boxZer.point.z, false);
             }, true, true);
         }

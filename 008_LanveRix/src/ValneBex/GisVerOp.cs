@@ -294,7 +294,7 @@ namespace ValneBex
             }
             else
             {
-                fileName = OSEnvironment.OpenFileDialogOne(exp.title, exp.kzm);
+                fileName = OSEnvironment.OpenFileDialogOne(exp.title, exp.title + "|" + exp.kzm);
                 // A cancelled dialog yields a path that does not exist, which is treated as a
                 // cancel.
                 if (!File.Exists(fileName))

@@ -274,6 +274,27 @@ namespace CoreUI.Properties
             catch (MissingManifestResourceException)
             {
             }
+            // 设计器存下的图片列表与 LaySelsView 的名称列表：以占位图列表、空列表代替
+            if (name.EndsWith("ImageStream"))
+            {
+                var list = new System.Windows.Forms.ImageList();
+                var images = new System.Drawing.Image[32];
+                for (int i = 0; i < images.Length; i++)
+                    list.Images.Add(images[i] = SX.Placeholder());
+                var stream = list.ImageStream;
+                // Mono 的 ImageListStreamer 只在反序列化时填入图片
+                var f = typeof(System.Windows.Forms.ImageListStreamer).GetField("images", BindingFlags.NonPublic | BindingFlags.Instance);
+                if (f != null && f.GetValue(stream) == null)
+                {
+                    f.SetValue(stream, images);
+                    typeof(System.Windows.Forms.ImageListStreamer).GetField("image_size", BindingFlags.NonPublic | BindingFlags.Instance)?.SetValue(stream, images[0].Size);
+                }
+                return stream;
+            }
+            if (name.EndsWith(".names"))
+                return new System.Collections.Generic.List<object>();
+            if (name.EndsWith(".namesText"))
+                return new System.Collections.Generic.List<string>();
             return SX.Placeholder();
         }
 

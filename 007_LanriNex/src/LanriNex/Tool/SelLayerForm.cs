@@ -86,7 +86,7 @@ namespace LanriNex.Tool
 
         private void InitializeComponent()
         {
-            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(SelLayerForm));
+            System.Resources.ResourceManager resources = new CoreUI.Properties.BlankResourceManager(typeof(SelLayerForm).FullName, typeof(SelLayerForm).Assembly);
             this.supPanel = new CoreUI.SkyTitlePanel();
             this.layView = new SuperExcel.LaySelsViewTitle();
             this.btn_ok = new Button();

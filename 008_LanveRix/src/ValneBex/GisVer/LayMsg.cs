@@ -13,6 +13,11 @@ namespace ValneBex.GisVer
         ImageList imgmap;
         CoreUI.SkyTree treeView1;
 
+        public LayMsg()
+        {
+            InitializeComponent();
+        }
+
         #region 新建图层
         public void OpenLay(params Lay[] lays)
         {
@@ -114,7 +119,7 @@ namespace ValneBex.GisVer
         }
         private void InitializeComponent()
         {
-            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(LayMsg));
+            System.Resources.ResourceManager resources = new CoreUI.Properties.BlankResourceManager(typeof(LayMsg).FullName, typeof(LayMsg).Assembly);
             this.components = new System.ComponentModel.Container();
             this.imgmap = new System.Windows.Forms.ImageList(this.components);
             this.treeView1 = new CoreUI.SkyTree();

@@ -1022,7 +1022,7 @@ namespace LanriNex.MainUI.InDat
 		private void InitializeComponent()
 		{
 			components = new Container();
-			ComponentResourceManager resources = new ComponentResourceManager(typeof(ExcelEditView));
+			System.Resources.ResourceManager resources = new CoreUI.Properties.BlankResourceManager(typeof(ExcelEditView).FullName, typeof(ExcelEditView).Assembly);
 			imgLst1 = new ImageList(components);
 			skyTitlePanel1 = new SkyTitlePanel();
 			topTooBar = new ToolStrip();

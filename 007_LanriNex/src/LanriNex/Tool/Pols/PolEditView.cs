@@ -1161,7 +1161,7 @@ namespace LanriNex.Tool.Pols
         private void InitializeComponent()
         {
             this.components = new System.ComponentModel.Container();
-            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(PolEditView));
+            System.Resources.ResourceManager resources = new CoreUI.Properties.BlankResourceManager(typeof(PolEditView).FullName, typeof(PolEditView).Assembly);
             this.imageList1 = new System.Windows.Forms.ImageList(this.components);
             this.c2 = new System.Windows.Forms.ContextMenuStrip(this.components);
             this.taolts4 = new System.Windows.Forms.ToolStripMenuItem();
