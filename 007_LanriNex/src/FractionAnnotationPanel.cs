@@ -4,6 +4,11 @@ using LanriNex;using System.Linq;namespace FractionEditor3
 {
     internal partial class FractionAnnotationPanel : UserControl
     {
+        public FractionAnnotationPanel()
+        {
+            InitializeComponent();
+        }
+
         /// <summary>
         /// Fills the three text-style lists and the line lists from map data, then hands the anchor
         /// panel the three annotation combos so it can refresh its layer choices against them; the

@@ -129,6 +129,11 @@ namespace AnnotationControls
             base.Dispose(disposing);
         }
 
+        public TextStyleSettingsControl()
+        {
+            InitializeComponent();
+        }
+
         private void InitializeComponent()
         {
             fontLabel = new System.Windows.Forms.Label();

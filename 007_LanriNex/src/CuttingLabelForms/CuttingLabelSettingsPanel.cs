@@ -150,11 +150,11 @@ namespace CuttingLabelForms
         private void Btn_edit_Click(object sender, EventArgs e)
         {
             CuttingConfigUI.CuttingConfigForm form = new CuttingConfigUI.CuttingConfigForm();
-            form.PositionEditor.BindComboBoxes(map, new ComboBox[] { form.Value1Combo, form.Value2Combo, form.Value3Combo });
-            form.FontStylePicker.BindMap(map);
-            form.PositionEditor.LayerTextBox.Text = this.LayerSource.layerBox.Text;
+            form.PositionEditor.BindLayerBoxes(map, new ComboBox[] { form.Value1Combo, form.Value2Combo, form.Value3Combo });
+            form.FontStylePicker.PopulateComboBoxes(map);
+            form.PositionEditor.layerBox.Text = this.LayerSource.layerBox.Text;
             // The layer comes only from the layer control and cannot be changed in the dialog.
-            form.PositionEditor.LayerTextBox.Enabled = false;
+            form.PositionEditor.layerBox.Enabled = false;
             // The layer is written into the table before the dialog is shown, so it is updated
             // even if the dialog is cancelled.
             this.tab.定位.作用图层 = this.LayerSource.layerBox.Text;

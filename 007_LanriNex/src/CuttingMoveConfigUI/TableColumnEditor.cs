@@ -84,6 +84,11 @@ namespace CuttingMoveConfigUI
 			base.Dispose(disposing);
 		}
 
+		public TableColumnEditor()
+		{
+			InitializeComponent();
+		}
+
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void InitializeComponent()
 		{

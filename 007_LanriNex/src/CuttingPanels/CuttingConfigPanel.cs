@@ -119,6 +119,11 @@ namespace CuttingPanels
             base.Dispose(disposing);
         }
 
+        public CuttingConfigPanel()
+        {
+            InitializeComponent();
+        }
+
         private void InitializeComponent()
         {
             System.Resources.ResourceManager resources = new CoreUI.Properties.BlankResourceManager(typeof(CuttingConfigPanel).FullName, typeof(CuttingConfigPanel).Assembly);

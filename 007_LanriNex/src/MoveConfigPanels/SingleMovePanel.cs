@@ -75,6 +75,11 @@ internal class SingleMovePanel: UserControl
         base.Dispose(disposing);
     }
 
+    public SingleMovePanel()
+    {
+        InitializeComponent();
+    }
+
     [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
     private void InitializeComponent()
     {

@@ -70,6 +70,11 @@ internal class MultiMovePanel: UserControl
         base.Dispose(disposing);
     }
 
+    public MultiMovePanel()
+    {
+        InitializeComponent();
+    }
+
     [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
     private void InitializeComponent()
     {

@@ -64,6 +64,11 @@ namespace StyleConfigForms
 		{
 		}
 
+		public StyleConfigDialog()
+		{
+			InitializeComponent();
+		}
+
 		private void InitializeComponent()
 		{
 			this.confirmButton = new Button();

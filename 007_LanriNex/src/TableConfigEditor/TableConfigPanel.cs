@@ -39,7 +39,7 @@ namespace TableConfigEditor
         private CheckBox noDrawCheckBox;
         private CheckBox drawBorderCheckBox;
 
-        public void ApplyCacheOperation(MapForm.zdCachOp a)
+        public void ApplyCacheOperation(RalvoDor._3输出.导航.MapForm.zdCachOp a)
         {
             this.FontPanel.PopulateComboBoxes(a);
             // All nine column content combo boxes go to the anchor panel together, so its layer
@@ -141,6 +141,11 @@ namespace TableConfigEditor
         /// 设计器支持所需的方法 - 不要使用代码编辑器修改
         /// 此方法的内容。
         /// </summary>
+        public TableConfigPanel()
+        {
+            InitializeComponent();
+        }
+
         private void InitializeComponent()
         {
             this.titleTextBox = new TextBox();

@@ -107,6 +107,11 @@ namespace TextStyles
 		}
 
 
+		public TextStyleEditor()
+		{
+			InitializeComponent();
+		}
+
 		private void InitializeComponent()
 		{
 			this.fontLabel = new System.Windows.Forms.Label();

@@ -242,6 +242,11 @@ namespace App.MapLabels
             return;
         }
 
+        public LayerLabelControl()
+        {
+            InitializeComponent();
+        }
+
         private void InitializeComponent()
         {
             this.titlePanel = new CoreUI.SkyTitlePanel();

@@ -57,6 +57,11 @@ namespace App.Dialogs.Cutting
 		{
 		}
 
+		public TableConfigDialog()
+		{
+			InitializeComponent();
+		}
+
 		private void InitializeComponent()
 		{
 			this.imgSortListPanel1 = new TableConfigPanel();

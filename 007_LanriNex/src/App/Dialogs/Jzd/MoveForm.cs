@@ -54,6 +54,11 @@ namespace App.Dialogs.Jzd
             }
             base.Dispose(a);
         }
+        public MoveForm()
+        {
+            InitializeComponent();
+        }
+
         private void InitializeComponent()
         {
             this.okButton = new System.Windows.Forms.Button();

@@ -54,6 +54,11 @@ namespace App.Dialogs.Muil
             }
             base.Dispose(a);
         }
+        public MultiMoveForm()
+        {
+            InitializeComponent();
+        }
+
         private void InitializeComponent()
         {
             this.okButton = new System.Windows.Forms.Button();

@@ -68,6 +68,11 @@ namespace App.Dialogs.Zj2
             base.Dispose(a);
         }
 
+        public MoveConfigForm()
+        {
+            InitializeComponent();
+        }
+
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void InitializeComponent()
         {

@@ -19,6 +19,7 @@ using App.Dialogs.Zj3;
 using App.Dialogs.Cutting;
 using StyleConfigForms;
 using Resources2;
+using LanveRix.UI;
 
 namespace RalvoDor._3输出.导航.MapForm
 {
@@ -68,6 +69,11 @@ namespace RalvoDor._3输出.导航.MapForm
         private Button btnDis;
         private Button btnTable;
         private Button btnCurStyle;
+
+        public MapConfigView()
+        {
+            InitializeComponent();
+        }
 
         #region 初始化对象
         /// <summary>
@@ -136,7 +142,7 @@ namespace RalvoDor._3输出.导航.MapForm
             con.InitializeBoxes(wtk, ntk, null);
             con.OnUpZJEvent += new ZJDraw.UpZJEvent(OnUpZJ);
             con.OnDoubleClickEvent += new ZJDraw.UpZJEvent(OnZjDoubleClick);
-            MapLayout.AddLayoutApplied(new MapLayoutPanel.LayoutAppliedHandler(MapLayout_Applied));
+            MapLayout.LayoutApplied += new MapLayoutPanel.LayoutAppliedHandler(MapLayout_Applied);
             MapCutLayer.LoadLayers(zdop);
             MapGeSceneDis.LoadLayers(zdop);
             MapGeSceneCircle.LoadLayers(zdop);
