@@ -4,7 +4,7 @@
 // open at that moment (the dialog waiting for an answer, else the newest window the plug-in showed,
 // else the main window with its palettes):
 //   @dump             print the open dialog's controls (type, name, text)
-//   @set NAME VALUE   set a control's value (text, check, number, list item) by its Name
+//   @set NAME VALUE   set a control's value (text, check, number, list item) by its Name; \n in VALUE is a line break
 //   @click NAME       click a control (by Name, or by its text)
 //   @shot FILE.png    save a picture of the open dialog, or of the main window
 //   @wait MS          let the window run for a while
@@ -47,13 +47,17 @@ namespace AcadHost
             var open = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f != main && f.Modal && f.Visible && !handled.Contains(f));
             if (open == null) return;
             handled.Add(open);
-            watch.Stop();
+            // A timer does not tick again while its own tick runs: another one finds a dialog or
+            // message box that this dialog opens (a button's ShowDialog) and handles it the same way.
+            var inner = new Timer { Interval = 200 };
+            inner.Tick += (s, e) => Watch();
+            inner.Start();
             try
             {
                 if (open.GetType().FullName.Contains("MessageBox")) Message(open);
                 else Dialog(open, true, true);
             }
-            finally { watch.Start(); }
+            finally { inner.Stop(); inner.Dispose(); }
         }
 
         /// <summary>Prints a message box's text and presses its first button.</summary>
@@ -160,7 +164,7 @@ namespace AcadHost
                 case "@set":
                     {
                         var c = Find(root, words[1]);
-                        var value = words.Length > 2 ? words[2] : "";
+                        var value = words.Length > 2 ? words[2].Replace("\\n", "\n") : "";
                         if (c == null) { CommandLine.Write("[no control " + words[1] + "]\n"); break; }
                         if (c is CheckBox cb) cb.Checked = value == "1" || value.Equals("true", StringComparison.OrdinalIgnoreCase);
                         else if (c is RadioButton rb) rb.Checked = value == "1" || value.Equals("true", StringComparison.OrdinalIgnoreCase);

@@ -38,6 +38,17 @@ namespace LanriNex
 		public bool 允许牵引到邻地;
 
 		/// <summary>
+		/// 默认: 分子为宗地代码, 分母为地类编码, 面积在右侧, 分数线与较宽的文字等长
+		/// </summary>
+		public AreaFractionLabel() {
+			分子 = new ZJTextConf { name = "[宗地代码]" };
+			分母 = new ZJTextConf { name = "[地类编码]" };
+			面积 = new ZJTextConf { name = "[面积m^2-2]" };
+			分数线 = new lineConfig { BeiZen = 1, layer = "图形数据", isDraw = true };
+			注记位置 = "无";
+		}
+
+		/// <summary>
 		/// 显示调试Ui
 		/// </summary>
 		/// <param name="zdnames">字段名称组</param>

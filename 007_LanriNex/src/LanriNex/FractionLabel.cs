@@ -38,6 +38,16 @@ namespace LanriNex
 		public string 注记位置;
 
 		/// <summary>
+		/// 默认: 分子为宗地代码, 分母为面积, 分数线与较宽的文字等长
+		/// </summary>
+		public FractionLabel() {
+			分子 = new ZJTextConf { name = "[宗地代码]" };
+			分母 = new ZJTextConf { name = "[面积m^2-2]" };
+			分数线 = new lineConfig { BeiZen = 1, layer = "图形数据", isDraw = true };
+			注记位置 = "autoPosition";
+		}
+
+		/// <summary>
 		/// 显示调试Ui
 		/// </summary>
 		/// <param name="zdnames">字段名称组</param>

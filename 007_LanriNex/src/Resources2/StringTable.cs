@@ -7,7 +7,7 @@ namespace Resources2
 {
     /// <summary>
     /// The product's texts by number. They are kept in one data file, Strings.txt (shipped inside
-    /// LanriNex.dll), one "key TAB text" a line, with \n, \t and \\ escaped; a plain number is a key of
+    /// LanriNex.dll), one "key TAB text" a line, with \n, \r, \t and \\ escaped; a plain number is a key of
     /// this table, other keys belong to the classes that read the same file (dll.sNNNN, and the part string classes: m4b.N, X16.N, I3E.N, QCA.N).
     /// </summary>
     public static class StringTable
@@ -27,7 +27,7 @@ namespace Resources2
                     {
                         int tab = line.IndexOf('\t');
                         if (tab <= 0 || line.StartsWith("#")) continue;
-                        t[line.Substring(0, tab)] = line.Substring(tab + 1).Replace("\\n", "\n").Replace("\\t", "\t").Replace("\\\\", "\\");
+                        t[line.Substring(0, tab)] = line.Substring(tab + 1).Replace("\\n", "\n").Replace("\\r", "\r").Replace("\\t", "\t").Replace("\\\\", "\\");
                     }
                 }
                 texts = t;

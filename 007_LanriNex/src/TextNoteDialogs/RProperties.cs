@@ -16,7 +16,7 @@ namespace RProperties
         public static string November6 { get { return "起点外侧注记"; } }
         public static string 终点_ { get { return "终点注记"; } }
         public static string November7 { get { return "终点外侧注记"; } }
-        public static string November8 { get { return "确定"; } }
+        public static string November8 { get { return "使用帮助"; } }
         public static string November9 { get { return "标注参数"; } }
         public static string November10 { get { return "偏移量："; } }
         public static string November11 { get { return "文本标注："; } }

@@ -35,6 +35,8 @@ namespace App.LineStyle {
 			// save handler inverts it back the same way.
 			defaultOnCheckBox.Checked = !config.isDraw;
 			colorComboBox.Text = config.ColorIndex.ToString();
+			layerComboBox.Items.AddRange(LanveRix.CadUtil.TabOps.layer.layerNames.ToArray());
+			layerComboBox.Text = config.layer;
 		}
 		private void SaveButton_Click(object sender, EventArgs e) {
 			double scale;

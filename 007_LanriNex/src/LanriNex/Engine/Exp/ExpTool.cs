@@ -298,6 +298,8 @@ namespace LanriNex.Engine.Exp
                     {
                         var p = v.Version.x根据配置取注记点(conf.注记位置);
                         var z = conf.Draw(p, v, 1, v);
+                        // A disabled label, or one with an empty field when that skips the label, draws nothing.
+                        if (z == null) continue;
                         var z2 = new LandParcel(z.Entities, v);
                         z2.groupDat = z.groupDat;
                         zs.Add(z2);
@@ -382,6 +384,8 @@ namespace LanriNex.Engine.Exp
                         // The extra argument 1 selects the fraction-plus-area form, which also
                         // needs the area text layer switched on below.
                         var z = conf.Draw(p, v, 1);
+                        // A disabled label, or one with an empty field when that skips the label, draws nothing.
+                        if (z == null) continue;
                         var z2 = new LandParcel(z.Entities, v);
                         z2.groupDat = z.groupDat;
                         zs.Add(z2);
