@@ -162,7 +162,9 @@ namespace AcadHost
                         var c = Find(root, words[1]);
                         var value = words.Length > 2 ? words[2] : "";
                         if (c == null) { CommandLine.Write("[no control " + words[1] + "]\n"); break; }
-                        if (c is CheckBox cb) cb.Checked = value == "1" || value.Equals("true", StringComparison.OrdinalIgnoreCase);
+                        // a grid of check boxes (SourceGrid over a DataGridView): VALUE is ROW,COL of the cell to tick
+                        if (c.Controls.OfType<DataGridView>().FirstOrDefault() is DataGridView dg) { var rc = value.Split(','); dg[int.Parse(rc[1]), int.Parse(rc[0])].Value = true; }
+                        else if (c is CheckBox cb) cb.Checked = value == "1" || value.Equals("true", StringComparison.OrdinalIgnoreCase);
                         else if (c is RadioButton rb) rb.Checked = value == "1" || value.Equals("true", StringComparison.OrdinalIgnoreCase);
                         else if (c is NumericUpDown nu) nu.Value = decimal.Parse(value, CultureInfo.InvariantCulture);
                         else if (c is ComboBox co && co.DropDownStyle == ComboBoxStyle.DropDownList) co.SelectedIndex = co.Items.Cast<object>().ToList().FindIndex(i => co.GetItemText(i) == value);

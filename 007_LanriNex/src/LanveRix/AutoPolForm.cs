@@ -44,6 +44,14 @@ namespace LanveRix
         {
             this.buttons = new List<string>();
             InitializeComponent();
+            // 图层列表在事务中读出, 上次选的原始图层、输出图层、最小面积由 Config 填入
+            CadUtil.RunInTrans(OnLoadTimer);
+            laySelsView.namesText = layers;
+            laySelsView.SelCheck(true, CadUtil.Config.构面原始图层.ToArray());
+            comboOutputLayer.Items.AddRange(layers.ToArray());
+            comboOutputLayer.Text = CadUtil.Config.构面输出图层;
+            textBoxMinArea.Text = CadUtil.Config.构面最小面积.ToString();
+            checkBoxDelete.Checked = CadUtil.Config.构面删除;
         }
 
         /// <summary>
@@ -1153,7 +1161,7 @@ namespace LanveRix
 
         private void InitializeComponent()
         {
-            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(AutoPolForm));
+            System.Resources.ResourceManager resources = new CoreUI.Properties.BlankResourceManager(typeof(AutoPolForm).FullName, typeof(AutoPolForm).Assembly);
             this.titlePanelLayers = new CoreUI.SkyTitlePanel();
             this.laySelsView = new SuperExcel.LaySelsViewTitle();
             this.titlePanelOptions = new CoreUI.SkyTitlePanel();
@@ -1199,8 +1207,8 @@ namespace LanveRix
             this.laySelsView.BackColor = System.Drawing.Color.FromArgb(250, 250, 250);
             this.laySelsView.Location = new System.Drawing.Point(3, 28);
             this.laySelsView.Name = Resources2.StringTable.GetString2(5962);
-            this.laySelsView.names = ((System.Collections.Generic.List<object>)(resources.GetObject(Resources2.StringTable.GetString2(5990))));
-            this.laySelsView.namesText = ((System.Collections.Generic.List<string>)(resources.GetObject(Resources2.StringTable.GetString2(6030))));
+            this.laySelsView.names = resources.GetObject(Resources2.StringTable.GetString2(5990)) as System.Collections.Generic.List<object> ?? new System.Collections.Generic.List<object>();
+            this.laySelsView.namesText = resources.GetObject(Resources2.StringTable.GetString2(6030)) as System.Collections.Generic.List<string> ?? new System.Collections.Generic.List<string>();
             this.laySelsView.Size = new System.Drawing.Size(546, 70);
             this.laySelsView.TabIndex = 0;
             this.laySelsView.Xnum = 5;

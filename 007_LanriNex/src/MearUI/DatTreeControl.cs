@@ -5,7 +5,7 @@ using System.Linq;
 using System.Windows.Forms;
 using LanveRix;
 using LanveRix.Engine.CadDatOp;
-using LanriNex.Tool.FX.FxOp;
+using static LanriNex.Tool.FX.FxOp;
 using ValneBex.GisBase;
 
 namespace MearUI
@@ -22,7 +22,7 @@ namespace MearUI
         private System.Windows.Forms.Button bt1heb;
         private SkyTree tr1;
 
-        public Autodesk.AutoCAD.Windows.PaletteSet ps;
+        public Autodesk.AutoCAD.Windows.PaletteSet Palette;
 
         public DatTreeControl(System.Collections.Generic.List<MearDat> lsobj)
         {

@@ -31,8 +31,33 @@ namespace LanriNex.Tool
         List<ObjDat> dkList = new List<ObjDat>();
         List<ObjDat> ydList = new List<ObjDat>();
 
-        private Button rawDataButton;
+        private Button rawDataButton = new Button();
         private ViewCon errorView;
+
+        public FenDiForm()
+        {
+            InitializeComponent();
+            // 图层列表在事务中读出, 各图层框及上次的设置由 Config 填入
+            LanveRix.CadUtil.RunInTrans(LoadLayerNames);
+            foreach (ComboBox box in new[] { bsmLayerComboBox, parcelLayerComboBox, outputLayerComboBox, codeLayerComboBox, guideLayerComboBox })
+            {
+                box.Items.AddRange(liName.ToArray());
+            }
+            var conf = LanveRix.CadUtil.Config;
+            bsmLayerComboBox.Text = conf.ftBSM图层;
+            parcelLayerComboBox.Text = conf.ft地块多边形图层;
+            outputLayerComboBox.Text = conf.ft地块输出图层;
+            codeLayerComboBox.Text = conf.ft挂接码输出图层;
+            guideLayerComboBox.Text = conf.ft引导线图层;
+            dataFileDialog.Text = conf.ftExcelPath;
+            algorithmComboBox.SelectedIndex = conf.ft切割算法;
+            radioNoShare.Checked = conf.ft分摊系数 == 0;
+            radioButton1.Checked = conf.ft分摊系数 == 1;
+            radioButton2.Checked = conf.ft分摊系数 == 2;
+            deleteOriginalCheckBox.Checked = conf.ft删除原始;
+            largerFirstCheckBox.Checked = conf.ft优先切割面积大的;
+            maxTriesTextBox.Text = conf.ft最大尝试次数.ToString();
+        }
 
         /// <summary>
         /// Reads every setting from the form into Config and checks the Excel sheet. Returns false
@@ -1685,7 +1710,7 @@ namespace LanriNex.Tool
         /// </summary>
         private void InitializeComponent()
         {
-            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(FenDiForm));
+            System.Resources.ResourceManager resources = new CoreUI.Properties.BlankResourceManager(typeof(FenDiForm).FullName, typeof(FenDiForm).Assembly);
             buttonOk = new System.Windows.Forms.Button();
             pictureBox1 = new System.Windows.Forms.PictureBox();
             panel1 = new CoreUI.SkyPanel();

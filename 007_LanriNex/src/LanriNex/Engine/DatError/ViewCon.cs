@@ -600,7 +600,7 @@ namespace LanriNex.Engine.DatError
         private void InitializeComponent()
         {
             this.components = new Container();
-            ComponentResourceManager resources = new ComponentResourceManager(typeof(ViewCon));
+            ResourceManager resources = new CoreUI.Properties.BlankResourceManager(typeof(ViewCon).FullName, typeof(ViewCon).Assembly);
             this.skyTree1 = new CoreUI.SkyTree();
             this.imageList1 = new ImageList(this.components);
             this.btn_Close = new Button();

@@ -12,6 +12,7 @@ using LanveRix;
 using LanveRix.Engine;
 using LanveRix.Engine.CadDatOp;
 using LanveRix.GisMath;
+using MearUI;
 
 namespace LanriNex.Tool.FX
 {

@@ -26,7 +26,8 @@ namespace LanveRix.Engine.CadDatOp
 					return item;
 				}
 			}
-			ObjRef<T> objRef = new ObjRef<T> { name = name };
+			// A group made here starts with an empty list, so its callers read Cout 0 and objs empty.
+			ObjRef<T> objRef = new ObjRef<T> { name = name, objs = new List<T>() };
 			ObjItem.Add(objRef);
 			return objRef;
 		}
