@@ -16,6 +16,7 @@ namespace AcadHost
             CommandLine.Register("PLINE", Pline);
             CommandLine.Register("LINE", Line);
             CommandLine.Register("TEXT", Text);
+            Save.Register();
         }
 
         static void Append(Entity e)

@@ -4,7 +4,10 @@
 // open at that moment (the dialog waiting for an answer, else the newest window the plug-in showed,
 // else the main window with its palettes):
 //   @dump             print the open dialog's controls (type, name, text)
-//   @set NAME VALUE   set a control's value (text, check, number, list item) by its Name
+//   @set NAME VALUE   set a control's value (text, check, number, list item, tree node by its path
+//                     A/B) by its Name
+//   @paste NAME TEXT  replace a text box's text as a paste (Ctrl+V: its KeyDown and KeyPress run);
+//                     "\n" in TEXT starts a new line
 //   @click NAME       click a control (by Name, or by its text)
 //   @shot FILE.png    save a picture of the open dialog, or of the main window
 //   @wait MS          let the window run for a while
@@ -166,7 +169,20 @@ namespace AcadHost
                         else if (c is RadioButton rb) rb.Checked = value == "1" || value.Equals("true", StringComparison.OrdinalIgnoreCase);
                         else if (c is NumericUpDown nu) nu.Value = decimal.Parse(value, CultureInfo.InvariantCulture);
                         else if (c is ComboBox co && co.DropDownStyle == ComboBoxStyle.DropDownList) co.SelectedIndex = co.Items.Cast<object>().ToList().FindIndex(i => co.GetItemText(i) == value);
+                        else if (c is TreeView tv) tv.SelectedNode = value.Split('/').Aggregate((TreeNode)null, (n, t) => (n == null ? tv.Nodes : n.Nodes).Cast<TreeNode>().FirstOrDefault(x => x.Text == t) ?? n);
                         else c.Text = value;
+                        break;
+                    }
+                case "@paste":
+                    {
+                        var c = Find(root, words[1]) as TextBoxBase;
+                        if (c == null) { CommandLine.Write("[no text box " + words[1] + "]\n"); break; }
+                        c.Focus();
+                        c.Text = (words.Length > 2 ? words[2] : "").Replace("\\n", "\r\n");
+                        c.SelectionStart = c.Text.Length;
+                        var flags = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
+                        typeof(Control).GetMethod("OnKeyDown", flags).Invoke(c, new object[] { new KeyEventArgs(Keys.Control | Keys.V) });
+                        typeof(Control).GetMethod("OnKeyPress", flags).Invoke(c, new object[] { new KeyPressEventArgs('\x16') });
                         break;
                     }
                 case "@click":

@@ -48,7 +48,7 @@ namespace Autodesk.AutoCAD.ApplicationServices
         public void SendStringToExecute(string command, bool activate, bool wrapUpInactiveDoc, bool echoCommand)
         {
             foreach (var part in command.Split(new[] { '\n', '\r' }, StringSplitOptions.RemoveEmptyEntries)) pending.Enqueue(part.Trim());
-            if (!running) RunPending();
+            if (!running) RunPending(); else RunWhenWaiting();
         }
         bool running;
         internal void RunPending()

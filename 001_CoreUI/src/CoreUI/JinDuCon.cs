@@ -68,11 +68,17 @@ namespace CoreUI
 
 			// The window DC covers the whole control, so the caption draws over what base.WndProc
 			// just painted.
-			ptr = GetWindowDC(m.HWnd);
-			if (ptr.ToInt32() == 0)
-				return;
+			// Under Mono there is no user32: the control's own window is drawn on.
+			if (Type.GetType("Mono.Runtime") != null)
+				graphics = Graphics.FromHwnd(m.HWnd);
+			else
+			{
+				ptr = GetWindowDC(m.HWnd);
+				if (ptr.ToInt32() == 0)
+					return;
 
-			graphics = Graphics.FromHdc(ptr);
+				graphics = Graphics.FromHdc(ptr);
+			}
 			try
 			{
 				SolidBrush brush = new SolidBrush(_TextColor);
@@ -98,7 +104,8 @@ namespace CoreUI
 					graphics.Dispose();
 			}
 			m.Result = IntPtr.Zero;
-			ReleaseDC(m.HWnd, ptr);
+			if (ptr != IntPtr.Zero)
+				ReleaseDC(m.HWnd, ptr);
 		}
 	}
 }

@@ -274,6 +274,24 @@ namespace CoreUI.Properties
             catch (MissingManifestResourceException)
             {
             }
+            // an image list's pictures: as many placeholders as a designer names (SetKeyName). Mono's
+            // streamer made from a list hands no pictures on, so they are put in its images field.
+            if (name.EndsWith("ImageStream"))
+            {
+                System.Windows.Forms.ImageList list = new System.Windows.Forms.ImageList();
+                System.Drawing.Image[] images = new System.Drawing.Image[32];
+                for (int i = 0; i < images.Length; i++)
+                    list.Images.Add(images[i] = SX.Placeholder());
+                System.Windows.Forms.ImageListStreamer stream = list.ImageStream;
+                BindingFlags flags = BindingFlags.NonPublic | BindingFlags.Instance;
+                FieldInfo field = typeof(System.Windows.Forms.ImageListStreamer).GetField("images", flags);
+                if (field != null)
+                {
+                    field.SetValue(stream, images);
+                    typeof(System.Windows.Forms.ImageListStreamer).GetField("image_size", flags).SetValue(stream, list.ImageSize);
+                }
+                return stream;
+            }
             return SX.Placeholder();
         }
 
@@ -281,6 +299,24 @@ namespace CoreUI.Properties
         public override object GetObject(string name)
         {
             return GetObject(name, null);
+        }
+
+        // A designer text that was kept in the form's lost .resx is left empty.
+        public override string GetString(string name, CultureInfo culture)
+        {
+            try
+            {
+                return base.GetString(name, culture);
+            }
+            catch (MissingManifestResourceException)
+            {
+                return null;
+            }
+        }
+
+        public override string GetString(string name)
+        {
+            return GetString(name, null);
         }
     }
 }

@@ -378,7 +378,7 @@ namespace ValneBex.CoorExp
         private void InitializeComponent()
         {
             components = new Container();
-            ComponentResourceManager resources = new ComponentResourceManager(typeof(CoorsView));
+            System.Resources.ResourceManager resources = new CoreUI.Properties.BlankResourceManager(typeof(CoorsView).FullName, typeof(CoorsView).Assembly);
             TreeNode treeNode1 = new TreeNode("Node0");
             TreeNode treeNode2 = new TreeNode("Node1");
             TreeNode treeNode3 = new TreeNode("Node2");

@@ -103,7 +103,7 @@ namespace ValneBex.CoorExp
 
         public static Coors Read()
         {
-            var path = OSE.GetDir(OSE.RunPath_File()) + @"Dat\CoorSys.xml";
+            var path = OSE.GetDir(OSE.RunPath_File()) + @"\Dat\CoorSys.xml";
             var coors = CoreSYS.XmlIO<Coors>.XmlToObj(path);
             coors.savePath = path;
             if (coors.coorDir == null)
@@ -114,7 +114,7 @@ namespace ValneBex.CoorExp
         }
         public static Coors ReadMy()
         {
-            var path = OSE.GetDir(OSE.RunPath_File()) + @"Dat\CoorMy.xml";
+            var path = OSE.GetDir(OSE.RunPath_File()) + @"\Dat\CoorMy.xml";
             var coors = CoreSYS.XmlIO<Coors>.XmlToObj(path);
             coors.savePath = path;
             if (coors.coorDir == null)
@@ -129,7 +129,7 @@ namespace ValneBex.CoorExp
             coors.coors = new List<CoorDat>();
             // Each top-level folder under Dat\Coor becomes one CoorDir, taken in the order
             // GetDirectorys returns for SortType.Time.
-            CoreSYS.FileDat[] fileDat = OSE.GetDirectorys(OSE.GetDir(OSE.RunPath_File())+@"Dat\Coor\", CoreSYS.SortType.Time);
+            CoreSYS.FileDat[] fileDat = OSE.GetDirectorys(OSE.GetDir(OSE.RunPath_File())+@"\Dat\Coor\", CoreSYS.SortType.Time);
             foreach (var d in fileDat)
             {
                 CoorDir coor = new CoorDir();
@@ -140,7 +140,7 @@ namespace ValneBex.CoorExp
             }
 
             // Rebuilding always overwrites the built-in catalogue file that Read loads.
-            coors.savePath = (OSE.GetDir(OSE.RunPath_File()) + @"Dat\CoorSys.xml");
+            coors.savePath = (OSE.GetDir(OSE.RunPath_File()) + @"\Dat\CoorSys.xml");
             coors.Save();
             return coors;
         }

@@ -78,7 +78,9 @@ namespace LanriNex.Engine.Exp
                     // The locale name is looked up by the same index as the canonical name, so the
                     // two lists must stay in step.
                     string locname = psv.GetLocaleMediaName(ps, i);
-                    r.Add(new prDat(cname,locname));
+                    // The list shows the locale name; navName keeps the canonical name that
+                    // SetPlotConfigurationName takes.
+                    r.Add(new prDat(locname, cname));
                 }
             }
             return r;
@@ -373,6 +375,7 @@ namespace LanriNex.Engine.Exp
                     psv.SetPlotConfigurationName(ps, printName,pageName);
 
                     // Set the plot type
+                    psv.SetPlotWindowArea(ps, new Extents2d(box.BotLeft, box.TopRight));
                     psv.SetPlotType(
                          ps, PlotType.Window);
 

@@ -459,7 +459,7 @@ namespace LanriNex.Tool.Print
         private void InitializeComponent()
         {
             this.components = new Container();
-            ComponentResourceManager resources = new ComponentResourceManager(typeof(PrintfForm));
+            System.Resources.ResourceManager resources = new CoreUI.Properties.BlankResourceManager(typeof(PrintfForm).FullName, typeof(PrintfForm).Assembly);
             this.printButton = new Button();
             this.hiddenPanel = new SkyPanel();
             this.hiddenTextBox = new RichTextBox();

@@ -23,7 +23,7 @@ namespace LanriNex.Tool.ZBEdit {
         /// the contents of this method with the code editor.
         /// </summary>
         private void InitializeComponent() {
-            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(ZBForm));
+            System.Resources.ResourceManager resources = new CoreUI.Properties.BlankResourceManager(typeof(ZBForm).FullName, typeof(ZBForm).Assembly);
             this.txtInn = new System.Windows.Forms.TextBox();
             this.btn1 = new System.Windows.Forms.Button();
             this.refbtn = new System.Windows.Forms.Button();

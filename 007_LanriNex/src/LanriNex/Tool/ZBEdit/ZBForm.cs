@@ -24,6 +24,28 @@ namespace LanriNex.Tool.ZBEdit {
         bool mbFirst;
 
         /// <summary>
+        /// 编辑对象的坐标: 打开时读出对象的顶点(每行一个)并把对象改为黄色, 输入或粘贴后由定时器写回对象
+        /// </summary>
+        public ZBForm(ObjectId id) {
+            InitializeComponent();
+            tu = id;
+            PolylineEditContext context = new PolylineEditContext();
+            context.owner = this;
+            context.entityId = id;
+            context.str = "";
+            CadUtil.RunInTrans(context.WriteVertices);
+            bz1 = context.str;
+            txtInn.Text = bz1;
+            LBtiemer = new Timer();
+            LBtiemer.Interval = 500;
+            LBtiemer.Tick += LBtiemer_Tick;
+            LBtiemer.Start();
+            this.Activated += Form1_Activated;
+            txtInn.KeyDown += textBox1_KeyDown;
+            txtInn.MouseDown += textBox1_MouseDown;
+        }
+
+        /// <summary>
         /// Any key press in the text box re-runs the cursor-line marker, the same as a mouse click.
         /// </summary>
         private void textBox1_KeyDown(object sender, KeyEventArgs e) {
