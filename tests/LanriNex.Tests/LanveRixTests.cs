@@ -8,6 +8,7 @@ using LanveRix.Raster;
 using OSGeo.GDAL;
 using ValneBex;
 using ValneBex.GisBase;
+using ValneBex.GisVer;
 using LanveRix.Shape;
 using OSGeo.OGR;
 using Xunit;
@@ -153,6 +154,101 @@ namespace LanriNex.Tests
             Assert.True(global::GisMath.GisBool.LineCross(new[] { new V3d(0, 0), new V3d(4, 4) }, new[] { new V3d(0, 4), new V3d(4, 0) }));
             Assert.False(global::GisMath.GisBool.LineCross(new[] { new V3d(0, 0), new V3d(1, 1) }, new[] { new V3d(3, 0), new V3d(4, 1) }));
             Assert.Equal(45.0, Cal.angle(new V3d(0, 0), new V3d(1, 0), new V3d(1, 1)).Degrees360 % 360, 6);
+        }
+
+        const string Cgcs2000 = "GEOGCS[\"China Geodetic Coordinate System 2000\",DATUM[\"China_2000\",SPHEROID[\"CGCS2000\",6378137,298.257222101]],PRIMEM[\"Greenwich\",0],UNIT[\"degree\",0.0174532925199433]]";
+
+        // A polygon shapefile written through GisVerOp/VerOp: one square parcel per (field values, x) pair.
+        string ParcelShp(string name, string[] fields, params (string[] vals, double x)[] parcels)
+        {
+            string shp = Path.Combine(dir, name + ".shp");
+            GisVerOp op = GisVerOp.CreateVerFile(shp);
+            Lay lay = op.ls.CreateLayer(name, GisType.面, Cgcs2000);
+            foreach (var f in fields) Assert.True(lay.zdOp.CreateZD(f));
+            foreach (var p in parcels)
+            {
+                var ring = new List<V3d> { new V3d(p.x, 0), new V3d(p.x + 10, 0), new V3d(p.x + 10, 10), new V3d(p.x, 10), new V3d(p.x, 0) };
+                lay.verOp.AddVerObj(new VerObj(lay, ring, p.vals));
+            }
+            lay.Save();
+            Assert.True(op.Save(true));
+            return shp;
+        }
+
+        [Fact]
+        public void ShapefileIsWrittenWithItsFieldsAndReadBack()
+        {
+            string shp = ParcelShp("zd", new[] { "BH", "QLR" }, (new[] { "J1", "张三" }, 0), (new[] { "J2", "李四" }, 20));
+            GisVerOp op = GisVerOp.OpenVerFile(shp);
+            Lay lay = op.ls.lays.Single();
+            Assert.Equal(GisType.面, lay.Type);
+            Assert.Equal(new List<string> { "BH", "QLR" }, lay.zdOp.GetZDnames());
+            Assert.Contains("2000", lay.coor.CoorName);
+            int error;
+            VerObj[] objs = lay.verOp.GetObjs(out error, null);
+            Assert.Equal(0, error);
+            Assert.Equal(new[] { "李四" }, objs.Where(o => o.zd.GetZDValue("BH") == "J2").Select(o => o.zd.GetZDValue("QLR")));
+            Assert.True(objs[1].ReadAll());
+            Assert.Equal(100, objs[1].Ge.ge.GetArea(), 6);
+            op.Close();
+        }
+
+        [Fact]
+        public void ShapefilesMergeByGeometryTypeWithTheUnionOfTheirFields()
+        {
+            string a = ParcelShp("a", new[] { "BH" }, (new[] { "J1" }, 0));
+            string b = ParcelShp("b", new[] { "BH", "MJ" }, (new[] { "J2", "100" }, 20), (new[] { "J3", "100" }, 40));
+            var merge = new ShpMerge();
+            var progress = new List<int>();
+            Assert.Equal(0, merge.AddShp((cur, all) => progress.Add(cur), a, b, a));
+            Assert.Equal(new[] { 0, 1 }, progress);
+            Assert.Equal("面.shp", merge.Check().Single().Text);
+            string outDir = Path.Combine(dir, "out");
+            Assert.True(merge.Save(outDir, new CoreUI.JinDuCon()));
+
+            GisVerOp op = GisVerOp.OpenVerFile(Path.Combine(outDir, "面.shp"));
+            Lay lay = op.ls.lays.Single();
+            Assert.Equal(new List<string> { "BH", "MJ" }, lay.zdOp.GetZDnames());
+            int error;
+            Assert.Equal(new[] { "J1", "J2", "J3" }, lay.verOp.GetObjs(out error, null).Select(o => o.zd.GetZDValue("BH")));
+            op.Close();
+        }
+
+        [Fact]
+        public void CoordinateSystemIsPickedFromTheShippedList()
+        {
+            // The picker is modal: once it shows, choose CGCS2000 in the list of all systems and confirm.
+            EventHandler pick = null;
+            pick = (s, e) =>
+            {
+                var form = System.Windows.Forms.Application.OpenForms.OfType<ValneBex.CoorExp.SelectCoorForm>().FirstOrDefault();
+                if (form == null) return;
+                System.Windows.Forms.Application.Idle -= pick;
+                var tree = Descendants(form).OfType<CoreUI.SkyTree>().First();
+                tree.SelectedNode = Nodes(tree.Nodes).First(n => (n.Tag as ValneBex.CoorExp.CoorDat)?.fileName == "CGCS2000");
+                Descendants(form).OfType<System.Windows.Forms.Button>().Single(b => b.Text == "确定").PerformClick();
+            };
+            System.Windows.Forms.Application.Idle += pick;
+            // xunit loads a shadow copy of LanriNex.dll: its data file goes beside it, as it is beside the built one
+            string run = Path.GetDirectoryName(typeof(ValneBex.CoorExp.CoorOp).Assembly.Location), built = AppDomain.CurrentDomain.BaseDirectory;
+            if (Path.GetFullPath(run + "/") != Path.GetFullPath(built + "/"))
+            {
+                Directory.CreateDirectory(Path.Combine(run, "Dat"));
+                File.Copy(Path.Combine(built, "Dat", "CoorSys.xml"), Path.Combine(run, "Dat", "CoorSys.xml"), true);
+            }
+            ValneBex.CoorExp.CoorDat coor = ValneBex.CoorExp.CoorOp.ShowSelectCoor();
+            Assert.Equal("China Geodetic Coordinate System 2000", coor.name);
+            Assert.Contains("EPSG\",\"4490", coor.WKT);
+        }
+
+        static IEnumerable<System.Windows.Forms.Control> Descendants(System.Windows.Forms.Control c)
+        {
+            return c.Controls.Cast<System.Windows.Forms.Control>().SelectMany(x => new[] { x }.Concat(Descendants(x)));
+        }
+
+        static IEnumerable<System.Windows.Forms.TreeNode> Nodes(System.Windows.Forms.TreeNodeCollection ns)
+        {
+            return ns.Cast<System.Windows.Forms.TreeNode>().SelectMany(n => new[] { n }.Concat(Nodes(n.Nodes)));
         }
 
         [Fact]

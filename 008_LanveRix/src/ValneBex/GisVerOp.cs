@@ -82,7 +82,7 @@ namespace ValneBex
         {
             // For "D:\a\roads.shp" the stem is "D:\a\roads.", to which each companion extension is
             // appended; the result is true if any one of them exists.
-            string mName = OSEnvironment.GetDir(path) + "\\" + OSEnvironment.GetDirNameNoKZM(path) + ".";
+            string mName = Path.Combine(OSEnvironment.GetDir(path), OSEnvironment.GetDirNameNoKZM(path) + ".");
             List<string> sl = new List<string>
             {
                 "shp",
@@ -105,7 +105,7 @@ namespace ValneBex
         /// <returns></returns>
         public static bool DelShp(string path)
         {
-            string mName = OSEnvironment.GetDir(path) + "\\" + OSEnvironment.GetDirNameNoKZM(path) + ".";
+            string mName = Path.Combine(OSEnvironment.GetDir(path), OSEnvironment.GetDirNameNoKZM(path) + ".");
             List<string> sl = new List<string>
             {
                 "shp",
@@ -141,8 +141,8 @@ namespace ValneBex
         /// <returns></returns>
         public static bool CopyShp(string codeShp, string outShp)
         {
-            string Path1 = OSEnvironment.GetDir(codeShp) + "\\" + OSEnvironment.GetDirNameNoKZM(codeShp) + ".";
-            string Path2 = OSEnvironment.GetDir(outShp) + "\\" + OSEnvironment.GetDirNameNoKZM(outShp) + ".";
+            string Path1 = Path.Combine(OSEnvironment.GetDir(codeShp), OSEnvironment.GetDirNameNoKZM(codeShp) + ".");
+            string Path2 = Path.Combine(OSEnvironment.GetDir(outShp), OSEnvironment.GetDirNameNoKZM(outShp) + ".");
             List<string> sl = new List<string>
             {
                 "shp",

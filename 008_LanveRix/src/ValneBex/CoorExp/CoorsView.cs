@@ -411,7 +411,8 @@ namespace ValneBex.CoorExp
             // 
             // imageList1
             // 
-            imageList1.ImageStream = (ImageListStreamer)resources.GetObject("imageList1.ImageStream");
+            // the designer's stream of the two icons is gone: blank placeholders stand in for them
+            imageList1.Images.AddRange(new Image[] { CoreUI.SX.Placeholder(), CoreUI.SX.Placeholder() });
             imageList1.TransparentColor = Color.Transparent;
             imageList1.Images.SetKeyName(0, "file.png");
             imageList1.Images.SetKeyName(1, "folder.png");

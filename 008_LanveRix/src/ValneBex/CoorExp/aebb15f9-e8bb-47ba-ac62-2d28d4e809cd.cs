@@ -103,7 +103,7 @@ namespace ValneBex.CoorExp
 
         public static Coors Read()
         {
-            var path = OSE.GetDir(OSE.RunPath_File()) + @"Dat\CoorSys.xml";
+            var path = System.IO.Path.Combine(OSE.GetDir(OSE.RunPath_File()), "Dat", "CoorSys.xml");
             var coors = CoreSYS.XmlIO<Coors>.XmlToObj(path);
             coors.savePath = path;
             if (coors.coorDir == null)
@@ -114,7 +114,7 @@ namespace ValneBex.CoorExp
         }
         public static Coors ReadMy()
         {
-            var path = OSE.GetDir(OSE.RunPath_File()) + @"Dat\CoorMy.xml";
+            var path = System.IO.Path.Combine(OSE.GetDir(OSE.RunPath_File()), "Dat", "CoorMy.xml");
             var coors = CoreSYS.XmlIO<Coors>.XmlToObj(path);
             coors.savePath = path;
             if (coors.coorDir == null)

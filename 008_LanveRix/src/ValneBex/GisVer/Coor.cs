@@ -73,6 +73,7 @@ namespace ValneBex.GisVer
             {
                 // This reads coorObj, not the layer. It must already hold a parsed WktNode, or the
                 // name is empty.
+                if (coorObj == null) { coorObj = WktConvert.Deserialize(CoorWKT); }
                 if (!(coorObj is WktNode)) { return ""; }
                 WktNode nd = (WktNode)coorObj;
                 if (nd.Count <= 0) { return ""; }

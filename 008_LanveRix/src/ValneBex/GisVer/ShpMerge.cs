@@ -15,7 +15,7 @@ namespace ValneBex.GisVer
         /// <summary>
         /// 需要合并的目录
         /// </summary>
-        public List<GisVerOp> vops;
+        public List<GisVerOp> vops = new List<GisVerOp>();
         /// <summary>
         /// 读取失败的图层数量
         /// </summary>
@@ -116,7 +116,7 @@ namespace ValneBex.GisVer
                 // copied to the target directory once it is complete. This keeps partial output
                 // out of the target directory.
                 string xtempStrDir = XTempCunZai + "/" + xtempStr + ".shp";
-                var fge = GisVerOp.CreateVerFile(xtempStrDir, "100");
+                var fge = GisVerOp.CreateVerFile(xtempStrDir);
                 Lay layN;
                 layN = fge.ls.CreateLayer(xtempStr,
                     vs[0].ls.lays[0].Type, vs[0].ls.lays[0].coor.CoorWKT);
