@@ -64,7 +64,9 @@ public class 写功能
                 AppState.Engine.DevAppDir = Dir;
                 try
                 {
-                    new CmdMain().Initialize();
+                    // The plug-in's start makes the palette once; another palette made here lists the apps found now.
+                    if (CmdMain.mainTool == null) new CmdMain().Initialize();
+                    new LanveRix.MainTool();
                     apps = (List<ItemBase>)Launcher.GetType().GetField("itemList").GetValue(Launcher);
                 }
                 finally { AppState.Engine.DevAppDir = old; }
