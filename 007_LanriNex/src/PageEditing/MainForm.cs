@@ -132,5 +132,15 @@ namespace PageEditing
 		static MainForm()
 		{
 		}
+		/// <summary>
+		/// 应用编辑窗口：刷新（F5）编译源码列出错误，重载（F6）重新载入应用并打开它的页面
+		/// </summary>
+		public MainForm()
+		{
+			this.InitializeComponent();
+			this.KeyDown += this.OnFormKeyDown;
+			this.explorerControl.AddListingRequested(this.GetCompiledItems);
+			this.explorerControl.AddRefreshRequested(this.LoadAssemblyItems);
+		}
 	}
 }
