@@ -18,15 +18,19 @@ namespace AcadHost
         {
             if (words[0] == "@item") return Item(string.Join(" ", words.Skip(1)), root);
             if (words[0] == "@file") return File(string.Join(" ", words.Skip(1)), root);
+            if (KeysOrRows(words, root)) return true;
             if (words[0] != "@mouse" || words.Length < 3) return false;
-            // A tip or other window the plug-in shows on top does not hide the main window's controls.
-            var c = new[] { root, main }.Select(r => Find(r, words[1]) ?? All(r).FirstOrDefault(x => x.GetType().Name == words[1])).FirstOrDefault(x => x != null);
+            // A mouse presses a control that is shown (several may have one name); a tip or other window the plug-in shows on top does not hide the main window's controls.
+            var c = new[] { root, main }.Select(r => All(r).FirstOrDefault(x => x.Visible && x.Name == words[1]) ?? Find(r, words[1]) ?? All(r).FirstOrDefault(x => x.GetType().Name == words[1])).FirstOrDefault(x => x != null);
             if (c == null) { CommandLine.Write("[no control " + words[1] + "]\n"); return true; }
             var rest = words[2].Split(' ');
             var xy = rest[0].Split(',');
             var button = rest.Contains("right") ? MouseButtons.Right : MouseButtons.Left;
             bool twice = rest.Contains("double");
             var e = new MouseEventArgs(button, twice ? 2 : 1, int.Parse(xy[0]), int.Parse(xy[1]), 0);
+            // The pointer comes to the point first: a control that picks its row while painting (SkyListView) sees it there.
+            typeof(Control).GetMethod("OnMouseMove", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(c, new object[] { new MouseEventArgs(MouseButtons.None, 0, e.X, e.Y, 0) });
+            c.Refresh();
             foreach (var name in twice ? new[] { "OnMouseDown", "OnMouseUp", "OnMouseDoubleClick" } : new[] { "OnMouseDown", "OnMouseUp", "OnMouseClick" })
                 typeof(Control).GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(c, new object[] { e });
             Application.DoEvents();

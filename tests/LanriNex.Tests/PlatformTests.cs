@@ -137,6 +137,105 @@ public class 写功能
     
 
         [Fact]
+        public void AChangedDevelopmentFolderIsSavedAndItsAppsListed()
+        {
+            var launcher = Palette.Launcher;
+            var other = Path.Combine(Path.GetTempPath(), "lanrinex-apps-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(Path.Combine(other, "别的应用"));
+            foreach (var f in Directory.GetFiles(Path.Combine(Palette.Dir, "好应用")))
+                File.WriteAllText(Path.Combine(other, "别的应用", Path.GetFileName(f)), File.ReadAllText(f).Replace("好应用", "别的应用").Replace("PLATFORMTESTWRITE", "PLATFORMTESTOTHER"));
+            // The settings page of the development folder, saved as the user saves it.
+            Action<string> change = dir =>
+            {
+                launcher.GetType().GetMethod("刷新", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(launcher, new object[] { true });
+                var page = (ItemPage)launcher.GetType().GetField("NewAppPage").GetValue(null);
+                page.Items.Single(i => i.field != null && i.field.Name == "工作目录").textBox.textBox1.Text = dir;
+                Assert.True(page.SavePage());
+            };
+            Func<string[]> listed = () => ((List<ItemBase>)launcher.GetType().GetField("itemList").GetValue(launcher)).Select(a => a.Text).ToArray();
+            var old = AppState.Engine.DevAppDir;
+            try
+            {
+                change(other);
+                Assert.Equal(other, AppState.Engine.DevAppDir);
+                Assert.Equal(other, EngineConfig.Read().DevAppDir);
+                Assert.Equal(new[] { "别的应用", "宗地工具" }, listed());
+            }
+            finally
+            {
+                // Back to the palette's own folder (as the other tests list it), then to the setting the run had.
+                change(Palette.Dir);
+                AppState.Engine.DevAppDir = old;
+                AppState.Engine.Save();
+                Directory.Delete(other, true);
+            }
+            Assert.DoesNotContain("别的应用", listed());
+        }
+
+        /// <summary>The host run on a development folder of its own (DevEP.xml beside it names the folder, and the page the list opens on).</summary>
+        static string HostWithApp(string page, params string[] script)
+        {
+            var dir = Path.Combine(Path.GetTempPath(), "lanrinex-apps-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(Path.Combine(dir, "试用"));
+            File.WriteAllText(Path.Combine(dir, "试用", "插件配置.xml"), "<插件配置 />");
+            File.WriteAllText(Path.Combine(dir, "试用", "主程序.cs"), @"using RalvoDor;
+public class 试用 : 应用
+{
+    public static 试用 实例;
+    public static 记忆支持 记忆 { get { return null; } }
+    public 试用() { 产品_ = new 产品 { 产品名称 = ""试用"" }; }
+    public void 初始化() { 实例 = this; }
+}
+[功能组(功能名称 = ""组"")]
+public class 组
+{
+    [功能(功能名称 = ""问好"", 默认命令 = ""PLATFORMTESTHI"", 相关网址 = ""http://127.0.0.1:9/help"")]
+    public void 问好() { CadConsole.输出(""你好""); }
+}");
+            var settings = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "DevEP.xml");
+            var saved = File.Exists(settings) ? File.ReadAllText(settings) : null;
+            File.WriteAllText(settings, "<EngineConfig><DevAppDir>" + dir + "</DevAppDir><expMainAppName>" + page + "</expMainAppName></EngineConfig>");
+            try { return HostRun.Script(script) + (Directory.Exists(Path.Combine(dir, "试用")) ? "" : "[folder gone]"); }
+            finally
+            {
+                if (saved == null) File.Delete(settings); else File.WriteAllText(settings, saved);
+                try { Directory.Delete(dir, true); } catch { }
+            }
+        }
+
+        [Fact]
+        public void AnAppsMenuOpensItsConfigInTheFolderAndDeletesIt()
+        {
+            var output = HostWithApp("", "@mouse ItemListView 60,20 right", "@item 打开配置文件", "@mouse ItemListView 60,20 right", "@item 删除应用");
+            Assert.Contains("  > 插件配置.xml", output);
+            Assert.Contains("[message] 提示: 确定删除应用目录", output);
+            // The list is made again without the app.
+            var after = output.Substring(output.IndexOf("[message]"));
+            Assert.Contains("加载应用：宗地工具", after);
+            Assert.DoesNotContain("加载应用：试用", after);
+            Assert.Contains("[folder gone]", output);
+        }
+
+        [Fact]
+        public void TheAppEditorSavesAnEditedSourceAndListsItsCompileErrors()
+        {
+            // The editor opens the app's main source; an edit marks its tab, F5 saves it and compiles the app.
+            var output = HostWithApp("", "@mouse ItemListView 60,20 right", "@item 编辑应用", "@dump",
+                "@set Editor using RalvoDor;\\npublic class 试用 : 应用\\n{\\n    int n = \"x\";\\n}", "@key F5", "@rows errorList", "@dump");
+            Assert.Contains("CodeEditorPanel SourceCodeForm \"主程序.cs\"", output);
+            Assert.Contains("  主程序.cs | 4 | 13 | error CS0029:", output);
+            Assert.Contains("ListView errorList \"\"\n", output.Substring(output.IndexOf("主程序.cs | 4")));
+        }
+
+        [Fact]
+        public void AFunctionsHelpButtonOpensItsLink()
+        {
+            // The list opens on the app's page (the page shown last); the 帮助 button at the right of the function's row. No browser here.
+            var output = HostWithApp("试用", "@mouse ItemListView 275,57", "@dump");
+            Assert.Contains("无法打开网址，已复制到剪贴板：http://127.0.0.1:9/help", output);
+        }
+
+        [Fact]
         public void ANewAppMadeFromTheTemplateIsListedWithItsFunction()
         {
             var launcher = Palette.Launcher;

@@ -223,7 +223,7 @@ namespace AppLauncher
             List<string> devDirs = GetDevAppDirs();
             for (int i = 0; i < devDirs.Count; i++)
             {
-                string appName = OSEnvironment.GetDirName(OSEnvironment.GetDir(devDirs[i]));
+                string appName = OSEnvironment.GetDirName(devDirs[i]);
                 if (LanriNex.AppState.Engine.noApps.Count(t => t == appName) == 0)
                 {
                     RalvoDor.CadConsole.Print(Resources2.StringTable.GetString2(32546) + appName, new object[0]);

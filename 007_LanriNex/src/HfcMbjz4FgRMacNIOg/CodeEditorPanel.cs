@@ -973,6 +973,12 @@ namespace HfcMbjz4FgRMacNIOg
             Editor.Name = Resources2.StringTable.GetString2(17022);
             Editor.Size = new System.Drawing.Size(740, 406);
             Editor.TabIndex = 14;
+            Editor.KeyTyping += new ActiproSoftware.SyntaxEditor.KeyTypingEventHandler(Editor_KeyTyping);
+            Editor.KeyTyped += new ActiproSoftware.SyntaxEditor.KeyTypedEventHandler(Editor_KeyTyped);
+            Editor.DocumentTextChanged += new ActiproSoftware.SyntaxEditor.DocumentModificationEventHandler(Editor_DocumentTextChanged);
+            Editor.IntelliPromptMemberListShown += new System.EventHandler(Editor_IntelliPromptMemberListShown);
+            Editor.IntelliPromptMemberListClosing += new System.ComponentModel.CancelEventHandler(Editor_IntelliPromptMemberListClosing);
+            delayedInvoker = new TimerHelpers.DelayedInvoker();
             // 
             // SourceCodeForm
             // 

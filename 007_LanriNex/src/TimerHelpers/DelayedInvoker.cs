@@ -23,6 +23,12 @@ namespace TimerHelpers
         #endregion
 
         #region 方法
+        public DelayedInvoker()
+        {
+            pStopTime = new System.Windows.Forms.Timer();
+            AddTickHandler(pStopTime, new EventHandler(pStopTime_Tick));
+        }
+
         /// <summary>
         /// 定时符合时的触发器
         /// </summary>

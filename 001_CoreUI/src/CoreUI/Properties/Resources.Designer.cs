@@ -274,7 +274,7 @@ namespace CoreUI.Properties
             catch (MissingManifestResourceException)
             {
             }
-            // 设计器存下的图片列表与 LaySelsView 的名称列表：以占位图列表、空列表代替
+            // 设计器存下的图片列表、窗体图标与 LaySelsView 的名称列表：以占位图列表、系统图标、空列表代替
             if (name.EndsWith("ImageStream"))
             {
                 var list = new System.Windows.Forms.ImageList();
@@ -291,6 +291,8 @@ namespace CoreUI.Properties
                 }
                 return stream;
             }
+            if (name.EndsWith(".Icon"))
+                return System.Drawing.SystemIcons.Application;
             if (name.EndsWith(".names"))
                 return new System.Collections.Generic.List<object>();
             if (name.EndsWith(".namesText"))

@@ -1,0 +1,42 @@
+// Stand-in for AutoCAD (not Autodesk code): script actions for keys and list rows:
+//   @key KEYS     press keys on the window acted on (as Keys names: F5, Control+S); a window with
+//                 KeyPreview hears them first, as it does when the user presses them
+//   @rows NAME    print the rows of the list view NAME, one line each, its cells separated by " | "
+using System;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using AcadStandIn;
+
+namespace AcadHost
+{
+    public partial class Script
+    {
+        bool KeysOrRows(string[] words, Control root)
+        {
+            if (words[0] == "@key")
+            {
+                var keys = (Keys)Enum.Parse(typeof(Keys), string.Join(",", words.Skip(1)).Replace('+', ','));
+                var target = root is Form f && f.KeyPreview ? root : (root.ContainsFocus ? FocusedIn(root) : root);
+                typeof(Control).GetMethod("OnKeyDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(target, new object[] { new KeyEventArgs(keys) });
+                Application.DoEvents();
+                return true;
+            }
+            if (words[0] == "@rows")
+            {
+                var list = All(root).OfType<ListView>().FirstOrDefault(l => l.Name == words[1]);
+                if (list == null) { CommandLine.Write("[no list " + words[1] + "]\n"); return true; }
+                foreach (ListViewItem row in list.Items)
+                    CommandLine.Write("  " + string.Join(" | ", row.SubItems.Cast<ListViewItem.ListViewSubItem>().Select(s => s.Text)) + "\n");
+                return true;
+            }
+            return false;
+        }
+
+        static Control FocusedIn(Control c)
+        {
+            foreach (Control x in c.Controls) if (x.ContainsFocus) return FocusedIn(x);
+            return c;
+        }
+    }
+}
