@@ -426,6 +426,37 @@ namespace LanriNex.Engine.Exp
 
         }
 
+        //创建四至: 每个宗地各边外侧的邻宗地 (以宗地代码称之) 写出东南西北四至, 并绘制四至线
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        public List<SZLine> ExportSZ(List<ObjectId> ids, double dis = 1, string lay = "四至线")
+        {
+            List<ObjDat> dats = new List<ObjDat>();
+            foreach (var z in ids)
+            {
+                dats.Add(new ObjDat(LanveRix.CadUtil.GetDB_(z, OpenMode.ForRead), true, true));
+            }
+            dats = LanriNex.Engine.CadDatOp.PolsOp.ToPols_(dats, false);
+            // 四至微调 reads each parcel's neighbours from its 邻接对象 references.
+            LanriNex.CADBase.Engine.CadDatOp.ContourRepair.jlbwh建立包围盒(dats, dats, Resources2.StringTable.GetString2(9490));
+            foreach (var v in dats)
+            {
+                v.ReadZD_();
+                v.tagText = v.ExtendedData.GetZDvalue("宗地代码");
+                // The sides are taken clockwise from the north-west corner.
+                v.Version.get转换为顺时针();
+            }
+            List<SZLine> szs = new List<SZLine>();
+            foreach (var v in dats)
+            {
+                v.Version.Read四至(false, dis, dats, dats, new List<ObjDat>(), lay);
+                SZLine sz = v.Version.四至;
+                v.Version.DrawSZLine(sz, lay);
+                LanveRix.CadUtil.Exp.sel.OutMsg($"{v.tagText} 东至：{sz.东至} 南至：{sz.南至} 西至：{sz.西至} 北至：{sz.北至}");
+                szs.Add(sz);
+            }
+            return szs;
+        }
+
         /// <summary>
         /// Returns the ids in the same order as the entities.
         /// </summary>
