@@ -73,12 +73,8 @@ namespace LanriNex.Ribbon
         [功能(功能名称 = "四至", 默认命令 = "LXSZ", 排序 = 6)]
         public void 四至()
         {
-            CadUtil.Exp.sel.SelectObjPol("选择宗地", obj =>
-            {
-                LanriNex.Engine.SZLine sz = obj.Version.Get四至方位2();
-                sz.Create所属四至();
-                CadUtil.Exp.sel.OutMsg(string.Format("东至：{0}  南至：{1}  西至：{2}  北至：{3}", sz.东至, sz.南至, sz.西至, sz.北至));
-            });
+            List<ObjectId> ids = CadUtil.Exp.sel.SelectObjs("选择宗地");
+            if (ids.Count != 0) CadUtil.Tool.ExportSZ(ids);
         }
     }
 
