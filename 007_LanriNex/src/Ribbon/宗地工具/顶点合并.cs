@@ -17,7 +17,7 @@ namespace LanriNex.Ribbon
             if (objs.Count == 0) return;
             double rc = CadUtil.Exp.sel.CinDouble("输入合并容差", 0.05);
             if (rc == double.MinValue) return;
-            LanriNex.Tool.FX.FxOp.run(objs, rc);
+            LanriNex.Tool.FX.FxOp.run(objs, rc, false);
         }
     }
 }
