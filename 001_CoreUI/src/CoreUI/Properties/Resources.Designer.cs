@@ -274,24 +274,27 @@ namespace CoreUI.Properties
             catch (MissingManifestResourceException)
             {
             }
-            // an image list's pictures: as many placeholders as a designer names (SetKeyName). Mono's
-            // streamer made from a list hands no pictures on, so they are put in its images field.
+            // 设计器存下的图片列表与 LaySelsView 的名称列表：以占位图列表、空列表代替
             if (name.EndsWith("ImageStream"))
             {
-                System.Windows.Forms.ImageList list = new System.Windows.Forms.ImageList();
-                System.Drawing.Image[] images = new System.Drawing.Image[32];
+                var list = new System.Windows.Forms.ImageList();
+                var images = new System.Drawing.Image[32];
                 for (int i = 0; i < images.Length; i++)
                     list.Images.Add(images[i] = SX.Placeholder());
-                System.Windows.Forms.ImageListStreamer stream = list.ImageStream;
-                BindingFlags flags = BindingFlags.NonPublic | BindingFlags.Instance;
-                FieldInfo field = typeof(System.Windows.Forms.ImageListStreamer).GetField("images", flags);
-                if (field != null)
+                var stream = list.ImageStream;
+                // Mono 的 ImageListStreamer 只在反序列化时填入图片
+                var f = typeof(System.Windows.Forms.ImageListStreamer).GetField("images", BindingFlags.NonPublic | BindingFlags.Instance);
+                if (f != null && f.GetValue(stream) == null)
                 {
-                    field.SetValue(stream, images);
-                    typeof(System.Windows.Forms.ImageListStreamer).GetField("image_size", flags).SetValue(stream, list.ImageSize);
+                    f.SetValue(stream, images);
+                    typeof(System.Windows.Forms.ImageListStreamer).GetField("image_size", BindingFlags.NonPublic | BindingFlags.Instance)?.SetValue(stream, images[0].Size);
                 }
                 return stream;
             }
+            if (name.EndsWith(".names"))
+                return new System.Collections.Generic.List<object>();
+            if (name.EndsWith(".namesText"))
+                return new System.Collections.Generic.List<string>();
             return SX.Placeholder();
         }
 

@@ -97,7 +97,7 @@ namespace LanriNex.Ribbon
         {
             ObjectId id = CadUtil.Exp.sel.SelectObj("选择图层上的对象");
             if (id.IsNull) return;
-            LanriNex.Engine.Exp.Layer layer = CadUtil.TabOps.layer.GetLayer(CadUtil.GetEn_(id, OpenMode.ForRead).Layer);
+            LanriNex.Engine.Exp.Layer layer = CadUtil.TabOps.layer.ReadObjs_(true, true, false, CadUtil.GetEn_(id, OpenMode.ForRead).Layer);
             CadUtil.Exp.ui.CreatePalette("Excel 编辑", "Excel 编辑", new LanriNex.MainUI.InDat.ExcelEditView(layer), DockSides.Left, PaletteSetStyles.NameEditable);
         }
     }
@@ -130,7 +130,8 @@ namespace LanriNex.Ribbon
         [功能(功能名称 = "坐标生成多段线", 默认命令 = "LXZB", 排序 = 1)]
         public void 坐标生成多段线()
         {
-            new LanriNex.Tool.ZBEdit.ZBForm().Show(Autodesk.AutoCAD.ApplicationServices.Application.MainWindow);
+            ObjectId id = CadUtil.Exp.sel.SelectObj("选择要编辑坐标的多段线");
+            if (!id.IsNull) new LanriNex.Tool.ZBEdit.ZBForm(id).Show(Autodesk.AutoCAD.ApplicationServices.Application.MainWindow);
         }
 
         [功能(功能名称 = "批量打印", 默认命令 = "LXPRINT", 排序 = 3)]
