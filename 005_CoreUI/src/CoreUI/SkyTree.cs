@@ -101,6 +101,8 @@ namespace CoreUI
             ShowLines = false;
             DrawMode = TreeViewDrawMode.OwnerDrawAll;
             DrawNode += new DrawTreeNodeEventHandler(SkyTree_DrawNode);
+            // 勾选一项时其子项随之勾选, 父项按子项是否全选更新
+            AfterCheck += new TreeViewEventHandler(SkyTree_AfterCheck);
 
         }
 

@@ -69,7 +69,7 @@ namespace LanriNex.Tool
                 foreach (var v in Params)
                 {
                     // Counts only exact, case-sensitive matches of this marker value.
-                    if (v.Value == "äø")
+                    if (v.Value == "??")
                     {
                         num++;
                     }
