@@ -1,7 +1,7 @@
 // Stand-in for AutoCAD (not Autodesk code): the host's listing commands, so that a user or a script
 // can read a job's result back from the drawing: -LAYER ? (the layers with their state, colour and
-// description) and LIST (the selected entities with their layer, area and extended data); and REGEN,
-// which has nothing to do here (the host draws the drawing as it is each time).
+// description), LIST (the selected entities with their layer, area and extended data), VIEWCTR and
+// VIEWSIZE (the view); and REGEN, which has nothing to do here (the host draws the drawing as it is each time).
 using System;
 using System.Linq;
 using Autodesk.AutoCAD.ApplicationServices;
@@ -18,6 +18,8 @@ namespace AcadHost
             CommandLine.Register("-LAYER", Layer);
             CommandLine.Register("LIST", List);
             CommandLine.Register("REGEN", () => CommandLine.Write("Regenerating model.\n"));
+            foreach (var name in new[] { "VIEWCTR", "VIEWSIZE" })
+                CommandLine.Register(name, () => CommandLine.Write(name + " = " + Convert.ToString(Application.GetSystemVariable(name), System.Globalization.CultureInfo.InvariantCulture) + " (read only)\n"));
         }
 
         static void Layer()

@@ -4,6 +4,9 @@
 //                                      (its Name, its text, or its type name)
 //   @item TEXT                         click the item TEXT of the pop-up menu that is open
 //   @file PATH                         answer the open or save file dialog with PATH
+//   @cell NAME ROW,COL [VALUE]         click the cell of the table NAME (a DataGridView, or a control holding one),
+//                                      then give it VALUE, or tick or untick it when it is a check box
+//   @table NAME                        print the rows of the table NAME, its cells separated by " | "
 using System;
 using System.Linq;
 using System.Reflection;
@@ -18,6 +21,8 @@ namespace AcadHost
         {
             if (words[0] == "@item") return Item(string.Join(" ", words.Skip(1)), root);
             if (words[0] == "@file") return File(string.Join(" ", words.Skip(1)), root);
+            if (words[0] == "@cell" && words.Length > 2) return Cell(words[1], words[2], root);
+            if (words[0] == "@table" && words.Length > 1) return Table(words[1], root);
             if (words[0] != "@mouse" || words.Length < 3) return false;
             // A tip or other window the plug-in shows on top does not hide the main window's controls.
             var c = new[] { root, main }.Select(r => Find(r, words[1]) ?? All(r).FirstOrDefault(x => x.GetType().Name == words[1])).FirstOrDefault(x => x != null);
@@ -29,6 +34,41 @@ namespace AcadHost
             var e = new MouseEventArgs(button, twice ? 2 : 1, int.Parse(xy[0]), int.Parse(xy[1]), 0);
             foreach (var name in twice ? new[] { "OnMouseDown", "OnMouseUp", "OnMouseDoubleClick" } : new[] { "OnMouseDown", "OnMouseUp", "OnMouseClick" })
                 typeof(Control).GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(c, new object[] { e });
+            Application.DoEvents();
+            return true;
+        }
+
+        DataGridView View(string name, Control root)
+        {
+            var c = new[] { root, main }.Select(r => Find(r, name)).FirstOrDefault(x => x != null);
+            var view = c as DataGridView ?? (c == null ? null : All(c).OfType<DataGridView>().FirstOrDefault());
+            if (view == null) CommandLine.Write("[no table " + name + "]\n");
+            return view;
+        }
+
+        bool Table(string name, Control root)
+        {
+            var view = View(name, root);
+            if (view != null)
+                foreach (DataGridViewRow r in view.Rows)
+                    CommandLine.Write("  " + string.Join(" | ", r.Cells.Cast<DataGridViewCell>().Select(c => Convert.ToString(c.FormattedValue))) + "\n");
+            return true;
+        }
+
+        bool Cell(string name, string rest, Control root)
+        {
+            var view = View(name, root);
+            if (view == null) return true;
+            var words = rest.Split(new[] { ' ' }, 2);
+            var rc = words[0].Split(',');
+            int row = int.Parse(rc[0]), col = int.Parse(rc[1]);
+            var cell = view.Rows[row].Cells[col];
+            view.CurrentCell = cell;
+            var flags = BindingFlags.NonPublic | BindingFlags.Instance;
+            typeof(DataGridView).GetMethod("OnCellMouseDown", flags).Invoke(view, new object[] { new DataGridViewCellMouseEventArgs(col, row, 1, 1, new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0)) });
+            typeof(DataGridView).GetMethod("OnCellClick", flags).Invoke(view, new object[] { new DataGridViewCellEventArgs(col, row) });
+            if (words.Length > 1) cell.Value = words[1];
+            else if (cell is DataGridViewCheckBoxCell) cell.Value = !(cell.Value is bool b && b);
             Application.DoEvents();
             return true;
         }

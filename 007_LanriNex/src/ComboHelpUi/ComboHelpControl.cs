@@ -21,6 +21,12 @@ namespace ComboHelpUi
 		/// </summary>
 		public ComboBox ItemComboBox;
 
+		public ComboHelpControl()
+		{
+			InitializeComponent();
+			this.Resize += OnControlResize;
+		}
+
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void OnControlResize(object sender, EventArgs e)
 		{

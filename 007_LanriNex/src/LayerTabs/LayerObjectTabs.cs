@@ -22,6 +22,11 @@ namespace LayerTabs
 		{
 			this.InitializeComponent();
 			this.layer = layer;
+			// 表格显示对象的字段，先读出各对象的扩展数据
+			foreach (LanriNex.Engine.Exp.LayObjs layObjs in this.layer.ObjDats.ObjTypes)
+			{
+				layObjs.ReadZD_();
+			}
 			this.LoadTabs();
 		}
 

@@ -143,7 +143,7 @@ namespace LanveRix.InDat
 
             // Zoom and highlight run through CadUtil.RunCmd rather than straight from the grid
             // event.
-            CadUtil.RunCmd(new LanriNex.CmdFun(c.RunFlyCommand), "", true, true);
+            CadUtil.RunCmdT(new LanriNex.CmdFun(c.RunFlyCommand), "", true, true);
 
              return;
 
