@@ -1,6 +1,6 @@
 // Stand-in for AutoCAD (not Autodesk code): the host's listing commands, so that a user or a script
 // can read a job's result back from the drawing: -LAYER ? (the layers with their state, colour and
-// description), LIST (the selected entities with their layer, area and extended data), VIEWCTR and
+// description), XDLIST (the extended data of the selected entities, as the Express Tools command), VIEWCTR and
 // VIEWSIZE (the view); and REGEN, which has nothing to do here (the host draws the drawing as it is each time).
 using System;
 using System.Linq;
@@ -16,7 +16,7 @@ namespace AcadHost
         internal static void Register()
         {
             CommandLine.Register("-LAYER", Layer);
-            CommandLine.Register("LIST", List);
+            CommandLine.Register("XDLIST", Xdlist);
             CommandLine.Register("REGEN", () => CommandLine.Write("Regenerating model.\n"));
             foreach (var name in new[] { "VIEWCTR", "VIEWSIZE" })
                 CommandLine.Register(name, () => CommandLine.Write(name + " = " + Convert.ToString(Application.GetSystemVariable(name), System.Globalization.CultureInfo.InvariantCulture) + " (read only)\n"));
@@ -40,7 +40,7 @@ namespace AcadHost
             CommandLine.Write("\n");
         }
 
-        static void List()
+        static void Xdlist()
         {
             var doc = Application.DocumentManager.MdiActiveDocument;
             var sel = doc.Editor.GetSelection();
@@ -50,8 +50,6 @@ namespace AcadHost
                 {
                     var e = (Entity)tr.GetObject(id, OpenMode.ForRead);
                     CommandLine.Write("\n" + e.GetType().Name.ToUpperInvariant() + "  Layer: \"" + e.Layer + "\"  Handle = " + e.Handle);
-                    if (e is Curve c && c.Closed) CommandLine.Write("  Area " + c.Area.ToString("0.####", System.Globalization.CultureInfo.InvariantCulture));
-                    if (e is DBText t) CommandLine.Write("  Text \"" + t.TextString + "\"");
                     if (e.XData != null)
                         CommandLine.Write("\n  Xdata: " + string.Join(" ", e.XData.AsArray().Select(v => Convert.ToString(v.Value, System.Globalization.CultureInfo.InvariantCulture))));
                 }

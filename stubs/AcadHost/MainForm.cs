@@ -99,6 +99,7 @@ namespace AcadHost
                 box.Controls.Add(tabs);
             }
             box.Visible = visible;
+            if (visible) box.BringToFront();   // the palette set shown last is the one seen
             palettes.Visible = docked.Keys.Any(s => s.Visible);
         }
 

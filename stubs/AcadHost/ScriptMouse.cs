@@ -7,6 +7,7 @@
 //   @cell NAME ROW,COL [VALUE]         click the cell of the table NAME (a DataGridView, or a control holding one),
 //                                      then give it VALUE, or tick or untick it when it is a check box
 //   @table NAME                        print the rows of the table NAME, its cells separated by " | "
+//   @type NAME TEXT                    type TEXT into the text box NAME, or into the first text box inside the control NAME
 using System;
 using System.Linq;
 using System.Reflection;
@@ -23,6 +24,14 @@ namespace AcadHost
             if (words[0] == "@file") return File(string.Join(" ", words.Skip(1)), root);
             if (words[0] == "@cell" && words.Length > 2) return Cell(words[1], words[2], root);
             if (words[0] == "@table" && words.Length > 1) return Table(words[1], root);
+            if (words[0] == "@type" && words.Length > 1)
+            {
+                var owner = new[] { root, main }.Select(r => Find(r, words[1])).FirstOrDefault(x => x != null);
+                var box = owner as TextBoxBase ?? (owner == null ? null : All(owner).OfType<TextBoxBase>().FirstOrDefault());
+                if (box == null) CommandLine.Write("[no text box " + words[1] + "]\n");
+                else box.Text = words.Length > 2 ? words[2] : "";
+                return true;
+            }
             if (words[0] != "@mouse" || words.Length < 3) return false;
             // A tip or other window the plug-in shows on top does not hide the main window's controls.
             var c = new[] { root, main }.Select(r => Find(r, words[1]) ?? All(r).FirstOrDefault(x => x.GetType().Name == words[1])).FirstOrDefault(x => x != null);
@@ -40,7 +49,7 @@ namespace AcadHost
 
         DataGridView View(string name, Control root)
         {
-            var c = new[] { root, main }.Select(r => Find(r, name)).FirstOrDefault(x => x != null);
+            var c = new[] { root, main }.Select(r => Find(r, name) ?? All(r).FirstOrDefault(x => x.GetType().Name == name)).FirstOrDefault(x => x != null);
             var view = c as DataGridView ?? (c == null ? null : All(c).OfType<DataGridView>().FirstOrDefault());
             if (view == null) CommandLine.Write("[no table " + name + "]\n");
             return view;

@@ -44,11 +44,7 @@ namespace LanriNex.Tests
             return path;
         }
 
-        // The commands of the layer tools (LXLAYER, LXGRID, LXEXCEL, LXPOL) come with the app of issue 11; until it
-        // lands the tests that type them are skipped.
-        const string NeedsApp = "needs the layer tools' commands (LXLAYER, LXGRID, LXEXCEL, LXPOL) of issue 11's app";
-
-        static readonly string[] Open = { "@mouse TabConX 150,10", "@wait 800" };
+        static readonly string[] Open = { "@close", "@mouse TabConX 150,10", "@wait 800" };
         static readonly string[] Close = { "@mouse TabConX 20,10" };
 
         static string Run(params string[] lines)
@@ -81,7 +77,7 @@ namespace LanriNex.Tests
         public void LayerEditRenamesTheLayerAndKeepsLayerZero()
         {
             var output = Run("@mouse 新建 5,5", "@item 新建图层", "@mouse LayerCon 150,33 double",
-                "@set txtCoor 宗地", "@set descriptionTextBox 宗地图层", "@click 确定", "@wait 300",
+                "@set txtCoor 宗地", "@set spacingTextBox 宗地图层", "@click 确定", "@wait 300",
                 "@mouse LayerCon 150,11 double", "@dump", "-LAYER", "?");
             Assert.Contains("[dialog] 图层属性 - 图层1", output);
             Assert.Contains("宗地  on  color 7  \"宗地图层\"", output);
@@ -89,26 +85,61 @@ namespace LanriNex.Tests
             Assert.DoesNotContain("[dialog] 图层属性 - 0", output);
         }
 
-        [Fact(Skip = NeedsApp)]
-        public void ShpImportMakesALayerOfParcelsWithTheirFields()
+        static string Polygons(LayersTests t)
         {
-            var shp = Shapefile("zd", wkbGeometryType.wkbPolygon, "POLYGON((0 0,100 0,100 100,0 100,0 0))", "DK001", "张三",
+            return t.Shapefile("zd", wkbGeometryType.wkbPolygon, "POLYGON((0 0,100 0,100 100,0 100,0 0))", "DK001", "张三",
                 "POLYGON((200 0,300 0,300 100,200 100,200 0))", "DK002", "李四");
-            var output = Run("LXLAYER", "@file " + shp, "@end", "@click 确定", "LIST", "ALL", "", "-LAYER", "?");
-            Assert.Contains("[message] 导入完成，共2个对象", output);
-            Assert.Contains("POLYLINE  Layer: \"zd\"  Handle = 1A  Area 10000\n  Xdata: DKBM DK001 QLR 张三", output);
-            Assert.Contains("POLYLINE  Layer: \"zd\"  Handle = 1B  Area 10000\n  Xdata: DKBM DK002 QLR 李四", output);
-            Assert.Contains("\nzd  on  color ", output);
         }
 
-        [Fact(Skip = NeedsApp)]
-        public void ShpImportAsTextAsksAboutFeaturesWithoutTheLabelField()
+        [Fact]
+        public void ShpImportFromTheLayerMenuPutsTheParcelsWithTheirFieldsOnThatLayer()
+        {
+            var output = Run("@mouse 新建 5,5", "@item 新建图层", "@mouse LayerCon 150,33 right", "@item 导入SHP",
+                "@file " + Polygons(this), "@end", "@click 确定", "XDLIST", "ALL", "");
+            Assert.Contains("[message] 导入完成，共2个对象", output);
+            Assert.Contains("POLYLINE  Layer: \"图层1\"  Handle = 1A\n  Xdata: DKBM DK001 QLR 张三", output);
+            Assert.Contains("POLYLINE  Layer: \"图层1\"  Handle = 1B\n  Xdata: DKBM DK002 QLR 李四", output);
+        }
+
+        [Fact]
+        public void ShpImportAsTextAsksAboutFeaturesWithoutTheLabelFieldAndThePaletteReloadsItsNewLayer()
         {
             var shp = Shapefile("jzd", wkbGeometryType.wkbPoint, "POINT(10 10)", "J1", "张三", "POINT(20 10)", "J2", "");
-            var output = Run("LXLAYER", "@file " + shp, "@end", "@set comboBox1 文本", "@set comboBox2 QLR", "@click 确定", "LIST", "ALL", "");
+            var output = Run("LXSHPIN", "@file " + shp, "@end", "@set comboBox1 文本", "@set comboBox2 QLR", "@click 确定", "LIST", "ALL", "",
+                "@mouse 刷新 5,5", "@mouse LayerCon 10,33", "-LAYER", "?");
             Assert.Contains("[message] 提示: 当前图层中有QLR为空的要素共1个，是否忽略继续查询", output);
-            Assert.Contains("DBTEXT  Layer: \"jzd\"  Handle = 1A  Text \"张三\"", output);
-            Assert.Contains("DBTEXT  Layer: \"jzd\"  Handle = 1B  Text \"\"", output);
+            Assert.Contains("DBTEXT  Layer: \"jzd\"  Handle = 1A", output);
+            Assert.Contains("Text = \"张三\"", output);
+            Assert.Contains("Text = \"\"", output);
+            Assert.Matches(@"\njzd  on  color [\d,]+  current", output);
+        }
+
+        [Fact]
+        public void GridShowsTheLayersFieldsAndARowHeaderFliesToItsParcel()
+        {
+            var output = Run("LXSHPIN", "@file " + Polygons(this), "@end", "@click 确定", "LXGRID", "1A", "@table Grid",
+                "@cell Grid 2,0", "@wait 300", "VIEWCTR");
+            Assert.Contains("  ID | DKBM | QLR\n  26 | DK001 | 张三\n  27 | DK002 | 李四\n", output);
+            Assert.Contains("VIEWCTR = (250,50,0)", output);
+        }
+
+        [Fact]
+        public void ExcelEditingStopsAtTheLicenceCheckWithoutALicence()
+        {
+            var output = Run("LXSHPIN", "@file " + Polygons(this), "@end", "@click 确定", "LXEXCEL", "1A");
+            Assert.Contains("版本非法：未找到有效的注册授权", output);
+        }
+
+        [Fact]
+        public void PropertyEditorWritesAnEditedFieldAndStepsBetweenObjects()
+        {
+            var output = Run("LXSHPIN", "@file " + Polygons(this), "@end", "@click 确定", "LXPOL", "ALL", "", "@wait 500",
+                "@type QLR 王五", "@click 更新数据", "@wait 400", "@click 应用R", "@wait 400", "@dump", "@click 恢复", "@wait 400", "@dump",
+                "XDLIST", "ALL", "");
+            Assert.Contains("SkyTextBox  \"李四\"", output);
+            Assert.Contains("SkyTextBox  \"王五\"", output);
+            Assert.Contains("Handle = 1A\n  Xdata: DKBM DK001 QLR 王五", output);
+            Assert.Contains("Handle = 1B\n  Xdata: DKBM DK002 QLR 李四", output);
         }
     }
 }
