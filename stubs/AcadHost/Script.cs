@@ -174,6 +174,8 @@ namespace AcadHost
                         var c = Find(root, words.Length > 2 ? words[1] + " " + words[2] : words[1]);
                         if (c == null) { CommandLine.Write("[no control " + words[1] + "]\n"); break; }
                         if (c is Button b) b.PerformClick();
+                        else if (c is LinkLabel ll && ll.Links.Count > 0)   // a click on its link
+                            typeof(LinkLabel).GetMethod("OnLinkClicked", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(c, new object[] { new LinkLabelLinkClickedEventArgs(ll.Links[0]) });
                         else typeof(Control).GetMethod("OnClick", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(c, new object[] { EventArgs.Empty });
                         break;
                     }

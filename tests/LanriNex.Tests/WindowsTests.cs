@@ -89,7 +89,7 @@ namespace LanriNex.Tests
         [Fact]
         public void TsRefreshesTheLoginTab()
         {
-            Assert.Contains("PhoneLoginView  \"登录\"", HostRun.Script("ts", "@close", "@dump"));
+            Assert.Contains("PhoneLoginView PhoneLoginView \"登录\"", HostRun.Script("ts", "@close", "@dump"));
         }
 
         [Fact]

@@ -20,7 +20,7 @@ namespace CoreUI
 
         public ARGB TitleFontColor;
 
-        public PELVILIAFont TitleFont;
+        public PELVILIAFont TitleFont = new PELVILIAFont();
 
         public string TitleText { get; set; }
 

@@ -1,6 +1,6 @@
 namespace MobileLogin
 {
-    internal class PhoneLoginView : CoreUI.CadUI.ViewBase
+    internal partial class PhoneLoginView : CoreUI.CadUI.ViewBase
     {
         public delegate void LoginCompletedHandler();
 
@@ -117,6 +117,7 @@ namespace MobileLogin
 
                 LoginSettings.LoginState.Current.user = dat.手机号;
                 LoginSettings.LoginState.Current.pasmd5 = dat.pasmd5;
+                LoginSettings.LoginState.Current.isAutoLogin = true;
                 LoginSettings.LoginState.Current.Save();
                 if (OnLoggedIn != null)
                     OnLoggedIn();

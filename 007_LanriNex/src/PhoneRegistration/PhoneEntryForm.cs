@@ -15,6 +15,15 @@ namespace PhoneRegistration
 {
 	internal class PhoneEntryForm : CenForm
 	{
+		/// <summary>
+		/// 转账给手机号：sourcePhone 为转出的账号，确认后打开会员服务的转账页
+		/// </summary>
+		public PhoneEntryForm(string sourcePhone)
+		{
+			this.InitializeComponent();
+			this.sourcePhone = sourcePhone;
+		}
+
 		private void TransferButton_Click(object a, EventArgs b)
 		{
 			// Captures the entered values in one object whose OnReceive runs when the server

@@ -15,6 +15,16 @@ namespace PointTransfer
         private System.Windows.Forms.Timer closeTimer;
 
         /// <summary>
+        /// 点卡转账：从 pointCard（软件的点卡和余额）转点数给朋友的账号
+        /// </summary>
+        public TransferForm(zmq付费 pointCard)
+        {
+            InitializeComponent();
+            this.pointCard = pointCard;
+            cardNameLabel.Text = string.Format("{0}（余额 {1}）", pointCard.点卡名称, pointCard.余额);
+        }
+
+        /// <summary>
         /// Validates the inputs in screen order and stops at the first failure, with a bubble tip
         /// on the offending control. Only after the user confirms is the request sent.
         /// </summary>

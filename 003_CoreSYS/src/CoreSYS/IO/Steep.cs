@@ -28,7 +28,7 @@ namespace CoreSYS
         {
             string text = System.Text.RegularExpressions.Regex.Replace(html ?? "", "<br\\s*/?>", "\n", System.Text.RegularExpressions.RegexOptions.IgnoreCase);
             text = System.Text.RegularExpressions.Regex.Replace(text, "<[^>]+>", "");
-            if (tip == null)
+            if (tip == null || tip.IsDisposed)
             {
                 tip = new Form { FormBorderStyle = FormBorderStyle.None, ShowInTaskbar = false, TopMost = true, StartPosition = FormStartPosition.Manual,
                                  AutoSize = true, AutoSizeMode = AutoSizeMode.GrowAndShrink, BackColor = Color.FromArgb(255, 255, 225) };

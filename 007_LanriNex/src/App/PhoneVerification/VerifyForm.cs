@@ -32,6 +32,12 @@ namespace App.PhoneVerification
         private SkyPanel resultPanel;
 
         [MethodImpl(MethodImplOptions.NoInlining)]
+        public VerifyForm()
+        {
+            this.InitializeComponent();
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
         private void VerifyButton_Click(object sender, EventArgs e)
         {
             // The click handler hands SendVerification to TextSender.SenWait instead of calling it

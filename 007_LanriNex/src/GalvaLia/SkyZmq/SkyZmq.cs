@@ -46,6 +46,16 @@ namespace GalvaLia.SkyZmq
         public void Login(SkyNet.zmq手机登录 dat, receiveFun fun) {
             SendObject(dat, SkyNet.RequestType.@new, t =>
             {
+                // 登录成功的回复是会员的登录信息：记为当前登录，登录页收到的是 ok
+                SkyNet.zmq登录信息 info = CoreNet.JsonOp.ToObj<SkyNet.zmq登录信息>(t.dat);
+                if (info != null && info.是否登录成功)
+                {
+                    ClientHost.loginJson = t.dat;
+                    ClientHost.login = info;
+                    t.dat = TextSender.OK;
+                    if (LoginOKFunction != null)
+                        LoginOKFunction();
+                }
                 fun(t);
             });
         }

@@ -1,0 +1,161 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Text.RegularExpressions;
+using System.Threading;
+using System.Threading.Tasks;
+using Newtonsoft.Json;
+using SkyNetServer;
+using Xunit;
+
+namespace LanriNex.Tests
+{
+    /// <summary>
+    /// The account jobs (sign-in, registration, password reset, ...) run in the host against the stand-in of the
+    /// sign-in service (stubs/SkyNetServer), started here in-process on the address the plug-in reads from its
+    /// string table. The palette opens on its login tab, the tab it remembers in DevEP.xml.
+    /// </summary>
+    public class AccountTests
+    {
+        const string Phone = "13800000001", Password = "secret1";
+        static readonly string Dir = AppDomain.CurrentDomain.BaseDirectory;
+
+        /// <summary>The plug-in's codec of its address (string 42) and of login.dat.</summary>
+        static string Codec(string method, string text)
+        {
+            return (string)typeof(LanriNex.AppState).Assembly.GetType("Codec.PayloadCodec").GetMethod(method).Invoke(null, new object[] { text });
+        }
+
+        static int Port() { return new Uri(Codec("DecodeAndDecompress", Resources2.StringTable.GetString2(42))).Port; }
+
+        /// <summary>login.dat beside the plug-in that the host runs (this process runs a shadow copy of it).</summary>
+        static LoginSettings.Config SavedLogin()
+        {
+            return JsonConvert.DeserializeObject<LoginSettings.Config>(Codec("DecodeAndDecompress", File.ReadAllText(Path.Combine(Dir, "login.dat"))));
+        }
+
+        /// <summary>Runs body with the stand-in started on one registered account; what it prints goes to log.</summary>
+        static void WithServer(Action<Server, StringWriter> body)
+        {
+            var data = Path.Combine(Path.GetTempPath(), "skynet-" + Guid.NewGuid().ToString("N") + ".json");
+            var d = new Data();
+            d.accounts.Add(new Account { 手机号 = Phone, pasmd5 = Server.MD5(Password), 姓名 = "李四", 单位名称 = "某某测绘有限公司", 职务 = "工程师" });
+            File.WriteAllText(data, JsonConvert.SerializeObject(d));
+            var log = new StringWriter();
+            var server = new Server(Port(), data) { Out = log };
+            // Another test run on this machine may hold the port for a while.
+            for (int i = 0; ; i++)
+            {
+                try { server.Start(); break; }
+                catch (Exception) when (i < 120) { Thread.Sleep(1000); }
+            }
+            File.WriteAllText(Path.Combine(Dir, "DevEP.xml"), "<EngineConfig><TabIndex>3</TabIndex></EngineConfig>");
+            try { body(server, log); }
+            finally
+            {
+                server.Stop();
+                foreach (var f in new[] { Path.Combine(Dir, "DevEP.xml"), Path.Combine(Dir, "login.dat"), data }) File.Delete(f);
+            }
+        }
+
+        static string Log(StringWriter log) { lock (log) return log.ToString(); }
+
+        static Account Stored(Server server, string phone)
+        {
+            return JsonConvert.DeserializeObject<Data>(File.ReadAllText(server.DataFile)).accounts.Single(a => a.手机号 == phone);
+        }
+
+        static string Send(Server server, RequestType type, object dat)
+        {
+            return server.Handle(new Message { guid = Guid.NewGuid().ToString(), type = type, dat = JsonConvert.SerializeObject(dat) });
+        }
+
+        [Fact]
+        public void PaletteSignInRefusesAWrongPasswordAndSignsInTheAccountUnderItsServiceCode()
+        {
+            WithServer((server, log) =>
+            {
+                var output = HostRun.Script("@wait 3300", "@set txtCoor " + Phone, "@set txtPass wrong99", "@click btnCoor", "@wait 2000", "@dump",
+                    "@wait 3200", "@set txtPass " + Password, "@click btnCoor", "@wait 2000", "@dump");
+                Assert.Contains("Label  \"密码错误\"", output);
+                Assert.Contains("PhoneLoginView PhoneLoginView \"" + Phone + "\"", output);
+                var saved = SavedLogin();
+                Assert.Equal(Phone, saved.user);
+                Assert.Equal(CoreSYS.MD5Op.MD5Encoding(Password), saved.pasmd5);
+                Assert.True(saved.isAutoLogin);
+
+                // Before the sign-in, requests go under the client's anonymous id (the sign-in itself too); after it,
+                // under the service code the sign-in was given, with the phone number.
+                var text = Log(log);
+                var client = Regex.Match(text, @"\[new\] user=([0-9a-f-]{36}) phone= -> 密码错误").Groups[1].Value;
+                Assert.Contains("[查询商用信息] user=" + client + " phone= -> 请先登录", text);
+                Assert.Contains("[new] user=" + client + " phone= -> {", text);
+                Assert.Contains("[查询商用信息] user=" + Stored(server, Phone).服务码 + " phone=" + Phone + " -> []", text);
+            });
+        }
+
+        [Fact]
+        public void AutoSignInAtStartAndASignInElsewhereSignsOutAndClearsTheSavedPassword()
+        {
+            WithServer((server, log) =>
+            {
+                var saving = new LoginSettings.Config { user = Phone, pasmd5 = CoreSYS.MD5Op.MD5Encoding(Password), isAutoLogin = true };
+                File.WriteAllText(Path.Combine(Dir, "login.dat"), Codec("CompressAndEncode", JsonConvert.SerializeObject(saving)));
+                // Once the host has signed in and asked for its subscriptions, the account signs in on another machine.
+                var elsewhere = Task.Run(() =>
+                {
+                    for (int i = 0; i < 200 && !Log(log).Contains("phone=" + Phone + " -> []"); i++) Thread.Sleep(100);
+                    Thread.Sleep(1000);
+                    Send(server, RequestType.@new, new { 手机号 = Phone, pasmd5 = Server.MD5(Password) });
+                });
+                var output = HostRun.Script("@wait 3300", "@dump", "@wait 1000", "ts", "@wait 2000", "@dump");
+                elsewhere.Wait();
+                var dumps = output.Split(new[] { "  Canvas " }, StringSplitOptions.None);
+                Assert.Contains("PhoneLoginView PhoneLoginView \"" + Phone + "\"", dumps[1]);
+                Assert.Contains("PhoneLoginView PhoneLoginView \"登录\"", dumps[2]);
+                Assert.Contains(Server.KickedText, Log(log));
+                var saved = SavedLogin();
+                Assert.Equal("", saved.pasmd5);
+                Assert.False(saved.isAutoLogin);
+            });
+        }
+
+        [Fact]
+        public void RegistrationWithTheCodeSentToThePhoneShowsTheAboutWindowAndTheAccountSignsIn()
+        {
+            WithServer((server, log) =>
+            {
+                const string phone = "13900000002";
+                // The code the phone received (asked for again by the form, the service sends the same one).
+                Assert.Equal("ok", Send(server, RequestType.验证手机, new { 手机号 = phone }));
+                var output = HostRun.Script("@wait 3300", "@click linkRegister",
+                    "@set txtCoor 某某测绘有限公司", "@set txtPass 王五", "@set textBox4 工程师", "@set textBox2 " + phone, "@click btn_Help", "@wait 2000", "@end",
+                    "@set txtCoor " + server.Code(phone), "@set textBox2 newpass9", "@set txtPass newpass9", "@click btn_Help", "@wait 2000",
+                    "@dump", "@end",
+                    "@wait 3200", "@set txtPass newpass9", "@click btnCoor", "@wait 2000", "@dump");
+                Assert.Contains("[dialog] 关于", output);
+                Assert.Contains("注册成功，账号：" + phone, output);
+                Assert.Contains("PhoneLoginView PhoneLoginView \"" + phone + "\"", output);
+                var a = Stored(server, phone);
+                Assert.Equal(new[] { "王五", "某某测绘有限公司", "工程师" }, new[] { a.姓名, a.单位名称, a.职务 });
+            });
+        }
+
+        [Fact]
+        public void AForgottenPasswordIsResetWithTheCodeSentToThePhone()
+        {
+            WithServer((server, log) =>
+            {
+                Assert.Equal("ok", Send(server, RequestType.CheckPickApplication, new { 手机号 = Phone }));
+                var output = HostRun.Script("@wait 3300", "@click linkForget",
+                    "@set textBox2 " + Phone, "@click btnCoor", "@wait 2000", "@end",
+                    "@set txtCoor " + server.Code(Phone), "@set textBox2 another7", "@set txtPass another7", "@click btn_Help", "@wait 2000",
+                    "@dump", "@wait 3200", "@set txtPass another7", "@click btnCoor", "@wait 2000", "@dump");
+                Assert.Contains("[dialog] 重置密码", output);
+                Assert.Contains("Label  \"密码已重置，请用新密码登录\"", output);
+                Assert.Equal(Server.MD5("another7"), Stored(server, Phone).pasmd5);
+                Assert.Contains("PhoneLoginView PhoneLoginView \"" + Phone + "\"", output);
+            });
+        }
+    }
+}
