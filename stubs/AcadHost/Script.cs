@@ -22,7 +22,7 @@ using AcadStandIn;
 
 namespace AcadHost
 {
-    public class Script
+    public partial class Script
     {
         readonly string[] lines;
         readonly MainForm main;
@@ -99,6 +99,10 @@ namespace AcadHost
             CommandLine.Write("[dialog] " + form.Text + "\n");
             if (modal && !shown) { form.StartPosition = FormStartPosition.CenterScreen; form.Show(); }
             Application.DoEvents();
+            // A timer does not tick again while its own tick runs: a dialog opened from this one is found by a timer of its own.
+            var nested = new Timer { Interval = 200 };
+            nested.Tick += (s, e) => Watch();
+            nested.Start();
             while (pos < lines.Length && (lines[pos].TrimStart().StartsWith("@") || lines[pos].TrimStart().StartsWith(";")))
             {
                 var l = lines[pos++].Trim();
@@ -108,6 +112,7 @@ namespace AcadHost
                 Application.DoEvents();
                 if (form.IsDisposed || !form.Visible) break;
             }
+            nested.Dispose();
             var r = form.DialogResult;
             if (modal && !form.IsDisposed)
             {
@@ -126,7 +131,8 @@ namespace AcadHost
 
         static Control Find(Control root, string key)
         {
-            var all = All(root).ToList();
+            // Of controls with the same name (one on each palette tab), the one shown comes first.
+            var all = All(root).OrderBy(c => c.Visible ? 0 : 1).ToList();
             return all.FirstOrDefault(c => c.Name == key) ?? all.FirstOrDefault(c => c.Text == key) ?? all.FirstOrDefault(c => (c.Text ?? "").Trim() == key.Trim());
         }
 
@@ -180,6 +186,7 @@ namespace AcadHost
                         break;
                     }
                 default:
+                    if (Mouse(words, root)) break;
                     CommandLine.Write("[unknown action " + words[0] + "]\n");
                     break;
             }

@@ -1,4 +1,5 @@
 using System;
+using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
@@ -13,7 +14,8 @@ namespace LanriNex.Tests
     /// <summary>
     /// The account jobs (sign-in, registration, password reset, ...) run in the host against the stand-in of the
     /// sign-in service (stubs/SkyNetServer), started here in-process on the address the plug-in reads from its
-    /// string table. The palette opens on its login tab, the tab it remembers in DevEP.xml.
+    /// string table. Each script opens the palette's login tab first (the palette remembers its tab in DevEP.xml,
+    /// removed after each test).
     /// </summary>
     public class AccountTests
     {
@@ -49,7 +51,6 @@ namespace LanriNex.Tests
                 try { server.Start(); break; }
                 catch (Exception) when (i < 120) { Thread.Sleep(1000); }
             }
-            File.WriteAllText(Path.Combine(Dir, "DevEP.xml"), "<EngineConfig><TabIndex>3</TabIndex></EngineConfig>");
             try { body(server, log); }
             finally
             {
@@ -70,13 +71,21 @@ namespace LanriNex.Tests
             return server.Handle(new Message { guid = Guid.NewGuid().ToString(), type = type, dat = JsonConvert.SerializeObject(dat) });
         }
 
+        const string LoginTab = "@mouse TabConX 215,10", AppsTab = "@mouse TabConX 20,10";
+
+        /// <summary>The script lines that sign in from the palette's login tab.</summary>
+        static string[] SignIn(params string[] then)
+        {
+            return new[] { LoginTab, "@wait 3300", "@set txtCoor " + Phone, "@set descriptionTextBox " + Password, "@click btnCoor", "@wait 2000" }.Concat(then).ToArray();
+        }
+
         [Fact]
         public void PaletteSignInRefusesAWrongPasswordAndSignsInTheAccountUnderItsServiceCode()
         {
             WithServer((server, log) =>
             {
-                var output = HostRun.Script("@wait 3300", "@set txtCoor " + Phone, "@set txtPass wrong99", "@click btnCoor", "@wait 2000", "@dump",
-                    "@wait 3200", "@set txtPass " + Password, "@click btnCoor", "@wait 2000", "@dump");
+                var output = HostRun.Script(LoginTab, "@wait 3300", "@set txtCoor " + Phone, "@set descriptionTextBox wrong99", "@click btnCoor", "@wait 2000", "@dump",
+                    "@wait 3200", "@set descriptionTextBox " + Password, "@click btnCoor", "@wait 2000", "@dump");
                 Assert.Contains("Label  \"密码错误\"", output);
                 Assert.Contains("PhoneLoginView PhoneLoginView \"" + Phone + "\"", output);
                 var saved = SavedLogin();
@@ -108,7 +117,7 @@ namespace LanriNex.Tests
                     Thread.Sleep(1000);
                     Send(server, RequestType.@new, new { 手机号 = Phone, pasmd5 = Server.MD5(Password) });
                 });
-                var output = HostRun.Script("@wait 3300", "@dump", "@wait 1000", "ts", "@wait 2000", "@dump");
+                var output = HostRun.Script(LoginTab, "@wait 3300", "@dump", "@wait 1000", "ts", "@wait 2000", "@dump");
                 elsewhere.Wait();
                 var dumps = output.Split(new[] { "  Canvas " }, StringSplitOptions.None);
                 Assert.Contains("PhoneLoginView PhoneLoginView \"" + Phone + "\"", dumps[1]);
@@ -128,11 +137,11 @@ namespace LanriNex.Tests
                 const string phone = "13900000002";
                 // The code the phone received (asked for again by the form, the service sends the same one).
                 Assert.Equal("ok", Send(server, RequestType.验证手机, new { 手机号 = phone }));
-                var output = HostRun.Script("@wait 3300", "@click linkRegister",
-                    "@set txtCoor 某某测绘有限公司", "@set txtPass 王五", "@set textBox4 工程师", "@set textBox2 " + phone, "@click btn_Help", "@wait 2000", "@end",
-                    "@set txtCoor " + server.Code(phone), "@set textBox2 newpass9", "@set txtPass newpass9", "@click btn_Help", "@wait 2000",
+                var output = HostRun.Script(LoginTab, "@wait 3300", "@click linkRegister",
+                    "@set txtCoor 某某测绘有限公司", "@set descriptionTextBox 王五", "@set textBox4 工程师", "@set textBox2 " + phone, "@click btn_Help", "@wait 2000", "@end",
+                    "@set txtCoor " + server.Code(phone), "@set textBox2 newpass9", "@set descriptionTextBox newpass9", "@click btn_Help", "@wait 2000",
                     "@dump", "@end",
-                    "@wait 3200", "@set txtPass newpass9", "@click btnCoor", "@wait 2000", "@dump");
+                    "@wait 3200", "@set descriptionTextBox newpass9", "@click btnCoor", "@wait 2000", "@dump");
                 Assert.Contains("[dialog] 关于", output);
                 Assert.Contains("注册成功，账号：" + phone, output);
                 Assert.Contains("PhoneLoginView PhoneLoginView \"" + phone + "\"", output);
@@ -147,14 +156,85 @@ namespace LanriNex.Tests
             WithServer((server, log) =>
             {
                 Assert.Equal("ok", Send(server, RequestType.CheckPickApplication, new { 手机号 = Phone }));
-                var output = HostRun.Script("@wait 3300", "@click linkForget",
+                var output = HostRun.Script(LoginTab, "@wait 3300", "@click linkForget",
                     "@set textBox2 " + Phone, "@click btnCoor", "@wait 2000", "@end",
-                    "@set txtCoor " + server.Code(Phone), "@set textBox2 another7", "@set txtPass another7", "@click btn_Help", "@wait 2000",
-                    "@dump", "@wait 3200", "@set txtPass another7", "@click btnCoor", "@wait 2000", "@dump");
+                    "@set txtCoor " + server.Code(Phone), "@set textBox2 another7", "@set descriptionTextBox another7", "@click btn_Help", "@wait 2000",
+                    "@dump", "@wait 3200", "@set descriptionTextBox another7", "@click btnCoor", "@wait 2000", "@dump");
                 Assert.Contains("[dialog] 重置密码", output);
                 Assert.Contains("Label  \"密码已重置，请用新密码登录\"", output);
                 Assert.Equal(Server.MD5("another7"), Stored(server, Phone).pasmd5);
                 Assert.Contains("PhoneLoginView PhoneLoginView \"" + Phone + "\"", output);
+            });
+        }
+
+        [Fact]
+        public void MyProfileIsChangedOnTheService()
+        {
+            WithServer((server, log) =>
+            {
+                var output = HostRun.Script(SignIn("LXUSER", "@set txtName 李小四", "@click btn_Help", "@wait 2000", "@end"));
+                Assert.Contains("[dialog] 我的资料", output);
+                Assert.Contains("[message] 资料修改成功", output);
+                Assert.Equal("李小四", Stored(server, Phone).姓名);
+            });
+        }
+
+        [Fact]
+        public void TheAppListShowsTheSubscriptionAndItsPurchaseAnswersUnpaid()
+        {
+            WithServer((server, log) =>
+            {
+                // The app's subscription pill shows once the status has come; a click on it opens the purchase.
+                var output = HostRun.Script(SignIn(AppsTab, "@wait 500", "@mouse ItemListView 250,22", "@wait 2000", "@dump"));
+                Assert.Contains("[dialog] 宗地工具 - 购买", output);
+                Assert.Contains("Label stateLabel \"宗地工具：商用订阅时间：已失效\"", output);
+            });
+        }
+
+        [Fact]
+        public void SignOutForgetsThePasswordAndAPurchaseAsksToSignInFirst()
+        {
+            WithServer((server, log) =>
+            {
+                var output = HostRun.Script(SignIn("LXEXIT", "ts", AppsTab, "@wait 500", "@dump", "@mouse ItemListView 250,22", "@close"));
+                Assert.Contains("已退出登录", output);
+                Assert.Contains("PhoneLoginView PhoneLoginView \"登录\"", output);
+                Assert.Equal("", SavedLogin().pasmd5);
+                Assert.Contains("[dialog] 会员登录", output);
+                Assert.DoesNotContain("购买", output);
+            });
+        }
+
+        [Fact]
+        public void TransfersToAPhoneNumberAndOfPointCardsAreRefused()
+        {
+            WithServer((server, log) =>
+            {
+                var output = HostRun.Script(SignIn("LXPHONE", "@set phoneTextBox 13900000002", "@set nameTextBox 王五", "@click transferButton", "@wait 2000", "@end", "@dump",
+                    "@wait 3200", "LXCARD", "@set txtCoor 13900000002", "@set descriptionTextBox 王五", "@set textBox4 10", "@set txtPwd " + Password, "@click btnCoor", "@end", "@dump"));
+                Assert.Contains("[Transfer] user=" + Stored(server, Phone).服务码 + " phone=" + Phone + " -> 账户余额不足，不能转账", Log(log));
+                Assert.Contains("Label  \"账户余额不足，不能转账\"", output);
+                // The point card holds nothing, so the form refuses before anything is sent.
+                Assert.Contains("余额不足，当前余额 0 点\"", output);
+                Assert.DoesNotContain("_转zmq点卡验证", Log(log));
+            });
+        }
+
+        [Fact]
+        public void TheSignInLinkOpensTheServicePageForTheAccount()
+        {
+            WithServer((server, log) =>
+            {
+                // The browser: a program that fetches the page it is given.
+                var bin = Path.Combine(Path.GetTempPath(), "browser-" + Guid.NewGuid().ToString("N"));
+                Directory.CreateDirectory(bin);
+                File.WriteAllText(Path.Combine(bin, "xdg-open"), "#!/bin/sh\ncurl -s \"$1\" > /dev/null\n");
+                Process.Start("chmod", "+x " + Path.Combine(bin, "xdg-open")).WaitForExit();
+                var path = Environment.GetEnvironmentVariable("PATH");
+                Environment.SetEnvironmentVariable("PATH", bin + ":" + path);
+                try { HostRun.Script(SignIn("LXSHARE", "@wait 2000")); }
+                finally { Environment.SetEnvironmentVariable("PATH", path); Directory.Delete(bin, true); }
+                Assert.Contains("[link] /&xm=%e6%9d%8e%e5%9b%9b&kcgy=abc&sj=" + Phone, Log(log));
             });
         }
     }

@@ -16,12 +16,12 @@ namespace PhoneRegistration
 	internal class PhoneEntryForm : CenForm
 	{
 		/// <summary>
-		/// 转账给手机号：sourcePhone 为转出的账号，确认后打开会员服务的转账页
+		/// 转账给手机号：从当前登录的账号转出，确认后打开会员服务的转账页
 		/// </summary>
-		public PhoneEntryForm(string sourcePhone)
+		public PhoneEntryForm()
 		{
 			this.InitializeComponent();
-			this.sourcePhone = sourcePhone;
+			this.sourcePhone = ClientHost.login.手机号;
 		}
 
 		private void TransferButton_Click(object a, EventArgs b)

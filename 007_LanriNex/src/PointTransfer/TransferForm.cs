@@ -15,12 +15,13 @@ namespace PointTransfer
         private System.Windows.Forms.Timer closeTimer;
 
         /// <summary>
-        /// 点卡转账：从 pointCard（软件的点卡和余额）转点数给朋友的账号
+        /// 点卡转账：从本软件的点卡转点数给朋友的账号（余额未知时为 0）
         /// </summary>
-        public TransferForm(zmq付费 pointCard)
+        public TransferForm()
         {
             InitializeComponent();
-            this.pointCard = pointCard;
+            string name = SystemInfo.SystemProbe.ProductInfo.name;
+            pointCard = new zmq付费 { 软件名称 = name, 点卡名称 = name };
             cardNameLabel.Text = string.Format("{0}（余额 {1}）", pointCard.点卡名称, pointCard.余额);
         }
 
