@@ -73,10 +73,15 @@ namespace LanriNex.Tests
 
         const string LoginTab = "@mouse TabConX 215,10", AppsTab = "@mouse TabConX 20,10";
 
+        /// <summary>A control's Name, from the string table as the forms take it.</summary>
+        static string N(int key) { return Resources2.StringTable.GetString2(key); }
+
+        static readonly string PhoneBox = N(3604), PassBox = N(11342), LoginButton = N(3574);
+
         /// <summary>The script lines that sign in from the palette's login tab.</summary>
         static string[] SignIn(params string[] then)
         {
-            return new[] { LoginTab, "@wait 3300", "@set txtCoor " + Phone, "@set descriptionTextBox " + Password, "@click btnCoor", "@wait 2000" }.Concat(then).ToArray();
+            return new[] { LoginTab, "@wait 3300", "@set " + PhoneBox + " " + Phone, "@set " + PassBox + " " + Password, "@click " + LoginButton, "@wait 2000" }.Concat(then).ToArray();
         }
 
         [Fact]
@@ -84,8 +89,8 @@ namespace LanriNex.Tests
         {
             WithServer((server, log) =>
             {
-                var output = HostRun.Script(LoginTab, "@wait 3300", "@set txtCoor " + Phone, "@set descriptionTextBox wrong99", "@click btnCoor", "@wait 2000", "@dump",
-                    "@wait 3200", "@set descriptionTextBox " + Password, "@click btnCoor", "@wait 2000", "@dump");
+                var output = HostRun.Script(LoginTab, "@wait 3300", "@set " + PhoneBox + " " + Phone, "@set " + PassBox + " wrong99", "@click " + LoginButton, "@wait 2000", "@dump",
+                    "@wait 3200", "@set " + PassBox + " " + Password, "@click " + LoginButton, "@wait 2000", "@dump");
                 Assert.Contains("Label  \"密码错误\"", output);
                 Assert.Contains("PhoneLoginView PhoneLoginView \"" + Phone + "\"", output);
                 var saved = SavedLogin();
@@ -137,11 +142,11 @@ namespace LanriNex.Tests
                 const string phone = "13900000002";
                 // The code the phone received (asked for again by the form, the service sends the same one).
                 Assert.Equal("ok", Send(server, RequestType.验证手机, new { 手机号 = phone }));
-                var output = HostRun.Script(LoginTab, "@wait 3300", "@click linkRegister",
-                    "@set txtCoor 某某测绘有限公司", "@set descriptionTextBox 王五", "@set textBox4 工程师", "@set textBox2 " + phone, "@click btn_Help", "@wait 2000", "@end",
-                    "@set txtCoor " + server.Code(phone), "@set textBox2 newpass9", "@set descriptionTextBox newpass9", "@click btn_Help", "@wait 2000",
+                var output = HostRun.Script(LoginTab, "@wait 3300", "@click " + N(17450),
+                    "@set " + PhoneBox + " 某某测绘有限公司", "@set " + PassBox + " 王五", "@set " + N(3660) + " 工程师", "@set " + N(17138) + " " + phone, "@click " + N(5754), "@wait 2000", "@end",
+                    "@set " + PhoneBox + " " + server.Code(phone), "@set " + N(17138) + " newpass9", "@set " + PassBox + " newpass9", "@click " + N(5754), "@wait 2000",
                     "@dump", "@end",
-                    "@wait 3200", "@set descriptionTextBox newpass9", "@click btnCoor", "@wait 2000", "@dump");
+                    "@wait 3200", "@set " + PassBox + " newpass9", "@click " + LoginButton, "@wait 2000", "@dump");
                 Assert.Contains("[dialog] 关于", output);
                 Assert.Contains("注册成功，账号：" + phone, output);
                 Assert.Contains("PhoneLoginView PhoneLoginView \"" + phone + "\"", output);
@@ -156,10 +161,10 @@ namespace LanriNex.Tests
             WithServer((server, log) =>
             {
                 Assert.Equal("ok", Send(server, RequestType.CheckPickApplication, new { 手机号 = Phone }));
-                var output = HostRun.Script(LoginTab, "@wait 3300", "@click linkForget",
-                    "@set textBox2 " + Phone, "@click btnCoor", "@wait 2000", "@end",
-                    "@set txtCoor " + server.Code(Phone), "@set textBox2 another7", "@set descriptionTextBox another7", "@click btn_Help", "@wait 2000",
-                    "@dump", "@wait 3200", "@set descriptionTextBox another7", "@click btnCoor", "@wait 2000", "@dump");
+                var output = HostRun.Script(LoginTab, "@wait 3300", "@click " + N(3916),
+                    "@set " + N(17138) + " " + Phone, "@click " + LoginButton, "@wait 2000", "@end",
+                    "@set " + PhoneBox + " " + server.Code(Phone), "@set " + N(17138) + " another7", "@set " + PassBox + " another7", "@click " + N(5754), "@wait 2000",
+                    "@dump", "@wait 3200", "@set " + PassBox + " another7", "@click " + LoginButton, "@wait 2000", "@dump");
                 Assert.Contains("[dialog] 重置密码", output);
                 Assert.Contains("Label  \"密码已重置，请用新密码登录\"", output);
                 Assert.Equal(Server.MD5("another7"), Stored(server, Phone).pasmd5);
@@ -172,7 +177,7 @@ namespace LanriNex.Tests
         {
             WithServer((server, log) =>
             {
-                var output = HostRun.Script(SignIn("LXUSER", "@set txtName 李小四", "@click btn_Help", "@wait 2000", "@end"));
+                var output = HostRun.Script(SignIn("LXUSER", "@set " + N(18258) + " 李小四", "@click " + N(5754), "@wait 2000", "@end"));
                 Assert.Contains("[dialog] 我的资料", output);
                 Assert.Contains("[message] 资料修改成功", output);
                 Assert.Equal("李小四", Stored(server, Phone).姓名);
@@ -211,7 +216,7 @@ namespace LanriNex.Tests
             WithServer((server, log) =>
             {
                 var output = HostRun.Script(SignIn("LXPHONE", "@set phoneTextBox 13900000002", "@set nameTextBox 王五", "@click transferButton", "@wait 2000", "@end", "@dump",
-                    "@wait 3200", "LXCARD", "@set txtCoor 13900000002", "@set descriptionTextBox 王五", "@set textBox4 10", "@set txtPwd " + Password, "@click btnCoor", "@end", "@dump"));
+                    "@wait 3200", "LXCARD", "@set " + PhoneBox + " 13900000002", "@set " + PassBox + " 王五", "@set " + N(3660) + " 10", "@set " + N(45396) + " " + Password, "@click " + LoginButton, "@end", "@dump"));
                 Assert.Contains("[Transfer] user=" + Stored(server, Phone).服务码 + " phone=" + Phone + " -> 账户余额不足，不能转账", Log(log));
                 Assert.Contains("Label  \"账户余额不足，不能转账\"", output);
                 // The point card holds nothing, so the form refuses before anything is sent.

@@ -303,5 +303,23 @@ namespace CoreUI.Properties
         {
             return GetObject(name, null);
         }
+
+        // A designer text that was kept in the form's lost .resx is left empty.
+        public override string GetString(string name, CultureInfo culture)
+        {
+            try
+            {
+                return base.GetString(name, culture);
+            }
+            catch (MissingManifestResourceException)
+            {
+                return null;
+            }
+        }
+
+        public override string GetString(string name)
+        {
+            return GetString(name, null);
+        }
     }
 }
