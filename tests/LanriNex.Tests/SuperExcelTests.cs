@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Data;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using NPOI.HSSF.UserModel;
 using NPOI.SS.UserModel;
 using Sky.Script;
@@ -164,5 +165,98 @@ namespace LanriNex.Tests
             }
             using (var fs = File.OpenRead(saved)) Assert.Equal("宗地号", new HSSFWorkbook(fs).GetSheetAt(0).GetRow(0).GetCell(0).StringCellValue);
         }
+
+        [Fact]
+        public void ShapefileAttributeTableIsReadWithItsGeometryColumnsAndItsFieldsAndPrjAreWritten()
+        {
+            // one parcel in a polygon layer, written through the OGR calls (the shapefile keeps its ring clockwise)
+            string shp = Path.Combine(dir, "zd.shp");
+            OSGeo.OGR.Ogr.RegisterAll();
+            using (var ds = OSGeo.OGR.Ogr.GetDriverByName("ESRI Shapefile").CreateDataSource(shp, null))
+            {
+                var lay = ds.CreateLayer("zd", new OSGeo.OSR.SpatialReference(Wgs84), OSGeo.OGR.wkbGeometryType.wkbPolygon, null);
+                lay.CreateField(new OSGeo.OGR.FieldDefn("BH", OSGeo.OGR.FieldType.OFTString), 0);
+                var f = new OSGeo.OGR.Feature(lay.GetLayerDefn());
+                f.SetField("BH", "J1");
+                string wkt = "POLYGON ((0 0,10 0,10 10,0 10,0 0))";
+                f.SetGeometry(OSGeo.OGR.Ogr.CreateGeometryFromWkt(ref wkt, null));
+                lay.CreateFeature(f);
+            }
+
+            var db = new SuperExcel.SHP.ShpDB();
+            Assert.True(db.Open(shp));
+            Assert.Equal(new List<string> { "zdlayers.tcsv", "zdzd.ldic" }, db.TableNames);
+            Assert.True(db.IsWorkNameCon("zdzd.ldic"));
+            DataTable coor;
+            DataRow row = db.GetTable("zdzd.ldic", out coor).Rows.Cast<DataRow>().Single();
+            Assert.Equal(new object[] { "J1", "0,0,10,10,0", "面", "5", "1", "40", "100" }, new[] { "BH", "X", "ZDType", "Point", "Vector", "Length", "Area" }.Select(c => row[c]));
+            Assert.Equal(5, coor.Rows.Cast<DataRow>().Count(r => (string)r["ID"] == (string)row["ID"]));
+            db.Close();
+
+            // a field added and filled, and the layer's coordinate system taken from a .prj file
+            var op = ValneBex.GisVerOp.OpenVerFile(shp);
+            var l = op.ls.lays[0];
+            Assert.True(l.zdOp.CreateZD("QLR"));
+            var obj = l.verOp.GetObj(0);
+            Assert.True(obj.zd.SetZD(obj, "QLR", "张三"));
+            string prj = Path.Combine(dir, "2000.prj");
+            File.WriteAllText(prj, Cgcs2000);
+            Assert.True(l.coor.SetCoorForFile(prj));
+            Assert.Contains("China Geodetic Coordinate System 2000", l.coor.CoorWKT);
+            op.Close();
+            using (var ds = OSGeo.OGR.Ogr.Open(shp, 0))
+                Assert.Equal("张三", ds.GetLayerByIndex(0).GetFeature(0).GetFieldAsString(1));
+        }
+
+
+        [Fact]
+        public void TableBrowShowsAndEditsATableAndChecksAColumnAgainstTheRuleSetInCheckGZForm()
+        {
+            var tab = new DataTable();
+            tab.Columns.Add("宗地号");
+            tab.Columns.Add("面积");
+            tab.Rows.Add("J1", "12");
+            tab.Rows.Add("J2", "abc");
+            tab.Rows.Add("J3", "");
+            using (var form = new System.Windows.Forms.Form())
+            {
+                var brow = new SuperExcel.NOPI.TableBrow { Dock = System.Windows.Forms.DockStyle.Fill };
+                form.Controls.Add(brow);
+                form.Show();
+                brow.init(tab);
+                var view = brow.grid.Controls.OfType<System.Windows.Forms.DataGridView>().Single();
+                Assert.Equal("abc", view.Rows[2].Cells[2].FormattedValue);
+                // an edit in the grid goes back to the table
+                view.Rows[1].Cells[1].Value = "J01";
+                Assert.Equal("J01", tab.Rows[0]["宗地号"]);
+
+                // right click on the 面积 header, its menu item opens CheckGZForm: the rule is "a number above 0"
+                System.EventHandler rule = null;
+                rule = (o, e) =>
+                {
+                    var gz = System.Windows.Forms.Application.OpenForms.OfType<SuperExcel.NOPI.CheckGZForm>().FirstOrDefault();
+                    if (gz == null) return;
+                    System.Windows.Forms.Application.Idle -= rule;
+                    Controls(gz).OfType<System.Windows.Forms.TextBox>().Single().Text = "%`0";
+                    Controls(gz).OfType<System.Windows.Forms.Button>().Single(b => b.Text == "确定").PerformClick();
+                };
+                System.Windows.Forms.Application.Idle += rule;
+                typeof(System.Windows.Forms.DataGridView).GetMethod("OnCellMouseDown", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(view,
+                    new object[] { new System.Windows.Forms.DataGridViewCellMouseEventArgs(2, 0, 5, 5, new System.Windows.Forms.MouseEventArgs(System.Windows.Forms.MouseButtons.Right, 1, 5, 5, 0)) });
+                ((System.Windows.Forms.ToolStripMenuItem)typeof(SuperExcel.NOPI.TableBrow).GetField("checkFileToolStripMenuItem", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(brow)).PerformClick();
+                Assert.Equal("否?%`0", brow.grid[0, 2].Tag);
+                var marks = Enumerable.Range(1, 3).Select(y => (SuperExcel.NOPI.ColorConfig)brow.grid[y, 2].Tag).ToList();
+                Assert.Equal(new[] { false, true, false }, marks.Select(m => m.isRed));
+                Assert.Equal(SuperExcel.NOPI.TableBrow.backType.浅黄背景, marks[2].backType);
+            }
+        }
+
+        static IEnumerable<System.Windows.Forms.Control> Controls(System.Windows.Forms.Control c)
+        {
+            return c.Controls.Cast<System.Windows.Forms.Control>().SelectMany(x => new[] { x }.Concat(Controls(x)));
+        }
+
+        const string Wgs84 = "GEOGCS[\"WGS 84\",DATUM[\"WGS_1984\",SPHEROID[\"WGS 84\",6378137,298.257223563]],PRIMEM[\"Greenwich\",0],UNIT[\"degree\",0.0174532925199433]]";
+        const string Cgcs2000 = "GEOGCS[\"China Geodetic Coordinate System 2000\",DATUM[\"China_2000\",SPHEROID[\"CGCS2000\",6378137,298.257222101]],PRIMEM[\"Greenwich\",0],UNIT[\"degree\",0.0174532925199433]]";
     }
 }

@@ -133,7 +133,7 @@ namespace SuperExcel.NOPI
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private void InitializeComponent()
 		{
-			System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(CheckGZForm));
+			System.Resources.ResourceManager resources = new CoreUI.Properties.BlankResourceManager(typeof(CheckGZForm).FullName, typeof(CheckGZForm).Assembly);
 			this.btn确定 = new System.Windows.Forms.Button();
 			this.skyTitlePanel1 = new CoreUI.SkyTitlePanel();
 			this.comboBox1 = new System.Windows.Forms.ComboBox();

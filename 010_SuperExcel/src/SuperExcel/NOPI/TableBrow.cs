@@ -56,6 +56,11 @@ namespace SuperExcel.NOPI
         /// </summary>
         public bool 禁用自动检查;
 
+        public TableBrow()
+        {
+            InitializeComponent();
+        }
+
         //表格初始化
         public void init(DataTable tab)
         {
@@ -133,7 +138,8 @@ namespace SuperExcel.NOPI
 
                         for (int j = 0; j < tab.Columns.Count; j++)
                         {
-                            Cell c = new Cell(tab.Rows[i][j].ToString());
+                            // The column's code list, or else the text box, edits the cell.
+                            Cell c = new Cell(tab.Rows[i][j].ToString(), (SourceGrid.Cells.Editors.EditorBase)editors[j] ?? textEditor);
                             c.Tag = new ColorConfig();
                             grid[i + 1, 1 + j] = c;
                         }
