@@ -10,12 +10,17 @@ using Xunit;
 namespace LanriNex.Tests
 {
     /// <summary>The CAD data engine of 007 as the jobs call it, on the stand-in's open drawing, in-process.</summary>
-    public class EngineTests
+    public class EngineTests : IClassFixture<EngineTests.Start>
     {
-        public EngineTests()
+        /// <summary>
+        /// RunInTrans runs its body through the palette (CmdMain.mainTool), which the plug-in's start makes; one made
+        /// here is put away after these tests, so that a later start (PlatformTests) makes its own.
+        /// </summary>
+        public class Start : System.IDisposable
         {
-            // RunInTrans runs its body through the palette (CmdMain.mainTool), which the plug-in's start makes.
-            if (CmdMain.mainTool == null) new CmdMain().Initialize();
+            readonly bool made = CmdMain.mainTool == null;
+            public Start() { if (made) new CmdMain().Initialize(); }
+            public void Dispose() { if (made) CmdMain.mainTool = null; }
         }
 
         // Draws closed polylines (one per array of x,y pairs) in one transaction and reads them back as ObjDat in the next.
