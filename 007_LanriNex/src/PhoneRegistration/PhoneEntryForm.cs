@@ -15,6 +15,15 @@ namespace PhoneRegistration
 {
 	internal class PhoneEntryForm : CenForm
 	{
+		/// <summary>
+		/// 转账给手机号：从当前登录的账号转出，确认后打开会员服务的转账页
+		/// </summary>
+		public PhoneEntryForm()
+		{
+			this.InitializeComponent();
+			this.sourcePhone = ClientHost.login.手机号;
+		}
+
 		private void TransferButton_Click(object a, EventArgs b)
 		{
 			// Captures the entered values in one object whose OnReceive runs when the server
