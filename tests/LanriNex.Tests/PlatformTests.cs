@@ -102,7 +102,7 @@ public class 写功能
             Assert.Equal(new[] { "坏应用", "好应用", "宗地工具" }, Palette.Apps.Select(a => a.Text).ToArray());
             Assert.Equal("写文件 [PLATFORMTESTWRITE]", Function("好应用", "写文件").Text);
             var shipped = Palette.Apps.Single(a => a.Text == "宗地工具").bodyPage.Items;
-            Assert.Equal(new[] { "宗地图", "注记", "图层与属性", "分摊与构面", "坐标与输出", "账户" }, shipped.Select(g => g.Text).ToArray());
+            Assert.Equal(new[] { "宗地图", "注记", "图层与属性", "分摊与构面", "坐标与输出", "账户", "网页" }, shipped.Select(g => g.Text).ToArray());
             Assert.Contains(shipped.Single(g => g.Text == "注记").bodyPage.Items, i => i.Text == "四至 [LXSZ]");
 
             var bad = Palette.Apps.Single(a => a.Text == "坏应用");

@@ -260,6 +260,10 @@ namespace LanriNex
             }
         }
 
+        /// <summary>
+        /// 启动（CAD 菜单的第一项）：按设置显示面板
+        /// </summary>
+        [CommandMethod("LXCAD")]
         public void ShowUI()
         {
             ShowMainUI();

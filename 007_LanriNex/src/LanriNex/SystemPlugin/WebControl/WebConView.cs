@@ -130,7 +130,7 @@ namespace LanriNex.SystemPlugin.WebControl
         public static void init()
         {
             MiniBlink.wkeInitialize();
-
+            isInit = true;
         }
 
 
