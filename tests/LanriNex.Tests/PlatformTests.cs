@@ -236,6 +236,22 @@ public class 组
         }
 
         [Fact]
+        public void TheWebPageViewOpensOnTheAddressTyped()
+        {
+            var output = HostRun.Script("LXWEB", "http://127.0.0.1:9/index.html", "@wait 300", "@dump", "@close");
+            Assert.Contains("  LinkLabel  \"http://127.0.0.1:9/index.html\"", output);
+            Assert.Contains("[closed] 阜外工业设计平台  --  浏览器组件", output);
+        }
+
+        [Fact]
+        public void TheCadMenusStartItemRunsItsCommand()
+        {
+            var output = HostRun.Script("@menu", "LXCAD");
+            Assert.Contains("启动 [LXCAD] = LXCAD", output);
+            Assert.DoesNotContain("Unknown command", output);
+        }
+
+        [Fact]
         public void ANewAppMadeFromTheTemplateIsListedWithItsFunction()
         {
             var launcher = Palette.Launcher;

@@ -19,6 +19,27 @@ namespace TabWindow
 
 		private IContainer components;
 
+		/// <summary>
+		/// 选项卡窗口：一个铺满的 TabConView，关掉最后一个选项卡时窗口隐藏
+		/// </summary>
+		public MainForm()
+		{
+			InitializeComponent();
+			TabContainer = new TabConView();
+			SetDock(TabContainer, DockStyle.Fill);
+			AddControl(Controls, TabContainer);
+			AddTabCloseHandler(TabContainer, new TabConView.TabCloseFun(OnTabClose));
+		}
+
+		/// <summary>
+		/// 窗口只建一个，属于 CAD 主窗口
+		/// </summary>
+		private static void CreateInstance()
+		{
+			Instance = new MainForm();
+			ShowWithOwner(Instance, GetMainWindow());
+		}
+
 		public static void OpenTab(string title, Control control)
 		{
 			if (Instance == null)
