@@ -42,7 +42,7 @@ namespace LanriNex.Tests
         public void AreaLabelWritesEachFieldLineCentredOnTheParcel()
         {
             var list = Run(TwoParcels, "LXZJ1", "W -1,-1 200,100", "",
-                "@set noteTextBox [宗地代码]\\n[面积Mu-2]亩", "@set txtCoor 2.5", "@set textBox2 3", "@set comboBox1 0", "@click 确定");
+                "@set noteTextBox [宗地代码]\\n[面积Mu-2]亩", "@set txtCoor 2.5", "@set valueTextBox 3", "@set comboBox1 0", "@click 确定");
             // two lines 3 apart, left-aligned, the block centred on the parcel's centre (50,30) and (140,30)
             Assert.Contains("Color = 1  Style = \"Standard\"  Height = 2.5  Text = \"361102001001JC00001\"  Position = (33.375,30.25)", list);
             Assert.Contains("Height = 2.5  Text = \"9.00亩\"  Position = (33.375,27.25)", list);

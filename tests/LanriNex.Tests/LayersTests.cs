@@ -77,7 +77,7 @@ namespace LanriNex.Tests
         public void LayerEditRenamesTheLayerAndKeepsLayerZero()
         {
             var output = Run("@mouse 新建 5,5", "@item 新建图层", "@mouse LayerCon 150,33 double",
-                "@set txtCoor 宗地", "@set textBox2 宗地图层", "@click 确定", "@wait 300",
+                "@set txtCoor 宗地", "@set valueTextBox 宗地图层", "@click 确定", "@wait 300",
                 "@mouse LayerCon 150,11 double", "@dump", "-LAYER", "?");
             Assert.Contains("[dialog] 图层属性 - 图层1", output);
             Assert.Contains("宗地  on  color 7  \"宗地图层\"", output);
