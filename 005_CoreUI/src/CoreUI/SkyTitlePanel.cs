@@ -20,7 +20,7 @@ namespace CoreUI
 
         public ARGB TitleFontColor;
 
-        public PELVILIAFont TitleFont;
+        public PELVILIAFont TitleFont = new PELVILIAFont("宋体", 9);
 
         public string TitleText { get; set; }
 

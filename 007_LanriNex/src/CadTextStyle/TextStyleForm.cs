@@ -125,6 +125,10 @@ namespace CadTextStyle
             titlePanel.Name = "titlePanel";
             titlePanel.TitleHeight = 29;
             titlePanel.TitleText = "文字连写";
+            titlePanel.内容填充颜色 = Color.FromArgb(250, 250, 250);
+            titlePanel.字体颜色 = Color.FromArgb(0, 0, 0);
+            titlePanel.标题填充颜色 = Color.FromArgb(230, 230, 230);
+            titlePanel.边框颜色 = Color.FromArgb(180, 180, 180);
             contentTextBox.Multiline = true;
             contentTextBox.ScrollBars = ScrollBars.Vertical;
             contentTextBox.Name = "contentTextBox";

@@ -284,15 +284,15 @@ namespace CuttingAnchorUi
         private void positionCombo_SelectedIndexChanged(object sender, EventArgs e)
         {
             // 对齐文本框可编辑
-            if (this.positionCombo.SelectedItem.ToString().Contains("左"))
+            if (this.positionCombo.Text.Contains("左"))
             {
                 this.distancePanel.Visible = true;
             }
-            else if (this.positionCombo.SelectedItem.ToString().Contains("右"))
+            else if (this.positionCombo.Text.Contains("右"))
             {
                 this.distancePanel.Visible = true;
             }
-            else if (this.positionCombo.SelectedItem.ToString().Contains("环绕"))
+            else if (this.positionCombo.Text.Contains("环绕"))
             {
                 this.distancePanel.Visible = true;
             }
@@ -473,9 +473,9 @@ namespace CuttingAnchorUi
             "左上",
             "左中",
             "左下",
-            "中上",
-            "中心",
-            "中下",
+            "上中",
+            "居中",
+            "下中",
             "右上",
             "右中",
             "右下"});
@@ -483,7 +483,7 @@ namespace CuttingAnchorUi
             this.alignCombo.Name = "alignCombo";
             this.alignCombo.Size = new System.Drawing.Size(134, 20);
             this.alignCombo.TabIndex = 67;
-            this.alignCombo.Text = "中心";
+            this.alignCombo.Text = "居中";
             // 
             // positionCombo
             // 
@@ -849,16 +849,16 @@ namespace CuttingAnchorUi
             this.referenceCombo.BackColor = System.Drawing.Color.White;
             this.referenceCombo.FormattingEnabled = true;
             this.referenceCombo.Items.AddRange(new object[] {
-            "左侧",
-            "中心",
-            "中线",
-            "界址线",
-            "右侧"});
+            "外图框",
+            "版面区留白",
+            "版面区",
+            "图形",
+            "边框"});
             this.referenceCombo.Location = new System.Drawing.Point(68, 4);
             this.referenceCombo.Name = "referenceCombo";
             this.referenceCombo.Size = new System.Drawing.Size(134, 20);
             this.referenceCombo.TabIndex = 1;
-            this.referenceCombo.Text = "左侧";
+            this.referenceCombo.Text = "图形";
             // 
             // conditionPanel
             // 

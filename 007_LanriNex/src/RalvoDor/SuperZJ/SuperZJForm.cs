@@ -428,7 +428,7 @@ namespace RalvoDor.SuperZJ
 		private void InitializeComponent()
 		{
 			this.components = new Container();
-			ComponentResourceManager resources = new ComponentResourceManager(typeof(SuperZJForm));
+			System.Resources.ResourceManager resources = new CoreUI.Properties.BlankResourceManager(typeof(SuperZJForm).FullName, typeof(SuperZJForm).Assembly);
 			this.titlePanel = new SkyTitlePanel();
 			this.panel1 = new Panel();
 			this.label1 = new Label();

@@ -9,8 +9,8 @@ namespace TDQQ.s9.ZDTConfig
 {
     public class Move1Config : MoveBase
     {
-        public AnchorConfig 定位;
-        public TextStyleConfig 注记;
+        public AnchorConfig 定位 = new AnchorConfig();
+        public TextStyleConfig 注记 = new TextStyleConfig();
 
         public List<CurDrawDat> Draw(CurDatConf conf, curOp curs, double zoom)
         {
@@ -72,8 +72,8 @@ namespace TDQQ.s9.ZDTConfig
 
     public class MoveMuilConfig:MoveBase
     {
-        public AnchorConfig 定位;
-        public TextStyleMuilConfig 注记;
+        public AnchorConfig 定位 = new AnchorConfig();
+        public TextStyleMuilConfig 注记 = new TextStyleMuilConfig();
 
         public MoveMuilConfig Copy()
         {

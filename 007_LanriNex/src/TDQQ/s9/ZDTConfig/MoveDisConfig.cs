@@ -20,12 +20,12 @@ namespace TDQQ.s9.ZDTConfig
         /// <summary>
         /// 定位
         /// </summary>
-        public AnchorConfig 定位;
+        public AnchorConfig 定位 = new AnchorConfig();
 
         /// <summary>
         /// 间距
         /// </summary>
-        public ZJ_DisConfig 注记;
+        public ZJ_DisConfig 注记 = new ZJ_DisConfig();
 
         /// <summary>
         /// 随机对象

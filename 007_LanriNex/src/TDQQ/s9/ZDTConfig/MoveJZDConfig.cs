@@ -19,9 +19,9 @@ namespace TDQQ.s9.ZDTConfig
     public  class MoveJZDConfig:MoveBase
     {
 
-        public AnchorConfig 定位;
+        public AnchorConfig 定位 = new AnchorConfig();
 
-        public ZJ_JZDConfig 注记;
+        public ZJ_JZDConfig 注记 = new ZJ_JZDConfig();
 
         /// <summary>
         /// 绘制界址点注记

@@ -596,7 +596,7 @@ namespace RalvoDor._3输出.导航.MapForm
         private void InitializeComponent()
         {
             components = new Container();
-            ComponentResourceManager resources = new ComponentResourceManager(typeof(MapConfigView));
+            System.Resources.ResourceManager resources = new CoreUI.Properties.BlankResourceManager(typeof(MapConfigView).FullName, typeof(MapConfigView).Assembly);
             splitMain = new SplitContainer();
             skyBarLeft = new LanveRix.UI.SkyBar();
             splitRight = new SplitContainer();

@@ -10,7 +10,7 @@ namespace LanriNex.CADBase.Tool.ZJDraw.CuttingConf
     {
 
         //錨得對應圖層配置
-        public List<AnchorLayerConfig> dats;
+        public List<AnchorLayerConfig> dats = new List<AnchorLayerConfig>();
 
 
         public static AnchorLayerOp Instance=new AnchorLayerOp();

@@ -18,7 +18,7 @@ namespace LanriNex.CADBase.Tool.ZJDraw.CuttingConf
             public const string ZJ_土名 = "ZJ_土名";
         }
 
-        public TextStyleConfig 注记;
+        public TextStyleConfig 注记 = new TextStyleConfig();
         public bool 圆圈不绘制;
         public double 圆圈半径;
         public string 圆圈颜色;

@@ -18,15 +18,15 @@ namespace LanriNex.CADBase.Tool.ZJDraw.CuttingConf
         /// <summary>
         /// 分子（上级）文字样式
         /// </summary>
-        public TextStyleConfig 分子;
+        public TextStyleConfig 分子 = new TextStyleConfig();
         /// <summary>
         /// 分母（下级）文字样式
         /// </summary>
-        public TextStyleConfig 分母;
+        public TextStyleConfig 分母 = new TextStyleConfig();
         /// <summary>
         /// 分数线样式
         /// </summary>
-        public ZJ_lineConfig 分数线;
+        public ZJ_lineConfig 分数线 = new ZJ_lineConfig();
         /// <summary>
         /// 分数线与上级的间距
         /// </summary>

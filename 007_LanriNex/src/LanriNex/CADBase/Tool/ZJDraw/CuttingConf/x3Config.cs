@@ -9,13 +9,13 @@ namespace LanriNex.CADBase.Tool.ZJDraw.CuttingConf
 {
     public class x3Config
     {
-        public TextStyleConfig 分子;
+        public TextStyleConfig 分子 = new TextStyleConfig();
 
-        public TextStyleConfig 分母;
+        public TextStyleConfig 分母 = new TextStyleConfig();
 
-        public TextStyleConfig 右侧;
+        public TextStyleConfig 右侧 = new TextStyleConfig();
 
-        public ZJ_lineConfig 分数线;
+        public ZJ_lineConfig 分数线 = new ZJ_lineConfig();
 
         public double 分子间隔;
 

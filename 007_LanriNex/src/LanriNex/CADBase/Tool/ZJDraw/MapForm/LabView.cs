@@ -261,7 +261,7 @@ namespace LanriNex.CADBase.Tool.ZJDraw.MapForm
         private void InitializeComponent()
         {
             this.components = new Container();
-            ComponentResourceManager resources = new ComponentResourceManager(typeof(LabView));
+            System.Resources.ResourceManager resources = new CoreUI.Properties.BlankResourceManager(typeof(LabView).FullName, typeof(LabView).Assembly);
             this.contextMenuStrip1 = new ContextMenuStrip(this.components);
             this.追加文本ToolStripMenuItem = new ToolStripMenuItem();
             this.toolStripSeparator1 = new ToolStripSeparator();

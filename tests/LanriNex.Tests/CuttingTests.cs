@@ -1,0 +1,222 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Autodesk.AutoCAD.DatabaseServices;
+using BellaLor;
+using LanveRix;
+using LanveRix.Engine.CadDatOp;
+using RalvoDor._3输出.导航.MapForm;
+using RalvoDor.SuperZJ;
+using TDQQ.s9.ZDTConfig;
+using Xunit;
+using Point3d2 = ValneBex.GisBase.V3d;
+using AcApp = Autodesk.AutoCAD.ApplicationServices.Application;
+
+namespace LanriNex.Tests
+{
+    /// <summary>
+    /// Parcel-map cutting (宗地图切割) and its label-placement settings, run in-process on a drawing made in the
+    /// run, the plug-in started as the host starts it. The settings windows are driven as a user drives them:
+    /// their buttons open the dialogs, the dialogs' controls are filled and their OK buttons pressed.
+    /// </summary>
+    public class CuttingTests
+    {
+        // Two parcels side by side on layer 宗地 with their ZD fields, in a new drawing.
+        static List<ObjectId> TwoParcels()
+        {
+            if (CmdMain.mainTool == null) new CmdMain().Initialize();
+            AcApp.DocumentManager.Add("");
+            var ids = new List<ObjectId>();
+            CadUtil.RunInTrans(t =>
+            {
+                CadUtil.TabOps.layer.CreateLayer_(new[] { "宗地" });
+                ids.Add(Parcel("001", "张三", 0, 0, 100, 0, 100, 50, 0, 50));
+                ids.Add(Parcel("002", "李四", 100, 0, 180, 0, 180, 50, 100, 50));
+            });
+            return ids;
+        }
+
+        static ObjectId Parcel(string code, string owner, params double[] xy)
+        {
+            var ps = new List<Point3d2>();
+            for (int i = 0; i < xy.Length; i += 2) ps.Add(new Point3d2(xy[i], xy[i + 1]));
+            ObjDat o = ObjDat.CreatePolyline_(ps, 7, "宗地", true);
+            o.ExtendedData.SetZDvalue("ZDDM", code, true, false, CADCode.字符串);
+            o.ExtendedData.SetZDvalue("QLR", owner, true, false, CADCode.字符串);
+            o.ExtendedData.SaveObjZD_();
+            return o.en.ObjectId;
+        }
+
+        static zdCachOp Cache()
+        {
+            var zd = new zdCachOp { dats = new List<zdCachDat>() };
+            CadUtil.RunInTrans(t => zd.ReadToCAD());
+            return zd;
+        }
+
+        static void Cut(List<ObjectId> ids, ZJConf conf)
+        {
+            CadUtil.RunInTrans(t => SuperZJ.RunZJ(ids.Select(id => new ObjDat(CadUtil.GetDB_(id), true, true)).ToList(), conf));
+        }
+
+        // The texts of the drawing: (layer, text, x, y).
+        static List<Tuple<string, string, double, double>> Texts()
+        {
+            var db = AcApp.DocumentManager.MdiActiveDocument.Database;
+            var r = new List<Tuple<string, string, double, double>>();
+            using (var tr = db.TransactionManager.StartTransaction())
+            {
+                var bt = (BlockTable)tr.GetObject(db.BlockTableId, OpenMode.ForRead);
+                foreach (ObjectId id in (BlockTableRecord)tr.GetObject(bt[BlockTableRecord.ModelSpace], OpenMode.ForRead))
+                    if (tr.GetObject(id, OpenMode.ForRead) is DBText t)
+                        r.Add(Tuple.Create(t.Layer, t.TextString, t.Position.X, t.Position.Y));
+            }
+            return r;
+        }
+
+        static ZJConf Empty()
+        {
+            var c = new ZJConf();
+            c.FromMoveBaseList(new List<MoveBase>());
+            return c;
+        }
+
+        // Runs show (which opens a modal window) and acts on each modal window as it comes up, in order.
+        static void Drive(Action show, params Tuple<string, Action<Form>>[] steps)
+        {
+            int i = 0;
+            Exception err = null;
+            var start = DateTime.Now;
+            var timer = new Timer { Interval = 50 };
+            timer.Tick += (s, e) =>
+            {
+                var open = Application.OpenForms.Cast<Form>().Where(f => f.Visible && f.Modal).ToList();
+                if (err != null || (DateTime.Now - start).TotalSeconds > 60) { open.ForEach(f => f.Close()); return; }
+                if (i >= steps.Length || open.Count == 0 || open.Last().GetType().Name != steps[i].Item1) return;
+                var step = steps[i++];
+                var top = open.Last();
+                // acted on after the tick returns, so that a dialog this opens gets ticks of its own
+                top.BeginInvoke((Action)(() => { try { step.Item2(top); } catch (Exception x) { err = x; } }));
+            };
+            timer.Start();
+            try { show(); }
+            finally { timer.Stop(); timer.Dispose(); }
+            if (err != null) throw new Exception("step " + i, err);
+            Assert.Equal(steps.Length, i);
+        }
+
+        static Tuple<string, Action<Form>> On(string form, Action<Form> act) { return Tuple.Create(form, act); }
+
+        static IEnumerable<Control> All(Control c) { foreach (Control x in c.Controls) { yield return x; foreach (var y in All(x)) yield return y; } }
+        static void Click(Control c, string text) { All(c).OfType<Button>().First(b => b.Text == text).PerformClick(); }
+        static Control Of(Control c, string type) { return All(c).First(x => x.GetType().Name == type); }
+        static void Set(Control c, string field, string text)
+        {
+            var f = c.GetType().GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+            ((Control)f.GetValue(c)).Text = text;
+        }
+
+        // The single-line label window, filled for a label of FIELD on the parcel's centre.
+        static Action<Form> SingleLabel(string field)
+        {
+            return f =>
+            {
+                var a = Of(f, "AnchorSettingsPanel");
+                Set(a, "layerCombo", "宗地"); Set(a, "conditionCombo", "总是"); Set(a, "referenceCombo", "图形");
+                Set(a, "positionCombo", "定位点"); Set(a, "alignCombo", "居中");
+                var t = Of(f, "TextStyleSettingsControl");
+                Set(t, "annotationCombo", field); Set(t, "fontCombo", "Standard"); Set(t, "sizeTextBox", "2");
+                Set(t, "colorCombo", "白"); Set(t, "layerCombo", "注记");
+                Click(f, "确定");
+            };
+        }
+
+        [Fact]
+        public void SuperZJFormLabelsEachSelectedParcelWithTheSettingsItsWindowsSaved()
+        {
+            var ids = TwoParcels();
+            var zd = Cache();
+            var form = new SuperZJForm(zd, Empty());
+            Drive(() => form.ShowDialog(),
+                On("SuperZJForm", f => Click(f, "单行注记")),
+                On("Move1ConfigForm", SingleLabel("[ZDDM]")),
+                On("SuperZJForm", f => Click(f, "确定")));
+            Assert.Single(form.okconf.单行注记);
+            Cut(ids, form.okconf);
+            var texts = Texts().Where(t => t.Item1 == "注记").ToList();
+            Assert.Equal(new[] { "001", "002" }, texts.Select(t => t.Item2).OrderBy(x => x));
+            // each label sits on its own parcel
+            Assert.InRange(texts.Single(t => t.Item2 == "001").Item3, 0, 100);
+            Assert.InRange(texts.Single(t => t.Item2 == "002").Item3, 100, 180);
+
+            // The saved settings, opened again in the form and edited, change the next cut.
+            var again = new SuperZJForm(zd, form.okconf);
+            var item = form.okconf.单行注记[0];
+            var draw = typeof(SuperZJForm).GetField("zjDraw", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(again);
+            draw.GetType().GetField("SelectedItem")?.SetValue(draw, item);
+            draw.GetType().GetProperty("SelectedItem")?.SetValue(draw, item);
+            var edit = typeof(SuperZJForm).GetMethod("editToolStripMenuItem_Click", BindingFlags.Instance | BindingFlags.NonPublic);
+            Drive(() => again.ShowDialog(),
+                On("SuperZJForm", f => edit.Invoke(f, new object[] { null, null })),
+                On("Move1ConfigForm", SingleLabel("[QLR]")),
+                On("SuperZJForm", f => Click(f, "确定")));
+            Cut(ids, again.okconf);
+            Assert.Equal(new[] { "001", "002", "张三", "李四" }, Texts().Where(t => t.Item1 == "注记").Select(t => t.Item2).OrderBy(x => x));
+        }
+    
+        [Fact]
+        public void MapConfigViewOpensEachLabelSettingsWindowAndKeepsWhatItSaves()
+        {
+            TwoParcels();
+            var view = new MapConfigView();
+            var host = new Form { ClientSize = new System.Drawing.Size(1181, 777) };
+            host.Controls.Add(view);
+            view.init(Cache(), new List<string> { "宗地" }, new SortBox(new[] { new Point3d2(0, 0), new Point3d2(297, 210) }), new SortBox(new[] { new Point3d2(10, 10), new Point3d2(287, 200) }));
+            var windows = new[]
+            {
+                Tuple.Create("单行注记", "Move1ConfigForm"), Tuple.Create("多行注记", "MultiMoveForm"), Tuple.Create("界址点", "MoveForm"),
+                Tuple.Create("沿线注记", "MoveDisConfigForm"), Tuple.Create("分数注记", "MoveConfigForm"), Tuple.Create("分数面积注记", "MoveMapForm"),
+                Tuple.Create("表格", "TableConfigDialog"), Tuple.Create("裁剪样式", "StyleConfigDialog"),
+            };
+            var steps = new List<Tuple<string, Action<Form>>>();
+            foreach (var w in windows)
+            {
+                steps.Add(On("Form", f => Click(f, w.Item1)));
+                steps.Add(On(w.Item2, f => f.Close()));
+            }
+            steps.Add(On("Form", f => Click(f, "单行注记")));
+            steps.Add(On("Move1ConfigForm", SingleLabel("[QLR]")));
+            steps.Add(On("Form", f => f.Close()));
+            Drive(() => host.ShowDialog(), steps.ToArray());
+            // The window confirmed last added its label; the view's settings carry it, as the cut reads them.
+            var dat = view.UIToObj();
+            Assert.Equal("[QLR]", dat.单行注记.Single().注记.注记内容);
+            Assert.Equal("宗地", dat.单行注记.Single().定位.作用图层);
+            Assert.Single(dat.ZJToUI());
+        }
+
+        [Fact]
+        public void AnEmptySelectionOrAnEmptyLayoutCutsNothing()
+        {
+            var ids = TwoParcels();
+            var form = new SuperZJForm(Cache(), Empty());
+            // 确定 with no label refuses and leaves okconf unset
+            Drive(() => form.ShowDialog(), On("SuperZJForm", f => { Click(f, "确定"); f.Close(); }));
+            Assert.Null(form.okconf);
+            int before = Texts().Count;
+            var conf = Empty();
+            var m1 = new Move1Config();
+            m1.定位 = new LanriNex.CADBase.Tool.ZJDraw.CuttingConf.AnchorConfig { 作用图层 = "宗地", 生效条件 = "总是", 定位参考 = "图形", 绘制位置 = "定位点", 对齐方式 = "居中" };
+            m1.注记 = new TextStyleConfig { 注记内容 = "[ZDDM]", 字体样式 = "Standard", 字体大小 = 2, 字体颜色 = "白", 绘制图层 = "注记" };
+            conf.单行注记.Add(m1);
+            Cut(new List<ObjectId>(), conf);
+            Assert.Equal(before, Texts().Count);
+            // a label for another layer is not drawn on these parcels
+            m1.定位.作用图层 = "道路";
+            Cut(ids, conf);
+            Assert.Equal(before, Texts().Count);
+        }
+    }
+}
