@@ -4,7 +4,10 @@
 // open at that moment (the dialog waiting for an answer, else the newest window the plug-in showed,
 // else the main window with its palettes):
 //   @dump             print the open dialog's controls (type, name, text)
-//   @set NAME VALUE   set a control's value (text, check, number, list item) by its Name
+//   @set NAME VALUE   set a control's value (text, check, number, list item, tree node by its path
+//                     A/B) by its Name; \n in VALUE is a line break
+//   @paste NAME TEXT  replace a text box's text as a paste (Ctrl+V: its KeyDown and KeyPress run);
+//                     "\n" in TEXT starts a new line
 //   @click NAME       click a control (by Name, or by its text)
 //   @shot FILE.png    save a picture of the open dialog, or of the main window
 //   @wait MS          let the window run for a while
@@ -22,7 +25,7 @@ using AcadStandIn;
 
 namespace AcadHost
 {
-    public class Script
+    public partial class Script
     {
         readonly string[] lines;
         readonly MainForm main;
@@ -47,13 +50,17 @@ namespace AcadHost
             var open = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f != main && f.Modal && f.Visible && !handled.Contains(f));
             if (open == null) return;
             handled.Add(open);
-            watch.Stop();
+            // A timer does not tick again while its own tick runs: another one finds a dialog or
+            // message box that this dialog opens (a button's ShowDialog) and handles it the same way.
+            var inner = new Timer { Interval = 200 };
+            inner.Tick += (s, e) => Watch();
+            inner.Start();
             try
             {
                 if (open.GetType().FullName.Contains("MessageBox")) Message(open);
                 else Dialog(open, true, true);
             }
-            finally { watch.Start(); }
+            finally { inner.Stop(); inner.Dispose(); }
         }
 
         /// <summary>Prints a message box's text and presses its first button.</summary>
@@ -99,6 +106,10 @@ namespace AcadHost
             CommandLine.Write("[dialog] " + form.Text + "\n");
             if (modal && !shown) { form.StartPosition = FormStartPosition.CenterScreen; form.Show(); }
             Application.DoEvents();
+            // A timer does not tick again while its own tick runs: a dialog opened from this one is found by a timer of its own.
+            var nested = new Timer { Interval = 200 };
+            nested.Tick += (s, e) => Watch();
+            nested.Start();
             while (pos < lines.Length && (lines[pos].TrimStart().StartsWith("@") || lines[pos].TrimStart().StartsWith(";")))
             {
                 var l = lines[pos++].Trim();
@@ -108,6 +119,7 @@ namespace AcadHost
                 Application.DoEvents();
                 if (form.IsDisposed || !form.Visible) break;
             }
+            nested.Dispose();
             var r = form.DialogResult;
             if (modal && !form.IsDisposed)
             {
@@ -126,7 +138,8 @@ namespace AcadHost
 
         static Control Find(Control root, string key)
         {
-            var all = All(root).ToList();
+            // Of controls with the same name (one on each palette tab), the one shown comes first.
+            var all = All(root).OrderBy(c => c.Visible ? 0 : 1).ToList();
             return all.FirstOrDefault(c => c.Name == key) ?? all.FirstOrDefault(c => c.Text == key) ?? all.FirstOrDefault(c => (c.Text ?? "").Trim() == key.Trim());
         }
 
@@ -160,13 +173,28 @@ namespace AcadHost
                 case "@set":
                     {
                         var c = Find(root, words[1]);
-                        var value = words.Length > 2 ? words[2] : "";
+                        var value = words.Length > 2 ? words[2].Replace("\\n", "\n") : "";
                         if (c == null) { CommandLine.Write("[no control " + words[1] + "]\n"); break; }
-                        if (c is CheckBox cb) cb.Checked = value == "1" || value.Equals("true", StringComparison.OrdinalIgnoreCase);
+                        // a grid of check boxes (SourceGrid over a DataGridView): VALUE is ROW,COL of the cell to tick
+                        if (c.Controls.OfType<DataGridView>().FirstOrDefault() is DataGridView dg) { var rc = value.Split(','); dg[int.Parse(rc[1]), int.Parse(rc[0])].Value = true; }
+                        else if (c is CheckBox cb) cb.Checked = value == "1" || value.Equals("true", StringComparison.OrdinalIgnoreCase);
                         else if (c is RadioButton rb) rb.Checked = value == "1" || value.Equals("true", StringComparison.OrdinalIgnoreCase);
                         else if (c is NumericUpDown nu) nu.Value = decimal.Parse(value, CultureInfo.InvariantCulture);
                         else if (c is ComboBox co && co.DropDownStyle == ComboBoxStyle.DropDownList) co.SelectedIndex = co.Items.Cast<object>().ToList().FindIndex(i => co.GetItemText(i) == value);
+                        else if (c is TreeView tv) tv.SelectedNode = value.Split('/').Aggregate((TreeNode)null, (n, t) => (n == null ? tv.Nodes : n.Nodes).Cast<TreeNode>().FirstOrDefault(x => x.Text == t) ?? n);
                         else c.Text = value;
+                        break;
+                    }
+                case "@paste":
+                    {
+                        var c = Find(root, words[1]) as TextBoxBase;
+                        if (c == null) { CommandLine.Write("[no text box " + words[1] + "]\n"); break; }
+                        c.Focus();
+                        c.Text = (words.Length > 2 ? words[2] : "").Replace("\\n", "\r\n");
+                        c.SelectionStart = c.Text.Length;
+                        var flags = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
+                        typeof(Control).GetMethod("OnKeyDown", flags).Invoke(c, new object[] { new KeyEventArgs(Keys.Control | Keys.V) });
+                        typeof(Control).GetMethod("OnKeyPress", flags).Invoke(c, new object[] { new KeyPressEventArgs('\x16') });
                         break;
                     }
                 case "@click":
@@ -174,10 +202,13 @@ namespace AcadHost
                         var c = Find(root, words.Length > 2 ? words[1] + " " + words[2] : words[1]);
                         if (c == null) { CommandLine.Write("[no control " + words[1] + "]\n"); break; }
                         if (c is Button b) b.PerformClick();
+                        else if (c is LinkLabel ll && ll.Links.Count > 0)   // a click on its link
+                            typeof(LinkLabel).GetMethod("OnLinkClicked", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(c, new object[] { new LinkLabelLinkClickedEventArgs(ll.Links[0]) });
                         else typeof(Control).GetMethod("OnClick", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(c, new object[] { EventArgs.Empty });
                         break;
                     }
                 default:
+                    if (Mouse(words, root)) break;
                     CommandLine.Write("[unknown action " + words[0] + "]\n");
                     break;
             }

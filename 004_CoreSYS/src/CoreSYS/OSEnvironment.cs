@@ -69,8 +69,12 @@ namespace CoreSYS {
                 Process.Start(url);
             } catch (Exception ex) {
                 // The first exception is dropped; only this second attempt can throw out of the
-                // method.
-                Process.Start("IExplore.exe", url);
+                // method. Mono's shell-execute of a URL gives up before it tries xdg-open, the
+                // desktop's opener there, so that is started by name.
+                if (Environment.OSVersion.Platform == PlatformID.Unix)
+                    Process.Start("xdg-open", "\"" + url + "\"");
+                else
+                    Process.Start("IExplore.exe", url);
             }
         }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]//调试输出

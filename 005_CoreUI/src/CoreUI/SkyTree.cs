@@ -101,6 +101,8 @@ namespace CoreUI
             ShowLines = false;
             DrawMode = TreeViewDrawMode.OwnerDrawAll;
             DrawNode += new DrawTreeNodeEventHandler(SkyTree_DrawNode);
+            // 勾选一项时其子项随之勾选, 父项按子项是否全选更新
+            AfterCheck += new TreeViewEventHandler(SkyTree_AfterCheck);
 
         }
 
@@ -125,7 +127,7 @@ namespace CoreUI
         #endregion
 
         #region ::: 4 复选框逻辑
-        public delegate void ForNodeFunction(TreeNode tn);
+        public delegate bool ForNodeFunction(TreeNode tn);
         public delegate bool ForNodeFun(TreeNode tn);
         public List<TreeNode> ForNode(ForNodeFun fun)
         {

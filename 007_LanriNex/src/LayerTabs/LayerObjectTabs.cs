@@ -15,6 +15,21 @@ namespace LayerTabs
 		{
 		}
 
+		/// <summary>
+		/// 图层对象表：每种对象类型一个页签
+		/// </summary>
+		public LayerObjectTabs(LanriNex.Engine.Exp.Layer layer)
+		{
+			this.InitializeComponent();
+			this.layer = layer;
+			// 表格显示对象的字段，先读出各对象的扩展数据
+			foreach (LanriNex.Engine.Exp.LayObjs layObjs in this.layer.ObjDats.ObjTypes)
+			{
+				layObjs.ReadZD_();
+			}
+			this.LoadTabs();
+		}
+
 		private void LoadTabs()
 		{
 			foreach (LanriNex.Engine.Exp.LayObjs layObjs in this.layer.ObjDats.ObjTypes)

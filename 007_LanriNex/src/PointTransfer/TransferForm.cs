@@ -15,6 +15,17 @@ namespace PointTransfer
         private System.Windows.Forms.Timer closeTimer;
 
         /// <summary>
+        /// 点卡转账：从本软件的点卡转点数给朋友的账号（余额未知时为 0）
+        /// </summary>
+        public TransferForm()
+        {
+            InitializeComponent();
+            string name = SystemInfo.SystemProbe.ProductInfo.name;
+            pointCard = new zmq付费 { 软件名称 = name, 点卡名称 = name };
+            cardNameLabel.Text = string.Format("{0}（余额 {1}）", pointCard.点卡名称, pointCard.余额);
+        }
+
+        /// <summary>
         /// Validates the inputs in screen order and stops at the first failure, with a bubble tip
         /// on the offending control. Only after the user confirms is the request sent.
         /// </summary>

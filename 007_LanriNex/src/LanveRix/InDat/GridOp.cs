@@ -23,6 +23,11 @@ namespace LanveRix.InDat
         private LanriNex.Engine.Exp.LayObjs objs;
         List<string> ZDs;
 
+        public GridOp(SourceGrid.Grid dg)
+        {
+            this.dg = dg;
+        }
+
 
         /// <summary>
         /// Rebuilds the whole grid from objs: row 0 and column 0 are headers, so object i sits in
@@ -138,7 +143,7 @@ namespace LanveRix.InDat
 
             // Zoom and highlight run through CadUtil.RunCmd rather than straight from the grid
             // event.
-            CadUtil.RunCmd(new LanriNex.CmdFun(c.RunFlyCommand), "", true, true);
+            CadUtil.RunCmdT(new LanriNex.CmdFun(c.RunFlyCommand), "", true, true);
 
              return;
 
