@@ -50,13 +50,18 @@ namespace AcadHost
             var open = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f != main && f.Modal && f.Visible && !handled.Contains(f));
             if (open == null) return;
             handled.Add(open);
-            watch.Stop();
+            // The timer keeps running while the dialog is handled: a dialog or message box that this
+            // one opens (a button's ShowDialog) is found by the next tick and handled the same way.
+            // Mono does not run a timer's Tick again while it runs, so a second timer looks meanwhile.
+            var inner = new Timer { Interval = 200 };
+            inner.Tick += (s, e) => Watch();
+            inner.Start();
             try
             {
                 if (open.GetType().FullName.Contains("MessageBox")) Message(open);
                 else Dialog(open, true, true);
             }
-            finally { watch.Start(); }
+            finally { inner.Dispose(); }
         }
 
         /// <summary>Prints a message box's text and presses its first button.</summary>
@@ -195,6 +200,7 @@ namespace AcadHost
                     }
                 default:
                     if (Mouse(words, root)) break;
+                    if (Answer(words, root)) break;
                     CommandLine.Write("[unknown action " + words[0] + "]\n");
                     break;
             }

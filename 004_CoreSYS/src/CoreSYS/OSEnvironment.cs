@@ -113,6 +113,15 @@ namespace CoreSYS {
             if (!File.Exists(file) && !Directory.Exists(file)) {
                 file = GetDir(file);
             }
+            // Under Mono there is no Explorer: the folder is opened by the desktop's opener, and where
+            // there is none there is nothing to show it in.
+            if (Type.GetType("Mono.Runtime") != null) {
+                try {
+                    Process.Start("xdg-open", "\"" + (Directory.Exists(file) ? file : GetDir(file)) + "\"");
+                } catch (System.ComponentModel.Win32Exception) {
+                }
+                return;
+            }
             if (Directory.Exists(file)) {
                 Process.Start(file);
             } else if (File.Exists(file)) {

@@ -255,7 +255,7 @@ namespace MapLayerTools
 			layerSelsView.Location = new System.Drawing.Point(3, 28);
 			layerSelsView.Name = StringTable.GetString2(5962);
 			layerSelsView.names = new List<object>();
-			layerSelsView.namesText = (List<string>)GetResourceObject(resources, StringTable.GetString2(6030));
+			layerSelsView.namesText = GetResourceObject(resources, StringTable.GetString2(6030)) as List<string> ?? new List<string>();
 			SetSize(layerSelsView, new System.Drawing.Size(414, 145));
 			layerSelsView.TabIndex = 0;
 			layerSelsView.Xnum = 5;

@@ -130,7 +130,12 @@ namespace LanriNex.Ribbon
         [功能(功能名称 = "坐标生成多段线", 默认命令 = "LXZB", 排序 = 1)]
         public void 坐标生成多段线()
         {
-            new LanriNex.Tool.ZBEdit.ZBForm().Show(Autodesk.AutoCAD.ApplicationServices.Application.MainWindow);
+            // 选中的对象改写顶点；回车不选时新建一条多段线（两个顶点在原点），顶点由输入的坐标生成
+            List<ObjectId> ids = CadUtil.Exp.sel.SelectObjs("选择要编辑坐标的对象<回车新建多段线>");
+            ObjectId id = ids.Count != 0 ? ids[0] : ObjectId.Null;
+            if (ids.Count == 0)
+                CadUtil.RunInTrans(t => { id = ObjDat.CreatePolyline_(new List<ValneBex.GisBase.V3d> { new ValneBex.GisBase.V3d(0, 0), new ValneBex.GisBase.V3d(0, 0) }, CADColorIndex.白).en.ObjectId; });
+            new LanriNex.Tool.ZBEdit.ZBForm(id).Show(Autodesk.AutoCAD.ApplicationServices.Application.MainWindow);
         }
 
         [功能(功能名称 = "批量打印", 默认命令 = "LXPRINT", 排序 = 3)]

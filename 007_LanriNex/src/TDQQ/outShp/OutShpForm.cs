@@ -395,7 +395,7 @@ namespace TDQQ.outShp {
         }
         private void InitializeComponent() {
             this.components = new System.ComponentModel.Container();
-            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(OutShpForm));
+            System.Resources.ResourceManager resources = new CoreUI.Properties.BlankResourceManager(typeof(OutShpForm).FullName, typeof(OutShpForm).Assembly);
             this.btnExport = new Button();
             this.imageList = new ImageList(this.components);
             this.titlePanel = new CoreUI.SkyTitlePanel();
