@@ -5,7 +5,7 @@
 // else the main window with its palettes):
 //   @dump             print the open dialog's controls (type, name, text)
 //   @set NAME VALUE   set a control's value (text, check, number, list item, tree node by its path
-//                     A/B) by its Name
+//                     A/B) by its Name; \n in VALUE is a line break
 //   @paste NAME TEXT  replace a text box's text as a paste (Ctrl+V: its KeyDown and KeyPress run);
 //                     "\n" in TEXT starts a new line
 //   @click NAME       click a control (by Name, or by its text)
@@ -50,9 +50,8 @@ namespace AcadHost
             var open = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f != main && f.Modal && f.Visible && !handled.Contains(f));
             if (open == null) return;
             handled.Add(open);
-            // The timer keeps running while the dialog is handled: a dialog or message box that this
-            // one opens (a button's ShowDialog) is found by the next tick and handled the same way.
-            // Mono does not run a timer's Tick again while it runs, so a second timer looks meanwhile.
+            // A timer does not tick again while its own tick runs: another one finds a dialog or
+            // message box that this dialog opens (a button's ShowDialog) and handles it the same way.
             var inner = new Timer { Interval = 200 };
             inner.Tick += (s, e) => Watch();
             inner.Start();
@@ -61,7 +60,7 @@ namespace AcadHost
                 if (open.GetType().FullName.Contains("MessageBox")) Message(open);
                 else Dialog(open, true, true);
             }
-            finally { inner.Dispose(); }
+            finally { inner.Stop(); inner.Dispose(); }
         }
 
         /// <summary>Prints a message box's text and presses its first button.</summary>
@@ -107,6 +106,10 @@ namespace AcadHost
             CommandLine.Write("[dialog] " + form.Text + "\n");
             if (modal && !shown) { form.StartPosition = FormStartPosition.CenterScreen; form.Show(); }
             Application.DoEvents();
+            // A timer does not tick again while its own tick runs: a dialog opened from this one is found by a timer of its own.
+            var nested = new Timer { Interval = 200 };
+            nested.Tick += (s, e) => Watch();
+            nested.Start();
             while (pos < lines.Length && (lines[pos].TrimStart().StartsWith("@") || lines[pos].TrimStart().StartsWith(";")))
             {
                 var l = lines[pos++].Trim();
@@ -116,6 +119,7 @@ namespace AcadHost
                 Application.DoEvents();
                 if (form.IsDisposed || !form.Visible) break;
             }
+            nested.Dispose();
             var r = form.DialogResult;
             if (modal && !form.IsDisposed)
             {
@@ -134,7 +138,8 @@ namespace AcadHost
 
         static Control Find(Control root, string key)
         {
-            var all = All(root).ToList();
+            // Of controls with the same name (one on each palette tab), the one shown comes first.
+            var all = All(root).OrderBy(c => c.Visible ? 0 : 1).ToList();
             return all.FirstOrDefault(c => c.Name == key) ?? all.FirstOrDefault(c => c.Text == key) ?? all.FirstOrDefault(c => (c.Text ?? "").Trim() == key.Trim());
         }
 
@@ -168,9 +173,11 @@ namespace AcadHost
                 case "@set":
                     {
                         var c = Find(root, words[1]);
-                        var value = words.Length > 2 ? words[2] : "";
+                        var value = words.Length > 2 ? words[2].Replace("\\n", "\n") : "";
                         if (c == null) { CommandLine.Write("[no control " + words[1] + "]\n"); break; }
-                        if (c is CheckBox cb) cb.Checked = value == "1" || value.Equals("true", StringComparison.OrdinalIgnoreCase);
+                        // a grid of check boxes (SourceGrid over a DataGridView): VALUE is ROW,COL of the cell to tick
+                        if (c.Controls.OfType<DataGridView>().FirstOrDefault() is DataGridView dg) { var rc = value.Split(','); dg[int.Parse(rc[1]), int.Parse(rc[0])].Value = true; }
+                        else if (c is CheckBox cb) cb.Checked = value == "1" || value.Equals("true", StringComparison.OrdinalIgnoreCase);
                         else if (c is RadioButton rb) rb.Checked = value == "1" || value.Equals("true", StringComparison.OrdinalIgnoreCase);
                         else if (c is NumericUpDown nu) nu.Value = decimal.Parse(value, CultureInfo.InvariantCulture);
                         else if (c is ComboBox co && co.DropDownStyle == ComboBoxStyle.DropDownList) co.SelectedIndex = co.Items.Cast<object>().ToList().FindIndex(i => co.GetItemText(i) == value);
@@ -195,12 +202,13 @@ namespace AcadHost
                         var c = Find(root, words.Length > 2 ? words[1] + " " + words[2] : words[1]);
                         if (c == null) { CommandLine.Write("[no control " + words[1] + "]\n"); break; }
                         if (c is Button b) b.PerformClick();
+                        else if (c is LinkLabel ll && ll.Links.Count > 0)   // a click on its link
+                            typeof(LinkLabel).GetMethod("OnLinkClicked", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(c, new object[] { new LinkLabelLinkClickedEventArgs(ll.Links[0]) });
                         else typeof(Control).GetMethod("OnClick", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(c, new object[] { EventArgs.Empty });
                         break;
                     }
                 default:
                     if (Mouse(words, root)) break;
-                    if (Answer(words, root)) break;
                     CommandLine.Write("[unknown action " + words[0] + "]\n");
                     break;
             }

@@ -1,4 +1,7 @@
+using System;
+using System.IO;
 using System.Linq;
+using OSGeo.OGR;
 using Xunit;
 
 namespace LanriNex.Tests
@@ -10,9 +13,38 @@ namespace LanriNex.Tests
     /// 删除, then the name. Each script opens the palette's 图层 tab and goes back to 应用 at its end (the
     /// palette keeps the tab it shows in its settings).
     /// </summary>
-    public class LayersTests
+    public class LayersTests : IDisposable
     {
-        static readonly string[] Open = { "@mouse TabConX 150,10", "@wait 800" };
+        readonly string dir = Path.Combine(Path.GetTempPath(), "lanrinex-layers-" + Guid.NewGuid().ToString("N"));
+
+        public LayersTests() { Directory.CreateDirectory(dir); }
+
+        public void Dispose() { try { Directory.Delete(dir, true); } catch { } }
+
+        /// <summary>A shapefile of features given as WKT, with the fields DKBM and QLR (UTF-8).</summary>
+        string Shapefile(string name, wkbGeometryType type, params string[] wktDkbmQlr)
+        {
+            Ogr.RegisterAll();
+            var path = Path.Combine(dir, name + ".shp");
+            using (var ds = Ogr.GetDriverByName("ESRI Shapefile").CreateDataSource(path, new string[0]))
+            {
+                var l = ds.CreateLayer(name, null, type, new[] { "ENCODING=UTF-8" });
+                l.CreateField(new FieldDefn("DKBM", FieldType.OFTString), 1);
+                l.CreateField(new FieldDefn("QLR", FieldType.OFTString), 1);
+                for (int i = 0; i < wktDkbmQlr.Length; i += 3)
+                {
+                    var f = new Feature(l.GetLayerDefn());
+                    f.SetField("DKBM", wktDkbmQlr[i + 1]);
+                    f.SetField("QLR", wktDkbmQlr[i + 2]);
+                    var wkt = wktDkbmQlr[i];
+                    f.SetGeometry(Ogr.CreateGeometryFromWkt(ref wkt, null));
+                    l.CreateFeature(f);
+                }
+            }
+            return path;
+        }
+
+        static readonly string[] Open = { "@close", "@mouse TabConX 150,10", "@wait 800" };
         static readonly string[] Close = { "@mouse TabConX 20,10" };
 
         static string Run(params string[] lines)
@@ -45,12 +77,69 @@ namespace LanriNex.Tests
         public void LayerEditRenamesTheLayerAndKeepsLayerZero()
         {
             var output = Run("@mouse 新建 5,5", "@item 新建图层", "@mouse LayerCon 150,33 double",
-                "@set txtCoor 宗地", "@set descriptionTextBox 宗地图层", "@click 确定", "@wait 300",
+                "@set txtCoor 宗地", "@set textBox2 宗地图层", "@click 确定", "@wait 300",
                 "@mouse LayerCon 150,11 double", "@dump", "-LAYER", "?");
             Assert.Contains("[dialog] 图层属性 - 图层1", output);
             Assert.Contains("宗地  on  color 7  \"宗地图层\"", output);
             Assert.Contains("\"图层 0 是系统图层，不能修改\"", output);
             Assert.DoesNotContain("[dialog] 图层属性 - 0", output);
+        }
+
+        static string Polygons(LayersTests t)
+        {
+            return t.Shapefile("zd", wkbGeometryType.wkbPolygon, "POLYGON((0 0,100 0,100 100,0 100,0 0))", "DK001", "张三",
+                "POLYGON((200 0,300 0,300 100,200 100,200 0))", "DK002", "李四");
+        }
+
+        [Fact]
+        public void ShpImportFromTheLayerMenuPutsTheParcelsWithTheirFieldsOnThatLayer()
+        {
+            var output = Run("@mouse 新建 5,5", "@item 新建图层", "@mouse LayerCon 150,33 right", "@item 导入SHP",
+                "@file " + Polygons(this), "@end", "@click 确定", "XDLIST", "ALL", "");
+            Assert.Contains("[message] 导入完成，共2个对象", output);
+            Assert.Contains("POLYLINE  Layer: \"图层1\"  Handle = 1A\n  Xdata: DKBM DK001 QLR 张三", output);
+            Assert.Contains("POLYLINE  Layer: \"图层1\"  Handle = 1B\n  Xdata: DKBM DK002 QLR 李四", output);
+        }
+
+        [Fact]
+        public void ShpImportAsTextAsksAboutFeaturesWithoutTheLabelFieldAndThePaletteReloadsItsNewLayer()
+        {
+            var shp = Shapefile("jzd", wkbGeometryType.wkbPoint, "POINT(10 10)", "J1", "张三", "POINT(20 10)", "J2", "");
+            var output = Run("LXSHPIN", "@file " + shp, "@end", "@set comboBox1 文本", "@set comboBox2 QLR", "@click 确定", "LIST", "ALL", "",
+                "@mouse 刷新 5,5", "@mouse LayerCon 10,33", "-LAYER", "?");
+            Assert.Contains("[message] 提示: 当前图层中有QLR为空的要素共1个，是否忽略继续查询", output);
+            Assert.Contains("DBTEXT  Layer: \"jzd\"  Handle = 1A", output);
+            Assert.Contains("Text = \"张三\"", output);
+            Assert.Contains("Text = \"\"", output);
+            Assert.Matches(@"\njzd  on  color [\d,]+  current", output);
+        }
+
+        [Fact]
+        public void GridShowsTheLayersFieldsAndARowHeaderFliesToItsParcel()
+        {
+            var output = Run("LXSHPIN", "@file " + Polygons(this), "@end", "@click 确定", "LXGRID", "1A", "@table Grid",
+                "@cell Grid 2,0", "@wait 300", "VIEWCTR");
+            Assert.Contains("  ID | DKBM | QLR\n  26 | DK001 | 张三\n  27 | DK002 | 李四\n", output);
+            Assert.Contains("VIEWCTR = (250,50,0)", output);
+        }
+
+        [Fact]
+        public void ExcelEditingStopsAtTheLicenceCheckWithoutALicence()
+        {
+            var output = Run("LXSHPIN", "@file " + Polygons(this), "@end", "@click 确定", "LXEXCEL", "1A");
+            Assert.Contains("版本非法：未找到有效的注册授权", output);
+        }
+
+        [Fact]
+        public void PropertyEditorWritesAnEditedFieldAndStepsBetweenObjects()
+        {
+            var output = Run("LXSHPIN", "@file " + Polygons(this), "@end", "@click 确定", "LXPOL", "ALL", "", "@wait 500",
+                "@type QLR 王五", "@click 更新数据", "@wait 400", "@click 应用R", "@wait 400", "@dump", "@click 恢复", "@wait 400", "@dump",
+                "XDLIST", "ALL", "");
+            Assert.Contains("SkyTextBox  \"李四\"", output);
+            Assert.Contains("SkyTextBox  \"王五\"", output);
+            Assert.Contains("Handle = 1A\n  Xdata: DKBM DK001 QLR 王五", output);
+            Assert.Contains("Handle = 1B\n  Xdata: DKBM DK002 QLR 李四", output);
         }
     }
 }

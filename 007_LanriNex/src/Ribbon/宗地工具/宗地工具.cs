@@ -73,12 +73,8 @@ namespace LanriNex.Ribbon
         [功能(功能名称 = "四至", 默认命令 = "LXSZ", 排序 = 6)]
         public void 四至()
         {
-            CadUtil.Exp.sel.SelectObjPol("选择宗地", obj =>
-            {
-                LanriNex.Engine.SZLine sz = obj.Version.Get四至方位2();
-                sz.Create所属四至();
-                CadUtil.Exp.sel.OutMsg(string.Format("东至：{0}  南至：{1}  西至：{2}  北至：{3}", sz.东至, sz.南至, sz.西至, sz.北至));
-            });
+            List<ObjectId> ids = CadUtil.Exp.sel.SelectObjs("选择宗地");
+            if (ids.Count != 0) CadUtil.Tool.ExportSZ(ids);
         }
     }
 
@@ -97,7 +93,7 @@ namespace LanriNex.Ribbon
         {
             ObjectId id = CadUtil.Exp.sel.SelectObj("选择图层上的对象");
             if (id.IsNull) return;
-            LanriNex.Engine.Exp.Layer layer = CadUtil.TabOps.layer.GetLayer(CadUtil.GetEn_(id, OpenMode.ForRead).Layer);
+            LanriNex.Engine.Exp.Layer layer = CadUtil.TabOps.layer.ReadObjs_(true, true, false, CadUtil.GetEn_(id, OpenMode.ForRead).Layer);
             CadUtil.Exp.ui.CreatePalette("Excel 编辑", "Excel 编辑", new LanriNex.MainUI.InDat.ExcelEditView(layer), DockSides.Left, PaletteSetStyles.NameEditable);
         }
     }

@@ -298,6 +298,8 @@ namespace LanriNex.Engine.Exp
                     {
                         var p = v.Version.x根据配置取注记点(conf.注记位置);
                         var z = conf.Draw(p, v, 1, v);
+                        // A disabled label, or one with an empty field when that skips the label, draws nothing.
+                        if (z == null) continue;
                         var z2 = new LandParcel(z.Entities, v);
                         z2.groupDat = z.groupDat;
                         zs.Add(z2);
@@ -382,6 +384,8 @@ namespace LanriNex.Engine.Exp
                         // The extra argument 1 selects the fraction-plus-area form, which also
                         // needs the area text layer switched on below.
                         var z = conf.Draw(p, v, 1);
+                        // A disabled label, or one with an empty field when that skips the label, draws nothing.
+                        if (z == null) continue;
                         var z2 = new LandParcel(z.Entities, v);
                         z2.groupDat = z.groupDat;
                         zs.Add(z2);
@@ -420,6 +424,37 @@ namespace LanriNex.Engine.Exp
             else
             { return false; }
 
+        }
+
+        //创建四至: 每个宗地各边外侧的邻宗地 (以宗地代码称之) 写出东南西北四至, 并绘制四至线
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        public List<SZLine> ExportSZ(List<ObjectId> ids, double dis = 1, string lay = "四至线")
+        {
+            List<ObjDat> dats = new List<ObjDat>();
+            foreach (var z in ids)
+            {
+                dats.Add(new ObjDat(LanveRix.CadUtil.GetDB_(z, OpenMode.ForRead), true, true));
+            }
+            dats = LanriNex.Engine.CadDatOp.PolsOp.ToPols_(dats, false);
+            // 四至微调 reads each parcel's neighbours from its 邻接对象 references.
+            LanriNex.CADBase.Engine.CadDatOp.ContourRepair.jlbwh建立包围盒(dats, dats, Resources2.StringTable.GetString2(9490));
+            foreach (var v in dats)
+            {
+                v.ReadZD_();
+                v.tagText = v.ExtendedData.GetZDvalue("宗地代码");
+                // The sides are taken clockwise from the north-west corner.
+                v.Version.get转换为顺时针();
+            }
+            List<SZLine> szs = new List<SZLine>();
+            foreach (var v in dats)
+            {
+                v.Version.Read四至(false, dis, dats, dats, new List<ObjDat>(), lay);
+                SZLine sz = v.Version.四至;
+                v.Version.DrawSZLine(sz, lay);
+                LanveRix.CadUtil.Exp.sel.OutMsg($"{v.tagText} 东至：{sz.东至} 南至：{sz.南至} 西至：{sz.西至} 北至：{sz.北至}");
+                szs.Add(sz);
+            }
+            return szs;
         }
 
         /// <summary>
