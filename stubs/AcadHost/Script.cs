@@ -205,7 +205,7 @@ namespace AcadHost
                         break;
                     }
                 default:
-                    if (Mouse(words, root)) break;
+                    if (Mouse(words, root) || Hover(words)) break;
                     CommandLine.Write("[unknown action " + words[0] + "]\n");
                     break;
             }

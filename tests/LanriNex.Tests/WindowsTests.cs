@@ -105,5 +105,18 @@ namespace LanriNex.Tests
         {
             Assert.Contains("Example: Unable to read drawing file.", HostRun.Script("test"));
         }
+
+        [Fact]
+        public void HoverOverAParcelShowsItsTypeLayerAreaAndAttributes()
+        {
+            var output = HostRun.Script("PLINE", "0,0", "100,0", "100,50", "0,50", "C", "PLINE", "200,0", "260,0", "260,40", "200,40", "C",
+                "skyid", "L", "@hover 230,40", "@wait 1000", "@dump").Replace("\r", "");
+            var id = Regex.Match(output, @"对象ID：([0-9a-f-]{36})").Groups[1].Value;
+            var tip = output.Substring(output.LastIndexOf("Label"));
+            Assert.Contains("聚合线（闭合、0）", tip);
+            Assert.Contains("2400平方米", tip);
+            Assert.Contains("顶点数：4个", tip);
+            Assert.Contains(".GUID " + id, tip);
+        }
     }
 }

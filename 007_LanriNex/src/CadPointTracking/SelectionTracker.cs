@@ -277,13 +277,13 @@ namespace CadPointTracking
 		void OnPointMonitor(object sender, PointMonitorEventArgs e)
 		{
 			bool shown = false;
-			// Hovering is ignored while a CAD command runs, when there is no document, and unless
-			// isOffSXView is set.
+			// Hovering is ignored while a CAD command runs, when there is no document, and while
+			// isOffSXView (the attribute view turned off) is set.
 			if (CadUtil.Exp.sv.IsCADCommandActive || CadUtil.doc == null)
 			{
 				return;
 			}
-			if (!LanriNex.FireSteep.CassHelp.isOffSXView)
+			if (LanriNex.FireSteep.CassHelp.isOffSXView)
 			{
 				return;
 			}
