@@ -41,6 +41,9 @@ namespace AcadHost
             var button = rest.Contains("right") ? MouseButtons.Right : MouseButtons.Left;
             bool twice = rest.Contains("double");
             var e = new MouseEventArgs(button, twice ? 2 : 1, int.Parse(xy[0]), int.Parse(xy[1]), 0);
+            // The pointer comes over the place first: controls that draw their own rows find the row under it as they paint.
+            typeof(Control).GetMethod("OnMouseMove", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(c, new object[] { new MouseEventArgs(MouseButtons.None, 0, e.X, e.Y, 0) });
+            c.Refresh();
             foreach (var name in twice ? new[] { "OnMouseDown", "OnMouseUp", "OnMouseDoubleClick" } : new[] { "OnMouseDown", "OnMouseUp", "OnMouseClick" })
                 typeof(Control).GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(c, new object[] { e });
             Application.DoEvents();
