@@ -117,17 +117,14 @@ namespace CoreSYS {
             if (!File.Exists(file) && !Directory.Exists(file)) {
                 file = GetDir(file);
             }
-            // Under Mono there is no Explorer: the folder is opened by the desktop's opener, and where
-            // there is none there is nothing to show it in.
-            if (Type.GetType("Mono.Runtime") != null) {
-                try {
-                    Process.Start("xdg-open", "\"" + (Directory.Exists(file) ? file : GetDir(file)) + "\"");
-                } catch (System.ComponentModel.Win32Exception) {
-                }
-                return;
-            }
             if (Directory.Exists(file)) {
-                Process.Start(file);
+                // Under Mono a folder does not open by itself (there is no shell): Explorer is started
+                // with it, as it is to show a file.
+                if (Type.GetType("Mono.Runtime") != null) {
+                    Process.Start("explorer.exe", "\"" + file + "\"");
+                } else {
+                    Process.Start(file);
+                }
             } else if (File.Exists(file)) {
                 Process ex = new Process();
                 ex.StartInfo.FileName = "explorer.exe";
