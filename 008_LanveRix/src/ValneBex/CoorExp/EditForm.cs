@@ -39,10 +39,10 @@ namespace ValneBex.CoorExp
             Text = "坐标系统";
             ClientSize = new Size(420, 320);
             StartPosition = FormStartPosition.CenterParent;
-            textBox1 = new TextBox { Location = new Point(80, 12), Width = 328 };
-            textBox3 = new TextBox { Location = new Point(80, 40), Width = 328 };
-            textBox2 = new TextBox { Location = new Point(80, 68), Size = new Size(328, 206), Multiline = true, ScrollBars = ScrollBars.Vertical };
-            button1 = new Button { Text = "确定", Location = new Point(333, 284) };
+            textBox1 = new TextBox { Name = "textBox1", Location = new Point(80, 12), Width = 328 };
+            textBox3 = new TextBox { Name = "textBox3", Location = new Point(80, 40), Width = 328 };
+            textBox2 = new TextBox { Name = "textBox2", Location = new Point(80, 68), Size = new Size(328, 206), Multiline = true, ScrollBars = ScrollBars.Vertical };
+            button1 = new Button { Name = "button1", Text = "确定", Location = new Point(333, 284) };
             button1.Click += (s, e) => { isOk = true; Close(); };
             Controls.Add(new Label { Text = "文件名", Location = new Point(12, 15), AutoSize = true });
             Controls.Add(new Label { Text = "中文名称", Location = new Point(12, 43), AutoSize = true });
