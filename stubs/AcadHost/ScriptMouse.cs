@@ -22,6 +22,7 @@ namespace AcadHost
         {
             if (words[0] == "@item") return Item(string.Join(" ", words.Skip(1)), root);
             if (words[0] == "@file") return File(string.Join(" ", words.Skip(1)), root);
+            if (KeysOrRows(words, root)) return true;
             if (words[0] == "@cell" && words.Length > 2) return Cell(words[1], words[2], root);
             if (words[0] == "@table" && words.Length > 1) return Table(words[1], root);
             if (words[0] == "@type" && words.Length > 1)
