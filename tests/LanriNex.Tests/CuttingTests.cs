@@ -21,12 +21,20 @@ namespace LanriNex.Tests
     /// run, the plug-in started as the host starts it. The settings windows are driven as a user drives them:
     /// their buttons open the dialogs, the dialogs' controls are filled and their OK buttons pressed.
     /// </summary>
-    public class CuttingTests
+    public class CuttingTests : IClassFixture<EngineTests.Start>, IDisposable
     {
+        public CuttingTests(EngineTests.Start start) { }
+
+        static Autodesk.AutoCAD.ApplicationServices.Document before;
+        // the drawing the other tests work in is current again afterwards
+        public void Dispose() { if (before != null) AcApp.DocumentManager.MdiActiveDocument = before; }
+
+        class Host : Form { }
+
         // Two parcels side by side on layer 宗地 with their ZD fields, in a new drawing.
         static List<ObjectId> TwoParcels()
         {
-            if (CmdMain.mainTool == null) new CmdMain().Initialize();
+            before = AcApp.DocumentManager.MdiActiveDocument;
             AcApp.DocumentManager.Add("");
             var ids = new List<ObjectId>();
             CadUtil.RunInTrans(t =>
@@ -110,7 +118,7 @@ namespace LanriNex.Tests
         static Tuple<string, Action<Form>> On(string form, Action<Form> act) { return Tuple.Create(form, act); }
 
         static IEnumerable<Control> All(Control c) { foreach (Control x in c.Controls) { yield return x; foreach (var y in All(x)) yield return y; } }
-        static void Click(Control c, string text) { All(c).OfType<Button>().First(b => b.Text == text).PerformClick(); }
+        static void Click(Control c, string text) { var b = All(c).OfType<Button>().FirstOrDefault(x => x.Text == text); if (b == null) throw new Exception(text + " not in " + string.Join(",", All(c).OfType<Button>().Select(x => x.Text))); b.PerformClick(); }
         static Control Of(Control c, string type) { return All(c).First(x => x.GetType().Name == type); }
         static void Set(Control c, string field, string text)
         {
@@ -171,24 +179,24 @@ namespace LanriNex.Tests
         {
             TwoParcels();
             var view = new MapConfigView();
-            var host = new Form { ClientSize = new System.Drawing.Size(1181, 777) };
+            var host = new Host { ClientSize = new System.Drawing.Size(1181, 777) };
             host.Controls.Add(view);
             view.init(Cache(), new List<string> { "宗地" }, new SortBox(new[] { new Point3d2(0, 0), new Point3d2(297, 210) }), new SortBox(new[] { new Point3d2(10, 10), new Point3d2(287, 200) }));
             var windows = new[]
             {
-                Tuple.Create("单行注记", "Move1ConfigForm"), Tuple.Create("多行注记", "MultiMoveForm"), Tuple.Create("界址点", "MoveForm"),
+                Tuple.Create("单行注记", "Move1ConfigForm"), Tuple.Create("面积注记设置", "MultiMoveForm"), Tuple.Create("界址点", "MoveForm"),
                 Tuple.Create("沿线注记", "MoveDisConfigForm"), Tuple.Create("分数注记", "MoveConfigForm"), Tuple.Create("分数面积注记", "MoveMapForm"),
                 Tuple.Create("表格", "TableConfigDialog"), Tuple.Create("裁剪样式", "StyleConfigDialog"),
             };
             var steps = new List<Tuple<string, Action<Form>>>();
             foreach (var w in windows)
             {
-                steps.Add(On("Form", f => Click(f, w.Item1)));
+                steps.Add(On("Host", f => Click(f, w.Item1)));
                 steps.Add(On(w.Item2, f => f.Close()));
             }
-            steps.Add(On("Form", f => Click(f, "单行注记")));
+            steps.Add(On("Host", f => Click(f, "单行注记")));
             steps.Add(On("Move1ConfigForm", SingleLabel("[QLR]")));
-            steps.Add(On("Form", f => f.Close()));
+            steps.Add(On("Host", f => f.Close()));
             Drive(() => host.ShowDialog(), steps.ToArray());
             // The window confirmed last added its label; the view's settings carry it, as the cut reads them.
             var dat = view.UIToObj();

@@ -292,7 +292,7 @@ namespace TDQQ.s9.ZDTConfig
 
             Dr.DrawRectangle(left, top, right, bottom, g, 黑色);
 
-            if (!AppState.AppConfig.zdt禁用缩略图)
+            if (!AppState.AppConfig.zdt禁用缩略图 && this.sBox != null)
             {
                 double sLeft = this.Width * ((this.sBox.TopLeft.X - this.wBox.TopLeft.X) / this.wBox.Width);
                 double sRight = this.Width * ((this.sBox.TopRight.X - this.wBox.TopLeft.X) / this.wBox.Width);
