@@ -118,7 +118,13 @@ namespace CoreSYS {
                 file = GetDir(file);
             }
             if (Directory.Exists(file)) {
-                Process.Start(file);
+                // Under Mono a folder does not open by itself (there is no shell): Explorer is started
+                // with it, as it is to show a file.
+                if (Type.GetType("Mono.Runtime") != null) {
+                    Process.Start("explorer.exe", "\"" + file + "\"");
+                } else {
+                    Process.Start(file);
+                }
             } else if (File.Exists(file)) {
                 Process ex = new Process();
                 ex.StartInfo.FileName = "explorer.exe";
