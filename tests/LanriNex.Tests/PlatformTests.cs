@@ -102,7 +102,7 @@ public class 写功能
             Assert.Equal(new[] { "坏应用", "好应用", "宗地工具" }, Palette.Apps.Select(a => a.Text).ToArray());
             Assert.Equal("写文件 [PLATFORMTESTWRITE]", Function("好应用", "写文件").Text);
             var shipped = Palette.Apps.Single(a => a.Text == "宗地工具").bodyPage.Items;
-            Assert.Equal(new[] { "宗地图", "注记", "图层与属性", "分摊与构面", "坐标与输出", "账户" }, shipped.Select(g => g.Text).ToArray());
+            Assert.Equal(new[] { "宗地图", "注记", "图层与属性", "分摊与构面", "坐标与输出", "账户", "网页" }, shipped.Select(g => g.Text).ToArray());
             Assert.Contains(shipped.Single(g => g.Text == "注记").bodyPage.Items, i => i.Text == "四至 [LXSZ]");
 
             var bad = Palette.Apps.Single(a => a.Text == "坏应用");
@@ -233,6 +233,22 @@ public class 组
             // The list opens on the app's page (the page shown last); the 帮助 button at the right of the function's row. No browser here.
             var output = HostWithApp("试用", "@mouse ItemListView 275,57", "@dump");
             Assert.Contains("无法打开网址，已复制到剪贴板：http://127.0.0.1:9/help", output);
+        }
+
+        [Fact]
+        public void TheWebPageViewOpensOnTheAddressTyped()
+        {
+            var output = HostRun.Script("LXWEB", "http://127.0.0.1:9/index.html", "@wait 300", "@dump", "@close");
+            Assert.Contains("  LinkLabel  \"http://127.0.0.1:9/index.html\"", output);
+            Assert.Contains("[closed] 阜外工业设计平台  --  浏览器组件", output);
+        }
+
+        [Fact]
+        public void TheCadMenusStartItemRunsItsCommand()
+        {
+            var output = HostRun.Script("@menu", "LXCAD");
+            Assert.Contains("启动 [LXCAD] = LXCAD", output);
+            Assert.DoesNotContain("Unknown command", output);
         }
 
         [Fact]
