@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
+using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using Autodesk.AutoCAD.DatabaseServices;
 using BellaLor;
@@ -19,7 +20,9 @@ namespace LanriNex.Tests
     /// <summary>
     /// Parcel-map cutting (宗地图切割) and its label-placement settings, run in-process on a drawing made in the
     /// run, the plug-in started as the host starts it. The settings windows are driven as a user drives them:
-    /// their buttons open the dialogs, the dialogs' controls are filled and their OK buttons pressed.
+    /// their buttons open the dialogs, the dialogs' controls are filled and their OK buttons pressed. The batch cut
+    /// runs through the host as a user runs it: LXZJSET (frame template, settings palette), LXZJQG (parcels, where
+    /// the sheets go), LIST of what it drew.
     /// </summary>
     public class CuttingTests : IClassFixture<EngineTests.Start>, IDisposable
     {
@@ -225,6 +228,72 @@ namespace LanriNex.Tests
             m1.定位.作用图层 = "道路";
             Cut(ids, conf);
             Assert.Equal(before, Texts().Count);
+        }
+
+        // Parcels A001 and A002 side by side and A003 beside them on layer 0, each with its 宗地代码, and at 1000,0 a
+        // frame template: the outer frame 210 × 297, the inner frame 20 in, the parcel's code and the sheet number above it.
+        static readonly string[] Sheets =
+        {
+            "@close", "PLINE", "0,0", "100,0", "100,60", "0,60", "C", "XDATA", "0,30", "宗地代码", "A001",
+            "PLINE", "100,0", "180,0", "180,60", "100,60", "C", "XDATA", "140,0", "宗地代码", "A002",
+            "PLINE", "180,0", "260,0", "260,60", "180,60", "C", "XDATA", "260,30", "宗地代码", "A003",
+            "PLINE", "1000,0", "1210,0", "1210,297", "1000,297", "C", "PLINE", "1020,20", "1190,20", "1190,277", "1020,277", "C",
+            "TEXT", "1030,285", "5", "0", "[宗地代码]", "TEXT", "1150,285", "5", "0", "[图幅序号]/[图幅总数]",
+            "LXZJSET", "W 990,-10 1220,300", "", "@set MapCutLayer 0,0",
+        };
+
+        // The palette's single-line label window: TEXT of SIZE on the main parcel's centre.
+        static string[] MainLabel(string text, string size)
+        {
+            return new[] { "@click 单行注记", "@set layerCombo 0", "@set conditionCombo 仅对主图形有效", "@set referenceCombo 图形", "@set positionCombo 定位点",
+                "@set alignCombo 居中", "@set comboBox2 " + text, "@set comboBox1 Standard", "@set txtCoor " + size, "@click 确定" };
+        }
+
+        static string Run(params string[][] parts) { return HostRun.Script(parts.SelectMany(p => p).Concat(new[] { "LIST", "ALL", "" }).ToArray()).Replace("\r", ""); }
+
+        [Fact]
+        public void BatchCutGivesEachParcelASheetWithItsFrameNumberNeighboursClippedAtTheFrameAndItsLabel()
+        {
+            var list = Run(Sheets, MainLabel("[宗地代码]", "3"), new[] { "LXZJQG", "W -10,-10 185,70", "", "0,-100" },
+                MainLabel("第[图幅序号]幅", "2"), new[] { "LXZJQG", "0,30", "", "300,-100" });
+            // a copy of the template per sheet, one under the other, its texts filled from the sheet's parcel and number
+            Assert.Contains("Vertices = (0,-397) (210,-397) (210,-100) (0,-100)", list);
+            Assert.Contains("Vertices = (0,-694) (210,-694) (210,-397) (0,-397)", list);
+            Assert.Contains("Text = \"A001\"  Position = (30,-112)", list);
+            Assert.Contains("Text = \"1/2\"  Position = (150,-112)", list);
+            Assert.Contains("Text = \"A002\"  Position = (30,-409)", list);
+            Assert.Contains("Text = \"2/2\"  Position = (150,-409)", list);
+            // A001 scaled into the inner frame, its neighbour A002 cut off at the frame's edge (x = 190)
+            Assert.Contains("Layer: \"_0_主图形\"  Handle = 44  Color = 256  Closed  Length = 437.7565  Area = 11228.3643  Vertices = (36.6005,-289.5397) (173.3995,-289.5397) (173.3995,-207.4603) (36.6005,-207.4603)", list);
+            Assert.Contains("Layer: \"_0_其他\"  Handle = 43  Color = 256  Open  Length = 115.2804  Area = 1362.562  Vertices = (190,-207.4603) (173.3995,-207.4603) (173.3995,-289.5397) (190,-289.5397)", list);
+            // on A002's sheet both neighbours are cut, at either edge
+            Assert.Contains("Open  Length = 134.1577  Area = 1431.7648  Vertices = (20,-599.2634)", list);
+            Assert.Contains("Open  Length = 134.1577  Area = 1431.7648  Vertices = (190,-491.7366)", list);
+            // the label on the main parcel only
+            Assert.Contains("Height = 3  Text = \"A001\"  Position = (100.8,-250)", list);
+            Assert.Contains("Height = 3  Text = \"A002\"  Position = (100.8,-547)", list);
+            Assert.DoesNotContain("Text = \"A003\"", list);
+            // the label added in the window afterwards is drawn by the next cut (one sheet: 1/1), not before
+            Assert.Contains("Text = \"1/1\"  Position = (450,-112)", list);
+            Assert.Single(Regex.Matches(list, "Height = 2  Text = \"第1幅\""));
+        }
+
+        [Fact]
+        public void ACutNeedsTheFrameAndAParcelAndFitsAParcelWiderThanTheFrame()
+        {
+            var list = Run(new[]
+            {
+                "@close", "PLINE", "0,0", "1000,0", "1000,20", "0,20", "C", "XDATA", "500,0", "宗地代码", "W001",
+                "PLINE", "2000,0", "2210,0", "2210,297", "2000,297", "C", "PLINE", "2020,20", "2190,20", "2190,277", "2020,277", "C",
+                "TEXT", "2030,285", "5", "0", "[宗地代码] [比例尺]",
+                "LXZJQG", "LXZJSET", "W 1990,-10 2220,300", "", "@set MapCutLayer 0,0", "LXZJQG", "", "LXZJQG", "W -10,-10 1010,30", "", "0,-100",
+            });
+            Assert.Contains("先用宗地图设置选图框模板", list);
+            Assert.Contains("没有选中宗地", list);
+            Assert.Equal(2, Regex.Matches(list, "Length = 1014").Count);
+            // 1000 × 20 drawn at 1:10910 inside the inner frame (20..190), its shape kept
+            Assert.Contains("Text = \"W001 1:10910\"", list);
+            Assert.Matches("Layer: \"_0_主图形\" .* Closed  Length = 186.9844  Area = 168.0275  Vertices = \\(59.1705,-249.4166\\) \\(150.8295,-249.4166\\) \\(150.8295,-247.5834\\) \\(59.1705,-247.5834\\)", list);
         }
     }
 }

@@ -25,9 +25,9 @@ namespace CoreUI
             if (!con.IsHandleCreated || con.IsDisposed)
                 return;
             // BeginInvoke queues the move on the control's UI thread; the loop thread never
-            // touches the control directly.
+            // touches the control directly (nor the message loop: DoEvents belongs to the UI thread,
+            // and Mono's X11 driver breaks when another thread runs it).
             con.BeginInvoke(new DelMoveCon(moveFun.Invoke));
-            Application.DoEvents();
         }
     }
 

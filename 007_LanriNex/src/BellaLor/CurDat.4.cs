@@ -332,7 +332,8 @@ namespace BellaLor
                                 }
                             }
 
-                            collector.Entities = owner.curens.ToList();
+                            // 本幅的宗地由下面按主图形加入，不在邻宗之列
+                            collector.Entities = owner.curens.Where(t => t != mapInfo.en).ToList();
                             collector.dic优先原始对象 = new Dictionary<int, ObjDat>();
                             var clipObjs = new List<ObjDat>();
 

@@ -333,6 +333,7 @@ namespace BellaLor
         /// </summary>
         public void DrawTK(AnchorLayerOp layOp, bool is隐藏主裁剪图层 = false, bool 合页输出 = false, bool 合页跳行 = false, bool isDebug = false)
         {
+            AnchorLayerOp.Instance = layOp;
             LayerHideState state = new LayerHideState();
             state.Owner = this;
             state.合页输出 = 合页输出;

@@ -27,6 +27,20 @@ namespace RalvoDor._3输出.导航.MapForm
         public string 图框文件名;
 
         /// <summary>
+        /// 新设置：各部分取其默认值，每幅一行一列，无注记
+        /// </summary>
+        public CuttingMainDat()
+        {
+            裁剪图层 = new Conf.GeZoomConfig();
+            纸张 = new Conf.PageConfig();
+            不满幅 = new Conf.CuttingConifg();
+            排版 = new Conf.DesignConfig { 行数 = 1, 列数 = 1, 排版列数 = 1 };
+            缩放_文本 = new Conf.GeZoomConfig();
+            缩放_圆圈 = new Conf.GeZoomConfig();
+            UItoZJ(new List<ZDTConfig.MoveBase>());
+        }
+
+        /// <summary>
         /// 将裁剪码转换为类型数据
         /// </summary>
         /// <returns></returns>

@@ -87,6 +87,9 @@ namespace RalvoDor._3输出.导航.MapForm
             MapLayout = new MapLayoutPanel();
             MapConifg = new CuttingConfigPanel();
             MapCutLayer = new LayerSelectForm();
+            MapCutLayer.Name = "MapCutLayer";
+            MapGeSceneDis.Name = "MapGeSceneDis";
+            MapGeSceneCircle.Name = "MapGeSceneCircle";
 
             dats = new List<BarDat>();
 
