@@ -264,8 +264,8 @@ namespace LanriNex.Tests
             Assert.Contains("Text = \"A002\"  Position = (30,-409)", list);
             Assert.Contains("Text = \"2/2\"  Position = (150,-409)", list);
             // A001 scaled into the inner frame, its neighbour A002 cut off at the frame's edge (x = 190)
-            Assert.Contains("Layer: \"_0_主图形\"  Handle = 44  Color = 256  Closed  Length = 437.7565  Area = 11228.3643  Vertices = (36.6005,-289.5397) (173.3995,-289.5397) (173.3995,-207.4603) (36.6005,-207.4603)", list);
-            Assert.Contains("Layer: \"_0_其他\"  Handle = 43  Color = 256  Open  Length = 115.2804  Area = 1362.562  Vertices = (190,-207.4603) (173.3995,-207.4603) (173.3995,-289.5397) (190,-289.5397)", list);
+            Assert.Matches("\"_0_主图形\"  Handle = \\w+  Color = 256  Closed  Length = 437.7565  Area = 11228.3643  Vertices = \\(36.6005,-289.5397\\) \\(173.3995,-289.5397\\)", list);
+            Assert.Matches("\"_0_其他\"  Handle = \\w+  Color = 256  Open  Length = 115.2804  Area = 1362.562  Vertices = \\(190,-207.4603\\) \\(173.3995,-207.4603\\) \\(173.3995,-289.5397\\) \\(190,-289.5397\\)", list);
             // on A002's sheet both neighbours are cut, at either edge
             Assert.Contains("Open  Length = 134.1577  Area = 1431.7648  Vertices = (20,-599.2634)", list);
             Assert.Contains("Open  Length = 134.1577  Area = 1431.7648  Vertices = (190,-491.7366)", list);

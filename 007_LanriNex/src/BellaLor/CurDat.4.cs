@@ -332,8 +332,7 @@ namespace BellaLor
                                 }
                             }
 
-                            // 本幅的宗地由下面按主图形加入，不在邻宗之列
-                            collector.Entities = owner.curens.Where(t => t != mapInfo.en).ToList();
+                            collector.Entities = owner.curens.ToList();
                             collector.dic优先原始对象 = new Dictionary<int, ObjDat>();
                             var clipObjs = new List<ObjDat>();
 
@@ -378,7 +377,8 @@ namespace BellaLor
                             //收集参与裁剪的对象
                             if (owner.conf.裁剪图层.lays.Where(FuncCache.Instance.IsPrimaryLayerAlt).Count() == 1)
                             {
-                                collector.Entities.Add(mapInfo.en);
+                                // 本幅的宗地也在裁剪图层上时已在其中，只裁一次
+                                if (!collector.Entities.Contains(mapInfo.en)) collector.Entities.Add(mapInfo.en);
                                 if (mapInfo.SecondaryTag != null && mapInfo.SecondaryTag is ObjDat)
                                 {
                                     ObjDat tagged = mapInfo.SecondaryTag as ObjDat;
