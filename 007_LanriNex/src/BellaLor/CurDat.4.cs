@@ -377,7 +377,8 @@ namespace BellaLor
                             //收集参与裁剪的对象
                             if (owner.conf.裁剪图层.lays.Where(FuncCache.Instance.IsPrimaryLayerAlt).Count() == 1)
                             {
-                                collector.Entities.Add(mapInfo.en);
+                                // 本幅的宗地也在裁剪图层上时已在其中，只裁一次
+                                if (!collector.Entities.Contains(mapInfo.en)) collector.Entities.Add(mapInfo.en);
                                 if (mapInfo.SecondaryTag != null && mapInfo.SecondaryTag is ObjDat)
                                 {
                                     ObjDat tagged = mapInfo.SecondaryTag as ObjDat;
