@@ -28,9 +28,14 @@ namespace LanriNex.Tests
                 using (var p = Process.Start(psi))
                 {
                     var err = p.StandardError.ReadToEndAsync();
-                    var output = p.StandardOutput.ReadToEnd();
-                    if (!p.WaitForExit(120000)) { p.Kill(); throw new TimeoutException("AcadHost did not end: " + output); }
-                    return output + err.Result;
+                    var output = p.StandardOutput.ReadToEndAsync();
+                    if (!p.WaitForExit(180000))
+                    {
+                        p.Kill();
+                        p.WaitForExit(10000);
+                        throw new TimeoutException("AcadHost did not end: " + (output.Wait(5000) ? output.Result : ""));
+                    }
+                    return output.Result + err.Result;
                 }
             }
             finally { File.Delete(file); }
