@@ -1,7 +1,15 @@
-// Stand-in for AutoCAD (not Autodesk code): LIST, which prints what the selected objects are (type,
-// layer, handle, colour and their geometry or text), and XDATA (as the Express Tools command),
-// which attaches a string of extended data under an application name, so that a user or a script
-// can give a parcel its fields and read back what a job drew.
+// Stand-in for AutoCAD (not Autodesk code): script actions, not host commands, so that a script can
+// give a parcel its fields and read back what a job drew (the host itself takes only PLINE, LINE and
+// TEXT):
+//   @list SELECTION          what the selected objects are (type, layer, handle, colour, geometry, text)
+//   @xdata ENTITY APP TEXT   attach a string of extended data under an application name (as the
+//                            Express Tools XDATA command)
+//   @layers                  the layers with their state, colour and description
+//   @xdlist SELECTION        the extended data of the selected objects
+//   @sysvar NAME             a system variable (the view: VIEWCTR, VIEWSIZE)
+// A SELECTION and an ENTITY are written as the answers to a prompt (ALL, handles, a point, W x1,y1 x2,y2).
+using System;
+using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 using System.Text;
@@ -14,10 +22,27 @@ namespace AcadHost
 {
     static class Inquiry
     {
-        internal static void Register()
+        internal static bool Act(string line)
         {
-            CommandLine.Register("LIST", List);
-            CommandLine.Register("XDATA", Xdata);
+            var args = line.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries).ToList();
+            string name = args[0];
+            args.RemoveAt(0);
+            Action run;
+            switch (name)
+            {
+                case "@list": run = List; args.Add(""); break;
+                case "@xdlist": run = Listing.Xdlist; args.Add(""); break;
+                case "@xdata": run = Xdata; break;
+                case "@layers": run = Listing.Layer; args = new List<string> { "?" }; break;
+                case "@sysvar":
+                    CommandLine.Write(args[0] + " = " + Convert.ToString(Application.GetSystemVariable(args[0]), CultureInfo.InvariantCulture) + " (read only)\n");
+                    return true;
+                default: return false;
+            }
+            CommandLine.Push(args);
+            try { run(); }
+            finally { CommandLine.ClearPushed(); }
+            return true;
         }
 
         static string N(double d) { return d.ToString("0.####", CultureInfo.InvariantCulture); }

@@ -1,7 +1,5 @@
-// Stand-in for AutoCAD (not Autodesk code): the host's listing commands, so that a user or a script
-// can read a job's result back from the drawing: -LAYER ? (the layers with their state, colour and
-// description), XDLIST (the extended data of the selected entities, as the Express Tools command), VIEWCTR and
-// VIEWSIZE (the view); and REGEN, which has nothing to do here (the host draws the drawing as it is each time).
+// Stand-in for AutoCAD (not Autodesk code): the listings behind the script actions @layers and
+// @xdlist (see Inquiry.cs).
 using System;
 using System.Linq;
 using Autodesk.AutoCAD.ApplicationServices;
@@ -13,16 +11,7 @@ namespace AcadHost
 {
     static class Listing
     {
-        internal static void Register()
-        {
-            CommandLine.Register("-LAYER", Layer);
-            CommandLine.Register("XDLIST", Xdlist);
-            CommandLine.Register("REGEN", () => CommandLine.Write("Regenerating model.\n"));
-            foreach (var name in new[] { "VIEWCTR", "VIEWSIZE" })
-                CommandLine.Register(name, () => CommandLine.Write(name + " = " + Convert.ToString(Application.GetSystemVariable(name), System.Globalization.CultureInfo.InvariantCulture) + " (read only)\n"));
-        }
-
-        static void Layer()
+        internal static void Layer()
         {
             var doc = Application.DocumentManager.MdiActiveDocument;
             var o = doc.Editor.GetString("\nEnter an option [?]: ");
@@ -40,7 +29,7 @@ namespace AcadHost
             CommandLine.Write("\n");
         }
 
-        static void Xdlist()
+        internal static void Xdlist()
         {
             var doc = Application.DocumentManager.MdiActiveDocument;
             var sel = doc.Editor.GetSelection();

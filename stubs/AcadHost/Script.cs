@@ -208,7 +208,7 @@ namespace AcadHost
                         break;
                     }
                 default:
-                    if (Mouse(words, root) || Hover(words)) break;
+                    if (Mouse(words, root) || Hover(words) || Inquiry.Act(line)) break;
                     CommandLine.Write("[unknown action " + words[0] + "]\n");
                     break;
             }

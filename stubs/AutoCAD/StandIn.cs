@@ -28,6 +28,7 @@ namespace AcadStandIn
 
         /// <summary>Answers given with a command (SendStringToExecute "CMD a b"): read before the input.</summary>
         public static void Push(IEnumerable<string> answers) { foreach (var a in answers) pushed.Enqueue(a); }
+        public static void ClearPushed() { pushed.Clear(); }
 
         public static string Ask(string prompt)
         {

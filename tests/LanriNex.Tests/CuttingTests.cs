@@ -234,9 +234,9 @@ namespace LanriNex.Tests
         // frame template: the outer frame 210 × 297, the inner frame 20 in, the parcel's code and the sheet number above it.
         static readonly string[] Sheets =
         {
-            "@close", "PLINE", "0,0", "100,0", "100,60", "0,60", "C", "XDATA", "0,30", "宗地代码", "A001",
-            "PLINE", "100,0", "180,0", "180,60", "100,60", "C", "XDATA", "140,0", "宗地代码", "A002",
-            "PLINE", "180,0", "260,0", "260,60", "180,60", "C", "XDATA", "260,30", "宗地代码", "A003",
+            "@close", "PLINE", "0,0", "100,0", "100,60", "0,60", "C", "@xdata 0,30 宗地代码 A001",
+            "PLINE", "100,0", "180,0", "180,60", "100,60", "C", "@xdata 140,0 宗地代码 A002",
+            "PLINE", "180,0", "260,0", "260,60", "180,60", "C", "@xdata 260,30 宗地代码 A003",
             "PLINE", "1000,0", "1210,0", "1210,297", "1000,297", "C", "PLINE", "1020,20", "1190,20", "1190,277", "1020,277", "C",
             "TEXT", "1030,285", "5", "0", "[宗地代码]", "TEXT", "1150,285", "5", "0", "[图幅序号]/[图幅总数]",
             "LXZJSET", "W 990,-10 1220,300", "", "@set MapCutLayer 0,0",
@@ -249,7 +249,7 @@ namespace LanriNex.Tests
                 "@set alignCombo 居中", "@set comboBox2 " + text, "@set comboBox1 Standard", "@set txtCoor " + size, "@click 确定" };
         }
 
-        static string Run(params string[][] parts) { return HostRun.Script(parts.SelectMany(p => p).Concat(new[] { "LIST", "ALL", "" }).ToArray()).Replace("\r", ""); }
+        static string Run(params string[][] parts) { return HostRun.Script(parts.SelectMany(p => p).Concat(new[] { "@list ALL" }).ToArray()).Replace("\r", ""); }
 
         [Fact]
         public void BatchCutGivesEachParcelASheetWithItsFrameNumberNeighboursClippedAtTheFrameAndItsLabel()
@@ -283,7 +283,7 @@ namespace LanriNex.Tests
         {
             var list = Run(new[]
             {
-                "@close", "PLINE", "0,0", "1000,0", "1000,20", "0,20", "C", "XDATA", "500,0", "宗地代码", "W001",
+                "@close", "PLINE", "0,0", "1000,0", "1000,20", "0,20", "C", "@xdata 500,0 宗地代码 W001",
                 "PLINE", "2000,0", "2210,0", "2210,297", "2000,297", "C", "PLINE", "2020,20", "2190,20", "2190,277", "2020,277", "C",
                 "TEXT", "2030,285", "5", "0", "[宗地代码] [比例尺]",
                 "LXZJQG", "LXZJSET", "W 1990,-10 2220,300", "", "@set MapCutLayer 0,0", "LXZJQG", "", "LXZJQG", "W -10,-10 1010,30", "", "0,-100",

@@ -15,7 +15,7 @@ namespace LanriNex.Tests
     {
         static readonly string[] Parcel = { "@close", "PLINE", "0,0", "30,0", "30,10", "0,10", "C", "TEXT", "5,5", "1", "0", "P1", "" };
 
-        static string Run(params string[] lines) { return HostRun.Script(Parcel.Concat(lines).Concat(new[] { "LIST", "ALL", "" }).ToArray()).Replace("\r", ""); }
+        static string Run(params string[] lines) { return HostRun.Script(Parcel.Concat(lines).Concat(new[] { "@list ALL" }).ToArray()).Replace("\r", ""); }
 
         /// <summary>The areas of the closed polylines that LIST printed, in drawing order.</summary>
         static double[] Areas(string output)
@@ -65,7 +65,7 @@ namespace LanriNex.Tests
         public void LinesEnclosingTwoRoomsGiveTwoPolygons()
         {
             var output = HostRun.Script("@close", "PLINE", "0,0", "20,0", "20,10", "0,10", "0,0", "", "PLINE", "10,-2", "10,12", "",
-                "LXGM", "@set grid 0,0", "@set comboBox2 0", "@set txtCoor 1", "@click btnCoor", "LIST", "ALL", "");
+                "LXGM", "@set grid 0,0", "@set comboBox2 0", "@set txtCoor 1", "@click btnCoor", "@list ALL");
             Assert.Equal(new[] { 100.0, 100.0 }, Regex.Matches(output, @"POLYLINE .* Area = ([\d.]+)").Cast<Match>().Select(m => double.Parse(m.Groups[1].Value)));
             Assert.Contains("Vertices = (10,0) (0,0) (0,10) (10,10) (10,0)", output);
         }
@@ -74,7 +74,7 @@ namespace LanriNex.Tests
         public void AnOpenLineSetGivesNoPolygonAndIsReported()
         {
             var output = HostRun.Script("@close", "PLINE", "0,0", "20,0", "20,10", "0,10", "", "LXGM", "@set grid 0,0", "@set comboBox2 0",
-                "@click btnCoor", "LIST", "ALL", "");
+                "@click btnCoor", "@list ALL");
             Assert.Contains("仍存在面异常", output);
             Assert.DoesNotMatch(@"POLYLINE .* Area = [1-9]", output);
         }
@@ -83,7 +83,7 @@ namespace LanriNex.Tests
         public void VertexMergeShowsTheTreeAndMovesTheTickedPointsTogether()
         {
             var output = HostRun.Script("@close", "PLINE", "0,0", "10,0", "10,10", "0,10", "C", "PLINE", "10.02,0.01", "20,0", "20,10", "10.01,10.03", "C",
-                "LXFX", "ALL", "", "0.1", "@dump", "@click bt1heb", "LIST", "ALL", "").Replace("\r", "");
+                "LXFX", "ALL", "", "0.1", "@dump", "@click bt1heb", "@list ALL").Replace("\r", "");
             Assert.Contains("DatTreeControl VewDat", output);
             Assert.Contains("勾选点数: 4, 已更新图形: 2 个", output);
             Assert.Contains("Vertices = (0,0) (10.02,0.01) (10.01,10.03) (0,10)", output);
@@ -94,7 +94,7 @@ namespace LanriNex.Tests
         public void GeometryCheckListsEachFaultAndRepairsTheRing()
         {
             var output = HostRun.Script("@close", "PLINE", "0,0", "5,0", "10,0", "10,0", "10,12", "10,10", "0,10", "C",
-                "LXJC", "ALL", "", "Y", "LIST", "ALL", "").Replace("\r", "");
+                "LXJC", "ALL", "", "Y", "@list ALL").Replace("\r", "");
             Assert.Contains("回头线：1处\n直线点：1处\n相切点：0处\n逆时针：1处", output);
             Assert.Contains("Area = 100  Vertices = (0,0) (0,10) (10,10) (10,0)\n", output);
         }

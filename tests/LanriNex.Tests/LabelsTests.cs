@@ -17,8 +17,8 @@ namespace LanriNex.Tests
         // Parcel 17 (100 × 60 = 6000 m², 9 mu) and parcel 19 beside it (80 × 60 = 4800 m², 7.2 mu), each with its code.
         static readonly string[] TwoParcels =
         {
-            "PLINE", "0,0", "100,0", "100,60", "0,60", "C", "XDATA", "17", "宗地代码", "361102001001JC00001",
-            "PLINE", "100,0", "180,0", "180,60", "100,60", "C", "XDATA", "19", "宗地代码", "361102001001JC00002",
+            "PLINE", "0,0", "100,0", "100,60", "0,60", "C", "@xdata 17 宗地代码 361102001001JC00001",
+            "PLINE", "100,0", "180,0", "180,60", "100,60", "C", "@xdata 19 宗地代码 361102001001JC00002",
         };
 
         // Numerator, denominator (and area) on layer 0, the fraction line on layer 0 at 1.5 times the wider text.
@@ -33,7 +33,7 @@ namespace LanriNex.Tests
         {
             // The tools save their settings beside the plug-in: each run starts from the defaults.
             File.Delete(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "engineConfig.xml"));
-            var output = HostRun.Script(parcels.Concat(lines).Concat(new[] { "LIST", "ALL", "" }).ToArray()).Replace("\r", "");
+            var output = HostRun.Script(parcels.Concat(lines).Concat(new[] { "@list ALL" }).ToArray()).Replace("\r", "");
             Assert.DoesNotContain("执行过程中发现错误", output);
             return output;
         }
@@ -74,7 +74,7 @@ namespace LanriNex.Tests
         [Fact]
         public void FractionAreaLabelPutsTheAreaBesideTheFractionAndLeavesAnEmptyFieldOut()
         {
-            var parcels = TwoParcels.Concat(new[] { "XDATA", "17", "地类编码", "0702" }).ToArray();
+            var parcels = TwoParcels.Concat(new[] { "@xdata 17 地类编码 0702" }).ToArray();
             var list = Run(parcels, "LXFSMJ", "W -1,-1 200,100", "",
                 "@click button2", "@set 文本图层 0", "@click Cancel", "@click button3", "@set 文本图层 0", "@click Cancel",
                 "@click button4", "@set 文本图层 0", "@set src文本 [面积Mu-3]亩", "@click Cancel",
@@ -93,8 +93,8 @@ namespace LanriNex.Tests
             // parcel 19 is 8 wide: its label (13.3 wide) does not fit
             var narrow = new[]
             {
-                "PLINE", "0,0", "100,0", "100,60", "0,60", "C", "XDATA", "17", "宗地代码", "361102001001JC00001",
-                "PLINE", "100,0", "108,0", "108,60", "100,60", "C", "XDATA", "19", "宗地代码", "361102001001JC00002",
+                "PLINE", "0,0", "100,0", "100,60", "0,60", "C", "@xdata 17 宗地代码 361102001001JC00001",
+                "PLINE", "100,0", "108,0", "108,60", "100,60", "C", "@xdata 19 宗地代码 361102001001JC00002",
             };
             var list = Run(narrow, new[] { "LXFS", "W -1,-1 200,100", "", "@set 智能牵引注记 1" }.Concat(FractionParts).Concat(new[] { "@click okButton" }).ToArray());
             Assert.Contains("Text = \"361102001001JC00001\"  Position = (43.35,30)", list);
@@ -112,7 +112,7 @@ namespace LanriNex.Tests
             var parcels = new[]
             {
                 "PLINE", "0,0", "100,0", "100,60", "0,60", "C",
-                "PLINE", "100,0", "180,0", "180,60", "100,60", "C", "XDATA", "180,30", "宗地代码", "361102001001JC00002",
+                "PLINE", "100,0", "180,0", "180,60", "100,60", "C", "@xdata 180,30 宗地代码 361102001001JC00002",
             };
             var list = Run(parcels, new[] { "LXFS", "W -1,-1 200,100", "", "@set 任意字段值为空不绘制 1" }.Concat(FractionParts).Concat(new[] { "@click okButton" }).ToArray());
             Assert.Contains("Text = \"361102001001JC00002\"", list);
@@ -133,7 +133,7 @@ namespace LanriNex.Tests
         [Fact]
         public void SiZhiNamesTheNeighbourOnEachSideAndDrawsTheSides()
         {
-            var parcels = TwoParcels.Concat(new[] { "PLINE", "0,60", "180,60", "180,100", "0,100", "C", "XDATA", "90,100", "宗地代码", "361102001001JC00003" }).ToArray();
+            var parcels = TwoParcels.Concat(new[] { "PLINE", "0,60", "180,60", "180,100", "0,100", "C", "@xdata 90,100 宗地代码 361102001001JC00003" }).ToArray();
             var output = Run(parcels, "LXSZ", "W -1,-1 200,200", "");
             Assert.Contains("361102001001JC00001 东至：邻361102001001JC00002 南至： 西至： 北至：邻361102001001JC00003", output);
             Assert.Contains("361102001001JC00002 东至： 南至： 西至：邻361102001001JC00001 北至：邻361102001001JC00003", output);

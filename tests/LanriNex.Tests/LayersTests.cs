@@ -62,10 +62,10 @@ namespace LanriNex.Tests
         {
             var output = Run(new[] { "@mouse 新建 5,5", "@item 新建图层", "@mouse LayerCon 10,33" }
                 .Concat(Square(0, 0, 100))
-                .Concat(new[] { "LIST", "ALL", "",
-                    "@mouse LayerCon 70,33 right", "@item 除此图层外全部【显示】", "-LAYER", "?",
-                    "@mouse LayerCon 90,11 right", "@item 只【冻结】此图层", "-LAYER", "?",
-                    "@mouse 锁定 5,5", "@mouse 锁定 5,5", "-LAYER", "?" }).ToArray());
+                .Concat(new[] { "@list ALL",
+                    "@mouse LayerCon 70,33 right", "@item 除此图层外全部【显示】", "@layers",
+                    "@mouse LayerCon 90,11 right", "@item 只【冻结】此图层", "@layers",
+                    "@mouse 锁定 5,5", "@mouse 锁定 5,5", "@layers" }).ToArray());
             Assert.Contains("POLYLINE  Layer: \"图层1\"", output);
             Assert.Contains("0  on  color 7\n图层1  off  color 7  current", output);
             Assert.Contains("0  on frozen  color 7\n图层1  off  color 7  current", output);
@@ -78,7 +78,7 @@ namespace LanriNex.Tests
         {
             var output = Run("@mouse 新建 5,5", "@item 新建图层", "@mouse LayerCon 150,33 double",
                 "@set txtCoor 宗地", "@set valueTextBox 宗地图层", "@click 确定", "@wait 300",
-                "@mouse LayerCon 150,11 double", "@dump", "-LAYER", "?");
+                "@mouse LayerCon 150,11 double", "@dump", "@layers");
             Assert.Contains("[dialog] 图层属性 - 图层1", output);
             Assert.Contains("宗地  on  color 7  \"宗地图层\"", output);
             Assert.Contains("\"图层 0 是系统图层，不能修改\"", output);
@@ -95,7 +95,7 @@ namespace LanriNex.Tests
         public void ShpImportFromTheLayerMenuPutsTheParcelsWithTheirFieldsOnThatLayer()
         {
             var output = Run("@mouse 新建 5,5", "@item 新建图层", "@mouse LayerCon 150,33 right", "@item 导入SHP",
-                "@file " + Polygons(this), "@end", "@click 确定", "XDLIST", "ALL", "");
+                "@file " + Polygons(this), "@end", "@click 确定", "@xdlist ALL");
             Assert.Contains("[message] 导入完成，共2个对象", output);
             Assert.Contains("POLYLINE  Layer: \"图层1\"  Handle = 1A\n  Xdata: DKBM DK001 QLR 张三", output);
             Assert.Contains("POLYLINE  Layer: \"图层1\"  Handle = 1B\n  Xdata: DKBM DK002 QLR 李四", output);
@@ -105,8 +105,8 @@ namespace LanriNex.Tests
         public void ShpImportAsTextAsksAboutFeaturesWithoutTheLabelFieldAndThePaletteReloadsItsNewLayer()
         {
             var shp = Shapefile("jzd", wkbGeometryType.wkbPoint, "POINT(10 10)", "J1", "张三", "POINT(20 10)", "J2", "");
-            var output = Run("LXSHPIN", "@file " + shp, "@end", "@set comboBox1 文本", "@set comboBox2 QLR", "@click 确定", "LIST", "ALL", "",
-                "@mouse 刷新 5,5", "@mouse LayerCon 10,33", "-LAYER", "?");
+            var output = Run("LXSHPIN", "@file " + shp, "@end", "@set comboBox1 文本", "@set comboBox2 QLR", "@click 确定", "@list ALL",
+                "@mouse 刷新 5,5", "@mouse LayerCon 10,33", "@layers");
             Assert.Contains("[message] 提示: 当前图层中有QLR为空的要素共1个，是否忽略继续查询", output);
             Assert.Contains("DBTEXT  Layer: \"jzd\"  Handle = 1A", output);
             Assert.Contains("Text = \"张三\"", output);
@@ -118,7 +118,7 @@ namespace LanriNex.Tests
         public void GridShowsTheLayersFieldsAndARowHeaderFliesToItsParcel()
         {
             var output = Run("LXSHPIN", "@file " + Polygons(this), "@end", "@click 确定", "LXGRID", "1A", "@table Grid",
-                "@cell Grid 2,0", "@wait 300", "VIEWCTR");
+                "@cell Grid 2,0", "@wait 300", "@sysvar VIEWCTR");
             Assert.Contains("  ID | DKBM | QLR\n  26 | DK001 | 张三\n  27 | DK002 | 李四\n", output);
             Assert.Contains("VIEWCTR = (250,50,0)", output);
         }
@@ -135,7 +135,7 @@ namespace LanriNex.Tests
         {
             var output = Run("LXSHPIN", "@file " + Polygons(this), "@end", "@click 确定", "LXPOL", "ALL", "", "@wait 500",
                 "@type QLR 王五", "@click 更新数据", "@wait 400", "@click 应用R", "@wait 400", "@dump", "@click 恢复", "@wait 400", "@dump",
-                "XDLIST", "ALL", "");
+                "@xdlist ALL");
             Assert.Contains("SkyTextBox  \"李四\"", output);
             Assert.Contains("SkyTextBox  \"王五\"", output);
             Assert.Contains("Handle = 1A\n  Xdata: DKBM DK001 QLR 王五", output);
