@@ -660,16 +660,8 @@ namespace LanveRix.Engine.CadDatOp
         /// 读 shp 对象: 各环进 Version (一个环放 ps, 多个环放 PolsV3d), 名称在 nameFilter 中的字段进
         /// ExtendedData (nameFilter 为 null 时取全部). 点图层的对象是 DBPoint, 其他是多段线.
         /// </summary>
-        public ObjDat(ValneBex.GisVer.VerObj vo, string[] nameFilter = null)
+        public ObjDat(ValneBex.GisVer.VerObj vo, string[] nameFilter = null) : this()
         {
-            layerName_虚拟 = "";
-            IsCad = false;
-            cdsText = "";
-            bhsText = "";
-            ParentRef = new ObjRefOp<ObjDat>();
-            ParentRefObject = new ObjRefOp<object>();
-            body = new ObjRefOp<ObjDat>();
-            body_ = new ObjRefOp<object>();
             shpObj = vo;
             type = new ObjType(null, this);
             type.IsShape = true;
