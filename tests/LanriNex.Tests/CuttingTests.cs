@@ -99,6 +99,7 @@ namespace LanriNex.Tests
         {
             int i = 0;
             Exception err = null;
+            Form seen = null;
             var start = DateTime.Now;
             var timer = new Timer { Interval = 50 };
             timer.Tick += (s, e) =>
@@ -106,8 +107,12 @@ namespace LanriNex.Tests
                 var open = Application.OpenForms.Cast<Form>().Where(f => f.Visible && f.Modal).ToList();
                 if (err != null || (DateTime.Now - start).TotalSeconds > 60) { open.ForEach(f => f.Close()); return; }
                 if (i >= steps.Length || open.Count == 0 || open.Last().GetType().Name != steps[i].Item1) return;
-                var step = steps[i++];
                 var top = open.Last();
+                // acted on only once it has stayed on top for a whole tick: the window that just closed
+                // may still be handing its result back to the one under it
+                if (top != seen) { seen = top; return; }
+                seen = null;
+                var step = steps[i++];
                 // acted on after the tick returns, so that a dialog this opens gets ticks of its own
                 top.BeginInvoke((Action)(() => { try { step.Item2(top); } catch (Exception x) { err = x; } }));
             };

@@ -35,7 +35,8 @@ namespace LanriNex.Tests
                         p.WaitForExit(10000);
                         throw new TimeoutException("AcadHost did not end: " + (output.Wait(5000) ? output.Result : ""));
                     }
-                    return output.Result + err.Result;
+                    // a program the host started may still hold its output open
+                    return (output.Wait(30000) ? output.Result : "") + (err.Wait(1000) ? err.Result : "");
                 }
             }
             finally { File.Delete(file); }
