@@ -9,6 +9,7 @@ static class Explorer
 {
     static int Main(string[] args)
     {
+        Console.OutputEncoding = new System.Text.UTF8Encoding(false);
         string arg = string.Join(" ", args).Trim();
         string selected = null;
         if (arg.StartsWith("/select,", StringComparison.OrdinalIgnoreCase))

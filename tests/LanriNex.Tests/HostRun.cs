@@ -23,6 +23,7 @@ namespace LanriNex.Tests
                     RedirectStandardError = true,
                     WorkingDirectory = dir,
                     StandardOutputEncoding = System.Text.Encoding.UTF8,
+                    StandardErrorEncoding = System.Text.Encoding.UTF8,
                 };
                 psi.EnvironmentVariables["MONO_IOMAP"] = "all";
                 using (var p = Process.Start(psi))
