@@ -110,10 +110,16 @@ namespace LanriNex.Tests
                 Assert.Contains("Up更新下载中...", messages);
                 Assert.Equal("new", File.ReadAllText(run + "freeway/a.txt"));
                 Assert.True(UpTimeLog.Read().isUpdate);
-                Assert.True(WaitFor(() => File.Exists(run + "/UP_SYS/uplog.rtf")));
-                var window = new CoreSYS.UpSoft.UpdateFormMsg("", false);
-                Assert.Contains("1.2.3 fixes", window.Controls.OfType<RichTextBox>().Single().Text);
-                window.Dispose();
+                // Then the update's thread shows the log window and, over it, a notice: both are closed, so that
+                // no window of that thread outlives the test.
+                Assert.True(WaitFor(() => Application.OpenForms.Cast<Form>().Any(f => f.Text == "Notificacion")));
+                Assert.True(File.Exists(run + "/UP_SYS/uplog.rtf"));
+                var window = Application.OpenForms.OfType<CoreSYS.UpSoft.UpdateFormMsg>().Single();
+                Assert.Contains("1.2.3 fixes", (string)window.Invoke(new Func<string>(() => window.Controls.OfType<RichTextBox>().Single().Text)));
+                window.Invoke(new MethodInvoker(window.Close));
+                var notice = Application.OpenForms.Cast<Form>().First(f => f.Text == "Notificacion");
+                notice.Invoke(new MethodInvoker(notice.Close));
+                Assert.True(WaitFor(() => !Application.OpenForms.Cast<Form>().Any(f => f.Text == "Notificacion")));
             }
             finally
             {
