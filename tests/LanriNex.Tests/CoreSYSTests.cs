@@ -112,14 +112,15 @@ namespace LanriNex.Tests
                 Assert.True(UpTimeLog.Read().isUpdate);
                 // Then the update's thread shows the log window and, over it, a notice: both are closed, so that
                 // no window of that thread outlives the test.
-                Assert.True(WaitFor(() => Application.OpenForms.Cast<Form>().Any(f => f.Text == "Notificacion")));
+                Func<Form> notice = () => Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Text == "Notificacion");
+                Assert.True(WaitFor(() => notice() != null));
                 Assert.True(File.Exists(run + "/UP_SYS/uplog.rtf"));
                 var window = Application.OpenForms.OfType<CoreSYS.UpSoft.UpdateFormMsg>().Single();
                 Assert.Contains("1.2.3 fixes", (string)window.Invoke(new Func<string>(() => window.Controls.OfType<RichTextBox>().Single().Text)));
                 window.Invoke(new MethodInvoker(window.Close));
-                var notice = Application.OpenForms.Cast<Form>().First(f => f.Text == "Notificacion");
-                notice.Invoke(new MethodInvoker(notice.Close));
-                Assert.True(WaitFor(() => !Application.OpenForms.Cast<Form>().Any(f => f.Text == "Notificacion")));
+                var box = notice();
+                box.Invoke(new MethodInvoker(box.Close));
+                Assert.True(WaitFor(() => notice() == null));
             }
             finally
             {
