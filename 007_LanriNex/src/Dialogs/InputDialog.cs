@@ -29,6 +29,9 @@ namespace Dialogs {
       // Blocks until OkButton_Click closes the dialog or the user dismisses it.
       dialog.ShowDialog();
     }
+    public InputDialog() {
+      InitializeComponent();
+    }
     private void InputDialog_Shown(object sender, EventArgs e) {
       resultTextBox.Focus();
     }
@@ -111,6 +114,7 @@ namespace Dialogs {
       ShowInTaskbar = false;
       StartPosition = FormStartPosition.Manual;
       Text = "ff";
+      Shown += new EventHandler(InputDialog_Shown);
       ((Control)titlePanel).ResumeLayout(false);
       ((Control)titlePanel).PerformLayout();
       ResumeLayout(false);

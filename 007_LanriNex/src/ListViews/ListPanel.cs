@@ -7,6 +7,11 @@ namespace ListViews
 {
 	class ListPanel : UserControl
 	{
+		public ListPanel()
+		{
+			InitializeComponent();
+		}
+
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		protected override void Dispose(bool disposing)
 		{

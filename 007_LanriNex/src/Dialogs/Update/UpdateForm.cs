@@ -27,6 +27,11 @@ namespace Dialogs.Update
             // Must run before InitializeComponent reads any stored text or image.
         }
 
+        public UpdateForm()
+        {
+            InitializeComponent();
+        }
+
         [MethodImpl(MethodImplOptions.NoInlining)]
         protected override void Dispose(bool disposing)
         {

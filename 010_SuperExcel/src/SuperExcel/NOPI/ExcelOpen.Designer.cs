@@ -28,7 +28,7 @@ namespace SuperExcel.NOPI
 
         private void InitializeComponent()
         {
-            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager( typeof(ExcelOpen));
+            System.Resources.ResourceManager resources = new CoreUI.Properties.BlankResourceManager(typeof(ExcelOpen).FullName, typeof(ExcelOpen).Assembly);
             this.skyTitlePanel1 = new CoreUI.SkyTitlePanel();
             this.helpbt_挂接选择 = new CoreUI.Cons.baseCon.HelpButtion();
             this.cmb_工作薄 = new System.Windows.Forms.ComboBox();

@@ -20,6 +20,10 @@ namespace SuperExcel.NOPI
         public Sky.Script.ExcelPar excel;
         public List<string> tabNames;
         public List<string> tabZDnames;
+        public ExcelOpen()
+        {
+            InitializeComponent();
+        }
         /// <summary>
         /// 是否有挂接
         /// </summary>

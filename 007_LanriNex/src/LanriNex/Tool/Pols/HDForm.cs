@@ -20,6 +20,11 @@ namespace LanriNex.Tool.Pols
 
 		private RichTextBox richTextBox1;
 
+		public HDForm()
+		{
+			this.InitializeComponent();
+		}
+
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		protected override void Dispose(bool disposing)
 		{
@@ -34,7 +39,7 @@ namespace LanriNex.Tool.Pols
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void InitializeComponent()
 		{
-			ComponentResourceManager componentResourceManager = new ComponentResourceManager(typeof(HDForm));
+			System.Resources.ResourceManager componentResourceManager = new CoreUI.Properties.BlankResourceManager(typeof(HDForm).FullName, typeof(HDForm).Assembly);
 			this.pictureBox1 = new PictureBox();
 			this.skyPanel1 = new CoreUI.SkyPanel();
 			this.richTextBox1 = new RichTextBox();
