@@ -86,20 +86,26 @@ namespace SuperExcel
       /// </summary>
       public void AddNames(bool iscls = true, params Object[] ts)
       {
+         if (iscls)
+            names.Clear();
          foreach (var t in ts)
          {
             names.Add(t);
          }
+         resetView();
       }
       /// <summary>
       /// 设置数据
       /// </summary>
       public void AddNames(bool iscls = true, params string[] ts)
       {
+         if (iscls)
+            names.Clear();
          foreach (var t in ts)
          {
             names.Add(t);
          }
+         resetView();
       }
 
       /// <summary>

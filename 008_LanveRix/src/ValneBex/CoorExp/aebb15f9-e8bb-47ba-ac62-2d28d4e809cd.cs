@@ -160,7 +160,7 @@ namespace ValneBex.CoorExp
                     CreateCoors(d.PathName, ref c);
                 }
             }
-            var txts = OSE.GetFiles(dir, "*.txt*", CoreSYS.SortType.Time);
+            var txts = OSE.GetFiles(dir, "txt", CoreSYS.SortType.Time);
             if (txts.Length != 0)
             {
                 coorDir.coors = new List<CoorDat>();
