@@ -1,7 +1,7 @@
 // Stand-in for AutoCAD (not Autodesk code): script actions for controls that the plug-in draws itself
 // (rows and cells that are not child controls), and for its pop-up menus:
 //   @mouse NAME X,Y [right] [double]   press and release a mouse button at X,Y in the control NAME
-//                                      (its Name, its text, or its type name)
+//                                      (its Name, its text, or its type name); right on a tree node opens its menu
 //   @item TEXT                         click the item TEXT of the pop-up menu that is open
 //   @file PATH                         answer the open or save file dialog with PATH
 //   @cell NAME ROW,COL [VALUE]         click the cell of the table NAME (a DataGridView, or a control holding one),
@@ -47,6 +47,9 @@ namespace AcadHost
             c.Refresh();
             foreach (var name in twice ? new[] { "OnMouseDown", "OnMouseUp", "OnMouseDoubleClick" } : new[] { "OnMouseDown", "OnMouseUp", "OnMouseClick" })
                 typeof(Control).GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(c, new object[] { e });
+            // A right click on a tree node opens the node's own menu, as Windows does.
+            var nodeMenu = button == MouseButtons.Right ? (c as TreeView)?.GetNodeAt(e.X, e.Y)?.ContextMenuStrip : null;
+            if (nodeMenu != null) nodeMenu.Show(c, e.Location);
             Application.DoEvents();
             return true;
         }

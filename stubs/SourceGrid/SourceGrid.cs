@@ -1,6 +1,6 @@
 // Stand-in for the SourceGrid grid control (not SourceGrid's code): the grid keeps its cells
 // (models with value, tag, view, editor and controllers) in a table of its own and shows them in a
-// WinForms DataGridView in virtual mode; header cells are shown bold, check boxes as check boxes,
+// WinForms DataGridView in virtual mode; header cells are shown bold, check boxes as check boxes with their caption,
 // cells with an editor can be edited (text box or drop-down list) and report Validated; the
 // controllers' Click, MouseDown and MouseEnter are raised with the CellContext as sender.
 using System;
@@ -109,6 +109,7 @@ namespace SourceGrid
             view.CellValuePushed += OnValuePushed;
             view.CellBeginEdit += (s, e) => { ICell c = Cell(e.RowIndex, e.ColumnIndex); e.Cancel = !(c is Cells.CheckBox) && c?.Editor == null; };
             view.CellFormatting += OnFormatting;
+            view.CellPainting += OnPainting;
             view.CellClick += (s, e) => Raise(e.RowIndex, e.ColumnIndex, (ctl, cx) => ctl.OnClick(cx));
             view.CellMouseDown += (s, e) => Raise(e.RowIndex, e.ColumnIndex, (ctl, cx) => ctl.OnMouseDown(cx, e));
             view.CellMouseEnter += (s, e) => Raise(e.RowIndex, e.ColumnIndex, (ctl, cx) => ctl.OnMouseEnter(cx));
@@ -158,6 +159,18 @@ namespace SourceGrid
             if (cell is ICellToolTip t && !string.IsNullOrEmpty(t.ToolTipText)) view.Rows[e.RowIndex].Cells[e.ColumnIndex].ToolTipText = t.ToolTipText;
         }
 
+        // A check box with a caption: the box at the left of the cell, the caption beside it.
+        void OnPainting(object sender, DataGridViewCellPaintingEventArgs e)
+        {
+            if (!(Cell(e.RowIndex, e.ColumnIndex) is Cells.CheckBox cb) || string.IsNullOrEmpty(cb.Caption)) return;
+            e.PaintBackground(e.ClipBounds, false);
+            var box = new Rectangle(e.CellBounds.X + 3, e.CellBounds.Y + (e.CellBounds.Height - 13) / 2, 13, 13);
+            ControlPaint.DrawCheckBox(e.Graphics, box, cb.Checked ? ButtonState.Checked : ButtonState.Normal);
+            TextRenderer.DrawText(e.Graphics, cb.Caption, e.CellStyle.Font, new Rectangle(box.Right + 3, e.CellBounds.Y, e.CellBounds.Right - box.Right - 3, e.CellBounds.Height),
+                e.CellStyle.ForeColor, TextFormatFlags.VerticalCenter | TextFormatFlags.Left);
+            e.Handled = true;
+        }
+
         public void Redim(int rows, int cols)
         {
             var old = cells;
@@ -205,7 +218,15 @@ namespace SourceGrid
         public new BorderStyle BorderStyle { get { return view.BorderStyle; } set { view.BorderStyle = value; } }
         public Selection.SelectionBase Selection { get; }
 
-        public void AutoSizeCells() { view.AutoResizeColumns(DataGridViewAutoSizeColumnsMode.AllCells); view.AutoResizeRows(DataGridViewAutoSizeRowsMode.AllCells); }
+        public void AutoSizeCells()
+        {
+            view.AutoResizeColumns(DataGridViewAutoSizeColumnsMode.AllCells);
+            view.AutoResizeRows(DataGridViewAutoSizeRowsMode.AllCells);
+            for (int r = 0; r < RowsCount; r++)
+                for (int c = 0; c < ColumnsCount; c++)
+                    if (cells[r, c] is Cells.CheckBox cb && !string.IsNullOrEmpty(cb.Caption))
+                        view.Columns[c].Width = Math.Max(view.Columns[c].Width, TextRenderer.MeasureText(cb.Caption, view.Font).Width + 22);
+        }
         public void AutoSizeCells(Range range) { AutoSizeCells(); }
         public void RecalcCustomScrollBars() { view.PerformLayout(); }
         public Rectangle PositionToRectangle(Position p)

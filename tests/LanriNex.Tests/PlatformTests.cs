@@ -173,7 +173,7 @@ public class 写功能
         }
 
         /// <summary>The host run on a development folder of its own (DevEP.xml beside it names the folder, and the page the list opens on).</summary>
-        static string HostWithApp(string page, params string[] script)
+        internal static string HostWithApp(string page, params string[] script)
         {
             var dir = Path.Combine(Path.GetTempPath(), "lanrinex-apps-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(Path.Combine(dir, "试用"));
