@@ -33,12 +33,6 @@ namespace LanveRix
                {
                    strX = strX.Substring(2, strX.Length - 2); outLatX = Convert.ToDouble(strX);     
                }
-               string strY = outLonY.ToString();
-               if ( strY != "" )//转换成六位字符串
-               {
-                   strY = strY.Substring( 2, strY.Length - 2 ) ;
-                   outLonY = Convert.ToDouble(strY) ;
-               }
          }
 
         /// <summary>
