@@ -85,12 +85,12 @@ namespace ValneBex
 			for (int i = 0; i < 小数点位Y; i++) b *= 0.1;
 			x = x * a; y = y * b;
 
-			string sl = string.Format("{0:" + 保留小数点 + "}", x);
+			string sl = string.Format("{0:F" + 保留小数点 + "}", x);
 			// The first 横向删字 characters are removed only when the string is longer than that
 			// count.
 			if (sl.Length > 横向删字) sl = sl.Substring(横向删字, sl.Length - 横向删字);
 
-			string hl = string.Format("{0:" + 保留小数点Y + "}", y);
+			string hl = string.Format("{0:F" + 保留小数点Y + "}", y);
 			if (hl.Length > 纵向删字) hl = hl.Substring(纵向删字, hl.Length - 纵向删字);
 
 			// 是否颠倒 places the y part first.
