@@ -17,13 +17,13 @@ namespace LanveRix.Raster
             name = FixLength((AnyRadixConvert.h2x(lonRow, AnyRadixConvert.rDigits.Length) + AnyRadixConvert.h2x(latColumn, AnyRadixConvert.rDigits.Length)));
             this.lonRow = lonRow;
             this.latColumn = latColumn;
-            // Drops the first character; "L" replaces it, and all four neighbour names start out
-            // equal.
+            // Drops the first character; the quarter's letter replaces it (L top left, M top right,
+            // N bottom left, O bottom right), so each quarter has a name of its own.
             string namehead = name.Substring(1, 7);
             topLeftName = "L" + namehead;
-            topRightName = "L" + namehead;
-            botLeftName = "L" + namehead;
-            botRightName = "L" + namehead;
+            topRightName = "M" + namehead;
+            botLeftName = "N" + namehead;
+            botRightName = "O" + namehead;
         }
         /// <summary>
         /// Longer strings keep their last 8 characters; shorter ones get leading zeros.
