@@ -217,7 +217,7 @@ ref EventMessEvent, eventhandle3, eventhandle2);
                         fm.bitMap.UnlockBits(bDataDat);
                     }
 
-                    string imgDirPath = SavePath + @"\" + str;
+                    string imgDirPath = SavePath + "/" + str;
                     img.SaveImage4m(imgDirPath, imageFormat, imageExtension, zonop);
 
                     string dataDirPath = SavePath + str + @"\dat.3ds";

@@ -92,22 +92,22 @@ namespace LanveRix.Raster
                 // Each quarter is named "<name>.tdf<imageExtension>". An existing file is kept as
                 // it is and never overwritten, so a second call does not replace quarters that are
                 // already on disk.
-                Url = SaveUrl + @"\" + tName.topLeftName + ".tdf" + imageExtension;
+                Url = SaveUrl + "/" + tName.topLeftName + ".tdf" + imageExtension;
                 if (!File.Exists(Url))
                 {
                     topLeft.Save(Url, imageFormat);
                 }
-                Url = SaveUrl + @"\" + tName.topRightName + ".tdf" + imageExtension;
+                Url = SaveUrl + "/" + tName.topRightName + ".tdf" + imageExtension;
                 if (!File.Exists(Url))
                 {
                     topRight.Save(Url, imageFormat);
                 }
-                Url = SaveUrl + @"\" + tName.botLeftName + ".tdf" + imageExtension;
+                Url = SaveUrl + "/" + tName.botLeftName + ".tdf" + imageExtension;
                 if (!File.Exists(Url))
                 {
                     botLeft.Save(Url, imageFormat);
                 }
-                Url = SaveUrl + @"\" + tName.botRightName + ".tdf" + imageExtension;
+                Url = SaveUrl + "/" + tName.botRightName + ".tdf" + imageExtension;
                 if (!File.Exists(Url))
                 {
                     botRight.Save(Url, imageFormat);

@@ -216,7 +216,7 @@ namespace LanveRix.Raster
                          Dop.dataConf.lat2, Dop.dataConf.lon2,
                          (int)siz.Width,
                          (int)siz.Height);
-            ((TileDat) o).bitMap.Save((string) (rasterDat.Pyramid + "\\imgthumb.png"),
+            ((TileDat) o).bitMap.Save((string) (rasterDat.Pyramid + "/imgthumb.png"),
                                       ImageFormat.Png);
             ((TileDat) o).Dispose();
             // The DEM thumbnail is fitted to 1024 by 1024 in the same way as the image thumbnail
@@ -229,7 +229,7 @@ namespace LanveRix.Raster
                 TOp.Dop.dataConf.lat2,
                 TOp.Dop.dataConf.lon2,
                 (int)siz.Width, (int)siz.Height);
-            tileDat.bitMap.Save(rasterDat.Pyramid + "\\demthumb.png",
+            tileDat.bitMap.Save(rasterDat.Pyramid + "/demthumb.png",
                 ImageFormat.Png);
             tileDat.Dispose();
         }
@@ -323,15 +323,15 @@ namespace LanveRix.Raster
             string path;
             TileNameOper tileOp = null;
 
-            // The format string has only {0} and {1}, so the folder is level\lonRow and latColumn
+            // The format string has only {0} and {1}, so the folder is level/lonRow and latColumn
             // is not part of the path.
-            path = string.Format(@"{0}\{1}", level, ts.lonRow.ToString(), ts.latColumn.ToString());
+            path = string.Format("{0}/{1}", level, ts.lonRow.ToString(), ts.latColumn.ToString());
             tileOp = new TileNameOper(ts.lonRow, ts.latColumn);
 
             if (savebefore(rasterDat.Pyramid + @"\" + path, tileOp, "{0}.png") == false)
                 return;
             TileDat tileDat = Dop.ReadRasterBitmap(ts);
-            tileDat.SaveImage4m(rasterDat.Pyramid + @"\" + path, ImageFormat.Png, "{0}.png", tileOp);
+            tileDat.SaveImage4m(rasterDat.Pyramid + "/" + path, ImageFormat.Png, "{0}.png", tileOp);
             tileDat.Dispose();
         }
 
@@ -365,7 +365,7 @@ namespace LanveRix.Raster
             string path = null;
             TileNameOper tileOp = null;
 
-            path = string.Format(@"{0}\{1}", level, ts.lonRow.ToString(), ts.latColumn.ToString());
+            path = string.Format("{0}/{1}", level, ts.lonRow.ToString(), ts.latColumn.ToString());
             tileOp = new TileNameOper(ts.lonRow, ts.latColumn);
 
             // The DEM image tile is written only for tiles whose IsInclude flag is false, while
@@ -375,7 +375,7 @@ namespace LanveRix.Raster
                 if (savebefore(rasterDat.Pyramid + @"\" + path, tileOp, ".png"))
                 {
                     TileDat tileDat = TOp.ReadRasterDEM4m(ts);
-                    tileDat.SaveImage4m(rasterDat.Pyramid + @"\" + path, ImageFormat.Png, ".png", tileOp);
+                    tileDat.SaveImage4m(rasterDat.Pyramid + "/" + path, ImageFormat.Png, ".png", tileOp);
                     tileDat.Dispose();
                 }
             }
