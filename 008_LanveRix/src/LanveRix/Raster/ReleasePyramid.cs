@@ -113,7 +113,7 @@ namespace LanveRix.Raster
                     // The output folder uses the index within pyramidList, which counts from the
                     // zero level, not the source level number. For example, with zerLevel 2,
                     // source level 3 is written under folder 1.
-                    tilePath = datConfig.rt.OutPath + string.Format(@"{0}/R{1}/C{2}", i, curTile.tile.lonRow, curTile.tile.latColumn);
+                    tilePath = datConfig.rt.OutPath + string.Format(@"{0}/R{1}/C{2}/", i, curTile.tile.lonRow, curTile.tile.latColumn);
                     OSEnvironment.CreateDirectory(tilePath);
                     // Sources are scanned from the last to the first, and the break below stops at
                     // the first one that has the tile. A later source in treePyramidList therefore
@@ -207,32 +207,32 @@ namespace LanveRix.Raster
             for (int n = index; n >= 0; n--)
             {
                 if (!curTile.isExistence[n]) continue;
-                listtopleft.Add(string.Format("{0}{1}.png", curTile.tilePath[n], tileName.topLeftName));
-                listtopright.Add(string.Format("{0}{1}.png", curTile.tilePath[n], tileName.topRightName));
-                listbotleft.Add(string.Format("{0}{1}.png", curTile.tilePath[n], tileName.botLeftName));
-                listbotright.Add(string.Format("{0}{1}.png", curTile.tilePath[n], tileName.botRightName));
+                listtopleft.Add(string.Format("{0}{1}.tdf{{0}}.png", curTile.tilePath[n], tileName.topLeftName));
+                listtopright.Add(string.Format("{0}{1}.tdf{{0}}.png", curTile.tilePath[n], tileName.topRightName));
+                listbotleft.Add(string.Format("{0}{1}.tdf{{0}}.png", curTile.tilePath[n], tileName.botLeftName));
+                listbotright.Add(string.Format("{0}{1}.tdf{{0}}.png", curTile.tilePath[n], tileName.botRightName));
                 if (curTile.isInclude[n]) break;
             }
-            // For dataType 0, the .jpg at the same position in source index is appended as the
-            // last fallback for filling.
+            // For dataType 0, the DEM shading (.tdf.png) at the same position in source index is
+            // appended as the last fallback for filling.
             if (datConfig.rt.dataType == 0)
             {
-                listtopleft.Add(string.Format("{0}{1}.jpg", curTile.tilePath[index], tileName.topLeftName));
-                listtopright.Add(string.Format("{0}{1}.jpg", curTile.tilePath[index], tileName.topRightName));
-                listbotleft.Add(string.Format("{0}{1}.jpg", curTile.tilePath[index], tileName.botLeftName));
-                listbotright.Add(string.Format("{0}{1}.jpg", curTile.tilePath[index], tileName.botRightName));
+                listtopleft.Add(string.Format("{0}{1}.tdf.png", curTile.tilePath[index], tileName.topLeftName));
+                listtopright.Add(string.Format("{0}{1}.tdf.png", curTile.tilePath[index], tileName.topRightName));
+                listbotleft.Add(string.Format("{0}{1}.tdf.png", curTile.tilePath[index], tileName.botLeftName));
+                listbotright.Add(string.Format("{0}{1}.tdf.png", curTile.tilePath[index], tileName.botRightName));
             }
             MergeImage(listtopleft, string.Format("{0}{1}{2}", tilePath, tileName.topLeftName, tg), isJpg);
             MergeImage(listtopright, string.Format("{0}{1}{2}", tilePath, tileName.topRightName, tg), isJpg);
             MergeImage(listbotleft, string.Format("{0}{1}{2}", tilePath, tileName.botLeftName, tg), isJpg);
             MergeImage(listbotright, string.Format("{0}{1}{2}", tilePath, tileName.botRightName, tg), isJpg);
 
-            // The model paths end in .jpg and always come from source index only. They are not
-            // merged across sources.
-            insertModel(string.Format("{0}{1}.jpg", curTile.tilePath[index], tileName.topLeftName), string.Format("{0}{1}.jpg", tilePath, tileName.topLeftName), isJpg);
-            insertModel(string.Format("{0}{1}.jpg", curTile.tilePath[index], tileName.topRightName), string.Format("{0}{1}.jpg", tilePath, tileName.topRightName), isJpg);
-            insertModel(string.Format("{0}{1}.jpg", curTile.tilePath[index], tileName.botLeftName), string.Format("{0}{1}.jpg", tilePath, tileName.botLeftName), isJpg);
-            insertModel(string.Format("{0}{1}.jpg", curTile.tilePath[index], tileName.botRightName), string.Format("{0}{1}.jpg", tilePath, tileName.botRightName), isJpg);
+            // The models (.3ds) always come from source index only, and their output paths end in
+            // .jpg. They are not merged across sources.
+            insertModel(string.Format("{0}{1}.3ds", curTile.tilePath[index], tileName.topLeftName), string.Format("{0}{1}.jpg", tilePath, tileName.topLeftName), isJpg);
+            insertModel(string.Format("{0}{1}.3ds", curTile.tilePath[index], tileName.topRightName), string.Format("{0}{1}.jpg", tilePath, tileName.topRightName), isJpg);
+            insertModel(string.Format("{0}{1}.3ds", curTile.tilePath[index], tileName.botLeftName), string.Format("{0}{1}.jpg", tilePath, tileName.botLeftName), isJpg);
+            insertModel(string.Format("{0}{1}.3ds", curTile.tilePath[index], tileName.botRightName), string.Format("{0}{1}.jpg", tilePath, tileName.botRightName), isJpg);
         }
 
         /// <summary>
@@ -333,17 +333,17 @@ namespace LanveRix.Raster
             string tg = "";
             if (isJpg) tg = ".jpg";
 
-            // Sources are always read as name.jpg; the output name gets a .jpg extension only when
-            // isJpg is set.
-            copyImage(tileDom + String.Format("{0}.jpg", tileName.topLeftName), tilePath + String.Format("{0}{1}", tileName.topLeftName, tg), isJpg);
-            copyImage(tileDom + String.Format("{0}.jpg", tileName.topRightName), tilePath + String.Format("{0}{1}", tileName.topRightName, tg), isJpg);
-            copyImage(tileDom + String.Format("{0}.jpg", tileName.botLeftName), tilePath + String.Format("{0}{1}", tileName.botLeftName, tg), isJpg);
-            copyImage(tileDom + String.Format("{0}.jpg", tileName.botRightName), tilePath + String.Format("{0}{1}", tileName.botRightName, tg), isJpg);
+            // Sources are always read as name.tdf{0}.png (models as name.3ds); the output name gets a
+            // .jpg extension only when isJpg is set.
+            copyImage(tileDom + String.Format("{0}.tdf{{0}}.png", tileName.topLeftName), tilePath + String.Format("{0}{1}", tileName.topLeftName, tg), isJpg);
+            copyImage(tileDom + String.Format("{0}.tdf{{0}}.png", tileName.topRightName), tilePath + String.Format("{0}{1}", tileName.topRightName, tg), isJpg);
+            copyImage(tileDom + String.Format("{0}.tdf{{0}}.png", tileName.botLeftName), tilePath + String.Format("{0}{1}", tileName.botLeftName, tg), isJpg);
+            copyImage(tileDom + String.Format("{0}.tdf{{0}}.png", tileName.botRightName), tilePath + String.Format("{0}{1}", tileName.botRightName, tg), isJpg);
 
-            insertModel(tileDom + String.Format("{0}.jpg", tileName.topLeftName), tilePath + String.Format("{0}.jpg", tileName.topLeftName), isJpg);
-            insertModel(tileDom + String.Format("{0}.jpg", tileName.topRightName), tilePath + String.Format("{0}.jpg", tileName.topRightName), isJpg);
-            insertModel(tileDom + String.Format("{0}.jpg", tileName.botLeftName), tilePath + String.Format("{0}.jpg", tileName.botLeftName), isJpg);
-            insertModel(tileDom + String.Format("{0}.jpg", tileName.botRightName), tilePath + String.Format("{0}.jpg", tileName.botRightName), isJpg);
+            insertModel(tileDom + String.Format("{0}.3ds", tileName.topLeftName), tilePath + String.Format("{0}.jpg", tileName.topLeftName), isJpg);
+            insertModel(tileDom + String.Format("{0}.3ds", tileName.topRightName), tilePath + String.Format("{0}.jpg", tileName.topRightName), isJpg);
+            insertModel(tileDom + String.Format("{0}.3ds", tileName.botLeftName), tilePath + String.Format("{0}.jpg", tileName.botLeftName), isJpg);
+            insertModel(tileDom + String.Format("{0}.3ds", tileName.botRightName), tilePath + String.Format("{0}.jpg", tileName.botRightName), isJpg);
         }
         /// <summary>
         /// 制作过程文件List
@@ -382,10 +382,10 @@ namespace LanveRix.Raster
             {
                 dom = datConfig.rt.treePyramidList[i0];
                 dataInfo = new DataLevel();
-                // Each source folder must contain dataconfig.xml and RasterDat.xml; their metadata
-                // is copied into the output config in source order.
-                dom1c = CoreSYS.XmlIO<DataConfig>.XmlToObj(dom + @"\dataconfig.xml");
-                rasterdat = CoreSYS.XmlIO<RasterDat>.XmlToObj(dom + @"\RasterDat.xml");
+                // Each source folder must contain the DataConfig.xml and props.xml that TilePyramid
+                // writes; their metadata is copied into the output config in source order.
+                dom1c = CoreSYS.XmlIO<DataConfig>.XmlToObj(dom + @"\DataConfig.xml");
+                rasterdat = CoreSYS.XmlIO<RasterDat>.XmlToObj(dom + @"\props.xml");
                 dataInfo.name = rasterdat.Name;
                 dataInfo.lat1 = dom1c.lat1;
                 dataInfo.lon1 = dom1c.lon1;
@@ -403,7 +403,7 @@ namespace LanveRix.Raster
             }
             for (int i0 = 0; i0 < datConfig.rt.treePyramidList.Count; i0++)
             {
-                datPyraConfig = XmlIO<TilePyamidConfig>.XmlToObj(datConfig.rt.treePyramidList[i0] + @"\TilePyramidConfig.xml");
+                datPyraConfig = XmlIO<TilePyamidConfig>.XmlToObj(datConfig.rt.treePyramidList[i0] + @"\TileConfig.xml");
                 datPyramidList.Add(datPyraConfig);
                 //*******************计算出级数******
                 if (datPyraConfig.list.Length > maxlevel)
@@ -448,10 +448,9 @@ namespace LanveRix.Raster
                             }
                             curOutTile.isExistence[y] = true;
                             curOutTile.isInclude[y] = datTile.IsInclude;
-                            // The source tile path is the source folder plus /level/C followed by
-                            // row and column with no separator, e.g. level 3, row 12, column 7
-                            // gives "/3/C127".
-                            curOutTile.tilePath[y] = string.Format(datConfig.rt.treePyramidList[y] + @"/{0}/C{1}{2}", r, datTile.lonRow, datTile.latColumn);
+                            // The source tile path is the folder TilePyramid writes the tile into:
+                            // the source folder plus /level/row/, e.g. level 3, row 12 gives "/3/12/".
+                            curOutTile.tilePath[y] = string.Format(datConfig.rt.treePyramidList[y] + @"/{0}/{1}/", r, datTile.lonRow, datTile.latColumn);
                             isExist = true;
                         }
                     }
