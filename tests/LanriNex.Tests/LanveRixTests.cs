@@ -25,7 +25,7 @@ namespace LanriNex.Tests
 
         // A GeoTIFF of size×size pixels from (114 E, 31 N) with the given pixel size; band values
         // from f(column, row), one band per function.
-        string GeoTiff(string name, int size, double pixel, DataType type, params Func<int, int, float>[] bands)
+        internal static string GeoTiff(string dir, string name, int size, double pixel, DataType type, params Func<int, int, float>[] bands)
         {
             string file = Path.Combine(dir, name);
             Gdal.AllRegister();
@@ -44,10 +44,10 @@ namespace LanriNex.Tests
             return file;
         }
 
-        string Dem(double pixel) { return GeoTiff("dem.tif", 20, pixel, DataType.GDT_Float32, (c, r) => 100 + c * 10 + r); }
+        string Dem(double pixel) { return GeoTiff(dir, "dem.tif", 20, pixel, DataType.GDT_Float32, (c, r) => 100 + c * 10 + r); }
         string Dom(double pixel)
         {
-            return GeoTiff("dom.tif", 20, pixel, DataType.GDT_Byte, (c, r) => 200, (c, r) => 10 * c, (c, r) => 10 * r);
+            return GeoTiff(dir, "dom.tif", 20, pixel, DataType.GDT_Byte, (c, r) => 200, (c, r) => 10 * c, (c, r) => 10 * r);
         }
 
         [Fact]
@@ -87,7 +87,7 @@ namespace LanriNex.Tests
 
             string name = new TileNameOper(3, 8).topLeftName;
             Assert.Equal(8, name.Length);
-            // images are written by GDI+, which takes the product's backslashes as part of the name
+            // the tile's quarter images and models
             var files = Directory.GetFiles(dir, "*", SearchOption.AllDirectories);
             Assert.Contains(files, f => f.EndsWith(name + ".tdf{0}.png"));
             Assert.Contains(files, f => f.EndsWith(name + ".3ds"));
@@ -107,6 +107,8 @@ namespace LanriNex.Tests
             Assert.Equal("THE END", messages.Last());
             Assert.True(messages.Count > 4);
             var model = Directory.GetFiles(Path.Combine(dir, "cut"), "*.3ds", SearchOption.AllDirectories).First();
+            // its quarter image lies beside it in the tile's folder
+            Assert.True(File.Exists(Path.ChangeExtension(model, ".tdf.png")));
             // a 3DS file: main chunk 0x4D4D, and 21×21 grid points of x, y, z
             byte[] b = File.ReadAllBytes(model);
             Assert.Equal(0x4D4D, BitConverter.ToUInt16(b, 0));
@@ -159,7 +161,7 @@ namespace LanriNex.Tests
         const string Cgcs2000 = "GEOGCS[\"China Geodetic Coordinate System 2000\",DATUM[\"China_2000\",SPHEROID[\"CGCS2000\",6378137,298.257222101]],PRIMEM[\"Greenwich\",0],UNIT[\"degree\",0.0174532925199433]]";
 
         // A polygon shapefile written through GisVerOp/VerOp: one square parcel per (field values, x) pair.
-        string ParcelShp(string name, string[] fields, params (string[] vals, double x)[] parcels)
+        internal static string ParcelShp(string dir, string name, string[] fields, params (string[] vals, double x)[] parcels)
         {
             string shp = Path.Combine(dir, name + ".shp");
             GisVerOp op = GisVerOp.CreateVerFile(shp);
@@ -178,7 +180,7 @@ namespace LanriNex.Tests
         [Fact]
         public void ShapefileIsWrittenWithItsFieldsAndReadBack()
         {
-            string shp = ParcelShp("zd", new[] { "BH", "QLR" }, (new[] { "J1", "张三" }, 0), (new[] { "J2", "李四" }, 20));
+            string shp = ParcelShp(dir, "zd", new[] { "BH", "QLR" }, (new[] { "J1", "张三" }, 0), (new[] { "J2", "李四" }, 20));
             GisVerOp op = GisVerOp.OpenVerFile(shp);
             Lay lay = op.ls.lays.Single();
             Assert.Equal(GisType.面, lay.Type);
@@ -196,8 +198,8 @@ namespace LanriNex.Tests
         [Fact]
         public void ShapefilesMergeByGeometryTypeWithTheUnionOfTheirFields()
         {
-            string a = ParcelShp("a", new[] { "BH" }, (new[] { "J1" }, 0));
-            string b = ParcelShp("b", new[] { "BH", "MJ" }, (new[] { "J2", "100" }, 20), (new[] { "J3", "100" }, 40));
+            string a = ParcelShp(dir, "a", new[] { "BH" }, (new[] { "J1" }, 0));
+            string b = ParcelShp(dir, "b", new[] { "BH", "MJ" }, (new[] { "J2", "100" }, 20), (new[] { "J3", "100" }, 40));
             var merge = new ShpMerge();
             var progress = new List<int>();
             Assert.Equal(0, merge.AddShp((cur, all) => progress.Add(cur), a, b, a));
