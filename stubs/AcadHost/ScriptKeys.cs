@@ -2,6 +2,8 @@
 //   @key KEYS     press keys on the window acted on (as Keys names: F5, Control+S); a window with
 //                 KeyPreview hears them first, as it does when the user presses them
 //   @rows NAME    print the rows of the list view NAME, one line each, its cells separated by " | "
+//   @hold [KEY]   hold KEY down (a Keys name: ControlKey, ShiftKey, Menu) until the next @hold, which lets it go;
+//                 @hold lines at the top of the script hold their key while the plug-in loads
 using System;
 using System.Linq;
 using System.Reflection;
@@ -22,6 +24,15 @@ namespace AcadHost
                 Application.DoEvents();
                 return true;
             }
+            if (words[0] == "@hold")
+            {
+                // Mono's X11 driver answers Control.ModifierKeys from its table of the keys that are down.
+                var keyboard = typeof(Control).Assembly.GetType("System.Windows.Forms.XplatUIX11").GetField("Keyboard", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+                var down = (byte[])keyboard.GetType().GetField("key_state_table", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(keyboard);
+                foreach (var k in new[] { Keys.ControlKey, Keys.ShiftKey, Keys.Menu }) down[(int)k] = 0;
+                if (words.Length > 1) down[(int)(Keys)Enum.Parse(typeof(Keys), words[1])] = 0x80;
+                return true;
+            }
             if (words[0] == "@rows")
             {
                 var list = All(root).OfType<ListView>().FirstOrDefault(l => l.Name == words[1]);
@@ -31,6 +42,12 @@ namespace AcadHost
                 return true;
             }
             return false;
+        }
+
+        /// <summary>Acts on the '@hold' lines at the top of the script, before the plug-in loads.</summary>
+        public void HoldAtStart()
+        {
+            while (pos < lines.Length && lines[pos].TrimStart().StartsWith("@hold")) Act(lines[pos++].Trim(), null);
         }
 
         static Control FocusedIn(Control c)

@@ -8,6 +8,7 @@
 //                                      then give it VALUE, or tick or untick it when it is a check box
 //   @table NAME                        print the rows of the table NAME, its cells separated by " | "
 //   @type NAME TEXT                    type TEXT into the text box NAME, or into the first text box inside the control NAME
+//                                      (its Name, its text, or the type name of the one shown)
 using System;
 using System.Linq;
 using System.Reflection;
@@ -27,7 +28,7 @@ namespace AcadHost
             if (words[0] == "@table" && words.Length > 1) return Table(words[1], root);
             if (words[0] == "@type" && words.Length > 1)
             {
-                var owner = new[] { root, main }.Select(r => Find(r, words[1])).FirstOrDefault(x => x != null);
+                var owner = new[] { root, main }.Select(r => Find(r, words[1]) ?? All(r).FirstOrDefault(x => x.Visible && x.GetType().Name == words[1])).FirstOrDefault(x => x != null);
                 var box = owner as TextBoxBase ?? (owner == null ? null : All(owner).OfType<TextBoxBase>().FirstOrDefault());
                 if (box == null) CommandLine.Write("[no text box " + words[1] + "]\n");
                 else box.Text = words.Length > 2 ? words[2] : "";
