@@ -27,7 +27,8 @@ namespace CoreUI
         public double movePyl;
         double scrollBarAlpha;
         int frameIndex;
-        List<double> animSteps;
+        // A slide's frames: the eased progress from 1 down to 0, one step a frame (20 frames).
+        List<double> animSteps = Enumerable.Range(1, 20).Select(i => Math.Pow(1 - i / 20.0, 2)).ToList();
         EventDat downEvent;
         MouseEventArgs downArgs;
         bool isDragStart;
@@ -41,7 +42,8 @@ namespace CoreUI
         Rectangle backButtonRect;
         Rectangle homeButtonRect;
         Rectangle titleBarRect;
-        int titleHeight;
+        // The title bar's height: its back and right buttons are 32 px squares.
+        int titleHeight = 32;
         double titleOffset;
         bool isTitleDown;
         ARGB menuBackColor;
@@ -199,8 +201,7 @@ namespace CoreUI
             {
                 scrollBarAlpha = 0;
                 // animProgress runs from 1 down to 0; it jumps to the first step in animSteps
-                // below the current value, so animSteps must hold descending values or the slide
-                // never advances.
+                // below the current value, so the descending steps advance it one frame at a time.
                 foreach (double step in animSteps)
                 {
                     if (step < animProgress)
@@ -417,7 +418,7 @@ namespace CoreUI
                 // button.
                 if (data.type == EventType.菜单按钮项 && SelectItem.type == ItemType.菜单按钮项 && SelectItem.Text == "")
                 {
-                    if (SelectItem.MenuButtionText == "转发")
+                    if (SelectItem.MenuButtionText == "提交参数得")
                         page.SavePage();
                 }
 
@@ -1259,11 +1260,12 @@ namespace CoreUI
         void DrawPage(System.Windows.Forms.PaintEventArgs a, int b = 0)
         {
             #region 方法:  初始区域..  
-            // An untitled page gets a 1 px title off the top so the body starts at 0.
+            // An untitled page gets a 1 px title off the top so the body starts at 0, and no title
+            // bar (a titled page shown before left its own) to swallow clicks on the first row.
             if (page.Text != "")
                 titleRect = new Rectangle(b, (int)titleOffset, Width, titleHeight);
             else
-                titleRect = new Rectangle(b, -1, Width, 1);
+                titleBarRect = titleRect = new Rectangle(b, -1, Width, 1);
             #endregion
 
             #region 方法:  绘制菜单中心  

@@ -16,6 +16,6 @@ namespace RalvoDor
         自定义控件,
         无效,
         // The same values under the names the app list, the favourites and the menus use.
-        menu = 菜单项, 导航 = 菜单项, 文本框 = 菜单录入项, OnlyText = 标题项, WithExtension = 标题项可单击, 文本 = 标题项可单击, line = 无效, Null = 菜单按钮项
+        menu = 菜单项, 导航 = 菜单项, 文本框 = 菜单录入项, OnlyText = 标题项, WithExtension = 标题项可单击, 文本 = 菜单按钮项, line = 无效, Null = 菜单按钮项
     }
 }

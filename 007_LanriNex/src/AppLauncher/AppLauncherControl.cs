@@ -109,6 +109,7 @@ namespace AppLauncher
             if ((Control.ModifierKeys & (Keys.Control)) == (Keys.Control))
             {
                 RalvoDor.ItemBase p1 = new RalvoDor.ItemBase(IconText(61543) + "HTML页面设计工具" + IconText(61459) + "开放HTML接口，调用扩展内部功能", "", RalvoDor.ItemType.文本);
+                p1.MenuButtionText = "设置|高级";
                 总菜单.Items.Add(p1);
             }
             总菜单.Items.AddRange(itemList);

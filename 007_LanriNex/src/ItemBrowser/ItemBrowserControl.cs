@@ -125,6 +125,7 @@ namespace ItemBrowser
             this.listView.TabIndex = 1;
             this.listView.Text = Resources2.StringTable.GetString2(33808);
             this.listView.TimeLeft = -1L;
+            this.listView.EventListView += new CoreUI.SkyListView.ListViewEventFunction(this.listView_onSkyDialogMode);
             // 
             // contextMenuStrip1
             // 

@@ -13,7 +13,7 @@ namespace LanriNex
         /// <summary>
         /// 应用名称，必填
         /// </summary>
-        [录入(验证规则 = "必填")]
+        [录入(验证规则 = "%`0`", 提示 = "必填")]
         public string 应用名称 ;
 
         /// <summary>
