@@ -173,7 +173,7 @@ public class 写功能
         }
 
         /// <summary>The host run on a development folder of its own (DevEP.xml beside it names the folder, and the page the list opens on).</summary>
-        static string HostWithApp(string page, params string[] script)
+        internal static string HostWithApp(string page, params string[] script)
         {
             var dir = Path.Combine(Path.GetTempPath(), "lanrinex-apps-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(Path.Combine(dir, "试用"));
@@ -231,7 +231,7 @@ public class 组
         public void AFunctionsHelpButtonOpensItsLink()
         {
             // The list opens on the app's page (the page shown last); the 帮助 button at the right of the function's row. No browser here.
-            var output = HostWithApp("试用", "@mouse ItemListView 275,57", "@dump");
+            var output = HostWithApp("试用", "@mouse ItemListView 275,89", "@dump");
             Assert.Contains("无法打开网址，已复制到剪贴板：http://127.0.0.1:9/help", output);
         }
 
