@@ -105,9 +105,7 @@ namespace BellaLor
                         double cellWidth = innerFrame.Version.box.Width / owner.conf.排版.列数;
                         for (int gridRow = 0; gridRow < owner.conf.排版.行数; gridRow++)
                         {
-                            // The inner loop is bounded by the row count, not the column count,
-                            // and so are the fixed column widths computed below.
-                            for (int gridCol = 0; gridCol < owner.conf.排版.行数; gridCol++)
+                            for (int gridCol = 0; gridCol < owner.conf.排版.列数; gridCol++)
                             {
                                 double left = innerFrame.Version.box.TopLeftV3D.x + gridCol * cellWidth;
                                 double top = innerFrame.Version.box.TopLeftV3D.y - gridRow * cellHeight;
@@ -130,7 +128,7 @@ namespace BellaLor
                             double colWidth = innerFrame.Version.box.Width / rowObjs.Count;
                             if (!owner.conf.排版.启用自适应排版)
                             {
-                                colWidth = innerFrame.Version.box.Width / owner.conf.排版.行数;
+                                colWidth = innerFrame.Version.box.Width / owner.conf.排版.列数;
                             }
 
                             for (int colIndex = 0; colIndex < rowObjs.Count; colIndex++)
@@ -306,7 +304,7 @@ namespace BellaLor
                         double colWidth = innerFrame.Version.box.Width / rowObjs.Count;
                         if (!owner.conf.排版.启用自适应排版)
                         {
-                            colWidth = innerFrame.Version.box.Width / owner.conf.排版.行数;
+                            colWidth = innerFrame.Version.box.Width / owner.conf.排版.列数;
                         }
 
                         for (int colIndex = 0; colIndex < rowObjs.Count; colIndex++)
