@@ -70,11 +70,11 @@ namespace LanriNex.CADBase.Tool.ZJDraw.CuttingConf
             foreach (var item in strs)
             {
                 DBText dBText = new DBText();
-                // Rows stack downward from the origin: with 行高 1.2 and zoom 2, rows sit at Y 0,
-                // -2.4, -4.8.
+                // Rows stack downward from the origin: with 字体大小 3, 行高 1.2 and zoom 1, rows
+                // sit at Y 0, -3.6, -7.2.
                 dBText.Position = new Point3d(0, L, 0);
                 dBText.TextString = obj.RunLab(item);
-                // Height and row step both scale by zoom, so the spacing ratio stays 行高 to 字体大小.
+                // Height and row step both scale by 字体大小 and zoom: rows sit 行高 text heights apart.
                 dBText.Height = this.字体大小 * zoom;
                 //--设置层
                 CadUtil.TabOps.layer.CreateLayer_(new string[] { this.绘制图层 });
@@ -89,7 +89,7 @@ namespace LanriNex.CADBase.Tool.ZJDraw.CuttingConf
                 dBText.TextStyle = fd.font.ObjectId;
                 ens.Add(dBText);
                 CadUtil.AddEn_(dBText);
-                L -= 行高 * zoom;
+                L -= 行高 * this.字体大小 * zoom;
             }
             LandParcel zz = new LandParcel(ens);
             // The group links the drawn rows back to the source entity through the 附属实体 value
@@ -103,7 +103,7 @@ namespace LanriNex.CADBase.Tool.ZJDraw.CuttingConf
             List<ObjDat> objs = new List<ObjDat>();
             foreach (var item in ens)
             {
-                objs.Add(new ObjDat(item));
+                objs.Add(new ObjDat(item, true, true));
             }
             return objs;
         }
