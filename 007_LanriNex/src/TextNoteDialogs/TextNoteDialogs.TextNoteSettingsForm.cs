@@ -160,11 +160,8 @@ namespace TextNoteDialogs
         /// <param name="e"></param>
         private void src_Com_TextUpdate(object sender, EventArgs e)
         {
-            // TextUpdate appends rather than replaces, so each edit typed into the preset box adds
-            // the whole box text again to the name. Typing "A" then "B" turns an empty name into
-            // "A" then "AAB".
             if (presetComboBox.Text != "")
-                nameTextBox.Text += presetComboBox.Text;
+                nameTextBox.Text = presetComboBox.Text;
         }
 
         /// <summary>
