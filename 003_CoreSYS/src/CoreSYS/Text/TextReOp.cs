@@ -185,7 +185,7 @@ namespace CoreSYS.Text
             {
                 return "";
             }
-            A_num++;
+            A_num += A.Length;
             // The count is clipped so the Substring stays inside the text.
             if (A_num + B_Num > text.Length)
             {
