@@ -1795,11 +1795,7 @@ namespace CoreSYS2
                 if (fd.par.Count >= 1)
                 {
                     code = new valDAT(fd.par[0], labOp);
-                }
-
-                if (fd.par.Count >= 2)
-                {
-                    newCode = new valDAT(fd.par[1], labOp);
+                    newCode = new valDAT(fd.par.Count >= 2 ? fd.par[1] : "", labOp);
                 }
             }
         }
