@@ -5,7 +5,8 @@
 // else the main window with its palettes):
 //   @dump             print the open dialog's controls (type, name, text)
 //   @set NAME VALUE   set a control's value (text, check, number, list item, tree node by its path
-//                     A/B) by its Name; \n in VALUE is a line break
+//                     A/B) by its Name; \n in VALUE is a line break. Where two controls share a name,
+//                     PARENT/NAME names the one inside the control PARENT (in every action)
 //   @paste NAME TEXT  replace a text box's text as a paste (Ctrl+V: its KeyDown and KeyPress run);
 //                     "\n" in TEXT starts a new line
 //   @click NAME       click a control (by Name, or by its text)
@@ -142,7 +143,10 @@ namespace AcadHost
         {
             // Of controls with the same name (one on each palette tab), the one shown comes first.
             var all = All(root).OrderBy(c => c.Visible ? 0 : 1).ToList();
-            return all.FirstOrDefault(c => c.Name == key) ?? all.FirstOrDefault(c => c.Text == key) ?? all.FirstOrDefault(c => (c.Text ?? "").Trim() == key.Trim());
+            var found = all.FirstOrDefault(c => c.Name == key) ?? all.FirstOrDefault(c => c.Text == key) ?? all.FirstOrDefault(c => (c.Text ?? "").Trim() == key.Trim());
+            int slash = key.IndexOf('/');
+            if (found == null && slash > 0 && Find(root, key.Substring(0, slash)) is Control parent) found = Find(parent, key.Substring(slash + 1));
+            return found;
         }
 
         void Act(string line, Form form)

@@ -7,7 +7,8 @@
 //   @cell NAME ROW,COL [VALUE]         click the cell of the table NAME (a DataGridView, or a control holding one),
 //                                      then give it VALUE, or tick or untick it when it is a check box
 //   @table NAME                        print the rows of the table NAME, its cells separated by " | "
-//   @type NAME TEXT                    type TEXT into the text box NAME, or into the first text box inside the control NAME
+//   @type NAME TEXT                    type TEXT into the text box NAME, or into the first text box inside the control NAME;
+//                                      into a combo box key by key, as a user types (its TextUpdate runs on each)
 using System;
 using System.Linq;
 using System.Reflection;
@@ -28,6 +29,13 @@ namespace AcadHost
             if (words[0] == "@type" && words.Length > 1)
             {
                 var owner = new[] { root, main }.Select(r => Find(r, words[1])).FirstOrDefault(x => x != null);
+                if (owner is ComboBox combo)
+                {
+                    // WM_CHAR for each character, which the combo box hands to its edit box
+                    foreach (char ch in words.Length > 2 ? words[2] : "")
+                        typeof(Control).GetMethod("WndProc", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(combo, new object[] { System.Windows.Forms.Message.Create(combo.Handle, 0x0102, (IntPtr)ch, IntPtr.Zero) });
+                    return true;
+                }
                 var box = owner as TextBoxBase ?? (owner == null ? null : All(owner).OfType<TextBoxBase>().FirstOrDefault());
                 if (box == null) CommandLine.Write("[no text box " + words[1] + "]\n");
                 else box.Text = words.Length > 2 ? words[2] : "";
