@@ -15,7 +15,7 @@ namespace LanriNex.Tests
     public class LabelsTests
     {
         // Parcel 17 (100 × 60 = 6000 m², 9 mu) and parcel 19 beside it (80 × 60 = 4800 m², 7.2 mu), each with its code.
-        static readonly string[] TwoParcels =
+        internal static readonly string[] TwoParcels =
         {
             "PLINE", "0,0", "100,0", "100,60", "0,60", "C", "@xdata 17 宗地代码 361102001001JC00001",
             "PLINE", "100,0", "180,0", "180,60", "100,60", "C", "@xdata 19 宗地代码 361102001001JC00002",
@@ -29,7 +29,7 @@ namespace LanriNex.Tests
         };
 
         /// <summary>Runs the host on the parcels and the lines, with the label settings as shipped, and lists the drawing.</summary>
-        static string Run(string[] parcels, params string[] lines)
+        internal static string Run(string[] parcels, params string[] lines)
         {
             // The tools save their settings beside the plug-in: each run starts from the defaults.
             File.Delete(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "engineConfig.xml"));
