@@ -16,7 +16,7 @@
 //   @menu             print the menus the plug-in put on the menu bar (label and macro of each item)
 // A dialog that the plug-in opens itself (Form.ShowDialog) is found while it waits and handled the same
 // way; a message box (MessageBox.Show) is printed as "[message] TEXT" and answered with its first button.
-// More actions: ScriptMouse.cs (@mouse, @item, @file, @cell, @table, @type), ScriptKeys.cs (@key,
+// More actions: ScriptMouse.cs (@mouse, @item, @file, @cell, @table, @type), ScriptKeys.cs (@key, @hold,
 // @rows), ScriptHover.cs (@hover), Inquiry.cs (@list, @xdata, @layers, @xdlist, @sysvar).
 using System;
 using System.Collections.Generic;
