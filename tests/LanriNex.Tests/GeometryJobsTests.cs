@@ -15,10 +15,10 @@ namespace LanriNex.Tests
     {
         static readonly string[] Parcel = { "@close", "PLINE", "0,0", "30,0", "30,10", "0,10", "C", "TEXT", "5,5", "1", "0", "P1", "" };
 
-        static string Run(params string[] lines) { return HostRun.Script(Parcel.Concat(lines).Concat(new[] { "@list ALL" }).ToArray()).Replace("\r", ""); }
+        internal static string Run(params string[] lines) { return HostRun.Script(Parcel.Concat(lines).Concat(new[] { "@list ALL" }).ToArray()).Replace("\r", ""); }
 
         /// <summary>The areas of the closed polylines that LIST printed, in drawing order.</summary>
-        static double[] Areas(string output)
+        internal static double[] Areas(string output)
         {
             return Regex.Matches(output, @"POLYLINE .* Closed .* Area = ([\d.]+)").Cast<Match>().Select(m => double.Parse(m.Groups[1].Value, System.Globalization.CultureInfo.InvariantCulture)).ToArray();
         }

@@ -608,9 +608,8 @@ namespace LanveRix
             return false;
         }
         /// <summary>
-        /// Drops a point closer than rc to the input point before it. The comparison is with the
-        /// previous input point, not the last kept one, so in a run of near points spaced just over
-        /// rc apart, each one survives.
+        /// Drops a point closer than rc to the last kept point, so a run of near points keeps
+        /// every point that lies rc or more from the one kept before it.
         /// </summary>
         public static List<Point3d2> Get重叠点(List<Point3d2> vs, double rc, out List<Point3d2> errors)
         {
@@ -623,7 +622,7 @@ namespace LanveRix
             for (int i = 1; i < vs.Count; i++)
             {
 
-                var vs1 = vs[i - 1];
+                var vs1 = vsOut[vsOut.Count - 1];
                 var vs2 = vs[i];
                 if (GeometryMath.Distance(vs1, vs2) < rc)
                 {

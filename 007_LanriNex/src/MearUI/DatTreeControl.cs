@@ -148,6 +148,7 @@ namespace MearUI
 
 
                         //第几个对象的 第二层集合
+                        int k = 0;
                         foreach (MearP hjmp in (Tn.Nodes[i].Tag as MergeVertex).Entries)
                         {
                             for (int j = 0; j < hjmp.z汇聚前.Count; j++)
@@ -156,11 +157,10 @@ namespace MearUI
 
                                 Point3d2 v = hjmp.z汇聚前[j];
                                 int Pj = hjmp.Indices[j];
-                                // Child node j of vertex node i is matched to point j by position
-                                // alone, so the tree must be built in the same order as the
-                                // Entries and z汇聚前 lists; with more than one entry per vertex, j
-                                // restarts at 0 for each entry.
-                                if (Tn.Nodes[i].Nodes[j].Checked == true)
+                                // Child node k of vertex node i is matched to the points of all
+                                // entries in turn by position alone, so the tree must be built in
+                                // the same order as the Entries and z汇聚前 lists.
+                                if (Tn.Nodes[i].Nodes[k++].Checked == true)
                                 {
                                     yxfCout++;
                                     // Only shapes with at least one ticked point are queued for

@@ -684,10 +684,10 @@ namespace LanriNex.Tool
                 }
 
                 par.Records.Add(new PointRecord(piece, par.Params[i].Key));
-                // After the last cut, the remainder is recorded under the last entry's key.
-                if (i == par.Params.Count - 2)
-                    par.Records.Add(new PointRecord(rest, par.Params[par.Params.Count - 1].Key));
             }
+            // After the last cut, the remainder is recorded under the last entry's key.
+            if (par.Params.Count > 1)
+                par.Records.Add(new PointRecord(rest, par.Params[par.Params.Count - 1].Key));
 
             if (!par.AllRecordsValid)
             {

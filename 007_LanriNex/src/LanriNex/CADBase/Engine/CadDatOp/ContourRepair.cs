@@ -225,9 +225,8 @@ namespace LanriNex.CADBase.Engine.CadDatOp
                     Angle ang = GeometryMath.angle(v2, v1, v3);
                     double deg = ang.Degrees360;
                     // This is the spike test. The angle at v2 counts as a spike when it is within
-                    // angrc of 360 or below rc, with rc compared in degrees here. With angrc 0.1,
-                    // an angle of 359.95 matches; with rc 0.01, an angle of 0.005 matches.
-                    if (Math.Abs(deg - 360) < angrc || deg < rc)
+                    // angrc of 360 or of 0. With angrc 0.1, angles of 359.95 and 0.05 both match.
+                    if (Math.Abs(deg - 360) < angrc || deg < angrc)
                     {
                         if (deg > 270)
                         {
@@ -336,11 +335,10 @@ namespace LanriNex.CADBase.Engine.CadDatOp
             if (vs.Count > 0) retdd.Add(vs[0]);
             for (int i = 1; i < vs.Count; i++)
             {
-                Point3d2 v1 = vs[i - 1];
+                Point3d2 v1 = retdd[retdd.Count - 1];
                 Point3d2 v2 = vs[i];
-                // Each point is compared with the previous input point, not the previous kept one.
-                // With rc 0.01, points at 0, 0.006 and 0.012 along a line keep only the first,
-                // even though 0.012 is beyond rc from it.
+                // Each point is compared with the last kept point. With rc 0.01, points at 0,
+                // 0.006 and 0.012 along a line keep the first and the third.
                 if (GeometryMath.Distance(v1, v2) < rc)
                 {
                     errors.Add(v2);
