@@ -14,10 +14,13 @@ namespace LanriNex.Ribbon
         {
             RalvoDor._3输出.导航.MapForm.zdCachOp zdop = new RalvoDor._3输出.导航.MapForm.zdCachOp { dats = new List<RalvoDor._3输出.导航.MapForm.zdCachDat>() };
             zdop.ReadToCAD();
-            RalvoDor.SuperZJ.SuperZJForm form = new RalvoDor.SuperZJ.SuperZJForm(zdop, new BellaLor.ZJConf());
+            BellaLor.ZJConf conf = new BellaLor.ZJConf();
+            conf.FromMoveBaseList(new List<TDQQ.s9.ZDTConfig.MoveBase>());
+            RalvoDor.SuperZJ.SuperZJForm form = new RalvoDor.SuperZJ.SuperZJForm(zdop, conf);
             form.ShowDialog(Autodesk.AutoCAD.ApplicationServices.Application.MainWindow);
             if (form.okconf == null) return;
-            BellaLor.SuperZJ.RunZJ(CadUtil.Exp.sel.SelectObjsPolAll("选择宗地"), form.okconf);
+            List<LanveRix.Engine.CadDatOp.ObjDat> objs = CadUtil.Exp.sel.SelectObjsPolAll("选择宗地");
+            CadUtil.RunInTrans(t => BellaLor.SuperZJ.RunZJ(objs, form.okconf));
         }
     }
 }
