@@ -198,9 +198,9 @@ namespace RalvoDor._3输出.导航.MapForm
             }
             var dn = new zdCachDat();
             dn.layer = layer;
-            // A new layer gets only zdNames; zdNames_JZX and zdNames_JZD stay null, so the JZX and
-            // JZD readers throw on that layer.
             dn.zdNames = new DatLabelOperations();
+            dn.zdNames_JZX = 字段(界址线字段);
+            dn.zdNames_JZD = 字段(界址点字段);
             dn.zdNames.dats.Add(new DatLabel(name, value, false));
             if (isTop)
             {
@@ -241,12 +241,24 @@ namespace RalvoDor._3输出.导航.MapForm
             d.layer = layer;
             // A new layer stores a copy, so later changes to lab do not reach the cache.
             d.zdNames = (DatLabelOperations)lab.Copy();
+            d.zdNames_JZX = 字段(界址线字段);
+            d.zdNames_JZD = 字段(界址点字段);
             if (isTop)
             {
                 dats.Insert(0, d);
                 return;
             }
             dats.Add(d);
+        }
+
+        // 界址线、界址点带的字段：MoveJZDConfig.aotu界址线、aotu界址点 给它们写的标签
+        static readonly string[] 界址线字段 = { "SoucePID", "Epoint1X", "Epoint1Y", "Epoint2X", "Epoint2Y", "S1", "S2", "Qy", "Tagg",
+            "Length", "Korientation", "KorientationD", "T_orientation", "T_orientationD", "界址线数量", "六至" };
+        static readonly string[] 界址点字段 = { "SoucePID", "JZDX", "JZDY", "JZDNUM", "界址线数量" };
+
+        static DatLabelOperations 字段(string[] names)
+        {
+            return new DatLabelOperations(names.Select(t => new DatLabel(t, "实时生成", false)).ToList());
         }
     }
 
