@@ -918,7 +918,8 @@ namespace BellaLor
                                         {
                                             keepInside = false;
                                             layerName = string.Concat(Resources2.StringTable.GetString2(4556), piece.Layer, Resources2.StringTable.GetString2(65286));
-                                            cut.curs2.Add(new LanriNex.curOKDat(piece, LanriNex.curType.外部, pieceObj, isOwn));
+                                            // a piece of a closed source (a neighbouring parcel) is typed 邻宗
+                                            cut.curs2.Add(new LanriNex.curOKDat(piece, cut.codeObjDat.Version.isClosed ? LanriNex.curType.邻宗 : LanriNex.curType.外部, pieceObj, isOwn));
                                             outsideObjs.Add(piece.ObjectId.OldId, pieceObj);
                                         }
                                     }

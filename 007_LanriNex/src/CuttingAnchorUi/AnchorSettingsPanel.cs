@@ -604,7 +604,7 @@ namespace CuttingAnchorUi
             this.conditionLabel.Name = "conditionLabel";
             this.conditionLabel.Size = new System.Drawing.Size(65, 12);
             this.conditionLabel.TabIndex = 75;
-            this.conditionLabel.Text = "色快贷款：";
+            this.conditionLabel.Text = "生效条件：";
             // 
             // levelCombo
             // 

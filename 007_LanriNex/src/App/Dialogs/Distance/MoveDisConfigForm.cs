@@ -97,7 +97,7 @@ namespace App.Dialogs.Distance
 			base.Controls.Add(button1);
 			base.Controls.Add(moveDisConfigPanel);
 			base.Name = "Form1";
-			Text = "导航";
+			Text = "沿线注记";
 			base.ResumeLayout(false);
 		}
 	}
