@@ -801,11 +801,13 @@ namespace LanriNex.CADBase.Tool.ZJDraw.CuttingConf {
             ds.绘制位置 = 绘制位置;
             ds.X偏移 = X偏移;
             ds.Y偏移 = Y偏移;
+            ds.偏移距离 = 偏移距离;
             ds.生效条件 = 生效条件;
             ds.作用图层 = 作用图层;
             ds.压盖级别 = 压盖级别;
             ds.启用标签为空失效 = 启用标签为空失效;
             ds.标签失效文本 = 标签失效文本;
+            ds.旋转防压盖 = 旋转防压盖;
             return ds;
         }
     }
