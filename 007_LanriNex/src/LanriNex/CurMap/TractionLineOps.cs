@@ -242,7 +242,7 @@ namespace LanriNex.CurMap
                     bool flag2 = true;
                     foreach (LandParcel item in zjs)
                     {
-                        if (item.box.包围盒是否重叠(sortBox, 0.0001))
+                        if (item != zj && item.box.包围盒是否重叠(sortBox, 0.0001))
                         {
                             flag2 = false;
                             break;
@@ -308,8 +308,7 @@ namespace LanriNex.CurMap
         {
             foreach (LandParcel item in zjs)
             {
-                // The check fails unless the label box lies inside every listed label's box.
-                if (!item.box.objVer.Geometry.Contains(zj.objVer.Geometry))
+                if (item.box.包围盒是否重叠(zj, 0.0001))
                 {
                     return false;
                 }
@@ -366,7 +365,9 @@ namespace LanriNex.CurMap
                 {
                     box.UpObj();
                 }
-                if (!obj.Version.Geometry.Contains(box.objVer.Geometry))
+                // The box of a line (the fraction line) has no height: a polygon of no area counts as
+                // empty, its envelope is the line itself.
+                if (!obj.Version.Geometry.Contains(box.objVer.Geometry.Envelope))
                 {
                     return false;
                 }
