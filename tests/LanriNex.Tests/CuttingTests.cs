@@ -28,14 +28,14 @@ namespace LanriNex.Tests
     {
         public CuttingTests(EngineTests.Start start) { }
 
-        static Autodesk.AutoCAD.ApplicationServices.Document before;
+        internal static Autodesk.AutoCAD.ApplicationServices.Document before;
         // the drawing the other tests work in is current again afterwards
         public void Dispose() { if (before != null) AcApp.DocumentManager.MdiActiveDocument = before; }
 
         class Host : Form { }
 
         // Two parcels side by side on layer 宗地 with their ZD fields, in a new drawing.
-        static List<ObjectId> TwoParcels()
+        internal static List<ObjectId> TwoParcels()
         {
             before = AcApp.DocumentManager.MdiActiveDocument;
             AcApp.DocumentManager.Add("");
@@ -60,7 +60,7 @@ namespace LanriNex.Tests
             return o.en.ObjectId;
         }
 
-        static zdCachOp Cache()
+        internal static zdCachOp Cache()
         {
             var zd = new zdCachOp { dats = new List<zdCachDat>() };
             CadUtil.RunInTrans(t => zd.ReadToCAD());
@@ -87,7 +87,7 @@ namespace LanriNex.Tests
             return r;
         }
 
-        static ZJConf Empty()
+        internal static ZJConf Empty()
         {
             var c = new ZJConf();
             c.FromMoveBaseList(new List<MoveBase>());
@@ -95,7 +95,7 @@ namespace LanriNex.Tests
         }
 
         // Runs show (which opens a modal window) and acts on each modal window as it comes up, in order.
-        static void Drive(Action show, params Tuple<string, Action<Form>>[] steps)
+        internal static void Drive(Action show, params Tuple<string, Action<Form>>[] steps)
         {
             int i = 0;
             Exception err = null;
@@ -123,12 +123,12 @@ namespace LanriNex.Tests
             Assert.Equal(steps.Length, i);
         }
 
-        static Tuple<string, Action<Form>> On(string form, Action<Form> act) { return Tuple.Create(form, act); }
+        internal static Tuple<string, Action<Form>> On(string form, Action<Form> act) { return Tuple.Create(form, act); }
 
         static IEnumerable<Control> All(Control c) { foreach (Control x in c.Controls) { yield return x; foreach (var y in All(x)) yield return y; } }
-        static void Click(Control c, string text) { var b = All(c).OfType<Button>().FirstOrDefault(x => x.Text == text); if (b == null) throw new Exception(text + " not in " + string.Join(",", All(c).OfType<Button>().Select(x => x.Text))); b.PerformClick(); }
-        static Control Of(Control c, string type) { return All(c).First(x => x.GetType().Name == type); }
-        static void Set(Control c, string field, string text)
+        internal static void Click(Control c, string text) { var b = All(c).OfType<Button>().FirstOrDefault(x => x.Text == text); if (b == null) throw new Exception(text + " not in " + string.Join(",", All(c).OfType<Button>().Select(x => x.Text))); b.PerformClick(); }
+        internal static Control Of(Control c, string type) { return All(c).First(x => x.GetType().Name == type); }
+        internal static void Set(Control c, string field, string text)
         {
             var f = c.GetType().GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
             ((Control)f.GetValue(c)).Text = text;
@@ -237,7 +237,7 @@ namespace LanriNex.Tests
 
         // Parcels A001 and A002 side by side and A003 beside them on layer 0, each with its 宗地代码, and at 1000,0 a
         // frame template: the outer frame 210 × 297, the inner frame 20 in, the parcel's code and the sheet number above it.
-        static readonly string[] Sheets =
+        internal static readonly string[] Sheets =
         {
             "@close", "PLINE", "0,0", "100,0", "100,60", "0,60", "C", "@xdata 0,30 宗地代码 A001",
             "PLINE", "100,0", "180,0", "180,60", "100,60", "C", "@xdata 140,0 宗地代码 A002",
@@ -248,13 +248,13 @@ namespace LanriNex.Tests
         };
 
         // The palette's single-line label window: TEXT of SIZE on the main parcel's centre.
-        static string[] MainLabel(string text, string size)
+        internal static string[] MainLabel(string text, string size)
         {
             return new[] { "@click 单行注记", "@set layerCombo 0", "@set conditionCombo 仅对主图形有效", "@set referenceCombo 图形", "@set positionCombo 定位点",
                 "@set alignCombo 居中", "@set comboBox2 " + text, "@set comboBox1 Standard", "@set txtCoor " + size, "@click 确定" };
         }
 
-        static string Run(params string[][] parts) { return HostRun.Script(parts.SelectMany(p => p).Concat(new[] { "@list ALL" }).ToArray()).Replace("\r", ""); }
+        internal static string Run(params string[][] parts) { return HostRun.Script(parts.SelectMany(p => p).Concat(new[] { "@list ALL" }).ToArray()).Replace("\r", ""); }
 
         [Fact]
         public void BatchCutGivesEachParcelASheetWithItsFrameNumberNeighboursClippedAtTheFrameAndItsLabel()

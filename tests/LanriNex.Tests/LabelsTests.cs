@@ -22,14 +22,14 @@ namespace LanriNex.Tests
         };
 
         // Numerator, denominator (and area) on layer 0, the fraction line on layer 0 at 1.5 times the wider text.
-        static readonly string[] FractionParts =
+        internal static readonly string[] FractionParts =
         {
             "@click 设置参数", "@set 文本图层 0", "@click Cancel", "@click 下载", "@set 文本图层 0", "@click Cancel",
             "@click 设置注记方式", "@set layerComboBox 0", "@set scaleTextBox 1.5", "@click saveButton",
         };
 
         /// <summary>Runs the host on the parcels and the lines, with the label settings as shipped, and lists the drawing.</summary>
-        static string Run(string[] parcels, params string[] lines)
+        internal static string Run(string[] parcels, params string[] lines)
         {
             // The tools save their settings beside the plug-in: each run starts from the defaults.
             File.Delete(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "engineConfig.xml"));
