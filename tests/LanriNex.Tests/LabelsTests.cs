@@ -22,7 +22,7 @@ namespace LanriNex.Tests
         };
 
         // Numerator, denominator (and area) on layer 0, the fraction line on layer 0 at 1.5 times the wider text.
-        static readonly string[] FractionParts =
+        internal static readonly string[] FractionParts =
         {
             "@click 设置参数", "@set 文本图层 0", "@click Cancel", "@click 下载", "@set 文本图层 0", "@click Cancel",
             "@click 设置注记方式", "@set layerComboBox 0", "@set scaleTextBox 1.5", "@click saveButton",
