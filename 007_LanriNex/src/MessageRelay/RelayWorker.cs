@@ -64,7 +64,10 @@ namespace MessageRelay
 
 			for (int index = 0; index < messages.Count; index++)
 			{
-				QueuedMessage message = messages[index];
+				// Enqueue adds under the lock from another thread: an item is read under it too, so a slot
+				// that Add has counted but not yet filled is never read as null.
+				QueuedMessage message;
+				lock (messages) message = messages[index];
 				if (message.IsSent)
 				{
 					continue;
