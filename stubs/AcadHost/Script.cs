@@ -9,7 +9,7 @@
 //   @paste NAME TEXT  replace a text box's text as a paste (Ctrl+V: its KeyDown and KeyPress run);
 //                     "\n" in TEXT starts a new line
 //   @click NAME       click a control (by Name, or by its text)
-//   @shot FILE.png    save a picture of the open dialog, or of the main window
+//   @shot FILE.png    save a picture of the open dialog, or of the main window, as it is on the screen
 //   @wait MS          let the window run for a while
 //   @close            close the window acted on (not the main window)
 //   @menu             print the menus the plug-in put on the menu bar (label and macro of each item)
@@ -145,7 +145,14 @@ namespace AcadHost
             return all.FirstOrDefault(c => c.Name == key) ?? all.FirstOrDefault(c => c.Text == key) ?? all.FirstOrDefault(c => (c.Text ?? "").Trim() == key.Trim());
         }
 
+        /// <summary>As AutoCAD does with an exception in a dialog's handler, one that an action sets off is shown and the script goes on.</summary>
         void Act(string line, Form form)
+        {
+            try { Perform(line, form); }
+            catch (Exception ex) { CommandLine.Report(ex); }
+        }
+
+        void Perform(string line, Form form)
         {
             var words = line.Split(new[] { ' ' }, 3, StringSplitOptions.RemoveEmptyEntries);
             // At command level the '@' lines act on the newest window the plug-in has open (Form.Show), else on the main window.
@@ -169,7 +176,7 @@ namespace AcadHost
                     while (DateTime.Now < until) { Application.DoEvents(); System.Threading.Thread.Sleep(10); }
                     break;
                 case "@shot":
-                    if (root != main) Snapshot(root, words[1]); else main.Snapshot(words[1]);
+                    Snapshot(root, words[1]);
                     CommandLine.Write("[shot] " + words[1] + "\n");
                     break;
                 case "@set":
@@ -230,9 +237,12 @@ namespace AcadHost
 
         internal static void Snapshot(Control c, string file)
         {
+            // Taken from the screen: under Mono DrawToBitmap draws nothing of a dialog.
+            c.Refresh();
+            Application.DoEvents();
             using (var bmp = new Bitmap(Math.Max(1, c.Width), Math.Max(1, c.Height)))
             {
-                c.DrawToBitmap(bmp, new Rectangle(0, 0, bmp.Width, bmp.Height));
+                using (var g = Graphics.FromImage(bmp)) g.CopyFromScreen(c.Location, Point.Empty, bmp.Size);
                 bmp.Save(file, System.Drawing.Imaging.ImageFormat.Png);
             }
         }

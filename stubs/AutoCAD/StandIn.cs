@@ -44,14 +44,17 @@ namespace AcadStandIn
             Action run;
             if (!commands.TryGetValue(name.Trim(), out run)) { Output("Unknown command \"" + name.Trim().ToUpperInvariant() + "\".  Press F1 for help.\n"); return false; }
             try { run(); }
-            catch (Exception ex)
-            {
-                var e = ex is System.Reflection.TargetInvocationException && ex.InnerException != null ? ex.InnerException : ex;
-                Output("\n" + e.GetType().FullName + ": " + e.Message + "\n");
-                if (Environment.GetEnvironmentVariable("ACADHOST_TRACE") == "1") Output(e.StackTrace + "\n");
-            }
+            catch (Exception ex) { Report(ex); }
             finally { pushed.Clear(); }
             return true;
+        }
+
+        /// <summary>Shows an exception that a command or a window's handler threw; the host goes on.</summary>
+        public static void Report(Exception ex)
+        {
+            var e = ex is System.Reflection.TargetInvocationException && ex.InnerException != null ? ex.InnerException : ex;
+            Output("\n" + e.GetType().FullName + ": " + e.Message + "\n");
+            if (Environment.GetEnvironmentVariable("ACADHOST_TRACE") == "1") Output(e.StackTrace + "\n");
         }
     }
 
@@ -60,6 +63,8 @@ namespace AcadStandIn
     {
         public static Form MainForm;
         public static Action Quit;
+        /// <summary>The size of a screen pixel in drawing units where the host shows the drawing (picking's pick box); no window, no limit.</summary>
+        public static Func<double> PixelSize = () => double.PositiveInfinity;
         /// <summary>Shows a modal dialog; the host replaces it (a script run shows the dialog and closes it).</summary>
         public static Func<IWin32Window, Form, DialogResult> ShowModal = (owner, form) => owner == null ? form.ShowDialog() : form.ShowDialog(owner);
         public static Action<IWin32Window, Form> ShowModeless = (owner, form) => { if (owner == null) form.Show(); else form.Show(owner); };
