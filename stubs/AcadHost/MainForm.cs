@@ -43,6 +43,7 @@ namespace AcadHost
             input.KeyDown += OnKey;
             CommandLine.Input = Wait;
             Host.PaletteShown = ShowPalette;
+            Host.PixelSize = canvas.PixelSize;
             var t = new Timer { Interval = 500 };
             t.Tick += (s, e) => canvas.Invalidate();
             t.Start();
@@ -168,6 +169,15 @@ namespace AcadHost
             var db = AcApp.DocumentManager.MdiActiveDocument.Database;
             shown = Extents(Entities(db));
             if (shown != null) Render.Draw(e.Graphics, db, shown.Value, ClientRectangle, false);
+        }
+
+        /// <summary>The size of a pixel in drawing units as the drawing is shown now.</summary>
+        public double PixelSize()
+        {
+            var ext = Extents(Entities(AcApp.DocumentManager.MdiActiveDocument.Database));
+            double px = double.PositiveInfinity;
+            if (ext != null) Render.ToWorld(ext.Value, ClientRectangle, Point.Empty, out px);
+            return px;
         }
 
         protected override void OnMouseMove(MouseEventArgs e)

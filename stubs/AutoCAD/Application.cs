@@ -168,7 +168,8 @@ namespace Autodesk.AutoCAD.ApplicationServices
             { "OSMODE", (short)0 }, { "CMDECHO", (short)1 }, { "FILEDIA", (short)1 }, { "PICKFIRST", (short)1 }, { "ORTHOMODE", (short)0 }, { "LUNITS", (short)2 },
             { "LUPREC", (short)4 }, { "DIMZIN", (short)0 }, { "PDMODE", (short)0 }, { "PDSIZE", 0.0 }, { "TEXTSIZE", 2.5 }, { "ACADVER", "18.0s (LMS Tech)" },
             { "TILEMODE", (short)1 }, { "CTAB", "Model" }, { "MIRRTEXT", (short)0 }, { "ANGDIR", (short)0 }, { "ANGBASE", 0.0 }, { "HPNAME", "SOLID" },
-            { "BACKGROUNDPLOT", (short)2 }, { "LWDISPLAY", (short)0 }, { "PLINEWID", 0.0 }, { "QAFLAGS", (short)0 }, { "NOMUTT", (short)0 }
+            { "BACKGROUNDPLOT", (short)2 }, { "LWDISPLAY", (short)0 }, { "PLINEWID", 0.0 }, { "QAFLAGS", (short)0 }, { "NOMUTT", (short)0 },
+            { "PICKBOX", (short)3 }
         };
         /// <summary>Variables that follow the drawing, the view or the command in progress.</summary>
         static object Live(string name)

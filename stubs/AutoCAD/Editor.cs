@@ -509,15 +509,16 @@ namespace Autodesk.AutoCAD.EditorInput
             return db.TryGetObjectId(new Handle(h), out id) && !id.IsErased ? id : (ObjectId?)null;
         }
 
-        /// <summary>The entity nearest to the point (its closest point, or its extents for non-curves).</summary>
+        /// <summary>Of the entities that the pick box (PICKBOX pixels each way of the point, as the host shows the drawing)
+        /// touches, the nearest (its closest point, or the middle of its extents for non-curves); null when it touches none.</summary>
         Entity Nearest(Point3d p)
         {
-            Entity best = null; double bd = double.MaxValue;
+            Entity best = null; double bd = double.MaxValue, box = Convert.ToDouble(Application.GetSystemVariable("PICKBOX")) * Host.PixelSize();
             foreach (var e in SpaceEntities())
             {
                 double d;
-                if (e is Curve c) d = c.GetClosestPointTo(p, false).GetDistanceTo(p);
-                else { try { var x = e.GeometricExtents; d = new Point3d((x.MinPoint.X + x.MaxPoint.X) / 2, (x.MinPoint.Y + x.MaxPoint.Y) / 2, 0).GetDistanceTo(p); } catch (Runtime.Exception) { continue; } }
+                if (e is Curve c) { d = c.GetClosestPointTo(p, false).GetDistanceTo(p); if (d > box) continue; }
+                else { try { var x = e.GeometricExtents; if (Math.Max(Math.Max(x.MinPoint.X - p.X, p.X - x.MaxPoint.X), Math.Max(x.MinPoint.Y - p.Y, p.Y - x.MaxPoint.Y)) > box) continue; d = new Point3d((x.MinPoint.X + x.MaxPoint.X) / 2, (x.MinPoint.Y + x.MaxPoint.Y) / 2, 0).GetDistanceTo(p); } catch (Runtime.Exception) { continue; } }
                 if (d < bd) { bd = d; best = e; }
             }
             return best;
