@@ -1,5 +1,5 @@
-// Stand-in for AutoCAD (not Autodesk code): the host's own drawing commands, PLINE, LINE and TEXT,
-// so that a user or a script can make a job's input.
+// Stand-in for AutoCAD (not Autodesk code): the host's own drawing commands, PLINE, LINE, TEXT and
+// INSERT, so that a user or a script can make a job's input.
 using System;
 using Autodesk.AutoCAD.ApplicationServices;
 using Autodesk.AutoCAD.DatabaseServices;
@@ -16,6 +16,7 @@ namespace AcadHost
             CommandLine.Register("PLINE", Pline);
             CommandLine.Register("LINE", Line);
             CommandLine.Register("TEXT", Text);
+            CommandLine.Register("INSERT", Insert);
             Save.Register();
         }
 
@@ -82,6 +83,32 @@ namespace AcadHost
             var s = ed.GetString(new PromptStringOptions("\nEnter text: ") { AllowSpaces = true });
             if (s.Status != PromptStatus.OK) return;
             Append(new DBText { Position = p.Value, Height = h.Value, Rotation = a.Value * Math.PI / 180, TextString = s.StringResult });
+        }
+
+        /// <summary>A reference to a block by its name; a new name is defined first as an empty block.</summary>
+        static void Insert()
+        {
+            var doc = Application.DocumentManager.MdiActiveDocument;
+            var name = doc.Editor.GetString(new PromptStringOptions("\nEnter block name: ") { AllowSpaces = true });
+            if (name.Status != PromptStatus.OK || name.StringResult.Trim() == "") return;
+            var p = doc.Editor.GetPoint("\nSpecify insertion point: ");
+            if (p.Status != PromptStatus.OK) return;
+            var a = doc.Editor.GetDouble(new PromptDoubleOptions("\nSpecify rotation angle") { UseDefaultValue = true, DefaultValue = 0 });
+            if (a.Status != PromptStatus.OK) return;
+            ObjectId block;
+            using (var tr = doc.Database.TransactionManager.StartTransaction())
+            {
+                var blocks = (BlockTable)tr.GetObject(doc.Database.BlockTableId, OpenMode.ForWrite);
+                if (blocks.Has(name.StringResult.Trim())) block = blocks[name.StringResult.Trim()];
+                else
+                {
+                    var rec = new BlockTableRecord { Name = name.StringResult.Trim() };
+                    block = blocks.Add(rec);
+                    tr.AddNewlyCreatedDBObject(rec, true);
+                }
+                tr.Commit();
+            }
+            Append(new BlockReference(p.Value, block) { Rotation = a.Value * Math.PI / 180 });
         }
     }
 }

@@ -1,6 +1,6 @@
 // Stand-in for AutoCAD (not Autodesk code): script actions, not host commands, so that a script can
-// give a parcel its fields and read back what a job drew (the host itself takes only PLINE, LINE and
-// TEXT):
+// give a parcel its fields and read back what a job drew (the host itself takes only PLINE, LINE, TEXT
+// and INSERT):
 //   @list SELECTION          what the selected objects are (type, layer, handle, colour, geometry, text)
 //   @xdata ENTITY APP TEXT   attach a string of extended data under an application name (as the
 //                            Express Tools XDATA command)
@@ -71,6 +71,8 @@ namespace AcadHost
                         s.AppendFormat("  From ({0},{1}) To ({2},{3})  Length = {4}", N(l.StartPoint.X), N(l.StartPoint.Y), N(l.EndPoint.X), N(l.EndPoint.Y), N(l.Length));
                     var c = e as Circle;
                     if (c != null) s.AppendFormat("  Center ({0},{1})  Radius = {2}", N(c.Center.X), N(c.Center.Y), N(c.Radius));
+                    var b = e as BlockReference;
+                    if (b != null) s.AppendFormat("  Block = \"{0}\"  Position = ({1},{2})  Rotation = {3}", b.Name, N(b.Position.X), N(b.Position.Y), N(b.Rotation * 180 / Math.PI));
                     CommandLine.Write(s.Append("\n").ToString());
                 }
                 tr.Commit();
