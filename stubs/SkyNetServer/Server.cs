@@ -7,7 +7,8 @@
 // billing stand-in: the commercial subscriptions of an account are only those its entry in the file
 // holds (none unless a test wrote them), and money and point-card transfers are refused.
 // A GET of the address followed by "&name=value..." is a sign-in or share link opened in a browser: it is
-// printed and answered with a short page.
+// printed and answered with a short page. A GET under /up/ is the update host's part: the file of that path
+// in the folder given with --up (the update list UpList.xml, the files it lists under UpList/, the log).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -69,6 +70,8 @@ namespace SkyNetServer
         readonly Random random = new Random();
         /// <summary>where each request and each code handed out is printed</summary>
         public TextWriter Out = Console.Out;
+        /// <summary>the folder served under /up/ (--up), or null</summary>
+        public string UpFolder;
 
         public Server(int port, string dataFile)
         {
@@ -121,6 +124,18 @@ namespace SkyNetServer
                 Print(string.Format("[{0}] user={1} phone={2} -> {3}", m.type, m.userGuid, m.手机号, dat));
                 var reply = new Message { guid = m.guid, 手机号 = m.手机号, type = m.type, dat = dat };
                 text = Encode(JsonConvert.SerializeObject(reply));
+            }
+            else if (c.Request.Url.AbsolutePath.StartsWith("/up/") && UpFolder != null)
+            {
+                var file = Path.GetFullPath(Path.Combine(UpFolder, Uri.UnescapeDataString(c.Request.Url.AbsolutePath.Substring(4)).TrimStart('/')));
+                Print("[up] " + c.Request.Url.AbsolutePath);
+                bool found = file.StartsWith(Path.GetFullPath(UpFolder)) && File.Exists(file);
+                c.Response.StatusCode = found ? 200 : 404;
+                byte[] data = found ? File.ReadAllBytes(file) : new byte[0];
+                c.Response.ContentLength64 = data.Length;
+                c.Response.OutputStream.Write(data, 0, data.Length);
+                c.Response.Close();
+                return;
             }
             else if (!c.Request.RawUrl.StartsWith("/&"))
             {
@@ -271,13 +286,14 @@ namespace SkyNetServer
         static void Main(string[] args)
         {
             int port = 8720;
-            string data = "skynet-accounts.json";
+            string data = "skynet-accounts.json", up = null;
             for (int i = 0; i + 1 < args.Length; i += 2)
             {
                 if (args[i] == "--port") port = int.Parse(args[i + 1]);
                 else if (args[i] == "--data") data = args[i + 1];
+                else if (args[i] == "--up") up = args[i + 1];
             }
-            var server = new Server(port, data);
+            var server = new Server(port, data) { UpFolder = up };
             server.Start();
             Console.WriteLine("SkyNet stand-in on " + server.Address + " (data: " + Path.GetFullPath(data) + ")");
             Thread.Sleep(Timeout.Infinite);
