@@ -37,7 +37,7 @@ namespace LanriNex.Tests
         }
 
         /// <summary>Runs body with the stand-in started on one registered account; what it prints goes to log.</summary>
-        static void WithServer(Action<Server, StringWriter> body)
+        internal static void WithServer(Action<Server, StringWriter> body)
         {
             var data = Path.Combine(Path.GetTempPath(), "skynet-" + Guid.NewGuid().ToString("N") + ".json");
             var d = new Data();
@@ -59,7 +59,7 @@ namespace LanriNex.Tests
             }
         }
 
-        static string Log(StringWriter log) { lock (log) return log.ToString(); }
+        internal static string Log(StringWriter log) { lock (log) return log.ToString(); }
 
         static Account Stored(Server server, string phone)
         {
