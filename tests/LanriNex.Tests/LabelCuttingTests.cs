@@ -117,7 +117,7 @@ namespace LanriNex.Tests
         [Fact]
         public void ALabelItemCopiedInThePaletteKeepsItsOffsetAndItsRotation()
         {
-            // T001, tall and narrow, beside the parcels of the frame template's drawing
+            // T001, tall and narrow, beside the parcels of the frame template's drawing (picked on its east edge)
             var tall = new[] { "PLINE", "300,0", "330,0", "330,100", "300,100", "C", "@xdata 300,50 宗地代码 T001" };
             var item = new[] { "@set layerCombo 0", "@set conditionCombo 仅对主图形有效", "@set comboBox2 [宗地代码]", "@set comboBox1 Standard" };
             var list = Run(Sheets, tall,
@@ -127,7 +127,7 @@ namespace LanriNex.Tests
                 // 15 high, its bottom right corner on the centre: too wide for the parcel, turned upright to fit; copied
                 new[] { "@click 单行注记", "@set referenceCombo 图形", "@set positionCombo 定位点", "@set alignCombo 右下", "@set rotateCheck 1", "@set txtCoor 15" },
                 item, new[] { "@click 确定", "@mouse ZJDraw 3,3 right", "@item 复制" },
-                new[] { "LXZJQG", "315,50", "", "0,-100" });
+                new[] { "LXZJQG", "330,50", "", "0,-100" });
             Assert.Equal(2, Regex.Matches(list, Regex.Escape("Height = 3  Text = \"T001\"  Position = (105,-125.2352)")).Count);
             Assert.Equal(2, Regex.Matches(list, Regex.Escape("Height = 15  Text = \"T001\"  Position = (91.5,-262)")).Count);
         }
