@@ -36,13 +36,15 @@ namespace Autodesk.AutoCAD.DatabaseServices
     [Serializable]
     public abstract partial class Entity : DBObject
     {
-        string layer;
-        public string Layer { get { return layer; } set { layer = value; } }
-        public ObjectId LayerId
+        // The layer record itself, as in AutoCAD: a renamed layer keeps its entities; a name is looked up in the
+        // entity's database (the working one until it has one), and an unknown name is refused with eKeyNotFound.
+        ObjectId layer;
+        public string Layer
         {
-            get { return db == null || layer == null || !((LayerTable)db.LayerTableId.obj).Has(layer) ? ObjectId.Null : ((LayerTable)db.LayerTableId.obj)[layer]; }
-            set { layer = ((LayerTableRecord)value.GetObject(OpenMode.ForRead)).Name; }
+            get { return layer.IsNull ? null : ((LayerTableRecord)layer.obj).Name; }
+            set { layer = ((LayerTable)(db ?? HostApplicationServices.WorkingDatabase).LayerTableId.obj)[value]; }
         }
+        public ObjectId LayerId { get { return layer; } set { layer = value; } }
         public Color Color { get; set; } = Color.FromColorIndex(ColorMethod.ByLayer, 256);
         public int ColorIndex { get { return Color.ColorIndex; } set { Color = Color.FromColorIndex(ColorMethod.ByAci, (short)value); } }
         public string Linetype { get; set; } = "ByLayer";
@@ -57,8 +59,8 @@ namespace Autodesk.AutoCAD.DatabaseServices
         public bool Highlighted { get; private set; }
         public void Highlight() { Highlighted = true; }
         public void Unhighlight() { Highlighted = false; }
-        public void SetDatabaseDefaults() { if (db != null) layer = ((LayerTableRecord)db.Clayer.obj).Name; }
-        public void SetDatabaseDefaults(Database d) { layer = ((LayerTableRecord)d.Clayer.obj).Name; }
+        public void SetDatabaseDefaults() { if (db != null) layer = db.Clayer; }
+        public void SetDatabaseDefaults(Database d) { layer = d.Clayer; }
         public void SetPropertiesFrom(Entity e) { layer = e.layer; Color = e.Color; Linetype = e.Linetype; LinetypeScale = e.LinetypeScale; LineWeight = e.LineWeight; }
         public abstract Extents3d GeometricExtents { get; }
         public abstract void TransformBy(Matrix3d m);

@@ -301,7 +301,7 @@ namespace Autodesk.AutoCAD.DatabaseServices
             var id = db.AddInternal(entity);
             entity.OwnerId = ObjectId;
             entities.Add(id);
-            if (string.IsNullOrEmpty(entity.Layer)) entity.Layer = ((LayerTableRecord)db.Clayer.obj).Name;
+            if (entity.LayerId.IsNull) entity.LayerId = db.Clayer;
             return id;
         }
         public BlockTableRecordEnumerator GetEnumerator() { return new BlockTableRecordEnumerator(entities.Where(e => !e.IsErased).ToList()); }

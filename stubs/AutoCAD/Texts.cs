@@ -106,7 +106,7 @@ namespace Autodesk.AutoCAD.DatabaseServices
         {
             var lines = Text.Split('\n');
             for (int i = 0; i < lines.Length; i++)
-                result.Add(new DBText { TextString = lines[i], Height = TextHeight, Rotation = Rotation, Position = Location + new Vector3d(0, -(i + 1) * TextHeight * 1.6667, 0), Layer = Layer, Color = Color });
+                result.Add(new DBText { TextString = lines[i], Height = TextHeight, Rotation = Rotation, Position = Location + new Vector3d(0, -(i + 1) * TextHeight * 1.6667, 0), LayerId = LayerId, Color = Color });
         }
     }
 
@@ -128,7 +128,7 @@ namespace Autodesk.AutoCAD.DatabaseServices
         {
             Tag = def.Tag; TextString = def.TextString; Height = def.Height * transform.Scale; Rotation = def.Rotation;
             Position = def.Position.TransformBy(transform); AlignmentPoint = def.AlignmentPoint.TransformBy(transform);
-            HorizontalMode = def.HorizontalMode; VerticalMode = def.VerticalMode; TextStyleId = def.TextStyleId; Layer = def.Layer;
+            HorizontalMode = def.HorizontalMode; VerticalMode = def.VerticalMode; TextStyleId = def.TextStyleId; LayerId = def.LayerId;
         }
     }
 
