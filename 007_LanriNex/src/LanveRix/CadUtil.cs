@@ -38,7 +38,7 @@ namespace LanveRix
 		public static BlockTable CurrentBlockTable;
 		public static BlockTableRecord CurrentBlockRecord;
 
-		private static List<string> layerNames = new List<string>();
+		internal static List<string> layerNames = new List<string>();
 		public static bool isLock = true;
 
 		public static CoreExp Exp = new CoreExp();
@@ -430,11 +430,11 @@ namespace LanveRix
 		private sealed partial class LockCache
 		{
 			/// <summary>
-			/// 开始: 解开锁定的图层, 记下它们的名字, 让事务体能改其上的对象
+			/// 开始: 解开锁定的图层, 记下它们的名字, 让事务体能改其上的对象; 套在另一个开始里时
+			/// 名字加在外层记下的后面, 所以内层的结束连外层解开的也一并锁回
 			/// </summary>
 			internal void sh(Transaction tr, BlockTable bt, BlockTableRecord btr)
 			{
-				layerNames.Clear();
 				LayerTable lt = (LayerTable)tr.GetObject(db.LayerTableId, OpenMode.ForRead);
 				foreach (ObjectId id in lt)
 				{

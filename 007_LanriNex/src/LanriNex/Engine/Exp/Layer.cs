@@ -146,7 +146,8 @@ namespace LanriNex.Engine.Exp
             set
             {
                 layObj.IsLocked = value;
-                
+                // Unlocking also drops the name from the layers the lock bracket gives back.
+                if (!value) LanveRix.CadUtil.layerNames.Remove(Name);
             }
         }
         /// <summary>
