@@ -1005,13 +1005,15 @@ namespace LanriNex.Tool.Pols
             foreach (var item in selOs)
             {
                 ObjDat en = null;
-                // Closed shapes are highlighted with a solid yellow hatch. If that fails, or for
-                // other shapes, a copy of the entity is used instead.
+                // Closed shapes are highlighted with a solid yellow hatch on the layer JS, made
+                // first where the drawing lacks it. If that fails, or for other shapes, a copy of
+                // the entity is used instead.
                 if (item.Version.isClosed)
                 {
                     try
                     {
-                        en = new ObjDat((DBObject)LanveRix.CadUtil.TabOps.hatch.CreateHatch(((DBObject)item.en).ObjectId, "JS", HatchType.预定义, 0, 1, "SOLID", CADColorIndex.黄), false , true);
+                        LanveRix.CadUtil.TabOps.layer.CreateLayer_("JS");
+                        en = new ObjDat((DBObject)LanveRix.CadUtil.TabOps.hatch.CreateHatch(((DBObject)item.en).ObjectId, "SOLID", HatchType.预定义, 0, 1, "JS", CADColorIndex.黄), false , true);
                     }
                     catch (System.Exception)
                     {
