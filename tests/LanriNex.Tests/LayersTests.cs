@@ -22,7 +22,7 @@ namespace LanriNex.Tests
         public void Dispose() { try { Directory.Delete(dir, true); } catch { } }
 
         /// <summary>A shapefile of features given as WKT, with the fields DKBM and QLR (UTF-8).</summary>
-        string Shapefile(string name, wkbGeometryType type, params string[] wktDkbmQlr)
+        internal static string Shapefile(string dir, string name, wkbGeometryType type, params string[] wktDkbmQlr)
         {
             Ogr.RegisterAll();
             var path = Path.Combine(dir, name + ".shp");
@@ -47,12 +47,12 @@ namespace LanriNex.Tests
         static readonly string[] Open = { "@close", "@mouse TabConX 150,10", "@wait 800" };
         static readonly string[] Close = { "@mouse TabConX 20,10" };
 
-        static string Run(params string[] lines)
+        internal static string Run(params string[] lines)
         {
             return HostRun.Script(Open.Concat(lines).Concat(Close).ToArray()).Replace("\r", "");
         }
 
-        static string[] Square(int x, int y, int size)
+        internal static string[] Square(int x, int y, int size)
         {
             return new[] { "PLINE", x + "," + y, (x + size) + "," + y, (x + size) + "," + (y + size), x + "," + (y + size), "C" };
         }
@@ -87,7 +87,7 @@ namespace LanriNex.Tests
 
         static string Polygons(LayersTests t)
         {
-            return t.Shapefile("zd", wkbGeometryType.wkbPolygon, "POLYGON((0 0,100 0,100 100,0 100,0 0))", "DK001", "张三",
+            return Shapefile(t.dir, "zd", wkbGeometryType.wkbPolygon, "POLYGON((0 0,100 0,100 100,0 100,0 0))", "DK001", "张三",
                 "POLYGON((200 0,300 0,300 100,200 100,200 0))", "DK002", "李四");
         }
 
@@ -104,7 +104,7 @@ namespace LanriNex.Tests
         [Fact]
         public void ShpImportAsTextAsksAboutFeaturesWithoutTheLabelFieldAndThePaletteReloadsItsNewLayer()
         {
-            var shp = Shapefile("jzd", wkbGeometryType.wkbPoint, "POINT(10 10)", "J1", "张三", "POINT(20 10)", "J2", "");
+            var shp = Shapefile(dir, "jzd", wkbGeometryType.wkbPoint, "POINT(10 10)", "J1", "张三", "POINT(20 10)", "J2", "");
             var output = Run("LXSHPIN", "@file " + shp, "@end", "@set comboBox1 文本", "@set comboBox2 QLR", "@click 确定", "@list ALL",
                 "@mouse 刷新 5,5", "@mouse LayerCon 10,33", "@layers");
             Assert.Contains("[message] 提示: 当前图层中有QLR为空的要素共1个，是否忽略继续查询", output);
