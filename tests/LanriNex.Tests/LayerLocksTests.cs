@@ -37,7 +37,7 @@ namespace LanriNex.Tests
         {
             var shp = LayersTests.Shapefile(dir, "zd", wkbGeometryType.wkbPolygon, "POLYGON((0 0,100 0,100 100,0 100,0 0))", "DK001", "张三",
                 "POLYGON((200 0,300 0,300 100,200 100,200 0))", "DK002", "李四", "POLYGON((400 0,500 0,500 100,400 100,400 0))", "DK003", "王五");
-            var output = LayersTests.Run("LXSHPIN", "@file " + shp, "@end", "@click 确定", "LXPOL", "ALL", "", "@wait 500",
+            var output = LayersTests.Run("LXSHPIN", "@file " + shp, "@end", "@click 确定", "LXPOL", "ALL", "", "@wait 1000",
                 "@click 应用R", "@wait 400", "@click 应用R", "@wait 400", "@click 恢复", "@wait 400", "@click 恢复", "@wait 400",
                 "@list ALL", "@layers");
             Assert.DoesNotContain("Exception", output);
