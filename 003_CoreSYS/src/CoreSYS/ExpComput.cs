@@ -245,10 +245,13 @@ namespace CoreSYS
                     }
                     else
                     {
+                        //同级或更低的运算符：上溯到最高的不低于它的节点，以该节点为左子树
+                        while (temp.Head != null && temp.Head.GetPri() >= ptr2.PRI) temp = temp.Head;
                         ptr = new Node(ptr2.Operation, ptr2.PRI, 1);
-                        ptr.Left = tree;
+                        ptr.Left = temp;
                         ptr.Right = new Node(' ', 0, 0, ptr2.Next.value);
-                        tree = ptr;
+                        ptr.Head = temp.Head;
+                        if (temp.Head == null) tree = ptr; else temp.Head.Right = ptr;
                         temp = ptr;
                         tag = ptr2.PRI;
                     }

@@ -32,7 +32,7 @@ namespace CoreSYS
             return Operation;
         }
 
-        private int GetPri()
+        public int GetPri()
         {
             return PRI;
         }
@@ -71,6 +71,9 @@ namespace CoreSYS
                     // Double division: dividing by zero gives infinity or NaN, not an exception.
                     case '/':
                         result = left / right;
+                        break;
+                    case '^':
+                        result = System.Math.Pow(left, right);
                         break;
                     // Comma and dot are accepted as operators but evaluate to 0.
                     case ',':

@@ -132,8 +132,7 @@ namespace CoreSYS
                 if (parsed)
                 {
                     // Keeps at most x digits after the '.', then pads with zeros. For example,
-                    // 3.14159 with x=2 gives "3.14" and 5 gives "5.00". With x=0 the trailing '.'
-                    // stays.
+                    // 3.14159 with x=2 gives "3.14" and 5 gives "5.00".
                     if (count >= x) break;
                     result += text[i];
                     count++;
@@ -154,7 +153,7 @@ namespace CoreSYS
             {
                 result += "0";
             }
-            return result;
+            return result.TrimEnd('.');
         }
         public static string RoundText(double v, int x, RoundType roundType = RoundType.四舍五入)
         {
