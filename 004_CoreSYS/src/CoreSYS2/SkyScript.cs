@@ -141,7 +141,7 @@ namespace CoreSYS2
 
         public static string run2(string code, LabNode dop, string 屏蔽标签字符 = "", bool 是否保留未找到的数据标签 = false, int runP = 0)
         {
-            return run_("、，", code, dop, 屏蔽标签字符, 是否保留未找到的数据标签, runP);
+            return run_("`", code, dop, 屏蔽标签字符, 是否保留未找到的数据标签, runP);
         }
 
         /// <summary>
@@ -166,7 +166,7 @@ namespace CoreSYS2
             for (int i = 0; i < list1.Count; i++)
             {
                 // Each label can produce several values; they are joined with the chosen
-                // separator, so run2 passes "、，" to join with that two-character separator.
+                // separator, so run2 passes "`", the separator FunCPU.GetUnits splits on.
                 List<string> vals = runBody(分隔符, list1[i], dop, 是否保留未找到的数据标签);
                 string ts = ListCounter.ListToText(vals, 分隔符, "");
                 // list2 holds the label as it appeared in the original text, so the replace

@@ -387,7 +387,7 @@ namespace LanriNex.CADBase.Tool.ZJDraw.CuttingMoveConf
                 Source = column;
                 HeaderText = labels.RunScript(column.表头文本, "", true, Resources2.StringTable.GetString2(4544));
                 // Content rows are split on '`'; an empty script result still gives one empty row.
-                Lines = labels.RunScript(column.内容文本, "", false, Resources2.StringTable.GetString2(16140)).Split('`').ToList();
+                Lines = labels.RunScript(column.内容文本, "", true, Resources2.StringTable.GetString2(16140)).Split('`').ToList();
             }
             /// <summary>
             /// 绘制
