@@ -216,6 +216,8 @@ namespace CoreNet
 
                 HttpResult result = http.GetHtml(item);
                 Cooki = result.Cookie;
+                // A failed request (no answer, or a 4xx/5xx one) leaves the file as it was.
+                if (result.StatusCode != HttpStatusCode.OK) return(false);
 
                 // FileMode.Create overwrites an existing file at savePath.
                 using (Stream sw = new FileStream(savePath, FileMode.Create, FileAccess.Write, FileShare.Read))

@@ -78,17 +78,8 @@ namespace CoreNet
                     using (Stream s = request.GetRequestStream())
                         s.Write(body, 0, body.Length);
                 }
-                HttpWebResponse response;
-                try
-                {
-                    response = (HttpWebResponse)request.GetResponse();
-                }
-                catch (WebException ex) when (ex.Response is HttpWebResponse)
-                {
-                    // 4xx/5xx 也读取返回内容
-                    response = (HttpWebResponse)ex.Response;
-                }
-                using (response)
+                // 4xx/5xx 抛出 WebException，按出错返回
+                using (HttpWebResponse response = (HttpWebResponse)request.GetResponse())
                 {
                     result.StatusCode = response.StatusCode;
                     result.Cookie = response.Headers[HttpResponseHeader.SetCookie];
