@@ -237,7 +237,7 @@ namespace LanriNex.Tests
 
         // Parcels A001 and A002 side by side and A003 beside them on layer 0, each with its 宗地代码, and at 1000,0 a
         // frame template: the outer frame 210 × 297, the inner frame 20 in, the parcel's code and the sheet number above it.
-        static readonly string[] Sheets =
+        internal static readonly string[] Sheets =
         {
             "@close", "PLINE", "0,0", "100,0", "100,60", "0,60", "C", "@xdata 0,30 宗地代码 A001",
             "PLINE", "100,0", "180,0", "180,60", "100,60", "C", "@xdata 140,0 宗地代码 A002",

@@ -29,7 +29,7 @@ namespace LanriNex.Tests
         };
 
         /// <summary>Runs the host on the parcels and the lines, with the label settings as shipped, and lists the drawing.</summary>
-        static string Run(string[] parcels, params string[] lines)
+        internal static string Run(string[] parcels, params string[] lines)
         {
             // The tools save their settings beside the plug-in: each run starts from the defaults.
             File.Delete(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "engineConfig.xml"));
