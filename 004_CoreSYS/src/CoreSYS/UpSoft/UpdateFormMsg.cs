@@ -73,7 +73,8 @@ namespace CoreSYS.UpSoft
 				File.Delete(d);
 				File.Move(c, d);
 			};
-			this.logTextBox.LoadFile(d);
+			// A failed download keeps the log shown last time; with none yet the box stays empty.
+			if (File.Exists(d)) this.logTextBox.LoadFile(d);
 		}
 
 		private bool IsWebLink(string link)
