@@ -131,7 +131,7 @@ namespace SkyNetServer
                 Print("[up] " + c.Request.Url.AbsolutePath);
                 bool found = file.StartsWith(Path.GetFullPath(UpFolder)) && File.Exists(file);
                 c.Response.StatusCode = found ? 200 : 404;
-                byte[] data = found ? File.ReadAllBytes(file) : new byte[0];
+                byte[] data = found ? File.ReadAllBytes(file) : Encoding.UTF8.GetBytes("<html><body>404 Not Found</body></html>");
                 c.Response.ContentLength64 = data.Length;
                 c.Response.OutputStream.Write(data, 0, data.Length);
                 c.Response.Close();

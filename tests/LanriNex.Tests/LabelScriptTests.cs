@@ -1,12 +1,8 @@
 using System;
-using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Net;
 using System.Reflection;
-using System.Text;
-using System.Threading;
 using CoreSYS;
 using CoreSYS2;
 using LanriNex.CADBase.Tool.ZJDraw.CuttingMoveConf;
@@ -91,43 +87,13 @@ namespace LanriNex.Tests
             Assert.Contains("Text = \"李四\"  Position = (103,-550.5)", list);
         }
 
-        /// <summary>Serves the files under root at http://127.0.0.1:8720/up/ (another run may hold the port for a while); asked counts the requests per path.</summary>
-        static HttpListener ServeUpdates(string root, ConcurrentDictionary<string, int> asked)
-        {
-            HttpListener listener;
-            for (int i = 0; ; i++)
-            {
-                listener = new HttpListener();
-                listener.Prefixes.Add("http://127.0.0.1:8720/up/");
-                try { listener.Start(); break; }
-                catch (Exception) when (i < 120) { listener.Close(); Thread.Sleep(1000); }
-            }
-            new Thread(() =>
-            {
-                while (listener.IsListening)
-                {
-                    HttpListenerContext c;
-                    try { c = listener.GetContext(); }
-                    catch (Exception) { return; }
-                    asked.AddOrUpdate(c.Request.Url.AbsolutePath, 1, (path, n) => n + 1);
-                    var file = Path.Combine(root, Uri.UnescapeDataString(c.Request.Url.AbsolutePath).Substring(1));
-                    byte[] body = Encoding.UTF8.GetBytes("<html><body>404 Not Found</body></html>");
-                    if (File.Exists(file)) body = File.ReadAllBytes(file);
-                    else c.Response.StatusCode = 404;
-                    c.Response.OutputStream.Write(body, 0, body.Length);
-                    c.Response.Close();
-                }
-            }) { IsBackground = true }.Start();
-            return listener;
-        }
-
         [Fact]
         public void AnUpdateFileTheServerDoesNotHaveLeavesTheLocalFileAndTheLogAsTheyWere()
         {
             // The update list names b.txt, which the server does not have; the log the update log window downloads is missing too.
-            var root = Path.Combine(Path.GetTempPath(), "updates-" + Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(Path.Combine(root, "up"));
-            File.WriteAllText(Path.Combine(root, "up", "UpList.xml"),
+            var up = Path.Combine(Path.GetTempPath(), "updates-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(up);
+            File.WriteAllText(Path.Combine(up, "UpList.xml"),
                 "<UpXML><upList><UpStruct><FilePath>b.txt</FilePath><FileMd5>3E6CCDF94150D22DD4B2C94BFBA165BF</FileMd5></UpStruct></upList></UpXML>");
             // beside the plug-in: the file an earlier download left (the plug-in's folder name and "freeway"), the log shown last time
             var downloaded = Dir.TrimEnd('/', '\\') + "freeway";
@@ -135,26 +101,29 @@ namespace LanriNex.Tests
             File.WriteAllText(Path.Combine(downloaded, "b.txt"), "old b");
             Directory.CreateDirectory(Path.Combine(Dir, "UP_SYS"));
             File.WriteAllText(Path.Combine(Dir, "UP_SYS", "uplog.rtf"), @"{\rtf1\ansi 1.2.2 notes}");
-            var log = UpTimeLog.Read(Path.Combine(Dir, "UpTime.txt"));
-            log.logUrl = "http://127.0.0.1:8720/up/uplog.rtf";
-            log.Save();
-            var asked = new ConcurrentDictionary<string, int>();
-            var server = ServeUpdates(root, asked);
             try
             {
-                var output = HostRun.Script("sky3", "@dump", "@close", "sky2", "@wait 3000").Replace("\r", "");
-                Assert.Contains("RichTextBox rTpLKyLH9g \"1.2.2 notes\"", output);
-                Assert.True(asked.ContainsKey("/up/uplog.rtf"));
-                Assert.Contains("Up更新下载中...", output);
-                Assert.True(asked.ContainsKey("/up/UpList/b.txt"));
-                Assert.Equal("old b", File.ReadAllText(Path.Combine(downloaded, "b.txt")));
-                // the error page is no content either
-                Assert.Empty(new CoreNet.HttpClient().Get_Byte("http://127.0.0.1:8720/up/UpList/b.txt"));
+                // the sign-in stand-in serves the update folder; its 404 answers carry an error page
+                AccountTests.WithServer((server, serverLog) =>
+                {
+                    server.UpFolder = up;
+                    var log = UpTimeLog.Read(Path.Combine(Dir, "UpTime.txt"));
+                    log.logUrl = server.Address + "up/uplog.rtf";
+                    log.Save();
+                    var output = HostRun.Script("sky3", "@dump", "@close", "sky2", "@wait 3000").Replace("\r", "");
+                    Assert.Contains("RichTextBox rTpLKyLH9g \"1.2.2 notes\"", output);
+                    Assert.Contains("Up更新下载中...", output);
+                    var asked = AccountTests.Log(serverLog);
+                    Assert.Contains("[up] /up/uplog.rtf", asked);
+                    Assert.Contains("[up] /up/UpList/b.txt", asked);
+                    Assert.Equal("old b", File.ReadAllText(Path.Combine(downloaded, "b.txt")));
+                    // the error page is no content either
+                    Assert.Empty(new CoreNet.HttpClient().Get_Byte(server.Address + "up/UpList/b.txt"));
+                });
             }
             finally
             {
-                server.Close();
-                Directory.Delete(root, true);
+                Directory.Delete(up, true);
                 Directory.Delete(downloaded, true);
                 Directory.Delete(Path.Combine(Dir, "UP_SYS"), true);
                 File.Delete(Path.Combine(Dir, "UpTime.txt"));
