@@ -52,14 +52,13 @@ if(!this.App.产品_.菜单分组)
 {
 foreach(FavoritesMenu.FavoritesPageBuilder group in this.Items)
 {
-// In the flat layout a hidden group still gets its heading row, but its items are left out.
 RalvoDor.ItemBase ib=new RalvoDor.ItemBase(group.GetDisplayName(), RalvoDor.ItemType.OnlyText,0, "");
 ib.icoDir=path;
 ib.icoFile=group.GroupInfo.图标;
-treePage123.Items.Add(ib);
 RalvoDor.ItemPage itemp1=group.BuildItemPage(path,null);
 if(!group.GroupInfo.是否隐藏)
 {
+treePage123.Items.Add(ib);
 treePage123.Items.AddRange(itemp1.Items);
 }
 }

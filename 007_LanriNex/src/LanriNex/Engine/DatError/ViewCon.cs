@@ -464,9 +464,8 @@ namespace LanriNex.Engine.DatError
                     ErrorStatic.xf修复选中项目(par, delegate (NodeItem node)
                     {
                         // The repair callback clears the group's data, then walks its subtree;
-                        // every node still holding objects is relabelled with the selected node's
-                        // text and its Tag dropped, so it can no longer be located or repaired
-                        // again.
+                        // every node still holding objects is marked fixed in its own text and its
+                        // Tag dropped, so it can no longer be located or repaired again.
                         node.DelAll();
                         FormTreeNode(node.treeNode,
                         (TreeNode n) =>
@@ -480,9 +479,7 @@ namespace LanriNex.Engine.DatError
                                 return;
                             if (p.objs.Count == 0)
                                 return;
-                            // tns is the node selected when the menu was used, not n, so all
-                            // marked descendants get the same label.
-                            n.Text = Resources2.StringTable.GetString2(68036) + tns.Text;
+                            n.Text = Resources2.StringTable.GetString2(68036) + n.Text;
                             n.Tag = null;
                         });
                     }, true);

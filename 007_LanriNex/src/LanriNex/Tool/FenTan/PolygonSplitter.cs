@@ -226,9 +226,9 @@ namespace LanriNex.Tool.FenTan
             SplitResult best;
             if (datoks.Count == 0) return null;
             best = datoks[0];
-            // If part A is within 0.01 of mj or larger than it, part A is returned and part B goes
-            // to os. Otherwise the parts are swapped. This test also passes when areaA exceeds mj.
-            if (mj - best.areaA < 0.01)
+            // If part A is within 0.01 of mj, part A is returned and part B goes to os. Otherwise
+            // the parts are swapped.
+            if (Math.Abs(mj - best.areaA) < 0.01)
             {
                 os = best.partB;
                 return best.partA;
@@ -336,7 +336,7 @@ namespace LanriNex.Tool.FenTan
             SplitResult best;
             if (datoks.Count == 0) return null;
             best = datoks[0];
-            if (mj - best.areaA < 0.01)
+            if (Math.Abs(mj - best.areaA) < 0.01)
             {
                 os = best.partB;
                 return best.partA;
@@ -406,7 +406,7 @@ namespace LanriNex.Tool.FenTan
                     os.Add(line.Start);
                     os.Add(p1);
                 }
-                else
+                else if (os.Count > 0)
                 {
                     if (LineMath.GetPointMinDis(p0, p1, line.End) < tol)
                     {

@@ -382,9 +382,7 @@ namespace LanveRix.Engine.CadDatOp
                 {
                     if (GeometryMath.Distance2(v3d, newOK[j]) < rc)
                     {
-                        // Indexes ok with j even though j counts positions in newOK. After points
-                        // have been dropped, the two lists do not line up by index.
-                        errors.Add(ok[j]);
+                        errors.Add(newOK[j]);
                     }
                 }
             }

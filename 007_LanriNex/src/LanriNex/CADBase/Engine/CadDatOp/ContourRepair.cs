@@ -116,9 +116,7 @@ namespace LanriNex.CADBase.Engine.CadDatOp
                 for (int j = i + 1; j < objs.Count; j++)
                 {
                     ObjDat ds2 = objs[j];
-                    // Boxes must overlap within 0.0001 regardless of rc, so shapes whose boxes are
-                    // further apart are never snapped even if a vertex pair is within rc.
-                    if (ds1.Version.box.包围盒是否重叠(ds2.Version.box, 0.0001))
+                    if (ds1.Version.box.包围盒是否重叠(ds2.Version.box, rc))
                     {
                         for (int k = 0; k < ds1.Version.ps.Count; k++)
                         {
