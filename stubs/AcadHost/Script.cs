@@ -16,7 +16,7 @@
 // A dialog that the plug-in opens itself (Form.ShowDialog) is found while it waits and handled the same
 // way; a message box (MessageBox.Show) is printed as "[message] TEXT" and answered with its first button.
 // More actions: ScriptMouse.cs (@mouse, @item, @file, @cell, @table, @type), ScriptKeys.cs (@key,
-// @rows), ScriptHover.cs (@hover), Inquiry.cs (@list, @xdata, @layers, @xdlist, @sysvar).
+// @rows, @tree), ScriptHover.cs (@hover), Inquiry.cs (@list, @xdata, @layers, @xdlist, @sysvar).
 using System;
 using System.Collections.Generic;
 using System.Drawing;

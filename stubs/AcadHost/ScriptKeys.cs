@@ -1,7 +1,8 @@
-// Stand-in for AutoCAD (not Autodesk code): script actions for keys and list rows:
+// Stand-in for AutoCAD (not Autodesk code): script actions for keys, list rows and tree nodes:
 //   @key KEYS     press keys on the window acted on (as Keys names: F5, Control+S); a window with
 //                 KeyPreview hears them first, as it does when the user presses them
 //   @rows NAME    print the rows of the list view NAME, one line each, its cells separated by " | "
+//   @tree NAME    print the nodes of the tree view NAME, one line each, indented by their depth
 using System;
 using System.Linq;
 using System.Reflection;
@@ -30,7 +31,23 @@ namespace AcadHost
                     CommandLine.Write("  " + string.Join(" | ", row.SubItems.Cast<ListViewItem.ListViewSubItem>().Select(s => s.Text)) + "\n");
                 return true;
             }
+            if (words[0] == "@tree")
+            {
+                var tree = All(root).OfType<TreeView>().FirstOrDefault(t => t.Name == words[1]);
+                if (tree == null) { CommandLine.Write("[no tree " + words[1] + "]\n"); return true; }
+                Nodes(tree.Nodes, "  ");
+                return true;
+            }
             return false;
+        }
+
+        static void Nodes(TreeNodeCollection nodes, string indent)
+        {
+            foreach (TreeNode n in nodes)
+            {
+                CommandLine.Write(indent + n.Text + "\n");
+                Nodes(n.Nodes, indent + "  ");
+            }
         }
 
         static Control FocusedIn(Control c)

@@ -18,7 +18,7 @@ namespace LanriNex.Tests
         static string Run(params string[] lines) { return HostRun.Script(Parcel.Concat(lines).Concat(new[] { "@list ALL" }).ToArray()).Replace("\r", ""); }
 
         /// <summary>The areas of the closed polylines that LIST printed, in drawing order.</summary>
-        static double[] Areas(string output)
+        internal static double[] Areas(string output)
         {
             return Regex.Matches(output, @"POLYLINE .* Closed .* Area = ([\d.]+)").Cast<Match>().Select(m => double.Parse(m.Groups[1].Value, System.Globalization.CultureInfo.InvariantCulture)).ToArray();
         }

@@ -175,10 +175,7 @@ public class 写功能
         /// <summary>The host run on a development folder of its own (DevEP.xml beside it names the folder, and the page the list opens on).</summary>
         internal static string HostWithApp(string page, params string[] script)
         {
-            var dir = Path.Combine(Path.GetTempPath(), "lanrinex-apps-" + Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(Path.Combine(dir, "试用"));
-            File.WriteAllText(Path.Combine(dir, "试用", "插件配置.xml"), "<插件配置 />");
-            File.WriteAllText(Path.Combine(dir, "试用", "主程序.cs"), @"using RalvoDor;
+            return HostWithApp(page, @"using RalvoDor;
 public class 试用 : 应用
 {
     public static 试用 实例;
@@ -191,7 +188,16 @@ public class 组
 {
     [功能(功能名称 = ""问好"", 默认命令 = ""PLATFORMTESTHI"", 相关网址 = ""http://127.0.0.1:9/help"")]
     public void 问好() { CadConsole.输出(""你好""); }
-}");
+}", script);
+        }
+
+        /// <summary>The same with the app 试用's own main source.</summary>
+        internal static string HostWithApp(string page, string source, string[] script)
+        {
+            var dir = Path.Combine(Path.GetTempPath(), "lanrinex-apps-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(Path.Combine(dir, "试用"));
+            File.WriteAllText(Path.Combine(dir, "试用", "插件配置.xml"), "<插件配置 />");
+            File.WriteAllText(Path.Combine(dir, "试用", "主程序.cs"), source);
             var settings = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "DevEP.xml");
             var saved = File.Exists(settings) ? File.ReadAllText(settings) : null;
             File.WriteAllText(settings, "<EngineConfig><DevAppDir>" + dir + "</DevAppDir><expMainAppName>" + page + "</expMainAppName></EngineConfig>");
