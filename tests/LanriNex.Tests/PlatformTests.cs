@@ -237,7 +237,7 @@ public class 组
         public void AFunctionsHelpButtonOpensItsLink()
         {
             // The list opens on the app's page (the page shown last); the 帮助 button at the right of the function's row. No browser here.
-            var output = HostWithApp("试用", "@mouse ItemListView 275,57", "@dump");
+            var output = HostWithApp("试用", "@mouse ItemListView 275,89", "@dump");
             Assert.Contains("无法打开网址，已复制到剪贴板：http://127.0.0.1:9/help", output);
         }
 

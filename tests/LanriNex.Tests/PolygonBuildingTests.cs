@@ -81,7 +81,8 @@ namespace LanriNex.Tests
         [Fact]
         public void AHiddenGroupLeavesNoRowOnAFlatAppPage()
         {
-            // Flat layout: the group 组 has its heading row, then 问好 in the second row; the hidden group 藏 comes first by 排序.
+            // Flat layout: under the page's 32 px title the group 组 has its heading row, then 问好 (70 to 108); the hidden
+            // group 藏 comes first by 排序.
             var output = PlatformTests.HostWithApp("试用", @"using RalvoDor;
 public class 试用 : 应用
 {
@@ -101,7 +102,7 @@ public class 组
 {
     [功能(功能名称 = ""问好"", 默认命令 = ""PLATFORMTESTHI"")]
     public void 问好() { CadConsole.输出(""你好""); }
-}", new[] { "@close", "@mouse ItemListView 60,45" });
+}", new[] { "@close", "@mouse ItemListView 60,89" });
             Assert.Contains("你好", output);
         }
     }
