@@ -53,6 +53,16 @@ namespace AcadHost
             var open = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f != main && f.Modal && f.Visible && !handled.Contains(f));
             if (open == null) return;
             handled.Add(open);
+            if (!open.InvokeRequired) { Handle(open); return; }
+            // A dialog that another thread of the plug-in shows (the update check's) is handled in that thread's
+            // own loop while this one waits until it is gone: Mono's X11 driver is not safe for two threads at
+            // once (the caret of such a dialog, closed from here, crashed this thread's painting).
+            open.Invoke((Action)(() => Handle(open)));
+            while (!open.IsDisposed && open.Visible) System.Threading.Thread.Sleep(10);
+        }
+
+        void Handle(Form open)
+        {
             // A timer does not tick again while its own tick runs: another one finds a dialog or
             // message box that this dialog opens (a button's ShowDialog) and handles it the same way.
             var inner = new Timer { Interval = 200 };
