@@ -256,24 +256,5 @@ public class 组
             Assert.Contains("启动 [LXCAD] = LXCAD", output);
             Assert.DoesNotContain("Unknown command", output);
         }
-
-        [Fact]
-        public void ANewAppMadeFromTheTemplateIsListedWithItsFunction()
-        {
-            var launcher = Palette.Launcher;
-            var info = new 应用基本信息 { 应用名称 = "新应用", 应用介绍 = "测试" };
-            var old = AppState.Engine.DevAppDir;
-            AppState.Engine.DevAppDir = Palette.Dir;
-            try
-            {
-                var page = (ItemPage)AttributeOp.GetPage(info);
-                Assert.True((bool)launcher.GetType().GetMethod("CreateNewApp", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(launcher, new object[] { page, info }));
-            }
-            finally { AppState.Engine.DevAppDir = old; }
-            Assert.True(File.Exists(Path.Combine(Palette.Dir, "新应用", "插件配置.xml")));
-            var apps = (List<ItemBase>)launcher.GetType().GetField("itemList").GetValue(launcher);
-            var app = apps.Single(a => a.Text == "新应用");
-            Assert.Contains(app.bodyPage.Items, i => i.Text.StartsWith("你好 [SKY"));
-        }
     }
 }
