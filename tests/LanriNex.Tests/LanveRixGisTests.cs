@@ -11,12 +11,9 @@ using Xunit;
 namespace LanriNex.Tests
 {
     /// <summary>The GIS calls of LanveRix (008): Xi'an 80 coordinates, the tile pyramid and its release, sheet numbers, shapefiles.</summary>
-    public class LanveRixGisTests : IDisposable
+    public class LanveRixGisTests : TempFolderTests
     {
-        readonly string dir = Path.Combine(Path.GetTempPath(), "lanverixgis-" + Guid.NewGuid().ToString("N"));
-
-        public LanveRixGisTests() { Directory.CreateDirectory(dir); }
-        public void Dispose() { try { Directory.Delete(dir, true); } catch { } }
+        public LanveRixGisTests() : base("lanverixgis") { }
 
         [Fact]
         public void XiAn80KeepsTheNorthingWholeAndTheEastingWithoutItsZone()

@@ -16,12 +16,9 @@ using Xunit;
 namespace LanriNex.Tests
 {
     /// <summary>The jobs of LanveRix (008): rasters and tiles, coordinates, shapefiles.</summary>
-    public class LanveRixTests : IDisposable
+    public class LanveRixTests : TempFolderTests
     {
-        readonly string dir = Path.Combine(Path.GetTempPath(), "lanverix-" + Guid.NewGuid().ToString("N"));
-
-        public LanveRixTests() { Directory.CreateDirectory(dir); }
-        public void Dispose() { try { Directory.Delete(dir, true); } catch { } }
+        public LanveRixTests() : base("lanverix") { }
 
         // A GeoTIFF of size×size pixels from (114 E, 31 N) with the given pixel size; band values
         // from f(column, row), one band per function.

@@ -11,13 +11,9 @@ namespace LanriNex.Tests
     /// its parcels, run through the host (rows and cells as in LayersTests: row 0 at y 11, 图层1 at 33, 图层2
     /// at 55; the 锁定 cell at x 110, 显示 at 70).
     /// </summary>
-    public class LayerLocksTests : IDisposable
+    public class LayerLocksTests : TempFolderTests
     {
-        readonly string dir = Path.Combine(Path.GetTempPath(), "lanrinex-locks-" + Guid.NewGuid().ToString("N"));
-
-        public LayerLocksTests() { Directory.CreateDirectory(dir); }
-
-        public void Dispose() { try { Directory.Delete(dir, true); } catch { } }
+        public LayerLocksTests() : base("lanrinex-locks") { }
 
         [Fact]
         public void LocksSetOneAfterTheOtherStayThroughRefreshAndAnotherRowAndAnUnlockHolds()

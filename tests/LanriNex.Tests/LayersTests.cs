@@ -13,13 +13,9 @@ namespace LanriNex.Tests
     /// 删除, then the name. Each script opens the palette's 图层 tab and goes back to 应用 at its end (the
     /// palette keeps the tab it shows in its settings).
     /// </summary>
-    public class LayersTests : IDisposable
+    public class LayersTests : TempFolderTests
     {
-        readonly string dir = Path.Combine(Path.GetTempPath(), "lanrinex-layers-" + Guid.NewGuid().ToString("N"));
-
-        public LayersTests() { Directory.CreateDirectory(dir); }
-
-        public void Dispose() { try { Directory.Delete(dir, true); } catch { } }
+        public LayersTests() : base("lanrinex-layers") { }
 
         /// <summary>A shapefile of features given as WKT, with the fields DKBM and QLR (UTF-8).</summary>
         internal static string Shapefile(string dir, string name, wkbGeometryType type, params string[] wktDkbmQlr)

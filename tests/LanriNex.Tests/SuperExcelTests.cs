@@ -15,12 +15,9 @@ using Xunit;
 namespace LanriNex.Tests
 {
     /// <summary>The jobs of SuperExcel (009/010): workbooks through NxOp, MDB through MdbOp, SQLite through SqliteOp.</summary>
-    public class SuperExcelTests : IDisposable
+    public class SuperExcelTests : TempFolderTests
     {
-        readonly string dir = Path.Combine(Path.GetTempPath(), "superexcel-" + Guid.NewGuid().ToString("N"));
-
-        public SuperExcelTests() { Directory.CreateDirectory(dir); }
-        public void Dispose() { try { Directory.Delete(dir, true); } catch { } }
+        public SuperExcelTests() : base("superexcel") { }
 
         string NewXls(string name)
         {
