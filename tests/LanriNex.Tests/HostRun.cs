@@ -7,7 +7,19 @@ namespace LanriNex.Tests
     /// <summary>Runs the host program (AcadHost.exe, the AutoCAD stand-in) on a script, as a user would with --script.</summary>
     static class HostRun
     {
-        public static string Script(params string[] lines)
+        public static string Script(params string[] lines) { return Starts(lines)[0]; }
+
+        /// <summary>Runs the host once on each script, one start after the other, from the shipped settings: what a run saves
+        /// beside the plug-in (engineConfig.xml) is read at the next start of the same call and removed after the last.</summary>
+        public static string[] Starts(params string[][] scripts)
+        {
+            var settings = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "engineConfig.xml");
+            File.Delete(settings);
+            try { return Array.ConvertAll(scripts, Run); }
+            finally { File.Delete(settings); }
+        }
+
+        static string Run(string[] lines)
         {
             var dir = AppDomain.CurrentDomain.BaseDirectory;
             var file = Path.Combine(Path.GetTempPath(), "lanrinex-" + Guid.NewGuid().ToString("N") + ".scr");

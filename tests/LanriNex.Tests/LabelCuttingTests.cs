@@ -89,6 +89,10 @@ namespace LanriNex.Tests
             Assert.Contains("[Length]", lineFields);
             Assert.Contains("[S1]", lineFields);
             Assert.Contains("[SoucePID]", pointFields);
+            Assert.Contains("[JZDNUM]", pointFields);
+            Assert.Contains("[JZDX]", pointFields);
+            Assert.Contains("[JZDY]", pointFields);
+            Assert.DoesNotContain("[Length]", pointFields);
             Assert.Equal("生效条件：", conditionLabel);
             // each condition offered draws on some piece of the cut: a main parcel, a neighbour, an inner or outer piece
             CadUtil.RunInTrans(t =>

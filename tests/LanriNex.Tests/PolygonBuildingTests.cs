@@ -8,7 +8,8 @@ using Xunit;
 namespace LanriNex.Tests
 {
     /// <summary>
-    /// Issue 30: polygon building (LXGM) snaps neighbours within its tolerance, apportioning with 自动切割
+    /// Issue 30: polygon building (LXGM) snaps neighbours within its tolerance (issue 33: and reads its settings again at
+    /// the next start), apportioning with 自动切割
     /// (LXFTBL, 切割算法 2) keeps every vertex and the piece of the share's area, the error list's fix menu
     /// keeps each fixed node's own text, the repeated vertex of a self-wound ring, and a hidden group on a
     /// flat app page, run through the host where a user reaches them.
@@ -22,6 +23,14 @@ namespace LanriNex.Tests
                 "LXGM", "@set grid 0,0", "@set comboBox2 0", "@click btnCoor", "@list ALL");
             Assert.Contains("Area = 100  Vertices = (10,0) (0,0) (0,10) (10,10) (10,0)", output);
             Assert.Contains("Area = 100  Vertices = (10,0) (10,10) (20,10) (20,0) (10,0)", output);
+        }
+
+        [Fact]
+        public void TheMinimumAreaSavedInPolygonBuildingIsShownAtTheNextStart()
+        {
+            var output = HostRun.Starts(new[] { "@close", "PLINE", "0,0", "10,0", "10,10", "0,10", "C", "LXGM", "@set grid 0,0", "@set comboBox2 0", "@set txtCoor 7.5", "@click btnCoor" },
+                new[] { "@close", "LXGM", "@dump", "@close" });
+            Assert.Contains("TextBox txtCoor \"7.5\"", output[1]);
         }
 
         /// <summary>LXFTBL on the parcel drawn by PLINE's points (picked at the point on it), labelled P1, after 自动切割 was

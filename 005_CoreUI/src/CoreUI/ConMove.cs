@@ -41,7 +41,6 @@ namespace CoreUI
         private List<MoveCon> remTemp = new List<MoveCon>();
         public List<MoveCon> MoveList = new List<MoveCon>();
         private RenderTimer taskT = new RenderTimer();
-        private bool Mlock;
 
         public bool isAdd(Control con)
         {
@@ -59,9 +58,8 @@ namespace CoreUI
         /// </summary>
         public void AddCon(Control con, MoveCon.DelMoveCon fun)
         {
-            while (Mlock)
-                ;
-            addTemp.Add(new MoveCon(con, fun));
+            lock (addTemp)
+                addTemp.Add(new MoveCon(con, fun));
             // 第一个控件加入时启动帧循环线程
             if (MoveThread == null)
             {
@@ -77,9 +75,8 @@ namespace CoreUI
             {
                 if (MoveList[index].con == con)
                 {
-                    while (Mlock)
-                        ;
-                    remTemp.Add(MoveList[index]);
+                    lock (addTemp)
+                        remTemp.Add(MoveList[index]);
                     return;
                 }
             }
@@ -94,9 +91,9 @@ namespace CoreUI
                 timeout = taskT.ElapsedMilliseconds;
                 foreach (MoveCon moveCon in MoveList)
                     moveCon.SenFun();
-                // While Mlock is set, AddCon and DelCon spin, so the pending lists are not
-                // appended to while they are merged and cleared.
-                Mlock = true;
+                // AddCon and DelCon wait for this lock, so the pending lists are not appended to
+                // while they are merged and cleared.
+                Monitor.Enter(addTemp);
                 if (addTemp.Count != 0)
                 {
                     foreach (MoveCon moveCon in addTemp)
@@ -114,7 +111,7 @@ namespace CoreUI
                         MoveList.Remove(moveCon);
                     remTemp.Clear();
                 }
-                Mlock = false;
+                Monitor.Exit(addTemp);
                 // Sleeps only the rest of the frame: with framerate 10 and 3 ms of work it sleeps
                 // 7 ms; work over 10 ms runs the next frame at once.
                 num = (int) (taskT.ElapsedMilliseconds - timeout);

@@ -114,6 +114,30 @@ namespace CoreUI
             // 滑动、回弹、翻页动画每帧由 ConMove 的帧循环调用
             ConMove.m.AddCon(this, Check_Timer);
             base.Font = new System.Drawing.Font("宋体", 15f);
+            // The title bar, menu, buttons, switches and hints draw in the palette's own colours.
+            menuBackColor = new ARGB(245, 245, 245);
+            menuTitleColor = new ARGB(100, 100, 100);
+            menuDownBackColor = new ARGB(223, 236, 255);
+            menuDownFontColor = new ARGB(0, 0, 0);
+            menuFontColor = new ARGB(80, 80, 80);
+            titleFontColor = new ARGB(0, 0, 0);
+            titleIconColor = new ARGB(100, 100, 100);
+            titleIconHoverColor = new ARGB(0, 90, 255);
+            titleIconDownColor = new ARGB(0, 0, 0);
+            buttonLineColor = new ARGB(200, 200, 200);
+            buttonBackColor = new ARGB(253, 253, 253);
+            buttonFontColor = new ARGB(80, 80, 80);
+            buttonHoverLineColor = new ARGB(0, 90, 255);
+            buttonHoverBackColor = new ARGB(223, 236, 255);
+            buttonHoverFontColor = new ARGB(0, 0, 0);
+            switchOnColor = new ARGB(0, 182, 4);
+            hintHoverBackColor = new ARGB(223, 236, 255);
+            hintHoverFontColor = new ARGB(0, 0, 0);
+            hintBackColor = new ARGB(253, 253, 253);
+            hintLineColor = new ARGB(200, 200, 200);
+            hintFontColor = new ARGB(80, 80, 80);
+            hintDeleteFontColor = new ARGB(255, 0, 0);
+            hintNormalFontColor = new ARGB(80, 80, 80);
             init();
         }
         #endregion

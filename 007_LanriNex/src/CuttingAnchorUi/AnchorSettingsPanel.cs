@@ -49,13 +49,14 @@ namespace CuttingAnchorUi
             this.RefreshLayers(a, zdBoxs);
             // This flag is never reset, and the selection handler reads it only when it runs, so
             // setting it after RefreshLayers still takes effect on the first pick.
-            this.is行政区划 = true;
+            this.is界址线 = true;
         }
 
         public void RefreshWithJzd(zdCachOp a, params ComboBox[] zdBoxs)
         {
             this.RefreshLayers(a, zdBoxs);
-            this.is界址线 = true;
+            // is行政区划 is the flag whose branch lists the 界址点 (JZD) fields.
+            this.is行政区划 = true;
         }
 
         private void layerCombo_SelectedIndexChanged(object sender, EventArgs e)

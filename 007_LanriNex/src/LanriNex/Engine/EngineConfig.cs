@@ -99,10 +99,9 @@ namespace LanriNex.Engine
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public static EngineConfig Read()
         {
-            // Loads engineConfig.xml from the program folder through XmlIO<EngineConfig>; the
-            // factory supplies a default-filled object when the base Read needs one, and the
-            // result is cast back with "as", so a different returned type gives null.
-            return Read(OSEnvironment.RunPath_Dir() + @"/engineConfig.xml", typeof(XmlIO<EngineConfig>), () => new EngineConfig()) as EngineConfig;
+            // Loads engineConfig.xml from the program folder; the factory supplies a default-filled
+            // object when the file is missing or unreadable.
+            return Read(OSEnvironment.RunPath_Dir() + @"/engineConfig.xml", XmlIO<EngineConfig>.GetType(), () => new EngineConfig()) as EngineConfig;
         }
 
 
