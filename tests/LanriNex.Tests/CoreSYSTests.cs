@@ -51,12 +51,12 @@ namespace LanriNex.Tests
             return server;
         }
 
-        static bool WaitFor(Func<bool> done, int ms = 20000)
+        static bool WaitFor(Func<bool> done, int ms = 60000, bool pump = true)
         {
             var sw = Stopwatch.StartNew();
             while (!done() && sw.ElapsedMilliseconds < ms)
             {
-                Application.DoEvents();
+                if (pump) Application.DoEvents();
                 Thread.Sleep(20);
             }
             return done();
@@ -104,7 +104,10 @@ namespace LanriNex.Tests
                 new SoftUpdate("http://127.0.0.1:" + port + "/HttpData/LanriNex.xml", new Product(), "LanriNex",
                     () => { }, m => messages.Enqueue(m), true);
                 // Once every changed file is down, the check asks with UpSoftMessageForm; no answer keeps the old version.
-                Assert.True(WaitFor(() => Application.OpenForms.OfType<CoreSYS.UpSoft.UpSoftMessageForm>().Any()));
+                // The check's windows live in its own thread's loop. This thread waits without running its own loop: under
+                // Mono the threads share one caret, and this thread's painting beside theirs crashed in X. (What their loop
+                // sends to this thread's windows is queued for it, not waited for.)
+                Assert.True(WaitFor(() => Application.OpenForms.OfType<CoreSYS.UpSoft.UpSoftMessageForm>().Any(), pump: false));
                 var ask = Application.OpenForms.OfType<CoreSYS.UpSoft.UpSoftMessageForm>().First();
                 ask.Invoke(new MethodInvoker(ask.Close));
                 Assert.Contains("Up更新下载中...", messages);
@@ -113,14 +116,14 @@ namespace LanriNex.Tests
                 // Then the update's thread shows the log window and, over it, a notice: both are closed, so that
                 // no window of that thread outlives the test.
                 Func<Form> notice = () => Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Text == "Notificacion");
-                Assert.True(WaitFor(() => notice() != null));
+                Assert.True(WaitFor(() => notice() != null, pump: false));
                 Assert.True(File.Exists(run + "/UP_SYS/uplog.rtf"));
                 var window = Application.OpenForms.OfType<CoreSYS.UpSoft.UpdateFormMsg>().Single();
                 Assert.Contains("1.2.3 fixes", (string)window.Invoke(new Func<string>(() => window.Controls.OfType<RichTextBox>().Single().Text)));
                 window.Invoke(new MethodInvoker(window.Close));
                 var box = notice();
                 box.Invoke(new MethodInvoker(box.Close));
-                Assert.True(WaitFor(() => notice() == null));
+                Assert.True(WaitFor(() => notice() == null, pump: false));
             }
             finally
             {

@@ -50,7 +50,8 @@ namespace MessageRelay
 
 			sendEnabled = true;
 			invokeTarget = owner;
-			timerThread = new CoreSYS.ThreadOp(Resources2.StringTable.GetString2(126), TimerTick, 33, 0, System.Threading.ThreadPriority.Normal);
+			// Every 33 ms, sleeping 1 ms between checks of the clock (a sleep of 0 kept a core busy).
+			timerThread = new CoreSYS.ThreadOp(Resources2.StringTable.GetString2(126), TimerTick, 33, 1, System.Threading.ThreadPriority.Normal);
 
 			timerThread.Start();
 		}
