@@ -109,6 +109,9 @@ namespace LanriNex.Tests
                     server.UpFolder = up;
                     var log = UpTimeLog.Read(Path.Combine(Dir, "UpTime.txt"));
                     log.logUrl = server.Address + "up/uplog.rtf";
+                    // No check is due at load, so sky3's window and sky2's check run alone: the load's own check, which
+                    // writes this file and downloads beside them, raced them on a busy machine.
+                    log.time = new Time(DateTime.Now.AddDays(1));
                     log.Save();
                     var output = HostRun.Script("sky3", "@dump", "@close", "sky2", "@wait 3000").Replace("\r", "");
                     Assert.Contains("RichTextBox rTpLKyLH9g \"1.2.2 notes\"", output);
