@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
 using Xunit;
@@ -31,8 +30,6 @@ namespace LanriNex.Tests
         /// <summary>Runs the host on the parcels and the lines, with the label settings as shipped, and lists the drawing.</summary>
         internal static string Run(string[] parcels, params string[] lines)
         {
-            // The tools save their settings beside the plug-in: each run starts from the defaults.
-            File.Delete(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "engineConfig.xml"));
             var output = HostRun.Script(parcels.Concat(lines).Concat(new[] { "@list ALL" }).ToArray()).Replace("\r", "");
             Assert.DoesNotContain("执行过程中发现错误", output);
             return output;

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 using LanveRix.Engine.CadDatOp;
 using ValneBex.GisBase;
@@ -34,17 +33,11 @@ namespace LanriNex.Tests
         }
 
         /// <summary>LXFTBL on the parcel drawn by PLINE's points (picked at the point on it), labelled P1, after 自动切割 was
-        /// chosen in LXFT's window (that window saves engineConfig.xml: it is put back).</summary>
+        /// chosen in LXFT's window (that window saves engineConfig.xml, which HostRun removes after the run).</summary>
         static string AutoCut(string shares, string pick, params string[] parcel)
         {
-            var config = Path.Combine(System.AppDomain.CurrentDomain.BaseDirectory, "engineConfig.xml");
-            var saved = File.Exists(config) ? File.ReadAllBytes(config) : null;
-            try
-            {
-                return HostRun.Script(new[] { "@close", "LXFT", "@set LayerNameComboBox7_2 自动切割", "@click buttonOk", "@close", "PLINE" }.Concat(parcel)
-                    .Concat(new[] { "C", "TEXT", "5,5", "0.5", "0", "P1", "", "LXFTBL", pick, "5.2,5.2", "", shares, "@list ALL" }).ToArray()).Replace("\r", "");
-            }
-            finally { if (saved == null) File.Delete(config); else File.WriteAllBytes(config, saved); }
+            return HostRun.Script(new[] { "@close", "LXFT", "@set LayerNameComboBox7_2 自动切割", "@click buttonOk", "@close", "PLINE" }.Concat(parcel)
+                .Concat(new[] { "C", "TEXT", "5,5", "0.5", "0", "P1", "", "LXFTBL", pick, "5.2,5.2", "", shares, "@list ALL" }).ToArray()).Replace("\r", "");
         }
 
         [Fact]
