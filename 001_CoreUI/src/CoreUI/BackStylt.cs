@@ -66,9 +66,9 @@ namespace CoreUI
             GS.FillRectangle(BackColor.GetBrush(), tileRect);
             if (backImg != null)
             {
-                // Tile draws the bitmap scaled to the rectangle, while the other styles fill with
+                // Zoom draws the bitmap scaled to the rectangle, while the other styles fill with
                 // the texture brush.
-                if (ImgStylt == ImgStylt.Tile)
+                if (ImgStylt == ImgStylt.Zoom)
                     GS.DrawImage(backImg, tileRect);
                 else
                     GS.FillRectangle(tb, tileRect);
@@ -84,7 +84,7 @@ namespace CoreUI
             GS.FillRectangle(BackColor.GetBrush(), tileRect);
             if (backImg != null)
             {
-                if (ImgStylt == ImgStylt.Tile)
+                if (ImgStylt == ImgStylt.Zoom)
                     GS.DrawImage(backImg, tileRect);
                 else
                     GS.FillRectangle(tb, tileRect);
@@ -111,7 +111,7 @@ namespace CoreUI
         {
             if (backImg != null)
             {
-                if (ImgStylt == ImgStylt.Tile)
+                if (ImgStylt == ImgStylt.Zoom)
                     GS.DrawImage(backImg, tileRect);
                 else
                     GS.FillRectangle(tb, tileRect);
