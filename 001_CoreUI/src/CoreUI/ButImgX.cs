@@ -72,6 +72,7 @@ namespace CoreUI
                 // The buffer is reused across paints and only rebuilt when the size changes;
                 // everything is drawn there first and then copied to the screen in one call.
                 ImgD.UpImg(Width, Height);
+                ImgD.g.Clear(Color.Transparent);
                 if (backImg != null)
                 {
                     // The background is shared by several controls, so the source rectangle is
