@@ -218,9 +218,9 @@ namespace CoreUI
                 }
             }
 
-            // isClick is set even when the press lands outside the picture, so OnMouseUp treats
-            // any press as a click.
-            isClick = true;
+            // isClick is set only when the press lands inside the picture, so OnMouseUp treats
+            // only such a press as a click.
+            isClick = isInImg(e.X, e.Y);
         }
 
         /// <summary>
@@ -231,8 +231,8 @@ namespace CoreUI
         protected override void OnMouseUp(MouseEventArgs e)
         {
             // Calling OnMouseEnter then OnMouseLeave resets the picture to ImgNor after a press.
-            // Listeners run even when the mouse is released outside the picture, because isClick
-            // is set on every press.
+            // Listeners run when the press landed inside the picture, even if the mouse is
+            // released outside it.
             OnMouseEnter(e);
             OnMouseLeave(e);
 
