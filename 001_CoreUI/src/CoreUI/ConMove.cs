@@ -47,8 +47,6 @@ namespace CoreUI
 
 		RenderTimer rt = RenderTimer.StartNew();
 
-		bool isLock;
-
 		public bool isAdd(Control con)
 		{
 			foreach (MoveCon item in MoveList)
@@ -61,21 +59,25 @@ namespace CoreUI
 		public void AddCon(Control con, MoveCon.DelMoveCon fun)
 		{
 			// Waits while the mover thread is merging pending adds and removes into MoveList.
-			while (isLock) { }
-			addTems.Add(new MoveCon(con, fun));
+			lock (addTems)
+			{
+				addTems.Add(new MoveCon(con, fun));
+			}
 		}
 
 		public void DelCon(Control con)
 		{
-			for (int i = 0; i < MoveList.Count; i++)
+			lock (addTems)
 			{
-				if (MoveList[i].con == con)
+				for (int i = 0; i < MoveList.Count; i++)
 				{
-					while (isLock) { }
-					// Removal is queued and applied by the mover thread, so MoveList is not
-					// changed while it iterates it.
-					delTems.Add(MoveList[i]);
-					return;
+					if (MoveList[i].con == con)
+					{
+						// Removal is queued and applied by the mover thread, so MoveList is not
+						// changed while it iterates it.
+						delTems.Add(MoveList[i]);
+						return;
+					}
 				}
 			}
 		}
@@ -89,7 +91,8 @@ namespace CoreUI
 				{
 					item.SenFun();
 				}
-				isLock = true;
+				lock (addTems)
+				{
 				if (addTems.Count > 0)
 				{
 					foreach (MoveCon item in addTems)
@@ -109,7 +112,7 @@ namespace CoreUI
 					}
 					delTems.Clear();
 				}
-				isLock = false;
+				}
 				// Sleeps only the remainder of the frame: with framerate 20 and a 7 ms pass, it
 				// sleeps 13 ms; a pass of 20 ms or more does not sleep.
 				int t2 = (int)(rt.ElapsedMilliseconds - t1);
