@@ -32,7 +32,7 @@ namespace CoreUI
         {
             White = new ARGB(255, 255, 255, 255);
             Red = new ARGB(System.Drawing.Color.Red);
-            Black = new ARGB(0, 0, 0, 0);
+            Black = new ARGB(255, 0, 0, 0);
             Song = new PELVILIAFont("宋体", 12);
             max = 90 * 1000;
             min =-90 * 1000;
