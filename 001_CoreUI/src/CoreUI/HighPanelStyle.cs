@@ -89,6 +89,12 @@ namespace CoreUI
                         drawBitMap.Dispose();
                     drawbackRect = backRect;
                     drawTileRect = tileRect;
+                    // A Bitmap cannot have a zero size, so a 1x1 buffer stands in for an empty area.
+                    if (tileRect.Width == 0 || tileRect.Height == 0)
+                    {
+                        drawBitMap = new Bitmap(1, 1);
+                        return;
+                    }
                     drawBitMap = new Bitmap(tileRect.Width, tileRect.Height);
                     Graphics G = Graphics.FromImage(drawBitMap);
                     G.Clear(Color.FromArgb(0, 0, 0, 0));
