@@ -91,7 +91,7 @@ namespace CoreUI
 		}
 
 		//キーを話したときに発生するイベント
-		protected void OnKeyUp(KeyEventArgs e)
+		protected override void OnKeyUp(KeyEventArgs e)
 		{
 			//離されたときに
 			while(this.KeyList.Remove(e.KeyCode))
