@@ -284,6 +284,7 @@ namespace CoreUI
 
 		protected override void OnResize(EventArgs e)
 		{
+			base.OnResize(e);
 			this.Region = null;
 			this.SetWindowRegion();
 			this.Invalidate();
