@@ -313,7 +313,7 @@ namespace CoreUI
         /// </summary>
         public class NodeColorOp
         {
-            public List<NodeColor> cols;
+            public List<NodeColor> cols = new List<NodeColor>();
             [MethodImpl(MethodImplOptions.NoInlining)]
             public void AddNode(TreeNode tn, SkyTree skytree)
             {
