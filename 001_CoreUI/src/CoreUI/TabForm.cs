@@ -11,6 +11,7 @@ namespace CoreUI
     {
         public TabForm()
         {
+            InitializeComponent();
            
         }
 
@@ -326,6 +327,8 @@ namespace CoreUI
             this.tabConX1.Size = new System.Drawing.Size(105, 23);
             this.tabConX1.TabIndex = 3;
             this.tabConX1.Text = "tabConX1";
+            this.tabConX1.OnTabClose += new CoreUI.TabMenu.TabConX.TabEventHanel(this.tabConX1_OnTabClose);
+            this.tabConX1.OnTabChane += new CoreUI.TabMenu.TabConX.TabEventHanel2(this.tabConX1_OnTabChane);
             // 
             // ButX_Min
             // 
