@@ -19,7 +19,7 @@ namespace CoreUI.TabMenu
         //顯示圖像
         public Bitmap bitmap;
         //是否啟用
-        private bool Enabled;
+        private bool Enabled = true;
 
         public ButConX(ButtionStylt butStylt, Control ParCon, Point Location)
         {
@@ -64,7 +64,7 @@ namespace CoreUI.TabMenu
         //鼠標鬆開
         public bool ParCon_MouseUp(MouseEventArgs e)
         {
-            if (!Vislble) { return false; }
+            if (!Vislble || !Enabled) { return false; }
             if (!isInImg(e.X, e.Y))
             {
                 if (!SetBitMap(butStylt.ImgNor))
@@ -82,7 +82,7 @@ namespace CoreUI.TabMenu
         //鼠標按下
         private void ParCon_MouseDown(object sender, MouseEventArgs e)
         {
-            if (!Vislble) return;
+            if (!Vislble || !Enabled) return;
             if (!isInImg(e.X, e.Y))
             {
                 return;
@@ -94,7 +94,7 @@ namespace CoreUI.TabMenu
         //鼠標移動
         private void ParCon_MouseMove(object sender, MouseEventArgs e)
         {
-            if (!Vislble) return;
+            if (!Vislble || !Enabled) return;
             if (!isInImg(e.X, e.Y))
             {
                 if (SetBitMap(butStylt.ImgNor))
