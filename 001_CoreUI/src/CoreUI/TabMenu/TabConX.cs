@@ -125,6 +125,7 @@ namespace CoreUI.TabMenu
                     // at or past the end appends.
                     TabList.Insert(newTabIndex + 1, tab);
                     if (isSelect) SelectTab = newTabIndex + 1;
+                    else if (newTabIndex + 1 <= SelectTab) SelectTab++;
                 }
             }
             btn.OnMouseClick += ButX_TabClose_OnMouseClick;
@@ -749,7 +750,7 @@ namespace CoreUI.TabMenu
                 if (TabList[last].rect.X + TabList[last].rect.Width != Width - ButX_Add.Width - 8)
                 {
                     int py = Width - ButX_Add.Width - TabList[last].rect.X - TabList[last].rect.Width;
-                    if ((TabList.Count - 1 - py) < 0) return;
+                    if ((TabList.Count - 1 - py) <= 0) { SetTabCloseBuxL(); return; }
                     int r = py;
                     while (r > 0)
                     {
