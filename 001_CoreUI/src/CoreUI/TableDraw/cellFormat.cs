@@ -45,6 +45,7 @@ namespace CoreUI.TableDraw
             cellFormat con = new cellFormat();
             con.fontColor = fontColor;
             con.backColor = backColor;
+            con.bkColor = bkColor;
             con.font = font;
             con.xAliType = xAliType;
             con.yAliType = yAliType;
