@@ -305,6 +305,8 @@ namespace HelpEditLib
 			parCon.MouseDown += parCon_MouseDown;
 			this.listbox.Leave += listbox_Leave;
 			this.listbox.MouseUp += listbox_MouseUp;
+			this.textBox1.TextChanged -= textBox1_TextChanged;
+			this.textBox1.TextChanged += textBox1_TextChanged;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
