@@ -228,7 +228,7 @@ namespace CoreSYS
         /// <returns></returns>
         public static string GetDir(string Path)
         {
-            int e = Path.Length;
+            int e = 0;
             for (int i = Path.Length - 1; i >= 0; i--)
             {
                 if (Path[i] == '\\')
@@ -896,7 +896,7 @@ namespace CoreSYS
                     node.Tag = SD;
                     GetTreeNode(node, SD);
                     bool ss = true;
-                    if (this.dirCpuNode != null) ss = this.dirCpuNode(node, this);
+                    if (this.dirCpuNode != null) ss = this.dirCpuNode(node, SD);
                     if (ss) par.Nodes.Add(node);
                 }
             }
@@ -1053,6 +1053,7 @@ namespace CoreSYS
                 if (this.name[n] == '.')
                 {
                     i = true;
+                    kzm = "";
                 }
             }
             return kzm;
@@ -1147,6 +1148,7 @@ namespace CoreSYS
         /// <returns>是否成功保存</returns>
         public bool Save()
         {
+            if (path == null) return false;
             OSEnvironment.CreateDirectory(OSEnvironment.GetDir(path));
             Stream mywriter = null;
             try
