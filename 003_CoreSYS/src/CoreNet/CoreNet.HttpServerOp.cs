@@ -129,13 +129,32 @@ namespace CoreNet
 			HttpListenerContext httpListenerContext;
 			while (isRun)
 			{
-				httpListenerContext = httpListener.GetContext();
+				try
+				{
+					httpListenerContext = httpListener.GetContext();
+				}
+				catch (Exception ex)
+				{
+					// The listener was stopped or closed; the thread ends so a later Run starts a new one.
+					ProjectData.SetProjectError(ex);
+					ProjectData.ClearProjectError();
+					Interlocked.CompareExchange(ref httpThread, null, Thread.CurrentThread);
+					break;
+				}
 				// The status is set to 200 before the handler runs, so handlers only need to
 				// change it for other outcomes.
 				httpListenerContext.Response.StatusCode = 200;
 				if (ap != null)
 				{
-					ap(httpListenerContext.Request, httpListenerContext.Response, httpListenerContext.User);
+					try
+					{
+						ap(httpListenerContext.Request, httpListenerContext.Response, httpListenerContext.User);
+					}
+					catch (Exception ex)
+					{
+						ProjectData.SetProjectError(ex);
+						ProjectData.ClearProjectError();
+					}
 					try
 					{
 						httpListenerContext.Response.Close();
@@ -219,8 +238,8 @@ namespace CoreNet
 			}
 			List<string> list = new List<string>();
 			// Loopback entries are always included, even when isPublic is false.
-			list.Add(string.Format("{0}{1}{2}", "127.0.0.1", text, xy));
-			list.Add(string.Format("{0}{1}{2}", "localhost", text, xy));
+			list.Add(string.Format("{2}{0}{1}/", "127.0.0.1", text, xy));
+			list.Add(string.Format("{2}{0}{1}/", "localhost", text, xy));
 			if (isPublic)
 			{
 				IPHostEntry hostEntry = Dns.GetHostEntry(Dns.GetHostName());
@@ -230,7 +249,7 @@ namespace CoreNet
 					// addresses are added.
 					if (item.ToString().IndexOf(':') == -1)
 					{
-						list.Add(string.Format("{0}{1}{2}", item, text, xy));
+						list.Add(string.Format("{2}{0}{1}/", item, text, xy));
 					}
 				}
 			}
@@ -254,7 +273,7 @@ namespace CoreNet
 				{
 					if (item.ToString().IndexOf(':') == -1)
 					{
-						list.Add(string.Format("{0}{1}{2}", item, text, xy));
+						list.Add(string.Format("{2}{0}{1}/", item, text, xy));
 					}
 				}
 			}
