@@ -253,6 +253,8 @@ namespace CoreNet
             // 组合数据
             item.URL = url;
             item.Method = "POST";
+            item.PostDataType = PostDataType.String;
+            item.PostEncoding = null;
             item.ResultType = ResultType.String;
             item.Postdata = "";
             item.ContentType = "application/x-www-form-urlencoded";
@@ -310,6 +312,8 @@ namespace CoreNet
             item.Method = "POST";
             item.ResultType = ResultType.String;
             item.Postdata = "";
+            item.PostDataType = PostDataType.String;
+            item.PostEncoding = null;
 
             // 设置内容编码
             item.ContentType = "application/x-www-form-urlencoded";
@@ -356,8 +360,8 @@ namespace CoreNet
             item.ResultType = ResultType.String;
 
             item.URL = url;
-            // This switches the shared request to byte bodies and it isn't reset afterwards, so
-            // later calls on this instance still carry this data type and this encoding.
+            // This switches the shared request to byte bodies and this encoding; the string posts
+            // switch both back.
             item.PostDataType = PostDataType.Byte;
             item.PostEncoding = Encoding.Default;
             item.ContentType = "application/x-www-form-urlencoded";
@@ -429,9 +433,8 @@ namespace CoreNet
 
             //时间戳
             string strBoundary = "----------" + DateTime.Now.Ticks.ToString("x");
-            // The closing delimiter is written as "--boundary" followed by CRLF, with no trailing
-            // "--", so the server sees the file part end without a final terminator.
-            byte[] boundaryBytes = Encoding.ASCII.GetBytes("\r\n--" + strBoundary + "\r\n");
+            // The closing delimiter is written as "--boundary--" followed by CRLF.
+            byte[] boundaryBytes = Encoding.ASCII.GetBytes("\r\n--" + strBoundary + "--\r\n");
 
             //请求头部信息
             StringBuilder sb = new StringBuilder("--");
@@ -637,7 +640,7 @@ namespace CoreNet
 
             // 把得到的字符串转成二进制数据
             byte[] vBytArry = Encoding.UTF8.GetBytes(vStrPostData.ToString());
-            byte[] vBytBoundary = Encoding.ASCII.GetBytes("\r\n--" + vStrBoundary + "\r\n");
+            byte[] vBytBoundary = Encoding.ASCII.GetBytes("\r\n--" + vStrBoundary + "--\r\n");
 
             FileStream fileStream = new FileStream(uploadfile, FileMode.Open, FileAccess.Read);
 
@@ -743,9 +746,8 @@ namespace CoreNet
         /// <returns>解码后的字符串</returns>
         public static string UrlToUtf8(string str)
         {
-            // The input is upper-cased before decoding, so lower-case letters in plain text come
-            // back as capitals.
-            return HttpUtility.UrlDecode(str.ToUpper(), Encoding.UTF8);
+            // The input is decoded as given, so the case of plain-text letters is kept.
+            return HttpUtility.UrlDecode(str, Encoding.UTF8);
         }
 
 
