@@ -46,6 +46,9 @@ namespace CoreSYS
                 s = name[j] + s;
             }
 
+            if (j < 0)
+                return "";
+
             // A backslash after the last dot means the dot was in a folder name, so there is no
             // extension: "C:\a.b\file" gives "".
             if (s.Contains("\\"))
