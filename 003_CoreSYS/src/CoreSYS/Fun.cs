@@ -78,7 +78,7 @@ namespace CoreSYS
 
         private int C(int a, int b)
         {
-            // Works in int, so results above 12! overflow silently; b greater than a yields
+            // Works in int, so values above 12! overflow and throw; b greater than a yields
             // factorial of a negative, which is 1.
             return factorial(a) / (factorial(b) * factorial(a - b));
         }
@@ -93,11 +93,12 @@ namespace CoreSYS
         /// </summary>
         private int factorial(int i)
         {
-            if (i <= 1)
+            int result = 1;
+            for (int k = 2; k <= i; k++)
             {
-                return 1;
+                result = checked(result * k);
             }
-            return i * factorial(i - 1);
+            return result;
         }
     }
 }
