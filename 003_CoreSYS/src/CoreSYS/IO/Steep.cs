@@ -205,11 +205,12 @@ namespace CoreSYS
         /// </summary>
         static Steep()
         {
-            // The method group creates a delegate that nothing on the managed side keeps a
-            // reference to, so the native library must not call it after a garbage collection has
-            // run.
-            Run(abc);
+            // The delegate is held in a static field so it stays alive for as long as the native
+            // library may call it.
+            abcCallBack = abc;
+            Run(abcCallBack);
         }
+        static CallBack abcCallBack;
         static SteepClick steepClickHandlers;
         public static event SteepClick OnSteepClick
         {
