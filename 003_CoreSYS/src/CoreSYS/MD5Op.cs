@@ -40,7 +40,7 @@ namespace CoreSYS {
 
             try
             {
-                System.IO.FileStream file = new System.IO.FileStream(filePath, System.IO.FileMode.Open);
+                System.IO.FileStream file = new System.IO.FileStream(filePath, System.IO.FileMode.Open, System.IO.FileAccess.Read, System.IO.FileShare.Read);
                 System.Security.Cryptography.MD5 md5 = new System.Security.Cryptography.MD5CryptoServiceProvider();
                 byte[] retVal = md5.ComputeHash(file);
                 file.Close();
