@@ -53,7 +53,7 @@ namespace CoreSYS
                 double left = Left.GetValue();
                 double right = Right.GetValue();
                 // Clearing the flag after the first evaluation means later calls return the field
-                // value, which is not updated with result.
+                // value, which is updated with result.
                 Expression = 0;
 
                 char OP = GetOperation();
@@ -86,6 +86,7 @@ namespace CoreSYS
                         result = 0;
                         break;
                 }
+                value = result;
                 return result;
             }
             else
