@@ -32,7 +32,7 @@ namespace CoreSYS
         {
             Process process1 = new Process();
             process1.StartInfo.FileName = fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.iAGT7PZUW(2654);
-            process1.StartInfo.Arguments = fileName + fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.iAGT7PZUW(2678);
+            process1.StartInfo.Arguments = "\"" + fileName + "\"" + fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.iAGT7PZUW(2678);
             process1.StartInfo.UseShellExecute = false;
             process1.StartInfo.RedirectStandardOutput = true;
             process1.StartInfo.WindowStyle = ProcessWindowStyle.Hidden;
@@ -68,7 +68,13 @@ namespace CoreSYS
                 {
                     continue;
                 }
-                Process.GetProcessById(dat.id).Kill();
+                try
+                {
+                    Process.GetProcessById(dat.id).Kill();
+                }
+                catch (Exception)
+                {
+                }
             }
             return true;
         }
