@@ -192,9 +192,9 @@ namespace CoreSYS
             if (File.Exists(file))
             {
                 System.Diagnostics.Process p = new Process();
-                // For a file, explorer.exe is started with "/n," plus the path, which opens a new
-                // Explorer window at that location.
-                p.StartInfo.Arguments = "/n," + file;
+                // For a file, explorer.exe is started with "/select," plus the quoted path, which
+                // opens an Explorer window at its folder with the file selected.
+                p.StartInfo.Arguments = "/select,\"" + file + "\"";
                 p.StartInfo.FileName = "explorer.exe";
                 p.Start();
             }
@@ -614,10 +614,10 @@ namespace CoreSYS
                 }
             }
             left = Path.Substring(pFirst + 1, Path.Length - pFirst - 1);
-            // The extension is taken from the whole path, and one more character is dropped for
-            // its dot. "C:\A\b.txt" gives "b". The file name is expected to carry an extension.
-            string kzm = GetKZM(Path);
-            String getPath2 = left.Substring(0, left.Length - kzm.Length - 1);
+            // The extension is taken from the file name, and one more character is dropped for
+            // its dot. "C:\A\b.txt" gives "b". A name without a dot is returned whole.
+            string kzm = GetKZM(left);
+            String getPath2 = left.Contains('.') ? left.Substring(0, left.Length - kzm.Length - 1) : left;
             return getPath2;
         }
         /// <summary>
