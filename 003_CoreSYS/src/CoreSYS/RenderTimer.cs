@@ -78,9 +78,9 @@ namespace CoreSYS
         /// </summary>
         public void Reset()
         {
-            // Leaves the stopwatch stopped; upp keeps its old value, so waitTime and render() can
-            // go negative until upp catches up.
+            // Leaves the stopwatch stopped and clears upp.
             timer.Reset();
+            upp = 0;
         }
         /// <summary>
         /// 停止、重置并开始计时。
@@ -88,6 +88,7 @@ namespace CoreSYS
         public void Restart()
         {
             timer.Reset();
+            upp = 0;
             timer.Start();
         }
         /// <summary>
