@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 
 namespace CoreSYS
@@ -108,9 +109,9 @@ namespace CoreSYS
                     return (double)Math.Round((decimal)v, x);
                 default:
                     // Any other rule cuts off the extra digits without rounding. Parsing uses the
-                    // same current culture that 舍入 formatted with.
+                    // same invariant culture that 舍入 formatted with.
                     var text = 舍入(v, x);
-                    return double.Parse(text);
+                    return double.Parse(text, CultureInfo.InvariantCulture);
             }
         }
         /// <summary>
@@ -124,9 +125,9 @@ namespace CoreSYS
             var result = "";
             var parsed = false;
             var count = 0;
-            // The digits are cut from val.ToString(), so the result follows the default double
-            // text and the current culture's decimal separator only when that separator is '.'.
-            var text = val.ToString();
+            // The digits are cut from a fixed-point invariant text of val, so the decimal
+            // separator is always '.' and no exponent appears.
+            var text = val.ToString("0.#############################", CultureInfo.InvariantCulture);
             for (int i = 0; i < text.Length; i++)
             {
                 if (parsed)
