@@ -164,8 +164,11 @@ namespace CoreSYS
                 var url = this.url.Substring(0, this.url.Length - 4) + "/" + file;
                 var nameurl = update + item.FilePath;
 
+                int tries = 0;
                 while (true)
                 {
+                    if (++tries > 3) return;
+                    if (tries > 1) System.Threading.Thread.Sleep(2000);
                     OSEnvironment.DebugOut("文件不存在" + nameurl);
                     if (!hc.Get_File(url, nameurl))
                     {
