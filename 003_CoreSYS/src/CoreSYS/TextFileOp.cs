@@ -63,7 +63,10 @@ namespace CoreSYS
             }
             // Keeps the last line read so a following AddText with Up can overwrite it.
             if (strs.Count >= 1)
+            {
                 upStr = strs[strs.Count - 1];
+                upBreak = TailBreakLength();
+            }
             return strs;
         }
         /// <summary>
@@ -95,6 +98,24 @@ namespace CoreSYS
 
 
         string upStr = "";
+        int upBreak = 2;
+
+        private int TailBreakLength()
+        {
+            long len = fs.Length;
+            int n = 0;
+            if (len >= 1)
+            {
+                fs.Seek(-1, SeekOrigin.End);
+                if (fs.ReadByte() == '\n') n = 1;
+            }
+            if (n == 1 && len >= 2)
+            {
+                fs.Seek(-2, SeekOrigin.End);
+                if (fs.ReadByte() == '\r') n = 2;
+            }
+            return n;
+        }
 
         public bool AddText(List<string> strs, bool Up = false)
         {
@@ -111,7 +132,7 @@ namespace CoreSYS
             string tr = "";
             // In Up mode the first line is padded with spaces to upStr's length so it fully covers
             // the old last line, e.g. "ab" over "abcd" becomes "ab  ".
-            for (int i = f.Length; i < upStr.Length && Up == true; i++)
+            for (int i = sw.Encoding.GetByteCount(f); i < sw.Encoding.GetByteCount(upStr) && Up == true; i++)
             {
                 tr += " ";
             }
@@ -119,9 +140,9 @@ namespace CoreSYS
             int offset = 0;
             if (Up == true && upStr != "")
             {
-                // Up mode steps back over the last line plus its two-character line break,
-                // counting one byte per character; upStr "abc" gives offset -5.
-                offset = -(upStr.Length + 2);
+                // Up mode steps back over the last line plus its line break,
+                // counted in bytes of the writer's encoding; upStr "abc" with "\r\n" gives offset -5.
+                offset = -(sw.Encoding.GetByteCount(upStr) + upBreak);
             }
             sw.BaseStream.Seek(offset, SeekOrigin.End);
             sw.WriteLine(f);
@@ -129,6 +150,7 @@ namespace CoreSYS
             {
                 sw.WriteLine(strs[i]);
             }
+            upBreak = sw.Encoding.GetByteCount(sw.NewLine);
             // The new last line becomes the target of the next Up write.
             if (strs.Count > 1)
                 upStr = strs[strs.Count - 1];
