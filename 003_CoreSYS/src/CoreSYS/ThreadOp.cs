@@ -45,6 +45,8 @@ namespace CoreSYS
         public void Close()
         {
             IsExit = true;
+            if ((DatUpThread.ThreadState & (ThreadState.Suspended | ThreadState.SuspendRequested)) != 0)
+                DatUpThread.Resume();//激活以便退出
         }
         public bool Play
         {
@@ -71,11 +73,12 @@ namespace CoreSYS
             }
         }
         /// <summary>
-        /// Does not clear play, so a later Play = true sees no change and never resumes the thread.
+        /// Clears play, so a later Play = true resumes the thread.
         /// </summary>
         public void Pause()
         {
             DatUpThread.Suspend();//暂停
+            play = false;
         }
 
         /// <summary>
