@@ -65,7 +65,7 @@ namespace CoreSYS
             {
                 // With more threads than items, only funs.Count threads start, and each takes v =
                 // 1 item.
-                if (i < funs.Count)//线程数量大于任务数量的时候不执行
+                if (i < taskCount)//线程数量大于任务数量的时候不执行
                 {
                     Thread thr = new Thread(thFun);
                     thr.IsBackground = true;
@@ -103,11 +103,11 @@ namespace CoreSYS
             foreach (object o in task)//每个任务执行
             {
                 runFun(o);//调用匿名
-                // taskOKnum++ is not atomic across threads, so the count passed to msgFun can
-                // repeat or skip.
-                taskOKnum++;
+                // Interlocked.Increment keeps the count exact across threads, and each worker
+                // passes its own value to msgFun.
+                int okNum = Interlocked.Increment(ref taskOKnum);
                 // Invoke blocks this worker until msgFun has run on msgCon's UI thread.
-                msgCon.Invoke(msgFun, taskOKnum, taskCount, o);//回调任务已完成
+                msgCon.Invoke(msgFun, okNum, taskCount, o);//回调任务已完成
             }
 
         }
