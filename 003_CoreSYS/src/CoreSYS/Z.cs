@@ -207,7 +207,7 @@ namespace CoreSYS
         {
             return false;
         }
-        if (email_array[1].Split('.').Length != 2 )
+        if (email_array[1].Split('.').Length < 2 )
         {
             return false;
         }
