@@ -94,11 +94,21 @@ namespace CoreSYS.Http.Client.Common.Helper
                 catch (WebException ex)
                 {
 
-                    // On a failed post, the server's error body is returned in bytes, sized by its
-                    // Content-Length, and the method still returns false.
-                    var responseStream = ex.Response.GetResponseStream();
-                    bytes = new byte[ex.Response.ContentLength];
-                    responseStream.Read(bytes, 0, bytes.Length);
+                    // On a failed post, the server's error body, if any, is returned in bytes,
+                    // and the method still returns false.
+                    if (ex.Response == null)
+                    {
+                        bytes = new byte[0];
+                    }
+                    else
+                    {
+                        using (var responseStream = ex.Response.GetResponseStream())
+                        using (var memoryStream = new System.IO.MemoryStream())
+                        {
+                            responseStream.CopyTo(memoryStream);
+                            bytes = memoryStream.ToArray();
+                        }
+                    }
                 }
             }
 
