@@ -130,7 +130,7 @@ namespace VelviLin
                     bool flag2 = true;
                     if (this.dirCpuNode != null)
                     {
-                        flag2 = this.dirCpuNode(node, this);
+                        flag2 = this.dirCpuNode(node, directory);
                     }
                     if (flag2)
                     {
@@ -267,8 +267,11 @@ namespace VelviLin
                 foreach (FileDat dat in directorys)
                 {
                     // Recursion happens through the constructor, which calls addfile on the new
-                    // node. Depth is therefore bounded only by the folder nesting.
-                    SkyDirectory item = new SkyDirectory(dat.PathName, isAll, kzm, sortType, ref fNum, ref dNum, ref isExit, ref fCout, ref dCout, path);
+                    // node. When isAll is false, subfolders are added as empty nodes and not scanned.
+                    bool skipScan = true;
+                    SkyDirectory item = isAll
+                        ? new SkyDirectory(dat.PathName, isAll, kzm, sortType, ref fNum, ref dNum, ref isExit, ref fCout, ref dCout, path)
+                        : new SkyDirectory(dat.PathName, isAll, kzm, sortType, ref fNum, ref dNum, ref skipScan, ref fCout, ref dCout, path);
                     this.dirList.Add(item);
                 }
             }
