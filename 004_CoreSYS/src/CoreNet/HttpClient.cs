@@ -395,12 +395,13 @@ namespace CoreNet
 		}
 
 		/// <summary>
-		/// Sets the encoding and body type to byte on the shared request, and they are not reset
-		/// afterwards. Later calls from this instance inherit Encoding.Default and the byte body
-		/// type.
+		/// Sets the encoding and body type to byte on the shared request for this call only. Both
+		/// are put back to their previous values once the reply arrives.
 		/// </summary>
 		public string PostByte(string url, byte[] bytes)
 		{
+			var oldPostDataType = this.request.PostDataType;
+			Encoding oldEncoding = this.request.Encoding;
 			this.request.Url = url;
 			this.request.Method = Resources2.StringTable.Get(26274);
 			this.request.ResultType = ResultType.String;
@@ -409,6 +410,8 @@ namespace CoreNet
 			this.request.Accept = Resources2.StringTable.Get(26196);
 			this.request.PostDataByte = bytes;
 			HttpResponse response = this.transport.Send(this.request);
+			this.request.PostDataType = oldPostDataType;
+			this.request.Encoding = oldEncoding;
 			this.Cooki = response.Cookie;
 			return response.Html;
 		}
@@ -422,9 +425,8 @@ namespace CoreNet
 
 		public static string UrlToUtf8(string str)
 		{
-			// The input is upper-cased before decoding, so letters in the decoded text come back
-			// in upper case.
-			return System.Web.HttpUtility.UrlDecode(str.ToUpper(), Encoding.UTF8);
+			// The input is decoded as given; percent escapes are read in either case.
+			return System.Web.HttpUtility.UrlDecode(str, Encoding.UTF8);
 		}
 	}
 }
