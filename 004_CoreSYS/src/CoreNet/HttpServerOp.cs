@@ -75,7 +75,7 @@ namespace CoreNet
                 // Set the flag before starting the thread so LoopRun does not exit at once.
                 this.isLoop = true;
                 // An existing worker thread is reused instead of starting a second loop.
-                if (this.thread == null)
+                if (this.thread == null || !this.thread.IsAlive)
                 {
                     this.thread = new Thread(LoopRun);
                     this.thread.IsBackground = true;
@@ -150,7 +150,13 @@ namespace CoreNet
                 context.Response.StatusCode = 200;
                 if (this._requestEvent != null)
                 {
-                    this._requestEvent(context.Request, context.Response, context.User);
+                    try
+                    {
+                        this._requestEvent(context.Request, context.Response, context.User);
+                    }
+                    catch (Exception)
+                    {
+                    }
                     try
                     {
                         // Closing sends the response; errors from clients that have already
@@ -168,15 +174,15 @@ namespace CoreNet
         {
             // Disposing the writer also closes the response stream, so nothing can be written to
             // it after this call.
-            using (StreamWriter streamWriter = new StreamWriter(Sdat.OutputStream))
+            try
             {
-                try
+                using (StreamWriter streamWriter = new StreamWriter(Sdat.OutputStream))
                 {
                     streamWriter.Write(text);
                 }
-                catch (Exception)
-                {
-                }
+            }
+            catch (Exception)
+            {
             }
         }
 
