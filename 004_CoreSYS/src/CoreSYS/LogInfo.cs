@@ -221,10 +221,9 @@ namespace CoreSYS
             dirList = new List<SkyDirectory>();
 
             //创建文件过滤器
-            if (kzm != @"*.*")
             {
                 //添加列表成员
-                fileList.AddRange(OSEnvironment.GetFiles(fdd.directory.PathName, kzm, sortType));
+                fileList.AddRange(OSEnvironment.GetFiles(fdd.directory.PathName, kzm == @"*.*" ? "" : kzm, sortType));
                 // fNum and fCout are shared by reference across the whole recursive build, so they
                 // total every file found so far, not just this folder's.
                 fNum += fileList.Count;
@@ -289,6 +288,8 @@ namespace CoreSYS
                 i--;
             }
 
+            if (i < 0)
+                ss1 = "";
             // The result is emptied when it contains the string from the resource table.
             if (ss1.Contains(Resources2.StringTable.kSSPrYleeY(3074)))
                 ss1 = "";
