@@ -110,7 +110,7 @@ namespace CoreSYS {
                 return;
             }
             Rectangle area = Screen.GetWorkingArea(form);
-            form.Location = new Point((int)(area.Width * 0.5 - form.Width * 0.5), (int)(area.Height * 0.5 - form.Height * 0.5));
+            form.Location = new Point(area.X + (int)(area.Width * 0.5 - form.Width * 0.5), area.Y + (int)(area.Height * 0.5 - form.Height * 0.5));
         }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]//打开文件夹
         public static void OpenFileBrow(string file) {
@@ -458,7 +458,7 @@ namespace CoreSYS {
         public static string GetExtension(string Path) {
             if (Path == null) { return ""; }
             if (Path.Trim() == "") { return ""; }
-            GetDirName(Path);
+            Path = GetDirName(Path);
             int a = Path.Length;
             bool b = false;
             for (int i = Path.Length - 1; i >= 0; i--) {
