@@ -97,17 +97,19 @@ namespace CoreSYS
             string msg = "";
             if (UpdateCheck(out msg))
             {
+                if (fileDow != null)
                 fileDow("Up更新下载中...");
                 if (!IsNewUpdate)
                 {
                     IsNewUpdate = true;
                     if (DowFile())
-                        new UpSoft.UpdateFormMsg("", true).Show();
+                        new UpSoft.UpdateFormMsg("", true).ShowDialog();
                 }
             }
             else
             {
-                fileDow(msg);
+                if (fileDow != null)
+                    fileDow(msg);
             }
         }
 
@@ -208,7 +210,7 @@ namespace CoreSYS
                                         fun();
 
                                     msg = "";
-                                    return true;
+                                    return false;
                                 }
                                 
 
