@@ -164,9 +164,10 @@ namespace CoreSYS
             process.StartInfo.WindowStyle = ProcessWindowStyle.Hidden;//隐藏进程框
             process.StartInfo.CreateNoWindow = true;
             process.Start(); //启动进程
+            string output = process.StandardOutput.ReadToEnd();
             process.WaitForExit();
 
-            return new ProcessOp(process.StandardOutput.ReadToEnd(), fileName);
+            return new ProcessOp(output, fileName);
         }
 
         /// <summary>
