@@ -332,8 +332,8 @@ namespace CoreSYS.Text
                 return;
 
             start = start + A.Count();
-            // The recursive call runs before this match is added, so matches further along the
-            // text land in the list first and the earliest match is added last.
+            // The recursive call runs before this match is added, so this match is inserted at
+            // the front to keep the list in text order.
             CollectBetween(ref ar, text.Substring(end, text.Count() - end), A, B, DelAB);
 
             // An empty span adds nothing, but later matches were already collected by the
@@ -343,11 +343,11 @@ namespace CoreSYS.Text
 
             if (DelAB)
             {
-                ar.Add(text.Substring(start, end - start));
+                ar.Insert(0, text.Substring(start, end - start));
             }
             else
             {
-                ar.Add(A + text.Substring(start, end - start) + B);
+                ar.Insert(0, A + text.Substring(start, end - start) + B);
             }
         }
 
@@ -441,7 +441,7 @@ namespace CoreSYS.Text
 
             // b must not come before a, and its magnitude may be at most one past the text length;
             // a null c also leaves the text unchanged.
-            if (!((b >= a || b > -text.Length - 1 + a) && Math.Abs(b) <= text.Length + 1 && !(c is null)))
+            if (!(b >= a && Math.Abs(b) <= text.Length + 1 && !(c is null)))
             {
                 return text;
             }
@@ -497,7 +497,7 @@ namespace CoreSYS.Text
             }
 
             // An end position before the marker's position is rejected.
-            if (B_Num < text.IndexOf(A) + 1 && B_Num <= -text.Length + text.IndexOf(A))
+            if (B_Num < text.IndexOf(A) + 1)
             {
                 return text;
             }
