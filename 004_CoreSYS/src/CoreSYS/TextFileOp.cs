@@ -50,6 +50,7 @@ namespace CoreSYS {
             fs.Close();
             read = null;
             write = null;
+            lastData = "";
             fs = new FileStream(allPath, FileMode.Create, FileAccess.ReadWrite, FileShare.ReadWrite);
             return true;
         }
@@ -140,15 +141,15 @@ namespace CoreSYS {
             string s1 = "";
             // With Up, the new line is padded with spaces to the old last line's length so it
             // fully covers it; for example, "ab" over "abcde" becomes "ab   ".
-            for (int i = str.Length; i < lastData.Length && Up;i++ ) {
+            for (int i = write.Encoding.GetByteCount(str); i < write.Encoding.GetByteCount(lastData) && Up;i++ ) {
                 s1 += " ";
             }
             str  += s1;
             int w =0;
             if (Up && lastData != "") {
-                // Seeks back over the last line plus two bytes for CRLF, so it assumes one byte
-                // per character and a trailing newline; "abcde" gives an offset of -7.
-                w =0 -(lastData.Length+2);
+                // Seeks back over the last line's encoded bytes plus two bytes for CRLF, so it
+                // assumes a trailing newline; "abcde" gives an offset of -7.
+                w =0 -(write.Encoding.GetByteCount(lastData)+2);
             }
             write.BaseStream.Seek(w, SeekOrigin.End);
             write.WriteLine(str);
@@ -207,9 +208,9 @@ namespace CoreSYS {
                     write = new StreamWriter(fs);
                 }
             }
-            // Writes from offset 0 without truncating, so if the new text is shorter, the tail of
-            // the old content remains.
+            // Writes from offset 0 after truncating, so no tail of the old content remains.
             write.BaseStream.Seek(0, SeekOrigin.Begin);
+            write.BaseStream.SetLength(0);
             write.Write(str);
             write.Flush();
             return true;
@@ -234,6 +235,7 @@ namespace CoreSYS {
                 }
             }
             write.BaseStream.Seek(0, SeekOrigin.Begin);
+            write.BaseStream.SetLength(0);
             write.Write((string)str);
             write.Flush();
             return true;
