@@ -11,8 +11,8 @@ namespace CoreSYS{
      /// </summary>
 	public partial class TextYZ {
 		/// <summary>
-		/// Validate goes through this one shared instance, and Run overwrites its Value and Where
-		/// on every call, so concurrent calls share this state.
+		/// Run overwrites this shared instance's Value and Where on every call, so concurrent
+		/// calls on it share this state; Validate uses its own instance per call.
 		/// </summary>
 		public static TextYZ Instance = new TextYZ();//正则表达式处理类
 		public string Value;//表达式
@@ -28,7 +28,7 @@ namespace CoreSYS{
         /// <returns></returns>
         public static bool Validate(string text, string op)
         {
-            return Instance.Run(text, op);
+            return new TextYZ().Run(text, op);
         }
         /// <summary>
         /// 构造
@@ -293,10 +293,8 @@ namespace CoreSYS{
 						stack.Push(c);
 						break;
 			        case '|': 
-						if(stack.Count > 0) {
-							if(stack.Peek() == '^' || stack.Peek() == '&') {
-                                op.Add(stack.Pop());
-                            }
+						while(stack.Count > 0 && (stack.Peek() == '^' || stack.Peek() == '&')) {
+                            op.Add(stack.Pop());
                         }
 
 						stack.Push(c);
