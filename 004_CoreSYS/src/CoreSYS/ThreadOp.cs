@@ -44,9 +44,11 @@ public partial class ThreadOp
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
     public void Close()
     {
-        // This only sets a flag; the worker notices it on its next wake, up to about 100 ms later,
-        // and exits from there.
+        // This sets a flag and wakes a suspended worker; the worker notices it on its next wake,
+        // up to about 100 ms later, and exits from there.
         IsExit = true;
+        if ((thred.ThreadState & (ThreadState.Suspended | ThreadState.SuspendRequested)) != 0)
+            thred.Resume();
     }
 
     public bool Play
@@ -76,8 +78,9 @@ public partial class ThreadOp
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
     public void Pause()
     {
-        // Pause suspends without clearing bl_Play, so a later Play = true does not call Resume.
+        // Pause suspends and clears bl_Play, so a later Play = true calls Resume.
         thred.Suspend();
+        bl_Play = false;
     }
 
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
