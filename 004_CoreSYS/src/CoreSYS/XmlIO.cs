@@ -166,11 +166,10 @@ namespace CoreSYS
         public static bool ObjToXmlToANSI(T obj, string XmlFileSavePath)
         {
             OSEnvironment.CreateDirectory(OSEnvironment.GetDir(XmlFileSavePath));
-            // The UTF-8 copy goes to temp.xml inside a folder named after the target path, so that
-            // folder must exist and must not be a file.
-            if (!ObjToXml(obj,XmlFileSavePath+ "/temp.xml")) return false;
+            // The UTF-8 copy goes to a temp file beside the target path, in the same folder.
+            if (!ObjToXml(obj,XmlFileSavePath+ ".temp.xml")) return false;
            
-            Stream sr = System.IO.File.OpenRead(XmlFileSavePath +"/temp.xml");
+            Stream sr = System.IO.File.OpenRead(XmlFileSavePath +".temp.xml");
             BinaryReader bdata = new BinaryReader(sr);
             byte[] byte1 = bdata.ReadBytes((int)sr.Length);
             // Characters that code page 936 cannot represent are replaced by the encoder's
