@@ -619,9 +619,13 @@ namespace CoreSYS2
 
                 c1 = leftValue.GetPBody(p); c2 = rightValue.GetPBody(p);
 
-                // Both sides are parsed as numbers before the operator is checked, so a
-                // non-numeric side throws even when the operator compares text.
-                v1 = leftValueNum.GetP(p); v2 = rightValueNum.GetP(p);
+                // Both sides are parsed as numbers only for the numeric operators, so a
+                // non-numeric side throws only when the operator compares numbers.
+                v1 = 0; v2 = 0;
+                if (运算符 != Resources2.StringTable.kSSPrYleeY(41462) && 运算符 != Resources2.StringTable.kSSPrYleeY(41470))
+                {
+                    v1 = leftValueNum.GetP(p); v2 = rightValueNum.GetP(p);
+                }
 
                 if (运算符 == Resources2.StringTable.kSSPrYleeY(26820))
                 {
@@ -1037,14 +1041,14 @@ namespace CoreSYS2
                 }
 
                 倍数 = 1;
-                // Multiplies by 10 until the value is a whole number, which sets the decimal
-                // precision of the result.
+                // Multiplies by 10 until the value is a whole number or the scale reaches the int
+                // limit, which sets the decimal precision of the result.
                 while (true)
                 {
                     double n = 倍数 * 公式值;
-                    if (Math.Abs((int)n - n) < 0.000000001)
+                    if (Math.Abs(Math.Round(n) - n) < 0.000000001 || 倍数 > int.MaxValue / 10 || Math.Abs(n) > int.MaxValue / 10)
                     {
-                        目标值 = (int)n;
+                        目标值 = (int)Math.Round(n);
                         break;
                     }
                     倍数 = 倍数 * 10;
