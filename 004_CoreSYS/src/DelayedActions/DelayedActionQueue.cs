@@ -41,22 +41,23 @@ namespace DelayedActions
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void OnTimerTick(object a, EventArgs b)
 		{
-			try
+			int i = 0;
+			// Actions run one per tick cycle: those scheduled since the last tick wait until
+			// the next tick before they run.
+			while (i < this.runningActions.Count)
 			{
-				int i = 0;
-				// Actions run one per tick cycle: those scheduled since the last tick wait until
-				// the next tick before they run.
-				while (i < this.runningActions.Count)
+				try
 				{
 					InvokeAction(this.runningActions[i]);
-					i++;
 				}
+				catch (Exception ex)
+				{
+					System.Diagnostics.Debug.WriteLine(ex);
+				}
+				i++;
 			}
-			catch (Exception)
-			{
-			}
-			// The first exception ends the loop and the rest of the list is dropped here unrun,
-			// since the list is cleared after the catch.
+			// An exception from one action does not stop the rest; every action has run
+			// before the list is cleared.
 			this.runningActions.Clear();
 			// Actions scheduled during this tick land in the pending list and run on the next
 			// tick, not this one.
