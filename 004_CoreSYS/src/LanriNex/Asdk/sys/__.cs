@@ -383,7 +383,7 @@ namespace LanriNex.Asdk.sys
                 foreach (var e in result)
                 {
                     var v = 重复内容(e);
-                    if (type == 1 && v.ToString() == getObj.ToString())
+                    if (type == 1 && ((v == null || getObj == null) ? v == getObj : v.ToString() == getObj.ToString()))
                     {
                         isOk = false;
                         break;
