@@ -155,10 +155,13 @@ namespace CoreUI
 
 		public bool addARGB(int s)
 		{
-			if (!this.IsInRange(s + this.b))
+			if (!this.IsInRange(s + this.a) || !this.IsInRange(s + this.r) || !this.IsInRange(s + this.g) || !this.IsInRange(s + this.b))
 			{
 				return false;
 			}
+			this.a += s;
+			this.r += s;
+			this.g += s;
 			this.b += s;
 			this.UpObj();
 			return true;
