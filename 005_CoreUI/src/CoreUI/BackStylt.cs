@@ -47,6 +47,8 @@ namespace CoreUI
             // The colour is filled over the backdrop so a translucent colour tints it, and the
             // picture is painted last on top.
             GS.FillRectangle(BackColor.GetBrush(), tileRect);
+            if (img == null && BackImage != null)
+                MakeImgBrush();
             if (img == null)
             {
                 return;
@@ -68,6 +70,8 @@ namespace CoreUI
             // backMap must not be null.
             GS.DrawImage(backMap, tileRectImg, backRect.X, backRect.Y, backRect.Width, backRect.Height, GraphicsUnit.Pixel);
             GS.FillRectangle(BackColor.GetBrush(), tileRect);
+            if (img == null && BackImage != null)
+                MakeImgBrush();
             if (img == null) {
                 return;  
             }
@@ -85,10 +89,12 @@ namespace CoreUI
                 GS.FillRectangle(BackColor.GetBrush(), tileRect);
                 return;
             }
-            GS.DrawImage(backMap, backRect);
+            GS.DrawImage(backMap, tileRect, backRect.X, backRect.Y, backRect.Width, backRect.Height, GraphicsUnit.Pixel);
         }
         public void DrawBackImg(Graphics GS, Rectangle tileRect, Bitmap backMap, Rectangle backRect)
         {
+            if (img == null && BackImage != null)
+                MakeImgBrush();
             if (img == null)
             {
                 return;
