@@ -161,7 +161,7 @@ namespace CoreUI.Cons.baseCon
                 }
             }
             g.Clear(argb.Color);
-            if (Parent != null)
+            if (Parent != null && !isDrawColor)
             {
                 g.Clear(Parent.BackColor);
             }
