@@ -333,8 +333,12 @@ namespace CoreUI.Cons
         /// </summary>
         private void getGif(Image image, int frame)
         {
-            // Called from the animator's thread; this assigns a control property and repaints from
-            // there.
+            // Called from the animator's thread; the control update is passed to the UI thread.
+            if (InvokeRequired)
+            {
+                BeginInvoke(new AnimateImage.OnFrameChangedFunction(getGif), image, frame);
+                return;
+            }
             BackgroundImage = image;
             Refresh();
         }
@@ -344,7 +348,11 @@ namespace CoreUI.Cons
         /// </summary>
         public void end()
         {
-            // end assumes play has already run at least once; before that, gif is null.
+            // Before play has run at least once, gif is null and there is nothing to stop.
+            if (gif == null)
+            {
+                return;
+            }
             gif.Stop();
             gif.Reset();
         }
