@@ -7,7 +7,7 @@ namespace CoreUI
     {
         public static ARGB White = new ARGB(255, 255, 255, 255);
         public static ARGB Red = new ARGB(System.Drawing.Color.Red);
-        public static ARGB Black = new ARGB(0, 0, 0, 0);
+        public static ARGB Black = new ARGB(System.Drawing.Color.Black);
         public static PELVILIAFont Song = new PELVILIAFont("Microsoft YaHei UI", 12);
 
 
@@ -307,6 +307,11 @@ namespace CoreUI
         {
 
             System.Drawing.Drawing2D.GraphicsPath gp = new System.Drawing.Drawing2D.GraphicsPath();
+            if (cornerRadius == 0)
+            {
+                gp.AddRectangle(rect);
+                return gp;
+            }
             // The path goes clockwise from the top-left corner: top-left, top-right, bottom-right,
             // then bottom-left arcs. Each arc's box is cornerRadius × 2 on each side.
             gp.AddArc(rect.X, rect.Y, cornerRadius * 2, cornerRadius * 2, 180, 90);
