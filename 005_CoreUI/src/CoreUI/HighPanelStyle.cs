@@ -118,8 +118,9 @@ namespace CoreUI
             else
             {    //填充画刷 
                 // With Tile the brush repeats the centre image; with neither Zoom nor Tile the
-                // brush is never created and this call receives null.
-                dc.FillRectangle(MapReleasImgCeStyle, c);
+                // brush is never created and the centre is left empty.
+                if (MapReleasImgCeStyle != null)
+                    dc.FillRectangle(MapReleasImgCeStyle, c);
             }   
             dc.DrawImage(MapReleasImgRe, new Point(c.X + c.Width, 0));
             dc.Dispose(); 
@@ -160,6 +161,7 @@ namespace CoreUI
                     }
                     else
                     {//填充画刷
+                        if (MapReleasImgCeStyle != null)
                         dc.FillRectangle(MapReleasImgCeStyle, c); 
                     }
                     dc.DrawImage(MapReleasImgRe, new Point(c.X + c.Width, 0)); 
