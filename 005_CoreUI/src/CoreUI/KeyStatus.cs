@@ -45,7 +45,7 @@ namespace CoreUI
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		protected void OnKeyUp(KeyEventArgs e)
+		protected override void OnKeyUp(KeyEventArgs e)
 		{
 			// This removes every copy of the key, so none stays listed as down.
 			while (downKeys.Remove(e.KeyCode))
@@ -58,7 +58,7 @@ namespace CoreUI
 		public override bool PreProcessMessage(ref Message msg)
 		{
 			Keys keyData = (Keys)msg.WParam.ToInt32();
-			if (msg.Msg == WM_KEYDOWN || msg.Msg == WM_KEYUP || msg.Msg == WM_CHAR)
+			if (msg.Msg == WM_KEYDOWN || msg.Msg == WM_KEYUP)
 			{
 				// Keys.Left through Keys.Down covers the four arrow keys (37 to 40). They are
 				// handled here and marked as processed, so the form does not use them to move
