@@ -292,7 +292,7 @@ namespace CoreUI
             IntPtr intPtr = LoadCursorFromFile(CurFilePath);
             // Cursor offers no public way to set its handle, so reflection writes the loaded
             // handle into a field of the instance, public or not.
-            cursor.GetType().InvokeMember(null, (BindingFlags.SetField | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Public), (Binder)null, cursor, new object[] { intPtr });
+            cursor.GetType().InvokeMember("handle", (BindingFlags.SetField | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Public), (Binder)null, cursor, new object[] { intPtr });
             return cursor;
         }
 
