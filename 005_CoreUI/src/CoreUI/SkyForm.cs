@@ -226,6 +226,7 @@ namespace CoreUI
 			Region = null;
 			SetWindowRegion();
 			Invalidate();
+			base.OnResize(e);
 		}
 
 		protected override void OnLocationChanged(EventArgs e)
