@@ -123,7 +123,7 @@ namespace CoreUI
                 int y = MouseMoveOffsetY;
 
                 // Skips the drag delta while either last-up coordinate is -1.
-                if((MouseMoveUpX != -1 && MouseMoveUpY != -1))
+                if((MouseMoveUpX != -1 && MouseMoveUpY != -1) && 移动区域高度 != 0)
                 {
                     // Turns a pixel drag into a fraction, e.g. 20 px over 400 px of travel gives
                     // 0.05.
@@ -176,7 +176,7 @@ namespace CoreUI
                 menut.isFire = Dr.RectInP(rect, (int)MouseX, (int)MouseY);
 
 
-                if (rect.Bottom <= drawRect.X)
+                if (rect.Bottom <= drawRect.Y)
                 {
                     continue;
                 }
@@ -184,6 +184,20 @@ namespace CoreUI
                 // Items that start below the band are laid out but not drawn.
                 if (rect.Y < drawRect.Bottom)
                     menut.Draw(g);
+            }
+
+            // The pinned items: u from the top, d from the bottom of the scrolling band.
+            foreach (var pinned in new[] { u, d })
+            {
+                int fixedY = pinned == u ? 0 : drawRect.Bottom;
+                foreach (var menut in pinned)
+                {
+                    Rectangle rect = new Rectangle(drawRect.X - 1, fixedY, drawRect.Width + 1, menut.Height);
+                    menut.rect = rect;
+                    menut.isFire = Dr.RectInP(rect, (int)MouseX, (int)MouseY);
+                    menut.Draw(g);
+                    fixedY += menut.Height;
+                }
             }
         }
     }
