@@ -20,9 +20,8 @@ namespace CoreUI
             // Does nothing while the grid holds at most twice maxCol rows.
             if (grid.Rows.Count <= maxCol * 2)
                 return;
-            // maxCol / 2 is integer division, so with maxCol = 1 this is the full row count; with
-            // 4 rows every row goes.
-            int end = grid.Rows.Count - maxCol / 2;
+            // Removes rows from the end until maxCol rows remain.
+            int end = grid.Rows.Count - maxCol;
             for (int i = 0; i < end; i++)
             {
                 grid.Rows.RemoveAt(grid.Rows.Count - 1);
