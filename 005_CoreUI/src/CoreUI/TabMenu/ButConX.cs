@@ -10,7 +10,7 @@ namespace CoreUI.TabMenu
         public bool Vislble = false;
         public bool isCloseVislble = false;
         public Bitmap bitmap;
-        private bool mEnabled;
+        private bool mEnabled = true;
         /// <summary>
         /// 鼠标点击
         /// </summary>
@@ -39,13 +39,13 @@ namespace CoreUI.TabMenu
                     ParCon.Refresh();
                 }
             }
-            // The flag is stored after the picture swap. Mouse handling does not read it, so a
-            // disabled button still changes picture and raises clicks.
+            // The flag is stored after the picture swap. Mouse handling reads it, so a
+            // disabled button keeps its picture and raises no clicks.
             mEnabled = Enabled;
         }
         private void ParCon_MouseDown(object sender, MouseEventArgs e)
         {
-            if (!Vislble)
+            if (!Vislble || !mEnabled)
             {
                 return;
             }
@@ -60,7 +60,7 @@ namespace CoreUI.TabMenu
         }
         public bool ParCon_MouseUp(MouseEventArgs e)
         {
-            if (!Vislble)
+            if (!Vislble || !mEnabled)
             {
                 return false;
             }
@@ -84,7 +84,7 @@ namespace CoreUI.TabMenu
         }
         private void ParCon_MouseMove(object sender, MouseEventArgs e)
         {
-            if (!Vislble)
+            if (!Vislble || !mEnabled)
             {
                 return;
             }
