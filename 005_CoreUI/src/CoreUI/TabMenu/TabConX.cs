@@ -139,6 +139,10 @@ namespace CoreUI.TabMenu
             }
             else
             {
+                if (!isSelect && SelectTab > newTabIndex)
+                {
+                    SelectTab++;
+                }
                 TabList.Insert(newTabIndex+1, tab);
                 if (isSelect)
                 {
@@ -661,10 +665,13 @@ namespace CoreUI.TabMenu
                 {
                     drawAll(g);
                 }
-                drawIdle = true;
             }
             catch (Exception)
             {
+            }
+            finally
+            {
+                drawIdle = true;
             }
         }
 
@@ -959,6 +966,7 @@ namespace CoreUI.TabMenu
                     // 2 at zero or above.
                     if (this.TabList.Count - 2 - num7 < 0)
                     {
+                        this.SetTabCloseBuxL();
                         return;
                     }
                     num6 = num7;
