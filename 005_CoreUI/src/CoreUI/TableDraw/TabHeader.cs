@@ -45,7 +45,7 @@ namespace CoreUI.TableDraw
             }
             // The last column takes whatever width is left, so rounding losses from the truncated
             // widths end up in it.
-            Rectangle lastRect = new Rectangle(lastx, StartY,rWidth-lastx-1, conf.CellHeight);
+            Rectangle lastRect = new Rectangle(lastx, StartY,rWidth-(lastx-StartX)-1, conf.CellHeight);
              r.Add(lastRect);
 
                 return r;
