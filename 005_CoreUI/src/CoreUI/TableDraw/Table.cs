@@ -86,6 +86,8 @@ namespace CoreUI.TableDraw
                         spanX = spanX + conf.CellHeight;
                     }
 
+                    if (spanX < 0) spanX = 0;
+
                     spanX = spanX * move;
 
                     // startX is the first visible row and y is the pixel offset inside it. With
