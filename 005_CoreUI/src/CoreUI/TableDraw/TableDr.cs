@@ -220,10 +220,9 @@ namespace CoreUI.TableDraw
             // same name share, and overwrite, one file.
             string path = OSEnvironment.RunPath + "\\Config2\\" + name + ".pelvilia";
             TableConfig conf = CoreSYS.XmlIO<TableConfig>.XmlToObj(path);
-            // A missing or unreadable file is detected by a null exp, because the ShrinkBar field
-            // initializer always sets exp on a built object; this assumes XmlToObj returns an
-            // object rather than null when loading fails.
-            if (conf.exp == null)
+            // A missing or unreadable file is detected by a missing file, a null result or a null exp;
+            // the ShrinkBar field initializer sets exp on any built object, so exp alone cannot tell.
+            if (conf == null || conf.exp == null || !System.IO.File.Exists(path))
             {
                 // The delegate builds the defaults, which are then written out at once so the next
                 // load finds a file.
