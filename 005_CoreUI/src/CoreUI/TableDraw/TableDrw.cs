@@ -62,6 +62,10 @@ namespace CoreUI.TableDraw
         {
             // One wheel notch of 120 moves by one row's share of the scrollable span. A positive
             // Delta, wheeling up, lowers move.
+            if (table.Count * conf.CellHeight - Height <= 0)
+            {
+                return;
+            }
             double step = (double)conf.CellHeight / (table.Count * conf.CellHeight - Height);
             
             Table tab = this.table;
