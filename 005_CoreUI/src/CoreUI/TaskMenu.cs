@@ -25,8 +25,8 @@ namespace CoreUI
 			// when the new ones are ORed in.
 			var windowLong = GetWindowLong(new HandleRef(form, form.Handle), -16);
 			// This adds WS_SYSMENU (0x80000), WS_MINIMIZEBOX (0x20000) and WS_MAXIMIZEBOX
-			// (0x40000), so the taskbar menu offers these commands even on a borderless form.
-			SetWindowLong(new HandleRef(form, form.Handle), -16, windowLong | 0x80000 | 0x20000 | 0x40000);
+			// (0x10000), so the taskbar menu offers these commands even on a borderless form.
+			SetWindowLong(new HandleRef(form, form.Handle), -16, windowLong | 0x80000 | 0x20000 | 0x10000);
 		}
 
 		/// <summary>
