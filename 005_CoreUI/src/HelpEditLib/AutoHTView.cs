@@ -368,11 +368,12 @@ namespace HelpEditLib
                         // pixel to overlap its neighbour, and the last is stretched to the right
                         // margin to absorb rounding. With width 154 and three controls, w is 48.
                         int w = ((this.Width - 10) / odd.Count);
+                        int rh = items[i] is double ? (int)(h * (double)items[i]) : h;
                         foreach (Control item in odd)
                         {
                             item.Location = new Point(left, top);
-                            item.Size = new Size(w + 1, h);
-                            if (item == odd[odd.Count - 1]) item.Size = new Size(this.Width - item.Location.X - 5, h);
+                            item.Size = new Size(w + 1, rh);
+                            if (item == odd[odd.Count - 1]) item.Size = new Size(this.Width - item.Location.X - 5, rh);
                             left += w;
                         }
                     }
