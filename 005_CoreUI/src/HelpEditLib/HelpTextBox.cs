@@ -46,6 +46,7 @@ namespace HelpEditLib
 		private System.Drawing.Font infoFont;
 		private StringFormat centerFormat;
 		private IContainer components = null;
+		private bool isResendingEnter = false;
 
 		public HelpTextBox()
 		{
@@ -312,7 +313,10 @@ namespace HelpEditLib
 				// Re-sending Enter lets a single-line box pass the key on after picking an item;
 				// multi-line boxes skip it so no extra newline is typed.
 				if (!textBox1.Multiline)
+				{
+					isResendingEnter = true;
 					SendKeys.Send("{ENTER}");
+				}
 
 				return;
 			}
@@ -567,7 +571,10 @@ namespace HelpEditLib
 
 			if (e.KeyCode == Keys.Return && !e.Alt && !e.Control && !e.Shift)	//回车
 			{
-				ListBoxHitItem(true);
+				if (isResendingEnter)
+					isResendingEnter = false;
+				else
+					ListBoxHitItem(true);
 			}
 
 			if (e.KeyCode == Keys.F1 && hdd != null)     //帮助指示信息
