@@ -49,7 +49,7 @@ namespace HelpEditLib
         }
         static public UIConfig Read(string name)
         {
-            var ret = Read(OSEnvironment.RunPath_Dir() + HelpEditConfig.DatDir + name + HelpEditConfig.DatEXT, XmlIO<UIConfig>.GetType(), () => { return new UIConfig(); }) as UIConfig;
+            var ret = Read(OSEnvironment.RunPath_Dir() + HelpEditConfig.DatDir + name + HelpEditConfig.DatEXT, XmlIO<UIConfig>.GetType(), () => { return new UIConfig() { uis = new List<UIDat>() }; }) as UIConfig;
             // Written back straight after reading, so the file on disk matches the loaded
             // settings.
             ret.Save();
