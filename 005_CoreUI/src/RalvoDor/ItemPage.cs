@@ -233,13 +233,15 @@ namespace RalvoDor
             {
                 if (item.type == ItemType.菜单录入项 && item.field != null)
                 { 
-                    // If the field carries its own validation function, that function's result is
-                    // returned at once for the whole page. Items after it are not checked, and the
-                    // type checks below are skipped for this item.
+                    // If the field carries its own validation function, a failing result fails the
+                    // whole page; a passing result moves on to the next item, and the type checks
+                    // below are skipped for this item.
                     var mItem = AttributeOp.GetFideldAttribute<录入Attribute>(item.field);
                     if (mItem != null && mItem.验证函数 != null)
                     {
-                        return mItem.验证函数(item.textBox.textBox1.Text);
+                        if (!mItem.验证函数(item.textBox.textBox1.Text))
+                            return false;
+                        continue;
                     }
                     else
                     {
@@ -280,9 +282,9 @@ namespace RalvoDor
                     if (item.field.FieldType == typeof(DateTime))
                     {
                         DateTime dTime = DateTime.MinValue;
-                        // 年 and 月 become '-', 日 is dropped and ':' becomes '-' before parsing, so
+                        // 年 and 月 become '-' and 日 is dropped before parsing, so
                         // the same rewritten text must be used in PageToObj.
-                        if (!DateTime.TryParse(item.textBox.textBox1.Text.Replace("年", "-").Replace("月", "-").Replace("日", "").Replace(":", "-"), out dTime))
+                        if (!DateTime.TryParse(item.textBox.textBox1.Text.Replace("年", "-").Replace("月", "-").Replace("日", ""), out dTime))
                         {
                             Steep.SteepShowhd(item.textBox.textBox1, "时间格式错误");
                             return false;
@@ -390,7 +392,7 @@ namespace RalvoDor
                         DateTime dTime = DateTime.MinValue;
                         // Uses the same rewrite as YZ so that text which validated also parses
                         // here.
-                        DateTime.TryParse(eItem.textBox.textBox1.Text.Replace("年", "-").Replace("月", "-").Replace("日", "").Replace(":", "-"), out dTime);
+                        DateTime.TryParse(eItem.textBox.textBox1.Text.Replace("年", "-").Replace("月", "-").Replace("日", ""), out dTime);
                         val = dTime;
                     }
 
