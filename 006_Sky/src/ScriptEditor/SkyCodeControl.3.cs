@@ -325,6 +325,7 @@ namespace ScriptEditor
                 List<CompileDat> vr = compileFunction1(editor.Text);
                 if (vr == null)
                 {
+                    toolStripButton2.Enabled = true;
                     return;
                 }
                 ShowCompile(vr);
