@@ -55,6 +55,7 @@ namespace ScriptEditor
                     List<Sky.Script.CompileDat> result = compileFunction1(editor.Text);
                     if (result == null)
                     {
+                        toolStripButton3.Enabled = true;
                         return;
                     }
                     ShowCompile(result, false);
