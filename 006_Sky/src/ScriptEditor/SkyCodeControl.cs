@@ -239,10 +239,10 @@ namespace Core.SYS.代码块.脚本
 
             if (code.Trim() == "") return false;
 
-            // An unedited template counts as not runnable. The trimmed script is compared with the
-            // stripped template, so the template text and ClsScript must change together for this
-            // check to keep matching.
-            if (code.Trim() == ClsScript(defCode)) return false;//没有修改过
+            // An unedited template counts as not runnable. The stripped, trimmed script is compared
+            // with the stripped, trimmed template, so the template text and ClsScript must change
+            // together for this check to keep matching.
+            if (ClsScript(code).Trim() == ClsScript(defCode).Trim()) return false;//没有修改过
 
             // A script runs only if it passes, in order, the null, blank and template checks,
             // contains the required text, and contains the entry text. Missing either text gives
@@ -424,6 +424,7 @@ namespace Core.SYS.代码块.脚本
                 // An empty trim array trims white space. Removing the trimmed text leaves the
                 // indent, so "    foo();" gives "    ".
                 string s2 = s.TrimStart(new char[] { });
+                if (s2 == "") return s;
                 return s.Replace(s2, "");
             }
         }
