@@ -181,13 +181,17 @@ namespace Sky.Script
             return cell;
         }
         /// <summary>
-        /// Compares only 内容; name is ignored. Passing null for either side throws, because no
-        /// reference check is done. Equals and GetHashCode are not overridden to match.
+        /// Compares only 内容; name is ignored. A null on either side compares by reference, so
+        /// only two nulls are equal. Equals and GetHashCode are not overridden to match.
         /// </summary>
         public static bool operator ==(NBabc lhs, NBabc rhs)
         {
             bool b = false;
-            if (lhs.内容 == rhs.内容)
+            if (ReferenceEquals(lhs, null) || ReferenceEquals(rhs, null))
+            {
+                b = ReferenceEquals(lhs, rhs);
+            }
+            else if (lhs.内容 == rhs.内容)
             {
                 b = true;
             }
@@ -200,7 +204,11 @@ namespace Sky.Script
         public static bool operator !=(NBabc lhs, NBabc rhs)
         {
             bool b = true;
-            if (lhs.内容 == rhs.内容)
+            if (ReferenceEquals(lhs, null) || ReferenceEquals(rhs, null))
+            {
+                b = !ReferenceEquals(lhs, rhs);
+            }
+            else if (lhs.内容 == rhs.内容)
             {
                 b = false;
             }
