@@ -563,9 +563,8 @@ namespace Sky.Script
                     SetCellValue(this.tab[this.sheet, x, y], val);
                     x += tab[sheet, x, y].位置.合并列数;
                 }
-                // The row step is measured at x after the last cell of that row, not at the
-                // starting column.
-                y += tab[sheet, x, y].位置.合并行数;
+                // The row step is measured at the starting column of that row.
+                y += tab[sheet, par.x, y].位置.合并行数;
             }
         }
 
