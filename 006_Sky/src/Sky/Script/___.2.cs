@@ -644,6 +644,8 @@ namespace Sky.Script
         /// <returns></returns>
         public static bool operator ==(单元格 lhs, 单元格 rhs) 
         {
+            if (object.ReferenceEquals(lhs, null) || object.ReferenceEquals(rhs, null))
+                return object.ReferenceEquals(lhs, rhs);
             bool Ret = false;
             // Equality between two cells compares the raw content text, so "1" and "1.0" are
             // unequal, and two cells with the same formula are equal even if they sit on different
@@ -654,6 +656,8 @@ namespace Sky.Script
         }
         public static bool operator !=(单元格 lhs, 单元格 rhs)
         {
+            if (object.ReferenceEquals(lhs, null) || object.ReferenceEquals(rhs, null))
+                return !object.ReferenceEquals(lhs, rhs);
             bool Ret = false;
             if ((lhs.内容 != rhs.内容))
                 Ret = true;
