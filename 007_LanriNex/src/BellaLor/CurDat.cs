@@ -278,7 +278,7 @@ namespace BellaLor
                                 }
                                 else
                                 {
-                                    list3 = this.SplitIntoPages(js, pageConfig, 合页输出, 合页跳行)[0];
+                                    list3 = list[j];
                                 }
                             }
                             item.AddRange(list3);
