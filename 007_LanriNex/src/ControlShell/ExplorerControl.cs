@@ -234,7 +234,7 @@ namespace ControlShell
 						// stops there.
 						if (this.FindNodeByPath(this.directoryTree, this.directoryTree.Nodes[i], codeEditorPanel.FilePath))
 						{
-							return;
+							break;
 						}
 					}
 				}
