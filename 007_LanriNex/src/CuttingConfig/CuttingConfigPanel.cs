@@ -57,20 +57,28 @@ namespace CuttingConfig
 		}
 
 		/// <summary>
-		/// double.Parse throws on text that is not a number, such as the preset item "步距". Both
-		/// radius boxes are parsed even when the circle or fill is not drawn, so they must hold
-		/// numbers.
+		/// A radius box whose text is not a number, such as the preset item "步距", leaves that
+		/// radius at the config's default. Both radius boxes are read even when the circle or
+		/// fill is not drawn.
 		/// </summary>
 		public ZJ_JZDConfig GetConfig()
 		{
 			ZJ_JZDConfig zj_JZDConfig = new ZJ_JZDConfig();
 			zj_JZDConfig.注记 = this.noteEditor.GetStyleConfig();
 			zj_JZDConfig.圆圈不绘制 = this.skipCircleCheckBox.Checked;
-			zj_JZDConfig.圆圈半径 = double.Parse(this.circleRadiusComboBox.Text);
+			double circleRadius;
+			if (double.TryParse(this.circleRadiusComboBox.Text, out circleRadius))
+			{
+				zj_JZDConfig.圆圈半径 = circleRadius;
+			}
 			zj_JZDConfig.圆圈图层 = this.circleLayerComboBox.Text;
 			zj_JZDConfig.圆圈颜色 = this.circleColorComboBox.Text;
 			zj_JZDConfig.绘制内部填充 = this.fillCheckBox.Checked;
-			zj_JZDConfig.填充半径 = double.Parse(this.fillRadiusComboBox.Text);
+			double fillRadius;
+			if (double.TryParse(this.fillRadiusComboBox.Text, out fillRadius))
+			{
+				zj_JZDConfig.填充半径 = fillRadius;
+			}
 			zj_JZDConfig.填充颜色 = this.fillColorComboBox.Text;
 			zj_JZDConfig.填充图层 = this.fillLayerComboBox.Text;
 			zj_JZDConfig.自动消隐 = this.autoHideCheckBox.Checked;
