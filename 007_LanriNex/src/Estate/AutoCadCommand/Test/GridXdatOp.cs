@@ -86,6 +86,7 @@ namespace Estate.AutoCadCommand.Test
             // must be called later to write it.
             if(this.IsAutoSave)
             {
+                this.grid1[e.CellContext.Position.Row, e.CellContext.Position.Column].Value = e.NewValue;
                 this.Save_();
             }
             else
