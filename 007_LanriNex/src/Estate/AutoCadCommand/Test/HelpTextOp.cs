@@ -136,9 +136,11 @@ namespace Estate.AutoCadCommand.Test
 
             // The old page's controls are closed before the new page is set up, so the boxes from
             // the last load do not stay on the panel.
-            pan.page.isDelCon = true;
             if (pan.page != null)
+            {
+                pan.page.isDelCon = true;
                 pan.page.CloseCon();
+            }
 
 
             pan.init(ip);
@@ -155,6 +157,7 @@ namespace Estate.AutoCadCommand.Test
         {
 
             this.db = db;
+            this.dbs = null;
             LanveRix.Engine.CadDatOp.ObjZD operaton = new LanveRix.Engine.CadDatOp.ObjZD(db);
             List<TextBoxDat> text = new List<TextBoxDat>();
 
@@ -210,9 +213,11 @@ namespace Estate.AutoCadCommand.Test
             }
 
 
-            pan.page.isDelCon = true;
             if (pan.page != null)
+            {
+                pan.page.isDelCon = true;
                 pan.page.CloseCon();
+            }
             pan.init(ip);
 
             return ip.Items.Count;
