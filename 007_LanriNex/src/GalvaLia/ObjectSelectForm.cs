@@ -70,8 +70,9 @@ namespace GalvaLia
             {
                 fieldComboBox.Items.Add(z.name);
             }
-            // If the layer has no fields, Items[0] throws ArgumentOutOfRangeException.
-            fieldComboBox.SelectedItem = fieldComboBox.Items[0];
+            // If the layer has no fields, no field is preselected.
+            if (fieldComboBox.Items.Count > 0)
+                fieldComboBox.SelectedItem = fieldComboBox.Items[0];
         }
         
         void ComboBox1SelectedIndexChanged(object sender, EventArgs e)
@@ -114,8 +115,9 @@ namespace GalvaLia
             }
             SelectedFieldNames = layMsg.GetSelZD();
             SelectedObjType = ObjType.CnForType(typeComboBox.SelectedItem.ToString());
-            // The field is read for every type but only used by the text check below.
-            SelectedFieldName = fieldComboBox.SelectedItem.ToString();
+            // The field is read for every type but only used by the text check below; with no
+            // fields it is empty.
+            SelectedFieldName = fieldComboBox.Text;
             if (SelectedObjType == CadObjType.DBText || SelectedObjType == CadObjType.MText)
             {
                 // Labels that hold only whitespace count as empty. For example, 3 such features
