@@ -810,7 +810,7 @@ namespace HfcMbjz4FgRMacNIOg
             // Only items with image indexes 15, 12 or 60 get surrounding text inserted, choosing
             // the closing text by whether anything follows the caret; parameter info then opens
             // after 100 ms.
-            if (mli.ImageIndex != 15 && mli.ImageIndex != 12 && mli.ImageIndex != 60)
+            if (mli == null || (mli.ImageIndex != 15 && mli.ImageIndex != 12 && mli.ImageIndex != 60))
             {
                 return;
             }
