@@ -64,9 +64,9 @@ namespace SkyScript
         public List<string> GetZD_archive()
         {
 
-            List<string> f = zd_archive.ToList();
+            List<string> f = zd_archive == null ? new List<string>() : zd_archive.ToList();
             // The split result is computed but the returned list is an unfiltered copy of
-            // zd_archive, which must not be null.
+            // zd_archive, or an empty list when it is null.
             string[] an = OSEnvironment.GetDirNameNoKZM(FilePath).Replace("$$$", "$").Split('$');
             string ry = an[an.Length - 1];
             return f;
@@ -191,6 +191,7 @@ namespace SkyScript
                         if (file == "")
                         {
                             MessageBox.Show(Resources2.StringTable.GetString2(18730));
+                            return false;
                         }
                         _FilePath = file;
                     }
@@ -203,12 +204,13 @@ namespace SkyScript
             {
                 return XmlIO<MainTable>.ObjToBit(this, save);
             }
-            string nowcd;
+            string nowcd, oldMdb, oldOut;
             if (true)
             {
                 nowcd = OSEnvironment.GetDir(_FilePath);
                 if (mdbFile == null) {mdbFile = "";}
                 if (outPath == null) {outPath = "";}
+                oldMdb = mdbFile; oldOut = outPath;
                 if (true)
                 {
                     // Every occurrence of the project directory becomes "$", mirroring the
@@ -219,11 +221,13 @@ namespace SkyScript
             if (true)
             {
                 outPath = outPath.Replace(nowcd, "$");
-                // Saving here uses _FilePath, which may still be empty when the dialog was
-                // cancelled.
+                // Saving here uses the stored project path.
                 save = _FilePath;
             }
-            return XmlIO<MainTable>.ObjToBit(this, save);
+            bool saved = XmlIO<MainTable>.ObjToBit(this, save);
+            mdbFile = oldMdb;
+            outPath = oldOut;
+            return saved;
         }
 
         public string mainTableName {
@@ -281,8 +285,9 @@ namespace SkyScript
         /// </summary>
         /// <param name="fun"></param>
         public void VisitAll(DatConfFun fun) {
-            // The root is visited first, then children depth-first in list order; datConf must
-            // already be set, unlike in mainTableName.
+            // The root is visited first, then children depth-first in list order; when datConf
+            // is not set, nothing is visited.
+            if (datConf == null) { return; }
             fun(datConf);
             _For(fun, datConf.bodyconf);
         }
