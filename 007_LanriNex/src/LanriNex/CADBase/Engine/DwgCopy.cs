@@ -44,6 +44,8 @@ namespace LanriNex.CADBase.Engine
             // saved the copy.
             LanveRix.CadUtil.Exp.eve.sRun.AddFunOne(delegate()
             {
+                try
+                {
                 System.Windows.Forms.MessageBox.Show(Resources2.StringTable.GetString2(24764));
                 if (System.IO.File.Exists(file)) System.IO.File.Delete(file);
                 object obj = LanveRix.CadUtil.Exp.sv.File;
@@ -95,6 +97,15 @@ namespace LanriNex.CADBase.Engine
                 blockTable.Dispose();
                 database.Dispose();
                 isRun = false;
+                }
+                catch (Exception ex)
+                {
+                    error = ex.Message;
+                }
+                finally
+                {
+                    isRun = false;
+                }
             }, 1000);
             
             // Blocks the caller until the callback clears the flag, pumping messages so the
