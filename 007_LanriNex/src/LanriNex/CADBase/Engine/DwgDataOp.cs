@@ -79,6 +79,7 @@ namespace LanriNex.CADBase.Engine
             // Source records are read through the current drawing's transaction, while the target
             // table is opened through ActiveTransaction on the external database.
             IEnumerable codeTable = (IEnumerable)CadUtil.CurrentTransaction.GetObject(codeTableID, OpenMode.ForRead, false);
+            ObjectIdCollection cloneIds = new ObjectIdCollection();
             foreach (ObjectId id in codeTable)
             {
                 RecordMatcher matcher = new RecordMatcher();
@@ -90,12 +91,13 @@ namespace LanriNex.CADBase.Engine
                 {
                     continue;
                 }
-                // The clone is added to the external table and then registered with the external
-                // transaction; AddNewlyCreatedDBObject must follow Add so the transaction tracks
-                // the new record.
-                SymbolTableRecord copy = matcher.fobj.Clone() as SymbolTableRecord;
-                table.Add(copy);
-                this.ActiveTransaction.AddNewlyCreatedDBObject(copy, true);
+                // The record is collected and then cloned into the external table across
+                // databases, so its references are translated to the external database.
+                cloneIds.Add(id);
+            }
+            if (cloneIds.Count != 0)
+            {
+                CadUtil.db.WblockCloneObjects(cloneIds, outTableID, new IdMapping(), DuplicateRecordCloning.Ignore, false);
             }
         }
 
