@@ -75,10 +75,15 @@ namespace LanriNex.CADBase.Tool.ZJDraw.CuttingConf
         /// <returns></returns>
         public ZJ_DisConfig Copy()
         {
-            // Only the text style, gap, shortest length, outside placement and merge settings
-            // carry over. Table use, table settings, collinear skip, range limits, rotation and
-            // head-direction keep the defaults of a new instance.
+            // All settings carry over. The table settings object is shared with this instance.
             var r = new ZJ_DisConfig();
+            r.is启用表格 = this.is启用表格;
+            r.tab = this.tab;
+            r.共线不注记 = this.共线不注记;
+            r.minVal = this.minVal;
+            r.maxVal = this.maxVal;
+            r.启用旋转 = this.启用旋转;
+            r.智能调整字头方向 = this.智能调整字头方向;
 
             // The text style is copied rather than shared, so editing the copy's style leaves this
             // instance untouched.
