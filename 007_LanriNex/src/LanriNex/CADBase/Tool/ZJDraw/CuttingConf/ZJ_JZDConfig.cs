@@ -65,7 +65,7 @@ namespace LanriNex.CADBase.Tool.ZJDraw.CuttingConf
                 v2.en.XData = new ResultBuffer(new TypedValue((int)DxfCode.ExtendedDataRegAppName, "LanveRix"),
                   new TypedValue((int)DxfCode.ExtendedDataAsciiString, Label.ZJ_土名),
                   new TypedValue((int)DxfCode.ExtendedDataAsciiString, s),
-                  new TypedValue((int)DxfCode.ExtendedDataInteger32, s1)
+                  new TypedValue((int)DxfCode.ExtendedDataAsciiString, s1)
                 );
 
                 // Builds a ring: the full circle is hatched in the circle colour, then a circle at
@@ -126,7 +126,7 @@ namespace LanriNex.CADBase.Tool.ZJDraw.CuttingConf
                         v10.XData = new ResultBuffer(new TypedValue((int)DxfCode.ExtendedDataRegAppName, "LanveRix"),
                         new TypedValue((int)DxfCode.ExtendedDataAsciiString, Label.ZJ_土名),
                         new TypedValue((int)DxfCode.ExtendedDataAsciiString, s),
-                        new TypedValue((int)DxfCode.ExtendedDataInteger32, s1)
+                        new TypedValue((int)DxfCode.ExtendedDataAsciiString, s1)
                         );
                         MatrixOp.MoveToPoint(v10, v, false);
                     }
