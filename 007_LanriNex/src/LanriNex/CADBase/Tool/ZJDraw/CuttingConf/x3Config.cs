@@ -118,7 +118,7 @@ namespace LanriNex.CADBase.Tool.ZJDraw.CuttingConf
         }
 
         /// <summary>
-        /// The spacing values are not carried over, so a copy starts with zero gaps.
+        /// The spacing values are carried over, so a copy keeps the same gaps.
         /// </summary>
         public x3Config Copy()
         {
@@ -127,7 +127,10 @@ namespace LanriNex.CADBase.Tool.ZJDraw.CuttingConf
                 分子 = (TextStyleConfig)this.分子.Copy(),
                 分母 = this.分母.Copy(),
                 右侧 = this.右侧.Copy(),
-                分数线 = this.分数线.Copy()
+                分数线 = this.分数线.Copy(),
+                分子间隔 = this.分子间隔,
+                分母间隔 = this.分母间隔,
+                右侧间隔 = this.右侧间隔
             };
         }
     }
