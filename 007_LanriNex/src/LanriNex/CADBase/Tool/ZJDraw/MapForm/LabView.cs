@@ -211,9 +211,9 @@ namespace LanriNex.CADBase.Tool.ZJDraw.MapForm
             var node = this.skyTree1.SelectedNode;
             if(node!=null)
             {
-                // This replaces the whole expression with the selected field name and moves the
+                // This appends the selected field name to the end of the expression and moves the
                 // caret to the end.
-                textBox1.Text = node.Name;
+                textBox1.Text = (textBox1.Tag != null && textBox1.Text == textBox1.Tag.ToString() ? "" : textBox1.Text) + node.Name;
             }
             textBox1.SelectionStart = textBox1.Text.Length;
             this.textBox1.Focus();
