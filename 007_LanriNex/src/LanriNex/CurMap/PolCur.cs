@@ -93,7 +93,7 @@ namespace LanriNex.CurMap
             V3dNode x = this;
             fun(x);
             x = x.Next;
-            while (x.Next != this)
+            while (x != this)
             {
                 fun(x);
                 x = x.Next;
@@ -104,7 +104,7 @@ namespace LanriNex.CurMap
             V3dNode x = this;
             fun(x);
             x = x.Prev;
-            while (x.Prev != this)
+            while (x != this)
             {
                 fun(x);
                 x = x.Prev;
