@@ -302,18 +302,18 @@ namespace LanriNex
                 }
 
                 CadUtil.AddEn_(_newEn);
+                _newCenter = BoxMoveZoom(_v, boxPs, newBoxPs);
+                MatrixOp.MoveToPoint(_newEn, _newCenter, false);
                 // 扩展 包络 有可能会超出去
                 SortBox _newSb = new SortBox(_newEn as Entity);
 
 
                 // Kept only if all corners of the resized text's box survive clipping as one set
-                // of points; the fit is checked against the source polygon before the text is
+                // of points; the fit is checked against the target polygon after the text is
                 // moved, and a text that would spill over is deleted again, because it was already
                 // added.
-                if(CoreSYS.ListCounter.GetListListCount(ClipByBox(_newSb.BoxPS.ToList(), boxPs)) == _newSb.BoxPS.Length)
+                if(CoreSYS.ListCounter.GetListListCount(ClipByBox(_newSb.BoxPS.ToList(), newBoxPs)) == _newSb.BoxPS.Length)
                 {
-                    _newCenter = BoxMoveZoom(_v, boxPs, newBoxPs);
-                    MatrixOp.MoveToPoint(_newEn, _newCenter, false);
                     _output.Add(_newEn);
                 }
                 else
