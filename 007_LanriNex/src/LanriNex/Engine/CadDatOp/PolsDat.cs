@@ -513,7 +513,7 @@ namespace LanriNex.Engine.CadDatOp
             oldColors.Clear();
             foreach (var d in dats)
             {
-                Entity en = LanveRix.CadUtil.GetEn_(d.en.ObjectId, OpenMode.ForRead);
+                Entity en = LanveRix.CadUtil.GetEn_(d.en.ObjectId, OpenMode.ForWrite);
                 if (en != null)
                 {
                     oldColors.Add(en.Color);
@@ -535,7 +535,7 @@ namespace LanriNex.Engine.CadDatOp
             // entity; a skipped null entity in SetFire shifts every later colour by one.
             for (int i = 0; i < dats.Count; i++)
             {
-                Entity en = LanveRix.CadUtil.GetEn_(dats[i].en.ObjectId, OpenMode.ForRead);
+                Entity en = LanveRix.CadUtil.GetEn_(dats[i].en.ObjectId, OpenMode.ForWrite);
                 if (en != null)
                     en.Color = oldColors[i];
             }
