@@ -229,9 +229,9 @@ namespace LanriNex.Engine.CadDatOp
                                         var p = g as NetTopologySuite.Geometries.Polygon;
 
                                         var vers = new List<Point3d2>();
-                                        for (int k = 0; k < p.Coordinates.Length; k++)
+                                        for (int k = 0; k < p.ExteriorRing.Coordinates.Length; k++)
                                         {
-                                            vers.Add(new Point3d2(p.Coordinates[k].X, p.Coordinates[k].Y));
+                                            vers.Add(new Point3d2(p.ExteriorRing.Coordinates[k].X, p.ExteriorRing.Coordinates[k].Y));
                                         }
                                         ObjDat od = new ObjDat(vers);
                                         // The merged ring is rebuilt from raw coordinates, so
@@ -282,7 +282,7 @@ namespace LanriNex.Engine.CadDatOp
             {
                 // Only objects whose entity is Visible are kept. An object with no entity cannot
                 // pass this check.
-                if (obj.en.Visible == true)
+                if (obj.en != null && obj.en.Visible == true)
                 {
                     r.Add(obj);
                 }
