@@ -169,10 +169,14 @@ public partial class CadEvent
             //时间的更新应当放在隔1秒每次渲染
             CoreSYS.Time sTempDTT = new CoreSYS.Time(DateTime.Now);
             // Labels refresh only when the hour-minute-second text differs from the last check, so
-            // calls within the same second are dropped; the stored time is updated either way.
+            // calls within the same second leave the refresh pending; the stored time is updated either way.
             if (sDateTime.timeTextHMS() != sTempDTT.timeTextHMS())
             {
                 图层更新();
+            }
+            else
+            {
+                IsUpLayer = true;
             }
             sDateTime = sTempDTT;
         }
