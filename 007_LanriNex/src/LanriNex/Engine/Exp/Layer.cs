@@ -228,7 +228,7 @@ namespace LanriNex.Engine.Exp
                     // The digits become millimetres and are then divided by 0.1, so "025" gives
                     // 0.25 / 0.1, which is about 2.5 and truncates to 2. With no digits the value
                     // falls back to 1.
-                    return (int)(Convert.ToDouble(b + "." + txt_.Substring(1, txt_.Length - 1)) / 0.1);
+                    return (int)(Convert.ToDecimal(b + "." + txt_.Substring(1, txt_.Length - 1)) / 0.1m);
                 }
 
                 return 1;
