@@ -394,6 +394,11 @@ namespace LanriNex.Engine.Exp
                     }
 
                     psv.SetPlotRotation(ps, r);
+
+                    pi.OverrideSettings = ps;
+                    PlotInfoValidator piv = new PlotInfoValidator();
+                    piv.MediaMatchingPolicy = MatchingPolicy.MatchEnabled;
+                    piv.Validate(pi);
                 }
             });
             return pi;
