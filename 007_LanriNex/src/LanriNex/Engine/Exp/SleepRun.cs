@@ -85,14 +85,22 @@ namespace LanriNex.Engine.Exp
                 funTwo = funTwo.sc删除重复(t => t);
                 for (var i = 0; i < funTwo.Count; i++)
                 {
-                    funTwo[i]();
+                    try
+                    {
+                        funTwo[i]();
+                    }
+                    catch (Exception e)
+                    {
+                        System.Diagnostics.Trace.TraceError(e.ToString());
+                    }
                 }
             }
             catch (Exception e)
             {
+                System.Diagnostics.Trace.TraceError(e.ToString());
             }
-            // Cleared even after an exception, so a failing batch is never retried and callbacks
-            // after the failing one in that batch are lost.
+            // Cleared even after an exception, so a failing callback is never retried; the other
+            // callbacks in that batch still run.
             funTwo.Clear();
             // Callbacks added during this tick wait for the next tick, giving each one at least
             // one full interval of delay.
