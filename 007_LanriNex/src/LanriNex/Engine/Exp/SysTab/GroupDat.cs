@@ -147,9 +147,9 @@ namespace LanriNex.Engine.Exp.SysTab
         public List<ObjDat> GetGroupObjdats_(bool isUp = false)
         {
             var list = new List<ObjDat>();
-            // Uses the cached id array, so members added or removed since the last refresh are not
-            // listed until GetGroupEn(true) is called.
-            var aIds = GetGroupEn();
+            // Uses the cached id array unless isUp is true, in which case the members are re-read
+            // from the group first.
+            var aIds = GetGroupEn(isUp);
             for (int i = 0; i < aIds.Length; i++)
             {
                 var item = aIds[i];
