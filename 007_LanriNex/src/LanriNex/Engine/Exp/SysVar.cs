@@ -114,7 +114,7 @@ namespace LanriNex.Engine.Exp
                     return false;
                 // The unboxing cast to short throws if the variable comes back boxed as any other
                 // type.
-                return (short)((IAcadDocument)((IAcadApplication)LanveRix.CadUtil.appCom).ActiveDocument).GetVariable("CmdActive") == 1;
+                return ((short)((IAcadDocument)((IAcadApplication)LanveRix.CadUtil.appCom).ActiveDocument).GetVariable("CmdActive") & 1) != 0;
             }
         }
 
