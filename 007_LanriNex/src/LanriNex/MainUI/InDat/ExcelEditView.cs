@@ -502,6 +502,10 @@ namespace LanriNex.MainUI.InDat
 			{
 				return true;
 			}
+			if (officeOp1 == null)
+			{
+				return true;
+			}
 			string oldfilePa = officeOp1.file;
 			if ((officeOp1.Saved || isInside) && OSEnvironment.ShowBox(string.Format(StringTable.GetString2(46272)), StringTable.GetString2(3214)))
 			{
