@@ -48,6 +48,7 @@ namespace LanriNex
             // Runs before copying, so fields taken from tc are not rechecked; call it again if tc
             // may name a missing font or layer.
             EnsureFontAndLayer();
+            注记位置 = tc.注记位置;
             字体样式=tc.字体样式;
             字体大小=tc.字体大小;
             字体颜色 = tc.字体颜色;
