@@ -224,7 +224,7 @@ namespace LanriNex.Tool.FX
             foreach (var objDat in obj)
             {
                 // Keeps the points in tag before the within-shape pass changes them.
-                objDat.tag = objDat.Version.ps.ToList();
+                objDat.tag = objDat.Version.ps.Select(p => new Point3d2(p)).ToList();
                 List<List<Point3d2>> shaixuan = new List<List<Point3d2>>();
                 for (int i = 0; i < objDat.Version.ps.Count; i++)
                 {
