@@ -576,10 +576,10 @@ namespace LanriNex.Tool
             }
 
             // Reorders the entries by numeric value before cutting, so the cut order follows share
-            // size. Every Value must parse as a number at this point.
+            // size. A Value that does not parse as a number sorts as zero.
             if (LanveRix.CadUtil.Config.ft优先切割面积大的)
             {
-                LinqExp.SortSky<ParamEntry>(par.Params, (x, y) => double.Parse(x.Value) < double.Parse(y.Value));
+                LinqExp.SortSky<ParamEntry>(par.Params, (x, y) => ParseShareValue(x.Value) < ParseShareValue(y.Value));
             }
 
             List<Point3d2> rest = objpol.Version.ps.ToList();
@@ -734,6 +734,12 @@ namespace LanriNex.Tool
                 }
             }
             return true;
+        }
+
+        private static double ParseShareValue(string value)
+        {
+            double result;
+            return double.TryParse(value, out result) ? result : 0;
         }
 
         /// <summary>
