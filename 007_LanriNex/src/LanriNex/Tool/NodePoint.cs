@@ -217,7 +217,7 @@ namespace LanriNex.Tool
             var oklist = new List<List<NodePoint>>();
             var logs = new List<NodePoint>();
             var oks = new List<NodePoint>();
-            this.CollectPaths(oks, snode, enode, snode, logs, oklist);
+            snode.CollectPaths(oks, snode, enode, snode, logs, oklist);
             return oklist;
         }
         /// <summary>
@@ -316,14 +316,14 @@ namespace LanriNex.Tool
                     {
                         if (first.GetNode(obj.Version.ps[j]) != null)
                         {
-                            for (int n = i - 1; n >= 0; n--)
+                            for (int n = j - 1; n >= 0; n--)
                             {
                                 if (n >= 0 && n < obj.Version.ps.Count && n + 1 >= 0 && n + 1 < obj.Version.ps.Count)
                                 {
                                     first.AddNodePoint(obj.Version.ps[n + 1], obj.Version.ps[n], true);
                                 }
                             }
-                            for (int n = i + 1; n < obj.Version.ps.Count; n++)
+                            for (int n = j + 1; n < obj.Version.ps.Count; n++)
                             {
                                 if (n >= 0 && n < obj.Version.ps.Count && n - 1 >= 0 && n - 1 < obj.Version.ps.Count)
                                 {
