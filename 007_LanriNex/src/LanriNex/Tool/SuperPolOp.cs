@@ -106,6 +106,7 @@ namespace LanriNex.Tool
                                         return;
                                     }
                                     else
+                                    if (!codePS1.Skip(1).Any(p => GeometryMath.Distance(com, p) < d))
                                         TopCpu(codePS1, objs, v, ok);
                                 }
                             }
@@ -124,6 +125,7 @@ namespace LanriNex.Tool
                                         return;
                                     }
                                     else
+                                    if (!codePS2.Skip(1).Any(p => GeometryMath.Distance(com, p) < d))
                                         TopCpu(codePS2, objs, v, ok);
                                 }
                             }
