@@ -101,6 +101,10 @@ namespace LanveRix
 
         void saveButton(object a, EventArgs b)
         {
+            if (!b_init())
+            {
+                return;
+            }
             CadUtil.RunInTrans(BuildPolygons);
             CoreSYS.Steep.SteepShow("构面完成");
             this.Close();
