@@ -282,6 +282,7 @@ namespace LanveRix.Engine.CadDatOp
         public void BuildExtentChains(ObjDat obj, BoundaryPointConfig j)
         {
             this.obj = obj;
+            Chains = new List<BoundarySegment>();
             if (j.启用精简界址点)
             {
                 for (int i = 0; i < obj.Version.四至.lines.Count; i++)
@@ -295,9 +296,9 @@ namespace LanveRix.Engine.CadDatOp
                     // Priority 0 starts a new boundary line at this edge. Priority 1 marks a break
                     // that is later turned into 0. Priority 4 means the edge continues the current
                     // line.
-                    if (v.p2.z是否共点)
+                    if (v.p1.z是否共点)
                     {
-                        if (obj.Version.四至.isKeyPoint(v.p2))
+                        if (obj.Version.四至.isKeyPoint(v.p1))
                         {
                             v.优先级 = 0;
                         }
