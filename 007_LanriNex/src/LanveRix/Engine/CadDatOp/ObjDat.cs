@@ -368,6 +368,7 @@ namespace LanveRix.Engine.CadDatOp
                 //储存
                 list.AddRange(list2);
             }
+            list = list.sc删除重复<ObjDat>((t) => { return t; });
             return list;
         }
 
@@ -1362,8 +1363,8 @@ namespace LanveRix.Engine.CadDatOp
                 cd = cd.Distinct().ToList();
                 ch = ch.Distinct().ToList();
                 ids = ids.Distinct().ToList();
-                vv.发包方编码 = ListCounter.ListToText(cd, "ж", "");
-                vv.承包方编码 = ListCounter.ListToText(ch, "ж", "");
+                vv.发包方编码 = ListCounter.ListToText(ch, "ж", "");
+                vv.承包方编码 = ListCounter.ListToText(cd, "ж", "");
                 vv.地块编码 = ListCounter.ListToText(ids, "ж", "");
 
                 vv.z界址点描述 = getStr(vv);
