@@ -43,8 +43,8 @@ namespace LanveRix.Engine.CadDatOp
 				// the same name twice skips it.
 				if (names.Where((string t) => t == o.name).Count() == 1)
 				{
-					// Throws if a matching group is still empty, since its objs list was never
-					// created.
+					// A group that is still empty adds nothing: GetObjRef gives every new group an
+					// empty list.
 					list.AddRange(o.objs);
 				}
 			}
