@@ -251,8 +251,8 @@ namespace LanveRix.Engine.CadDatOp
                 while (countBefore != RunCount);
 
                 // Every unmarked group is folded into the group before it, with the first wrapping
-                // to the last, until only marked groups remain. An unmarked group can absorb its
-                // follower in the same pass before being folded itself, which is why the loop
+                // to the last, until only marked groups remain. A group whose predecessor was
+                // folded in the same pass waits for the next pass, which is why the loop
                 // repeats.
                 while (true)
                 {
@@ -261,6 +261,10 @@ namespace LanveRix.Engine.CadDatOp
                     {
                         LineGroup node = Nodes[j];
                         if (node.IsMarked)
+                        {
+                            continue;
+                        }
+                        if (j != 0 && removed.Contains(Nodes[j - 1]))
                         {
                             continue;
                         }
