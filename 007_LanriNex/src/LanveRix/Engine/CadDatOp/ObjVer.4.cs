@@ -151,7 +151,7 @@ namespace LanveRix.Engine.CadDatOp
         public ObjDat qjj交集检查2(ObjVer ver)
         {
             var ods= qjj交集检查(ver);
-            if (ods == null)
+            if (ods == null || ods.Count > 1)
             {
                 return null;
             }
@@ -164,8 +164,8 @@ namespace LanveRix.Engine.CadDatOp
                 }
             }
 
-            // All outline points of every intersection piece are joined into one list, so several
-            // separate pieces become one point sequence.
+            // The outline points of the single intersection piece are joined into one list; when
+            // the intersection falls apart into several separate pieces, the result is null.
             if (vs.Count == 0)
             {
                 return null;
