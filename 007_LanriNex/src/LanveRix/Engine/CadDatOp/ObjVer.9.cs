@@ -467,7 +467,7 @@ namespace LanveRix.Engine.CadDatOp
                     {
                         // Inserting shifts the later runs up by one. The break means at most one
                         // corner run is added for each path.
-                        Nodes.Insert(i, merged);
+                        Nodes.Insert(i + 1, merged);
 
                         break;
                     }
