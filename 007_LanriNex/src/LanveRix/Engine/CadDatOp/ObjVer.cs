@@ -78,6 +78,7 @@ namespace LanveRix.Engine.CadDatOp
             List<List<Point3d2>> list = new List<List<Point3d2>>();
             if (obj == null || obj.PolygonData==null)
             {
+                if (this.ps == null && this.PolsV3d != null) return this.PolsV3d;
                 list.Add(this.ps);
                 return list;
             }
