@@ -398,7 +398,7 @@ namespace LanveRix.Engine.CadDatOp
             foreach (var item in ens)
             {
                 // A SortBox is built for every entity on each call.
-                if (包围盒是否重叠(new SortBox(item)))
+                if (包围盒是否重叠(new SortBox(item), rc))
                 {
                     vs.Add(item);
                 }
