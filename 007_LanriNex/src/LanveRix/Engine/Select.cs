@@ -268,11 +268,12 @@ namespace LanveRix.Engine
                 foreach (var item in ids)
                 {
                     ObjDat d = new ObjDat(CadUtil.GetDB_(item, Autodesk.AutoCAD.DatabaseServices.OpenMode.ForWrite), false, true);
-                    // isClose is not checked here, so closed and open polylines are both
-                    // collected.
+                    // With isClose false closed and open polylines are both collected; with
+                    // isClose true only closed ones are.
                     if (d.type.typeCAD != CadObjType.Polyline) continue;
                     d.ReadVer_(false);
                     d.ReadZD_(false);
+                    if (isClose && !d.Version.isClosed) continue;
                     objs.Insert(0, d);
                 }
                 if (objs.Count == 0) return;
