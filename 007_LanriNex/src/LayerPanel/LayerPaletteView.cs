@@ -470,6 +470,7 @@ namespace LayerPanel
 
                 if ((Control.ModifierKeys & Keys.Shift) != Keys.Shift && (Control.ModifierKeys & Keys.Control) != Keys.Control)
                 {
+                    selectedLaysButs.Clear();
                     foreach (var t in laysBut)
                     {
                         if (t == a)
