@@ -47,8 +47,8 @@ namespace LayerSelection
             return curLayers;
         }
         /// <summary>
-        /// Only ticks the names that are passed in. Names not in the list keep their current state,
-        /// so stale ticks can remain. A null curLayers list throws.
+        /// Ticks the names that are passed in; SelCheck unticks every other name, so no earlier
+        /// tick remains. A null curLayers list throws.
         /// </summary>
         public void SetSelectedLayers(CurLayers curLayers)
         {
