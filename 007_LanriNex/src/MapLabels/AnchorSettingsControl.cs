@@ -384,7 +384,7 @@ internal class AnchorSettingsControl : UserControl
 		levelComboBox.Name = "textBox_层次";
 		levelComboBox.Size = new Size(236, 20);
 		levelComboBox.TabIndex = 78;
-		levelComboBox.Text = "comboBox4";
+		levelComboBox.Text = "0";
 		levelComboBox.Visible = false;
 		noteLabel.AutoSize = true;
 		noteLabel.BackColor = Color.FromArgb(250, 250, 250);
