@@ -237,7 +237,7 @@ namespace MapLayerTools
 			SetName(btnClear, StringTable.GetString2(5910));
 			btnClear.Size = new System.Drawing.Size(41, 26);
 			SetTabIndex(btnClear, 12);
-			btnClear.Text = "All";
+			btnClear.Text = "Clear";
 			btnClear.UseVisualStyleBackColor = false;
 			AddClickHandler(btnClear, new EventHandler(btnClear_Click));
 			btnSelectAll.BackColor = System.Drawing.Color.FromArgb(250, 250, 250);
