@@ -162,6 +162,7 @@ namespace Notices
 			this.StartPosition = FormStartPosition.CenterScreen;
 			this.Text = Resources2.StringTable.GetString2(27212);
 			this.Load += this.NoticeForm_Load;
+			this.VisibleChanged += (s, e) => this.scrollTimer.Enabled = this.Visible;
 			((ISupportInitialize)this.bannerPictureBox).EndInit();
 			this.scrollPanel.ResumeLayout(false);
 			this.ResumeLayout(false);
