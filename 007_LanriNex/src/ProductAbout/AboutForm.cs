@@ -39,7 +39,7 @@ namespace ProductAbout
             // only a non-blank address can be opened.
             if (command.Feature.相关网址.Trim() != "")
             {
-                linkButton.DoubleClick += (object sender, EventArgs e) => {
+                linkButton.Click += (object sender, EventArgs e) => {
                     OSEnvironment.OpenUrl(command.Feature.相关网址);
                 };
             }
