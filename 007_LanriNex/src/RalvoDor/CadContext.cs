@@ -119,6 +119,7 @@ namespace RalvoDor
 
         public static void 读写(ReadWriteFunction 函数)
         {
+            bool isOuter = !isInTransaction;
             try
             {
                 // A nested call reuses the outer transaction and returns at once, so the callee
@@ -173,6 +174,9 @@ namespace RalvoDor
             }
             catch (Exception ex)
             {
+                // A failure inside a nested call is passed to the outer call, which owns the
+                // transaction and the flag.
+                if (!isOuter) throw;
                 string message = ex.Message + "堆栈框架正确位置" + ex.StackTrace;
                 isInTransaction = false;
                 // When the message contains this marker, the user sees fixed text instead of the
