@@ -95,13 +95,13 @@ namespace RalvoDor
             // Extensions are split on commas only, so each one must come without spaces or dots. A
             // single extension with no comma gives one entry.
             string[] exts = 扩展名.Split(',');
-            string filter = 扩展名描述 + "|*.";
+            string filter = 扩展名描述 + "|";
 
             // Each extension is appended and separated by ';', with no separator after the last,
             // so the whole list forms the one pattern after the '|'.
             for (int i = 0; i < exts.Length; i++)
             {
-                filter = filter + "." + exts[i];
+                filter = filter + "*." + exts[i];
                 if (i != exts.Length - 1)
                     filter = filter + ";";
             }
