@@ -10,7 +10,7 @@ namespace RalvoDor
     public class 数据管理
     {
         /// <summary>
-        /// 数据s is never assigned in this class. 总数 treats null as empty, and the indexer returns
+        /// 数据s is assigned in the constructor. 总数 treats null as empty, and the indexer returns
         /// null for an out-of-range index instead of throwing.
         /// </summary>
         private List<GIS数据> 数据s;
@@ -49,7 +49,7 @@ namespace RalvoDor
         /// </summary>
         public 数据管理()
         {
-
+            数据s = new List<GIS数据>();
         }
 
         public 数据管理(字段管理 字段)
@@ -136,7 +136,7 @@ namespace RalvoDor
             // Each pass assigns the same full copy of 字段值, so the result matches a single
             // assignment when 字段.总数 > 0. If there are no fields, 字段值 on the record stays unset.
             // The values are not checked against the field count.
-            for (int i = 0; i < 字段.总数; i++)
+            for (int i = 0; i < (字段?.总数 ?? 0); i++)
             {
                 gis.字段值 = 字段值.ToList();
             }
@@ -154,7 +154,7 @@ namespace RalvoDor
         {
             GIS数据 gis = new GIS数据();
             gis.线 = new 线(线坐标);
-            for (int i = 0; i < 字段.总数; i++)
+            for (int i = 0; i < (字段?.总数 ?? 0); i++)
             {
                 gis.字段值 = 字段值.ToList();
             }
@@ -173,7 +173,7 @@ namespace RalvoDor
             GIS数据 gis = new GIS数据();
             // The single coordinate list becomes the polygon's only ring.
             gis.面 = new 面(new List<线> { new 线(线坐标) });
-            for (int i = 0; i < 字段.总数; i++)
+            for (int i = 0; i < (字段?.总数 ?? 0); i++)
             {
                 gis.字段值 = 字段值.ToList();
             }
@@ -197,7 +197,7 @@ namespace RalvoDor
                 lines.Add(new 线(线坐标[i]));
             }
             gis.面 = new 面(lines);
-            for (int i = 0; i < 字段.总数; i++)
+            for (int i = 0; i < (字段?.总数 ?? 0); i++)
             {
                 gis.字段值 = 字段值.ToList();
             }
