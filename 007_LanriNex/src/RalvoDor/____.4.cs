@@ -53,9 +53,11 @@ namespace RalvoDor
                 // written by 保存记忆.
                 if (!fld.Name.Contains(Resources2.StringTable.GetString2(4556)))
                 {
-                    // A field missing from the record gets an empty string, which fails for
-                    // non-string field types.
-                    fld.SetValue(this, constobj1.取录入值(fld.Name));
+                    // A field missing from the record gets an empty string, which is not assigned
+                    // to non-string field types.
+                    var val = constobj1.取录入值(fld.Name);
+                    if (!(object.Equals(val, "") && !fld.FieldType.IsAssignableFrom(typeof(string))))
+                        fld.SetValue(this, val);
                 }
             }
             
