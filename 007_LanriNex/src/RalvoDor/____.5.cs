@@ -102,8 +102,8 @@ namespace RalvoDor
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void 保存记忆()
 		{
-			// Stamping the key onto the settings object means 清除记忆 only finds its entry after a
-			// save has set the name.
+			// Stamping the key onto the settings object keeps its name in step with the stored
+			// entry.
 			配置.名称 = 取记忆名称();
 			for (int num = 0; num < 记忆.配置.Count; num++)
 			{
@@ -124,9 +124,10 @@ namespace RalvoDor
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void 清除记忆()
 		{
+			string 记忆名称 = 取记忆名称();
 			for (int num = 0; num < 记忆.配置.Count; num++)
 			{
-				if (记忆.配置[num].名称 == 配置.名称)
+				if (记忆.配置[num].名称 == 记忆名称)
 				{
 					记忆.配置.RemoveAt(num);
 					num--;
