@@ -49,7 +49,7 @@ namespace RalvoDor
 					return;
 				// Setting the layer that is already current is skipped, avoiding a needless CLAYER
 				// write.
-				if (当前.名称 == value.名称)
+				if (当前 != null && 当前.名称 == value.名称)
 					return;
 				CadContext.appCom.ActiveDocument.SetVariable(strs.CLAYER,value.名称);
 			}
@@ -63,7 +63,7 @@ namespace RalvoDor
 			刷新();
 			// The current layer cannot be erased, so when it is among those to delete, the default
 			// layer is made current first.
-			if (图层集.Where(a => a.名称 == 当前.名称).Count() != 0)
+			if (图层集.Where(a => a != null && a.名称 == 当前.名称).Count() != 0)
 				当前 = this[strs.b0];
 			
 			var array = 图层集;
