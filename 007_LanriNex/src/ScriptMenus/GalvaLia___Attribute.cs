@@ -42,13 +42,13 @@ this.key=str;
 
 public RalvoDor.ItemPage BuildPage(string path,PageEditing.MainForm may=null){
 this.ownerForm=may;
-RalvoDor.ItemPage treePage123=new RalvoDor.ItemPage(this.App.产品_.产品名称);
+RalvoDor.ItemPage treePage123=new RalvoDor.ItemPage(this.App==null?CoreSYS.OSEnvironment.GetDirName(path):this.App.产品_.产品名称);
 // Items is sorted in place, so callers see the new order.
 CoreSYS.LinqExp.SortSky<FavoritesMenu.FavoritesPageBuilder>(this.Items,new CoreSYS.LinqExp.SortPredicate<FavoritesMenu.FavoritesPageBuilder>(
 delegate (FavoritesMenu.FavoritesPageBuilder first, FavoritesMenu.FavoritesPageBuilder second)
 {return first.GroupInfo.排序 > second.GroupInfo.排序;}));
 
-if(!this.App.产品_.菜单分组)
+if(this.App!=null&&!this.App.产品_.菜单分组)
 {
 foreach(FavoritesMenu.FavoritesPageBuilder group in this.Items)
 {
