@@ -94,9 +94,9 @@ namespace Sky.Script
 		深绿 = 58,
 		橄榄绿 = 59,
 		/// <summary>
-		/// 棕 shares 8 with 黑色, so ToString or a name lookup of 8 may give either name.
+		/// 棕 takes palette index 60, between 橄榄绿 and 梅色.
 		/// </summary>
-		棕 = 8,
+		棕 = 60,
 		梅色 = 61,
 		靛蓝 = 62,
 		自动 = 64
