@@ -197,7 +197,7 @@ namespace Sky.Script
             [MethodImplAttribute(MethodImplOptions.NoInlining)]
             set
             {
-                sheet.sheet.SetRowHeight(位置.工作表_名称, 位置.列号, value);
+                sheet.sheet.SetColumnWidth(位置.工作表_名称, 位置.列号, value);
             }
         }
 
