@@ -146,8 +146,8 @@ namespace SkyLoader
                 string[] array = list2[i].Replace(Resources2.StringTable.GetString2(20350), Resources2.StringTable.GetString2(20360)).Split('ж');
                 if (array.Length == 2)
                 {
-                    string text = array[0].Split('(')[0];
-                    string[] array2 = array[0].Split('(')[1].Split(',');
+                    string text = array[0].Substring(0, array[0].LastIndexOf('('));
+                    string[] array2 = array[0].Substring(array[0].LastIndexOf('(') + 1).Split(',');
                     // A line that splits into two parts is expected to carry "(line,column" after
                     // the file name; anything else there throws out of this method.
                     int num = int.Parse(array2[0]);
