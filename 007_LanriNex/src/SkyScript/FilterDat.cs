@@ -219,20 +219,20 @@ namespace SkyScript
 
                 case opChar.不等于:
                     {
-                        if (a != b)
+                        if (a == b)
                         {
-                            return true;
+                            return false;
                         }
-                        //文字相同时，再比较数值和时间
-                        if (flag4 == true && Math.Abs(c - d) > 1e-12)
+                        //文字不同时，再比较数值和时间
+                        if (flag4 == true && Math.Abs(c - d) < 1e-12)
                         {
-                            return true;
+                            return false;
                         }
-                        if (flag1 == true && t1 != t2)
+                        if (flag1 == true && t1 == t2)
                         {
-                            return true;
+                            return false;
                         }
-                        return false;
+                        return true;
                     }
 
                 case opChar.大于:
@@ -253,6 +253,10 @@ namespace SkyScript
                 case opChar.小于:
                     {
                         if (flag4 == true && c < d)
+                        {
+                            return true;
+                        }
+                        if (flag1 == true && t1 < t2)
                         {
                             return true;
                         }
