@@ -59,7 +59,7 @@ namespace TDQQ.s10
             return OutGBConfig.Read(
                 (string)objPath,
                 XmlIO<OutGBConfig>.GetType(),
-                delegate() { return OutGBConfig.CreateDef(); }) as OutGBConfig;
+                delegate() { return OutGBConfig.CreateExcel(); }) as OutGBConfig;
         }
 
         public static OutGBConfig ReadDef()
