@@ -134,14 +134,17 @@ namespace TDQQ.s9.ZDTConfig
                         res.box = new SortBox(boxs);
                         定位.Move(res, conf, dat, this, zoom, true);
                         // After the move, a line whose text equals string table entry 7616 causes
-                        // the whole label to be discarded. Only that line's entity is deleted and
+                        // the whole label to be discarded. Every line's entity is deleted and
                         // taken out of res.objs.
                         foreach (ObjDat o in objs)
                         {
                             if (o.DBTextString == Resources2.StringTable.GetString2(7616))
                             {
-                                o.Del();
-                                res.objs.Remove(o.en);
+                                foreach (ObjDat d in objs)
+                                {
+                                    d.Del();
+                                    res.objs.Remove(d.en);
+                                }
                                 return null;
                             }
                         }
