@@ -38,8 +38,8 @@ public class test
         // below.
         return true;
       }
-      // Throws when the node has no neighbours; a null entry also ends the scan early.
-      node = cNode.nodes[i];
+      // A node with no neighbours skips the scan; a null entry also ends the scan early.
+      node = cNode.nodes.Count > 0 ? cNode.nodes[i] : null;
       //遍历直接相连的所有节点
       while (node != null)
       {
