@@ -41,11 +41,11 @@ namespace GisMath
         //点是否在两点之间测试
         public static bool PointInBeeline(V3d point, V3d point1, V3d point2, double rc = 0.0)
         {
-            // The signed area of the two vectors from point is compared with rc directly, with no
-            // absolute value. A negative area therefore passes for any rc of zero or more.
+            // The absolute area of the two vectors from point is compared with rc, so the sign of
+            // the area does not matter.
             V3d p1 = new V3d(point, point1);
             V3d p12 = new V3d(point, point2);
-            if (GisCalc.Area(p1, p12) < rc) return true;
+            if (Math.Abs(GisCalc.Area(p1, p12)) <= rc) return true;
             return false;
         }
         //点是否在两点之间测试
@@ -66,6 +66,7 @@ namespace GisMath
                     }
                     // The slopes from a to b and from a to the point must agree within 0.1. This
                     // is an absolute tolerance on the slope, not on distance.
+                    if (x == ax && y == ay) return true;
                     return Math.Abs((by - ay) / (bx - ax) - (y - ay) / (x - ax)) < 0.1;
                 }
             }
@@ -292,8 +293,9 @@ namespace GisMath
             // than the radius, the line cannot reach the circle.
             p1 = GisCalc.Node(Circle.center, line[0], line[1]); v = new V3d(Circle.center, p1);
             if (GisCalc.Distance(Circle.center, p1) > Circle.radius) return false;
-            // The segment meets the circle only when its endpoints fall on opposite sides of the
-            // perpendicular through the centre.
+            // The segment meets the circle when an endpoint lies inside it, or when its endpoints
+            // fall on opposite sides of the perpendicular through the centre.
+            if (PointInCircle(line[0], Circle) || PointInCircle(line[1], Circle)) return true;
             if (Sameside(line, Circle.center, v)) return false;
             return true;
         }
@@ -438,17 +440,17 @@ namespace GisMath
         {
             for (int i = 0; i < nodes.Count - 1; i++)
             {
-                for (int j = i; j < nodes.Count - 1; j++)
+                for (int j = 0; j < nodes.Count - 1; j++)
                 {
                     if (nodes[j].x > nodes[j + 1].x)
                     {
-                        Change(nodes[j], nodes[j + 1]);
+                        V3d t = nodes[j]; nodes[j] = nodes[j + 1]; nodes[j + 1] = t;
                     }
                     if (nodes[j].x == nodes[j + 1].x)
                     {
                         if (nodes[j].y > nodes[j + 1].y)
                         {
-                            Change(nodes[j], nodes[j + 1]);
+                            V3d t = nodes[j]; nodes[j] = nodes[j + 1]; nodes[j + 1] = t;
                         }
                     }
                 }
@@ -508,9 +510,10 @@ namespace GisMath
         public static bool CircleInPolygon(Circle_ Circle, V3d[] polygon)
         {
             V3d[] tempLine; V3d jd;
-            // Only the distance from the centre to each edge is checked. An edge closer than the
+            // The centre must lie inside, then the distance from the centre to each edge is checked. An edge closer than the
             // radius rejects the circle, and tangency, where the distance equals the radius, is
             // allowed.
+            if (!PointInPolygon(Circle.center, polygon)) return false;
             for (int i = 0; i < polygon.Length - 1; i++)
             {
                 tempLine = new V3d[] { polygon[i], polygon[i + 1] };
