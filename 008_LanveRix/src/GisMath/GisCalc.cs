@@ -122,9 +122,11 @@ namespace GisMath
             Y = Rn * ((1 + ((1 - tv * tv + n2) / 6 + (5 - 18 * tv * tv + x4 + 14 * n2 - 58 * n2 * tv * tv) * x3 * x3 / 120) * x3 * x3) * x3);
             // Adds the zone number in millions plus a 500000 false offset. Example: zone 39 adds
             // 39500000, so the zone can be read back from the leading digits.
-            X = X + 1000000 * L + 500000;
+            Y = Y + 1000000 * L + 500000;
 
-            point = new V3d(Y, X, 0);//赋值
+            point.x = Y;//赋值
+            point.y = X;
+            point.z = 0;
         }
 
         /// <summary>
@@ -221,7 +223,7 @@ namespace GisMath
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static double calcArea(List<V3d> ps)
         {
-            List<V3d> points = ps;
+            List<V3d> points = new List<V3d>(ps);
             // Needs at least four points and a closed ring (first and last within 0.000001);
             // anything else yields 0.
             if (points.Count <= 3)
@@ -229,7 +231,7 @@ namespace GisMath
 
             if (Cal.Distance(points[0], points[points.Count - 1]) > 0.000001)
                 return 0;
-            // The caller's list is modified: each call appends another copy of the first point.
+            // A local copy of the list is used: the first point is appended to it again.
             points.Add(points[0]);
             // Trapezoid form of the shoelace formula. Example: the closed square
             // (0,0),(1,0),(1,1),(0,1),(0,0) sums to -2, so the area is 1. The absolute value drops
