@@ -66,10 +66,9 @@ namespace GisMath
 				// CenY.
 				v3d.y = list3[index].y + ((list3[index2].y - list3[index].y) * 0.5);
 				List<V3d> list4 = new List<V3d>();
-				// Recast a horizontal line through the chosen point, reaching 50000 units either
-				// side, and take the midpoint of its first two hits as x. This assumes the polygon
-				// is narrower than that reach and that at least two hits come back.
-				LanveRix.GisMath.LineMath1.PointToPolygonIntersect(list.ToArray(), new V3d(v3d.x - 50000.0, v3d.y), new V3d(v3d.x + 50000.0, v3d.y), ref list4);
+				// Recast a horizontal line through the chosen point, spanning the whole box plus one
+				// unit each way, and take the midpoint of its first two hits as x.
+				LanveRix.GisMath.LineMath1.PointToPolygonIntersect(list.ToArray(), new V3d(vector3dBox.minX - 1.0, v3d.y), new V3d(vector3dBox.maxX + 1.0, v3d.y), ref list4);
 				index = 0;
 				index2 = 1;
 				if (list4[0].x > list4[1].x)
@@ -91,9 +90,9 @@ namespace GisMath
 				v3d.y = vector3dBox.CenY;
 				v3d.x = list2[index3].x + ((list2[index4].x - list2[index3].x) * 0.5);
 				List<V3d> list5 = new List<V3d>();
-				// The vertical recast reaches only 5000 units each way, so a polygon taller than
-				// that may not yield two hits here.
-				LanveRix.GisMath.LineMath1.PointToPolygonIntersect(list.ToArray(), new V3d(v3d.x, v3d.y - 5000.0), new V3d(v3d.x, v3d.y + 5000.0), ref list5);
+				// The vertical recast spans the whole box plus one unit each way, so it fully
+				// crosses the polygon.
+				LanveRix.GisMath.LineMath1.PointToPolygonIntersect(list.ToArray(), new V3d(v3d.x, vector3dBox.minY - 1.0), new V3d(v3d.x, vector3dBox.maxY + 1.0), ref list5);
 				index3 = 0;
 				index4 = 1;
 				if (list5[0].y > list5[1].y)
@@ -154,14 +153,15 @@ namespace GisMath
 			double[] array = new double[Polygon.Length - 2];
 			int num4 = Polygon.Length;
 			int num3 = 1;
-			// Fan triangulation from Polygon[0]; num3 is never advanced inside the loop, so every
-			// pass writes slot 1 and indices 0 and above 1 keep their defaults.
+			// Fan triangulation from Polygon[0]; num3 follows j so each triangle
+			// (0, j-1, j) is written to its own slot j-2.
 			for (int j = num3 + 1; j < num4; j++)
 			{
-				array2[num3] = new V3d((Polygon[0].x + Polygon[num3].x + Polygon[j].x) / 3.0, (Polygon[0].y + Polygon[num3].y + Polygon[j].y) / 3.0, 0.0);
+				num3 = j - 1;
+				array2[num3 - 1] = new V3d((Polygon[0].x + Polygon[num3].x + Polygon[j].x) / 3.0, (Polygon[0].y + Polygon[num3].y + Polygon[j].y) / 3.0, 0.0);
 				// Cross product of the two fan vertices, used as a weight proportional to the
 				// triangle's signed area.
-				array[num3] = (Polygon[num3].x * Polygon[j].y) - (Polygon[j].x * Polygon[num3].y);
+				array[num3 - 1] = ((Polygon[num3].x - Polygon[0].x) * (Polygon[j].y - Polygon[0].y)) - ((Polygon[j].x - Polygon[0].x) * (Polygon[num3].y - Polygon[0].y));
 			}
 			double num5 = 0.0;
 			for (int i = 0; i < array.Length; i++)
