@@ -387,7 +387,7 @@ namespace LanveRix.GisMath
         public static LineDisDat 线与线之间的最短路径(V3d a1, V3d a2, V3d b1, V3d b2)
         {
             // The segment-to-segment distance is taken as the smallest of the four
-            // endpoint-to-other-segment distances.
+            // endpoint-to-other-segment distances, plus the crossing point when the segments cross.
             List<LineDisDat> dis = new List<LineDisDat>()
             {
                 new LineDisDat(a1,a2,b1),
@@ -395,6 +395,17 @@ namespace LanveRix.GisMath
                 new LineDisDat(b1,b2,a1),
                 new LineDisDat(b1,b2,a2),
             };
+            double ux = a2.x - a1.x, uy = a2.y - a1.y;
+            double vx = b2.x - b1.x, vy = b2.y - b1.y;
+            double c1 = ux * (b1.y - a1.y) - uy * (b1.x - a1.x);
+            double c2 = ux * (b2.y - a1.y) - uy * (b2.x - a1.x);
+            double c3 = vx * (a1.y - b1.y) - vy * (a1.x - b1.x);
+            double c4 = vx * (a2.y - b1.y) - vy * (a2.x - b1.x);
+            if (c1 * c2 < 0 && c3 * c4 < 0)
+            {
+                double t = c1 / (c1 - c2);
+                dis.Add(new LineDisDat(a1, a2, new V3d(b1.x + t * vx, b1.y + t * vy)));
+            }
             dis.SortSky((a, b) => a.dis > b.dis);//升序
             return dis[0];
         }
@@ -420,8 +431,8 @@ namespace LanveRix.GisMath
             else
             {
                 double d2 = AB * AB;//向量AB点乘向量AB
-                // x > AB·AB means the projection lies past b.
-                if (x > d2)
+                // x >= AB·AB means the projection lies at or past b.
+                if (x >= d2)
                 {
                     ok = new V3d(b);
                     return LineMath.lineSpace(b.x, b.y, c.x, c.y);
