@@ -50,10 +50,10 @@ namespace LanveRix.GisMath
 
                 // The same index runs over both GridX and GridY, pairing horizontal grid line i
                 // with vertical grid line i.
-                for (int i = 0; i < GridX.Count; i++)//取出每个栅格大线段，进行循环
+                for (int i = 0; i < Math.Max(GridX.Count, GridY.Count); i++)//取出每个栅格大线段，进行循环
                 {
                     //水平方向小线段
-                    if (min(line.StartingPoint.y, line.EndPoint.y) <= GridY[i] && GridY[i] <= max(line.StartingPoint.y, line.EndPoint.y))
+                    if (i < GridY.Count && min(line.StartingPoint.y, line.EndPoint.y) <= GridY[i] && GridY[i] <= max(line.StartingPoint.y, line.EndPoint.y))
                     {
                         V3d vstart = new V3d(GridX[0], GridY[i]);
                         V3d vend = new V3d(GridX[GridX.Count - 1], GridY[i]);
@@ -61,7 +61,7 @@ namespace LanveRix.GisMath
                         if (ComputeNodes(line, linei, ref node)) { pArray.Add(node); };
                     }
                     //垂直方向小线段
-                    if (min(line.StartingPoint.x, line.EndPoint.x) <= GridX[i] && GridX[i] <= max(line.StartingPoint.x, line.EndPoint.x))
+                    if (i < GridX.Count && min(line.StartingPoint.x, line.EndPoint.x) <= GridX[i] && GridX[i] <= max(line.StartingPoint.x, line.EndPoint.x))
                     {
                         V3d vstart = new V3d(GridX[i], GridY[0]);
                         V3d vend = new V3d(GridX[i], GridY[GridY.Count - 1]);
@@ -160,9 +160,9 @@ namespace LanveRix.GisMath
             // cross product of the two direction vectors and is zero when they are parallel.
             double x = ((x2 - x1) * (x4 - x3) * (y4 - y2) + (y2 - y1) * (x4 - x3) * x2 - (y4 - y3) * (x2 - x1) * x4)
                 / ((y2 - y1) * (x4 - x3) - (y4 - y3) * (x2 - x1));
-            // y is taken from line1's slope at the computed x, so it depends on line1 having x1 !=
-            // x2.
-            double y = (y2 - y1) / (x2 - x1) * (x - x2) + y2;
+            // y is taken from line1's slope at the computed x, or from line2's slope when line1
+            // is vertical.
+            double y = (x2 != x1) ? (y2 - y1) / (x2 - x1) * (x - x2) + y2 : (y4 - y3) / (x4 - x3) * (x - x4) + y4;
             double eps = 1e-12;
 
             if (min(x1, x2) - eps <= x && x <= max(x1, x2) + eps
@@ -636,11 +636,12 @@ namespace LanveRix.GisMath
                         
                     }
                     vff.Add(P);
+                    ff = ff + Cal.Distance(dbx[i - 1], dbx[i]);
                 }
                 else
                 {
-                    // ff accumulates the chord length of edges; it grows only on edges that
-                    // produced no hit.
+                    // ff accumulates the chord length of edges; edges with a hit add theirs
+                    // after the hit is stored.
                     ff = ff + Cal.Distance(dbx[i - 1], dbx[i]);
                 }
             }
