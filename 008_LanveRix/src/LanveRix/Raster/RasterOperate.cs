@@ -207,6 +207,8 @@ namespace LanveRix.Raster
                 datasizex = 1;
             if (datasizey == 0)
                 datasizey = 1;
+            if (datasizex <= 0 || datasizey <= 0)
+                return new RasterStruct<float>(new float[Xsize * Ysize], Xsize, Ysize, xStart, yStart, xEnd, yEnd, true, dataConf);
             float[] buf = new float[datasizex * datasizey];
             // GDAL resamples the clipped source window (x2 - x1 by y2 - y1 pixels) into the
             // datasizex by datasizey buffer, so the output resolution follows the display size,
@@ -307,6 +309,8 @@ namespace LanveRix.Raster
                 datasizex = 1;
             if (datasizey == 0)
                 datasizey = 1;
+            if (datasizex <= 0 || datasizey <= 0)
+                return new RasterStruct<Int16>(new Int16[Xsize * Ysize], Xsize, Ysize, xStart, yStart, xEnd, yEnd, true, dataConf);
             Int16[] buf = new Int16[datasizex * datasizey];
             band.ReadRaster(x1, y1, x2 - x1, y2 - y1, buf, datasizex, datasizey, 0, 0);            
                 if (datasizex == Xsize && datasizey == Ysize)
@@ -398,6 +402,8 @@ namespace LanveRix.Raster
                 datasizex = 1;
             if (datasizey == 0)
                 datasizey = 1;
+            if (datasizex <= 0 || datasizey <= 0)
+                return new RasterStruct<Int32>(new Int32[Xsize * Ysize], Xsize, Ysize, xStart, yStart, xEnd, yEnd, true, dataConf);
             Int32[] buf = new Int32[datasizex * datasizey];
             band.ReadRaster(x1, y1, x2 - x1, y2 - y1, buf, datasizex, datasizey, 0, 0);           
                 if (datasizex == Xsize && datasizey == Ysize)
@@ -610,6 +616,8 @@ namespace LanveRix.Raster
                 datasizex = 1;
             if (datasizey == 0)
                 datasizey = 1;
+            if (datasizex <= 0 || datasizey <= 0)
+                return new RasterStruct<double>(new double[Xsize * Ysize], Xsize, Ysize, xStart, yStart, xEnd, yEnd, true, dataConf);
             double[] buf = new double[datasizex * datasizey];
             band.ReadRaster(x1, y1, x2 - x1, y2 - y1, buf, datasizex, datasizey, 0, 0);
                 if (datasizex == Xsize && datasizey == Ysize)
