@@ -245,11 +245,12 @@ namespace LanveRix.Raster
         {
             // paths must not be empty, because bms[0] is the base image.
             Bitmap[] bms = new Bitmap[paths.Count];
+            Stream[] streams = new Stream[paths.Count];
             for (int i = 0; i < paths.Count; i++)
             {
                 Stream stream = File.OpenRead(paths[i]);
                 bms[i] = new Bitmap(stream);
-                stream.Dispose();
+                streams[i] = stream;
             }
             // The loops assume every tile is at least 256×256; i is the x coordinate and j is y.
             for (int i = 0; i < 256; i++)
@@ -278,7 +279,10 @@ namespace LanveRix.Raster
             else
                 bms[0].Save(outpath, System.Drawing.Imaging.ImageFormat.Png);
             for (int i = 0; i < bms.Length; i++)
+            {
                 bms[i].Dispose();
+                streams[i].Dispose();
+            }
         }
 
         /// <summary>
