@@ -215,6 +215,7 @@ ref EventMessEvent, eventhandle3, eventhandle2);
                         ///释放内存
                         img.bitMap.UnlockBits(bData);
                         fm.bitMap.UnlockBits(bDataDat);
+                        fm.Dispose();
                     }
 
                     string imgDirPath = SavePath + "/" + str;
