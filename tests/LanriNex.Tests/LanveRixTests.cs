@@ -155,6 +155,15 @@ namespace LanriNex.Tests
             Assert.Equal(45.0, Cal.angle(new V3d(0, 0), new V3d(1, 0), new V3d(1, 1)).Degrees360 % 360, 6);
         }
 
+        [Fact]
+        public void SegmentsThatCrossAreNoDistanceApartAndARepeatedVertexGivesItsDistance()
+        {
+            var d = LanveRix.GisMath.LineMath.线与线之间的最短路径(new V3d(0, 0), new V3d(4, 4), new V3d(0, 4), new V3d(4, 0));
+            Assert.Equal(0.0, d.dis, 9);
+            V3d foot;
+            Assert.Equal(5.0, LanveRix.GisMath.LineMath.GetPointXJ(new V3d(1, 1), new V3d(1, 1), new V3d(4, 5), out foot), 9);
+        }
+
         const string Cgcs2000 = "GEOGCS[\"China Geodetic Coordinate System 2000\",DATUM[\"China_2000\",SPHEROID[\"CGCS2000\",6378137,298.257222101]],PRIMEM[\"Greenwich\",0],UNIT[\"degree\",0.0174532925199433]]";
 
         // A polygon shapefile written through GisVerOp/VerOp: one square parcel per (field values, x) pair.
