@@ -97,10 +97,10 @@ namespace CoreUI
         {
             if (backMap != null)
             {
-                // With a translucent colour the backing picture is drawn at backRect instead of
-                // the colour fill.
+                // With a translucent colour the backRect slice of the backing picture is drawn
+                // into tileRect instead of the colour fill.
                 if (BackColor.a != 255)
-                    GS.DrawImage(backMap, backRect);
+                    GS.DrawImage(backMap, tileRect, backRect.X, backRect.Y, backRect.Width, backRect.Height, GraphicsUnit.Pixel);
                 else
                     GS.FillRectangle(BackColor.GetBrush(), tileRect);
             }
