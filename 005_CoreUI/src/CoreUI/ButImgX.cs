@@ -68,6 +68,7 @@ namespace CoreUI
 			// The buffer is resized to the control's current size on every paint, then the layers
 			// are composed off-screen and copied to the screen in one draw.
 			buffer.UpImg(Width, Height);
+			buffer.g.Clear(Color.Transparent);
 			if (backImage != null)
 			{
 				// The backdrop is cropped at this control's own Location, so the button shows the
