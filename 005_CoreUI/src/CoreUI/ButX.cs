@@ -103,7 +103,7 @@ namespace CoreUI
                     Invalidate();
                 }
             }
-            mouseD = true;
+            mouseD = pos(e.X, e.Y);
         }
         protected override void OnMouseUp(MouseEventArgs e)
         {
@@ -111,8 +111,8 @@ namespace CoreUI
             // override does not call base, so no MouseLeave event is raised here.
             OnMouseEnter(e);
             OnMouseLeave(e);
-            // OnClick fires on any release that followed a press on this control, even if the
-            // press or release fell outside the clickable pixels.
+            // OnClick fires on a release that followed a press on the clickable pixels, even if
+            // the release fell outside them.
             if (OnClick != null)
                 if (mouseD)
                     OnClick(this);
