@@ -71,13 +71,17 @@ namespace CoreUI
 
         public void DelCon(Control con)
         {
-            for (int index = 0; index < MoveList.Count; ++index)
+            // The mover thread removes from MoveList under the same lock, so the list cannot
+            // shrink while it is searched here.
+            lock (addTemp)
             {
-                if (MoveList[index].con == con)
+                for (int index = 0; index < MoveList.Count; ++index)
                 {
-                    lock (addTemp)
+                    if (MoveList[index].con == con)
+                    {
                         remTemp.Add(MoveList[index]);
-                    return;
+                        return;
+                    }
                 }
             }
         }
