@@ -375,6 +375,11 @@ namespace CoreUI
         public static GraphicsPath GetRoundedRectangle(Rectangle rect, int cornerRadius)
         {
             GraphicsPath graphicsPath = new GraphicsPath();
+            if (cornerRadius == 0)
+            {
+                graphicsPath.AddRectangle(rect);
+                return graphicsPath;
+            }
             graphicsPath.AddArc(rect.X, rect.Y, cornerRadius * 2, cornerRadius * 2, 180, 90);
             graphicsPath.AddLine(rect.X + cornerRadius, rect.Y, rect.Right - cornerRadius * 2, rect.Y);
             graphicsPath.AddArc(rect.X + rect.Width - cornerRadius * 2, rect.Y, cornerRadius * 2, cornerRadius * 2, 270, 90);
