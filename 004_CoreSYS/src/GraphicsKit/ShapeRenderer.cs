@@ -344,6 +344,11 @@ internal static class ShapeRenderer
     public static GraphicsPath CreateRoundedPath(Rectangle bounds, int radius)
     {
         GraphicsPath graphicsPath = new GraphicsPath();
+        if (radius == 0)
+        {
+            graphicsPath.AddRectangle(bounds);
+            return graphicsPath;
+        }
         graphicsPath.AddArc(bounds.X, bounds.Y, radius * 2, radius * 2, 180f, 90f);
         graphicsPath.AddLine(bounds.X + radius, bounds.Y, bounds.Right - radius * 2, bounds.Y);
         graphicsPath.AddArc(bounds.X + bounds.Width - radius * 2, bounds.Y, radius * 2, radius * 2, 270f, 90f);
