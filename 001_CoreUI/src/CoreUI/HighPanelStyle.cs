@@ -108,7 +108,9 @@ namespace CoreUI
                     }
                     else
                     {
-                        G.FillRectangle(ImgCenTB, r);
+                        // With neither Zoom nor Tile no brush is made and the middle stays empty.
+                        if (ImgCenTB != null)
+                            G.FillRectangle(ImgCenTB, r);
                     }
                     G.DrawImage(ImgRight, new Point(r.X + r.Width, 0));
                     G.Dispose();
@@ -145,7 +147,8 @@ namespace CoreUI
                 }
                 else
                 {
-                    G.FillRectangle(ImgCenTB, r);
+                    if (ImgCenTB != null)
+                        G.FillRectangle(ImgCenTB, r);
                 }
                 G.DrawImage(ImgRight, new Point(r.X + r.Width, 0));
                 G.Dispose();
