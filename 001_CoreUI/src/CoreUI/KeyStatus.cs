@@ -108,7 +108,7 @@ namespace CoreUI
 			Keys key = (Keys)msg.WParam.ToInt32();
 			// Arrow keys are normally taken for focus navigation before OnKeyDown runs, so they
 			// are caught here and sent to the key handlers instead.
-			if(msg.Msg == WM_KEYDOWN || msg.Msg == WM_KEYUP || msg.Msg == WM_CHAR)
+			if(msg.Msg == WM_KEYDOWN || msg.Msg == WM_KEYUP)
 			{
 				switch(key)
 				{
