@@ -126,10 +126,13 @@ namespace CoreUI
         [MethodImpl ( MethodImplOptions.NoInlining )]
         public bool addARGB(int add)
         {
-            // Steps only the blue channel by add; alpha, red and green are left unchanged, and
-            // false is returned without any change when the new blue would leave 0..255.
-            if (!YZ(add + b))
+            // Steps all four channels by add; false is returned without any change when any new
+            // value would leave 0..255.
+            if (!YZ(add + a) || !YZ(add + r) || !YZ(add + g) || !YZ(add + b))
                 return false;
+            a = a + add;
+            r = r + add;
+            g = g + add;
             b = b + add;
             UpObj();
             return true;
