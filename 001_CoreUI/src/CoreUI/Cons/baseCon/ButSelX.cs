@@ -152,7 +152,7 @@ namespace CoreUI.Cons.baseCon
 				}
 			}
 			graphics.Clear(colour.Color);
-			if (Parent != null)
+			if (Parent != null && !isDrawColor)
 			{
 				graphics.Clear(Parent.BackColor);
 			}
