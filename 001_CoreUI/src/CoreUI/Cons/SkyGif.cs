@@ -61,6 +61,12 @@ namespace CoreUI.Cons
 
         private void gif_OnFrameChanged(Image img, int p)
         {
+            // Called from the animator's thread; the control update is passed to the UI thread.
+            if (this.InvokeRequired)
+            {
+                this.BeginInvoke(new AnimateImage.OnFrameChangedFunction(gif_OnFrameChanged), img, p);
+                return;
+            }
             this.BackgroundImage = img;
              // Repaints at once so each frame shows when it arrives.
              this.Refresh();
@@ -69,6 +75,9 @@ namespace CoreUI.Cons
 
         public void end()
         {
+            // Before play has run at least once, gif is null and there is nothing to stop.
+            if (this.gif == null)
+                return;
             this.gif.Stop();
             this.gif.Reset();
         }
