@@ -27,7 +27,7 @@ namespace CoreUI
       {
         // The loop bound is fixed before any removal, so it counts removals rather than tracking
         // the shrinking row count.
-        for (int i = 0, len = grid.Rows.Count - maxCol / 2; i < len; i++)
+        for (int i = 0, len = grid.Rows.Count - maxCol; i < len; i++)
         {
           grid.Rows.RemoveAt(grid.Rows.Count - 1);
         }
