@@ -51,10 +51,10 @@ namespace CoreUI.TableDraw
                 res.Add(rect);
                 beginx += size;
             }
-            // The last rectangle is always added, even for an empty header. Its width is width -
-            // beginx - 1, which takes up the rounding loss of the earlier columns.
+            // The last rectangle is always added, even for an empty header. Its width is what the
+            // earlier columns leave of width, less 1, which takes up their rounding loss.
             rect = new Rectangle(beginx, CellHeight,
-                     width - beginx - 1,
+                     width - (beginx - begin2) - 1,
                      conf.CellHeight
                      );
             res.Add(rect);
