@@ -79,8 +79,10 @@ namespace CoreUI.TableDraw
                     height = Count * conf.CellHeight - td.Height;
                     if (td.conf.headeIsVis == true)
                         height += conf.CellHeight;
+                    // If the rows fit, there is nothing to scroll.
+                    if (height < 0)
+                        height = 0;
                     // move is kept in 0..1 by its setter, so ofh runs from 0 to the full extent.
-                    // If the rows fit, height is negative and so is ofh.
                     ofh = height * move;
                     ofEle_num = (int)(ofh / conf.CellHeight);
                     // Pushes the rects down by the part of the first visible row that is still
@@ -92,9 +94,6 @@ namespace CoreUI.TableDraw
                     // control, so it draws just the visible rows.
                     for (; ; ofy++)
                     {
-                        // A negative ofh makes ofEle_num negative, and the loop steps past those
-                        // rows. Because the rects are not moved on this path, the first drawn row
-                        // lands where the first negative row would have gone.
                         if (ofy < 0)
                             continue;
                         else if (ofy >= Count)
