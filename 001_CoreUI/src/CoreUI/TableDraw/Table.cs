@@ -258,9 +258,10 @@ namespace CoreUI.TableDraw
 
             if (table == null)
                 return;
-            // Step for one row, as a share of the scrollable extent. If the rows are exactly as
-            // tall as the control, this divides by zero and gives Infinity, which the move setter
-            // clamps.
+            // Step for one row, as a share of the scrollable extent. Rows that fit the control
+            // have nothing to scroll.
+            if (table.Count * conf.CellHeight - this.Height <= 0)
+                return;
             double time = (double)conf.CellHeight / (double)(table.Count * conf.CellHeight - this.Height);
 
             // One wheel notch is 120, and the step is negated so rolling away from the user
