@@ -343,13 +343,14 @@ namespace HelpEditLib
                     {
                         int cx = 5;
                         int w = (this.Width - 10) / cons.Count;
+                        int rh = cs[i] is double ? (int)(h * (double)cs[i]) : h;
                         foreach (Control con in cons)
                         {
                             con.Location = new Point(cx, cy);
-                            con.Size = new Size(w + 1, h);
+                            con.Size = new Size(w + 1, rh);
                             if (con==cons[cons.Count-1])
                             {
-                                con.Size = new Size(this.Width - con.Location.X - 5, h);
+                                con.Size = new Size(this.Width - con.Location.X - 5, rh);
                             }
                             
                             cx += w;
