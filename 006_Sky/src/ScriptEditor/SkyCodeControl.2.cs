@@ -164,7 +164,7 @@ namespace ScriptEditor
             IntelliPromptMemberListItem item = editor.IntelliPrompt.MemberList.SelectedItem;
             // Only items with image 15, 12 or 60 get brackets. Image 15 is the one given to the
             // offered type name.
-            if (item.ImageIndex != 15 && item.ImageIndex != 12 && item.ImageIndex != 60)
+            if (item == null || (item.ImageIndex != 15 && item.ImageIndex != 12 && item.ImageIndex != 60))
                 return;
             if (gb光标右边文本.Trim() == "")
                 editor.SelectedView.InsertSurroundingText(DocumentModificationType.Indent, "", "()", true);
