@@ -83,6 +83,25 @@ namespace LanriNex.Tests
             Directory.Delete(dir, true);
         }
 
+        [Fact]
+        public void CodeEditorCompileAndRunStayUsableWhenTheHostHasNoCompileResult()
+        {
+            using (var form = new Form())
+            {
+                var code = new SkyCodeControl { Dock = DockStyle.Fill };
+                form.Controls.Add(code);
+                form.Show();
+                // This host has no result for the text it is handed and answers null.
+                code.CompileEvent += text => null;
+                code.RunEvent += text => null;
+                code.Code = "namespace Sky.Script\n{\n    public class MyClass\n    {\n        public void MyFun()\n        {\n            int n = 1;\n        }\n    }\n}";
+                Click(code, "toolStripButton2");
+                Assert.True(((ToolStripButton)Field(code, "toolStripButton2")).Enabled);
+                Click(code, "toolStripButton3");
+                Assert.True(((ToolStripButton)Field(code, "toolStripButton3")).Enabled);
+            }
+        }
+
         static object Field(object o, string name) { return o.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(o); }
         static void Click(object o, string button) { ((ToolStripButton)Field(o, button)).PerformClick(); }
 
