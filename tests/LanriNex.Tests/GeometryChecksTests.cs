@@ -31,6 +31,23 @@ namespace LanriNex.Tests
         }
 
         [Fact]
+        public void AQuestionMarkShareSortsAsZeroWhenTheLargerSharesAreCutFirst()
+        {
+            // LXFT's 优先切割面积大的 orders the shares by value before the cut; "?" is a share the sheet may hold
+            bool largerFirst = CadUtil.Config.ft优先切割面积大的;
+            CadUtil.Config.ft优先切割面积大的 = true;
+            try
+            {
+                var parcel = new LanveRix.Engine.CadDatOp.ObjDat(new List<V3d> { new V3d(0, 0), new V3d(30, 0), new V3d(30, 10), new V3d(0, 10), new V3d(0, 0) });
+                var group = new Tool.ParamGroup("P1", new List<string> { "A", "B", "C" }, new List<string> { "1", "?", "2" });
+                var thrown = Record.Exception(() => Tool.FenDiForm.ApportionPolygon(parcel, group, new Autodesk.AutoCAD.DatabaseServices.DBText(), false));
+                Assert.Null(thrown);
+                Assert.Equal(new[] { "C", "A", "B" }, group.Params.Select(p => p.Key));
+            }
+            finally { CadUtil.Config.ft优先切割面积大的 = largerFirst; }
+        }
+
+        [Fact]
         public void APointIsComparedWithTheLastPointKept()
         {
             // LXGM repairs the ring first (ContourRepair.重构): with rc 0.01, 0.006 goes and 0.012, beyond rc from 0, stays
