@@ -401,7 +401,7 @@ namespace CoreSYS {
         #region 以下使用*-文件目录操作
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]//获取上一个目录
         public static string GetDir(string Path) {
-            int a = Path.Length;
+            int a = 0;
             for (int i = Path.Length - 1; i >= 0; i--) {
                 if (Path[i] == '\\' || Path[i] == '/') {
                     a = i;
