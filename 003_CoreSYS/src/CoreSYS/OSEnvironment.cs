@@ -529,8 +529,8 @@ namespace CoreSYS
             #region
             // Only '\\' counts as a separator; '/' is treated as an ordinary character. Example:
             // "C:\A\B\" gives "C:\A\B", and "C:\A\B" gives "C:\A". With no backslash, EndIndex
-            // stays at Length and the whole string is kept.
-            Int32 EndIndex = Path.Length;
+            // stays at 0 and the result is "".
+            Int32 EndIndex = 0;
             for (Int32 i = Path.Length - 1; i >= 0; i--)
                 if (Path[i] == '\\')
                 {
