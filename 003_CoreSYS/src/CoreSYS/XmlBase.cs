@@ -62,6 +62,7 @@ namespace CoreSYS
         /// </summary>
         public bool Save()
         {
+            if (path == null) return false;
             Stream stream = null;
             OSEnvironment.CreateDirectory(OSEnvironment.GetDir(path));
             stream = null;
