@@ -24,12 +24,14 @@ public partial class RenderTimer
     {
         // Reset stops the stopwatch as well as zeroing it; use Restart to keep counting.
         timer.Reset();
+        allTicks = 0;
     }
 
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
     public void Restart()
     {
         timer.Reset();
+        allTicks = 0;
         timer.Start();
     }
 
