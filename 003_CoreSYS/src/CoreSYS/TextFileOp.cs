@@ -39,6 +39,7 @@ namespace CoreSYS
             fs.Close();
             sr = null;
             sw = null;
+            upStr = "";
             // FileMode.Create empties an existing file; reader and writer were cleared above so
             // they are rebuilt on this stream.
             fs = new FileStream(allPath, FileMode.Create, FileAccess.ReadWrite, FileShare.ReadWrite);
@@ -173,9 +174,9 @@ namespace CoreSYS
             {
                 sw = new StreamWriter(fs);
             }
-            // This overwrites from offset 0 without shortening the file, so older bytes past the
-            // new text stay; NewFS empties the file first.
+            // This overwrites from offset 0 after emptying the file, so no older bytes stay.
             sw.BaseStream.Seek(0, SeekOrigin.Begin);
+            sw.BaseStream.SetLength(0);
             sw.Write(str);
             sw.Flush();
             return true;
@@ -195,6 +196,7 @@ namespace CoreSYS
                 sw = new StreamWriter(fs);
             }
             sw.BaseStream.Seek(0, SeekOrigin.Begin);
+            sw.BaseStream.SetLength(0);
             // Throws InvalidCastException unless S is string.
             sw.Write((string)(object)str);
             sw.Flush();
