@@ -531,9 +531,9 @@ namespace CoreSYS
                 return false;
             }
 
-            // Splitting on '.' must give exactly two pieces. Empty pieces count, so "a@.com" still
+            // Splitting on '.' must give at least two pieces. Empty pieces count, so "a@.com" still
             // passes.
-            if (strs[1].Split('.').Length != 2)
+            if (strs[1].Split('.').Length < 2)
             {
                 return false;
             }
