@@ -277,11 +277,11 @@ namespace CoreSYS.Text
 
             if (DelAB)
             {
-                ok.Add(text.Substring(LocationA, LocationB - LocationA));
+                ok.Insert(0, text.Substring(LocationA, LocationB - LocationA));
             }
             else
             {
-                ok.Add(A + text.Substring(LocationA, LocationB - LocationA) + B);
+                ok.Insert(0, A + text.Substring(LocationA, LocationB - LocationA) + B);
             }
         }
         /// <summary>
@@ -366,10 +366,7 @@ namespace CoreSYS.Text
             }
             if (b < a)
             {
-                if (b <= -text.Length - 1 + a)
-                {
-                    return text;
-                }
+                return text;
             }
             if (Math.Abs(b) > text.Length + 1)
             {
@@ -413,7 +410,7 @@ namespace CoreSYS.Text
             {
                 return text;
             }
-            if (B_Num < text.IndexOf(A) + 1 && B_Num <= -text.Length + text.IndexOf(A))
+            if (B_Num < text.IndexOf(A) + 1)
             {
                 return text;
             }
