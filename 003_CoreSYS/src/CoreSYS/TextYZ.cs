@@ -34,7 +34,7 @@ namespace CoreSYS
 		//验证文本
 		public static bool YZ(string text, string op)
 		{
-			return ev.Run(text, op);
+			return new TextYZ().Run(text, op);
 		}
 		public TextYZ()
 		{
@@ -345,12 +345,9 @@ namespace CoreSYS
 						s1.Push(ch);
 						break;
 					case '|':
-						if (s1.Count > 0)
+						while (s1.Count > 0 && (s1.Peek() == '^' || s1.Peek() == '&'))
 						{
-							if (s1.Peek() == '^' || s1.Peek() == '&')
-							{
-								out1.Add(s1.Pop());
-							}
+							out1.Add(s1.Pop());
 						}
 						s1.Push(ch);
 						break;
