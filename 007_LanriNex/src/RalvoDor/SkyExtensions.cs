@@ -243,8 +243,8 @@ namespace RalvoDor
                 bool aaa = true;
                 foreach (var item2 in objs)
                 {
-                    // A null key from the key delegate throws here.
-                    if (a.Equals(item2))
+                    // A null key from the key delegate matches only another null key.
+                    if (object.Equals(a, item2))
                     {
                         aaa = false;
                         break;
