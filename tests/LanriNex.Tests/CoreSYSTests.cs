@@ -176,6 +176,7 @@ namespace LanriNex.Tests
             Assert.True(saved.Save());
             Assert.True(UpTimeLog.Read(file).isUpdate);
             Assert.Equal("a[x]b", CoreSYS.Text.TextReOp.ReplaceBetween("a[123]b", "[", "]", "x", false, false));
+            Assert.Equal("1", CoreSYS.Text.TextReOp.GetA__B_One("a[1]b[2]", "[", "]", true));
             Directory.Delete(root, true);
         }
 
