@@ -57,8 +57,9 @@ namespace AcadHost
             // A dialog that another thread of the plug-in shows (the update check's) is handled in that thread's
             // own loop while this one waits until it is gone: Mono's X11 driver is not safe for two threads at
             // once (the caret of such a dialog, closed from here, crashed this thread's painting).
+            // A message box that the dialog opens in that loop (the update window's, when it is shown) is found while it waits.
             open.Invoke((Action)(() => Handle(open)));
-            while (!open.IsDisposed && open.Visible) System.Threading.Thread.Sleep(10);
+            while (!open.IsDisposed && open.Visible) { System.Threading.Thread.Sleep(10); Watch(); }
         }
 
         void Handle(Form open)
