@@ -104,6 +104,8 @@ namespace LanriNex.Tests
                     record.Save();
                     var output = HostRun.Script("@close", "sky2", "@wait 5000");
                     Assert.Contains("Up更新下载中...", output);
+                    // the update window waits for its answer in the check's thread (SoftUpdate shows it with ShowDialog)
+                    Assert.Contains("[dialog] Sollerex De Update", output);
                     Assert.Equal("new", File.ReadAllText(run + "freeway/a.txt"));
                     Assert.Contains("[up] /up/uplog.rtf", AccountTests.Log(log));
                 });
