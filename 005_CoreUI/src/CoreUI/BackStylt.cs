@@ -22,8 +22,10 @@ namespace CoreUI
 
         private void MakeImgBrush() 
         {
-            // Loads the image named by BackImage; when loading yields null, img stays null and
-            // every Draw overload stops after the colour fill.
+            // Loads the image named by BackImage on the first draw that needs it; when loading
+            // yields null, img stays null and every Draw overload stops after the colour fill.
+            if (img != null || BackImage == null)
+                return;
             img = SX.openImg(BackImage);
             if (img == null)
                 return;
@@ -47,8 +49,7 @@ namespace CoreUI
             // The colour is filled over the backdrop so a translucent colour tints it, and the
             // picture is painted last on top.
             GS.FillRectangle(BackColor.GetBrush(), tileRect);
-            if (img == null && BackImage != null)
-                MakeImgBrush();
+            MakeImgBrush();
             if (img == null)
             {
                 return;
@@ -70,8 +71,7 @@ namespace CoreUI
             // backMap must not be null.
             GS.DrawImage(backMap, tileRectImg, backRect.X, backRect.Y, backRect.Width, backRect.Height, GraphicsUnit.Pixel);
             GS.FillRectangle(BackColor.GetBrush(), tileRect);
-            if (img == null && BackImage != null)
-                MakeImgBrush();
+            MakeImgBrush();
             if (img == null) {
                 return;  
             }
@@ -93,8 +93,7 @@ namespace CoreUI
         }
         public void DrawBackImg(Graphics GS, Rectangle tileRect, Bitmap backMap, Rectangle backRect)
         {
-            if (img == null && BackImage != null)
-                MakeImgBrush();
+            MakeImgBrush();
             if (img == null)
             {
                 return;

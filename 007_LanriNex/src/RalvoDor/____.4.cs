@@ -56,7 +56,7 @@ namespace RalvoDor
                     // A field missing from the record gets an empty string, which is not assigned
                     // to non-string field types.
                     var val = constobj1.取录入值(fld.Name);
-                    if (!(object.Equals(val, "") && !fld.FieldType.IsAssignableFrom(typeof(string))))
+                    if (!object.Equals(val, "") || fld.FieldType.IsAssignableFrom(typeof(string)))
                         fld.SetValue(this, val);
                 }
             }

@@ -579,7 +579,7 @@ namespace LanriNex.Tool
             // size. A Value that does not parse as a number sorts as zero.
             if (LanveRix.CadUtil.Config.ft优先切割面积大的)
             {
-                LinqExp.SortSky<ParamEntry>(par.Params, (x, y) => ParseShareValue(x.Value) < ParseShareValue(y.Value));
+                LinqExp.SortSky<ParamEntry>(par.Params, (x, y) => 单元格.GetDouble(x.Value) < 单元格.GetDouble(y.Value));
             }
 
             List<Point3d2> rest = objpol.Version.ps.ToList();
@@ -734,12 +734,6 @@ namespace LanriNex.Tool
                 }
             }
             return true;
-        }
-
-        private static double ParseShareValue(string value)
-        {
-            double result;
-            return double.TryParse(value, out result) ? result : 0;
         }
 
         /// <summary>

@@ -636,14 +636,10 @@ namespace LanveRix.GisMath
                         
                     }
                     vff.Add(P);
-                    ff = ff + Cal.Distance(dbx[i - 1], dbx[i]);
                 }
-                else
-                {
-                    // ff accumulates the chord length of edges; edges with a hit add theirs
-                    // after the hit is stored.
-                    ff = ff + Cal.Distance(dbx[i - 1], dbx[i]);
-                }
+                // ff accumulates the chord length of every edge; an edge with a hit adds its own
+                // after the hit is stored.
+                ff = ff + Cal.Distance(dbx[i - 1], dbx[i]);
             }
             // A later point within 0.0001 of any earlier one is nulled, so the first occurrence in
             // edge order survives. The nulls are then filtered out.
