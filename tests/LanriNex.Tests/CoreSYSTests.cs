@@ -120,10 +120,14 @@ namespace LanriNex.Tests
                 Assert.True(File.Exists(run + "/UP_SYS/uplog.rtf"));
                 var window = Application.OpenForms.OfType<CoreSYS.UpSoft.UpdateFormMsg>().Single();
                 Assert.Contains("1.2.3 fixes", (string)window.Invoke(new Func<string>(() => window.Controls.OfType<RichTextBox>().Single().Text)));
-                window.Invoke(new MethodInvoker(window.Close));
+                // The log window is a dialog (ShowDialog) in the update's thread, and the notice is opened as it is shown:
+                // the notice is answered first, then the window is closed, and that thread ends.
+                var thread = (Thread)window.Invoke(new Func<Thread>(() => Thread.CurrentThread));
                 var box = notice();
                 box.Invoke(new MethodInvoker(box.Close));
                 Assert.True(WaitFor(() => notice() == null, pump: false));
+                window.Invoke(new MethodInvoker(window.Close));
+                Assert.True(WaitFor(() => !thread.IsAlive, pump: false));
             }
             finally
             {
