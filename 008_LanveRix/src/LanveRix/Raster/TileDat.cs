@@ -147,11 +147,11 @@ namespace LanveRix.Raster
              botLeft = new Bitmap(w, h, PixelFormat.Format32bppArgb);
              botRight = new Bitmap(w, h, PixelFormat.Format32bppArgb);
             //循环分割图片
-            for(int i=0;i<codeImg.Width;i++)
+            for(int i=0;i<w*2;i++)
             {
                 // GetPixel and SetPixel are called once per pixel, so the run time grows with the
                 // full pixel count of the source image.
-                for (int j = 0; j < codeImg.Height; j++)
+                for (int j = 0; j < h * 2; j++)
                 {
                     //记录每一个像素点的颜色值
                     p = codeImg.GetPixel(i, j);
