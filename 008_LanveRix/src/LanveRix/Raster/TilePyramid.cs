@@ -408,6 +408,11 @@ namespace LanveRix.Raster
         /// </summary>
         public void Dispose()
         {
+            // Raises the flag first; the worker thread stops after the tile it is currently
+            // writing, and the datasets are released only once it has ended.
+            abortThread = true;
+            if (WorkerThread != null && WorkerThread != Thread.CurrentThread)
+                WorkerThread.Join();
             if (Dop != null)
             {
                 Dop.Dispose();
@@ -416,9 +421,6 @@ namespace LanveRix.Raster
             {
                 TOp.Dispose();
             }
-            // Only raises the flag; the worker thread stops after the tile it is currently
-            // writing.
-            abortThread = true;
         }
     }
 }
