@@ -47,7 +47,8 @@ namespace LanveRix.Shape
         public void AspToRang(Range PixeR, Range DatRange)
         {
             // Square data uses the height branch, and so does square data paired with a square
-            // viewport. Tall data uses the width branch when the viewport is tall or square.
+            // viewport. Tall data uses the width branch only when the viewport is taller in
+            // proportion than the data.
             if (DatRange.width > DatRange.height)//根据宽
             {
                 if (PixeR.width > PixeR.height)//根据宽
@@ -59,7 +60,7 @@ namespace LanveRix.Shape
                 else if (PixeR.width < PixeR.height)//根据高
                 {
                     //计算模拟显示范围
-                    SimulateRangByHeight(PixeR, DatRange);
+                    SimulateRangByWdith(PixeR, DatRange);
                     return;
                 }
                 else
@@ -78,7 +79,7 @@ namespace LanveRix.Shape
                     SimulateRangByHeight(PixeR, DatRange);
                     return;
                 }
-                else if (PixeR.width < PixeR.height)//根据高
+                else if (PixeR.height * DatRange.width > DatRange.height * PixeR.width)//根据高
                 {
                     //计算模拟显示范围
                     SimulateRangByWdith(PixeR, DatRange);
@@ -87,7 +88,7 @@ namespace LanveRix.Shape
                 else
                 {
                     //计算模拟显示范围
-                    SimulateRangByWdith(PixeR, DatRange);
+                    SimulateRangByHeight(PixeR, DatRange);
                     return;
                 }
             }
