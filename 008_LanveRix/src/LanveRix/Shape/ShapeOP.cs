@@ -819,8 +819,8 @@ namespace LanveRix.Shape
                 retry = false;
                 try
                 {
-                    // Originals are deleted before copying because File.Copy here does not
-                    // overwrite. A failure asks the user whether to retry, and declining continues
+                    // Originals are deleted before copying, and the copy step overwrites any that
+                    // remain. A failure asks the user whether to retry, and declining continues
                     // to the copy step with whatever files remain.
                     foreach (String b in this.sourceFiles)
                     {
@@ -836,12 +836,23 @@ namespace LanveRix.Shape
                     retry = OSEnvironment.ShowBox(I3E4VDHG77PWYgHQlg.k1DogwGwis(724), I3E4VDHG77PWYgHQlg.k1DogwGwis(772));
                 }
             } while (retry);
+            Exception copyError = null;
             foreach (String b in this.tempFiles)
             {
                 // Each temp file returns to the source directory under its own file name, matching
                 // the original it replaced.
-                System.IO.File.Copy(b, CoreSYS.OSEnvironment.GetDir(this.sourcePath) + I3E4VDHG77PWYgHQlg.k1DogwGwis(616) + CoreSYS.OSEnvironment.GetDirName(b));
+                try
+                {
+                    System.IO.File.Copy(b, CoreSYS.OSEnvironment.GetDir(this.sourcePath) + I3E4VDHG77PWYgHQlg.k1DogwGwis(616) + CoreSYS.OSEnvironment.GetDirName(b), true);
+                }
+                catch (Exception ex)
+                {
+                    if (copyError == null)
+                        copyError = ex;
+                }
             }
+            if (copyError != null)
+                throw copyError;
         }
 
     }
