@@ -127,9 +127,9 @@ namespace LanveRix.Shape
                                     pl.Add(new PointLine(vList));
                                 }
                             }
-                            // Set back to true, so the next point outside the view is skipped once
-                            // before any crossing is searched.
-                            IsFirst = true;
+                            // Set to false, since a previous point now exists and later segments
+                            // outside the view are searched for crossings.
+                            IsFirst = false;
                         }
                         else if (i == ps.Length - 1)
                         {
