@@ -119,8 +119,8 @@ namespace LanveRix
             // Both are in radians until they are converted below.
             double B = Bf - tf * y * y / (2 * Mf * Nf) + tf * (5 + 3 * tf * tf + eta2 - 9 * eta2 * tf * tf) * Math.Pow(y, 4) / (24 * Mf * Math.Pow(Nf, 3)) - tf * (61 + 90 * tf * tf + 45 * Math.Pow(tf, 4)) * Math.Pow(y, 6) / (720 * Mf * Math.Pow(Nf, 5));
             double L = y / (Nf * Math.Cos(Bf)) - (1 + 2 * tf * tf + eta2) * Math.Pow(y, 3) / (6 * Math.Pow(Nf, 3) * Math.Cos(Bf)) + (5 + 28 * tf * tf + 24 * Math.Pow(tf, 4)) * Math.Pow(y, 5) / (120 * Math.Pow(Nf, 5) * Math.Cos(Bf)) + L0;//计算经度
-            // Going through rad2dms and back truncates the result to whole seconds before it is
-            // turned into decimal degrees.
+            // Going through rad2dms and back splits the result into degrees, minutes and seconds
+            // before it is turned into decimal degrees.
             double degB = dms2dec(rad2dms(B));
             double degL = dms2dec(rad2dms(L));
             return new Tuple(degB, degL);
@@ -148,7 +148,7 @@ namespace LanveRix
             double dec = rad * SecondsPerRadian;
             dms[0] = Math.Floor(dec / 3600);
             dms[1] = Math.Floor((dec - dms[0] * 3600) / 60);
-            dms[2] = Math.Floor(dec - dms[0] * 3600) - dms[1] * 60;
+            dms[2] = dec - dms[0] * 3600 - dms[1] * 60;
             return dms;
         }
 
