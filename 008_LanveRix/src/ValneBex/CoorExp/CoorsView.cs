@@ -344,7 +344,7 @@ namespace ValneBex.CoorExp
         {
             // Canceling the dialog or choosing no files returns here, before anything is changed
             // or saved.
-            string[] fNames = CoreSYS.OSEnvironment.OpenFileDialog("WKT|*.wkt", "WKT");
+            string[] fNames = CoreSYS.OSEnvironment.OpenFileDialog("WKT", "WKT|*.wkt");
             if (fNames == null || fNames.Length == 0)
             {
                 return;
@@ -361,7 +361,12 @@ namespace ValneBex.CoorExp
                 dd.Add(dat);
                 textFile.Close();
             }
-            (skyTree1.SelectedNode.Tag as CoorDir).coors.AddRange(dd);
+            CoorDir target = skyTree1.SelectedNode.Tag as CoorDir;
+            if (target.coors == null)
+            {
+                target.coors = new List<CoorDat>();
+            }
+            target.coors.AddRange(dd);
             coor.Save();
             UpTree();
         }
