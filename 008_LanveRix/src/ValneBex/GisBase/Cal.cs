@@ -66,7 +66,7 @@ namespace ValneBex.GisBase
             var x1x = x1x2 - x2x;
             double x1b = x2x / Math.Tan(AngleAB2 * rb);
             x1 = new V3d();
-            if (b.X > a.X)
+            if (b.X >= a.X)
                 x1.X = a.X + x1b;
             if (b.X < a.X)
                 x1.X = a.X - x1b;
@@ -109,11 +109,11 @@ namespace ValneBex.GisBase
                 var one = From0to360(startDegree + 一等分角度 * (i - 1));
                 var sec = From0to360(startDegree + 一等分角度 * (i));
 
-                if (startAng > one)
+                if (startAng > one || one > sec)
                 {
-                    if (startAng < sec)
+                    if (startAng < sec || (one > sec && startAng > one))
                     {
-                        return Angle.FromDegrees360(one + 一等分角度 * 0.5);
+                        return Angle.FromDegrees360(From0to360(one + 一等分角度 * 0.5));
                     }
                 }
             }
@@ -460,8 +460,8 @@ namespace ValneBex.GisBase
                 return true;
             foreach (var item in As)
             {
-                if (!GisBool.PointInLines(item, Bs.ToArray(), rc)
-                    && !GisBool.PointInLines(item, Cs.ToArray(), rc))
+                if ((Bs == null || !GisBool.PointInLines(item, Bs.ToArray(), rc))
+                    && (Cs == null || !GisBool.PointInLines(item, Cs.ToArray(), rc)))
                     return false;
             }
             return true;
@@ -661,12 +661,14 @@ namespace ValneBex.GisBase
             {
                 var xlList = vTempXL.Where(t => t.ybl < 0.5).ToList();
                 xlList.SortSky((a, b) => a.xbl < b.xbl);
+                if (xlList.Count == 0) return -1;
                 return xlList[0].p;
             }
             else
             {
                 var xlList2 = vTempXL.Where(t => t.xbl < 0.5).ToList();
                 xlList2.SortSky((a, b) => a.ybl < b.ybl);
+                if (xlList2.Count == 0) return -1;
                 return xlList2[0].p;
             }
         }
