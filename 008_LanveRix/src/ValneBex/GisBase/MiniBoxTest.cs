@@ -75,9 +75,9 @@ namespace ValneBex.GisBase
         public MiniBoxTest(List<V3d> vs)
         {
             this.vs = vs;
-            // The hull index buffer is sized to the point count, while the two passes write up to
-            // top, which goes past Count-1; the last slot repeats index 0.
-            CCR = new int[this.vs.Count];
+            // The hull index buffer is sized to twice the point count, since the two passes write up to
+            // top, which can go past Count-1; the last slot repeats index 0.
+            CCR = new int[this.vs.Count * 2];
             convexpack();
 
             ComGeo();
@@ -154,9 +154,8 @@ namespace ValneBex.GisBase
 
             int z;
 
-            // A fresh dat has arem 0, so area < ans.arem only holds for negative areas and ans
-            // stays empty unless that changes.
-            dat ans = new dat();
+            // ans starts with the largest possible arem, so the first area found replaces it.
+            dat ans = new dat() { arem = double.MaxValue };
 
             double v1, v2, u1;
 
@@ -173,6 +172,8 @@ namespace ValneBex.GisBase
                 while (dcmp(v1 - u1) > 0)  //找出凸包在枚举边方向上最右的顶点
                 {
                     r = (r + 1) % (top);
+                    v1 = project(vs[CCR[z]], vs[CCR[(z + 1) % top]], vs[CCR[(r + 1) % top]]);
+                    u1 = project(vs[CCR[z]], vs[CCR[(z + 1) % top]], vs[CCR[r]]);
                 }
 
                 if (z == 0)
@@ -186,6 +187,8 @@ namespace ValneBex.GisBase
                 while (dcmp(v1 - u1) >= 0)
                 {
                     q = (q + 1) % (top);      //找出凸包距离枚举边最远的顶点
+                    v1 = Math.Abs(side(vs[CCR[z]], vs[CCR[(z + 1) % top]], vs[CCR[(q + 1) % top]]));
+                    u1 = Math.Abs(side(vs[CCR[z]], vs[CCR[(z + 1) % top]], vs[CCR[q]]));
                 }
 
 
@@ -195,6 +198,8 @@ namespace ValneBex.GisBase
                 while (dcmp(v1 - u1) <= 0)
                 {
                     p = (p + 1) % top % top;          //找出凸包距离枚举边最左的顶点
+                    v1 = project(vs[CCR[z]], vs[CCR[(z + 1) % top]], vs[CCR[(p + 1) % top]]);
+                    u1 = project(vs[CCR[z]], vs[CCR[(z + 1) % top]], vs[CCR[p]]);
                 }
 
 
