@@ -92,7 +92,7 @@ namespace ValneBex.GisBase
             for(int i = 0; i < ps.Count-1; i++)
             {
                 if (ps[i].index >= p1.index) vs.Add(ps[i]);
-                if (ps[i].index == p2.index) return vs;
+                if (ps[i].index == p2.index && ps[i].index >= p1.index) return vs;
             }
             // This is only reached when p2 lies before p1, so the walk resumes from the start
             // until it passes p2.
@@ -112,7 +112,7 @@ namespace ValneBex.GisBase
             for (int i = ps.Count - 2; i >= 0; i--)
             {
                 if (ps[i].index <= p1.index) vs.Add(ps[i]);
-                if (ps[i].index == p2.index) return vs;
+                if (ps[i].index == p2.index && ps[i].index <= p1.index) return vs;
             }
             for (int i = ps.Count - 2; i >= 0; i--)
             {
