@@ -31,6 +31,7 @@ namespace ValneBex.GisVer
             {
                 SpatialReference spr = lay.GetSpatialRef();
                 string s = value;
+                if (spr == null) { return; }
                 spr.ImportFromWkt(ref s);
             }
         }
