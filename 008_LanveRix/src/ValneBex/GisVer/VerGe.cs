@@ -216,6 +216,7 @@ namespace ValneBex.GisVer
             if (ges == null)
                 return false;
             vobj.Depth = Depth;
+            bool bodyMade = false;
             for (int i = 0; i < ges.Length; i++)
             {
                 vobj.v.Add(new Vers { vs = GetLine(ges[i]).ToList() });
@@ -223,8 +224,12 @@ namespace ValneBex.GisVer
                 var ges_ = GetGeometryChildOBJ(ges[i]);
                 if (ges_ == null || ges_.Length == 0)
                     continue;
-                vobj.body = new VersObj();
-                vobj.body.par = vobj;
+                if (!bodyMade)
+                {
+                    vobj.body = new VersObj();
+                    vobj.body.par = vobj;
+                    bodyMade = true;
+                }
                 GetPolygon(ges_, ref vobj.body, Depth + 1);
             }
             return true;
