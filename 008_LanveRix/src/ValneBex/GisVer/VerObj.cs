@@ -74,13 +74,13 @@ namespace ValneBex.GisVer
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void Dispose()
         {
-            // Ge.ge is taken and disposed before Ge is cleared, so Ge must be non-null here; the
-            // OGR feature is disposed last, after the wrapper drops its references.
-            var ge = Ge.ge;
-            ge.Dispose();
+            // Ge.ge, when present, is taken and disposed before Ge is cleared; the
+            // OGR feature, when present, is disposed last, after the wrapper drops its references.
+            var ge = Ge?.ge;
+            ge?.Dispose();
             Ge = null;
             zd = null;
-            fe.Dispose();
+            fe?.Dispose();
             fe = null;
         }
 
