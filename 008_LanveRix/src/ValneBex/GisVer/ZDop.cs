@@ -192,7 +192,7 @@ namespace ValneBex.GisVer
                 else
                 {
                     pzd.value = value;
-                    feature.SetField(name, value);
+                    feature?.SetField(name, value);
                     return true;
                 }
             }
@@ -217,7 +217,7 @@ namespace ValneBex.GisVer
                     // The stored text uses current-culture formatting, while the feature receives
                     // the number itself.
                     pzd.value = value.ToString();
-                    feature.SetField(name, value);
+                    feature?.SetField(name, value);
                     return true;
                 }
             }
