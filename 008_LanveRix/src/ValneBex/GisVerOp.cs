@@ -335,9 +335,12 @@ namespace ValneBex
             {
                 //调用对话窗
                 selName = ag.ls.ShowSelectLayerDialog();
-                // Cancelling layer selection returns null without closing the opened source.
+                // Cancelling layer selection closes the opened source and returns null.
                 if (selName == null)
+                {
+                    ag.Close();
                     return null;
+                }
             }
             return ag;
         }
