@@ -1068,9 +1068,9 @@ namespace Raldano.Script
                 for (int o = 0; o < rcs.Count; o++)
                 {
                     RichConf rc = rcs[o];
-                    // FontHeight is in twentieths of a point, so scaling it by okb scales the
-                    // point size directly. For example 220 (11pt) times 0.8 gives 176 (8.8pt).
-                    rc.font = CopyFont(rc.font, t => t.font.FontHeight = rc.font.FontHeight * okb);
+                    // The point size is scaled by okb on the copy, in whole points. For example
+                    // 11pt times 0.8 gives 8pt.
+                    rc.font = CopyFont(rc.font, t => t.FontHeightInPoints = (short)(rc.font.FontHeightInPoints * okb));
                     // The copied font may be a cached one, so the index is refreshed to match the
                     // font actually used.
                     rc.fontID = rc.font.Index;
@@ -1162,8 +1162,8 @@ namespace Raldano.Script
                 }
                 return;
             }
-            // A single run uses its stored length, not the text length.
-            cell.RichStringCellValue.ApplyFont(0, rcs[0].长度, rcs[0].fontID);
+            // A single run covers its whole text.
+            cell.RichStringCellValue.ApplyFont(0, rcs[0].txt.Length, rcs[0].fontID);
         }
 
         public void SetKeyRich(string key, string fontName, double fontSize, short 字体颜色, bool 是否有下划线 = false)
@@ -1175,7 +1175,7 @@ namespace Raldano.Script
             while (from < txt.Length)
             {
                 int idx = txt.IndexOf(key, from);
-                if (idx == -1)
+                if (idx == -1 || key.Length == 0)
                 {
                     break;
                 }
@@ -1223,7 +1223,11 @@ namespace Raldano.Script
                 }
             }
             // The last run is closed after the loop. An empty Value leaves cur null here.
-            cur.长度 = txt.Length - cur.开始;
+            if (cur == null)
+            {
+                return;
+            }
+            cur.长度 = cur.txt.Length;
             newRcs.Add(cur);
             SetRich(newRcs);
         }
@@ -1285,7 +1289,7 @@ namespace Raldano.Script
                     cur = new RichConf(fds[t].c.ToString(), fds[t].font, 0, -1, 0);
                 }
             }
-            cur.长度 = txt.Length - cur.开始;
+            cur.长度 = cur.txt.Length;
             newRcs.Add(cur);
             SetRich(newRcs);
         }
