@@ -114,8 +114,8 @@ namespace Sky.Script
             rs.RemoveAt(rs.Count - 1);
 
             // The largest font is searched again because the removed character may have been the
-            // largest; if this removal empties rs, rs[0] throws.
-            maxSize = rs[0];
+            // largest; if this removal empties rs, maxSize is cleared.
+            maxSize = rs.Count > 0 ? rs[0] : null;
             for (int i = 1; i < rs.Count; i++)
                 if (maxSize.font.FontHeightInPoints < rs[i].font.FontHeightInPoints)
                     maxSize = rs[i];
