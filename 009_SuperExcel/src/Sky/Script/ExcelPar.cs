@@ -155,7 +155,7 @@ namespace Sky.Script
                 // These column positions are meant to line up with the names from GetTableZD,
                 // which scans the same header row.
                 var cc = e.cell.GetCell(new SheetCellPar(xc, y, 字段所在列, 1, 1), true, true);
-                if (cc.Value == "")
+                if (cc == null || cc.Value.Trim() == "")
                 {
                     break;
                 }
