@@ -157,7 +157,6 @@ namespace Sky.Script
         /// <returns></returns>
         private bool Open_(string file)
         {
-            this.file = file;
             // The font cache is reset on every open, so cached fonts always belong to the current
             // workbook.
             FontCach = new List<FontDat>();
@@ -171,6 +170,8 @@ namespace Sky.Script
                     this.excel = new HSSFWorkbook(stream);
                     stream.Close();
                 }
+                this.file = file;
+                dataformat_ = null;
                 isOen = true;
             }
             catch (Exception)
