@@ -106,9 +106,10 @@ namespace SuperExcel.ExcelCore
 
            try
            {
-               // Both the source and the target cell are looked up on the worksheet of
-               // oldSheetCell.
+               // The source cell is looked up on the worksheet of oldSheetCell and the target
+               // cell on the worksheet of newSheetCell.
                Worksheet curSheet = (Worksheet)wb.Worksheets[oldSheetCell.sheetNum];
+               Worksheet newSheet = (Worksheet)wb.Worksheets[newSheetCell.sheetNum];
 
                // 合并过的cell不拷贝
                Range oldMerge = curSheet.Cells[oldSheetCell.cell.y, oldSheetCell.cell.x].MergeArea;
@@ -128,12 +129,12 @@ namespace SuperExcel.ExcelCore
                XHAlign HorizontalAlignment = (XHAlign)cell.HorizontalAlignment;
                XVAlign VerticalAlignment = (XVAlign)cell.VerticalAlignment;
 
-               Range newMerge = curSheet.Cells[newSheetCell.cell.y, newSheetCell.cell.x].MergeArea;
+               Range newMerge = newSheet.Cells[newSheetCell.cell.y, newSheetCell.cell.x].MergeArea;
                // A single target cell returns here; the code after this block runs only for a
                // merged target.
                if (newMerge.Rows.Count == 1 && newMerge.Columns.Count == 1)
                {
-                   Range thisCell = (Range)(object)curSheet.Cells[newSheetCell.cell.y, newSheetCell.cell.x];
+                   Range thisCell = (Range)(object)newSheet.Cells[newSheetCell.cell.y, newSheetCell.cell.x];
                    thisCell.Borders.LineStyle = (object)BorderAround;
                    thisCell.ColumnWidth = (object)width;
                    thisCell.RowHeight = (object)height;
@@ -145,7 +146,7 @@ namespace SuperExcel.ExcelCore
                // The target is merged, so the copied format goes to the whole block from its
                // top-left corner to its bottom-right corner, built the same way as in
                // SetCellFormat.
-               Range cell1 = curSheet.get_Range(curSheet.Cells[newMerge.Row, newMerge.Column], curSheet.Cells[newMerge.Row + newMerge.Rows.Count - 1, newMerge.Column + newMerge.Columns.Count - 1]);
+               Range cell1 = newSheet.get_Range(newSheet.Cells[newMerge.Row, newMerge.Column], newSheet.Cells[newMerge.Row + newMerge.Rows.Count - 1, newMerge.Column + newMerge.Columns.Count - 1]);
                cell1.Borders.LineStyle = (object)BorderAround;
                cell1.ColumnWidth = (object)width;
                cell1.RowHeight = (object)height;
@@ -256,11 +257,11 @@ namespace SuperExcel.ExcelCore
            Range curMerge = curSheet.Cells[cell.y, cell.x].MergeArea;
            if (curMerge.Rows.Count == 1 && curMerge.Columns.Count == 1)
            { return (double)curSheet.Cells[cell.y, cell.x].ColumnWidth; }
-           // The merged width is the sum of the column widths, counted from the given cell's
+           // The merged width is the sum of the column widths, counted from the merge's first
            // column for as many columns as the merge has. Widths of 8.43, 10 and 12 give 30.43.
            for (int i = 0; i < curMerge.Columns.Count; i++)
            {
-               width += (double)curSheet.Cells[cell.y, cell.x + i].ColumnWidth;
+               width += (double)curSheet.Cells[cell.y, curMerge.Column + i].ColumnWidth;
            }
            return width;
        }
@@ -286,11 +287,11 @@ namespace SuperExcel.ExcelCore
            Range curMerge = curSheet.Cells[cell.y, cell.x].MergeArea;
            if (curMerge.Rows.Count == 1 && curMerge.Columns.Count == 1)
            { return (double)curSheet.Cells[cell.y, cell.x].RowHeight; }
-           // The merged height is summed row by row, counted from the given cell's row. Heights of
+           // The merged height is summed row by row, counted from the merge's top row. Heights of
            // 15, 15 and 20 give 50.
            for (int i = 0; i < curMerge.Rows.Count; i++)
            {
-               height += (double)curSheet.Cells[cell.y + i, cell.x].RowHeight;
+               height += (double)curSheet.Cells[curMerge.Row + i, cell.x].RowHeight;
            }
            return height;
        }
