@@ -63,18 +63,15 @@ namespace SuperExcel.ExcelCore
         /// </summary>
         public void WhileCell(FuncellCpu funcellCpu)
         {
-            for (int i = 1; i < wb.Worksheets.Count; i++)
+            for (int i = 1; i <= wb.Worksheets.Count; i++)
             {
                 Worksheet sheet = (Worksheet)wb.Worksheets[i];
-                foreach (Range rangecurrent in sheet.Cells)
+                for (int x = 1; x < 15; x++)
                 {
-                    for (int x = 1; x < 15; x++)
+                    for (int y = 1; y < 26; y++)
                     {
-                        for (int y = 1; y < 26; y++)
-                        {
-                            SheetCell sheetCell = new SheetCell(i, new Cell(x, y));
-                            funcellCpu(sheetCell, exb.CellText.GetCellText(sheetCell));
-                        }
+                        SheetCell sheetCell = new SheetCell(i, new Cell(x, y));
+                        funcellCpu(sheetCell, exb.CellText.GetCellText(sheetCell));
                     }
                 }
             }
