@@ -228,11 +228,11 @@ namespace SuperExcel.ExcelCore
             for (int LoopIndex = 0; LoopIndex < Addresses.Length; LoopIndex++)
             {
                 mcell = (Cell)Cell.ForText(Addresses[LoopIndex]);
-                // If an area such as "A1:B2" cannot be parsed, the part before ":" of the first
+                // If an area such as "A1:B2" cannot be parsed, the part before ":" of that
                 // area is used, so every area still adds an entry to both lists.
                 if (mcell == null)
                 {
-                    string[] ss = Addresses[0].Split(':');
+                    string[] ss = Addresses[LoopIndex].Split(':');
                     mcell = (Cell)Cell.ForText(ss[0]);
                 }
                 sheetCellList.Add(new SheetCell(this.Sheet.ActivationSheetNum, mcell));
@@ -297,9 +297,9 @@ namespace SuperExcel.ExcelCore
         public bool OpenFile(string filename = "")
         {
             bool success;
-            // Reopening the same non-blank file is a no-op that returns true. A blank name never
-            // takes this shortcut.
-            if (this.file == filename && file.Trim() != "")
+            // Reopening the same non-blank file while its workbook is open is a no-op that returns
+            // true. A blank name never takes this shortcut.
+            if (this.file == filename && file.Trim() != "" && workbook != null)
             {
                 return true;
             }
@@ -364,7 +364,7 @@ namespace SuperExcel.ExcelCore
             // of Workbook.Saved. In that case the work is written under the run directory to a new
             // GUID-named .xls file before anything is closed, so the changes are not lost.
             if (Saved)				// 修改的文件没有被保存
-            { SaveActiveWorkbookAs(CoreSYS.OSEnvironment.RunPath_Dir() + @"\客户端调用用户操作数据自动保存\" + System.Guid.NewGuid().ToString() + ".xls"); }
+            { try { SaveActiveWorkbookAs(CoreSYS.OSEnvironment.RunPath_Dir() + @"\客户端调用用户操作数据自动保存\" + System.Guid.NewGuid().ToString() + ".xls"); } catch { } }
             this.file = "";
             try
             {
@@ -437,13 +437,12 @@ namespace SuperExcel.ExcelCore
         {
             try
             {
-                // Any failure here, including having no workbook, is swallowed, so the caller gets
-                // no sign that the save did not happen.
+                // Any failure here, including having no workbook, is passed on to the caller.
                 workbook.Save();
             }
             catch (System.Exception e)
             {
-
+                throw;
             }
         }
 

@@ -516,8 +516,15 @@ namespace LanriNex.MainUI.InDat
 				isInside = false;
 			}
 			// The workbook is closed before its file is deleted, and DoEvents lets the close
-			// finish first.
-			officeOp1.SaveActiveWorkbook();
+			// finish first. A failed save (no workbook open, a read-only file) does not keep the
+			// tab open, as the file is deleted anyway.
+			try
+			{
+				officeOp1.SaveActiveWorkbook();
+			}
+			catch (Exception)
+			{
+			}
 			officeOp1.CloseExcel();
 			OsHelper.DoEvents(0);
 			File.Delete(oldfilePa);
