@@ -148,9 +148,9 @@ namespace SuperExcel.ExcelCore
             object startPage, endPage;
             string dir, file, orgFile;
 
-            // Any name containing the all-sheets marker takes the multi-sheet path. Anything else
-            // must parse as a sheet number.
-            if (pc.workName.Contains("[全部工作表]"))
+            // Any name containing the all-sheets marker, or the selected-sheets marker, takes the
+            // multi-sheet path. Anything else must parse as a sheet number.
+            if (pc.workName.Contains("[全部工作表]") || pc.workName == "[选定工作表]")
             {
                 isManySheets = true;
                 msg = pc.workName;
@@ -186,8 +186,8 @@ namespace SuperExcel.ExcelCore
             
             if (!isManySheets)
             {
-                Printf(pc.defPrintName, sheetNum, pc.fenNum,
-                          false, pc.逐份打印);
+                ((Worksheet)wb.Worksheets[sheetNum]).PrintOut(startPage, endPage, pc.fenNum,
+                          false, pc.defPrintName, false, pc.逐份打印, Type.Missing);
             }
             else if (!isSelectedSheets)
             {
