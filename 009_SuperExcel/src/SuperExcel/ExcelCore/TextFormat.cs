@@ -193,18 +193,18 @@ namespace SuperExcel.ExcelCore
             {
                 txt = (Microsoft.Office.Interop.Excel.Range)nsheet.Cells[mre.Row, mre.Column];
             }
-            // Characters takes a start and a length, so endText - 1 gives a length only when
-            // starText is 1; e.g. starText 1, endText 4 reads characters 1 to 3. Each property
+            // Characters takes a start and a length, so endText - starText gives the length;
+            // e.g. starText 1, endText 4 reads characters 1 to 3. Each property
             // read fetches a fresh Characters range over the same span.
-            font.Underline = Convert.ToInt32(txt.get_Characters(starText, endText - 1).Font.Underline) != (int)XlUnderlineStyle.xlUnderlineStyleNone;
+            font.Underline = Convert.ToInt32(txt.get_Characters(starText, endText - starText).Font.Underline) != (int)XlUnderlineStyle.xlUnderlineStyleNone;
             // Reading over a span with mixed styles can return null, which makes these casts
             // throw.
-            font.Bold = (bool)(txt.get_Characters(starText, endText - 1).Font.Bold);
-            font.Italic = (bool)txt.get_Characters(starText, endText - 1).Font.Italic;
-            font.Size = Convert.ToInt32(txt.get_Characters(starText, endText - 1).Font.Size);
-            font.Strikethrough = (bool)txt.get_Characters(starText, endText - 1).Font.Strikethrough;
-            font.Name = (string)txt.get_Characters(starText, endText - 1).Font.Name;
-            font.ColorIndex = (ColorIndex)(txt.get_Characters(starText, endText - 1).Font.ColorIndex);
+            font.Bold = (bool)(txt.get_Characters(starText, endText - starText).Font.Bold);
+            font.Italic = (bool)txt.get_Characters(starText, endText - starText).Font.Italic;
+            font.Size = Convert.ToInt32(txt.get_Characters(starText, endText - starText).Font.Size);
+            font.Strikethrough = (bool)txt.get_Characters(starText, endText - starText).Font.Strikethrough;
+            font.Name = (string)txt.get_Characters(starText, endText - starText).Font.Name;
+            font.ColorIndex = (ColorIndex)(txt.get_Characters(starText, endText - starText).Font.ColorIndex);
             return font;
         }
 
@@ -229,16 +229,16 @@ namespace SuperExcel.ExcelCore
                 {
                     txt = (Microsoft.Office.Interop.Excel.Range)nsheet.Cells[mreg.Row, mreg.Column];
                 }
-                // The span is start starText, length endText - 1, which matches the documented
-                // exclusive end only when starText is 1; e.g. 1 and 6 styles the first five
+                // The span is start starText, length endText - starText, which matches the
+                // documented exclusive end; e.g. 1 and 6 styles the first five
                 // characters.
-                txt.get_Characters(starText, endText - 1).Font.Underline = fontX.Underline;
-                txt.get_Characters(starText, endText - 1).Font.Bold = fontX.Bold;
-                txt.get_Characters(starText, endText - 1).Font.Italic = fontX.Italic;
-                txt.get_Characters(starText, endText - 1).Font.Size = fontX.Size;
-                txt.get_Characters(starText, endText - 1).Font.Strikethrough = fontX.Strikethrough;
-                txt.get_Characters(starText, endText - 1).Font.Name = fontX.Name;
-                txt.get_Characters(starText, endText - 1).Font.ColorIndex = fontX.ColorIndex;
+                txt.get_Characters(starText, endText - starText).Font.Underline = fontX.Underline;
+                txt.get_Characters(starText, endText - starText).Font.Bold = fontX.Bold;
+                txt.get_Characters(starText, endText - starText).Font.Italic = fontX.Italic;
+                txt.get_Characters(starText, endText - starText).Font.Size = fontX.Size;
+                txt.get_Characters(starText, endText - starText).Font.Strikethrough = fontX.Strikethrough;
+                txt.get_Characters(starText, endText - starText).Font.Name = fontX.Name;
+                txt.get_Characters(starText, endText - starText).Font.ColorIndex = fontX.ColorIndex;
                 return true;
             }
             catch
