@@ -200,7 +200,7 @@ namespace SuperExcel.ExcelCore
         {
             // The new sheet is looked up again by name because NewSheet only reports success or
             // failure. It then moves from its insertion point to Location.
-            NewSheet(sheetName);
+            if (!NewSheet(sheetName)) return false;
             Worksheet sheet = (Worksheet)wb.Worksheets[sheetName];
             this.MoveSheet(sheet.Index, Location);
             return true;
