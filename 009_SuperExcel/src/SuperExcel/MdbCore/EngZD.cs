@@ -8,7 +8,7 @@ namespace SuperExcel.MdbCore
     {
         public DatEngine eng;
 
-        zdCachOp cach;
+        zdCachOp cach = new zdCachOp();
 
 
         //-----------------------------------
