@@ -288,9 +288,10 @@ namespace SuperExcel.NOPI.Excel
 			var sheet = np.sheet.GetSheet(tabName);
 			if (sheet != null)
 			{
-				// A row that was never created makes GetRow return null, and reading its height
-				// then throws; -1 is returned only when the sheet is missing.
-				return sheet.GetRow(y-1).HeightInPoints;
+				// A row that was never created makes GetRow return null; the sheet's default height
+				// is returned then, so -1 only signals a missing sheet.
+				var row = sheet.GetRow(y-1);
+				return row == null ? sheet.DefaultRowHeightInPoints : row.HeightInPoints;
 			}
 			return -1;
 		}
@@ -341,9 +342,9 @@ namespace SuperExcel.NOPI.Excel
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public void SetColumnWidth(string tabName, string xABC, double width,int par=256)
 		{
-			// ABCToNum's result has 1 subtracted here, and the int overload subtracts 1 again, so
-			// the column index passed to NPOI is two below the ABCToNum value.
-			this.SetColumnWidth(tabName,Sky.Script.CellPar.ABCToNum(xABC)-1,width,par);
+			// ABCToNum's result is passed as is, and the int overload subtracts 1, so the column
+			// index passed to NPOI is one below the ABCToNum value.
+			this.SetColumnWidth(tabName,Sky.Script.CellPar.ABCToNum(xABC),width,par);
 		}
 
 		/// <summary>
@@ -372,9 +373,9 @@ namespace SuperExcel.NOPI.Excel
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public void SetColumnWidth(int sheetIndex,string xABC, int width,int par=256)
 		{
-			// Same double subtraction as the name-based overload: ABCToNum's result minus 1 here,
-			// minus 1 again in the overload called.
-			this.SetColumnWidth(sheetIndex,Sky.Script.CellPar.ABCToNum(xABC)-1,width,par);
+			// Same as the name-based overload: ABCToNum's result is passed as is, minus 1 in the
+			// overload called.
+			this.SetColumnWidth(sheetIndex,Sky.Script.CellPar.ABCToNum(xABC),width,par);
 		}
 
 		/// <summary>
@@ -531,7 +532,7 @@ namespace SuperExcel.NOPI.Excel
 			if (isSetRowHeight)
 			{
 				// The height is read after the copy and written to the target, so the target ends
-				// up with the source row's height. A missing source row throws in GetRowHeight.
+				// up with the source row's height. A missing source row gives the default height.
 				double h = GetRowHeight(sheetT.SheetName, codeY);
 				SetRowHeight(sheetT.SheetName, toY, h);
 			}
