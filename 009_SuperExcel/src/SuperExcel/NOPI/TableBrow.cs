@@ -273,7 +273,7 @@ namespace SuperExcel.NOPI
 				// This lookup uses the overload without isBack, which treats a null cell as empty
 				// and changes no row-header marks; the three-argument call would also reset every
 				// row header's red flag.
-				List<int> list = this.FindRow(this.grid[y, x].Value.ToString(), this.grid[0, x].Value.ToString());
+				List<int> list = this.FindRow(text, this.grid[0, x].Value.ToString());
 				if (list.Count > 1)
 				{
 					this.SetCellBack(y, x, backType.浅红背景);
