@@ -332,11 +332,17 @@ namespace SuperExcel.SHP
             foreach (string field in names)
             {
                 // Names already on the layer are skipped, and so is a repeat within the same call,
-                // because GetObj reads ZDpros, which is only refreshed after the loop.
+                // because each new name is added to ZDpros as soon as it is created.
                 if (GetObj(field) != null) continue;
+                if (lay == null)
+                {
+                    ZDpros.Add(new ZDPro(field));
+                    continue;
+                }
                 fdf = new FieldDefn(field, (FieldType)ZDPro.ZDtypeToField(ZDType.文本));
                 fdf.SetWidth(254);
                 lay.lay.CreateField(fdf, 0);
+                ZDpros.Add(new ZDPro(field));
             }
             this.UpZD();
             return true;
