@@ -126,9 +126,9 @@ namespace TalraTo
         /// <param name="file">OCX文件路径</param>
         public static bool RegOCX(string file)
         {
-            // This id has no braces, so the lookup in IsRegistered does not match a braced key
-            // name and a registration is attempted on every call.
-            return InitOCX(file, @"8CB5059B-30E9-4523-ADDD-3B2C16588888");
+            // This id includes its braces, so the lookup in IsRegistered matches the braced key
+            // name and a registration is attempted only when it is missing.
+            return InitOCX(file, @"{8CB5059B-30E9-4523-ADDD-3B2C16588888}");
         }
     }
 }
