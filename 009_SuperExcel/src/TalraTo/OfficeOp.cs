@@ -68,7 +68,7 @@ namespace TalraTo
         {
             // Reads back the text the editor placed on the clipboard; nothing happens when the
             // copy reports failure.
-            if (office.ExcelCopyToClipboard())
+            if (office != null && office.ExcelCopyToClipboard())
             {
                 string s = "";
                 System.Windows.Forms.IDataObject iData = Clipboard.GetDataObject();
@@ -197,7 +197,7 @@ namespace TalraTo
                 this.office.Visible = false;
                 this.label1.Visible = true;
             }
-            return true;
+            return isopen;
         }
         /// <summary>
         /// 关闭当前文档
