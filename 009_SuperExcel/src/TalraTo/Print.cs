@@ -46,9 +46,10 @@ namespace TalraTo
             else
             {
                 sheetIndex = int.Parse(pc.workName);
-                if (office.ExcelGetWorkSheetCount() < sheetIndex)
+                path = pc.workName;
+                if (sheetIndex <= office.ExcelGetWorkSheetCount())
                 {
-                    office.ExcelActivateWorkSheet(sheetIndex);
+                    office.ExcelActivateWorkSheet(sheetIndex - 1);
                 }
             }
 
