@@ -123,7 +123,7 @@ namespace ValneBex.GisBase
                     v3ds.Add(ps[i]);
                 }
 
-                if (ps[i].index == p2.index)
+                if (ps[i].index == p2.index && p2.index >= p1.index)
                 {
                     return v3ds;
                 }
@@ -164,7 +164,7 @@ namespace ValneBex.GisBase
                     v3ds.Add(ps[i]);
                 }
 
-                if (ps[i].index == p2.index)
+                if (ps[i].index == p2.index && p2.index <= p1.index)
                 {
                     return v3ds;
                 }
