@@ -185,10 +185,13 @@ namespace ValneBex.GisVer
                 Geometry[] inges = GetGeometryChildOBJ(ges[i]);
                 if (inges != null && inges.Length != 0)
                 {
-                    // Each outer ring that has child geometries gets a fresh body whose par points
-                    // back here, so the structure can be walked up as well as down.
-                    vobj.body = new VersObj();
-                    vobj.body.par = vobj;
+                    // The first outer ring that has child geometries creates a body, shared by later
+                    // rings, whose par points back here, so the structure can be walked up as well as down.
+                    if (vobj.body == null)
+                    {
+                        vobj.body = new VersObj();
+                        vobj.body.par = vobj;
+                    }
                     //进入递归
                     GetPolygon(inges, ref vobj.body, Depth + 1);
                 }
