@@ -22,6 +22,7 @@ namespace ValneBex.GisVer
 
         public override string ToString()
         {
+            if (fiel == null) return string.Format("名称：{0}", name);
             string result = string.Format("名称：{0};类型{1};长度{2}", name, fieldType.ToString(), fiel.GetWidth());
             return result;
         }
