@@ -178,10 +178,9 @@ namespace ValneBex.GisVer
         /// <returns></returns>
         public bool SetZD(VerObj obj, String name, String value)
         {
-            // This overload ignores its name parameter and always writes the "XZQMC" field of obj,
-            // not of this instance; obj.fe must be the feature obj.lay.lay holds so SetFeature
-            // stores the change.
-            obj.zd.SetZD("XZQMC", value);
+            // This overload writes the named field of obj, not of this instance; obj.fe must be
+            // the feature obj.lay.lay holds so SetFeature stores the change.
+            obj.zd.SetZD(name, value);
             obj.lay.lay.SetFeature(obj.fe);
             return true;
         }
