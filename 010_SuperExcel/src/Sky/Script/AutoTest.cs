@@ -90,8 +90,8 @@ namespace Sky.Script
             rs.RemoveAt(rs.Count - 1);
             // The largest font is searched again over the remaining characters, because the
             // removed one may have been the largest. Deleting the last character leaves rs empty
-            // and this index throws.
-            maxSize = rs[0];
+            // and clears maxSize.
+            maxSize = rs.Count > 0 ? rs[0] : null;
 
             for (int i = 1; i < rs.Count; i++)
             {
