@@ -580,7 +580,7 @@ namespace Sky.Script
             if (bs == ".JPG" || bs == ".JPEG") pt = PictureType.JPEG;
             if (bs == ".PNG") pt = PictureType.PNG;
             if (bs == ".EMF") pt = PictureType.EMF;
-            if (bs == ".BMP") pt = PictureType.WMF;
+            if (bs == ".BMP") pt = PictureType.DIB;
             if (bs == ".PICT") pt = PictureType.PICT;
             if (bs == ".DIB") pt = PictureType.DIB;
 
@@ -596,9 +596,9 @@ namespace Sky.Script
             {
                 leng++;
             }
-            // Content is left-padded with zeros to at least 12 characters, so "345" becomes
-            // "000000000345". Anything containing a non-digit then returns null.
-            while (leng < 12)
+            // Content is left-padded with zeros to at least 12 characters and to an even length,
+            // so "345" becomes "000000000345". Anything containing a non-digit then returns null.
+            while (leng < 12 || leng % 2 != 0)
             {
                 Contents = "0" + Contents;
                 leng++;
@@ -1092,7 +1092,7 @@ namespace Sky.Script
                 double okbjg = -0.001;
                 if (jst < hg) okbjg = 0.01;
 
-                if (jst > hg || isForcibly)
+                if ((jst > hg || isForcibly) && jst > 0)
                 {
                     while (okb > 0.001)
                     {
