@@ -162,9 +162,9 @@ namespace Sky.Script
             while (true)
             {
                 // Must walk the same rows as GetTableZD so each record value lines up with its
-                // field. This loop, unlike that one, does not check for null or trim.
+                // field, so it stops at the same blank or missing cell.
                 CellObj cell = e.cell.GetCell(new SheetCellPar(SheetNum, row, 字段所在列, 1, 1), true, true);
-                if (cell.Value == "")
+                if (cell == null || cell.Value.Trim() == "")
                 {
                     break;
                 }
