@@ -262,12 +262,12 @@ namespace Sky.Script
             [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
-                return font.Boldweight;
+                return (short)font.FontHeightInPoints;
             }
             [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
-                font.Boldweight = value;
+                font.FontHeightInPoints = value;
             }
         }
 
