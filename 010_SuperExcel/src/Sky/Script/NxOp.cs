@@ -140,6 +140,7 @@ namespace Sky.Script {
         bool Openmy(string a) {
             file = a;
             FontCach = new List<FontDat>();
+            _dataformat = null;
             try {
                 //创建一个文件stream，加载一个excel文件
                 using (FileStream fileStream = new FileStream(a, FileMode.Open, FileAccess.Read)) {
@@ -176,13 +177,18 @@ namespace Sky.Script {
                 // An empty argument saves back over the file that was opened.
                 if (saveFile == "")
                     saveFile = file;
-                // The target is deleted before writing, so if Write then throws the old file is
-                // already gone and false is returned.
+                // The workbook is written to memory first, so if Write throws the old file is
+                // still in place and false is returned.
+                byte[] data;
+                using (MemoryStream buffer = new MemoryStream()) {
+                    excel.Write(buffer);
+                    data = buffer.ToArray();
+                }
                 if (File.Exists(saveFile))
                     File.Delete(saveFile);
                 OSEnvironment.CreateDirectory(OSEnvironment.GetDir(saveFile));
                 using (FileStream fileStream = new FileStream(saveFile, FileMode.Create, FileAccess.Write)) {
-                    excel.Write(fileStream);
+                    fileStream.Write(data, 0, data.Length);
                     fileStream.Close();
                 }
                 return true;
@@ -198,8 +204,8 @@ namespace Sky.Script {
         NPOI.SS.UserModel.IDataFormat _dataformat;
         public NPOI.SS.UserModel.IDataFormat dataformat {
             get {
-                // The format object is created on first use and reused after that; it is tied to
-                // the workbook held at that moment and is not reset when another file is opened.
+                // The format object is created on first use and reused after that; opening another
+                // file resets it, so it always belongs to the workbook held at that moment.
                 if (_dataformat == null) {
                     _dataformat = excel.CreateDataFormat();
                 }
