@@ -56,15 +56,12 @@ namespace SuperExcel.ExcelCore
             for (int i = 1; i <= wb.Worksheets.Count; i++)
             {
                 Worksheet worksheet = (Worksheet)wb.Worksheets[i];
-                foreach (Range range in worksheet.Cells)
+                for (int j = 1; j < 15; j++)
                 {
-                    for (int j = 1; j < 15; j++)
+                    for (int k = 1; k < 26; k++)
                     {
-                        for (int k = 1; k < 26; k++)
-                        {
-                            SheetCell cell = new SheetCell(i, new Cell(j, k));
-                            funcellCpu(cell, exb.CellText.GetCellText(cell));
-                        }
+                        SheetCell cell = new SheetCell(i, new Cell(j, k));
+                        funcellCpu(cell, exb.CellText.GetCellText(cell));
                     }
                 }
             }
