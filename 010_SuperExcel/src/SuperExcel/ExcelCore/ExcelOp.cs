@@ -123,6 +123,10 @@ namespace SuperExcel.ExcelCore
             // Each call builds a new ExcelOpNav and assigns it to xls1. From then on every member
             // of this class routes to it instead of xls2.
             xls1 = new ExcelOpNav {Dock = DockStyle.Fill};
+            if (con != null)
+            {
+                con.Controls.Add(xls1);
+            }
             var result = xls1.init(showInControl);
             if (result && xls1 != null)
             {
