@@ -20,15 +20,14 @@ namespace SuperExcel.ExcelCore
             {
                 Worksheet wk_insert_to = (Worksheet)((_Workbook)wb).Worksheets[sheetNum];
                 string value = null;
-                // Keeps the displayed text of the top-left cell, so the formatted text and not the
-                // formula or raw value comes back.
-                value = ((Range)((_Worksheet)wk_insert_to).Cells[starCell.y, starCell.x]).Text.ToString();
+                // Keeps the formula or raw value of the top-left cell, not its displayed text.
+                value = ((Range)((_Worksheet)wk_insert_to).Cells[starCell.y, starCell.x]).Formula.ToString();
                 // All cells are cleared first so Excel keeps only the top-left value when merging.
                 // If endCell lies before starCell, the loops do nothing.
                 for (int y = starCell.y; y <= endCell.y; y++)
                     for (int x = starCell.x; x <= endCell.x; x++)
                         ((Range)wk_insert_to.Cells)[y, x] = "";
-                ((_Worksheet)wk_insert_to).Cells[starCell.y, starCell.x] = value;
+                ((Range)((_Worksheet)wk_insert_to).Cells[starCell.y, starCell.x]).Formula = value;
                 ((Range)((_Worksheet)wk_insert_to).get_Range(((_Worksheet)wk_insert_to).Cells[starCell.y, starCell.x], ((_Worksheet)wk_insert_to).Cells[endCell.y, endCell.x])).Merge(System.Type.Missing);
                 return true;
             }
@@ -60,12 +59,12 @@ namespace SuperExcel.ExcelCore
         }
 
         /// <summary>
-        /// Always returns false, even when the unmerge runs.
+        /// Returns false when sheetCell is null or the unmerge fails.
         /// </summary>
         public bool MergerCellCancel(SheetCell sheetCell)
         {
             if (sheetCell != null)
-                MergerCellCancel(sheetCell.sheetNum, sheetCell.cell);
+                return MergerCellCancel(sheetCell.sheetNum, sheetCell.cell);
             return false;
         }
         /// <summary>
