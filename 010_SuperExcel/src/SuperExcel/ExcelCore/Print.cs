@@ -139,7 +139,7 @@ namespace SuperExcel.ExcelCore
 			}
 			if (!flag)
 			{
-				Printf(pc.defPrintName, num, pc.fenNum, false, pc.逐份打印);
+				((Worksheet)wb.Worksheets[num]).PrintOut(obj, obj2, pc.fenNum, false, pc.defPrintName, false, pc.逐份打印, Type.Missing);
 				return;
 			}
 			if (!flag2)
