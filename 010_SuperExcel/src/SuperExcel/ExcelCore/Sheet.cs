@@ -171,13 +171,12 @@ namespace SuperExcel.ExcelCore
             // The sheet is added next to the active sheet first and then moved by its current
             // Index. Because the lookup is by name, the rename must have succeeded for it to be
             // found.
-            NewSheet(sheetName);
+            if (!NewSheet(sheetName))
+                return false;
             Microsoft.Office.Interop.Excel.Worksheet sheet;
             sheet = (Microsoft.Office.Interop.Excel.Worksheet)wb.Worksheets[sheetName];
 
-            MoveSheet(sheet.Index, Location);
-
-            return false;
+            return MoveSheet(sheet.Index, Location);
         }
 
 
@@ -227,8 +226,8 @@ namespace SuperExcel.ExcelCore
                 if (newNum <= sheetNum)
                     sheet.Copy(wb.Worksheets[newNum], System.Type.Missing);
 
-                // Copying to a higher position always places the copy after the last sheet,
-                // whatever newNum is.
+                // Copying to a higher position places the copy before the sheet now at newNum,
+                // or after the last sheet when newNum is the last position or beyond.
                 if (newNum > sheetNum)
                 {
                     if (newNum >= wb.Worksheets.Count)
@@ -237,7 +236,7 @@ namespace SuperExcel.ExcelCore
                         return true;
                     }
 
-                    sheet.Copy(System.Type.Missing, wb.Worksheets[wb.Worksheets.Count]);
+                    sheet.Copy(wb.Worksheets[newNum], System.Type.Missing);
                 }
 
                 // True is reported only for a positive newNum.
