@@ -120,7 +120,7 @@ namespace SuperExcel.ExcelCore
             // Size is truncated to a whole number, so 10.5 reads back as 10.
             fontX.Size = (int)theRange.Font.Size;
             fontX.Strikethrough = (bool)theRange.Font.Strikethrough;
-            fontX.Underline = (bool)theRange.Font.Underline;
+            fontX.Underline = Convert.ToInt32(theRange.Font.Underline) != (int)Excel.XlUnderlineStyle.xlUnderlineStyleNone;
             fontX.Name = theRange.Font.Name.ToString();
             return fontX;
         }
@@ -180,16 +180,16 @@ namespace SuperExcel.ExcelCore
                 theRange = sheet.Cells[range.Row, range.Column];
             }
 
-            // Characters takes a start position and a length, both 1-based. Passing endText - 1 as
-            // the length means starText 3 with endText 6 covers 5 characters, positions 3 to 7.
-            fontX.Underline = theRange.Characters[starText, endText - 1].Font.Underline;
+            // Characters takes a start position and a length, both 1-based. Passing endText - starText as
+            // the length means starText 3 with endText 6 covers 3 characters, positions 3 to 5.
+            fontX.Underline = Convert.ToInt32(theRange.Characters[starText, endText - starText].Font.Underline) != (int)Excel.XlUnderlineStyle.xlUnderlineStyleNone;
             // If the stretch mixes styles, the property comes back null and the cast throws.
-            fontX.Bold = (bool)theRange.Characters[starText, endText - 1].Font.Bold;
-            fontX.Italic = (bool)theRange.Characters[starText, endText - 1].Font.Italic;
-            fontX.Size = (int)theRange.Characters[starText, endText - 1].Font.Size;
-            fontX.Strikethrough = (bool)theRange.Characters[starText, endText - 1].Font.Strikethrough;
-            fontX.Name = theRange.Characters[starText, endText - 1].Font.Name;
-            fontX.ColorIndex = (ColorIndex)theRange.Characters[starText, endText - 1].Font.ColorIndex;
+            fontX.Bold = (bool)theRange.Characters[starText, endText - starText].Font.Bold;
+            fontX.Italic = (bool)theRange.Characters[starText, endText - starText].Font.Italic;
+            fontX.Size = (int)theRange.Characters[starText, endText - starText].Font.Size;
+            fontX.Strikethrough = (bool)theRange.Characters[starText, endText - starText].Font.Strikethrough;
+            fontX.Name = theRange.Characters[starText, endText - starText].Font.Name;
+            fontX.ColorIndex = (ColorIndex)theRange.Characters[starText, endText - starText].Font.ColorIndex;
             return fontX;
         }
 
@@ -214,26 +214,26 @@ namespace SuperExcel.ExcelCore
                 if (ma.Rows.Count == 1 && ma.Columns.Count == 1)
                 {
                     range = sheet.Cells[cell.y, cell.x];
-                    // The same start and length pair as GetCellFont_: endText - 1 characters from
-                    // starText.
-                    range.Characters[starText, endText - 1].Font.Underline = fontX.Underline;
-                    range.Characters[starText, endText - 1].Font.Bold = fontX.Bold;
-                    range.Characters[starText, endText - 1].Font.Italic = fontX.Italic;
-                    range.Characters[starText, endText - 1].Font.Size = fontX.Size;
-                    range.Characters[starText, endText - 1].Font.Strikethrough = fontX.Strikethrough;
-                    range.Characters[starText, endText - 1].Font.Name = fontX.Name;
-                    range.Characters[starText, endText - 1].Font.ColorIndex = fontX.ColorIndex;
+                    // The same start and length pair as GetCellFont_: characters starText up to,
+                    // not including, endText.
+                    range.Characters[starText, endText - starText].Font.Underline = fontX.Underline;
+                    range.Characters[starText, endText - starText].Font.Bold = fontX.Bold;
+                    range.Characters[starText, endText - starText].Font.Italic = fontX.Italic;
+                    range.Characters[starText, endText - starText].Font.Size = fontX.Size;
+                    range.Characters[starText, endText - starText].Font.Strikethrough = fontX.Strikethrough;
+                    range.Characters[starText, endText - starText].Font.Name = fontX.Name;
+                    range.Characters[starText, endText - starText].Font.ColorIndex = fontX.ColorIndex;
                 }
                 else
                 {
                     range = sheet.Cells[ma.Row, ma.Column];
-                    range.Characters[starText, endText - 1].Font.Underline = fontX.Underline;
-                    range.Characters[starText, endText - 1].Font.Bold = fontX.Bold;
-                    range.Characters[starText, endText - 1].Font.Italic = fontX.Italic;
-                    range.Characters[starText, endText - 1].Font.Size = fontX.Size;
-                    range.Characters[starText, endText - 1].Font.Strikethrough = fontX.Strikethrough;
-                    range.Characters[starText, endText - 1].Font.Name = fontX.Name;
-                    range.Characters[starText, endText - 1].Font.ColorIndex = fontX.ColorIndex;
+                    range.Characters[starText, endText - starText].Font.Underline = fontX.Underline;
+                    range.Characters[starText, endText - starText].Font.Bold = fontX.Bold;
+                    range.Characters[starText, endText - starText].Font.Italic = fontX.Italic;
+                    range.Characters[starText, endText - starText].Font.Size = fontX.Size;
+                    range.Characters[starText, endText - starText].Font.Strikethrough = fontX.Strikethrough;
+                    range.Characters[starText, endText - starText].Font.Name = fontX.Name;
+                    range.Characters[starText, endText - starText].Font.ColorIndex = fontX.ColorIndex;
                 }
                 // Any Excel error along the way gives false; properties already written stay
                 // written.
