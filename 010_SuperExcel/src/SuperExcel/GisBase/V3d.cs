@@ -151,7 +151,7 @@ namespace SuperExcel.GisBase
                     ret.Add(ps[i]);
                 }
                 // p2 is added before returning, since its index is >= p1 when p2 lies after p1.
-                if (ps[i].index == p2.index)
+                if (ps[i].index == p2.index && p2.index >= p1.index)
                 {
                     return ret;
                 }
@@ -194,7 +194,7 @@ namespace SuperExcel.GisBase
                 {
                     ret.Add(ps[i]);
                 }
-                if (ps[i].index == p2.index)
+                if (ps[i].index == p2.index && p2.index <= p1.index)
                 {
                     return ret;
                 }
