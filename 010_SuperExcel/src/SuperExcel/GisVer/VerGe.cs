@@ -163,6 +163,7 @@ namespace SuperExcel.GisVer
             // Depth counts levels below the first call. For example, rings of a polygon nested in
             // a collection end up at Depth 1.
             vobj.Depth = Depth;
+            VersObj body = null;
             for (int i = 0; i < ges.Length; i++)
             {
                 Geometry item = ges[i];
@@ -173,8 +174,12 @@ namespace SuperExcel.GisVer
                     continue;
                 }
 
-                vobj.body = new VersObj();
-                vobj.body.par = vobj;
+                if (body == null)
+                {
+                    body = new VersObj();
+                    body.par = vobj;
+                    vobj.body = body;
+                }
                 GetPolygon(child, ref vobj.body, Depth + 1);
             }
             return true;
