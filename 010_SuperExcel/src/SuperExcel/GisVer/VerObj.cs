@@ -31,13 +31,12 @@ namespace SuperExcel.GisVer
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public void Dispose()
         {
-            // Releases the native geometry before dropping the wrapper; this throws if Ge was
-            // never set, and fe is null for objects built by the constructors here, so Dispose
-            // then fails at fe.Dispose().
-            Ge.ge.Dispose();
+            // Releases the native geometry before dropping the wrapper; parts that were never
+            // set, such as fe for objects built by the constructors here, are skipped.
+            Ge?.ge?.Dispose();
             Ge = null;
             zd = null;
-            fe.Dispose();
+            fe?.Dispose();
             fe = null;
         }
 
