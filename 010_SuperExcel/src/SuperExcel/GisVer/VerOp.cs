@@ -182,6 +182,11 @@ namespace SuperExcel.GisVer
                             List<List<V3d>> huis = new List<List<V3d>>();//所有的汇流点
                             foreach (Geometry g in ggs)
                             {
+                                if (!ReferenceEquals(g, ggs[0]) && !g.Within(ggs[0]))
+                                {
+                                    gs.Add(g);
+                                    continue;
+                                }
                                 VerObj obj = new VerObj(fe, lay);
                                 if (obj.ReadAll(g))
                                 {
@@ -195,7 +200,8 @@ namespace SuperExcel.GisVer
                                 huiss.Add(huis[j]);
                             }
                             // The first ring read back becomes the outer shell and every later
-                            // ring a hole, so ring order here decides which part encloses the
+                            // ring inside the first part a hole, while parts outside it are read
+                            // on their own, so ring order here decides which part encloses the
                             // others; if no part reads, huis[0] throws and the catch counts the
                             // feature in err.
                             Geometry aa = AddPolygon(huis[0].ToArray(), huiss);
