@@ -274,6 +274,8 @@ namespace SuperExcel
         {
             if (disposing && this.components != null)
                 this.components.Dispose();
+            if (disposing && this.timer != null)
+                this.timer.Dispose();
             base.Dispose(disposing);
         }
 
