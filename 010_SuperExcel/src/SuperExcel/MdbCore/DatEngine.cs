@@ -83,6 +83,7 @@ namespace SuperExcel.MdbCore
 			}
 			// True only when every listed file opened. Files that did open stay in their lists
 			// even when this returns false.
+			IsOpen = false;
 			if(error == "")
 			{
 				IsOpen = true;
