@@ -105,7 +105,7 @@ namespace SuperExcel.MdbCore
 			}
 			// The unmarked list is cached before marking, even when no source had the table and it
 			// is null.
-			fieldCache.Set(etb, zds);
+			fieldCache.Set(name, zds);
 			return MarkSharedFields(zds);
 		}
 		/// <summary>
