@@ -42,7 +42,7 @@ namespace SuperExcel.MdbCore
         {
             try
             {
-                string sql = string.Format("create table {0} as select * from {1}", oldTableName, newTableName);
+                string sql = string.Format("select * into {0} from {1}", newTableName, oldTableName);
                 aop.RunSQL(sql);
             }
             catch { return false; }
@@ -58,7 +58,7 @@ namespace SuperExcel.MdbCore
         {
             try
             {
-                string sql = string.Format("create table {0} as select * from {1}", oldTableName, newTableName);
+                string sql = string.Format("select * into {0} from {1}", newTableName, oldTableName);
                 aop.RunSQL(sql);
                 DelTable(oldTableName);//删除原来的表
             }
