@@ -280,9 +280,10 @@ namespace SuperExcel.NOPI.Excel
             HSSFSheet sheet = np.sheet.GetSheet(tabName);
             if (sheet != null)
             {
-                // Assumes the row exists. An undefined row makes GetRow return null, so -1 only
-                // signals a missing sheet.
-                return sheet.GetRow(y - 1).HeightInPoints;
+                // An undefined row makes GetRow return null, and the sheet's default height is
+                // returned for it, so -1 only signals a missing sheet.
+                IRow row = sheet.GetRow(y - 1);
+                return row != null ? row.HeightInPoints : sheet.DefaultRowHeightInPoints;
             }
             return -1;
         }
@@ -299,7 +300,8 @@ namespace SuperExcel.NOPI.Excel
             {
                 // Same as the name-based overload: -1 signals only a missing sheet, not a missing
                 // row.
-                return sheet.GetRow(y - 1).HeightInPoints;
+                IRow row = sheet.GetRow(y - 1);
+                return row != null ? row.HeightInPoints : sheet.DefaultRowHeightInPoints;
             }
             return -1;
         }
@@ -335,9 +337,9 @@ namespace SuperExcel.NOPI.Excel
         /// <param name="par"></param>
         public void SetColumnWidth(string tabName, string xABC, double width, int par = 256)
         {
-            // ABCToNum's result is reduced by one here, and then again inside the int overload
+            // ABCToNum's result is passed as is and reduced by one inside the int overload
             // before reaching the sheet.
-            SetColumnWidth(tabName, CellPar.ABCToNum(xABC) - 1, width, par);
+            SetColumnWidth(tabName, CellPar.ABCToNum(xABC), width, par);
         }
         /// <summary>
         /// 设置列的宽度,par正常情况是256,width字符长度10为中等
@@ -363,8 +365,8 @@ namespace SuperExcel.NOPI.Excel
         /// <param name="par">显示比例</param>
         public void SetColumnWidth(int sheetIndex, string xABC, int width, int par = 256)
         {
-            // Same double reduction as the name-based overload.
-            SetColumnWidth(sheetIndex, CellPar.ABCToNum(xABC) - 1, (double)width, par);
+            // Same single reduction as the name-based overload.
+            SetColumnWidth(sheetIndex, CellPar.ABCToNum(xABC), (double)width, par);
         }
         /// <summary>
         /// 获取列宽,返回-1代表错误
@@ -437,9 +439,9 @@ namespace SuperExcel.NOPI.Excel
             IRow row = np.sheet.GetSheet(sheet_).GetRow(y - 1);
             if (row != null)
             {
-                // Adds one to LastCellNum, which is already one past the last cell index, or -1
-                // for an empty row.
-                return row.LastCellNum+1;
+                // LastCellNum is already one past the last cell index, or -1 for an empty row,
+                // which counts as 0.
+                return Math.Max(0, (int)row.LastCellNum);
             }
             return 0;
         }
