@@ -91,7 +91,7 @@ namespace SuperExcel.NOPI
             //字段行数字格式检查
             if (!intSaveToF(cmb_列名, ref ec.列名)) return false;
             //字段下拉检查
-            if (!strSaveToF(cmb_挂接字段, ref ec.挂接字段)) return false;
+            if (是否有挂接 && !strSaveToF(cmb_挂接字段, ref ec.挂接字段)) return false;
 
             // Writes the four values again and saves ec; this runs only after every check has
             // passed.
