@@ -33,7 +33,9 @@ namespace SuperExcel.SHP {
 			set {
 				object xx = lay.GetSpatialRef();
 				string yy = value;
-				((SpatialReference)xx).ImportFromWkt(ref yy);
+				if (xx != null) {
+					((SpatialReference)xx).ImportFromWkt(ref yy);
+				}
 			}
 		}
 
