@@ -221,7 +221,7 @@ namespace SuperExcel.SqliteCore
             return dt;
         }
         /// <summary>
-        /// 执行一个SQL语句,返回一个DataTable对象
+        /// 执行一个SQL语句,返回第一行第一列的值
         /// </summary>
         /// <param name="sql"></param>
         /// <param name="parameters"></param>
@@ -242,7 +242,7 @@ namespace SuperExcel.SqliteCore
                     da.Fill(dt);
                 }
             }
-            return dt;
+            return (dt.Rows.Count > 0 && dt.Columns.Count > 0) ? dt.Rows[0][0] : null;
         }
         /// <summary>
         /// 取得数据库的架构信息
