@@ -170,7 +170,7 @@ namespace SuperExcel
                     return text;
             }
 
-            if (Math.Abs(b) > text.Length)
+            if (b < 1 || Math.Abs(b) > text.Length)
                 return text;
 
             if (IsNull(c))
