@@ -72,9 +72,9 @@ namespace TalraTo
                 sheet = pc.workName;
                 //获取要打印的工作本号
                 activeSheet = int.Parse(pc.workName);
-                if (MZ.ExcelGetWorkSheetCount() < activeSheet)
+                if (activeSheet <= MZ.ExcelGetWorkSheetCount())
                 {
-                    MZ.ExcelActivateWorkSheet(activeSheet);
+                    MZ.ExcelActivateWorkSheet(activeSheet - 1);
                 }
             }
 
@@ -106,8 +106,8 @@ namespace TalraTo
 
             if (!eachSheet)
             {
-                // The whole-document print passes no page range or copies.
-                PrintOut(WdPrintOutRange.wdPrintAllDocument, null, null, null, null);
+                // The whole-document print also passes the page range and number of copies.
+                PrintOut(WdPrintOutRange.wdPrintAllDocument, fp, tp, null, pc.fenNum);
                 return;
             }
 
@@ -129,7 +129,7 @@ namespace TalraTo
                 // its saved path after the loop.
                 MZ.SaveAs(downLocal);
 
-                // Sheet numbers here start at 1, but the activate call is given i - 1.
+                // Sheet numbers here start at 1, and the activate call counts from 0.
                 MZ.ExcelActivateWorkSheet(i - 1);
 
                 PrintOut(WdPrintOutRange.wdPrintSelection, fp, tp, null, pc.fenNum);
