@@ -167,7 +167,8 @@ namespace ValneBex.GisVer
                     {
                         // In any other layer, a multipolygon feature is merged into one polygon: a
                         // single part is used as is; otherwise the first readable part is the
-                        // outer ring and every later readable part becomes a hole.
+                        // outer ring and every later readable part inside it becomes a hole,
+                        // while parts outside it are read on their own.
                         if (gis == GisType.面集 || gis == GisType.面集25D)
                         {
                             List<Geometry> gs = new List<Geometry>();
@@ -185,6 +186,11 @@ namespace ValneBex.GisVer
                                 List<List<V3d>> line = new List<List<V3d>>();
                                 foreach (Geometry geomet in gs)
                                 {
+                                    if (!ReferenceEquals(geomet, gs[0]) && !geomet.Within(gs[0]))
+                                    {
+                                        ls.Add(geomet);
+                                        continue;
+                                    }
                                     VerObj obj0 = new VerObj(f, this.lay);
                                     if (!obj0.ReadAll(geomet))
                                     {
