@@ -111,6 +111,16 @@ namespace LanriNex.Tests
         }
 
         [Fact]
+        public void ShpImportTakesTheSeparatePartsOfAFeatureAsParcels()
+        {
+            var shp = Shapefile(dir, "zd", wkbGeometryType.wkbPolygon,
+                "MULTIPOLYGON(((0 0,0 100,100 100,100 0,0 0)),((200 0,200 100,300 100,300 0,200 0)))", "DK001", "张三");
+            var output = Run("LXSHPIN", "@file " + shp, "@end", "@click 确定", "@list ALL");
+            Assert.Contains("[message] 导入完成，共2个对象", output);
+            Assert.Contains("Closed  Length = 400  Area = 10000  Vertices = (0,0) (0,100) (100,100) (100,0)\n", output);
+        }
+
+        [Fact]
         public void GridShowsTheLayersFieldsAndARowHeaderFliesToItsParcel()
         {
             var output = Run("LXSHPIN", "@file " + Polygons(this), "@end", "@click 确定", "LXGRID", "1A", "@table Grid",
