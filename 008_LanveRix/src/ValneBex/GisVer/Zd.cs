@@ -223,14 +223,21 @@ namespace ValneBex.GisVer
             {
                 string name = names[i];
                 // Names already present, including repeats within this call, are skipped without
-                // error. Any name GDAL rejects is swallowed, so this method always returns true.
+                // error, because each new name is added to ZDpros as soon as it is created. Any
+                // name GDAL rejects is swallowed, so this method always returns true.
                 if (GetObj(name) == null)
                 {
+                    if (lay == null)
+                    {
+                        ZDpros.Add(new ZDPro(name));
+                        continue;
+                    }
                     try
                     {
                         FieldDefn df = new FieldDefn(name, ZDPro.ZDtypeToField(ZDType.字符串));
                         df.SetWidth(254);
                         lay.lay.CreateField(df, 0);
+                        ZDpros.Add(new ZDPro(name));
                     }
                     catch (Exception)
                     {
@@ -240,7 +247,8 @@ namespace ValneBex.GisVer
             }
             // A single refresh after the loop picks up every field created, instead of one refresh
             // per field.
-            UpZD();
+            if (lay != null)
+                UpZD();
             return true;
         }
         /// <summary>
