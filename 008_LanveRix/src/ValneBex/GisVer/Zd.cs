@@ -301,7 +301,8 @@ namespace ValneBex.GisVer
         public FieldDefn fiel;//实际字段【fiel为空则name_不能为空】
         public override string ToString()
         {
-            // Reads fiel directly, so it needs an entry backed by a FieldDefn.
+            // An entry made from a bare name has no FieldDefn, so only its name is shown.
+            if (fiel == null) return name;
             return string.Format("{0}--{1}--{2}", name, fieldType.ToString(), fiel.GetWidth());
         }
         #region 属性
