@@ -220,12 +220,15 @@ namespace SuperExcel.SHP
                     j++;
                 }
             }
-            // The existence check uses ZDpros, which is only refreshed after the loop, so a name
-            // repeated within names is not detected here and is passed to CreateField again.
+            // The existence check uses ZDpros, and each new name is added to it at once, so a
+            // name repeated within names is skipped.
             foreach (string item in names)
             {
                 if (GetObj(item) == null)
                 {
+                    ZDpros.Add(new ZDPro(item));
+                    if (lay == null)
+                        continue;
                     FieldDefn FieldDefn;
                     FieldDefn = new FieldDefn(item, ZDPro.ZDtypeToField(ZDType.文本));
                     FieldDefn.SetWidth(254);
@@ -233,8 +236,9 @@ namespace SuperExcel.SHP
                 }
 
             }
-            // A single refresh after all fields are added; ZDpros is stale while the loop runs.
-            UpZD();
+            // A single refresh after all fields are added, when there is a layer.
+            if (lay != null)
+                UpZD();
             return true;
         }
         /// <summary>
