@@ -21,8 +21,9 @@ namespace SuperExcel.GisVer
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public override string ToString()
         {
-            // Reads the name, type and width; the type and width come from fiel, so this throws
-            // when only name_ is set.
+            // Reads the name, type and width; the type and width come from fiel, so when only
+            // name_ is set the name alone is given.
+            if (fiel == null) return string.Format("【{0}】", name);
             return string.Format("【{0}】({1})[{2}]", 
                 name, fieldType.ToString(), Leng);
         }
