@@ -141,9 +141,9 @@ namespace SuperExcel.GisVer
                 if (z.pro.name == name)
                 {
                     // The cached value is changed before the feature; fe is set only by code not
-                    // in this class, so without it the cache changes and then this line throws.
+                    // in this class, so without it only the cache changes.
                     z.value = value;
-                    fe.SetField(name, value);
+                    fe?.SetField(name, value);
                     return true;
                 }
             }
