@@ -26,7 +26,7 @@ namespace ValneBex.GisVer
             {
                 // Frees the native OGR geometry held by Ge before the reference is dropped, since
                 // the garbage collector does not release native memory promptly.
-                Ge.ge.Dispose();
+                Ge.ge?.Dispose();
                 Ge = null;
             }
             if (fe != null)
