@@ -167,11 +167,17 @@ namespace ValneBex.GisVer
                         else
                         {
                             // Otherwise the first readable part becomes the outer ring and the
-                            // rest become holes. If no part is readable, homs[0] throws and the
-                            // feature is counted as unreadable.
+                            // rest inside it become holes, while parts outside it are read on
+                            // their own. If no part is readable, homs[0] throws and the feature
+                            // is counted as unreadable.
                             List<List<V3d>> homs = new List<List<V3d>>();
                             foreach (OSGeo.OGR.Geometry ag in ags)
                             {
+                                if (!ReferenceEquals(ag, ags[0]) && !ag.Within(ags[0]))
+                                {
+                                    lgs.Add(ag);
+                                    continue;
+                                }
                                 VerObj p = new VerObj(f, lay);
                                 if (p.ReadAll(ag))
                                     homs.Add(p.Ge.vs.Line);
