@@ -138,7 +138,6 @@ namespace Sky.Script {
             }
         }
         bool Openmy(string a) {
-            file = a;
             FontCach = new List<FontDat>();
             _dataformat = null;
             try {
@@ -149,7 +148,7 @@ namespace Sky.Script {
                     excel = new HSSFWorkbook(fileStream);
                     fileStream.Close();
                 }
-
+                file = a;
                 isOen = true;
             } catch (Exception) {
                 isOen = false;
