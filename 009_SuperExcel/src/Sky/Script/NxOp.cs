@@ -216,16 +216,22 @@ namespace Sky.Script
                 {
                     saveFile = this.file;
                 }
+                // The workbook is written to memory first, so if Write throws the old file is
+                // still in place and false is returned.
+                byte[] data;
+                using (MemoryStream buffer = new MemoryStream())
+                {
+                    this.excel.Write(buffer);
+                    data = buffer.ToArray();
+                }
                 if (File.Exists(saveFile))
                 {
-                    // The target is deleted before writing. Any exception in this block returns
-                    // false, even after this delete has run.
                     File.Delete(saveFile);
                 }
                 OSEnvironment.CreateDirectory(OSEnvironment.GetDir(saveFile));
                 using (FileStream fs = new FileStream(saveFile, FileMode.Create, FileAccess.Write))
                 {
-                    this.excel.Write(fs);
+                    fs.Write(data, 0, data.Length);
                     fs.Close();
                 }
                 return true;
