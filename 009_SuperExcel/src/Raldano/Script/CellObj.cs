@@ -1024,7 +1024,7 @@ namespace Raldano.Script
                 {
                     step = 0.01;
                 }
-                if (firstH > h || isForcibly)
+                if ((firstH > h || isForcibly) && firstH > 0)
                 {
                     // The loop also ends once the scale falls to 0.001, so text that cannot fit at
                     // any size still terminates.
