@@ -1125,7 +1125,7 @@ namespace Sky.Script
                 // look reuse one workbook font.
                 r.font = SetEarFont(r.font, t =>
                 {
-                    t.font.FontHeight = r.font.FontHeight * okb;
+                    t.FontHeightInPoints = (short)(r.font.FontHeightInPoints * okb);
                 });
                 r.fontID = r.font.Index;
             }
@@ -1221,9 +1221,9 @@ namespace Sky.Script
             }
             else
             {
-                // A single run uses its 长度 field rather than its text length. The list must hold
-                // at least one run, or rcs[0] throws.
-                cell.RichStringCellValue.ApplyFont(0, rcs[0].长度, rcs[0].fontID);
+                // A single run covers its whole text. The list must hold at least one run, or
+                // rcs[0] throws.
+                cell.RichStringCellValue.ApplyFont(0, rcs[0].txt.Length, rcs[0].fontID);
             }
         }
         //设置特征关键字的富文本一次性，与最后
@@ -1238,7 +1238,7 @@ namespace Sky.Script
             while (ii < txt.Length)
             {
                 int i = txt.IndexOf(key, ii);
-                if (i == -1) break;
+                if (i == -1 || key.Length == 0) break;
                 ii = i + key.Length;
                 sps.Add(i);
                 eps.Add(i + key.Length - 1);
