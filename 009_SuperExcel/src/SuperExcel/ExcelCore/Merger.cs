@@ -18,17 +18,14 @@ namespace SuperExcel.ExcelCore
             {
                 Microsoft.Office.Interop.Excel.Worksheet sheet = (Microsoft.Office.Interop.Excel.Worksheet)wb.Worksheets[sheetNum];
 
-                // Only the top-left cell's displayed text is kept; text in the other cells of the
-                // block is lost.
-                string text = ((Microsoft.Office.Interop.Excel.Range)sheet.Cells[starCell.y, starCell.x]).Text.ToString();
-
-                // Clearing every cell first, then writing back the saved text, stops Excel from
-                // prompting about discarding data when merging.
+                // Clearing every cell but the top-left one first stops Excel from prompting about
+                // discarding data when merging. The top-left cell keeps its formula or value; text
+                // in the other cells of the block is lost.
                 for (int a = starCell.y; a <= endCell.y; a++)
                     for (int b = starCell.x; b <= endCell.x; b++)
-                        sheet.Cells[a, b] = "";
+                        if (a != starCell.y || b != starCell.x)
+                            sheet.Cells[a, b] = "";
 
-                sheet.Cells[starCell.y, starCell.x] = text;
                 // Type.Missing leaves Merge's optional Across argument at its default, so the
                 // whole block becomes one cell.
                 sheet.get_Range(sheet.Cells[starCell.y, starCell.x], sheet.Cells[endCell.y, endCell.x]).Merge(Type.Missing);
