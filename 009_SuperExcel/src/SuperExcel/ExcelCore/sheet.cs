@@ -251,8 +251,8 @@ namespace SuperExcel.ExcelCore
         public bool CopySheet(int sheetNum, int newNum)
         {
             // A copy placed with Before takes the target's index, so copying sheet 3 to 2 leaves
-            // the copy at index 2. When newNum is greater than sheetNum, the copy is placed after
-            // the last worksheet.
+            // the copy at index 2. When newNum is greater than sheetNum, the copy is placed before
+            // the sheet at newNum, or after the last worksheet when newNum is the last or beyond.
             try
             {
                 Worksheet sheet = (Worksheet)wb.Worksheets[sheetNum];
@@ -268,7 +268,7 @@ namespace SuperExcel.ExcelCore
                 {
                     if (newNum > sheetNum && newNum < wb.Worksheets.Count)
                     {
-                        sheet.Copy(System.Type.Missing, wb.Worksheets[wb.Worksheets.Count]);
+                        sheet.Copy(wb.Worksheets[newNum], System.Type.Missing);
                     }
                     else if (newNum > sheetNum)
                     {
