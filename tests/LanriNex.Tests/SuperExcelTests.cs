@@ -75,6 +75,26 @@ namespace LanriNex.Tests
         }
 
         [Fact]
+        public void ExcelOpMergeKeepsANumberAndClosesWithUnsavedEdits()
+        {
+            string file = Path.Combine(dir, "m.xls"), saved = Path.Combine(dir, "n.xls");
+            var book = new HSSFWorkbook();
+            book.CreateSheet("表1").CreateRow(0).CreateCell(0).SetCellValue(12.5);
+            using (var fs = File.Create(file)) book.Write(fs);
+            using (var op = new ExcelOp())
+            {
+                Assert.True(op.init(null, false));
+                Assert.True(op.OpenFile(file));
+                Assert.True(op.xls1.Merger.MergerCell(1, new Cell(1, 1), new Cell(2, 1)));
+                op.SaveAs(saved);
+                Assert.True(op.xls1.CellText.SetCellText(1, new Cell(1, 3), "面积"));
+                op.CloseExcel();
+            }
+            using (var fs = File.OpenRead(saved))
+                Assert.Equal(12.5, new HSSFWorkbook(fs).GetSheetAt(0).GetRow(0).GetCell(0).NumericCellValue);
+        }
+
+        [Fact]
         public void NxOpIsRefusedWithoutARegistration()
         {
             Exception e = Assert.ThrowsAny<Exception>(() => new NxOp());
