@@ -104,9 +104,9 @@ namespace SuperExcel.MdbCore
                 }
             }
 
-            // IsOpen becomes true only when every file opened. If one fails, it stays false from
-            // Close and the call returns false, even though the files that did open remain listed
-            // and usable.
+            // IsOpen becomes true only when every file opened. If one fails, it is false and the
+            // call returns false, even though the files that did open remain listed and usable.
+            IsOpen = false;
             if (error == "")
             {
                 IsOpen = true;
