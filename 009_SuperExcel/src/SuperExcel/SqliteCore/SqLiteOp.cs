@@ -276,7 +276,7 @@ namespace SuperExcel.SqliteCore
         /// </summary>
         /// <param name="sql">要执行的sql语句</param>
         /// <param name="parameters">构建命令参数</param>
-        /// <returns>查询结果表</returns>
+        /// <returns>查询结果第一行第一列的值</returns>
         public object ExecuteScalar(string sql, SQLiteParameter[] parameters)
         {
             using (SQLiteConnection conn = new SQLiteConnection(this.connectionString))
@@ -290,8 +290,7 @@ namespace SuperExcel.SqliteCore
                     SQLiteDataAdapter da = new SQLiteDataAdapter(cmd);
                     DataTable dt = new DataTable();
                     da.Fill(dt);
-                    // The whole filled DataTable is returned as the object, not a single value.
-                    return dt;
+                    return (dt.Rows.Count > 0 && dt.Columns.Count > 0) ? dt.Rows[0][0] : null;
                 }
             }
         }
