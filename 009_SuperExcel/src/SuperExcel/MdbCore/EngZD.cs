@@ -108,7 +108,7 @@ namespace SuperExcel.MdbCore
             // The raw list is cached before ZDkey runs, but ZDkey then edits that same list, so
             // the cached entry ends up with the suffixed names too. A null result is cached as
             // well, so the lookup will run again next time.
-            cach.Add(tableName, res);
+            cach.Add(name, res);
 
             return ZDkey(res);
         }
