@@ -154,6 +154,7 @@ namespace LanriNex.Tests
             Assert.True(db.IsWorkNameCon("tab"));
             Assert.Equal("J1", db.GetTable("tab").Rows[0]["bh"]);
             Assert.Equal(new List<string> { "bh" }, db.GetTableZD("tab"));
+            Assert.Equal(1L, db.ExecuteScalar("select count(*) from tab", null));
         }
 
         [Fact]
