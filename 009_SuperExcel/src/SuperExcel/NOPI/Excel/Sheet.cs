@@ -308,7 +308,8 @@ namespace SuperExcel.NOPI.Excel
 			var sheet = np.sheet.GetSheet(sheetIndex);
 			if (sheet != null)
 			{
-				return sheet.GetRow(y-1).HeightInPoints;
+				var row = sheet.GetRow(y-1);
+				return row == null ? sheet.DefaultRowHeightInPoints : row.HeightInPoints;
 			}
 			return -1;
 		}
