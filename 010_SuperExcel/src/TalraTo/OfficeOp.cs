@@ -100,7 +100,7 @@ namespace TalraTo
 
         public void GetCopy()
         {
-            if (mExcelCtl.ExcelCopyToClipboard())//获取剪切板内容
+            if (mExcelCtl != null && mExcelCtl.ExcelCopyToClipboard())//获取剪切板内容
             {
                 // Shows the copied selection as plain text; if the copy call reports failure,
                 // nothing is shown.
@@ -230,13 +230,12 @@ namespace TalraTo
             }
             else
             {
-                // The editor is hidden and the licence message shown, yet the method still returns
-                // true whatever ret was.
+                // The editor is hidden and the licence message shown, and false is returned.
                 mExcelCtl.Visible = false;
                 label1.Visible = true;
             }
 
-            return true;
+            return ret;
         }
 
         /// <summary>
