@@ -75,7 +75,7 @@ namespace TalraTo
             }
             if (!isExist)
             {
-                PrintOut(WdPrintOutRange.wdPrintAllDocument, null, null, null, null);     //打印全部
+                PrintOut(WdPrintOutRange.wdPrintAllDocument, fromPage, toPage, null, (object)pc.fenNum);     //打印全部
                 return;
             }
             docName = (string)office.GetDocumentFullName();
