@@ -287,10 +287,8 @@ namespace SuperExcel.SqliteCore
                     {
                         cmd.Parameters.AddRange(parameters);
                     }
-                    SQLiteDataAdapter da = new SQLiteDataAdapter(cmd);
-                    DataTable dt = new DataTable();
-                    da.Fill(dt);
-                    return (dt.Rows.Count > 0 && dt.Columns.Count > 0) ? dt.Rows[0][0] : null;
+                    conn.Open();
+                    return cmd.ExecuteScalar();
                 }
             }
         }

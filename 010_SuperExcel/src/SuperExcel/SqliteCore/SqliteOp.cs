@@ -228,7 +228,6 @@ namespace SuperExcel.SqliteCore
         /// <returns></returns>
         public object ExecuteScalar(string sql, SQLiteParameter[] parameters)
         {
-            DataTable dt = null;
             using (SQLiteConnection connection = new SQLiteConnection(connectionString))
             {
                 using (SQLiteCommand cmd = new SQLiteCommand(sql, connection))
@@ -237,12 +236,10 @@ namespace SuperExcel.SqliteCore
                     {
                         cmd.Parameters.AddRange(parameters);
                     }
-                    SQLiteDataAdapter da = new SQLiteDataAdapter(cmd);
-                    dt = new DataTable();
-                    da.Fill(dt);
+                    connection.Open();
+                    return cmd.ExecuteScalar();
                 }
             }
-            return (dt.Rows.Count > 0 && dt.Columns.Count > 0) ? dt.Rows[0][0] : null;
         }
         /// <summary>
         /// 取得数据库的架构信息
