@@ -198,41 +198,13 @@ namespace SkyScript
             {
                 case opChar.等于:
                     {
-                        if (a == b)
-                        {
-                            return true;
-                        }
-                        // Lets "1" equal "1.0" when the text differs. The 1e-12 tolerance is
-                        // absolute, not relative.
-                        if (flag4 == true && Math.Abs(c - d) < 1e-12)
-                        {
-                            return true;
-                        }
-                        // Applies only when both sides parse as dates under the current culture.
-                        // The result depends on Time's operators.
-                        if (flag1 == true && t1 == t2)
-                        {
-                            return true;
-                        }
-                        return false;
+                        return 相等();
                     }
 
                 case opChar.不等于:
                     {
-                        if (a == b)
-                        {
-                            return false;
-                        }
-                        //文字不同时，再比较数值和时间
-                        if (flag4 == true && Math.Abs(c - d) < 1e-12)
-                        {
-                            return false;
-                        }
-                        if (flag1 == true && t1 == t2)
-                        {
-                            return false;
-                        }
-                        return true;
+                        // The opposite of 等于: the text, the number and the time all differ.
+                        return !相等();
                     }
 
                 case opChar.大于:
@@ -407,6 +379,27 @@ namespace SkyScript
                     }
             }
             return false;
+
+            bool 相等()
+            {
+                if (a == b)
+                {
+                    return true;
+                }
+                // Lets "1" equal "1.0" when the text differs. The 1e-12 tolerance is
+                // absolute, not relative.
+                if (flag4 == true && Math.Abs(c - d) < 1e-12)
+                {
+                    return true;
+                }
+                // Applies only when both sides parse as dates under the current culture.
+                // The result depends on Time's operators.
+                if (flag1 == true && t1 == t2)
+                {
+                    return true;
+                }
+                return false;
+            }
         }
     }
 }
