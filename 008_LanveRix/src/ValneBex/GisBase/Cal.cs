@@ -109,12 +109,10 @@ namespace ValneBex.GisBase
                 var one = From0to360(startDegree + 一等分角度 * (i - 1));
                 var sec = From0to360(startDegree + 一等分角度 * (i));
 
-                if (startAng > one || one > sec)
+                // A sector that wraps past 360 holds the angles above its start or below its end.
+                if (one <= sec ? startAng > one && startAng < sec : startAng > one || startAng < sec)
                 {
-                    if (startAng < sec || (one > sec && startAng > one))
-                    {
-                        return Angle.FromDegrees360(From0to360(one + 一等分角度 * 0.5));
-                    }
+                    return Angle.FromDegrees360(From0to360(one + 一等分角度 * 0.5));
                 }
             }
             return Angle.FromDegrees360(0);
