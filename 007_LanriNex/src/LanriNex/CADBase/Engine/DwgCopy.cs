@@ -96,7 +96,6 @@ namespace LanriNex.CADBase.Engine
                 blockTable.Dispose();
                 blockTable.Dispose();
                 database.Dispose();
-                isRun = false;
                 }
                 catch (Exception ex)
                 {
