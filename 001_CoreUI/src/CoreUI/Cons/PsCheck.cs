@@ -1,120 +1,367 @@
-#pragma warning disable 1591
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Windows.Forms;
 
 namespace CoreUI.Cons
 {
-    partial class PsCheck
+    public partial class PsCheck : UserControl
     {
-        /// <summary> 
-        /// 必需的设计器变量。
+        /// <summary>
+        /// ClickFunction passes only the item. ClickFunction2 also passes the toggle button's state
+        /// after the click.
         /// </summary>
-        private System.ComponentModel.IContainer components = null;
+        public delegate void ClickFunction(PsCheck sender);
+        public delegate void ClickFunction2(PsCheck sender, bool isSel);
 
-        /// <summary> 
-        /// 清理所有正在使用的资源。
-        /// </summary>
-        /// <param name="disposing">如果应释放托管资源，为 true；否则为 false。</param>
-        protected override void Dispose(bool disposing)
-        {
-            // The container is only disposed on the managed path, and it stays null unless the
-            // designer adds components to it.
-            if (disposing && (components != null))
-            {
-                components.Dispose();
-            }
-            base.Dispose(disposing);
-        }
-
-        #region 组件设计器生成的代码
-
-        /// <summary> 
-        /// 设计器支持所需的方法 - 不要
-        /// 使用代码编辑器修改此方法的内容。
-        /// </summary>
-        private void InitializeComponent()
-        {
-            this.skyPanel1 = new SkyPanel();
-            this.checkBox1 = new System.Windows.Forms.CheckBox();
-            this.label1 = new System.Windows.Forms.Label();
-            this.butSelX1 = new CoreUI.Cons.baseCon.ButSelX();
-            this.skyPanel1.SuspendLayout();
-            this.SuspendLayout();
-            // 
-            // skyPanel1
-            // 
-            this.skyPanel1.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)
-                        | System.Windows.Forms.AnchorStyles.Right)));
-            this.skyPanel1.BackColor = System.Drawing.Color.White;
-            this.skyPanel1.ColorBK = System.Drawing.Color.FromArgb(((int)(((byte)(180)))), ((int)(((byte)(180)))), ((int)(((byte)(180)))));
-            this.skyPanel1.Controls.Add(this.checkBox1);
-            this.skyPanel1.Controls.Add(this.label1);
-            this.skyPanel1.Location = new System.Drawing.Point(0, 0);
-            this.skyPanel1.Margin = new System.Windows.Forms.Padding(6, 5, 6, 5);
-            this.skyPanel1.Name = "skyPanel1";
-            this.skyPanel1.Size = new System.Drawing.Size(227, 42);
-            this.skyPanel1.TabIndex = 2;
-            this.skyPanel1.MouseDown += new System.Windows.Forms.MouseEventHandler(this.skyPanel1_MouseDown);
-            // 
-            // checkBox1
-            // 
-            this.checkBox1.AutoSize = true;
-            this.checkBox1.Location = new System.Drawing.Point(50, 10);
-            this.checkBox1.Margin = new System.Windows.Forms.Padding(6, 5, 6, 5);
-            this.checkBox1.Name = "checkBox1";
-            this.checkBox1.Size = new System.Drawing.Size(22, 21);
-            this.checkBox1.TabIndex = 0;
-            this.checkBox1.UseVisualStyleBackColor = true;
-            this.checkBox1.CheckedChanged += new System.EventHandler(this.checkBox1_CheckedChanged_1);
-            this.checkBox1.MouseDown += new System.Windows.Forms.MouseEventHandler(this.checkBox1_MouseDown);
-            // 
-            // label1
-            // 
-            this.label1.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)
-                        | System.Windows.Forms.AnchorStyles.Right)));
-            this.label1.Location = new System.Drawing.Point(84, 7);
-            this.label1.Margin = new System.Windows.Forms.Padding(6, 0, 6, 0);
-            this.label1.Name = "label1";
-            this.label1.Size = new System.Drawing.Size(138, 30);
-            this.label1.TabIndex = 1;
-            this.label1.Text = "全选";
-            this.label1.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
-            this.label1.MouseDown += new System.Windows.Forms.MouseEventHandler(this.label1_MouseDown);
-            // 
-            // butSelX1
-            // 
-            this.butSelX1.Anchor = System.Windows.Forms.AnchorStyles.Right;
-            this.butSelX1.IsSel = false;
-            this.butSelX1.Location = new System.Drawing.Point(182, 0);
-            this.butSelX1.Margin = new System.Windows.Forms.Padding(6, 5, 6, 5);
-            this.butSelX1.Name = "butSelX1";
-            this.butSelX1.Size = new System.Drawing.Size(40, 38);
-            this.butSelX1.TabIndex = 2;
-            this.butSelX1.TimeLeft = -1;
-            this.butSelX1.Visible = false;
-            // 
-            // PsCheck
-            // 
-            this.AutoScaleDimensions = new System.Drawing.SizeF(11F, 21F);
-            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
-            this.Controls.Add(this.skyPanel1);
-            this.Controls.Add(this.butSelX1);
-            this.Margin = new System.Windows.Forms.Padding(6, 5, 6, 5);
-            this.Name = "PsCheck";
-            this.Size = new System.Drawing.Size(227, 42);
-            this.skyPanel1.ResumeLayout(false);
-            this.skyPanel1.PerformLayout();
-            this.ResumeLayout(false);
-        }
-        #endregion
+        ClickFunction2 menuCheckClick; //菜单按钮选择事件（树形菜单）
+        private bool isSelect_, isFire_, IsMenu_;
 
         /// <summary>
-        /// These three are public so a hosting list can read the caption and checkbox directly and
-        /// handle the panel's clicks. The toggle button stays private and is reached through
-        /// MenChecked.
+        /// The constructor re-applies anchors and colours after InitializeComponent. The caption
+        /// and panel stretch with the control's width, and the toggle button stays pinned to the
+        /// top-right corner.
         /// </summary>
-        public System.Windows.Forms.CheckBox checkBox1;
-        public System.Windows.Forms.Label label1;
-        public SkyPanel skyPanel1;
-        private CoreUI.Cons.baseCon.ButSelX butSelX1;
+        public PsCheck()
+        {
+            InitializeComponent();
+            skyPanel1.Anchor = (AnchorStyles.Left | AnchorStyles.Top | AnchorStyles.Right);
+            label1.Anchor = (AnchorStyles.Left | AnchorStyles.Top | AnchorStyles.Right);
+            checkBox1.Visible = true;
+            butSelX1.Anchor = (AnchorStyles.Top | AnchorStyles.Right);
+            butSelX1.IsSel = false;
+            skyPanel1.ColorBK = Color.FromArgb(180, 180, 180);
+            skyPanel1.BackColor = Color.White;
+        }
+        /// <summary>
+        /// This reads and writes the toggle button's state directly. Setting it raises no event, so
+        /// code can restore state without re-entering handlers.
+        /// </summary>
+        public bool MenChecked
+        {
+            set
+            {
+                butSelX1.IsSel = value;
+            }
+            get
+            {
+                return butSelX1.IsSel;
+            }
+        }
+        /// <summary>
+        /// 树形菜单自定义按钮事件（点击按钮）
+        /// </summary>
+        public event ClickFunction2 MenuCheckClickEvent
+        {
+            // The compare-and-swap loop retries until no other thread has replaced the delegate
+            // between the read and the write. This keeps subscriptions from being lost under
+            // concurrent add or remove. The other events repeat this pattern.
+            add
+            {
+                ClickFunction2 handler2;
+                ClickFunction2 handler = this.menuCheckClick;
+                do
+                {
+                    handler2 = handler;
+                    ClickFunction2 handler3 = (ClickFunction2)Delegate.Combine(handler2, value);
+                    handler = System.Threading.Interlocked.CompareExchange<ClickFunction2>(ref this.menuCheckClick, handler3, handler2);
+                }
+                while (handler != handler2);
+            }
+            remove
+            {
+                ClickFunction2 handler2;
+                ClickFunction2 handler = this.menuCheckClick;
+                do
+                {
+                    handler2 = handler;
+                    // Delegate.Remove returns null when the last handler goes, so the event is
+                    // left empty rather than throwing. Removing a handler that was never added
+                    // changes nothing.
+                    ClickFunction2 handler3 = (ClickFunction2)Delegate.Remove(handler2, value);
+                    handler = System.Threading.Interlocked.CompareExchange<ClickFunction2>(ref this.menuCheckClick, handler3, handler2);
+                }
+                while (handler != handler2);
+            }
+        }
+        /// <summary>
+        /// 树形菜单自定义按钮事件（点击按钮）
+        /// </summary>
+        private void butSelX1_MouseDown(object sender, MouseEventArgs e)
+        {
+            // The state flips before handlers run, so they receive the new value: false becomes
+            // true on the first click.
+            butSelX1.IsSel = !(butSelX1.IsSel);
+            if (this.menuCheckClick != null)
+            {
+                menuCheckClick(this, butSelX1.IsSel);
+            }
+        }
+        /// <summary>
+        /// 是否获得焦点
+        /// </summary>
+        public bool isFire
+        {
+            // Hover colours depend on the layout. Menu layout overrides everything, and a selected
+            // item keeps a darker blue so hovering never hides the selection. Each branch returns
+            // so later branches cannot repaint.
+            set
+            {
+                isFire_ = value;
+                if (isFire_)
+                {
+                    if (IsMenu)//菜单样式
+                    {
+                        this.BackColor = Color.FromArgb(210, 210, 210);
+                        skyPanel1.BackColor = this.BackColor;
+                        return;
+                    }
+                    if (isSelect_)
+                    {
+                        skyPanel1.BackColor = Color.FromArgb(0, 128, 255);
+                        skyPanel1.ForeColor = Color.White;
+                        return;
+                    }
+                    skyPanel1.BackColor = Color.White;
+                    skyPanel1.BackColor = Color.FromArgb(170, 220, 252);
+                    return;
+                }
+                // When the hover ends, the colours go back to the resting colours for the current
+                // layout and selection. The menu grey here matches the one IsMenu sets.
+                if (IsMenu)
+                {
+                    this.BackColor = Color.FromArgb(230, 230, 230);
+                    skyPanel1.BackColor = this.BackColor;
+                    return;
+                }
+                if (isSelect_)
+                {
+                    skyPanel1.BackColor = Color.FromArgb(51, 153, 255);
+                    skyPanel1.ForeColor = Color.White;
+                    return;
+                }
+                skyPanel1.BackColor = Color.FromArgb(245, 245, 245);
+                skyPanel1.ForeColor = Color.Black;
+                return;
+            }
+            get
+            {
+                return isFire_;
+            }
+        }
+        /// <summary>
+        /// 是否选中
+        /// </summary>
+        public bool IsSelect
+        {
+            set
+            {
+                // Setting the same value again returns early, so repeated assignment does not
+                // overwrite hover colours that isFire applied.
+                if (value == isSelect_)
+                {
+                    return;
+                }
+                isSelect_ = value;
+                if (isSelect_)
+                {
+                    skyPanel1.BackColor = Color.FromArgb(51, 153, 255);
+                    skyPanel1.ForeColor = Color.White;
+                }
+                else
+                {
+                    // A deselected item turns grey (230,230,230) instead of the checklist resting
+                    // colour of 245,245,245. The colour applies until isFire next repaints.
+                    skyPanel1.BackColor = Color.FromArgb(230, 230, 230);
+                    skyPanel1.ForeColor = Color.Black;
+                }
+            }
+            get
+            {
+                return isSelect_;
+            }
+        }
+        /// <summary>
+        /// 是否菜单
+        /// </summary>
+        public bool IsMenu
+        {
+            set
+            {
+                // Switching layout hides the checkbox and shows the toggle button, or the reverse.
+                // It also resets the background, so set IsMenu before isFire or IsSelect, or their
+                // colours are lost.
+                IsMenu_ = value;
+                if (value)
+                {
+                    checkBox1.Visible = false;
+                    // Menu layout keeps the caption's current vertical position and shifts it left
+                    // to x=5 into the checkbox's freed space.
+                    label1.Location = new Point(5, label1.Location.Y);
+                    this.BackColor = Color.FromArgb(230, 230, 230);
+                    skyPanel1.BackColor = this.BackColor;
+                    butSelX1.Visible = true;
+                }
+                else
+                {
+                    checkBox1.Visible = true;
+                    // Checklist layout uses a fixed position (46,4) rather than the designer's
+                    // (84,7).
+                    label1.Location = new Point(46, 4);
+                    this.BackColor = Color.FromArgb(245, 245, 245);
+                    skyPanel1.BackColor = this.BackColor;
+                    butSelX1.Visible = false;
+                }
+            }
+            get
+            {
+                return IsMenu_;
+            }
+        }
+        /// <summary>
+        /// 自定义控件功能
+        /// </summary>
+        public event ClickFunction ClickControlEvent
+        {
+            add
+            {
+                ClickFunction handler2;
+                ClickFunction handler = this.clickControl;
+                do
+                {
+                    handler2 = handler;
+                    ClickFunction handler3 = (ClickFunction)Delegate.Combine(handler2, value);
+                    handler = System.Threading.Interlocked.CompareExchange<ClickFunction>(ref this.clickControl, handler3, handler2);
+                }
+                while (handler != handler2);
+            }
+            remove
+            {
+                ClickFunction handler2;
+                ClickFunction handler = this.clickControl;
+                do
+                {
+                    handler2 = handler;
+                    ClickFunction handler3 = (ClickFunction)Delegate.Remove(handler2, value);
+                    handler = System.Threading.Interlocked.CompareExchange<ClickFunction>(ref this.clickControl, handler3, handler2);
+                }
+                while (handler != handler2);
+            }
+        }
+        /// <summary>
+        /// 选中控件功能
+        /// </summary>
+        public event ClickFunction CheckContrlEvent
+        {
+            add
+            {
+                ClickFunction handler2;
+                ClickFunction handler = this.checkControl;
+                do
+                {
+                    handler2 = handler;
+                    ClickFunction handler3 = (ClickFunction)Delegate.Combine(handler2, value);
+                    handler = System.Threading.Interlocked.CompareExchange<ClickFunction>(ref this.checkControl, handler3, handler2);
+                }
+                while (handler != handler2);
+            }
+            remove
+            {
+                ClickFunction handler2;
+                ClickFunction handler = this.checkControl;
+                do
+                {
+                    handler2 = handler;
+                    ClickFunction handler3 = (ClickFunction)Delegate.Remove(handler2, value);
+                    handler = System.Threading.Interlocked.CompareExchange<ClickFunction>(ref this.checkControl, handler3, handler2);
+                }
+                while (handler != handler2);
+            }
+        }
+        public bool isExp = false;
+        public event ClickFunction ExpallControlEvent
+        {
+            add
+            {
+                ClickFunction handler2;
+                ClickFunction handler = this.expallControl;
+                do
+                {
+                    handler2 = handler;
+                    ClickFunction handler3 = (ClickFunction)Delegate.Combine(handler2, value);
+                    handler = System.Threading.Interlocked.CompareExchange<ClickFunction>(ref this.expallControl, handler3, handler2);
+                }
+                while (handler != handler2);
+            }
+            remove
+            {
+                ClickFunction handler2;
+                ClickFunction handler = this.expallControl;
+                do
+                {
+                    handler2 = handler;
+                    ClickFunction handler3 = (ClickFunction)Delegate.Remove(handler2, value);
+                    handler = System.Threading.Interlocked.CompareExchange<ClickFunction>(ref this.expallControl, handler3, handler2);
+                }
+                while (handler != handler2);
+            }
+        }
+        /// <summary>
+        /// 树形菜单选中
+        /// </summary>
+        private void checkBox1_CheckedChanged(object sender, EventArgs e)
+        {
+            if (this.checkControl != null)
+            {
+                checkControl(this);
+            }
+        }
+
+        ClickFunction clickControl; //自定义按钮选择事件（树形菜单）
+        ClickFunction checkControl; //选择按钮事件（树形菜单）
+        ClickFunction expallControl; //全选事件（树形菜单）
+
+        /// <summary>
+        /// Clicks on the panel and on the caption both go through here, so the item reacts the same
+        /// wherever it is clicked.
+        /// </summary>
+        private void eventcpu()
+        {
+            if (this.clickControl != null)
+            {
+                clickControl(this);
+            }
+        }
+
+        public void skyPanel1_MouseDown(object sender, MouseEventArgs e)
+        {
+            eventcpu();
+        }
+
+        private void checkBox1_MouseDown(object sender, MouseEventArgs e)
+        {
+
+        }
+
+        private void label1_MouseDown(object sender, MouseEventArgs e)
+        {
+            eventcpu();
+        }
+
+        /// <summary>
+        /// This is the CheckedChanged handler the designer wires up. CheckContrlEvent is raised
+        /// only while the checkbox is visible, so programmatic check changes in menu layout stay
+        /// silent.
+        /// </summary>
+        private void checkBox1_CheckedChanged_1(object sender, EventArgs e)
+        {
+            if (this.checkControl != null)
+            {
+                if (checkBox1.Visible)
+                {
+                    checkControl(this);
+                }
+            }
+        }
     }
 }
-#pragma warning restore
