@@ -84,7 +84,7 @@ namespace LanriNex
         [CommandMethod("sky1")]
         public void ShowSkyToolConfig()
         {
-            G8SyYBooFJWhW8JXGLx.MainForm form = new G8SyYBooFJWhW8JXGLx.MainForm(this);
+            PluginSettings.MainForm form = new PluginSettings.MainForm(this);
             form.ShowDialog(Autodesk.AutoCAD.ApplicationServices.Application.MainWindow);
         }
         [CommandMethod("sky2")]

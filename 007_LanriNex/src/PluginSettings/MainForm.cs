@@ -2,7 +2,7 @@ using System;
 using System.Windows.Forms;
 using LanriNex;
 
-namespace G8SyYBooFJWhW8JXGLx
+namespace PluginSettings
 {
     /// <summary>
     /// 插件设置（命令 sky1）：显示面板、CAD 菜单、应用开发目录，确定后保存到 DevEP.xml 并刷新面板
