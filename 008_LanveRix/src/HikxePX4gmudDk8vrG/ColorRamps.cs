@@ -135,13 +135,13 @@ namespace HikxePX4gmudDk8vrG
 
                     float[,] matrix = new float[3, 3];
                     // The 3x3 window is indexed [column, row] around the centre cell at [1, 1].
-                    HitCqhIWiZQtYOteSuQ(matrix, 1, 0, getValueAt(array, x, top, width));
+                    matrix[1, 0] = getValueAt(array, x, top, width);
                     matrix[1, 2] = GetCellValue(array, x, bottom, width);
-                    HitCqhIWiZQtYOteSuQ(matrix, 0, 1, GetCellValue(array, left, y, width));
-                    HitCqhIWiZQtYOteSuQ(matrix, 2, 1, GetCellValue(array, right, y, width));
-                    HitCqhIWiZQtYOteSuQ(matrix, 1, 1, getValueAt(array, x, y, width));
-                    HitCqhIWiZQtYOteSuQ(matrix, 0, 0, getValueAt(array, left, top, width));
-                    HitCqhIWiZQtYOteSuQ(matrix, 2, 2, getValueAt(array, right, bottom, width));
+                    matrix[0, 1] = GetCellValue(array, left, y, width);
+                    matrix[2, 1] = GetCellValue(array, right, y, width);
+                    matrix[1, 1] = getValueAt(array, x, y, width);
+                    matrix[0, 0] = getValueAt(array, left, top, width);
+                    matrix[2, 2] = getValueAt(array, right, bottom, width);
                     matrix[2, 0] = getValueAt(array, right, top, width);
                     matrix[0, 2] = GetCellValue(array, left, bottom, width);
 
@@ -159,8 +159,8 @@ namespace HikxePX4gmudDk8vrG
                                 hasData = false;
                             }
 
-                            gradientX += matrix[col, row] * cBXO7YIxrajINrgrE59(filter, col, row);
-                            gradientY += rOdKq9IbhBq2SRkD2dq(matrix, col, row) * cBXO7YIxrajINrgrE59(filter, row, col);
+                            gradientX += matrix[col, row] * filter[col, row];
+                            gradientY += matrix[col, row] * filter[row, col];
                         }
                     }
 
@@ -331,19 +331,6 @@ namespace HikxePX4gmudDk8vrG
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        public ColorRamps()
-        {
-            InitializeInstance();
-            PnZaaFIv2bp60W1sMwS(this);
-        }
-
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        static ColorRamps()
-        {
-            InitializeType();
-        }
-
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static System.Drawing.Color ToColor(int alpha, int red, int green, int blue) { return System.Drawing.Color.FromArgb(alpha, red, green, blue); }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -360,11 +347,5 @@ namespace HikxePX4gmudDk8vrG
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static bool IsNaN(float value) { return float.IsNaN(value); }
-
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        internal static void InitializeInstance() { N1PiOmf9hd9rmYuMtF.uqLYVcJ75YlX7FmYHp.GcRwih1zREgmW(); }
-
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        internal static void InitializeType() { rca94IYvcdESRVx5Ep.YhE2ESRf6Z83rQOlU9.kLjw4iIsCLsZtxc4lksN0j(); }
     }
 }
