@@ -1,4 +1,4 @@
-using HikxePX4gmudDk8vrG;
+using RasterColors;
 using OSGeo.GDAL;
 using OSGeo.OGR;
 using OSGeo.OSR;
@@ -59,10 +59,10 @@ namespace LanveRix.Raster
                 InitMaxMin();
                 // The color table is built once from the cached range and then reused. If the
                 // band's range changes after the first call, the colors are not rebuilt.
-                colrs = HikxePX4gmudDk8vrG.ColorRamps.CreateRainbowRamp(Convert.ToSingle(MinValue), Convert.ToSingle(MaxValue));
+                colrs = RasterColors.ColorRamps.CreateRainbowRamp(Convert.ToSingle(MinValue), Convert.ToSingle(MaxValue));
                 isInit = true;
             }
-            return HikxePX4gmudDk8vrG.ColorRamps.GetColor(colrs, Terrain);
+            return RasterColors.ColorRamps.GetColor(colrs, Terrain);
         }
         public DataConfig dataConf;
         #endregion

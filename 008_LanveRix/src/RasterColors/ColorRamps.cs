@@ -1,4 +1,4 @@
-namespace HikxePX4gmudDk8vrG
+namespace RasterColors
 {
     using System;
 
