@@ -217,7 +217,7 @@ namespace CoreSYS.UpSoft
             // The rich text box sits at (1,1) inside a 634x400 panel with size 632x398. This
             // leaves a one-pixel frame for the panel's line border on every side.
             unPanel.Controls.Add(this.richTextBox);
-            unPanel.SetState(WEKBOwQ6xEMj0IUxRHD.PanelState.only_line);
+            unPanel.SetState(PanelState.only_line);
             unPanel.Location = new System.Drawing.Point(12, 82);
             unPanel.Name = "panel";
             unPanel.Size = new System.Drawing.Size(634, 400);

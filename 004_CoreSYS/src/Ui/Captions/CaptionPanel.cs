@@ -5,7 +5,6 @@ using ColorPalette;
 using GraphicsKit;
 using Ui.Styles;
 using mXIIG6QaDEpEH1FKc0p;
-using WEKBOwQ6xEMj0IUxRHD;
 
 namespace Ui.Captions
 {

@@ -10,7 +10,7 @@ namespace mXIIG6QaDEpEH1FKc0p
     }
 }
 
-namespace WEKBOwQ6xEMj0IUxRHD
+namespace Ui.Captions
 {
     /// <summary>
     /// CaptionPanel 的标题位置：标题在上；否则标题在左，only_line 时只画边框
