@@ -3,7 +3,6 @@ using System.Drawing.Drawing2D;
 using System.Drawing.Text;
 using System.Windows.Forms;
 using ColorPalette;
-using mXIIG6QaDEpEH1FKc0p;
 using Ui.Styles;
 
 namespace GraphicsKit;

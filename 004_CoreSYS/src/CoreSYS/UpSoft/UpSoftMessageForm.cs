@@ -210,7 +210,7 @@ namespace CoreSYS.UpSoft
             Button1.Click += new System.EventHandler(this.Button1_Click);
 
             // 取盤區與位置設定
-            unPanel.SetRenderMode(mXIIG6QaDEpEH1FKc0p.DrawStyle.Line);
+            unPanel.SetRenderMode(Ui.Styles.DrawStyle.Line);
             unPanel.SetContent(this.richTextBox);
             unPanel.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right;
             unPanel.SetSkipChildren(false);

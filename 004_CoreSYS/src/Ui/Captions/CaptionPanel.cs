@@ -4,7 +4,6 @@ using System.Windows.Forms;
 using ColorPalette;
 using GraphicsKit;
 using Ui.Styles;
-using mXIIG6QaDEpEH1FKc0p;
 
 namespace Ui.Captions
 {

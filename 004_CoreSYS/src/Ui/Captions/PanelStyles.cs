@@ -1,4 +1,4 @@
-namespace mXIIG6QaDEpEH1FKc0p
+namespace Ui.Styles
 {
     /// <summary>
     /// 文字对齐方式（数值与 StringAlignment 相同：Line=Near 靠行首，Center 居中）
