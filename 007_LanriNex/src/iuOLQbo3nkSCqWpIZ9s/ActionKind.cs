@@ -14,13 +14,13 @@ namespace iuOLQbo3nkSCqWpIZ9s
         }
 
         /// <summary>显示窗体</summary>
-        public static Image ygK1xCPmxR() { return Icon(0xf2d0); }
+        public static Image ShowFormIcon() { return Icon(0xf2d0); }
 
         /// <summary>打开配置</summary>
-        public static Image NO91SSTBmV() { return Icon(0xf013); }
+        public static Image OpenConfigIcon() { return Icon(0xf013); }
 
         /// <summary>隐藏</summary>
-        public static Image qUGcPBRjZv() { return Icon(0xf070); }
+        public static Image HiddenIcon() { return Icon(0xf070); }
 
         /// <summary>删除</summary>
         public static Image 删除 { get { return Icon(0xf1f8); } }
