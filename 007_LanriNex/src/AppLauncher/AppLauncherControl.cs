@@ -736,7 +736,7 @@ namespace AppLauncher
             // 
             // showFormMenuItem
             // 
-            this.showFormMenuItem.Image = iuOLQbo3nkSCqWpIZ9s.ActionKind.ShowFormIcon();
+            this.showFormMenuItem.Image = MenuIcons.ActionKind.ShowFormIcon();
             this.showFormMenuItem.Name = Resources2.StringTable.GetString2(33372);
             this.showFormMenuItem.Size = new System.Drawing.Size(172, 22);
             this.showFormMenuItem.Text = Resources2.StringTable.GetString2(33418);
@@ -749,7 +749,7 @@ namespace AppLauncher
             // 
             // openConfigMenuItem
             // 
-            this.openConfigMenuItem.Image = iuOLQbo3nkSCqWpIZ9s.ActionKind.OpenConfigIcon();
+            this.openConfigMenuItem.Image = MenuIcons.ActionKind.OpenConfigIcon();
             this.openConfigMenuItem.Name = Resources2.StringTable.GetString2(33438);
             this.openConfigMenuItem.Size = new System.Drawing.Size(172, 22);
             this.openConfigMenuItem.Text = Resources2.StringTable.GetString2(33486);
@@ -771,7 +771,7 @@ namespace AppLauncher
             // 
             // hiddenMenuItem
             // 
-            this.hiddenMenuItem.Image = iuOLQbo3nkSCqWpIZ9s.ActionKind.HiddenIcon();
+            this.hiddenMenuItem.Image = MenuIcons.ActionKind.HiddenIcon();
             this.hiddenMenuItem.Name = Resources2.StringTable.GetString2(33570);
             this.hiddenMenuItem.Size = new System.Drawing.Size(172, 22);
             this.hiddenMenuItem.Text = Resources2.StringTable.GetString2(33618);
@@ -787,7 +787,7 @@ namespace AppLauncher
             // 
             // extraMenuItem
             // 
-            this.extraMenuItem.Image = iuOLQbo3nkSCqWpIZ9s.ActionKind.HiddenIcon();
+            this.extraMenuItem.Image = MenuIcons.ActionKind.HiddenIcon();
             this.extraMenuItem.Name = Resources2.StringTable.GetString2(10670);
             this.extraMenuItem.Size = new System.Drawing.Size(160, 22);
             this.extraMenuItem.Text = Resources2.StringTable.GetString2(33618);

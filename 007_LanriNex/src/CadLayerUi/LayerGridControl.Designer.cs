@@ -452,7 +452,7 @@ namespace CadLayerUi
             // 
             // deleteMenuItem
             // 
-            this.deleteMenuItem.Image = global::iuOLQbo3nkSCqWpIZ9s.ActionKind.删除;
+            this.deleteMenuItem.Image = global::MenuIcons.ActionKind.删除;
             this.deleteMenuItem.Name = "WhjQeuMmPy";
             this.deleteMenuItem.Size = new global::System.Drawing.Size(136, 22);
             this.deleteMenuItem.Text = "删除";

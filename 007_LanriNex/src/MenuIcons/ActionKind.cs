@@ -1,6 +1,6 @@
 using System.Drawing;
 
-namespace iuOLQbo3nkSCqWpIZ9s
+namespace MenuIcons
 {
     /// <summary>
     /// 菜单图标：原资源图片已不在，改用 FontAwesome 字符画出（没有该字体时用占位图）
