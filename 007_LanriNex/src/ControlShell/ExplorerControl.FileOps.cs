@@ -281,7 +281,7 @@ namespace ControlShell
         {
             // The result is whatever SaveFile returns, so a false value means the save did not
             // succeed.
-            return ((HfcMbjz4FgRMacNIOg.CodeEditorPanel)editorPanel).SaveFile();
+            return ((CodeEditing.CodeEditorPanel)editorPanel).SaveFile();
         }
 
         internal static int GetStringLength(object text)

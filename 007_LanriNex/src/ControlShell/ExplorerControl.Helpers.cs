@@ -5,7 +5,7 @@ using System.Resources;
 using System.Windows.Forms;
 using CoreUI;
 using CoreSYS;
-using HfcMbjz4FgRMacNIOg;
+using CodeEditing;
 
 namespace ControlShell
 {

@@ -5,7 +5,7 @@ namespace ControlShell
     using System.Windows.Forms;
     using CoreSYS;
     using LanriNex;
-    using HfcMbjz4FgRMacNIOg;
+    using CodeEditing;
     using Dialogs;
 
     internal partial class ExplorerControl : UserControl

@@ -5,7 +5,7 @@ namespace ControlShell {
     using System.Runtime.CompilerServices;
     using System.Threading;
     using System.Windows.Forms;
-    using HfcMbjz4FgRMacNIOg;
+    using CodeEditing;
     using ActiproSoftware.SyntaxEditor;
     using CoreSYS;
     using CoreUI.TabMenu;

@@ -227,7 +227,7 @@ namespace ControlShell
 				{
 					// Every editor tab is expected to hold a CodeEditorPanel; any other control
 					// gives null here and FilePath throws.
-					HfcMbjz4FgRMacNIOg.CodeEditorPanel codeEditorPanel = tabPar.con as HfcMbjz4FgRMacNIOg.CodeEditorPanel;
+					CodeEditing.CodeEditorPanel codeEditorPanel = tabPar.con as CodeEditing.CodeEditorPanel;
 					for (int i = 0; i < this.directoryTree.Nodes.Count; i++)
 					{
 						// The first tree node whose file path matches is selected, and the search
@@ -279,7 +279,7 @@ namespace ControlShell
 			{
 				if (CoreSYS.OSEnvironment.ShowBox(Resources2.StringTable.GetString2(37152), Resources2.StringTable.GetString2(3214)))
 				{
-					IsCheckPassed(tab.con as HfcMbjz4FgRMacNIOg.CodeEditorPanel);
+					IsCheckPassed(tab.con as CodeEditing.CodeEditorPanel);
 				}
 			}
 			tab.con.Parent.Controls.Remove(tab.con);
@@ -299,7 +299,7 @@ namespace ControlShell
 
 		public void SaveCurrentFile()
 		{
-			HfcMbjz4FgRMacNIOg.CodeEditorPanel codeEditorPanel = this.GetCurrentTab();
+			CodeEditing.CodeEditorPanel codeEditorPanel = this.GetCurrentTab();
 			bool flag = codeEditorPanel == null;
 			if (flag)
 			{

@@ -11,7 +11,7 @@ using ActiproSoftware.SyntaxEditor.Addons.CSharp;
 using ActiproSoftware.SyntaxEditor.Addons.DotNet.Dom;
 using NPinyin;
 
-namespace HfcMbjz4FgRMacNIOg
+namespace CodeEditing
 {
     internal partial class CodeEditorPanel : UserControl
     {
