@@ -68,7 +68,6 @@ namespace HelpEditLib
 			this.el = new TextYZ();
 			this.listbox = new SkyListBox();
 			this.fontYL = new Font(m4bpguG5abU260W8Ln.iAGT7PZUW(6), 12f);
-			pSJgc4ucMQHIccocfC7(this);
 			this.InitializeComponent();
 			this.textBox1.MouseWheel += textBox1_MouseWheel;
 			this.SizeChanged += HelpText_SizeChanged;

@@ -138,12 +138,6 @@ namespace Sky.Script
                 Underline = font.Underline
             };
         }
-
-        [MethodImpl(MethodImplOptions.NoInlining)]
-        public FontDat()
-        {
-            oAEVnkI4U9YXWnQU3tH(this);
-        }
     }
 
 
