@@ -37,7 +37,7 @@ namespace ColorPalette
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public override string ToString()
 		{
-			return string.Format(Resources2.StringTable.kSSPrYleeY(39590), this.Alpha, this.Red, this.Green2, this.Blue2);
+			return string.Format(Resources2.StringTable.GetString(39590), this.Alpha, this.Red, this.Green2, this.Blue2);
 		}
 
 		/// <summary>

@@ -291,7 +291,7 @@ namespace CoreSYS
             if (i < 0)
                 ss1 = "";
             // The result is emptied when it contains the string from the resource table.
-            if (ss1.Contains(Resources2.StringTable.kSSPrYleeY(3074)))
+            if (ss1.Contains(Resources2.StringTable.GetString(3074)))
                 ss1 = "";
             return ss1;
         }

@@ -509,7 +509,7 @@ namespace CoreSYS2
                 }
                 if (value == code.GetP(p))
                 {
-                    value = newCode.GetP(p) + Resources2.StringTable.kSSPrYleeY(41424) + fontname + Resources2.StringTable.kSSPrYleeY(41424) + fontSize.ToString();
+                    value = newCode.GetP(p) + Resources2.StringTable.GetString(41424) + fontname + Resources2.StringTable.GetString(41424) + fontSize.ToString();
                 }
                 else
                 {
@@ -622,12 +622,12 @@ namespace CoreSYS2
                 // Both sides are parsed as numbers only for the numeric operators, so a
                 // non-numeric side throws only when the operator compares numbers.
                 v1 = 0; v2 = 0;
-                if (运算符 != Resources2.StringTable.kSSPrYleeY(41462) && 运算符 != Resources2.StringTable.kSSPrYleeY(41470))
+                if (运算符 != Resources2.StringTable.GetString(41462) && 运算符 != Resources2.StringTable.GetString(41470))
                 {
                     v1 = leftValueNum.GetP(p); v2 = rightValueNum.GetP(p);
                 }
 
-                if (运算符 == Resources2.StringTable.kSSPrYleeY(26820))
+                if (运算符 == Resources2.StringTable.GetString(26820))
                 {
                     //利用误差判断是否相等，解决double计算错误问题
                     if (Math.Abs(v1 - v2) < 0.000001)
@@ -636,7 +636,7 @@ namespace CoreSYS2
                     }
                 }
                 else
-                if (运算符 == Resources2.StringTable.kSSPrYleeY(36136))
+                if (运算符 == Resources2.StringTable.GetString(36136))
                 {
                     if (v1 > v2)
                     {
@@ -644,7 +644,7 @@ namespace CoreSYS2
                     }
                 }
                 else
-                if (运算符 == Resources2.StringTable.kSSPrYleeY(41438))
+                if (运算符 == Resources2.StringTable.GetString(41438))
                 {
                     if (v1 >= v2)
                     {
@@ -652,7 +652,7 @@ namespace CoreSYS2
                     }
                 }
                 else
-                if (运算符 == Resources2.StringTable.kSSPrYleeY(36130))
+                if (运算符 == Resources2.StringTable.GetString(36130))
                 {
                     if (v1 < v2)
                     {
@@ -660,7 +660,7 @@ namespace CoreSYS2
                     }
                 }
                 else
-                if (运算符 == Resources2.StringTable.kSSPrYleeY(41446))
+                if (运算符 == Resources2.StringTable.GetString(41446))
                 {
                     if (v1 <= v2)
                     {
@@ -668,14 +668,14 @@ namespace CoreSYS2
                     }
                 }
                 else
-                if (运算符 == Resources2.StringTable.kSSPrYleeY(41454))
+                if (运算符 == Resources2.StringTable.GetString(41454))
                 {
                     if (Math.Abs(v1 - v2) >= 0.000000001)
                     {
                         return GetYesTxt(p, value);
                     }
                 }
-                else if (运算符 == Resources2.StringTable.kSSPrYleeY(41462))
+                else if (运算符 == Resources2.StringTable.GetString(41462))
                 {
                     if (c1 == c2)
                     {
@@ -683,7 +683,7 @@ namespace CoreSYS2
                     }
                 }
                 else
-                if (运算符 == Resources2.StringTable.kSSPrYleeY(41470) && c1 != c2)
+                if (运算符 == Resources2.StringTable.GetString(41470) && c1 != c2)
                 {
                     return GetYesTxt(p, value);
                 }
@@ -700,7 +700,7 @@ namespace CoreSYS2
             {
                 string[] f = new string[]
                 {
-                    Resources2.StringTable.kSSPrYleeY(41470), Resources2.StringTable.kSSPrYleeY(41454), Resources2.StringTable.kSSPrYleeY(41462), Resources2.StringTable.kSSPrYleeY(41446), Resources2.StringTable.kSSPrYleeY(41438), Resources2.StringTable.kSSPrYleeY(36136), Resources2.StringTable.kSSPrYleeY(36130), Resources2.StringTable.kSSPrYleeY(26820)
+                    Resources2.StringTable.GetString(41470), Resources2.StringTable.GetString(41454), Resources2.StringTable.GetString(41462), Resources2.StringTable.GetString(41446), Resources2.StringTable.GetString(41438), Resources2.StringTable.GetString(36136), Resources2.StringTable.GetString(36130), Resources2.StringTable.GetString(26820)
                 };
 
                 for (int i = 0; i < f.Length; i++)
@@ -1009,7 +1009,7 @@ namespace CoreSYS2
                 {
                     string t1 = random.Next(0, 9).ToString();
                     string t2 = random.Next(0, 9).ToString();
-                    txt = Resources2.StringTable.kSSPrYleeY(41480) + t1 + t2;
+                    txt = Resources2.StringTable.GetString(41480) + t1 + t2;
 
                     if (random.Next(0, 2) == 0)
                     {
@@ -1507,7 +1507,7 @@ namespace CoreSYS2
                 b = a2.GetP(p);
                 k = okValue.GetP(p);
 
-                k = k.Replace(Resources2.StringTable.kSSPrYleeY(41404), Resources2.StringTable.kSSPrYleeY(26520));
+                k = k.Replace(Resources2.StringTable.GetString(41404), Resources2.StringTable.GetString(26520));
 
                 u = int.TryParse(a, out aa);
                 u2 = int.TryParse(b, out bb);
@@ -1732,7 +1732,7 @@ namespace CoreSYS2
 
                 if (pp == "")
                 {
-                    pp = Resources2.StringTable.kSSPrYleeY(554);
+                    pp = Resources2.StringTable.GetString(554);
                 }
 
                 zfc = value;
@@ -1781,7 +1781,7 @@ namespace CoreSYS2
 
                 if (pp == "")
                 {
-                    pp = Resources2.StringTable.kSSPrYleeY(554);
+                    pp = Resources2.StringTable.GetString(554);
                 }
 
                 zfc = value;
@@ -1832,7 +1832,7 @@ namespace CoreSYS2
                 cc = code.GetP(p);
                 if (cc == "")
                 {
-                    cc = Resources2.StringTable.kSSPrYleeY(554);
+                    cc = Resources2.StringTable.GetString(554);
                 }
 
                 b_w_s = "";
@@ -1896,7 +1896,7 @@ namespace CoreSYS2
                 zfc = code.GetP(p);
                 if (zfc == "")
                 {
-                    zfc = Resources2.StringTable.kSSPrYleeY(554);
+                    zfc = Resources2.StringTable.GetString(554);
                 }
 
                 os = "";

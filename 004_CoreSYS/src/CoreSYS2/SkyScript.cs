@@ -236,7 +236,7 @@ namespace CoreSYS2
                         continue;
                     }
 
-                    if (txt == Resources2.StringTable.kSSPrYleeY(4048))
+                    if (txt == Resources2.StringTable.GetString(4048))
                     {
                         s[t] = "";
                         continue;
@@ -245,7 +245,7 @@ namespace CoreSYS2
                     SkyScript script0 = new SkyScript(txt);
                     FunCPU cpu = new FunCPU(script0, dop);
                     // Only the part before the first backtick is evaluated as the body.
-                    string body = script0.code.Replace(Resources2.StringTable.kSSPrYleeY(4056), "、，").Split(new char[] { '`' })[0];
+                    string body = script0.code.Replace(Resources2.StringTable.GetString(4056), "、，").Split(new char[] { '`' })[0];
 
                     // Adds back a closing bracket that the backtick split can remove, so the body
                     // stays a balanced label.
@@ -256,7 +256,7 @@ namespace CoreSYS2
 
                     // The prefix marks this entry as an already computed value; the loop below
                     // removes it and uses the rest as the replacement.
-                    s[t] = Resources2.StringTable.kSSPrYleeY(4064) + cpu.run(body, 0, null);
+                    s[t] = Resources2.StringTable.GetString(4064) + cpu.run(body, 0, null);
                 }
             }
 
@@ -264,7 +264,7 @@ namespace CoreSYS2
 
             List<string> keys = new List<string>();
             List<string> vals = new List<string>();
-            string prefix = Resources2.StringTable.kSSPrYleeY(4064);
+            string prefix = Resources2.StringTable.GetString(4064);
 
             for (int d = 0; d < s.Count; d++)
             {
@@ -443,7 +443,7 @@ namespace CoreSYS2
             }
 
             List<string> val = new List<string>();
-            string text = Resources2.StringTable.kSSPrYleeY(4072);
+            string text = Resources2.StringTable.GetString(4072);
             // Body values come joined by the first character of this string; they are split on it
             // so each piece gets its own function run.
             char fg = text[0];
@@ -519,7 +519,7 @@ namespace CoreSYS2
             else
             if (name == FunName.末尾跳行)
             {
-                return new ScriptFunDat(Resources2.StringTable.kSSPrYleeY(4176));
+                return new ScriptFunDat(Resources2.StringTable.GetString(4176));
             }
             else
             if (name == FunName.合并)

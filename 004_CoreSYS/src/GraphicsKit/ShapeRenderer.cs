@@ -21,7 +21,7 @@ internal static class ShapeRenderer
 
     static ShapeRenderer()
     {
-        DefaultFont = new FontDescriptor(Resources2.StringTable.kSSPrYleeY(39570), 12);
+        DefaultFont = new FontDescriptor(Resources2.StringTable.GetString(39570), 12);
         MaxCoordinate = 90000.0;
         MinCoordinate = -90000.0;
         CheckerDark = new ColorSwatch(204, 204, 204);

@@ -61,27 +61,27 @@ namespace PublicLib
         {
             // The same string is stripped from the query and from every field before upper-casing,
             // so matches ignore it and letter case.
-            findText = findText.Replace(Resources2.StringTable.kSSPrYleeY(4376), "");
+            findText = findText.Replace(Resources2.StringTable.GetString(4376), "");
             findText = findText.ToUpper();
 
             // All four fields must be non-null here, or Replace throws. An instance built with the
             // parameterless constructor has them all null until they are assigned.
-            if (text.Replace(Resources2.StringTable.kSSPrYleeY(4376), "").ToUpper().Contains(findText))
+            if (text.Replace(Resources2.StringTable.GetString(4376), "").ToUpper().Contains(findText))
             {
                 return true;
             }
 
-            if (syText.Replace(Resources2.StringTable.kSSPrYleeY(4376), "").ToUpper().Contains(findText))
+            if (syText.Replace(Resources2.StringTable.GetString(4376), "").ToUpper().Contains(findText))
             {
                 return true;
             }
 
-            if (qpText.Replace(Resources2.StringTable.kSSPrYleeY(4376), "").ToUpper().Contains(findText))
+            if (qpText.Replace(Resources2.StringTable.GetString(4376), "").ToUpper().Contains(findText))
             {
                 return true;
             }
 
-            if (value.Replace(Resources2.StringTable.kSSPrYleeY(4376), "").ToUpper().Contains(findText))
+            if (value.Replace(Resources2.StringTable.GetString(4376), "").ToUpper().Contains(findText))
             {
                 return true;
             }
@@ -95,7 +95,7 @@ namespace PublicLib
             // strings. GetText relies on this exact form to map a list box line back to its entry.
             if (value != "")
             {
-                return text + Resources2.StringTable.kSSPrYleeY(4382) + value + Resources2.StringTable.kSSPrYleeY(4394);
+                return text + Resources2.StringTable.GetString(4382) + value + Resources2.StringTable.GetString(4394);
             }
             else
             {

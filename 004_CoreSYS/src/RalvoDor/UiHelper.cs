@@ -133,7 +133,7 @@ namespace RalvoDor
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static bool sfk是否框(string 文本)
 		{
-			return UiHelper.sfk是否框(Resources2.StringTable.kSSPrYleeY(25852), 文本);
+			return UiHelper.sfk是否框(Resources2.StringTable.GetString(25852), 文本);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]

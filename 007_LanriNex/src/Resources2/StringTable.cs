@@ -39,6 +39,5 @@ namespace Resources2
         public static string GetString2(int id) { return Text(id.ToString()); }
         public static string GetString(int id) { return Text(id.ToString()); }
         public static string Get(int id) { return Text(id.ToString()); }
-        public static string kSSPrYleeY(int id) { return Text(id.ToString()); }
     }
 }

@@ -401,7 +401,7 @@ namespace CoreSYS.Text
             rest = ReplaceEachBetween(text.Substring(iB, text.Length - iB), A, B, C, isDelA, isDelB);
             // The prefix, the replacement and the kept or dropped B are joined, then the processed
             // remainder is appended.
-            return string.Format(Resources2.StringTable.kSSPrYleeY(40858), fu, C, hu) + rest;
+            return string.Format(Resources2.StringTable.GetString(40858), fu, C, hu) + rest;
         }
 
         /// <summary>
@@ -453,7 +453,7 @@ namespace CoreSYS.Text
             // 取B位置到文本末尾的文本
             hu = EmptyIfNull(text.Substring(b - 1, text.Length - b + 1));
             hu = TrimFirstChar(hu, isDelB);
-            return string.Format(Resources2.StringTable.kSSPrYleeY(40858), fu, c, hu);
+            return string.Format(Resources2.StringTable.GetString(40858), fu, c, hu);
         }
 
         /// <summary>
@@ -524,7 +524,7 @@ namespace CoreSYS.Text
                 fu += A;
 
             eu = TrimFirstChar(eu, isDelB);
-            return string.Format(Resources2.StringTable.kSSPrYleeY(40858), fu, c, eu);
+            return string.Format(Resources2.StringTable.GetString(40858), fu, c, eu);
         }
 
         /// <summary>
@@ -584,7 +584,7 @@ namespace CoreSYS.Text
             fu = text.Substring(0, num);
             fu = TrimLastChar(fu, isDelA);
 
-            return string.Format(Resources2.StringTable.kSSPrYleeY(40858), fu, c, eu);
+            return string.Format(Resources2.StringTable.GetString(40858), fu, c, eu);
         }
 
     }

@@ -320,7 +320,7 @@ namespace Ui.Captions
                     {
                         // Children whose Tag text matches this resource string keep their own
                         // background.
-                        if (child.Tag != null && child.Tag.ToString() == Resources2.StringTable.kSSPrYleeY(3144))
+                        if (child.Tag != null && child.Tag.ToString() == Resources2.StringTable.GetString(3144))
                             continue;
                         // When SkipChildren is set, every child keeps its own background even
                         // though RenderChildren is on.

@@ -38,7 +38,7 @@ namespace Ui.Styles
                 }
                 catch (Exception)
                 {
-                    this.font = new Font(Resources2.StringTable.kSSPrYleeY(39570), (float) this.EmSize,
+                    this.font = new Font(Resources2.StringTable.GetString(39570), (float) this.EmSize,
                         (FontStyle) this.Style);
                 }
             }
