@@ -280,7 +280,7 @@ namespace CoreUI
                     foreach (Control control in this.Controls)
                     {
                         // Controls whose Tag string matches this value keep their own back colour.
-                        if ((control.Tag != null) && (control.Tag.ToString() == fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.iAGT7PZUW(172)))
+                        if ((control.Tag != null) && (control.Tag.ToString() == PartStrings.CoreSysStrings.Get(172)))
                         {
                             continue;
                         }

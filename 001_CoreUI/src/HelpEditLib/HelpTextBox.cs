@@ -9,7 +9,7 @@ using TELROTO;
 using CoreSYS;
 using CoreSYS.IO;
 using CoreUI;
-using fSxStKlmqHyEdGRUYu;
+using PartStrings;
 using PublicLib;
 
 namespace HelpEditLib
@@ -57,7 +57,7 @@ namespace HelpEditLib
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public HelpTextBox()
 		{
-			this.font = new PELVILIAFont(m4bpguG5abU260W8Ln.iAGT7PZUW(1502), 10);
+			this.font = new PELVILIAFont(CoreSysStrings.Get(1502), 10);
 			this.TileColor = new ARGB(130, 0, 0);
 			this.TileColorError = new ARGB(130, 0, 0);
 			this.ValueColor = new ARGB(0, 0, 0);
@@ -67,7 +67,7 @@ namespace HelpEditLib
 			this.backColor = new ARGB(255, 255, 255);
 			this.el = new TextYZ();
 			this.listbox = new SkyListBox();
-			this.fontYL = new Font(m4bpguG5abU260W8Ln.iAGT7PZUW(6), 12f);
+			this.fontYL = new Font(CoreSysStrings.Get(6), 12f);
 			this.InitializeComponent();
 			this.textBox1.MouseWheel += textBox1_MouseWheel;
 			this.SizeChanged += HelpText_SizeChanged;
@@ -343,7 +343,7 @@ namespace HelpEditLib
 			// mode Enter is left to the text box for new lines.
 			if (!this.textBox1.Multiline)
 			{
-				SendKeys.Send(m4bpguG5abU260W8Ln.iAGT7PZUW(1514));
+				SendKeys.Send(CoreSysStrings.Get(1514));
 			}
 		}
 
@@ -380,7 +380,7 @@ namespace HelpEditLib
 			}
 			if (text != "")
 			{
-				text += m4bpguG5abU260W8Ln.iAGT7PZUW(1528);
+				text += CoreSysStrings.Get(1528);
 			}
 			SizeF sizeF = e.Graphics.MeasureString(text, this.font.GetFont());
 			int num3 = 0;
@@ -427,10 +427,10 @@ namespace HelpEditLib
 			}
 			if (!this.textBox1.Visible)
 			{
-				string g = m4bpguG5abU260W8Ln.iAGT7PZUW(1534);
+				string g = CoreSysStrings.Get(1534);
 				if (this.textBox1.Multiline)
 				{
-					g = m4bpguG5abU260W8Ln.iAGT7PZUW(1542);
+					g = CoreSysStrings.Get(1542);
 				}
 				e.Graphics.DrawString(g, this.fontYL, Pens.Red.Brush, new RectangleF(0f, 0f, this.Width, this.Height), this.sf);
 			}
@@ -648,7 +648,7 @@ namespace HelpEditLib
 			{
 				if (this.hdd == null)
 				{
-					Steep.SteepShowhd(this.textBox1.Handle, m4bpguG5abU260W8Ln.iAGT7PZUW(1578));
+					Steep.SteepShowhd(this.textBox1.Handle, CoreSysStrings.Get(1578));
 				}
 				else if (!this.hdd.isTextList)
 				{
@@ -656,7 +656,7 @@ namespace HelpEditLib
 				}
 				else
 				{
-					Steep.SteepShowhd(this.textBox1.Handle, m4bpguG5abU260W8Ln.iAGT7PZUW(1550));
+					Steep.SteepShowhd(this.textBox1.Handle, CoreSysStrings.Get(1550));
 				}
 			}
 		}
@@ -717,9 +717,9 @@ namespace HelpEditLib
 			this.textBox1 = new TextBox();
 			this.SuspendLayout();
 			this.textBox1.BorderStyle = BorderStyle.None;
-			this.textBox1.Font = new Font(m4bpguG5abU260W8Ln.iAGT7PZUW(6), 10.5f, FontStyle.Regular, GraphicsUnit.Point, 134);
+			this.textBox1.Font = new Font(CoreSysStrings.Get(6), 10.5f, FontStyle.Regular, GraphicsUnit.Point, 134);
 			this.textBox1.Location = new Point(3, 8);
-			this.textBox1.Name = m4bpguG5abU260W8Ln.iAGT7PZUW(82);
+			this.textBox1.Name = CoreSysStrings.Get(82);
 			this.textBox1.Size = new Size(100, 16);
 			this.textBox1.TabIndex = 1;
 			this.textBox1.DoubleClick += textBox1_DoubleClick;
@@ -729,7 +729,7 @@ namespace HelpEditLib
 			base.AutoScaleDimensions = new SizeF(6f, 12f);
 			this.AutoScaleMode = AutoScaleMode.Font;
 			this.Controls.Add(this.textBox1);
-			this.Name = m4bpguG5abU260W8Ln.iAGT7PZUW(1592);
+			this.Name = CoreSysStrings.Get(1592);
 			this.Size = new Size(225, 27);
 			this.MouseEnter += HelpText_Enter;
 			this.MouseLeave += textBox1_Leave;

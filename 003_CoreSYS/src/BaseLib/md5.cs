@@ -22,7 +22,7 @@ namespace BaseLib
 					byte[] array = obj.ComputeHash(inputStream);
 					string result = BitConverter.ToString(array);
 					// The separators that BitConverter puts between bytes are removed.
-					result = result.Replace(fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.iAGT7PZUW(4354), "");
+					result = result.Replace(PartStrings.CoreSysStrings.Get(4354), "");
 					return result;
 				}
 			}

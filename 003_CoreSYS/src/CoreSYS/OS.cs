@@ -19,7 +19,7 @@ namespace CoreSYS
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public static string SetFile清除无法创建文件名的特殊字符(string file)
         {
-            string list = fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.iAGT7PZUW(2632);
+            string list = PartStrings.CoreSysStrings.Get(2632);
             for (int i = 0; i < list.Length; i++)
             {
                 file = file.Replace(list[i].ToString(), "");
@@ -31,8 +31,8 @@ namespace CoreSYS
         public static ProcessOp z取占用文件进程(string fileName)
         {
             Process process1 = new Process();
-            process1.StartInfo.FileName = fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.iAGT7PZUW(2654);
-            process1.StartInfo.Arguments = "\"" + fileName + "\"" + fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.iAGT7PZUW(2678);
+            process1.StartInfo.FileName = PartStrings.CoreSysStrings.Get(2654);
+            process1.StartInfo.Arguments = "\"" + fileName + "\"" + PartStrings.CoreSysStrings.Get(2678);
             process1.StartInfo.UseShellExecute = false;
             process1.StartInfo.RedirectStandardOutput = true;
             process1.StartInfo.WindowStyle = ProcessWindowStyle.Hidden;
@@ -57,7 +57,7 @@ namespace CoreSYS
                 return true;
             }
 
-            if (isShowBox && !OSEnvironment.ShowBox(string.Format(fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.iAGT7PZUW(2706), fileName, op.GetMsg())))
+            if (isShowBox && !OSEnvironment.ShowBox(string.Format(PartStrings.CoreSysStrings.Get(2706), fileName, op.GetMsg())))
             {
                 return false;
             }
@@ -137,9 +137,9 @@ namespace CoreSYS
         {
             CSharpCodeProvider cs1 = new CSharpCodeProvider();
             CompilerParameters cs2 = new CompilerParameters();
-            string cs3 = fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.iAGT7PZUW(2788);
-            cs3 = cs3.Replace(fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.iAGT7PZUW(3406), exp);
-            cs2.CompilerOptions = fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.iAGT7PZUW(3422);
+            string cs3 = PartStrings.CoreSysStrings.Get(2788);
+            cs3 = cs3.Replace(PartStrings.CoreSysStrings.Get(3406), exp);
+            cs2.CompilerOptions = PartStrings.CoreSysStrings.Get(3422);
             cs2.GenerateInMemory = true;
             CompilerResults cs4 = cs1.CompileAssemblyFromSource(cs2, new string[] { cs3 });
             if (cs4.Errors.Count > 0)
@@ -148,8 +148,8 @@ namespace CoreSYS
                 return "";
             }
             Assembly asm = cs4.CompiledAssembly;
-            Type type1 = asm.GetType(fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.iAGT7PZUW(3446));
-            object obj1 = type1.InvokeMember(fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.iAGT7PZUW(3468), BindingFlags.InvokeMethod, null, null, null);
+            Type type1 = asm.GetType(PartStrings.CoreSysStrings.Get(3446));
+            object obj1 = type1.InvokeMember(PartStrings.CoreSysStrings.Get(3468), BindingFlags.InvokeMethod, null, null, null);
             return obj1.ToString();
         }
 
@@ -157,7 +157,7 @@ namespace CoreSYS
         static OS()
         {
             isUpdate = false;
-            UpdateMsg = fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.iAGT7PZUW(3480);
+            UpdateMsg = PartStrings.CoreSysStrings.Get(3480);
         }
     }
 

@@ -17,13 +17,13 @@ namespace CoreSYS
         public string GetTitleText
         {
             [MethodImplAttribute(MethodImplOptions.NoInlining)]
-            get { return string.Format(fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.iAGT7PZUW(2300), name, ProVer, copy); }
+            get { return string.Format(PartStrings.CoreSysStrings.Get(2300), name, ProVer, copy); }
         }
 
         public string TitleText
         {
             [MethodImplAttribute(MethodImplOptions.NoInlining)]
-            get { return string.Format(fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.iAGT7PZUW(2338), name, ProVer); }
+            get { return string.Format(PartStrings.CoreSysStrings.Get(2338), name, ProVer); }
         }
 
         public string HomeText
@@ -32,7 +32,7 @@ namespace CoreSYS
             get
             {
                 var spl = ProVer.Split('.').ToList();
-                return string.Format(fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.iAGT7PZUW(2338), name, spl[0] + fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.iAGT7PZUW(2356) + spl[1]);
+                return string.Format(PartStrings.CoreSysStrings.Get(2338), name, spl[0] + PartStrings.CoreSysStrings.Get(2356) + spl[1]);
             }
         }
 

@@ -148,7 +148,7 @@ namespace CoreSYS
 			DateTime dateTime = TimeZone.CurrentTimeZone.ToLocalTime(new DateTime(1970, 1, 1));
 			// The text appended to the digits sets the tick scale of the TimeSpan. long.Parse
 			// throws if the combined text is not a valid long or overflows.
-			long num = long.Parse(timeStamp + fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.iAGT7PZUW(10686));
+			long num = long.Parse(timeStamp + PartStrings.CoreSysStrings.Get(10686));
 			TimeSpan timeSpan = new TimeSpan(num);
 			return dateTime.Add(timeSpan);
 		}
@@ -157,7 +157,7 @@ namespace CoreSYS
 		public static DateTime UnixToTime000(string timeStamp)
 		{
 			DateTime dateTime = TimeZone.CurrentTimeZone.ToLocalTime(new DateTime(1970, 1, 1));
-			long num = long.Parse(timeStamp + fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.iAGT7PZUW(10704));
+			long num = long.Parse(timeStamp + PartStrings.CoreSysStrings.Get(10704));
 			TimeSpan timeSpan = new TimeSpan(num);
 			return dateTime.Add(timeSpan);
 		}
@@ -175,19 +175,19 @@ namespace CoreSYS
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public string timeTextDay()
 		{
-			return string.Format(fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.iAGT7PZUW(10716), time.Year, Z.NumToText(time.Month, 2, fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.iAGT7PZUW(4348)), Z.NumToText(time.Day, 2, fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.iAGT7PZUW(4348)));
+			return string.Format(PartStrings.CoreSysStrings.Get(10716), time.Year, Z.NumToText(time.Month, 2, PartStrings.CoreSysStrings.Get(4348)), Z.NumToText(time.Day, 2, PartStrings.CoreSysStrings.Get(4348)));
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public string timeTextHMS()
 		{
-			return string.Format(fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.iAGT7PZUW(10742), Z.NumToText(time.Hour, 2, fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.iAGT7PZUW(4348)), Z.NumToText(time.Minute, 2, fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.iAGT7PZUW(4348)), Z.NumToText(time.Second, 2, fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.iAGT7PZUW(4348)));
+			return string.Format(PartStrings.CoreSysStrings.Get(10742), Z.NumToText(time.Hour, 2, PartStrings.CoreSysStrings.Get(4348)), Z.NumToText(time.Minute, 2, PartStrings.CoreSysStrings.Get(4348)), Z.NumToText(time.Second, 2, PartStrings.CoreSysStrings.Get(4348)));
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public string timeTextMS()
 		{
-			return string.Format(fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.iAGT7PZUW(10768), Z.NumToText(time.Minute, 2, fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.iAGT7PZUW(4348)), Z.NumToText(time.Second, 2, fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.iAGT7PZUW(4348)));
+			return string.Format(PartStrings.CoreSysStrings.Get(10768), Z.NumToText(time.Minute, 2, PartStrings.CoreSysStrings.Get(4348)), Z.NumToText(time.Second, 2, PartStrings.CoreSysStrings.Get(4348)));
 		}
 
 		public string 年
@@ -305,7 +305,7 @@ namespace CoreSYS
 			// returned as is.
 			if (i <= 9)
 			{
-				return fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.iAGT7PZUW(4348) + i.ToString();
+				return PartStrings.CoreSysStrings.Get(4348) + i.ToString();
 			}
 			return i.ToString();
 		}
@@ -313,26 +313,26 @@ namespace CoreSYS
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public string timeTextHM()
 		{
-			return string.Format(fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.iAGT7PZUW(10768), Z.NumToText(time.Hour, 2, fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.iAGT7PZUW(4348)), Z.NumToText(time.Minute, 2, fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.iAGT7PZUW(4348)));
+			return string.Format(PartStrings.CoreSysStrings.Get(10768), Z.NumToText(time.Hour, 2, PartStrings.CoreSysStrings.Get(4348)), Z.NumToText(time.Minute, 2, PartStrings.CoreSysStrings.Get(4348)));
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public string timeText()
 		{
-			return string.Format(fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.iAGT7PZUW(10786), new object[5]
+			return string.Format(PartStrings.CoreSysStrings.Get(10786), new object[5]
 			{
-				Z.NumToText(time.Month, 2, fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.iAGT7PZUW(4348)),
-				Z.NumToText(time.Day, 2, fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.iAGT7PZUW(4348)),
-				Z.NumToText(time.Hour, 2, fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.iAGT7PZUW(4348)),
-				Z.NumToText(time.Minute, 2, fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.iAGT7PZUW(4348)),
-				Z.NumToText(time.Second, 2, fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.iAGT7PZUW(4348))
+				Z.NumToText(time.Month, 2, PartStrings.CoreSysStrings.Get(4348)),
+				Z.NumToText(time.Day, 2, PartStrings.CoreSysStrings.Get(4348)),
+				Z.NumToText(time.Hour, 2, PartStrings.CoreSysStrings.Get(4348)),
+				Z.NumToText(time.Minute, 2, PartStrings.CoreSysStrings.Get(4348)),
+				Z.NumToText(time.Second, 2, PartStrings.CoreSysStrings.Get(4348))
 			});
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public string timeText2()
 		{
-			return string.Format(fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.iAGT7PZUW(10828), Z.NumToText(time.Month, 2, fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.iAGT7PZUW(4348)), Z.NumToText(time.Day, 2, fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.iAGT7PZUW(4348)), Z.NumToText(time.Hour, 2, fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.iAGT7PZUW(4348)), Z.NumToText(time.Minute, 2, fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.iAGT7PZUW(4348)));
+			return string.Format(PartStrings.CoreSysStrings.Get(10828), Z.NumToText(time.Month, 2, PartStrings.CoreSysStrings.Get(4348)), Z.NumToText(time.Day, 2, PartStrings.CoreSysStrings.Get(4348)), Z.NumToText(time.Hour, 2, PartStrings.CoreSysStrings.Get(4348)), Z.NumToText(time.Minute, 2, PartStrings.CoreSysStrings.Get(4348)));
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -340,7 +340,7 @@ namespace CoreSYS
 		{
 			// The year comes first, followed by the month-to-second text from timeText, so
 			// ToString and isEqual share this layout.
-			return string.Format(fSxStKlmqHyEdGRUYu.m4bpguG5abU260W8Ln.iAGT7PZUW(10862), time.Year, timeText());
+			return string.Format(PartStrings.CoreSysStrings.Get(10862), time.Year, timeText());
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
