@@ -40,8 +40,8 @@ namespace CoreUI
             AutoScaleMode = AutoScaleMode.Font;
             BackColor = Color.FromArgb(250, 250, 250);
             ClientSize = new Size(284, 262);
-            Name = oDx2bd2CMfcTUuFr3U.X16MiWSlK89m7RZPwJ.txFHrjdfBC(3088);
-            Text = oDx2bd2CMfcTUuFr3U.X16MiWSlK89m7RZPwJ.txFHrjdfBC(3088);
+            Name = PartStrings.CoreUiStrings.Get(3088);
+            Text = PartStrings.CoreUiStrings.Get(3088);
             ResumeLayout(false);
         }
     }

@@ -32,8 +32,8 @@ namespace CoreUI
             AutoScaleDimensions = new SizeF(6, 12);
             AutoScaleMode = AutoScaleMode.Font;
             ClientSize = new Size(483, 338);
-            Name = oDx2bd2CMfcTUuFr3U.X16MiWSlK89m7RZPwJ.txFHrjdfBC(3106);
-            Text = oDx2bd2CMfcTUuFr3U.X16MiWSlK89m7RZPwJ.txFHrjdfBC(3106);
+            Name = PartStrings.CoreUiStrings.Get(3106);
+            Text = PartStrings.CoreUiStrings.Get(3106);
             ResumeLayout(false);
         }
     }

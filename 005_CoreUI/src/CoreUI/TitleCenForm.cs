@@ -58,26 +58,26 @@ namespace CoreUI
             this.panTitle.Controls.Add(this.labTitle);
             this.panTitle.Dock = DockStyle.Top;
             this.panTitle.Location = new Point(0, 0);
-            this.panTitle.Name = oDx2bd2CMfcTUuFr3U.X16MiWSlK89m7RZPwJ.txFHrjdfBC(3132);
+            this.panTitle.Name = PartStrings.CoreUiStrings.Get(3132);
             this.panTitle.Size = new Size(709, 56);
             this.panTitle.TabIndex = 17;
             this.labTitle.Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right;
             this.labTitle.BackColor = Color.DodgerBlue;
-            this.labTitle.Font = new Font(oDx2bd2CMfcTUuFr3U.X16MiWSlK89m7RZPwJ.txFHrjdfBC(3148), 18f, FontStyle.Regular, GraphicsUnit.Point, (byte)134);
+            this.labTitle.Font = new Font(PartStrings.CoreUiStrings.Get(3148), 18f, FontStyle.Regular, GraphicsUnit.Point, (byte)134);
             this.labTitle.ForeColor = Color.White;
             this.labTitle.Location = new Point(3, 12);
-            this.labTitle.Name = oDx2bd2CMfcTUuFr3U.X16MiWSlK89m7RZPwJ.txFHrjdfBC(3160);
+            this.labTitle.Name = PartStrings.CoreUiStrings.Get(3160);
             this.labTitle.Size = new Size(703, 31);
             this.labTitle.TabIndex = 11;
-            this.labTitle.Text = oDx2bd2CMfcTUuFr3U.X16MiWSlK89m7RZPwJ.txFHrjdfBC(3186);
+            this.labTitle.Text = PartStrings.CoreUiStrings.Get(3186);
             this.labTitle.TextAlign = ContentAlignment.MiddleCenter;
             this.AutoScaleDimensions = new SizeF(6f, 12f);
             this.AutoScaleMode = AutoScaleMode.Font;
             this.BackColor = Color.FromArgb(250, 250, 250);
             this.ClientSize = new Size(709, 544);
             this.Controls.Add(this.panTitle);
-            this.Name = oDx2bd2CMfcTUuFr3U.X16MiWSlK89m7RZPwJ.txFHrjdfBC(3194);
-            this.Text = oDx2bd2CMfcTUuFr3U.X16MiWSlK89m7RZPwJ.txFHrjdfBC(3194);
+            this.Name = PartStrings.CoreUiStrings.Get(3194);
+            this.Text = PartStrings.CoreUiStrings.Get(3194);
             this.panTitle.ResumeLayout(false);
             this.ResumeLayout(false);
         }
@@ -94,7 +94,7 @@ namespace CoreUI
                 if (control is Button)
                     buttons.Add(control as Button);
             }
-            List<Button> defaults = buttons.Where(b => b.Tag != null && b.Tag.ToString() == oDx2bd2CMfcTUuFr3U.X16MiWSlK89m7RZPwJ.txFHrjdfBC(29246)).ToList();
+            List<Button> defaults = buttons.Where(b => b.Tag != null && b.Tag.ToString() == PartStrings.CoreUiStrings.Get(29246)).ToList();
             // A tagged button gets focus only when exactly one matches; none or several fall back
             // to the first button.
             if (defaults.Count == 1)

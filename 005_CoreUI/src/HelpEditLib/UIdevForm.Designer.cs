@@ -276,74 +276,74 @@ namespace HelpEditLib
                  | AnchorStyles.Top;
             treeItems.BseSelectedNode = null;
             treeItems.Location = new Point(12, 38);
-            treeItems.Name = oDx2bd2CMfcTUuFr3U.X16MiWSlK89m7RZPwJ.txFHrjdfBC(1360);
+            treeItems.Name = PartStrings.CoreUiStrings.Get(1360);
             treeItems.Size = new Size(300, 532);
             treeItems.TabIndex = 0;
 
             btnUp.Anchor = AnchorStyles.Left;
             btnUp.Location = new Point(317, 236);
-            btnUp.Name = oDx2bd2CMfcTUuFr3U.X16MiWSlK89m7RZPwJ.txFHrjdfBC(370);
+            btnUp.Name = PartStrings.CoreUiStrings.Get(370);
             btnUp.Size = new Size(35, 54);
             btnUp.TabIndex = 1;
             btnUp.Text =
-                oDx2bd2CMfcTUuFr3U.X16MiWSlK89m7RZPwJ.txFHrjdfBC(1380);
+                PartStrings.CoreUiStrings.Get(1380);
             btnUp.UseVisualStyleBackColor = true;
             btnUp.Click += new EventHandler(btnUp_Click);
 
             btnDown.Anchor = AnchorStyles.Left;
             btnDown.Location = new Point(317, 289);
-            btnDown.Name = oDx2bd2CMfcTUuFr3U.X16MiWSlK89m7RZPwJ.txFHrjdfBC(906);
+            btnDown.Name = PartStrings.CoreUiStrings.Get(906);
             btnDown.Size = new Size(35, 54);
             btnDown.TabIndex = 2;
-            btnDown.Text = oDx2bd2CMfcTUuFr3U.X16MiWSlK89m7RZPwJ.txFHrjdfBC(1386);
+            btnDown.Text = PartStrings.CoreUiStrings.Get(1386);
             btnDown.UseVisualStyleBackColor = true;
             btnDown.Click += new EventHandler(btnDown_Click);
 
             btnOk.Anchor = AnchorStyles.Bottom | AnchorStyles.Left;
             btnOk.Location = new Point(237, 576);
-            btnOk.Name = oDx2bd2CMfcTUuFr3U.X16MiWSlK89m7RZPwJ.txFHrjdfBC(992);
+            btnOk.Name = PartStrings.CoreUiStrings.Get(992);
             btnOk.Size = new Size(75, 31);
             btnOk.TabIndex = 3;
-            btnOk.Text = oDx2bd2CMfcTUuFr3U.X16MiWSlK89m7RZPwJ.txFHrjdfBC(388);
+            btnOk.Text = PartStrings.CoreUiStrings.Get(388);
             btnOk.UseVisualStyleBackColor = true;
             btnOk.Click += new EventHandler(btnOk_Click);
 
             menuTree.Items.AddRange(new ToolStripItem[] { menuDelete, menuSeparator, menuSpace02, menuSpace05, menuSpace10, menuSpace15 });
             menuTree.Name =
-                oDx2bd2CMfcTUuFr3U.X16MiWSlK89m7RZPwJ.txFHrjdfBC(1392);
+                PartStrings.CoreUiStrings.Get(1392);
             menuTree.Size = new Size(101, 120);
 
-            menuDelete.Name = oDx2bd2CMfcTUuFr3U.X16MiWSlK89m7RZPwJ.txFHrjdfBC(1406);
+            menuDelete.Name = PartStrings.CoreUiStrings.Get(1406);
             menuDelete.Size = new Size(100, 22);
-            menuDelete.Text = oDx2bd2CMfcTUuFr3U.X16MiWSlK89m7RZPwJ.txFHrjdfBC(1448);
+            menuDelete.Text = PartStrings.CoreUiStrings.Get(1448);
             menuDelete.Click += new EventHandler(menuDelete_Click);
 
             menuSeparator.Name =
-                oDx2bd2CMfcTUuFr3U.X16MiWSlK89m7RZPwJ.txFHrjdfBC(1456);
+                PartStrings.CoreUiStrings.Get(1456);
             menuSeparator.Size = new Size(97, 6);
 
             menuSpace02.Name =
-                oDx2bd2CMfcTUuFr3U.X16MiWSlK89m7RZPwJ.txFHrjdfBC(1496);
+                PartStrings.CoreUiStrings.Get(1496);
             menuSpace02.Size = new Size(100, 22);
-            menuSpace02.Text = oDx2bd2CMfcTUuFr3U.X16MiWSlK89m7RZPwJ.txFHrjdfBC(1536);
+            menuSpace02.Text = PartStrings.CoreUiStrings.Get(1536);
             menuSpace02.Click += new EventHandler(menuSpace02_Click);
 
             menuSpace05.Name =
-                oDx2bd2CMfcTUuFr3U.X16MiWSlK89m7RZPwJ.txFHrjdfBC(1546);
+                PartStrings.CoreUiStrings.Get(1546);
             menuSpace05.Size = new Size(100, 22);
-            menuSpace05.Text = oDx2bd2CMfcTUuFr3U.X16MiWSlK89m7RZPwJ.txFHrjdfBC(1588);
+            menuSpace05.Text = PartStrings.CoreUiStrings.Get(1588);
             menuSpace05.Click += new EventHandler(menuSpace05_Click);
 
             menuSpace10.Name =
-                oDx2bd2CMfcTUuFr3U.X16MiWSlK89m7RZPwJ.txFHrjdfBC(1598);
+                PartStrings.CoreUiStrings.Get(1598);
             menuSpace10.Size = new Size(100, 22);
-            menuSpace10.Text = oDx2bd2CMfcTUuFr3U.X16MiWSlK89m7RZPwJ.txFHrjdfBC(1638);
+            menuSpace10.Text = PartStrings.CoreUiStrings.Get(1638);
             menuSpace10.Click += new EventHandler(menuSpace10_Click);
 
             menuSpace15.Name =
-                oDx2bd2CMfcTUuFr3U.X16MiWSlK89m7RZPwJ.txFHrjdfBC(1644);
+                PartStrings.CoreUiStrings.Get(1644);
             menuSpace15.Size = new Size(100, 22);
-            menuSpace15.Text = oDx2bd2CMfcTUuFr3U.X16MiWSlK89m7RZPwJ.txFHrjdfBC(1684);
+            menuSpace15.Text = PartStrings.CoreUiStrings.Get(1684);
             menuSpace15.Click += new EventHandler(menuSpace15_Click);
 
             btnColumns.Anchor =
@@ -351,53 +351,53 @@ namespace HelpEditLib
             btnColumns.Location =
                 new Point(118, 10);
             btnColumns.Name =
-                oDx2bd2CMfcTUuFr3U.X16MiWSlK89m7RZPwJ.txFHrjdfBC(938);
+                PartStrings.CoreUiStrings.Get(938);
             btnColumns.Size = new Size(51, 22);
             btnColumns.TabIndex = 4;
-            btnColumns.Text = oDx2bd2CMfcTUuFr3U.X16MiWSlK89m7RZPwJ.txFHrjdfBC(1694);
+            btnColumns.Text = PartStrings.CoreUiStrings.Get(1694);
             btnColumns.UseVisualStyleBackColor = true;
             btnColumns.Click += new EventHandler(btnColumns_Click);
 
             lblColumns.AutoSize = true;
             lblColumns.Location = new Point(12, 15);
             lblColumns.Name =
-                oDx2bd2CMfcTUuFr3U.X16MiWSlK89m7RZPwJ.txFHrjdfBC(788);
+                PartStrings.CoreUiStrings.Get(788);
             lblColumns.Size = new Size(35, 12);
             lblColumns.TabIndex = 5;
-            lblColumns.Text = oDx2bd2CMfcTUuFr3U.X16MiWSlK89m7RZPwJ.txFHrjdfBC(1702);
+            lblColumns.Text = PartStrings.CoreUiStrings.Get(1702);
 
             txtColumns.Location =
                 new Point(54, 10);
             txtColumns.Name =
-                oDx2bd2CMfcTUuFr3U.X16MiWSlK89m7RZPwJ.txFHrjdfBC(1304);
+                PartStrings.CoreUiStrings.Get(1304);
             txtColumns.Size = new Size(58, 21);
             txtColumns.TabIndex = 6;
-            txtColumns.Text = oDx2bd2CMfcTUuFr3U.X16MiWSlK89m7RZPwJ.txFHrjdfBC(1712);
+            txtColumns.Text = PartStrings.CoreUiStrings.Get(1712);
 
             btnClearSpacing.Anchor = AnchorStyles.Left;
             btnClearSpacing.Location = new Point(175, 9);
-            btnClearSpacing.Name = oDx2bd2CMfcTUuFr3U.X16MiWSlK89m7RZPwJ.txFHrjdfBC(1718);
+            btnClearSpacing.Name = PartStrings.CoreUiStrings.Get(1718);
             btnClearSpacing.Size = new Size(81, 22);
             btnClearSpacing.TabIndex = 7;
-            btnClearSpacing.Text = oDx2bd2CMfcTUuFr3U.X16MiWSlK89m7RZPwJ.txFHrjdfBC(1736);
+            btnClearSpacing.Text = PartStrings.CoreUiStrings.Get(1736);
             btnClearSpacing.UseVisualStyleBackColor = true;
             btnClearSpacing.Click += new EventHandler(btnClearSpacing_Click);
 
             btnTop.Anchor = AnchorStyles.Left;
             btnTop.Location = new Point(317, 191);
-            btnTop.Name = oDx2bd2CMfcTUuFr3U.X16MiWSlK89m7RZPwJ.txFHrjdfBC(1750);
+            btnTop.Name = PartStrings.CoreUiStrings.Get(1750);
             btnTop.Size = new Size(35, 44);
             btnTop.TabIndex = 8;
-            btnTop.Text = oDx2bd2CMfcTUuFr3U.X16MiWSlK89m7RZPwJ.txFHrjdfBC(1768);
+            btnTop.Text = PartStrings.CoreUiStrings.Get(1768);
             btnTop.UseVisualStyleBackColor = true;
             btnTop.Click += new EventHandler(btnTop_Click);
 
             btnBottom.Anchor = AnchorStyles.Left;
             btnBottom.Location = new Point(317, 344);
-            btnBottom.Name = oDx2bd2CMfcTUuFr3U.X16MiWSlK89m7RZPwJ.txFHrjdfBC(1776);
+            btnBottom.Name = PartStrings.CoreUiStrings.Get(1776);
             btnBottom.Size = new Size(35, 44);
             btnBottom.TabIndex = 9;
-            btnBottom.Text = oDx2bd2CMfcTUuFr3U.X16MiWSlK89m7RZPwJ.txFHrjdfBC(1794);
+            btnBottom.Text = PartStrings.CoreUiStrings.Get(1794);
             btnBottom.UseVisualStyleBackColor = true;
             btnBottom.Click += new EventHandler(btnBottom_Click);
 
@@ -411,8 +411,8 @@ namespace HelpEditLib
             this.Controls.Add(btnColumns); this.Controls.Add(btnOk);
             this.Controls.Add(btnDown); this.Controls.Add(btnUp);
             this.Controls.Add(treeItems);
-            this.Name = oDx2bd2CMfcTUuFr3U.X16MiWSlK89m7RZPwJ.txFHrjdfBC(1802);
-            this.Text = oDx2bd2CMfcTUuFr3U.X16MiWSlK89m7RZPwJ.txFHrjdfBC(1824);
+            this.Name = PartStrings.CoreUiStrings.Get(1802);
+            this.Text = PartStrings.CoreUiStrings.Get(1824);
             menuTree.ResumeLayout(false);
             this.ResumeLayout(false);
             this.PerformLayout();
