@@ -130,7 +130,7 @@ namespace GisMath
 				}
 				return CalPolygonCenterPoint(list2);
 			}
-			throw new Exception(RAMfKqDTP7TdZAPd1m.I3E4VDHG77PWYgHQlg.k1DogwGwis(2456));
+			throw new Exception(PartStrings.LanveRixStrings.Get(2456));
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -147,7 +147,7 @@ namespace GisMath
 		{
 			if (!GisBool.CanPolygon(Polygon))
 			{
-				throw new Exception(RAMfKqDTP7TdZAPd1m.I3E4VDHG77PWYgHQlg.k1DogwGwis(2474));
+				throw new Exception(PartStrings.LanveRixStrings.Get(2474));
 			}
 			V3d[] array2 = new V3d[Polygon.Length - 2];
 			double[] array = new double[Polygon.Length - 2];

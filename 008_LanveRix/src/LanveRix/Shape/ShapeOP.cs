@@ -6,7 +6,7 @@ using System.Windows.Forms;
 
 using CoreSYS;
 using ValneBex.GisBase;
-using RAMfKqDTP7TdZAPd1m;
+using PartStrings;
 
 namespace LanveRix.Shape
 {
@@ -390,7 +390,7 @@ namespace LanveRix.Shape
                 }
                 else
                 {
-                    MessageBox.Show(I3E4VDHG77PWYgHQlg.k1DogwGwis(530));
+                    MessageBox.Show(LanveRixStrings.Get(530));
                     return false;
                 }
             }
@@ -609,7 +609,7 @@ namespace LanveRix.Shape
                 , OSGeo.OGR.wkbGeometryType.wkbMultiPoint, OSGeo.OGR.wkbGeometryType.wkbMultiLineString, OSGeo.OGR.wkbGeometryType.wkbMultiPolygon
                 ,OSGeo.OGR.wkbGeometryType.wkbGeometryCollection ,OSGeo.OGR.wkbGeometryType.wkbNone, OSGeo.OGR.wkbGeometryType.wkbLinearRing};
             error = "";
-            tempRoot = I3E4VDHG77PWYgHQlg.k1DogwGwis(580);
+            tempRoot = LanveRixStrings.Get(580);
             sourceFiles = new List<String>();
             tempFiles = new List<string>();
             this.Clear();
@@ -628,18 +628,18 @@ namespace LanveRix.Shape
             {
                 if (FMC.getNameOnKZM() == KZM)
                 {
-                    if (CoreSYS.OSEnvironment.GetKZM(FMC.PathName) != I3E4VDHG77PWYgHQlg.k1DogwGwis(604))
+                    if (CoreSYS.OSEnvironment.GetKZM(FMC.PathName) != LanveRixStrings.Get(604))
                     {
                         // sourceFiles and tempFiles are filled in step and in the same order, so
                         // Save can copy each temp file back under its own name.
                         sourceFiles.Add(FMC.PathName);
-                        tempFiles.Add(tempDir + I3E4VDHG77PWYgHQlg.k1DogwGwis(616) + FMC.name);
-                        System.IO.File.Copy(FMC.PathName, tempDir + I3E4VDHG77PWYgHQlg.k1DogwGwis(616) + FMC.name);
+                        tempFiles.Add(tempDir + LanveRixStrings.Get(616) + FMC.name);
+                        System.IO.File.Copy(FMC.PathName, tempDir + LanveRixStrings.Get(616) + FMC.name);
                     }
                 }
             }
             shpFileName = CoreSYS.OSEnvironment.GetDirName(shpPath);
-            tempShpPath = tempDir + I3E4VDHG77PWYgHQlg.k1DogwGwis(616) + shpFileName;
+            tempShpPath = tempDir + LanveRixStrings.Get(616) + shpFileName;
             try
             {
                 // The second argument 1 opens the copy for update. Open failures are caught and
@@ -649,7 +649,7 @@ namespace LanveRix.Shape
             }
             catch (Exception)
             {
-                error = I3E4VDHG77PWYgHQlg.k1DogwGwis(622);
+                error = LanveRixStrings.Get(622);
             }
             // Always runs, even after a failed open, so callers should check error rather than
             // assume layer is set.
@@ -662,7 +662,7 @@ namespace LanveRix.Shape
             OSGeo.OGR.Ogr.RegisterAll();
             // Clears a GDAL configuration option before any file is opened. Both constructors set
             // it the same way.
-            OSGeo.GDAL.Gdal.SetConfigOption(I3E4VDHG77PWYgHQlg.k1DogwGwis(362), "");
+            OSGeo.GDAL.Gdal.SetConfigOption(LanveRixStrings.Get(362), "");
         }
 
         /// <summary>
@@ -675,12 +675,12 @@ namespace LanveRix.Shape
             if (poDS == null)
             {
 
-                error = I3E4VDHG77PWYgHQlg.k1DogwGwis(660);
+                error = LanveRixStrings.Get(660);
                 return;
             }
             if (poDS.GetLayerCount() < 1)
             {
-                error = I3E4VDHG77PWYgHQlg.k1DogwGwis(634);
+                error = LanveRixStrings.Get(634);
                 return;
             }
             layer = poDS.GetLayerByIndex(0);
@@ -705,16 +705,16 @@ namespace LanveRix.Shape
                 , OSGeo.OGR.wkbGeometryType.wkbMultiPoint, OSGeo.OGR.wkbGeometryType.wkbMultiLineString, OSGeo.OGR.wkbGeometryType.wkbMultiPolygon
                 ,OSGeo.OGR.wkbGeometryType.wkbGeometryCollection ,OSGeo.OGR.wkbGeometryType.wkbNone, OSGeo.OGR.wkbGeometryType.wkbLinearRing};
             error = "";
-            tempRoot = I3E4VDHG77PWYgHQlg.k1DogwGwis(580);
+            tempRoot = LanveRixStrings.Get(580);
             sourceFiles = new List<string>();
             tempFiles = new List<string>();
             Clear();
             OSGeo.OGR.Ogr.RegisterAll();
-            OSGeo.GDAL.Gdal.SetConfigOption(I3E4VDHG77PWYgHQlg.k1DogwGwis(362), "");
+            OSGeo.GDAL.Gdal.SetConfigOption(LanveRixStrings.Get(362), "");
             OSGeo.OGR.Driver poDriver = OSGeo.OGR.Ogr.GetDriverByName(code);
             if (poDriver == null)
             {
-                error = I3E4VDHG77PWYgHQlg.k1DogwGwis(660);
+                error = LanveRixStrings.Get(660);
                 return;
             }
             try
@@ -723,7 +723,7 @@ namespace LanveRix.Shape
             }
             catch (Exception)
             {
-                error = I3E4VDHG77PWYgHQlg.k1DogwGwis(660);
+                error = LanveRixStrings.Get(660);
                 return;
             }
             InitLayer();
@@ -747,7 +747,7 @@ namespace LanveRix.Shape
             }
             catch
             {
-                throw new Exception(I3E4VDHG77PWYgHQlg.k1DogwGwis(704));
+                throw new Exception(LanveRixStrings.Get(704));
             }
 
         }
@@ -826,14 +826,14 @@ namespace LanveRix.Shape
                     {
                         // Files with the excluded extension were never copied, so they are left in
                         // place.
-                        if (OSEnvironment.GetKZM(b) == I3E4VDHG77PWYgHQlg.k1DogwGwis(604))
+                        if (OSEnvironment.GetKZM(b) == LanveRixStrings.Get(604))
                             continue;
                         System.IO.File.Delete(b);
                     }
                 }
                 catch (Exception)
                 {
-                    retry = OSEnvironment.ShowBox(I3E4VDHG77PWYgHQlg.k1DogwGwis(724), I3E4VDHG77PWYgHQlg.k1DogwGwis(772));
+                    retry = OSEnvironment.ShowBox(LanveRixStrings.Get(724), LanveRixStrings.Get(772));
                 }
             } while (retry);
             Exception copyError = null;
@@ -843,7 +843,7 @@ namespace LanveRix.Shape
                 // the original it replaced.
                 try
                 {
-                    System.IO.File.Copy(b, CoreSYS.OSEnvironment.GetDir(this.sourcePath) + I3E4VDHG77PWYgHQlg.k1DogwGwis(616) + CoreSYS.OSEnvironment.GetDirName(b), true);
+                    System.IO.File.Copy(b, CoreSYS.OSEnvironment.GetDir(this.sourcePath) + LanveRixStrings.Get(616) + CoreSYS.OSEnvironment.GetDirName(b), true);
                 }
                 catch (Exception ex)
                 {

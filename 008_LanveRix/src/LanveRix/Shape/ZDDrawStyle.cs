@@ -33,7 +33,7 @@ namespace LanveRix.Shape
         /// </summary>
         public static ZDDrawStyle GetDef(WelleZa.Exp.ZDDat ZDStr)
         {
-            return new ZDDrawStyle() { Color_Font = new CoreUI.ARGB(255, 255, 255), ZDFont = new CoreUI.PELVILIAFont(RAMfKqDTP7TdZAPd1m.I3E4VDHG77PWYgHQlg.k1DogwGwis(886), 10), ZDStr = ZDStr };
+            return new ZDDrawStyle() { Color_Font = new CoreUI.ARGB(255, 255, 255), ZDFont = new CoreUI.PELVILIAFont(PartStrings.LanveRixStrings.Get(886), 10), ZDStr = ZDStr };
         }
     }
 }

@@ -8,7 +8,7 @@ using System.Data;
 using Microsoft.CSharp;
 using CoreSYS;
 using GisMath;
-using RAMfKqDTP7TdZAPd1m;
+using PartStrings;
 
 namespace ValneBex.GisBase
 {
@@ -43,7 +43,7 @@ namespace ValneBex.GisBase
             }
             catch (Exception)
             {
-                return I3E4VDHG77PWYgHQlg.k1DogwGwis(5362);
+                return LanveRixStrings.Get(5362);
             }
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -953,10 +953,10 @@ namespace ValneBex.GisBase
 
             CSharpCodeProvider csharp = new CSharpCodeProvider();
             System.CodeDom.Compiler.CompilerParameters dotNetCompilerParameters = new CompilerParameters();
-            string code = I3E4VDHG77PWYgHQlg.k1DogwGwis(5372);
+            string code = LanveRixStrings.Get(5372);
 
-            code = code.Replace(I3E4VDHG77PWYgHQlg.k1DogwGwis(5990), exp);
-            dotNetCompilerParameters.CompilerOptions = I3E4VDHG77PWYgHQlg.k1DogwGwis(6006);
+            code = code.Replace(LanveRixStrings.Get(5990), exp);
+            dotNetCompilerParameters.CompilerOptions = LanveRixStrings.Get(6006);
             dotNetCompilerParameters.GenerateInMemory = true;
 
 
@@ -968,8 +968,8 @@ namespace ValneBex.GisBase
                 return "";
             }
 
-            return rtNet.CompiledAssembly.GetType(I3E4VDHG77PWYgHQlg.k1DogwGwis(6030)).
-                InvokeMember(I3E4VDHG77PWYgHQlg.k1DogwGwis(6052), BindingFlags.InvokeMethod, null, null, null).ToString();
+            return rtNet.CompiledAssembly.GetType(LanveRixStrings.Get(6030)).
+                InvokeMember(LanveRixStrings.Get(6052), BindingFlags.InvokeMethod, null, null, null).ToString();
 
 
         }

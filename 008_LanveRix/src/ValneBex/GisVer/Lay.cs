@@ -134,7 +134,7 @@ namespace ValneBex.GisVer
             {
                 // The seven arguments must stay in the order of the placeholders in the format
                 // text.
-                return String.Format(RAMfKqDTP7TdZAPd1m.I3E4VDHG77PWYgHQlg.k1DogwGwis(3506),
+                return String.Format(PartStrings.LanveRixStrings.Get(3506),
                     name, Type,
                     Cout, coor.CoorName, coor.CoorWKT,
                     gv.filePath,
