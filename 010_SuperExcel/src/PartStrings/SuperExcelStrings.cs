@@ -1,8 +1,8 @@
-namespace Lbd4TnK4jlgIvZxonU
+namespace PartStrings
 {
     /// <summary>Texts of the SuperExcel part by number, kept as "QCA.N" in the product's string file.</summary>
-    public static class QCA20ZMK1Wt6awLLAQ
+    public static class SuperExcelStrings
     {
-        public static string XnLCvNVQa7(int id) { return Resources2.StringTable.Text("QCA." + id); }
+        public static string Get(int id) { return Resources2.StringTable.Text("QCA." + id); }
     }
 }

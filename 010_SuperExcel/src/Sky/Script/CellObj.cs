@@ -659,8 +659,8 @@ namespace Sky.Script
             // Two marker strings are stripped before checking. When the remaining text contains
             // the sheet marker and the workbook has at least two sheets, this cell's sheet is
             // deleted. The row marker removes this cell's row.
-            string s = this.Value.Replace(Lbd4TnK4jlgIvZxonU.QCA20ZMK1Wt6awLLAQ.XnLCvNVQa7(1262), "").Replace(Lbd4TnK4jlgIvZxonU.QCA20ZMK1Wt6awLLAQ.XnLCvNVQa7(1270), "");
-            if (s.Contains(Lbd4TnK4jlgIvZxonU.QCA20ZMK1Wt6awLLAQ.XnLCvNVQa7(1278)) && this.np.sheet.SheetCout >= 2)
+            string s = this.Value.Replace(PartStrings.SuperExcelStrings.Get(1262), "").Replace(PartStrings.SuperExcelStrings.Get(1270), "");
+            if (s.Contains(PartStrings.SuperExcelStrings.Get(1278)) && this.np.sheet.SheetCout >= 2)
             {
                 int a = this.par.SheetNum(this.np);
                 // The sheet is deleted only when its 1-based number is within the sheet count.
@@ -669,7 +669,7 @@ namespace Sky.Script
                     this.np.sheet.DelSheet(this.np.sheet.NumToName(a));
                 }
             }
-            if (s.Contains(Lbd4TnK4jlgIvZxonU.QCA20ZMK1Wt6awLLAQ.XnLCvNVQa7(1294)))  //行是否删除
+            if (s.Contains(PartStrings.SuperExcelStrings.Get(1294)))  //行是否删除
             {
                 int num = this.par.SheetNum(this.np);
                 if (this.np.sheet.SheetCout >= num)
@@ -733,14 +733,14 @@ namespace Sky.Script
             if (pars.Count == 0) return;
             if (script == null) script = "";
 
-            script = script.Replace(Lbd4TnK4jlgIvZxonU.QCA20ZMK1Wt6awLLAQ.XnLCvNVQa7(1310), Lbd4TnK4jlgIvZxonU.QCA20ZMK1Wt6awLLAQ.XnLCvNVQa7(1318));
+            script = script.Replace(PartStrings.SuperExcelStrings.Get(1310), PartStrings.SuperExcelStrings.Get(1318));
             // The script is split on 'б' and the piece before the first separator is dropped. When
             // any remaining piece equals the marker, the text is kept as text and not converted to
             // a number.
             List<string> ja = script.Split('б').ToList();
             ja.RemoveAt(0);
             bool isnumber = false;
-            if (ja.Where(t => t == Lbd4TnK4jlgIvZxonU.QCA20ZMK1Wt6awLLAQ.XnLCvNVQa7(8770)).Count() != 0) isnumber = true;
+            if (ja.Where(t => t == PartStrings.SuperExcelStrings.Get(8770)).Count() != 0) isnumber = true;
 
             if (Sheet.ForceFormulaRecalculation == false)
                 Sheet.ForceFormulaRecalculation = true;

@@ -40,7 +40,7 @@ namespace SuperExcel.ExcelCore
 		{
 			// The output file name is the workbook's directory name, a separator and the sheet
 			// number, so each sheet prints to its own file.
-			string printTitles = CoreSYS.OSEnvironment.GetDirNameNoKZM(exb.file) + Lbd4TnK4jlgIvZxonU.QCA20ZMK1Wt6awLLAQ.XnLCvNVQa7(558) + sheetNum;
+			string printTitles = CoreSYS.OSEnvironment.GetDirNameNoKZM(exb.file) + PartStrings.SuperExcelStrings.Get(558) + sheetNum;
 			((Worksheet)wb.Worksheets[sheetNum]).PrintOut(Type.Missing, Type.Missing, fenShu, isVisable, printName, true, isCollateVariant, printTitles);
 		}
 
@@ -103,7 +103,7 @@ namespace SuperExcel.ExcelCore
 			bool flag2 = false;
 			// A workName containing this marker selects a workbook-wide job; any other value must
 			// be a sheet number, and int.Parse throws on non-numeric text.
-			if (pc.workName.Contains(Lbd4TnK4jlgIvZxonU.QCA20ZMK1Wt6awLLAQ.XnLCvNVQa7(472)))
+			if (pc.workName.Contains(PartStrings.SuperExcelStrings.Get(472)))
 			{
 				flag = true;
 				text = pc.workName;
@@ -132,7 +132,7 @@ namespace SuperExcel.ExcelCore
 				obj = int.Parse(pc.sPage);
 				// When the end page equals this marker it stays Type.Missing, so printing runs
 				// from the start page to Excel's default end.
-				if (pc.ePage != Lbd4TnK4jlgIvZxonU.QCA20ZMK1Wt6awLLAQ.XnLCvNVQa7(534))
+				if (pc.ePage != PartStrings.SuperExcelStrings.Get(534))
 				{
 					obj2 = int.Parse(pc.ePage);
 				}
@@ -154,7 +154,7 @@ namespace SuperExcel.ExcelCore
 			// Sheet numbers are 1-based, as Excel's Worksheets collection expects.
 			for (int i = 1; i <= exb.Sheet.GetSheetCount(); i++)
 			{
-				string filePath = CoreSYS.OSEnvironment.RunPath + Lbd4TnK4jlgIvZxonU.QCA20ZMK1Wt6awLLAQ.XnLCvNVQa7(542) + text2 + Lbd4TnK4jlgIvZxonU.QCA20ZMK1Wt6awLLAQ.XnLCvNVQa7(558) + i + Lbd4TnK4jlgIvZxonU.QCA20ZMK1Wt6awLLAQ.XnLCvNVQa7(564) + CoreSYS.OSEnvironment.GetKZM(exb.file);
+				string filePath = CoreSYS.OSEnvironment.RunPath + PartStrings.SuperExcelStrings.Get(542) + text2 + PartStrings.SuperExcelStrings.Get(558) + i + PartStrings.SuperExcelStrings.Get(564) + CoreSYS.OSEnvironment.GetKZM(exb.file);
 				CoreSYS.OSEnvironment.CreateDirectory(CoreSYS.OSEnvironment.GetDir(filePath));
 				// SaveAs makes each copy the active workbook's file before its sheet is printed,
 				// and the path is kept for deletion later.

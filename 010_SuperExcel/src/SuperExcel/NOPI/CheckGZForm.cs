@@ -60,19 +60,19 @@ namespace SuperExcel.NOPI
 		private void btn条件_Click(System.Object sender,System.EventArgs e)
 		{
 			// Appends at the end of the box regardless of the caret position or any selection.
-			this.textBox1.AppendText(Lbd4TnK4jlgIvZxonU.QCA20ZMK1Wt6awLLAQ.XnLCvNVQa7(4028));
+			this.textBox1.AppendText(PartStrings.SuperExcelStrings.Get(4028));
 		}
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private void btn函数_Click(System.Object sender,System.EventArgs e)
 		{
-			this.textBox1.AppendText(Lbd4TnK4jlgIvZxonU.QCA20ZMK1Wt6awLLAQ.XnLCvNVQa7(4034));
+			this.textBox1.AppendText(PartStrings.SuperExcelStrings.Get(4034));
 		}
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private void btn换行_Click(System.Object sender,System.EventArgs e)
 		{
-			this.textBox1.AppendText(Lbd4TnK4jlgIvZxonU.QCA20ZMK1Wt6awLLAQ.XnLCvNVQa7(4040));
+			this.textBox1.AppendText(PartStrings.SuperExcelStrings.Get(4040));
 		}
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -81,17 +81,17 @@ namespace SuperExcel.NOPI
 			string text = this.textBox1.Text;
 			// Both strip passes run before the prefix is added, so the prefix itself is never
 			// stripped.
-			text = text.Replace(Lbd4TnK4jlgIvZxonU.QCA20ZMK1Wt6awLLAQ.XnLCvNVQa7(4046), "");
-			text = text.Replace(Lbd4TnK4jlgIvZxonU.QCA20ZMK1Wt6awLLAQ.XnLCvNVQa7(4052), "");
+			text = text.Replace(PartStrings.SuperExcelStrings.Get(4046), "");
+			text = text.Replace(PartStrings.SuperExcelStrings.Get(4052), "");
 			// The checkbox only picks which of two prefixes is put in front; the body text is the
 			// same either way.
 			if (this.check是否插入原内容.Checked)
 			{
-				text = Lbd4TnK4jlgIvZxonU.QCA20ZMK1Wt6awLLAQ.XnLCvNVQa7(4058) + text;
+				text = PartStrings.SuperExcelStrings.Get(4058) + text;
 			}
 			else
 			{
-				text = Lbd4TnK4jlgIvZxonU.QCA20ZMK1Wt6awLLAQ.XnLCvNVQa7(4066) + text;
+				text = PartStrings.SuperExcelStrings.Get(4066) + text;
 			}
 			// The rule text is stored in the header's Tag, so whatever else reads the column's Tag
 			// sees this string with its marker prefix.
@@ -152,10 +152,10 @@ namespace SuperExcel.NOPI
 			// 
 			this.btn确定.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
 			this.btn确定.Location = new System.Drawing.Point(406, 132);
-			this.btn确定.Name = Lbd4TnK4jlgIvZxonU.QCA20ZMK1Wt6awLLAQ.XnLCvNVQa7(4074);
+			this.btn确定.Name = PartStrings.SuperExcelStrings.Get(4074);
 			this.btn确定.Size = new System.Drawing.Size(75, 35);
 			this.btn确定.TabIndex = 2;
-			this.btn确定.Text = Lbd4TnK4jlgIvZxonU.QCA20ZMK1Wt6awLLAQ.XnLCvNVQa7(4092);
+			this.btn确定.Text = PartStrings.SuperExcelStrings.Get(4092);
 			this.btn确定.UseVisualStyleBackColor = true;
 			this.btn确定.Click += new System.EventHandler(this.btn确定_Click);
 			// 
@@ -175,7 +175,7 @@ namespace SuperExcel.NOPI
 			this.skyTitlePanel1.Controls.Add(this.label2);
 			this.skyTitlePanel1.direction = CoreUI.Direction.Horizontal;
 			this.skyTitlePanel1.Location = new System.Drawing.Point(12, 12);
-			this.skyTitlePanel1.Name = Lbd4TnK4jlgIvZxonU.QCA20ZMK1Wt6awLLAQ.XnLCvNVQa7(1632);
+			this.skyTitlePanel1.Name = PartStrings.SuperExcelStrings.Get(1632);
 			this.skyTitlePanel1.Size = new System.Drawing.Size(469, 102);
 			this.skyTitlePanel1.TabIndex = 1;
 			this.skyTitlePanel1.TitleHeight = 30;
@@ -192,28 +192,28 @@ namespace SuperExcel.NOPI
 			this.comboBox1.BackColor = System.Drawing.Color.FromArgb(250, 250, 250);
 			this.comboBox1.FormattingEnabled = true;
 			this.comboBox1.Items.AddRange(new object[] {
-            Lbd4TnK4jlgIvZxonU.QCA20ZMK1Wt6awLLAQ.XnLCvNVQa7(4100),
-            Lbd4TnK4jlgIvZxonU.QCA20ZMK1Wt6awLLAQ.XnLCvNVQa7(4108),
-            Lbd4TnK4jlgIvZxonU.QCA20ZMK1Wt6awLLAQ.XnLCvNVQa7(4116),
-            Lbd4TnK4jlgIvZxonU.QCA20ZMK1Wt6awLLAQ.XnLCvNVQa7(4124),
-            Lbd4TnK4jlgIvZxonU.QCA20ZMK1Wt6awLLAQ.XnLCvNVQa7(4132),
-            Lbd4TnK4jlgIvZxonU.QCA20ZMK1Wt6awLLAQ.XnLCvNVQa7(4140),
-            Lbd4TnK4jlgIvZxonU.QCA20ZMK1Wt6awLLAQ.XnLCvNVQa7(4150),
-            Lbd4TnK4jlgIvZxonU.QCA20ZMK1Wt6awLLAQ.XnLCvNVQa7(4160),
-            Lbd4TnK4jlgIvZxonU.QCA20ZMK1Wt6awLLAQ.XnLCvNVQa7(4170),
-            Lbd4TnK4jlgIvZxonU.QCA20ZMK1Wt6awLLAQ.XnLCvNVQa7(4180),
-            Lbd4TnK4jlgIvZxonU.QCA20ZMK1Wt6awLLAQ.XnLCvNVQa7(4188),
-            Lbd4TnK4jlgIvZxonU.QCA20ZMK1Wt6awLLAQ.XnLCvNVQa7(4210),
-            Lbd4TnK4jlgIvZxonU.QCA20ZMK1Wt6awLLAQ.XnLCvNVQa7(4218),
-            Lbd4TnK4jlgIvZxonU.QCA20ZMK1Wt6awLLAQ.XnLCvNVQa7(4226),
-            Lbd4TnK4jlgIvZxonU.QCA20ZMK1Wt6awLLAQ.XnLCvNVQa7(4238),
-            Lbd4TnK4jlgIvZxonU.QCA20ZMK1Wt6awLLAQ.XnLCvNVQa7(4250),
-            Lbd4TnK4jlgIvZxonU.QCA20ZMK1Wt6awLLAQ.XnLCvNVQa7(4262),
-            Lbd4TnK4jlgIvZxonU.QCA20ZMK1Wt6awLLAQ.XnLCvNVQa7(4284),
-            Lbd4TnK4jlgIvZxonU.QCA20ZMK1Wt6awLLAQ.XnLCvNVQa7(4304),
-            Lbd4TnK4jlgIvZxonU.QCA20ZMK1Wt6awLLAQ.XnLCvNVQa7(4324)});
+            PartStrings.SuperExcelStrings.Get(4100),
+            PartStrings.SuperExcelStrings.Get(4108),
+            PartStrings.SuperExcelStrings.Get(4116),
+            PartStrings.SuperExcelStrings.Get(4124),
+            PartStrings.SuperExcelStrings.Get(4132),
+            PartStrings.SuperExcelStrings.Get(4140),
+            PartStrings.SuperExcelStrings.Get(4150),
+            PartStrings.SuperExcelStrings.Get(4160),
+            PartStrings.SuperExcelStrings.Get(4170),
+            PartStrings.SuperExcelStrings.Get(4180),
+            PartStrings.SuperExcelStrings.Get(4188),
+            PartStrings.SuperExcelStrings.Get(4210),
+            PartStrings.SuperExcelStrings.Get(4218),
+            PartStrings.SuperExcelStrings.Get(4226),
+            PartStrings.SuperExcelStrings.Get(4238),
+            PartStrings.SuperExcelStrings.Get(4250),
+            PartStrings.SuperExcelStrings.Get(4262),
+            PartStrings.SuperExcelStrings.Get(4284),
+            PartStrings.SuperExcelStrings.Get(4304),
+            PartStrings.SuperExcelStrings.Get(4324)});
 			this.comboBox1.Location = new System.Drawing.Point(122, 5);
-			this.comboBox1.Name = Lbd4TnK4jlgIvZxonU.QCA20ZMK1Wt6awLLAQ.XnLCvNVQa7(4350);
+			this.comboBox1.Name = PartStrings.SuperExcelStrings.Get(4350);
 			this.comboBox1.Size = new System.Drawing.Size(149, 20);
 			this.comboBox1.TabIndex = 17;
 			this.comboBox1.SelectedIndexChanged += new System.EventHandler(this.comboBox1_SelectedIndexChanged);
@@ -224,22 +224,22 @@ namespace SuperExcel.NOPI
 			this.label1.AutoSize = true;
 			this.label1.BackColor = System.Drawing.Color.FromArgb(250, 250, 250);
 			this.label1.Location = new System.Drawing.Point(13, 48);
-			this.label1.Name = Lbd4TnK4jlgIvZxonU.QCA20ZMK1Wt6awLLAQ.XnLCvNVQa7(224);
+			this.label1.Name = PartStrings.SuperExcelStrings.Get(224);
 			this.label1.Size = new System.Drawing.Size(65, 12);
 			this.label1.TabIndex = 17;
-			this.label1.Text = Lbd4TnK4jlgIvZxonU.QCA20ZMK1Wt6awLLAQ.XnLCvNVQa7(4372);
+			this.label1.Text = PartStrings.SuperExcelStrings.Get(4372);
 			// 
 			// helpButtion1
 			// 
 			this.helpButtion1.BackColor = System.Drawing.Color.FromArgb(250, 250, 250);
-			this.helpButtion1.BackgroundImage = ((System.Drawing.Image)(resources.GetObject(Lbd4TnK4jlgIvZxonU.QCA20ZMK1Wt6awLLAQ.XnLCvNVQa7(4386))));
+			this.helpButtion1.BackgroundImage = ((System.Drawing.Image)(resources.GetObject(PartStrings.SuperExcelStrings.Get(4386))));
 			this.helpButtion1.HelpCon = null;
 			this.helpButtion1.HelpText = "";
 			this.helpButtion1.Location = new System.Drawing.Point(3, 3);
-			this.helpButtion1.Name = Lbd4TnK4jlgIvZxonU.QCA20ZMK1Wt6awLLAQ.XnLCvNVQa7(4446);
+			this.helpButtion1.Name = PartStrings.SuperExcelStrings.Get(4446);
 			this.helpButtion1.Size = new System.Drawing.Size(24, 24);
 			this.helpButtion1.TabIndex = 21;
-			this.helpButtion1.Text = Lbd4TnK4jlgIvZxonU.QCA20ZMK1Wt6awLLAQ.XnLCvNVQa7(4446);
+			this.helpButtion1.Text = PartStrings.SuperExcelStrings.Get(4446);
 			this.helpButtion1.Click += new System.EventHandler(this.helpButtion1_Click);
 			// 
 			// btn清空
@@ -247,10 +247,10 @@ namespace SuperExcel.NOPI
 			this.btn清空.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
 			this.btn清空.BackColor = System.Drawing.Color.FromArgb(250, 250, 250);
 			this.btn清空.Location = new System.Drawing.Point(402, 3);
-			this.btn清空.Name = Lbd4TnK4jlgIvZxonU.QCA20ZMK1Wt6awLLAQ.XnLCvNVQa7(4474);
+			this.btn清空.Name = PartStrings.SuperExcelStrings.Get(4474);
 			this.btn清空.Size = new System.Drawing.Size(59, 24);
 			this.btn清空.TabIndex = 20;
-			this.btn清空.Text = Lbd4TnK4jlgIvZxonU.QCA20ZMK1Wt6awLLAQ.XnLCvNVQa7(4492);
+			this.btn清空.Text = PartStrings.SuperExcelStrings.Get(4492);
 			this.btn清空.UseVisualStyleBackColor = false;
 			this.btn清空.Click += new System.EventHandler(this.btn换行_Click);
 			// 
@@ -259,10 +259,10 @@ namespace SuperExcel.NOPI
 			this.btn取消.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
 			this.btn取消.BackColor = System.Drawing.Color.FromArgb(250, 250, 250);
 			this.btn取消.Location = new System.Drawing.Point(339, 3);
-			this.btn取消.Name = Lbd4TnK4jlgIvZxonU.QCA20ZMK1Wt6awLLAQ.XnLCvNVQa7(4506);
+			this.btn取消.Name = PartStrings.SuperExcelStrings.Get(4506);
 			this.btn取消.Size = new System.Drawing.Size(59, 23);
 			this.btn取消.TabIndex = 19;
-			this.btn取消.Text = Lbd4TnK4jlgIvZxonU.QCA20ZMK1Wt6awLLAQ.XnLCvNVQa7(4524);
+			this.btn取消.Text = PartStrings.SuperExcelStrings.Get(4524);
 			this.btn取消.UseVisualStyleBackColor = false;
 			this.btn取消.Click += new System.EventHandler(this.btn函数_Click);
 			// 
@@ -273,7 +273,7 @@ namespace SuperExcel.NOPI
             | System.Windows.Forms.AnchorStyles.Right)));
 			this.textBox1.BackColor = System.Drawing.Color.FromArgb(250, 250, 250);
 			this.textBox1.Location = new System.Drawing.Point(12, 69);
-			this.textBox1.Name = Lbd4TnK4jlgIvZxonU.QCA20ZMK1Wt6awLLAQ.XnLCvNVQa7(4540);
+			this.textBox1.Name = PartStrings.SuperExcelStrings.Get(4540);
 			this.textBox1.Size = new System.Drawing.Size(440, 21);
 			this.textBox1.TabIndex = 15;
 			// 
@@ -282,10 +282,10 @@ namespace SuperExcel.NOPI
 			this.btn预览.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
 			this.btn预览.BackColor = System.Drawing.Color.FromArgb(250, 250, 250);
 			this.btn预览.Location = new System.Drawing.Point(277, 3);
-			this.btn预览.Name = Lbd4TnK4jlgIvZxonU.QCA20ZMK1Wt6awLLAQ.XnLCvNVQa7(4560);
+			this.btn预览.Name = PartStrings.SuperExcelStrings.Get(4560);
 			this.btn预览.Size = new System.Drawing.Size(59, 24);
 			this.btn预览.TabIndex = 18;
-			this.btn预览.Text = Lbd4TnK4jlgIvZxonU.QCA20ZMK1Wt6awLLAQ.XnLCvNVQa7(4578);
+			this.btn预览.Text = PartStrings.SuperExcelStrings.Get(4578);
 			this.btn预览.UseVisualStyleBackColor = false;
 			this.btn预览.Click += new System.EventHandler(this.btn条件_Click);
 			// 
@@ -294,20 +294,20 @@ namespace SuperExcel.NOPI
 			this.label2.AutoSize = true;
 			this.label2.BackColor = System.Drawing.Color.FromArgb(250, 250, 250);
 			this.label2.Location = new System.Drawing.Point(33, 8);
-			this.label2.Name = Lbd4TnK4jlgIvZxonU.QCA20ZMK1Wt6awLLAQ.XnLCvNVQa7(4592);
+			this.label2.Name = PartStrings.SuperExcelStrings.Get(4592);
 			this.label2.Size = new System.Drawing.Size(89, 12);
 			this.label2.TabIndex = 16;
-			this.label2.Text = Lbd4TnK4jlgIvZxonU.QCA20ZMK1Wt6awLLAQ.XnLCvNVQa7(4608);
+			this.label2.Text = PartStrings.SuperExcelStrings.Get(4608);
 			// 
 			// check是否插入原内容
 			// 
 			this.check是否插入原内容.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
 			this.check是否插入原内容.AutoSize = true;
 			this.check是否插入原内容.Location = new System.Drawing.Point(12, 132);
-			this.check是否插入原内容.Name = Lbd4TnK4jlgIvZxonU.QCA20ZMK1Wt6awLLAQ.XnLCvNVQa7(4626);
+			this.check是否插入原内容.Name = PartStrings.SuperExcelStrings.Get(4626);
 			this.check是否插入原内容.Size = new System.Drawing.Size(84, 16);
 			this.check是否插入原内容.TabIndex = 3;
-			this.check是否插入原内容.Text = Lbd4TnK4jlgIvZxonU.QCA20ZMK1Wt6awLLAQ.XnLCvNVQa7(4648);
+			this.check是否插入原内容.Text = PartStrings.SuperExcelStrings.Get(4648);
 			this.check是否插入原内容.UseVisualStyleBackColor = true;
 			// 
 			// CheckGZForm
@@ -318,11 +318,11 @@ namespace SuperExcel.NOPI
 			this.Controls.Add(this.check是否插入原内容);
 			this.Controls.Add(this.btn确定);
 			this.Controls.Add(this.skyTitlePanel1);
-			this.Name = Lbd4TnK4jlgIvZxonU.QCA20ZMK1Wt6awLLAQ.XnLCvNVQa7(4662);
+			this.Name = PartStrings.SuperExcelStrings.Get(4662);
 			this.ShowIcon = false;
 			this.ShowInTaskbar = false;
 			this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
-			this.Text = Lbd4TnK4jlgIvZxonU.QCA20ZMK1Wt6awLLAQ.XnLCvNVQa7(4688);
+			this.Text = PartStrings.SuperExcelStrings.Get(4688);
 			this.Load += new System.EventHandler(this.CheckGZForm_Load);
 			this.skyTitlePanel1.ResumeLayout(false);
 			this.skyTitlePanel1.PerformLayout();
