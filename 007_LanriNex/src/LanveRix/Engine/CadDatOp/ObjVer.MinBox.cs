@@ -210,16 +210,11 @@ namespace LanveRix.Engine.CadDatOp
         }
         #endregion
 
-        /// <summary>
-        /// 静态构造时置 1, 没有读取它的代码
-        /// </summary>
-        static int EStluvdG06;
         static ObjVer()
         {
             // The seed is the current millisecond, so only 1000 distinct seeds are possible, and
             // instances created within the same millisecond get the same sequence.
             SharedRandom = new Random(DateTime.Now.Millisecond);
-            EStluvdG06 = 1;
         }
 
         /// <summary>
