@@ -777,10 +777,10 @@ namespace CodeEditing
 
         private static bool IsChineseChar(char a)
         {
-            int val0VLVL = (int)a;
+            int codePoint = (int)a;
 
             // Accepts code points 19968 to 40959, the main CJK Unified Ideographs block.
-            if (val0VLVL >= 19968 && val0VLVL <= 40959)
+            if (codePoint >= 19968 && codePoint <= 40959)
             {
                 return true;
 
