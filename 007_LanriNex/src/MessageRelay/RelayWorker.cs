@@ -5,11 +5,7 @@ using System.Threading;
 using CoreSYS;
 
 using System.IO;
-using ET = System.StringComparison;
-using T = System.String;
-using SDB = System.IO.File;
 
-using cls = System.Object;
 
 
 using CoreNet;
@@ -24,9 +20,9 @@ namespace MessageRelay
 		private Control invokeTarget;
 		private ThreadOp timerThread;
 		private bool sendEnabled;
-		private T baseUrl;
+		private string baseUrl;
 
-		public T GetBaseUrl()
+		public string GetBaseUrl()
 		{
 			return baseUrl;
 		}
@@ -36,7 +32,7 @@ namespace MessageRelay
 		/// <summary>
 		/// An empty url makes the worker use the address from the string table.
 		/// </summary>
-		public RelayWorker(bool reserved, Control owner, T url = "")
+		public RelayWorker(bool reserved, Control owner, string url = "")
 		{
 			baseUrl = "";
 			httpClient = new HttpClient();
@@ -56,7 +52,7 @@ namespace MessageRelay
 			timerThread.Start();
 		}
 
-		bool TimerTick(T unused)
+		bool TimerTick(string unused)
 		{
 			if ((messages).Count == 0)
 			{
@@ -74,7 +70,7 @@ namespace MessageRelay
 					continue;
 				}
 
-				T compressed = Codec.PayloadCodec.CompressAndEncode(message.Payload);
+				string compressed = Codec.PayloadCodec.CompressAndEncode(message.Payload);
 				// While sending is disabled, messages stay unsent and are tried again on the next
 				// tick.
 				if (!sendEnabled)
@@ -82,10 +78,10 @@ namespace MessageRelay
 					continue;
 				}
 
-				T endpoint = Codec.PayloadCodec.DecodeAndDecompress(Resources2.StringTable.GetString2(148));
-				T reply = httpClient.Post_txt(baseUrl + endpoint, new string[] { compressed });
+				string endpoint = Codec.PayloadCodec.DecodeAndDecompress(Resources2.StringTable.GetString2(148));
+				string reply = httpClient.Post_txt(baseUrl + endpoint, new string[] { compressed });
 
-				T response;
+				string response;
 				try
 				{
 					// A reply that does not decompress is passed to the callback as it arrived.
@@ -131,7 +127,7 @@ namespace MessageRelay
 		/// <summary>
 		/// Locks the same list that the removal pass in TimerTick locks.
 		/// </summary>
-		public void Enqueue(T payload, ResponseCallback callback)
+		public void Enqueue(string payload, ResponseCallback callback)
 		{
 			List<QueuedMessage> syncRoot = messages;
 
@@ -149,16 +145,16 @@ namespace MessageRelay
 
 		#endregion
 
-		public delegate void ResponseCallback(T reply);
+		public delegate void ResponseCallback(string reply);
 
 		public partial class QueuedMessage
 		{
-			public QueuedMessage(T payload, ResponseCallback callback)
+			public QueuedMessage(string payload, ResponseCallback callback)
 			{
 				Payload = payload;
 				Callback = callback;
 			}
-			public T Payload;
+			public string Payload;
 			public ResponseCallback Callback;
 			public bool IsSent;
 		}
