@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
-using CC = System.Runtime.InteropServices.CharSet;
 
 namespace CoreUI
 {

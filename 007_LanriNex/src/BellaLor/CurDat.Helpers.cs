@@ -9,7 +9,6 @@ using Autodesk.AutoCAD.Geometry;
 using Autodesk.AutoCAD.DatabaseServices;
 
 
-using AcSp = Autodesk.AutoCAD.ApplicationServices.Application;
 using AcEd = Autodesk.AutoCAD.EditorInput;
 using ValneBex.GisBase;
 using Autodesk.AutoCAD.Colors;

@@ -17,7 +17,6 @@ using Autodesk.AutoCAD.Interop;
 using Autodesk.AutoCAD.Interop.Common;
 
 using acApp = Autodesk.AutoCAD.ApplicationServices.Application;
-using acEditCtrl = Autodesk.AutoCAD.EditorInput.Editor;
 using LanveRix;
 namespace RalvoDor
 {

@@ -8,7 +8,6 @@ using SourceGrid;
 using SourceGrid.Cells;
 using SourceGrid.Cells.Controllers;
 using SourceGrid.Cells.Editors;
-using NPOI5 = NPOI.SS.UserModel;
 
 namespace SuperExcel.NOPI
 {
