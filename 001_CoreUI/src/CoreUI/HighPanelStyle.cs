@@ -284,7 +284,7 @@ namespace CoreUI
             }
             ImgLeft = SX.openImg(ImgLeftMap);
             ImgRight = SX.openImg(ImgReghtMap);
-            ImgCen = (Bitmap)SX.openImg(ImgCenMap);
+            ImgCen = SX.openImg(ImgCenMap);
 
             if (ImgCen != null)
             {

@@ -477,11 +477,11 @@ namespace CoreUI.TabMenu
                     Bitmap bit;
                     if (SelectTab == i)
                     {
-                        bit = (Bitmap)tabSkin.TabXStyle.TabStyleSel.GetBitMap();
+                        bit = tabSkin.TabXStyle.TabStyleSel.GetBitMap();
                     }
                     else
                     {
-                        bit = (Bitmap)tabSkin.TabXStyle.TabStyle.GetBitMap();
+                        bit = tabSkin.TabXStyle.TabStyle.GetBitMap();
                     }
                     MousePoint mp = new MousePoint(x - tabData.rect.X, y - tabData.rect.Y);
                     if (SX.isInImg(mp.x, mp.y, bit, ClickType.PixeYes))
@@ -877,7 +877,7 @@ namespace CoreUI.TabMenu
                 {
                     if (TabList[i].MouseFire != null)
                     {
-                        tabXskin.TabStyle.Draw(TabG, TabList[i].rect, (Bitmap)tabXskin.TabFireStyle.Img, TabList[i].MouseFire);
+                        tabXskin.TabStyle.Draw(TabG, TabList[i].rect, tabXskin.TabFireStyle.Img, TabList[i].MouseFire);
                     }
                     else
                     {
