@@ -22,7 +22,7 @@ namespace LanveRix.Sys
             {
                 // OpenSubKey returns null for a missing key rather than throwing; the catch covers
                 // access-denied and malformed paths, which also count as not existing.
-                RegistryKey akey = (RegistryKey)Registry.LocalMachine.OpenSubKey(path);
+                RegistryKey akey = Registry.LocalMachine.OpenSubKey(path);
                 if (akey == null)
                 {
                     result = false;
@@ -88,7 +88,7 @@ namespace LanveRix.Sys
         {
             try
             {
-                RegistryKey akey = (RegistryKey)Registry.LocalMachine.OpenSubKey(path, true);
+                RegistryKey akey = Registry.LocalMachine.OpenSubKey(path, true);
                 // The security descriptor is read, given a new owner and group, and written back
                 // before the value is set, so a failure in any ACL step returns false and leaves
                 // the value unwritten.
