@@ -30,7 +30,7 @@ namespace CoreUI
             {
                 if (b_current != bul.ImgNor)
                 {
-                    b_current = (Bitmap)bul.ImgNor;
+                    b_current = bul.ImgNor;
                     Invalidate();
                 }
             }
@@ -78,7 +78,7 @@ namespace CoreUI
                 if (bul.ImgFire != null)
                     img = bul.ImgFire;
                 else
-                    img = (Bitmap)bul.ImgNor;
+                    img = bul.ImgNor;
                 if (img != b_current)
                 {
                     b_current = img;
@@ -87,7 +87,7 @@ namespace CoreUI
             }
             else if (b_current != bul.ImgNor)
             {
-                b_current = (Bitmap)bul.ImgNor;
+                b_current = bul.ImgNor;
                 Invalidate();
             }
             base.OnMouseMove(e);
@@ -122,7 +122,7 @@ namespace CoreUI
         {
             if (bul == null) return;
             if (b_current == bul.ImgNor) return;
-            b_current = (Bitmap)bul.ImgNor;
+            b_current = bul.ImgNor;
             Invalidate();
         }
         protected override void OnPaint(PaintEventArgs e)
@@ -166,7 +166,7 @@ namespace CoreUI
         private bool pos(int x, int y)
         {
             if (bul == null) return false;
-            return produceBool(x, y, (Bitmap)bul.ClickImg);
+            return produceBool(x, y, bul.ClickImg);
         }
         /// <summary>
         /// A null mask makes every point clickable. Points outside the mask bounds are never

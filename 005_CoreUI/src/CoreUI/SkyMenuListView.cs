@@ -127,7 +127,7 @@ namespace CoreUI
                 {
                     // Turns a pixel drag into a fraction, e.g. 20 px over 400 px of travel gives
                     // 0.05.
-                    double s = (double)y / (double)移动区域高度;
+                    double s = (double)y / 移动区域高度;
 
                     scrollBar -= s;
                 }
@@ -173,7 +173,7 @@ namespace CoreUI
                 rectTop = rect;
                 menut.rect = rect;
                 // Items are hit-tested even when they are not drawn.
-                menut.isFire = Dr.RectInP(rect, (int)MouseX, (int)MouseY);
+                menut.isFire = Dr.RectInP(rect, MouseX, MouseY);
 
 
                 if (rect.Bottom <= drawRect.Y)
@@ -194,7 +194,7 @@ namespace CoreUI
                 {
                     Rectangle rect = new Rectangle(drawRect.X - 1, fixedY, drawRect.Width + 1, menut.Height);
                     menut.rect = rect;
-                    menut.isFire = Dr.RectInP(rect, (int)MouseX, (int)MouseY);
+                    menut.isFire = Dr.RectInP(rect, MouseX, MouseY);
                     menut.Draw(g);
                     fixedY += menut.Height;
                 }

@@ -181,7 +181,7 @@ namespace HelpEditLib
 
 		public string Value
 		{
-			get { return (string)textBox1.Text; }
+			get { return textBox1.Text; }
 			set
 			{
 				// Detaching the handler first means setting Value from code never raises
@@ -199,7 +199,7 @@ namespace HelpEditLib
 			{
 				// BSM is the value field of the matching suggestion, or an empty string when the
 				// text matches no item.
-				HelpTextDat zz = (HelpTextDat)hdd.hop.GetTextToObj(Value);
+				HelpTextDat zz = hdd.hop.GetTextToObj(Value);
 				if (zz != null) return zz.value;
 				return "";
 			}
@@ -301,7 +301,7 @@ namespace HelpEditLib
 				{
 					// The selected item's display string is mapped back through hop to its
 					// canonical text, which replaces the box contents and raises TextChanged.
-					textBox1.Text = hdd.hop.GetText((string)listbox.SelectedItem.ToString()).Text;
+					textBox1.Text = hdd.hop.GetText(listbox.SelectedItem.ToString()).Text;
 				}
 				// Placing the caret after the last character leaves the cursor at the end of the
 				// inserted text instead of selecting it.
@@ -582,7 +582,7 @@ namespace HelpEditLib
 				thelp = "";
 				// F1 shows the hint only when hdd exists and its tooltip text is non-empty.
 				if (hdd.YZToopText != "")
-					thelp = (string)hdd.YZToopText;
+					thelp = hdd.YZToopText;
 
 				if (thelp != "")
 				{

@@ -311,7 +311,7 @@ namespace RalvoDor
                     }
 
                 } else if (oo != null) {
-                    ((HelpTextBox)func.textBox).textBox1.Text = oo.ToString();
+                    func.textBox.textBox1.Text = oo.ToString();
                 }
                 // This is 0 unless 录入Attribute sets it, because the fallback path never assigns
                 // it.
