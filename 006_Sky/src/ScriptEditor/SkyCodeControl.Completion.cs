@@ -147,7 +147,7 @@ namespace ScriptEditor
                 newHelp = newHelp.Trim();
             }
             init();
-            SyntaxLanguage syntaxLanguage = (SyntaxLanguage)editor.SelectedView.Language;
+            SyntaxLanguage syntaxLanguage = editor.SelectedView.Language;
             if (syntaxLanguage != null)
             {
                 // Marks that the next selection change comes from opening the list, so filtering

@@ -578,7 +578,7 @@ namespace Core.SYS.代码块.脚本
             string chs = "{(#\"<”“'‘,.";
             if (chs.Contains(e.KeyChar))
             {
-                prompt = (IntelliPromptMemberList)this.editor.IntelliPrompt.MemberList;
+                prompt = this.editor.IntelliPrompt.MemberList;
             }
         }
 

@@ -118,7 +118,7 @@ namespace Sky.Script
                 value = "";
             }
             SheetCellPar cell = new SheetCellPar(sheet, Column, Row, 1, 1);
-            CellObj codeCell = (CellObj)xls.cell.GetCell(cell);
+            CellObj codeCell = xls.cell.GetCell(cell);
             if (codeCell == null)
             {
                 return false;
@@ -138,14 +138,14 @@ namespace Sky.Script
         public string 读(string sheet, string Column, int Row)
         {
             SheetCellPar cell = new SheetCellPar(sheet, Column, Row, 1, 1);
-            CellObj codeCell = (CellObj)xls.cell.GetCell(cell);
+            CellObj codeCell = xls.cell.GetCell(cell);
             if (codeCell == null)
             {
                 return null;
             }
             // The stored value is cast straight to string. A missing cell gives null instead, so
             // callers must check for null before using the text.
-            return (string)codeCell.Value;
+            return codeCell.Value;
         }
 
         /// <summary>
@@ -163,7 +163,7 @@ namespace Sky.Script
             {
                 return null;
             }
-            return (string)codeCell.Value;
+            return codeCell.Value;
         }
         /// <summary>
         /// 【取内容】读出 sheet工作表 Column列标 Row行号处 的值。
@@ -176,12 +176,12 @@ namespace Sky.Script
         public string 读(int sheet, string Column, int Row)
         {
             SheetCellPar cell = new SheetCellPar(sheet, Column, Row, 1, 1);
-            CellObj codeCell = (CellObj)xls.cell.GetCell(cell);
+            CellObj codeCell = xls.cell.GetCell(cell);
             if (codeCell == null)
             {
                 return null;
             }
-            return (string)codeCell.Value;
+            return codeCell.Value;
         }
         /// <summary>
         /// 【取内容】读出 sheet工作表 Column列 Row行号 处 的值。
@@ -193,7 +193,7 @@ namespace Sky.Script
         public string 读(int sheet, int Column, int Row)
         {
             SheetCellPar cell = new SheetCellPar(sheet, Column, Row, 1, 1);
-            CellObj codeCell = (CellObj)xls.cell.GetCell(cell);
+            CellObj codeCell = xls.cell.GetCell(cell);
             if (codeCell == null)
             {
                 return null;
@@ -223,7 +223,7 @@ namespace Sky.Script
                 newValue = "";
             }
             SheetCellPar cell = new SheetCellPar(sheet, Column, Row, 1, 1);
-            CellObj codeCell = (CellObj)xls.cell.GetCell(cell);
+            CellObj codeCell = xls.cell.GetCell(cell);
             if (codeCell == null)
             {
                 return false;
@@ -275,7 +275,7 @@ namespace Sky.Script
                 newValue = "";
             }
             SheetCellPar cell = new SheetCellPar(sheet, Column, Row, 1, 1);
-            CellObj codeCell = (CellObj)xls.cell.GetCell(cell);
+            CellObj codeCell = xls.cell.GetCell(cell);
             if (codeCell == null)
             {
                 return false;
@@ -301,7 +301,7 @@ namespace Sky.Script
             }
 
             SheetCellPar cell = new SheetCellPar(sheet, Column, Row, 1, 1);
-            CellObj codeCell = (CellObj)xls.cell.GetCell(cell);
+            CellObj codeCell = xls.cell.GetCell(cell);
             if (codeCell == null)
             {
                 return false;
@@ -469,7 +469,7 @@ namespace Sky.Script
             // Only the source cell is looked up. The target position is passed to Copy without a
             // lookup here, so the true result only confirms that the source was found.
             SheetCellPar cell = new SheetCellPar(codeSheet, codeColumn, codeRow, 1, 1);
-            CellObj codeCell = (CellObj)xls.cell.GetCell(cell);
+            CellObj codeCell = xls.cell.GetCell(cell);
             if (codeCell == null)
             {
                 return false;
@@ -495,7 +495,7 @@ namespace Sky.Script
         {
 
             SheetCellPar cell = new SheetCellPar(codeSheet, codeColumn, codeRow, 1, 1);
-            CellObj codeCell = (CellObj)xls.cell.GetCell(cell);
+            CellObj codeCell = xls.cell.GetCell(cell);
             if (codeCell == null)
             {
                 return false;
@@ -518,7 +518,7 @@ namespace Sky.Script
         public bool 复制(string codeSheet, string codeColumn, int codeRow, string newSheet, string newColumn, int newRow)
         {
             SheetCellPar cell = new SheetCellPar(codeSheet, codeColumn, codeRow, 1, 1);
-            CellObj codeCell = (CellObj)xls.cell.GetCell(cell);
+            CellObj codeCell = xls.cell.GetCell(cell);
             if (codeCell == null)
             {
                 return false;
@@ -589,7 +589,7 @@ namespace Sky.Script
         public bool 自动行高(int sheet, string Column, int Row, double Offset = 0.0, bool isForcibly = false)
         {
             SheetCellPar codeCell = new SheetCellPar(sheet, Column, Row, 1, 1);
-            CellObj codePars = (CellObj)xls.cell.GetCell(codeCell);
+            CellObj codePars = xls.cell.GetCell(codeCell);
             if (codePars == null)
             {
                 return false;
@@ -608,7 +608,7 @@ namespace Sky.Script
         public bool 自动行高(string sheet, int Column, int Row, double Offset = 0.0, bool isForcibly = false)
         {
             SheetCellPar codeCell = new SheetCellPar(sheet, Column, Row, 1, 1);
-            CellObj codePars = (CellObj)xls.cell.GetCell(codeCell);
+            CellObj codePars = xls.cell.GetCell(codeCell);
             if (codePars == null)
             {
                 return false;
@@ -627,7 +627,7 @@ namespace Sky.Script
         public bool 自动行高(string sheet, string Column, int Row, double Offset = 0.0, bool isForcibly = false)
         {
             SheetCellPar codeCell = new SheetCellPar(sheet, Column, Row, 1, 1);
-            CellObj codePars = (CellObj)xls.cell.GetCell(codeCell);
+            CellObj codePars = xls.cell.GetCell(codeCell);
             if (codePars == null)
             {
                 return false;
@@ -668,7 +668,7 @@ namespace Sky.Script
         public bool 自动列宽(int sheet, string Column, int Row, double Offset = 0.0, bool isForcibly = false)
         {
             SheetCellPar codeCell = new SheetCellPar(sheet, Column, Row, 1, 1);
-            CellObj codePars = (CellObj)xls.cell.GetCell(codeCell);
+            CellObj codePars = xls.cell.GetCell(codeCell);
             if (codePars == null)
             {
                 return false;
@@ -687,7 +687,7 @@ namespace Sky.Script
         public bool 自动列宽(string sheet, int Column, int Row, double Offset = 0.0, bool isForcibly = false)
         {
             SheetCellPar codeCell = new SheetCellPar(sheet, Column, Row, 1, 1);
-            CellObj codePars = (CellObj)xls.cell.GetCell(codeCell);
+            CellObj codePars = xls.cell.GetCell(codeCell);
             if (codePars == null)
             {
                 return false;
@@ -706,7 +706,7 @@ namespace Sky.Script
         public bool 自动列宽(string sheet, string Column, int Row, double Offset = 0.0, bool isForcibly = false)
         {
             SheetCellPar codeCell = new SheetCellPar(sheet, Column, Row, 1, 1);
-            CellObj codePars = (CellObj)xls.cell.GetCell(codeCell);
+            CellObj codePars = xls.cell.GetCell(codeCell);
             if (codePars == null)
             {
                 return false;
@@ -731,7 +731,7 @@ namespace Sky.Script
         public bool 图片(int sheet, int Column, int Row, string file)
         {
             SheetCellPar cell = new SheetCellPar(sheet, Column, Row, 1, 1);
-            CellObj codeCell = (CellObj)xls.cell.GetCell(cell);
+            CellObj codeCell = xls.cell.GetCell(cell);
             if (codeCell == null)
             {
                 return false;
@@ -773,7 +773,7 @@ namespace Sky.Script
         public bool 图片(string sheet, string Column, int Row, string file)
         {
             SheetCellPar cell = new SheetCellPar(sheet, Column, Row, 1, 1);
-            CellObj codeCell = (CellObj)xls.cell.GetCell(cell);
+            CellObj codeCell = xls.cell.GetCell(cell);
             if (codeCell == null)
             {
                 return false;
@@ -813,7 +813,7 @@ namespace Sky.Script
         public bool 图片(int sheet, int Column, int Row, Bitmap bitmap)
         {
             SheetCellPar cell = new SheetCellPar(sheet, Column, Row, 1, 1);
-            CellObj codeCell = (CellObj)xls.cell.GetCell(cell);
+            CellObj codeCell = xls.cell.GetCell(cell);
             if (codeCell == null)
             {
                 return false;
@@ -835,7 +835,7 @@ namespace Sky.Script
         public bool 图片(int sheet, string Column, int Row, Bitmap bitmap)
         {
             SheetCellPar cell = new SheetCellPar(sheet, Column, Row, 1, 1);
-            CellObj codeCell = (CellObj)xls.cell.GetCell(cell);
+            CellObj codeCell = xls.cell.GetCell(cell);
             if (codeCell == null)
             {
                 return false;
@@ -855,12 +855,12 @@ namespace Sky.Script
         public bool 图片(string sheet, string Column, int Row, Bitmap bitmap)
         {
             SheetCellPar cell = new SheetCellPar(sheet, Column, Row, 1, 1);
-            CellObj codeCell = (CellObj)xls.cell.GetCell(cell);
+            CellObj codeCell = xls.cell.GetCell(cell);
             if (codeCell == null)
             {
                 return false;
             }
-            codeCell.SetValueImage((Bitmap)bitmap);
+            codeCell.SetValueImage(bitmap);
             return true;
         }
         /// <summary>
@@ -875,7 +875,7 @@ namespace Sky.Script
         public bool 图片(string sheet, int Column, int Row, Bitmap bitmap)
         {
             SheetCellPar cell = new SheetCellPar(sheet, Column, Row, 1, 1);
-            CellObj codeCell = (CellObj)xls.cell.GetCell(cell);
+            CellObj codeCell = xls.cell.GetCell(cell);
             if (codeCell == null)
             {
                 return false;
@@ -897,7 +897,7 @@ namespace Sky.Script
         public bool 二维码(int sheet, string Column, int Row, string txt)
         {
             SheetCellPar cell = new SheetCellPar(sheet, Column, Row, 1, 1);
-            CellObj codeCell = (CellObj)xls.cell.GetCell(cell);
+            CellObj codeCell = xls.cell.GetCell(cell);
             if (codeCell == null)
             {
                 return false;
@@ -938,12 +938,12 @@ namespace Sky.Script
         public bool 二维码(string sheet, string Column, int Row, string txt)
         {
             SheetCellPar cell = new SheetCellPar(sheet, Column, Row, 1, 1);
-            CellObj codeCell = (CellObj)xls.cell.GetCell(cell);
+            CellObj codeCell = xls.cell.GetCell(cell);
             if (codeCell == null)
             {
                 return false;
             }
-            codeCell.SetValueImage((Bitmap)codeCell.CreateQuickMark(txt));
+            codeCell.SetValueImage(codeCell.CreateQuickMark(txt));
             return true;
         }
         /// <summary>
@@ -962,7 +962,7 @@ namespace Sky.Script
             {
                 return false;
             }
-            codeCell.SetValueImage((Bitmap)codeCell.CreateQuickMark(txt));
+            codeCell.SetValueImage(codeCell.CreateQuickMark(txt));
             return true;
         }
         #endregion
@@ -979,7 +979,7 @@ namespace Sky.Script
         public bool 条形码(int sheet, int Column, int Row, string txt)
         {
             SheetCellPar cell = new SheetCellPar(sheet, Column, Row, 1, 1);
-            CellObj codeCell = (CellObj)xls.cell.GetCell(cell);
+            CellObj codeCell = xls.cell.GetCell(cell);
             if (codeCell == null)
             {
                 return false;
@@ -1020,12 +1020,12 @@ namespace Sky.Script
         public bool 条形码(string sheet, string Column, int Row, string txt)
         {
             SheetCellPar cell = new SheetCellPar(sheet, Column, Row, 1, 1);
-            CellObj codeCell = (CellObj)xls.cell.GetCell(cell);
+            CellObj codeCell = xls.cell.GetCell(cell);
             if (codeCell == null)
             {
                 return false;
             }
-            codeCell.SetValueImage((Bitmap)codeCell.CreateBarCode(txt));
+            codeCell.SetValueImage(codeCell.CreateBarCode(txt));
             return true;
         }
         /// <summary>
@@ -1044,7 +1044,7 @@ namespace Sky.Script
             {
                 return false;
             }
-            codeCell.SetValueImage((Bitmap)codeCell.CreateBarCode(txt));
+            codeCell.SetValueImage(codeCell.CreateBarCode(txt));
             return true;
         }
         #endregion

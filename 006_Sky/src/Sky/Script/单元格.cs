@@ -64,7 +64,7 @@ namespace Sky.Script
         /// </summary>
         public string 内容_公示
         {
-            get { return (string)cellObj.Value; }
+            get { return cellObj.Value; }
             // Writes go through 内容, so a null here also becomes an empty string, and the text is
             // stored as content rather than as a display format.
             set { this.内容 = value; }
@@ -219,7 +219,7 @@ namespace Sky.Script
         /// </summary>
         public string 格式
         {
-            get { return (string)cellObj.DataFormat; }
+            get { return cellObj.DataFormat; }
             set { cellObj.DataFormat = value; }
         }
         /// <summary>
@@ -233,7 +233,7 @@ namespace Sky.Script
             // The target area is a single cell, one column by one row, on this cell's own sheet.
             // The returned wrapper refers to the new cell, not to this one.
             SheetCellPar par = new SheetCellPar(位置.工作表_名称, 列名, 行号, 1, 1);
-            CellObj nobj = (CellObj)cellObj.Copy(par, false, 是否复制行高列宽, true);
+            CellObj nobj = cellObj.Copy(par, false, 是否复制行高列宽, true);
             return new 单元格(xls, nobj);
         }
         /// <summary>
@@ -245,7 +245,7 @@ namespace Sky.Script
         public 单元格 复制(int 列号, int 行号, bool 是否复制行高列宽 = true)
         {
             SheetCellPar par = new SheetCellPar(位置.工作表_名称, 列号, 行号, 1, 1);
-            CellObj nobj = (CellObj)cellObj.Copy(par, false, 是否复制行高列宽, true);
+            CellObj nobj = cellObj.Copy(par, false, 是否复制行高列宽, true);
             return new 单元格(xls, nobj);
         }
         /// <summary>
@@ -260,7 +260,7 @@ namespace Sky.Script
             // The sheet is chosen by name here. The overloads below choose it by index through
             // 工作表序号.
             SheetCellPar par = new SheetCellPar(工作表名称, 列名, 行号, 1, 1);
-            CellObj nobj = (CellObj)cellObj.Copy(par, false, 是否复制行高列宽, true);
+            CellObj nobj = cellObj.Copy(par, false, 是否复制行高列宽, true);
             return new 单元格(xls, nobj);
         }
         /// <summary>
@@ -273,7 +273,7 @@ namespace Sky.Script
         public 单元格 复制(string 工作表名称, int 列号, int 行号, bool 是否复制行高列宽 = true)
         {
             SheetCellPar par = new SheetCellPar(工作表名称, 列号, 行号, 1, 1);
-            CellObj nobj = (CellObj)cellObj.Copy(par, false, 是否复制行高列宽, true);
+            CellObj nobj = cellObj.Copy(par, false, 是否复制行高列宽, true);
             return new 单元格(xls, nobj);
         }
         /// <summary>
@@ -286,7 +286,7 @@ namespace Sky.Script
         public 单元格 复制(int 工作表序号, string 列名, int 行号, bool 是否复制行高列宽 = true)
         {
             SheetCellPar par = new SheetCellPar(工作表序号, 列名, 行号, 1, 1);
-            CellObj nobj = (CellObj)cellObj.Copy(par, false, 是否复制行高列宽, true);
+            CellObj nobj = cellObj.Copy(par, false, 是否复制行高列宽, true);
             return new 单元格(xls, nobj);
         }
        /// <summary>
@@ -299,7 +299,7 @@ namespace Sky.Script
         public 单元格 复制(int 工作表序号, int 列号, int 行号, bool 是否复制行高列宽 = true)
         {
             SheetCellPar par = new SheetCellPar(工作表序号, 列号, 行号, 1, 1);
-            CellObj nobj = (CellObj)cellObj.Copy(par, false, 是否复制行高列宽, true);
+            CellObj nobj = cellObj.Copy(par, false, 是否复制行高列宽, true);
             return new 单元格(xls, nobj);
         }
         /// <summary>
@@ -390,7 +390,7 @@ namespace Sky.Script
         {
             // The QR bitmap is rendered at 清晰度 pixels (512 by default) and then placed the same
             // way as a bitmap image.
-            this.图片((Bitmap)cellObj .CreateQuickMark (二维码内容, 清晰度), 左上角X偏移, 左上角Y偏移, 右下角X偏移, 右下角Y偏移);
+            this.图片(cellObj .CreateQuickMark (二维码内容, 清晰度), 左上角X偏移, 左上角Y偏移, 右下角X偏移, 右下角Y偏移);
         }
         /// <summary>
         /// 插入条形码
@@ -403,7 +403,7 @@ namespace Sky.Script
         public void 条形码(string 条形码内容, int 左上角X偏移 = 0, int 左上角Y偏移 = 0, int 右下角X偏移 = 0, int 右下角Y偏移 = 0,int 清晰度 = 512)
         {
             // The barcode is rendered at the given 清晰度 and placed through the bitmap image path.
-            this.图片((Bitmap)cellObj .CreateBarCode (条形码内容, 清晰度), 左上角X偏移, 左上角Y偏移, 右下角X偏移, 右下角Y偏移);
+            this.图片(cellObj .CreateBarCode (条形码内容, 清晰度), 左上角X偏移, 左上角Y偏移, 右下角X偏移, 右下角Y偏移);
         }
         /// <summary>
         /// 绘制 文本
