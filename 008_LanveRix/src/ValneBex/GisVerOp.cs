@@ -193,7 +193,7 @@ namespace ValneBex
 
             RegGDAL();
 
-            OSGeo.OGR.Driver drv = (OSGeo.OGR.Driver)Ogr.GetDriverByName(pszDriverName);
+            OSGeo.OGR.Driver drv = Ogr.GetDriverByName(pszDriverName);
             if (drv == null)
             {
                 error = string.Format("驱动打开异常，文件名:{0}", file);

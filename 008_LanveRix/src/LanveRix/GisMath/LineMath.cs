@@ -417,8 +417,8 @@ namespace LanveRix.GisMath
             // The projection parameter is (AB·AC)/(AB·AB). Values below 0 clamp to a, and values
             // above 1 clamp to b. Example: a=(0,0), b=(4,0), c=(1,3) gives AB·AC = 4 and AB·AB =
             // 16, so the parameter is 0.25, the foot is (1,0) and the distance is 3.
-            V3d AB = (V3d)(b - a);
-            V3d AC = (V3d)(c - a);
+            V3d AB = b - a;
+            V3d AC = c - a;
             double x;
 
             //按矢量合成

@@ -73,10 +73,10 @@ namespace LanveRix.Raster
                 for (int i = 0; i < zPixelValues.Length; i++)
                 {
                     ss = new byte[4];
-                    ss[0] = (byte)data[st++];
-                    ss[1] = (byte)data[st++];
-                    ss[2] = (byte)data[st++];
-                    ss[3] = (byte)data[st++];
+                    ss[0] = data[st++];
+                    ss[1] = data[st++];
+                    ss[2] = data[st++];
+                    ss[3] = data[st++];
                     // Byte order follows the machine, as BitConverter does.
                     zPixelValues[i] = BitConverter.ToSingle(ss, 0);
                 }
@@ -92,10 +92,10 @@ namespace LanveRix.Raster
                 for (int i = 0; i < value.Length; i++)
                 {
                     tf = BitConverter.GetBytes(value[i]);
-                    data[st++] = (byte)tf[0];
-                    data[st++] = (byte)tf[1];
-                    data[st++] = (byte)tf[2];
-                    data[st++] = (byte)tf[3];
+                    data[st++] = tf[0];
+                    data[st++] = tf[1];
+                    data[st++] = tf[2];
+                    data[st++] = tf[3];
                 }
             }
         }

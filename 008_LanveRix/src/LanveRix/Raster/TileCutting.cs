@@ -182,13 +182,13 @@ ref EventMessEvent, eventhandle3, eventhandle2);
                     {
                         fmdata.Dispose();
                     }
-                    img = (TileDat)Dop.ReadRasterBitmap(ttile);
+                    img = Dop.ReadRasterBitmap(ttile);
 
                     // Only tiles whose IsInclude is false get their black pixels filled from the
                     // DEM image.
                     if (!ttile.IsInclude)
                     {
-                        TileDat fm = (TileDat)ter.ReadRasterDEM(ttile);
+                        TileDat fm = ter.ReadRasterDEM(ttile);
                         BitmapData bData = img.bitMap.LockBits(new Rectangle(0, 0, img.bitMap.Width, img.bitMap.Height), ImageLockMode.ReadWrite, PixelFormat.Format24bppRgb);
                         BitmapData bDataDat = fm.bitMap.LockBits(new Rectangle(0, 0, fm.bitMap.Width, fm.bitMap.Height)
                             , ImageLockMode.ReadWrite, PixelFormat.Format24bppRgb);
@@ -225,7 +225,7 @@ ref EventMessEvent, eventhandle3, eventhandle2);
                     // PixeSize is changed to the DEM grid size only after the image is saved,
                     // because the image read above needed the tile size.
                     ttile.PixeSize = demSize;
-                    fmdata = (TileDat)ter.ReadRasterDEM4m(ttile);
+                    fmdata = ter.ReadRasterDEM4m(ttile);
                     fmdata.Save3DS4m(imgDirPath, templet, imageExtension, zonop);
                     OnEventMessage(ttile, dataDirPath);
                 }

@@ -216,14 +216,14 @@ namespace LanveRix.Raster
                          Dop.dataConf.lat2, Dop.dataConf.lon2,
                          (int)siz.Width,
                          (int)siz.Height);
-            ((TileDat) o).bitMap.Save((string) (rasterDat.Pyramid + "/imgthumb.png"),
+            ((TileDat) o).bitMap.Save(rasterDat.Pyramid + "/imgthumb.png",
                                       ImageFormat.Png);
             ((TileDat) o).Dispose();
             // The DEM thumbnail is fitted to 1024 by 1024 in the same way as the image thumbnail
             // above.
             siz = (SizeF)TOp.Dop.GetDrawSize(1024, 1024);
             //从DEM文件中创建
-            var tileDat = (TileDat)TOp.ReadRasterDEM(
+            var tileDat = TOp.ReadRasterDEM(
                 TOp.Dop.dataConf.lat1,
                 TOp.Dop.dataConf.lon1,
                 TOp.Dop.dataConf.lat2,

@@ -158,7 +158,7 @@ namespace LanveRix.Shape
             // result is turned back into a Range.
             if (pGeo != null && pGeo.GetGeometryCount() > 0)
             {
-                return (Range)ShapeOP.GetMatrix(ShapeOP.GetLine(pGeo.GetGeometryRef(0)));
+                return ShapeOP.GetMatrix(ShapeOP.GetLine(pGeo.GetGeometryRef(0)));
             }
             return null;
         }

@@ -134,7 +134,7 @@ namespace LanveRix.Shape
             {
                 return;
             }
-            ZDDrawStyle zd = (ZDDrawStyle)(style.GetStyle(drawI[0]));
+            ZDDrawStyle zd = style.GetStyle(drawI[0]);
             // Only the first indicator with isDraw set is labelled, and ZD is indexed by that
             // style position, so ZD must line up with ZDStyle order and be at least as long.
             g.DrawString(ZD[drawI[0]], zd.ZDFont.GetFont(), zd.Color_Font.GetBrush(), p.X + (float)style.Size + 1, (float)p.Y - zd.ZDFont.FontSize / 2 - 1);
@@ -169,7 +169,7 @@ namespace LanveRix.Shape
         {
             // The pen comes from the background colour, and its width is overwritten with
             // style.Size on every draw.
-            Pen p = (Pen)(style.Color_BK.GetPen());
+            Pen p = style.Color_BK.GetPen();
             p.Width = style.Size;
             Point[] ps = new Point[plsit.Count];
             for (int i = 0; i < plsit.Count; i++)

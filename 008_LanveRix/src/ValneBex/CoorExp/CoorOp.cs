@@ -76,7 +76,7 @@ namespace ValneBex.CoorExp
             // The static constructor loads both catalogues on first use of any CoorOp member, so a
             // failure to read either XML file surfaces as a TypeInitializationException at that
             // first call.
-            sysCoor = (Coors)Coors.Read();
+            sysCoor = Coors.Read();
 
             // Unlike Read, ReadMy leaves coors null when the file has none, so callers of
             // myCoor.coors must allow for null.

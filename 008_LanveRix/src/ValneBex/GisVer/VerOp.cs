@@ -92,7 +92,7 @@ namespace ValneBex.GisVer
                         int c = g.GetGeometryCount();
                         for (int i = 0; i < c; i++)
                         {
-                            ls.Add((Geometry)g.GetGeometryRef(i));
+                            ls.Add(g.GetGeometryRef(i));
                         }
                     }
                     else
@@ -145,7 +145,7 @@ namespace ValneBex.GisVer
                 Feature f = null;
                 try
                 {
-                    f = (Feature)lay.lay.GetFeature(i);
+                    f = lay.lay.GetFeature(i);
                     if (f == null)
                     {
                         f = lay.lay.GetFeature(i);
@@ -160,7 +160,7 @@ namespace ValneBex.GisVer
                         int c = g.GetGeometryCount();
                         for (int j = 0; j < c; j++)
                         {
-                            ls.Add((Geometry)g.GetGeometryRef(j));
+                            ls.Add(g.GetGeometryRef(j));
                         }
                     }
                     else
@@ -175,7 +175,7 @@ namespace ValneBex.GisVer
                             int c = g.GetGeometryCount();
                             for (int j = 0; j < c; j++)
                             {
-                                gs.Add((Geometry)g.GetGeometryRef(j));
+                                gs.Add(g.GetGeometryRef(j));
                             }
                             if (gs.Count == 1)
                             {
