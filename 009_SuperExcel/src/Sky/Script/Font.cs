@@ -260,7 +260,7 @@ namespace Sky.Script
 		{
 			get
 			{
-				return (string)font.FontName;
+				return font.FontName;
 			}
 			set
 			{

@@ -91,7 +91,7 @@ namespace SuperExcel.ExcelCore
                 // gives 'B', then 1 becomes 0 and gives 'A', so the result is "AB".
                 if (index > 0) index--;
                 chars.Insert(0, ((char)(index % 26 + (int)'A')).ToString());
-                index = (int)((index - index % 26) / 26);
+                index = (index - index % 26) / 26;
             } while (index > 0);
 
             return string.Join(string.Empty, chars.ToArray());

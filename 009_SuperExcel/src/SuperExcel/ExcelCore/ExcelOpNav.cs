@@ -220,20 +220,20 @@ namespace SuperExcel.ExcelCore
 
             // The A1 address is stripped of "$" and split at commas, one entry per area. Duplicate
             // areas are removed, so "A1,A1" gives one entry.
-            string Address = ((string)(Target.get_Address(ReferenceStyle: XlReferenceStyle.xlA1))).Replace("$", "");
+            string Address = Target.get_Address(ReferenceStyle: XlReferenceStyle.xlA1).Replace("$", "");
             string[] Addresses = Address.Split(',');
             Addresses = Addresses.Distinct_ExcelOp(t=>(t)).ToArray();
 
             Cell mcell = null;
             for (int LoopIndex = 0; LoopIndex < Addresses.Length; LoopIndex++)
             {
-                mcell = (Cell)Cell.ForText(Addresses[LoopIndex]);
+                mcell = Cell.ForText(Addresses[LoopIndex]);
                 // If an area such as "A1:B2" cannot be parsed, the part before ":" of that
                 // area is used, so every area still adds an entry to both lists.
                 if (mcell == null)
                 {
                     string[] ss = Addresses[LoopIndex].Split(':');
-                    mcell = (Cell)Cell.ForText(ss[0]);
+                    mcell = Cell.ForText(ss[0]);
                 }
                 sheetCellList.Add(new SheetCell(this.Sheet.ActivationSheetNum, mcell));
                 sheetNameCellList.Add(new SheetNameCell(this.Sheet.ActivationSheetName, mcell));
@@ -318,7 +318,7 @@ namespace SuperExcel.ExcelCore
                     if (success == false)
                         return false;
                 }
-                workbooks = (Microsoft.Office.Interop.Excel.Workbooks)this.application.Workbooks;
+                workbooks = this.application.Workbooks;
             }
             else
             { try { workbook.Close(Missing.Value, Missing.Value, Missing.Value); } catch { } workbook = null; }
@@ -334,7 +334,7 @@ namespace SuperExcel.ExcelCore
                 // tried once more with the CorruptLoad argument set to xlRepairFile, so Excel
                 // attempts a repair. Only a failure of that second attempt shows a message box and
                 // returns false.
-                workbook = (Microsoft.Office.Interop.Excel.Workbook)workbooks.Open(filename, Missing.Value, Missing.Value, Missing.Value, Missing.Value, Missing.Value,
+                workbook = workbooks.Open(filename, Missing.Value, Missing.Value, Missing.Value, Missing.Value, Missing.Value,
                     Missing.Value, Missing.Value, Missing.Value, Missing.Value, Missing.Value, Missing.Value, Missing.Value, Missing.Value, Missing.Value);
                 Move();
             }
@@ -344,7 +344,7 @@ namespace SuperExcel.ExcelCore
                 { Marshal.ReleaseComObject(workbook); }
                 try
                 {
-                    workbook = (Microsoft.Office.Interop.Excel.Workbook)workbooks.Open(filename, Missing.Value, Missing.Value, Missing.Value, Missing.Value, Missing.Value,
+                    workbook = workbooks.Open(filename, Missing.Value, Missing.Value, Missing.Value, Missing.Value, Missing.Value,
                     Missing.Value, Missing.Value, Missing.Value, Missing.Value, Missing.Value, Missing.Value, Missing.Value, Missing.Value, XlCorruptLoad.xlRepairFile);
                 }
                 catch (System.Exception exc)

@@ -63,11 +63,10 @@ namespace SuperExcel.ExcelCore
           , int fenShu, bool isVisable, bool isCollateVariant)
         {
             string dir;
-            dir =(string)
-                (CoreSYS.OSEnvironment
+            dir =CoreSYS.OSEnvironment
                          .GetDirNameNoKZM(exb.file)
                 +"_"
-                +sheetNum);
+                +sheetNum;
 
             Worksheet ws = 
                 (Worksheet)wb.Worksheets[sheetNum];

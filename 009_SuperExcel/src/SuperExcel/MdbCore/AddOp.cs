@@ -121,7 +121,7 @@ namespace SuperExcel.MdbCore
             names = new List<string>();
             values = new List<string>();
 
-            AddOp.CpuPar((MdbDat)this.aop.Strutc, tableName, ref names, ref values, vals);
+            AddOp.CpuPar(this.aop.Strutc, tableName, ref names, ref values, vals);
 
             return this.Add1(tableName, AddOp.ListToText(names, ","), AddOp.ListToText(values, ","));
 
