@@ -177,7 +177,7 @@ namespace SuperExcel
         {
             // Rows are the item count divided by Xnum, rounded up. For example, 12 items with Xnum
             // 5 give 3 rows, and the last row holds 2. An Xnum of zero throws here.
-            var xint = this.Xnum; var num = (int)(this.names.Count / this.Xnum);
+            var xint = this.Xnum; var num = this.names.Count / this.Xnum;
             if ((this.names.Count % this.Xnum != 0))
                 num += 1;
             this.grid.Redim(num, xint);

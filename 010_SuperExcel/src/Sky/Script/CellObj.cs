@@ -1461,7 +1461,7 @@ namespace Sky.Script
             {
                 // A sheet number other than -1 takes precedence over the sheet name.
                 if (this.par.SheetNum_ != -1)
-                    return (HSSFSheet)this.np.sheet.GetSheet(this.par.SheetNum_);
+                    return this.np.sheet.GetSheet(this.par.SheetNum_);
 
                 return np.sheet.GetSheet(par.sheetName);
             }

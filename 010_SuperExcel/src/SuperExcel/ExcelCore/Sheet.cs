@@ -347,7 +347,7 @@ namespace SuperExcel.ExcelCore
         /// <returns></returns>
         public bool MoveSheet(string sheetName, int newNum)
         {
-            return MoveSheet(((Sheet)exb.Sheet).GetSheetNum(sheetName), newNum);
+            return MoveSheet(exb.Sheet.GetSheetNum(sheetName), newNum);
         }
 
         /// <summary>

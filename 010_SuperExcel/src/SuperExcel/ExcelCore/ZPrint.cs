@@ -20,7 +20,7 @@ namespace SuperExcel.ExcelCore
             // reach ShowPrintConfig.
             if (excelOp.xls1 != null)
             {
-                ((Print) excelOp.xls1.Print).ShowPrintConfig(pc);
+                excelOp.xls1.Print.ShowPrintConfig(pc);
             }
             else
             {

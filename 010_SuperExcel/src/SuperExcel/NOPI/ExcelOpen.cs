@@ -143,7 +143,7 @@ namespace SuperExcel.NOPI
             int i = int.Parse(cmb_列名.Text);
             if (i <= 0) i = 1;
             ec.列名 = i;
-            ec.挂接字段 = (string)cmb_挂接字段.Text;
+            ec.挂接字段 = cmb_挂接字段.Text;
             ec.Save();
         }
 
@@ -232,7 +232,7 @@ namespace SuperExcel.NOPI
         {
             if (excel == null || tabZDnames == null) return;
 
-            if (tabZDnames.Where(t => t == (string)cmb_挂接字段.Text).Count() == 1)
+            if (tabZDnames.Where(t => t == cmb_挂接字段.Text).Count() == 1)
             {
                 cmb_挂接字段.BackColor = System.Drawing.Color.FromArgb(255, 255, 255);
             }
