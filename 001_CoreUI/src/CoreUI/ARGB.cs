@@ -201,9 +201,7 @@ namespace CoreUI
         [MethodImpl ( MethodImplOptions.NoInlining )]
         public ARGB SetApple(int apple)
         {
-            ARGB c = new ARGB(apple, Color);
-
-            return c;
+            return new ARGB(apple, Color);
         }
 
         [MethodImpl ( MethodImplOptions.NoInlining )]
