@@ -170,8 +170,7 @@ namespace CoreSYS
         /// <returns></returns>
         public static string ForText(double d, int bit = 2)
         {
-            string result = 舍入(d, bit);
-            return result;
+            return 舍入(d, bit);
         }
         /// <summary>
         /// 汇总求平差值

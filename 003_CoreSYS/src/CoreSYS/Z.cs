@@ -115,8 +115,7 @@ namespace CoreSYS
         /// <returns></returns>
         public static string fzy(string par)
         {
-            string str = par.Replace("\\", "");
-            return str;
+            return par.Replace("\\", "");
         }
 
 

@@ -49,8 +49,7 @@ namespace NorvaFen
 		/// </summary>
 		public static int GetBFB(int p, int cout)
 		{
-			int result = (int)((double)p / (double)cout * 100.0);
-			return result;
+			return (int)((double)p / (double)cout * 100.0);
 		}
 
 		public static bool ShowPro(ProgFun fun, bool ShowCanelButton = false, string title = "进度...", string conText = "正在处理中，请稍等！")

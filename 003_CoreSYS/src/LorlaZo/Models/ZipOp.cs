@@ -86,8 +86,7 @@ namespace LorlaZo.Models
         [MethodImpl(MethodImplOptions.NoInlining)]
         private static Stream BytesToStream(byte[] bytes)
         {
-            Stream stream = new MemoryStream(bytes);
-            return stream;
+            return new MemoryStream(bytes);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
