@@ -197,8 +197,7 @@ namespace CoreSYS
                 {
                     // Names that hold several parts return only the first, so the combined entry
                     // (1,是、对) yields "是".
-                    var n = b.Name.Split('、')[0];
-                    return n;
+                    return b.Name.Split('、')[0];
                 }
 
             // A second pass compares codes as integers, so "007" matches an entry coded "7". It is
@@ -214,8 +213,7 @@ namespace CoreSYS
                     continue;
                 if (intCode != intCode2)
                     continue;
-                var n = b.Name.Split('、')[0];
-                return n;
+                return b.Name.Split('、')[0];
             }
 
             return "";

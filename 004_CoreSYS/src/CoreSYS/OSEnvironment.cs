@@ -255,8 +255,7 @@ namespace CoreSYS {
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]//获取文件大小
         public static long GetFileSize(string FilePath) {
             FileInfo fi = new FileInfo(FilePath);
-            long size = fi.Length;
-            return size;
+            return fi.Length;
         }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]//获取文件大小文本
         public static string GetFileSizeM(string FilePath) {
