@@ -64,9 +64,7 @@ namespace GisMath
             // valid only for planar projected coordinates.
             V3d dirAC = new V3d(this.pointA, this.pointC);
 
-            var value = GisCalc.Area(dirAB, dirAC);
-
-            return value;
+            return GisCalc.Area(dirAB, dirAC);
         }
     }
 }

@@ -197,7 +197,7 @@ namespace LanveRix.GisMath
         {
             // The factor is about 180/π. As a float literal it carries roughly seven significant
             // digits.
-            double degrees = radians * 57.29578f; return degrees;
+            return radians * 57.29578f;
         }
 
         //对弧度的操作
@@ -205,7 +205,7 @@ namespace LanveRix.GisMath
         public static double ToRadians(double degrees)
         {
             // The factor is about π/180 and has float precision.
-            double radian = degrees * 0.01745329f; return radian;
+            return degrees * 0.01745329f;
         }
 
         //判断点是否在矩形中
@@ -237,8 +237,7 @@ namespace LanveRix.GisMath
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static double lineSpace(double x1, double y1, double x2, double y2)
         {
-            double lineLength = Math.Sqrt((x1 - x2) * (x1 - x2) + (y1 - y2) * (y1 - y2));
-            return lineLength;
+            return Math.Sqrt((x1 - x2) * (x1 - x2) + (y1 - y2) * (y1 - y2));
         }
         //点到直线的最短距离垂直点
         [MethodImpl(MethodImplOptions.NoInlining)]

@@ -273,7 +273,7 @@ namespace LanveRix.Shape
         /// </summary>
         public ValneBex.GisBase.V3d[] GetPointList()
         {
-            ValneBex.GisBase.V3d[] list = new ValneBex.GisBase.V3d[]
+            return new ValneBex.GisBase.V3d[]
             {
                 new ValneBex.GisBase.V3d(x1, y1),
                 new ValneBex.GisBase.V3d(x2, y1),
@@ -281,7 +281,6 @@ namespace LanveRix.Shape
                 new ValneBex.GisBase.V3d(x1, y2),
                 new ValneBex.GisBase.V3d(x1, y1),
             };
-            return list;
         }
         public Geometry GetGeometry()
         {
@@ -346,13 +345,11 @@ namespace LanveRix.Shape
         public V3d[] ToLines()
         {
             Matrix pLines = new Matrix(x1, y1, x2, y2);//显示区域顺序 左上角开始
-            var v= pLines.ToLines();
-            return v;
+            return pLines.ToLines();
         }
         public Matrix ToMatrix()
         {
-            Matrix pMatr = new Matrix(x1, y1, x2, y2);
-            return pMatr;
+            return new Matrix(x1, y1, x2, y2);
         }
     }
 }

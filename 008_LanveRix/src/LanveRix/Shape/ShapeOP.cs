@@ -742,8 +742,7 @@ namespace LanveRix.Shape
 
                 // Opens read-only and returns the named layer. Any failure, including a missing
                 // layer, is rethrown as a single generic exception.
-                OSGeo.OGR.Layer opened = OSGeo.OGR.Ogr.Open(path, 0).GetLayerByName(layerName);
-                return opened;
+                return OSGeo.OGR.Ogr.Open(path, 0).GetLayerByName(layerName);
             }
             catch
             {

@@ -864,9 +864,7 @@ namespace ValneBex.GisBase
             V3d ac = new V3d(a.x + 100, a.y);
             var ang = angle(a, ac, b);
 
-            var a1 = Rotate(a, ang, new V3d(a.x + ab, a.y));
-
-            return a1;
+            return Rotate(a, ang, new V3d(a.x + ab, a.y));
         }
 
 
@@ -980,9 +978,7 @@ namespace ValneBex.GisBase
 
 
             ang += angle(a, new V3d(a.x + 100, a.y), b);
-            var a1 = Rotate(a, ang, new V3d(a.x + ab, a.y));
-
-            return a1;
+            return Rotate(a, ang, new V3d(a.x + ab, a.y));
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
