@@ -30,8 +30,7 @@ namespace TalraTo
             // A component counts as registered when the key HKEY_CLASSES_ROOT\clsid\{id} exists,
             // so the id must include its braces to match the usual key names.
             RegistryKey key = Registry.ClassesRoot.OpenSubKey(subKey);
-            bool ret = null != key;
-            return ret;
+            return null != key;
         }
 
         /// <summary>

@@ -42,8 +42,7 @@ namespace SuperExcel.ExcelCore
             // throws before this point.
             try
             {
-                SheetCell sheetCell = new SheetCell(int.Parse(texts[0]), Cell.ForText(texts[1]));
-                return sheetCell;
+                return new SheetCell(int.Parse(texts[0]), Cell.ForText(texts[1]));
             }
             catch
             {
@@ -81,8 +80,7 @@ namespace SuperExcel.ExcelCore
             string[] texts = text.Split('-');
             try
             {
-                SheetNameCell sheetNameCell = new SheetNameCell(texts[0], Cell.ForText(texts[1]));
-                return sheetNameCell;
+                return new SheetNameCell(texts[0], Cell.ForText(texts[1]));
             }
             catch
             {

@@ -18,8 +18,7 @@ namespace SuperExcel.MdbCore
         {
             // The name is wrapped in parentheses, but the resulting string is not used.
             string sql = string.Format("({0})", tabName);
-            DataTable dt = new DataTable();
-            return dt;
+            return new DataTable();
         }
     }
     public class DBtab

@@ -26,9 +26,7 @@ namespace SuperExcel.MdbCore
             {
                 this.Com.CommandText = sql;
                 this.Com.Connection = this.Con;
-                object o = Com.ExecuteScalar();
-
-                return o;
+                return Com.ExecuteScalar();
             }
             catch (Exception ex) { throw new ArgumentException("查询返回数字不成功", ex.Message); }
         }
