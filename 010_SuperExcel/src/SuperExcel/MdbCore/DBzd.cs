@@ -9,8 +9,7 @@ namespace SuperExcel.MdbCore
         /// </summary>
         public List<string> AllZdName(string tableName)
         {
-            List<string> theTextList = new List<string>();
-            return theTextList;
+            return new List<string>();
         }
     }
 }
