@@ -499,8 +499,7 @@ namespace CoreNet
 
                     string strPercent = (offset * 100.0 / length).ToString("f2") + "%";
                     string strSize = (offset / 1048576.0).ToString("f2") + "M/" + (fileLength / 1048576.0).ToString("f2") + "M";
-                    string strMsg = string.Format("{0}({1}        {2})", title, strPercent, strSize);
-                    progressBar.Text = strMsg;
+                    progressBar.Text = string.Format("{0}({1}        {2})", title, strPercent, strSize);
                     // The loop runs on the UI thread, so pumping messages here is what repaints
                     // the bar; it also lets other UI events, including a second upload, run in the
                     // middle of this one.
