@@ -281,8 +281,7 @@ namespace CoreSYS2
                 //开始生成
                 CoreSYS.Unit q = CoreSYS.Exp.GetUnit(text);
                 for (CoreSYS.Unit un = q; un != null; un = un.Next) {
-                    string a = getCode(Dats, i, un.Code);
-                    un.Code = a;
+                    un.Code = getCode(Dats, i, un.Code);
                 }
                 backOut.Add(q);
             }

@@ -341,8 +341,7 @@ namespace CoreSYS2
 
                     if (script0.目录节点.Count == 0)//如果为文本就执行数据替换，兼容数据标签”
                     {
-                        string txt = labOp.RunScript(val, "", true, "、");
-                        this.val = txt;
+                        this.val = labOp.RunScript(val, "", true, "、");
                     }
                     else
                     {
