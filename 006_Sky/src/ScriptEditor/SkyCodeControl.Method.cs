@@ -42,8 +42,7 @@ namespace ScriptEditor
 			ActiproSoftware.SyntaxEditor.SemanticParserService.Start();
 
 			// 缓冲目录
-			string path = OSEnvironment.RunPath_Dir() + "cache";
-			dpr.CachePath = path;
+			dpr.CachePath = OSEnvironment.RunPath_Dir() + "cache";
 
 			// 加载 mscorlib
 			dpr.AddExternalReferenceForMSCorLib();
