@@ -54,31 +54,31 @@ namespace LanveRix
         private double rad360(double a)
         {
             long count = 0;
-            double max_int = 2147483647.0;
+            double max_int = int.MaxValue;
             double max_long = 4.61168601e+18;
             // For |a| under 2*pi a single step of 2*pi is enough. Larger values remove whole
             // multiples of 2*pi at once so the loop does not run millions of times.
-            while (Math.Abs(a) > 3.1415926535897931)
+            while (Math.Abs(a) > Math.PI)
             {
-                if ((int)Math.Abs(a / 3.1415926535897931) < 2)
+                if ((int)Math.Abs(a / Math.PI) < 2)
                 {
-                    a -= ((a < 0.0) ? (-1.0) : 1.0) * 3.1415926535897931 * 2.0;
+                    a -= ((a < 0.0) ? (-1.0) : 1.0) * Math.PI * 2.0;
                 }
-                else if ((int)Math.Abs(a / (3.1415926535897931 * 2.0)) < max_int)
+                else if ((int)Math.Abs(a / (Math.PI * 2.0)) < max_int)
                 {
-                    a -= (double)(int)(a / (3.1415926535897931 * 2.0)) * 3.1415926535897931 * 2.0;
+                    a -= (double)(int)(a / (Math.PI * 2.0)) * Math.PI * 2.0;
                 }
-                else if ((int)Math.Abs(a / (max_int * 3.1415926535897931 * 2.0)) < max_int)
+                else if ((int)Math.Abs(a / (max_int * Math.PI * 2.0)) < max_int)
                 {
-                    a -= (double)(int)(a / (max_int * 3.1415926535897931 * 2.0)) * (2.0 * 3.1415926535897931 * max_int);
+                    a -= (double)(int)(a / (max_int * Math.PI * 2.0)) * (2.0 * Math.PI * max_int);
                 }
-                else if ((int)Math.Abs(a / (max_long * 3.1415926535897931 * 2.0)) < max_int)
+                else if ((int)Math.Abs(a / (max_long * Math.PI * 2.0)) < max_int)
                 {
-                    a -= (double)(int)(a / (max_long * 3.1415926535897931 * 2.0)) * (2.0 * 3.1415926535897931 * max_long);
+                    a -= (double)(int)(a / (max_long * Math.PI * 2.0)) * (2.0 * Math.PI * max_long);
                 }
                 else
                 {
-                    a -= ((a < 0.0) ? (-1.0) : 1.0) * 3.1415926535897931 * 2.0;
+                    a -= ((a < 0.0) ? (-1.0) : 1.0) * Math.PI * 2.0;
                 }
 
                 count++;
@@ -266,8 +266,8 @@ namespace LanveRix
         /// </summary>
         public USExtProjection()
         {
-            m_semi_major = 6378140.0;
-            m_semi_minor = 6356755.2881575283;
+            m_semi_major = US_PRJ_SEMI_MAJOR_80;
+            m_semi_minor = US_PRJ_SEMI_MINOR_80;
         }
 
         /// <summary>
@@ -296,20 +296,20 @@ namespace LanveRix
             switch (ellp_type)
             {
                 case USExtEllipsoidType.ELLIPSOID_NTL2K:
-                    m_semi_major = 6378137.0;
-                    m_semi_minor = 6356752.3141403561;
+                    m_semi_major = US_PRJ_SEMI_MAJOR_2K;
+                    m_semi_minor = US_PRJ_SEMI_MINOR_2K;
                     break;
                 case USExtEllipsoidType.ELLIPSOID_XA80:
-                    m_semi_major = 6378140.0;
-                    m_semi_minor = 6356755.2881575283;
+                    m_semi_major = US_PRJ_SEMI_MAJOR_80;
+                    m_semi_minor = US_PRJ_SEMI_MINOR_80;
                     break;
                 case USExtEllipsoidType.ELLIPSOID_BJ54:
-                    m_semi_major = 6378245.0;
-                    m_semi_minor = 6356863.0187730473;
+                    m_semi_major = US_PRJ_SEMI_MAJOR_54;
+                    m_semi_minor = US_PRJ_SEMI_MINOR_54;
                     break;
                 case USExtEllipsoidType.ELLIPSOID_WGS84:
-                    m_semi_major = 6378137.0;
-                    m_semi_minor = 6356752.3142451793;
+                    m_semi_major = US_PRJ_SEMI_MAJOR_84;
+                    m_semi_minor = US_PRJ_SEMI_MINOR_84;
                     break;
             }
         }
