@@ -285,7 +285,7 @@ namespace CoreUI
 		public void SetMessage()
 		{
 			ReleaseCapture();
-			SendMessage(this.Handle, WM_SYSCOMMAND, 0xF012, 0);
+			SendMessage(this.Handle, WM_SYSCOMMAND, SC_MOVE + HTCAPTION, 0);
 		}
 
 		public const int WM_SYSCOMMAND = 0x0112;//系統命令
