@@ -5,7 +5,7 @@ using Xunit;
 namespace LanriNex.Tests
 {
     /// <summary>
-    /// Cutting layout and label texts (issue 29), through the host as a user runs them: the batch cut of
+    /// Cutting layout and label texts, through the host as a user runs them: the batch cut of
     /// CuttingTests (LXZJSET's frame template and settings palette, LXZJQG) with a fixed layout of several
     /// columns and a multi-row label, and the text label of LabelsTests (LXTEXT) with its preset box and
     /// label functions; what was drawn read back with LIST.

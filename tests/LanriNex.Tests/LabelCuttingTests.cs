@@ -19,7 +19,7 @@ using static LanriNex.Tests.CuttingTests;
 namespace LanriNex.Tests
 {
     /// <summary>
-    /// Label cutting (issue 21): LXZJ and its label windows, the batch cut's neighbour pieces, a label item copied in
+    /// Label cutting: LXZJ and its label windows, the batch cut's neighbour pieces, a label item copied in
     /// the settings palette, and where LXFS leaves a fraction label. Through the host as a user runs them (parcels
     /// drawn with PLINE, their 宗地代码 given with XDATA, what was drawn read back with LIST); the windows' field lists,
     /// which no script line prints, in-process as CuttingTests drives them.

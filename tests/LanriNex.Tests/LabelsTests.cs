@@ -6,7 +6,7 @@ using Xunit;
 namespace LanriNex.Tests
 {
     /// <summary>
-    /// Parcel labels (issue 14), run through the host as a user would: parcels drawn with PLINE and given
+    /// Parcel labels, run through the host as a user would: parcels drawn with PLINE and given
     /// their 宗地代码 with XDATA, a label tool of the 宗地工具 app (LXZJ1, LXTEXT, LXFS, LXFSMJ, LXSZ), its
     /// settings windows filled in, and what it drew read back with LIST. The stand-in draws a text
     /// 0.7 × its height wide per character.

@@ -5,7 +5,7 @@ using Xunit;
 namespace LanriNex.Tests
 {
     /// <summary>
-    /// The palette's app pages (issue 20), through the host over a development folder holding the app 试用
+    /// The palette's app pages, through the host over a development folder holding the app 试用
     /// (PlatformTests.HostWithApp; its function 问好 prints 你好). The list draws its own rows: on the main page a
     /// row is 38 px high from the top; an app's page has a 32 px title (its back button at the left) above
     /// the group row and the function row (70 to 108).

@@ -10,7 +10,7 @@ using Xunit;
 namespace LanriNex.Tests
 {
     /// <summary>
-    /// The palette's script-app platform (issue 11): the app list (AppLauncherControl) loads the apps of the
+    /// The palette's script-app platform: the app list (AppLauncherControl) loads the apps of the
     /// run folder's Ribbon and of the development folder through ScriptHost, a function runs from its item
     /// through its command, and the favourites tab follows what is added and removed.
     /// </summary>

@@ -7,7 +7,7 @@ using Xunit;
 namespace LanriNex.Tests
 {
     /// <summary>
-    /// Issue 30: polygon building (LXGM) snaps neighbours within its tolerance (issue 33: and reads its settings again at
+    /// Polygon building (LXGM) snaps neighbours within its tolerance (and reads its settings again at
     /// the next start), apportioning with 自动切割
     /// (LXFTBL, 切割算法 2) keeps every vertex and the piece of the share's area, the error list's fix menu
     /// keeps each fixed node's own text, the repeated vertex of a self-wound ring, and a hidden group on a
