@@ -18,7 +18,7 @@ namespace LanriNex.CurMap
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public static int 刷新牵引线_()
         {
-            int num = 0;
+            int drawnCount = 0;
             foreach (GroupDat item in CadUtil.TabOps.SharedGroupOp.objs)
             {
                 // Only groups described as project parcels get a redrawn leader.
@@ -26,13 +26,13 @@ namespace LanriNex.CurMap
                 {
                     item.ReadZD_();
                     //数据分析
-                    List<ObjDat> list = item.GetGroupObjdats_();
-                    SortBox box = new SortBox(list);
+                    List<ObjDat> groupObjs = item.GetGroupObjdats_();
+                    SortBox box = new SortBox(groupObjs);
                     double minx = box.minX;
                     double maxx = box.maxX;
                     double minY = box.minY;
                     double maxY = box.maxY;
-                    foreach (ObjDat objDat2 in list)
+                    foreach (ObjDat objDat2 in groupObjs)
                     {
                         // The first polyline's X extent replaces the group box's X bounds. This
                         // keeps the side anchors on the parcel and off the label.
@@ -54,26 +54,26 @@ namespace LanriNex.CurMap
                             string lay = "牵引线";
                             // Side leaders have a horizontal stub of 0.2 times the group width
                             // before turning to the marker.
-                            double num2 = box.Width * 0.2;
+                            double stubLength = box.Width * 0.2;
                             Point3d2 x = objDat.Version.z质心最佳点;
-                            List<Point3d2> list2 = new List<Point3d2>
+                            List<Point3d2> leftRoute = new List<Point3d2>
                             {
                                 new Point3d2(minx, box.CenY),
-                                new Point3d2(minx-num2, box.CenY),
+                                new Point3d2(minx-stubLength, box.CenY),
                                 x
                             };
-                            List<Point3d2> list3 = new List<Point3d2>
+                            List<Point3d2> rightRoute = new List<Point3d2>
                             {
                                 new Point3d2(maxx, box.CenY),
-                                new Point3d2(maxx+num2, box.CenY),
+                                new Point3d2(maxx+stubLength, box.CenY),
                                 x
                             };
-                            List<Point3d2> list4 = new List<Point3d2>
+                            List<Point3d2> bottomRoute = new List<Point3d2>
                             {
                                 new Point3d2(box.CenX, minY),
                                 x
                             };
-                            List<Point3d2> list5 = new List<Point3d2>
+                            List<Point3d2> topRoute = new List<Point3d2>
                             {
                                 new Point3d2(box.CenX, maxY),
                                 x
@@ -81,15 +81,15 @@ namespace LanriNex.CurMap
                             // Of the four candidates (left, right, bottom and top), the route with
                             // the shortest total length wins. Ties keep the earlier one, with the
                             // left route first.
-                            List<List<Point3d2>> list6 = new List<List<Point3d2>> { list3, list4, list5 };
-                            double num3 = GeometryMath.Distances(list2);
-                            double num4;
-                            List<Point3d2> ok = list2;
-                            foreach (List<Point3d2> item2 in list6)
+                            List<List<Point3d2>> otherRoutes = new List<List<Point3d2>> { rightRoute, bottomRoute, topRoute };
+                            double shortest = GeometryMath.Distances(leftRoute);
+                            double length;
+                            List<Point3d2> ok = leftRoute;
+                            foreach (List<Point3d2> item2 in otherRoutes)
                             {
-                                if ((num4 = GeometryMath.Distances(item2)) < num3)
+                                if ((length = GeometryMath.Distances(item2)) < shortest)
                                 {
-                                    num3 = num4;
+                                    shortest = length;
                                     ok = item2;
                                 }
                             }
@@ -104,13 +104,13 @@ namespace LanriNex.CurMap
                                 z.ColorIndex = (int)CADColorIndex.白;
                                 // The counter changes only inside the creation callback, so it
                                 // counts polylines the callback actually ran for.
-                                num++;
+                                drawnCount++;
                             });
                         }
                     }
                 }
             }
-            return num;
+            return drawnCount;
         }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public static TractionLabel 执行(LandParcel zj, List<ObjDat> dks, List<LandParcel> zjs, List<TractionLabel> 牵引线列表, bool 是否牵引, bool 允许牵引到邻地, bool 标记为绿色, string 牵引线图层 = "牵引线", bool 压注记处理 = true)
@@ -130,16 +130,16 @@ namespace LanriNex.CurMap
                     List<ObjDat> expObjs = sortBox.取重叠对象(dks, obj);
                     SortBox sortBox2 = new SortBox(obj.en);
                     sortBox2.Zoom(zj.box.Width * 10.0, zj.box.Height * 10.0);
-                    List<LandParcel> list = new List<LandParcel>();
+                    List<LandParcel> nearbyLabels = new List<LandParcel>();
                     foreach (LandParcel item in zjs)
                     {
                         // The label itself is excluded, or it would always collide with itself.
                         if (item != zj && sortBox2.包围盒是否重叠(item.box, 0.0001))
                         {
-                            list.Add(item);
+                            nearbyLabels.Add(item);
                         }
                     }
-                    TractionLabel towPar = 牵引注记(zj, obj, list, expObjs, 牵引线图层, 牵引线列表, 3, 允许牵引到邻地);
+                    TractionLabel towPar = 牵引注记(zj, obj, nearbyLabels, expObjs, 牵引线图层, 牵引线列表, 3, 允许牵引到邻地);
                     // If no leader position works, the label falls back to avoiding other labels
                     // and can be flagged green.
                     if (towPar == null)
@@ -175,59 +175,59 @@ namespace LanriNex.CurMap
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private static void 压注记自适应(LandParcel zj, List<LandParcel> zjs, ObjDat obj, int 尝试次数 = 30)
         {
-            List<Point3d2> list = new List<Point3d2>();
-            list.Add(obj.Version.box.CenV3d);
-            bool flag = false;
-            int num = 1;
+            List<Point3d2> candidates = new List<Point3d2>();
+            candidates.Add(obj.Version.box.CenV3d);
+            bool horizontal = false;
+            int step = 1;
             // Labels in tall parcels are slid vertically, and those in wide parcels horizontally.
-            // The flag records this so that the centre lookup below uses the matching axis.
+            // horizontal records this so that the centre lookup below uses the matching axis.
             if (obj.Version.box.Height > obj.Version.box.Width)
             {
                 while (true)
                 {
                     // Both axes use a step of 0.1 times the label height. Candidates alternate
                     // above and below, or right and left, of the parcel centre.
-                    double num2 = zj.box.Height * 0.1 * (double)num;
-                    double num3 = obj.Version.box.CenY + num2;
-                    double num4 = obj.Version.box.CenY - num2;
+                    double offset = zj.box.Height * 0.1 * (double)step;
+                    double above = obj.Version.box.CenY + offset;
+                    double below = obj.Version.box.CenY - offset;
                     // The scan stops once a shifted label would reach the parcel's far edge. If
                     // the first step already does, only the centre is tried.
-                    if (num3 + zj.box.Height * 0.5 >= obj.Version.box.maxY)
+                    if (above + zj.box.Height * 0.5 >= obj.Version.box.maxY)
                     {
                         break;
                     }
-                    list.Add(new Point3d2(zj.Center.x, num3));
-                    list.Add(new Point3d2(zj.Center.x, num4));
-                    num++;
+                    candidates.Add(new Point3d2(zj.Center.x, above));
+                    candidates.Add(new Point3d2(zj.Center.x, below));
+                    step++;
                 }
             }
             else
             {
-                flag = true;
-                double num5;
-                double num6;
+                horizontal = true;
+                double right;
+                double left;
                 while (true)
                 {
-                    double num2 = zj.box.Height * 0.1 * (double)num;
-                    num5 = obj.Version.box.CenX + num2;
-                    num6 = obj.Version.box.CenX - num2;
-                    if (num5 + zj.box.Width * 0.5 >= obj.Version.box.maxX)
+                    double offset = zj.box.Height * 0.1 * (double)step;
+                    right = obj.Version.box.CenX + offset;
+                    left = obj.Version.box.CenX - offset;
+                    if (right + zj.box.Width * 0.5 >= obj.Version.box.maxX)
                     {
                         break;
                     }
-                    list.Add(new Point3d2(num5, zj.Center.y));
-                    list.Add(new Point3d2(num6, zj.Center.y));
-                    num++;
+                    candidates.Add(new Point3d2(right, zj.Center.y));
+                    candidates.Add(new Point3d2(left, zj.Center.y));
+                    step++;
                 }
             }
             Point3d2 v3d = null;
             Point3d2 v3d2 = null;
-            for (int i = 0; i < list.Count; i++)
+            for (int i = 0; i < candidates.Count; i++)
             {
-                Point3d2 v3d3 = list[i];
+                Point3d2 v3d3 = candidates[i];
                 Point3d2 v3d4 = null;
                 Point3d2 v3d5 = null;
-                if (obj.Version.取某点相对于多边形横向或纵向的中心点(v3d3, out v3d4, flag))
+                if (obj.Version.取某点相对于多边形横向或纵向的中心点(v3d3, out v3d4, horizontal))
                 {
                     v3d5 = new Point3d2(v3d4);
                     ObjDat zJLine = zj.GetZJLine();
@@ -235,16 +235,16 @@ namespace LanriNex.CurMap
                     // is offset by that gap so the line, not the box, stays aligned.
                     if (zJLine != null && Math.Abs(zJLine.Version.box.maxX - zj.box.maxX) > 1E-08)
                     {
-                        double num7 = zj.box.CenX - zJLine.Version.box.maxX;
-                        v3d4 = new Point3d2(v3d4.x + num7, v3d4.y);
+                        double gap = zj.box.CenX - zJLine.Version.box.maxX;
+                        v3d4 = new Point3d2(v3d4.x + gap, v3d4.y);
                     }
                     SortBox sortBox = new SortBox(zj.MoveBodyBoxs(v3d4));
-                    bool flag2 = true;
+                    bool noOverlap = true;
                     foreach (LandParcel item in zjs)
                     {
                         if (item != zj && item.box.包围盒是否重叠(sortBox, 0.0001))
                         {
-                            flag2 = false;
+                            noOverlap = false;
                             break;
                         }
                     }
@@ -254,7 +254,7 @@ namespace LanriNex.CurMap
                         v3d = v3d4;
                         v3d2 = v3d5;
                     }
-                    if (flag2)
+                    if (noOverlap)
                     {
                         v3d = v3d4;
                         v3d2 = v3d5;
@@ -273,20 +273,20 @@ namespace LanriNex.CurMap
                 ObjDat zJLine2 = zj.GetZJLine();
                 if (zJLine2 != null && Math.Abs(zJLine2.Version.box.maxX - zj.box.maxX) > 1E-08)
                 {
-                    double num8 = zj.box.CenX - zJLine2.Version.box.maxX;
-                    v3d2 = new Point3d2(zj.box.CenX + num8, zj.box.CenY);
+                    double lineGap = zj.box.CenX - zJLine2.Version.box.maxX;
+                    v3d2 = new Point3d2(zj.box.CenX + lineGap, zj.box.CenY);
                 }
             }
             ObjDat zJLine3 = zj.GetZJLine();
             // The marker is placed at the height of the annotation line's first vertex.
             v3d2.y = zJLine3.Version.ps[0].y;
-            string text = "牵引小标";
+            string markerLayer = "牵引小标";
             CadUtil.TabOps.layer.CreateLayer_("牵引小标");
-            ObjDat objDat = ObjDat.CreateCircle_(v3d2, zj.box.Height * 0.05, text, 1);
+            ObjDat objDat = ObjDat.CreateCircle_(v3d2, zj.box.Height * 0.05, markerLayer, 1);
             // The marker is a SOLID hatch built from the circle's boundary, and only the hatch
             // joins the group. The circle is deleted just below, so the marker survives only as a
             // fill.
-            Hatch hatch = HatchOp.Instance.CreateHatch((objDat.en as DBObject).ObjectId, "SOLID", HatchType.预定义, 0.0, 1.0, text, 7);
+            Hatch hatch = HatchOp.Instance.CreateHatch((objDat.en as DBObject).ObjectId, "SOLID", HatchType.预定义, 0.0, 1.0, markerLayer, 7);
             if (zj.groupDat != null)
             {
                 zj.groupDat.Add((hatch as DBObject).ObjectId);
@@ -318,39 +318,39 @@ namespace LanriNex.CurMap
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public static bool 压注记自适应(LandParcel zj, ObjDat obj, List<LandParcel> zjs, int 尝试次数 = 30)
         {
-            double num = 1.0 / (double)尝试次数;
-            List<Point3d2> list = new List<Point3d2>();
+            double ratioStep = 1.0 / (double)尝试次数;
+            List<Point3d2> clearPoints = new List<Point3d2>();
             // Scans heights from 1/n to just under 1 of the label's height above its minY. With
             // the default 30 that is 1/30 steps. Accumulating the double step can add or drop a
             // final sample.
-            for (double num2 = num; num2 < 1.0; num2 += num)
+            for (double ratio = ratioStep; ratio < 1.0; ratio += ratioStep)
             {
-                Point3d2 v = new Point3d2(zj.Center.x, zj.box.minY + zj.box.Height * num2);
+                Point3d2 v = new Point3d2(zj.Center.x, zj.box.minY + zj.box.Height * ratio);
                 Point3d2 v2;
                 if (obj.Version.取某点相对于多边形横向或纵向的中心点(v, out v2, false))
                 {
                     if (是否不压注记(new SortBox(zj.MoveBodyBoxs(v2)), zjs))
                     {
-                        list.Add(v2);
+                        clearPoints.Add(v2);
                     }
-                    else if (list.Count != 0)
+                    else if (clearPoints.Count != 0)
                     {
                         break;
                     }
                 }
             }
-            if (list.Count == 0)
+            if (clearPoints.Count == 0)
             {
                 return false;
             }
-            Point3d2 v3 = list[0];
-            if (list.Count >= 3)
+            Point3d2 v3 = clearPoints[0];
+            if (clearPoints.Count >= 3)
             {
                 // Picks just past the middle of the clear run. Five candidates give 5/2+5%2 = 3
                 // (the fourth), and four give 2 (the third). With one or two candidates, the first
                 // is used.
-                int index = list.Count / 2 + list.Count % 2;
-                v3 = list[index];
+                int index = clearPoints.Count / 2 + clearPoints.Count % 2;
+                v3 = clearPoints[index];
             }
             zj.MoveEntity(v3);
             return true;
@@ -377,35 +377,35 @@ namespace LanriNex.CurMap
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public static bool 压线自适应(LandParcel zj, ObjDat obj, int 尝试次数 = 30)
         {
-            double num = 1.0 / (double)尝试次数;
-            List<Point3d2> list = new List<Point3d2>();
-            for (double num2 = num; num2 < 1.0; num2 += num)
+            double ratioStep = 1.0 / (double)尝试次数;
+            List<Point3d2> clearPoints = new List<Point3d2>();
+            for (double ratio = ratioStep; ratio < 1.0; ratio += ratioStep)
             {
-                Point3d2 v = new Point3d2(zj.Center.x, zj.box.minY + zj.box.Height * num2);
+                Point3d2 v = new Point3d2(zj.Center.x, zj.box.minY + zj.box.Height * ratio);
                 Point3d2 v2;
                 if (obj.Version.取某点相对于多边形横向或纵向的中心点(v, out v2, false))
                 {
                     if (是否不压线(zj.MoveBodyBoxs(v2), obj))
                     {
-                        list.Add(v2);
+                        clearPoints.Add(v2);
                     }
-                    else if (list.Count != 0)
+                    else if (clearPoints.Count != 0)
                     {
                         break;
                     }
                 }
             }
-            if (list.Count == 0)
+            if (clearPoints.Count == 0)
             {
                 return false;
             }
-            Point3d2 v3 = list[0];
-            if (list.Count >= 3)
+            Point3d2 v3 = clearPoints[0];
+            if (clearPoints.Count >= 3)
             {
                 // Same middle-of-run pick as the label-overlap version. For example, 3 candidates
                 // give index 2, the last one.
-                int index = list.Count / 2 + list.Count % 2;
-                v3 = list[index];
+                int index = clearPoints.Count / 2 + clearPoints.Count % 2;
+                v3 = clearPoints[index];
             }
             zj.MoveEntity(v3);
             return true;
@@ -416,11 +416,11 @@ namespace LanriNex.CurMap
             // Leader lengths start at half the label height and step by half a height. The extra
             // 0.05 height lets the last step pass despite rounding. With 3 retries and height h,
             // the lengths are 0.5h, 1h, 1.5h, 2h, 2.5h, 3h and 3.5h.
-            for (double num = zj.box.Height * 0.5; num < zj.box.Height * 0.5 + (double)重试次数 * zj.box.Height + zj.box.Height * 0.05; num += zj.box.Height * 0.5)
+            for (double leaderLength = zj.box.Height * 0.5; leaderLength < zj.box.Height * 0.5 + (double)重试次数 * zj.box.Height + zj.box.Height * 0.05; leaderLength += zj.box.Height * 0.5)
             {
                 // The value is 0.382*0.618 of the label height, about 0.236h.
-                double num2 = zj.box.Height * 0.382 * 0.61799999999999999;
-                double num3 = num;
+                double innerLength = zj.box.Height * 0.382 * 0.61799999999999999;
+                double outerLength = leaderLength;
                 List<V3dLine> jZX = zjObj.Version.BuildSegments();
                 // Segments are sorted by Dis, so the one with the largest Dis is tried first.
                 LinqExp.SortSky(jZX, (V3dLine b, V3dLine a) => a.Dis > b.Dis);
@@ -429,7 +429,7 @@ namespace LanriNex.CurMap
                     Point3d2 p = jZX[i].p1;
                     Point3d2 p2 = jZX[i].p2;
                     // Attachment ratios along a segment, tried from the middle outward.
-                    double[] array = new double[7]
+                    double[] ratios = new double[7]
                     {
                         0.5,
                         0.4,
@@ -439,9 +439,9 @@ namespace LanriNex.CurMap
                         0.2,
                         0.8
                     };
-                    foreach (double bodyBL in array)
+                    foreach (double bodyBL in ratios)
                     {
-                        TractionLabel towPar = TractionLabel.Create(zj, p, p2, zjObj, num2, num3, zj.box.Height * 0.382, bodyBL);
+                        TractionLabel towPar = TractionLabel.Create(zj, p, p2, zjObj, innerLength, outerLength, zj.box.Height * 0.382, bodyBL);
                         if (towPar != null)
                         {
                             if (towPar.是否可牵引(zj, expObjs, expZJ, towPar, 牵引线列表))

@@ -63,12 +63,12 @@ System.Runtime.CompilerServices.MethodImplOptions.NoInlining
                 {
                     // A null result skips this curve. An empty list is still taken as drawn, and
                     // cur and code then keep the first curve that returned a list.
-                    System.Collections.Generic.List<CurDrawDat> list2 = this.Draw(curs, conf, dat2, dat.codeObjDat, zoom, par, rotCen, boxRotation, ref tabdats);
-                    if (list2 == null)
+                    System.Collections.Generic.List<CurDrawDat> drawn = this.Draw(curs, conf, dat2, dat.codeObjDat, zoom, par, rotCen, boxRotation, ref tabdats);
+                    if (drawn == null)
                     {
                         continue;
                     }
-                    a.AddRange(list2);
+                    a.AddRange(drawn);
                     if (cur == null)
                     {
                         cur = dat2;
@@ -102,28 +102,28 @@ System.Runtime.CompilerServices.MethodImplOptions.NoInlining
                 // The boundary points and lines of code are built before any segment is matched
                 // against code's boundary list in GetPar.
                 MoveJZDConfig.Create界址点界址线(code);
-                System.Collections.Generic.List<DistanceSegment> list = new System.Collections.Generic.List<DistanceSegment>();
-                int num2 = 1;
+                System.Collections.Generic.List<DistanceSegment> segments = new System.Collections.Generic.List<DistanceSegment>();
+                int pointIndex = 1;
                 // One segment is made per pair of neighbouring points. A curve with fewer than two
                 // points yields none. A segment that matches no boundary line stays as null in the
                 // list.
-                while (num2 < dat.curObj.Version.ps.Count)
+                while (pointIndex < dat.curObj.Version.ps.Count)
                 {
-                    Point3d2 item = dat.curObj.Version.ps[num2 - 1];
-                    Point3d2 vd4 = dat.curObj.Version.ps[num2];
+                    Point3d2 item = dat.curObj.Version.ps[pointIndex - 1];
+                    Point3d2 vd4 = dat.curObj.Version.ps[pointIndex];
                     DistanceSegment par2 = DistanceSegment.GetPar(dat.curObj, item, vd4, par, rotCen, boxRotation, code);
-                    list.Add(par2);
-                    num2++;
+                    segments.Add(par2);
+                    pointIndex++;
                 }
                 // Merging must run before drawing, so each straight run gets one label with the
                 // summed length.
-                list = DistanceSegment.直线合并(dat, curs, list, this.注记);
-                System.Collections.Generic.List<DistanceSegment> list2 = new System.Collections.Generic.List<DistanceSegment>();
-                foreach (DistanceSegment par3 in list)
+                segments = DistanceSegment.直线合并(dat, curs, segments, this.注记);
+                System.Collections.Generic.List<DistanceSegment> skippedSegments = new System.Collections.Generic.List<DistanceSegment>();
+                foreach (DistanceSegment par3 in segments)
                 {
                     if (par3 != null)
                     {
-                        CurDrawDat item = par3.DrawZJ(this.注记, this.定位, zoom, ref list2);
+                        CurDrawDat item = par3.DrawZJ(this.注记, this.定位, zoom, ref skippedSegments);
                         if (item != null)
                         {
                             item.焦点对象 = dat.curObj;
@@ -134,7 +134,7 @@ System.Runtime.CompilerServices.MethodImplOptions.NoInlining
                 }
                 // Segments skipped as too short are handed back through tabs even when nothing is
                 // drawn.
-                tabs.AddRange(list2);
+                tabs.AddRange(skippedSegments);
             }
             return a;
         }
@@ -328,8 +328,8 @@ System.Runtime.CompilerServices.MethodImplOptions.NoInlining
             {
                 // Angles strictly between 90 and 270 degrees are turned by 180 so the text is not
                 // upside down. For example, 135 becomes 315.
-                double num = rotang.Degrees360;
-                if ((num > 90.0) && (num < 270.0))
+                double degrees = rotang.Degrees360;
+                if ((degrees > 90.0) && (degrees < 270.0))
                 {
                     rotang = Angle.FromDegrees360(rotang.Degrees360 + 180.0);
                 }
@@ -400,10 +400,10 @@ System.Runtime.CompilerServices.MethodImplOptions.NoInlining
                 // A far point is taken beyond the anchor, at the box width plus height, so the
                 // line through the text centre is sure to cross the text box outline.
                 Point3d2 vd2 = GeometryMath.Extend(cenV3d, 注记出发点, box.Width + box.Height);
-                List<Point3d2> list = LineMath1.GetLineIntersect(box.GetPs().ToArray(), vd2, cenV3d, 1E-08);
+                List<Point3d2> hits = LineMath1.GetLineIntersect(box.GetPs().ToArray(), vd2, cenV3d, 1E-08);
                 // If the line misses the box outline, the text stays where it is and its centre is
                 // returned.
-                if (list.Count < 1)
+                if (hits.Count < 1)
                 {
                     return box.CenV3d;
                 }
@@ -411,7 +411,7 @@ System.Runtime.CompilerServices.MethodImplOptions.NoInlining
                 // box edge, plus dis, so its near edge sits dis away from the anchor. With
                 // rotation on, the font height is used instead, because a rotated text's
                 // axis-aligned box gives a wrong edge distance.
-                double x = GeometryMath.Distance2(list[0], cenV3d);
+                double x = GeometryMath.Distance2(hits[0], cenV3d);
                 if (注记.启用旋转)
                 {
                     x = fontHeight;
@@ -430,23 +430,23 @@ System.Runtime.CompilerServices.MethodImplOptions.NoInlining
             public CurDrawDat DrawZJ(ZJ_DisConfig 注记, AnchorConfig 定位, double zoom, ref List<DistanceSegment> noJzxs)
             {
                 double kd = GeometryMath.Distances(this.LineObject.Version.ps);
-                double num3 = random.NextDouble();
-                double num4 = Math.Abs((double)(注记.maxVal - 注记.minVal));
-                double num5 = 注记.minVal + (num3 * num4);
-                double num = kd + num5;
+                double randomFraction = random.NextDouble();
+                double range = Math.Abs((double)(注记.maxVal - 注记.minVal));
+                double jitter = 注记.minVal + (randomFraction * range);
+                double jitteredLength = kd + jitter;
                 string name = "所属对象";
-                bool flag = true;
+                bool noOwnerLabel = true;
                 foreach (DatLabel lab in this.LineObject.RunLabDat.dats)
                 {
                     if (lab.name == name)
                     {
-                        flag = false;
+                        noOwnerLabel = false;
                         break;
                     }
                 }
-                if (flag)
+                if (noOwnerLabel)
                 {
-                    this.LineObject.RunLabDat.dats.Add(new DatLabel(name, num.ToString(), false));
+                    this.LineObject.RunLabDat.dats.Add(new DatLabel(name, jitteredLength.ToString(), false));
                 }
                 // Segments shorter than the shortest-label distance are not drawn. They are still
                 // passed back in noJzxs, so the caller can record them in tabs.
@@ -536,16 +536,16 @@ System.Runtime.CompilerServices.MethodImplOptions.NoInlining
                 {
                     return pars;
                 }
-                List<List<DistanceSegment>> list = new List<List<DistanceSegment>>();
+                List<List<DistanceSegment>> runs = new List<List<DistanceSegment>>();
                 List<DistanceSegment> item = new List<DistanceSegment>();
-                for (int num = 0; num < pars.Count; num++)
+                for (int parIndex = 0; parIndex < pars.Count; parIndex++)
                 {
-                    DistanceSegment par0 = pars[num];
+                    DistanceSegment par0 = pars[parIndex];
                     if (par0 == null)
                     {
                         if (item.Count != 0)
                         {
-                            list.Add(item);
+                            runs.Add(item);
                             item = new List<DistanceSegment>();
                         }
                     }
@@ -559,37 +559,37 @@ System.Runtime.CompilerServices.MethodImplOptions.NoInlining
                     }
                     else
                     {
-                        list.Add(item);
+                        runs.Add(item);
                         item = new List<DistanceSegment> { par0 };
                     }
                 }
                 if (item.Count != 0)
                 {
-                    list.Add(item);
+                    runs.Add(item);
                 }
                 // When there are at least two runs and the last segment of the last run lines up
                 // with the first segment of the first run, the two runs wrap around the closed
                 // outline's start point. They are joined so the start vertex does not split one
                 // straight edge into two labels.
-                if ((list.Count >= 2) && CanMerge(list[list.Count - 1][list[list.Count - 1].Count - 1], list[0][0], zj))
+                if ((runs.Count >= 2) && CanMerge(runs[runs.Count - 1][runs[runs.Count - 1].Count - 1], runs[0][0], zj))
                 {
-                    list[list.Count - 1].AddRange(list[0]);
-                    list.RemoveAt(0);
+                    runs[runs.Count - 1].AddRange(runs[0]);
+                    runs.RemoveAt(0);
                 }
-                List<List<DistanceSegment>> list2 = new List<List<DistanceSegment>>();
-                List<DistanceSegment> list3 = new List<DistanceSegment>();
-                foreach (List<DistanceSegment> list4 in list)
+                List<List<DistanceSegment>> pieces = new List<List<DistanceSegment>>();
+                List<DistanceSegment> piece = new List<DistanceSegment>();
+                foreach (List<DistanceSegment> run in runs)
                 {
                     // Every run is checked vertex by vertex except at its last segment. A run is
                     // cut after a segment whose end point is a corner of another parcel on the
                     // same layer, and where that parcel's edges turn away by more than the
                     // tolerance. Each piece then gets its own label.
-                    for (int num2 = 0; num2 < (list4.Count - 1); num2++)
+                    for (int segIndex = 0; segIndex < (run.Count - 1); segIndex++)
                     {
-                        list3.Add(list4[num2]);
-                        DistanceSegment par = list4[num2];
+                        piece.Add(run[segIndex]);
+                        DistanceSegment par = run[segIndex];
                         Point3d2 vd = par.EndPoint;
-                        bool flag = false;
+                        bool cut = false;
                         foreach (curDat dat in curs.curs)
                         {
                             foreach (curOKDat dat2 in dat.curs2)
@@ -599,58 +599,58 @@ System.Runtime.CompilerServices.MethodImplOptions.NoInlining
                                 // runs.
                                 if (!ReferenceEquals(dat2, cur) && (dat2.BoundEntity.Layer == cur.BoundEntity.Layer))
                                 {
-                                    bool flag2 = dat2.curObj.Version.IsPsClosed;
-                                    for (int num3 = 0; num3 < dat2.curObj.Version.ps.Count; num3++)
+                                    bool closed = dat2.curObj.Version.IsPsClosed;
+                                    for (int vertexIndex = 0; vertexIndex < dat2.curObj.Version.ps.Count; vertexIndex++)
                                     {
                                         // On a closed outline the last point repeats the first, so
                                         // that index is skipped. Its neighbours wrap to index 0
                                         // and index Count - 2 instead of reaching the duplicate
                                         // point.
-                                        if (!flag2 || (num3 != (dat2.curObj.Version.ps.Count - 1)))
+                                        if (!closed || (vertexIndex != (dat2.curObj.Version.ps.Count - 1)))
                                         {
                                             Point3d2 vd3 = null;
                                             Point3d2 vd4 = null;
                                             Point3d2 vd5 = null;
-                                            if (flag2)
+                                            if (closed)
                                             {
-                                                vd3 = dat2.curObj.Version.ps[num3];
-                                                if (num3 == (dat2.curObj.Version.ps.Count - 2))
+                                                vd3 = dat2.curObj.Version.ps[vertexIndex];
+                                                if (vertexIndex == (dat2.curObj.Version.ps.Count - 2))
                                                 {
                                                     vd4 = dat2.curObj.Version.ps[0];
                                                 }
                                                 else
                                                 {
-                                                    vd4 = dat2.curObj.Version.ps[num3 + 1];
+                                                    vd4 = dat2.curObj.Version.ps[vertexIndex + 1];
                                                 }
-                                                if (num3 == 0)
+                                                if (vertexIndex == 0)
                                                 {
                                                     vd5 = dat2.curObj.Version.ps[dat2.curObj.Version.ps.Count - 2];
                                                 }
                                                 else
                                                 {
-                                                    vd5 = dat2.curObj.Version.ps[num3 - 1];
+                                                    vd5 = dat2.curObj.Version.ps[vertexIndex - 1];
                                                 }
                                                 // The test only applies when the neighbour's vertex
                                                 // falls within 0.001 of this segment's end point.
                                                 if (GeometryMath.Distance2(vd3, vd) < 0.001)
                                                 {
-                                                    double num4 = GeometryMath.angle_弯道(vd3, par.StartPoint, vd4);
+                                                    double angleToNext = GeometryMath.angle_弯道(vd3, par.StartPoint, vd4);
                                                     // An angle within one degree of 180 is folded to
                                                     // near zero. A vertex lying almost straight on the
                                                     // line through this segment then counts as no turn
                                                     // at all.
-                                                    if ((num4 > 179.0) && (num4 < 181.0))
+                                                    if ((angleToNext > 179.0) && (angleToNext < 181.0))
                                                     {
-                                                        num4 = Math.Abs((double)(180.0 - num4));
+                                                        angleToNext = Math.Abs((double)(180.0 - angleToNext));
                                                     }
-                                                    double num5 = GeometryMath.angle_弯道(vd3, par.StartPoint, vd5);
-                                                    if ((num5 > 179.0) && (num5 < 181.0))
+                                                    double angleToPrev = GeometryMath.angle_弯道(vd3, par.StartPoint, vd5);
+                                                    if ((angleToPrev > 179.0) && (angleToPrev < 181.0))
                                                     {
-                                                        num5 = Math.Abs((double)(180.0 - num5));
+                                                        angleToPrev = Math.Abs((double)(180.0 - angleToPrev));
                                                     }
-                                                    if ((num4 > zj.合并注记角度容差) || (num5 > zj.合并注记角度容差))
+                                                    if ((angleToNext > zj.合并注记角度容差) || (angleToPrev > zj.合并注记角度容差))
                                                     {
-                                                        flag = true;
+                                                        cut = true;
                                                         break;
                                                     }
                                                 }
@@ -658,31 +658,31 @@ System.Runtime.CompilerServices.MethodImplOptions.NoInlining
                                         }
                                     }
                                 }
-                                if (flag)
+                                if (cut)
                                 {
                                     break;
                                 }
                             }
-                            if (flag)
+                            if (cut)
                             {
                                 break;
                             }
                         }
-                        if (flag)
+                        if (cut)
                         {
-                            list2.Add(list3);
-                            list3 = new List<DistanceSegment>();
+                            pieces.Add(piece);
+                            piece = new List<DistanceSegment>();
                         }
                     }
                     // The last segment of each run is always added after the loop. A run of one
                     // segment therefore becomes a group of its own and is never split.
-                    list3.Add(list4[list4.Count - 1]);
-                    list2.Add(list3);
-                    list3 = new List<DistanceSegment>();
+                    piece.Add(run[run.Count - 1]);
+                    pieces.Add(piece);
+                    piece = new List<DistanceSegment>();
                 }
-                list = list2;
-                List<DistanceSegment> list6 = new List<DistanceSegment>();
-                foreach (List<DistanceSegment> par2 in list)
+                runs = pieces;
+                List<DistanceSegment> merged = new List<DistanceSegment>();
+                foreach (List<DistanceSegment> par2 in runs)
                 {
                     // Each group becomes one segment. The copy gets a cloned line object and a
                     // fresh list of data labels, so the merged line's endpoints and label values
@@ -690,20 +690,20 @@ System.Runtime.CompilerServices.MethodImplOptions.NoInlining
                     DistanceSegment item3 = par2[0].Copy();
                     item3.LineObject = par2[0].LineObject.CloneObjDat();
                     item3.LineObject.DataLabel = par2[0].LineObject.DataLabel.Copy();
-                    List<Point3d2> list7 = new List<Point3d2>();
-                    list7.Add(par2[0].LineObject.Version.ps[0]);
+                    List<Point3d2> ends = new List<Point3d2>();
+                    ends.Add(par2[0].LineObject.Version.ps[0]);
                     // The merged line runs from point 0 of the first line object to point 1 of the
                     // last one. This relies on each boundary line object having exactly two
                     // points, in the order the segments were walked.
-                    list7.Add(par2[par2.Count - 1].LineObject.Version.ps[1]);
-                    item3.LineObject.Version = new ObjVer(list7, null);
+                    ends.Add(par2[par2.Count - 1].LineObject.Version.ps[1]);
+                    item3.LineObject.Version = new ObjVer(ends, null);
                     item3.合并对象 = par2;
-                    List<DatLabel> list9 = new List<DatLabel>();
+                    List<DatLabel> labels = new List<DatLabel>();
                     foreach (DatLabel item4 in item3.LineObject.DataLabel.dats)
                     {
-                        list9.Add(new DatLabel(item4.name, item4.value, false));
+                        labels.Add(new DatLabel(item4.name, item4.value, false));
                     }
-                    item3.LineObject.DataLabel.dats = list9;
+                    item3.LineObject.DataLabel.dats = labels;
                     if (par2.Count >= 2)
                     {
                         // For a group of two or more, the length is the sum of the members' sheet
@@ -722,9 +722,9 @@ System.Runtime.CompilerServices.MethodImplOptions.NoInlining
                         item3.EndPoint = par2[par2.Count - 1].EndPoint;
                         item3.v2_code = par2[par2.Count - 1].v2_code;
                     }
-                    list6.Add(item3);
+                    merged.Add(item3);
                 }
-                return list6;
+                return merged;
             }
 
             /// <summary>

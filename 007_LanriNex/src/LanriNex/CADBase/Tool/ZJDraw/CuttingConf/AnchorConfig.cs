@@ -93,16 +93,16 @@ namespace LanriNex.CADBase.Tool.ZJDraw.CuttingConf {
         /// shape and that line.
         /// </summary>
         private ObjDat CloseToLine(curOKDat dat, Point3d2 lineStart, Point3d2 lineEnd) {
-            var list = new List<Point3d2>();
-            Point3d2 obj = null;
-            LanveRix.GisMath.LineMath.GetPointMinDis(lineStart, lineEnd, dat.curObj.Version.ps[0], out obj);
-            Point3d2 obj2 = null;
-            LanveRix.GisMath.LineMath.GetPointMinDis(lineStart, lineEnd, dat.curObj.Version.ps[dat.curObj.Version.ps.Count - 1], out obj2);
-            list.Add(obj);
-            list.AddRange(dat.curObj.Version.ps);
-            list.Add(obj2);
-            list.Add(obj);
-            return new ObjDat(list);
+            var ring = new List<Point3d2>();
+            Point3d2 firstFoot = null;
+            LanveRix.GisMath.LineMath.GetPointMinDis(lineStart, lineEnd, dat.curObj.Version.ps[0], out firstFoot);
+            Point3d2 lastFoot = null;
+            LanveRix.GisMath.LineMath.GetPointMinDis(lineStart, lineEnd, dat.curObj.Version.ps[dat.curObj.Version.ps.Count - 1], out lastFoot);
+            ring.Add(firstFoot);
+            ring.AddRange(dat.curObj.Version.ps);
+            ring.Add(lastFoot);
+            ring.Add(firstFoot);
+            return new ObjDat(ring);
         }
         /// <summary>
         /// Moves a label anchor for an open shape toward the layout-area border it can reach
@@ -119,7 +119,7 @@ namespace LanriNex.CADBase.Tool.ZJDraw.CuttingConf {
                 SortBox 版面区 = conf.版面区;
                 // Four rays run from the origin (right, left, up, down), each one layout-area
                 // width or height long, so they can reach the border from any point inside it.
-                var list = new List<List<Point3d2>> {
+                var rays = new List<List<Point3d2>> {
                     new List<Point3d2>
                     {
                         origin,
@@ -141,31 +141,31 @@ namespace LanriNex.CADBase.Tool.ZJDraw.CuttingConf {
                         new Point3d2(origin.x, origin.y - 版面区.Height)
                     }
                 };
-                var list2 = new List<Point3d2>();
-                foreach (List<Point3d2> item in list) {
+                var borderHits = new List<Point3d2>();
+                foreach (List<Point3d2> item in rays) {
                     // A ray that crosses the shape would put the label on the far side of it, so
                     // that ray is skipped.
                     if (LanveRix.GisMath.LineMath1.GetLineIntersect(curOK.curObj.Version.ps.ToArray(), item[0], item[1], 1E-08).Count != 0) {
                         continue;
                     }
-                    List<Point3d2> list3 = LanveRix.GisMath.LineMath1.GetLineIntersect(版面区.BoxPS, item[0], item[1], 1E-08);
-                    if (list3.Count >= 1) {
+                    List<Point3d2> crossings = LanveRix.GisMath.LineMath1.GetLineIntersect(版面区.BoxPS, item[0], item[1], 1E-08);
+                    if (crossings.Count >= 1) {
                         // Only the first border hit is kept. Its tag is later read as the border
                         // segment that was hit.
-                        list2.Add(list3[0]);
+                        borderHits.Add(crossings[0]);
                     }
                 }
                 // Nearest border hit first.
-                LinqExp.SortSky(list2, new LinqExp.SortPredicate<Point3d2>((p1, p2) => GeometryMath.Distance(p1, origin) < GeometryMath.Distance(p2, origin)));
-                if (list2.Count >= 1) {
+                LinqExp.SortSky(borderHits, new LinqExp.SortPredicate<Point3d2>((p1, p2) => GeometryMath.Distance(p1, origin) < GeometryMath.Distance(p2, origin)));
+                if (borderHits.Count >= 1) {
                     // With one usable direction, the anchor is the centroid of the region between
                     // the shape and that border segment.
-                    if (list2.Count < 2) {
-                        List<Point3d2> segment = list2[0].tag as List<Point3d2>;
+                    if (borderHits.Count < 2) {
+                        List<Point3d2> segment = borderHits[0].tag as List<Point3d2>;
                         v3d = CloseToLine(curOK, segment[0], segment[1]).Version.x质心点;
                     } else {
                         var shapes = new List<ObjDat>();
-                        foreach (Point3d2 hit in list2) {
+                        foreach (Point3d2 hit in borderHits) {
                             List<Point3d2> hitSegment = hit.tag as List<Point3d2>;
                             if (hitSegment == null) {
                                 continue;
@@ -174,14 +174,14 @@ namespace LanriNex.CADBase.Tool.ZJDraw.CuttingConf {
                         }
                         // With two or more hits, only the regions of the two nearest directions
                         // are intersected.
-                        List<InterDat> list4 = shapes[0].Version.qjj交集检查(shapes[1].Version);
-                        if (list4 == null) {
+                        List<InterDat> intersections = shapes[0].Version.qjj交集检查(shapes[1].Version);
+                        if (intersections == null) {
                             // The two regions do not intersect, so the label is pushed along the
                             // nearest direction instead.
-                            v3d = PushOutOfOverlap(list2[0].tag as List<Point3d2>, drawDat, curOK, origin);
+                            v3d = PushOutOfOverlap(borderHits[0].tag as List<Point3d2>, drawDat, curOK, origin);
                         } else {
                             ObjDat objDat = null;
-                            foreach (InterDat item2 in list4) {
+                            foreach (InterDat item2 in intersections) {
                                 // Intersection entries with typeInt below 3 are ignored. Only the
                                 // first vertex set of each remaining entry is used, and a later
                                 // entry overrides an earlier one.
@@ -222,19 +222,19 @@ namespace LanriNex.CADBase.Tool.ZJDraw.CuttingConf {
                 // through the whole shape.
                 LanveRix.GisMath.LineMath.GetPointXJ(v3d, v3d2, point, out foot);
                 Point3d2 v3d3 = GeometryMath.Extend(foot, point, curOK.curObj.Version.box.maxWidthorHeight * 2.0);
-                List<Point3d2> list = LanveRix.GisMath.LineMath1.GetLineIntersect(curOK.curObj.Version.ps.ToArray(), foot, v3d3, 1E-08);
-                // Crossings are ordered so that list[0] is the crossing used as the stop limit for
+                List<Point3d2> crossings = LanveRix.GisMath.LineMath1.GetLineIntersect(curOK.curObj.Version.ps.ToArray(), foot, v3d3, 1E-08);
+                // Crossings are ordered so that crossings[0] is the crossing used as the stop limit for
                 // the stepping.
-                LinqExp.SortSky(list, new LinqExp.SortPredicate<Point3d2>((p1, p2) => GeometryMath.Distance(p1, foot) > GeometryMath.Distance(p2, foot)));
-                if (list.Count >= 1) {
-                    Point3d2 v3d4 = list[0];
-                    double num = 0.0;
+                LinqExp.SortSky(crossings, new LinqExp.SortPredicate<Point3d2>((p1, p2) => GeometryMath.Distance(p1, foot) > GeometryMath.Distance(p2, foot)));
+                if (crossings.Count >= 1) {
+                    Point3d2 v3d4 = crossings[0];
+                    double factor = 0.0;
                     // Each step is 5% of the label's width or height; see ShiftPoint.
-                    double num2 = 0.05;
-                    var v3d5 = ShiftPoint(drawDat, num, v3d4, foot);
-                    var list2 = new List<Point3d2>();
+                    double stepSize = 0.05;
+                    var v3d5 = ShiftPoint(drawDat, factor, v3d4, foot);
+                    var overlapping = new List<Point3d2>();
                     while (true) {
-                        Point3d2 v3d6 = ShiftPoint(drawDat, num, v3d4, foot);
+                        Point3d2 v3d6 = ShiftPoint(drawDat, factor, v3d4, foot);
                         // The loop ends once the shifted point lies farther from the foot than the
                         // limit crossing, so it always stops.
                         if (GeometryMath.Distance(foot, v3d6) > GeometryMath.Distance(foot, v3d4)) {
@@ -245,18 +245,18 @@ namespace LanriNex.CADBase.Tool.ZJDraw.CuttingConf {
                             // tagDis keeps the overlap measure and endWidth keeps the factor that
                             // produced it, so the fallback can continue from that factor.
                             v3d6.tagDis = state;
-                            v3d6.endWidth = num;
-                            list2.Add(v3d6);
+                            v3d6.endWidth = factor;
+                            overlapping.Add(v3d6);
                         }
                         // At or below 1E-05 the overlap is treated as resolved.
                         if (state <= 1E-05) {
                             break;
                         }
-                        num += num2;
+                        factor += stepSize;
                     }
-                    LinqExp.SortSky(list2, new LinqExp.SortPredicate<Point3d2>((p1, p2) => p1.tagDis > p2.tagDis));
-                    if (list2.Count > 0) {
-                        v3d5 = list2[0];
+                    LinqExp.SortSky(overlapping, new LinqExp.SortPredicate<Point3d2>((p1, p2) => p1.tagDis > p2.tagDis));
+                    if (overlapping.Count > 0) {
+                        v3d5 = overlapping[0];
                     }
                     if (v3d5.tagDis <= 0.0) {
                         // 就近的位置仍然很近，再延伸一段，碰撞基本没解了。
@@ -309,14 +309,14 @@ namespace LanriNex.CADBase.Tool.ZJDraw.CuttingConf {
             }
             // Half the label height is the distance off the vertex. 下匹 negates it to use the
             // opposite side.
-            double num = objs.box.Height * 0.5;
+            double offset = objs.box.Height * 0.5;
             if (绘制位置.Contains("上匹")) {
                 objs.obj_包含 = code;
             } else {
                 objs.obj_反包含 = code;
             }
             if (绘制位置.Contains("下匹")) {
-                num *= -1.0;
+                offset *= -1.0;
             }
             Point3d2 v3d = code.Version.ps[index];
             Point3d2 v3d2 = new Point3d2(v3d);
@@ -341,9 +341,9 @@ namespace LanriNex.CADBase.Tool.ZJDraw.CuttingConf {
             v3d2 = CurMath.BoxMoveZoom(v3d2, par.图形裁剪范围, par.图框输出范围);
             v3d3 = CurMath.BoxMoveZoom(v3d3, par.图形裁剪范围, par.图框输出范围);
             v3d4 = CurMath.BoxMoveZoom(v3d4, par.图形裁剪范围, par.图框输出范围);
-            // A point num away along the incoming edge, rotated about the vertex by half the
+            // A point offset away along the incoming edge, rotated about the vertex by half the
             // corner angle, lies on the bisector. Adding 180° gives the opposite side.
-            Point3d2 rv3d2 = GeometryMath.Extend(v3d3, v3d2, -num);
+            Point3d2 rv3d2 = GeometryMath.Extend(v3d3, v3d2, -offset);
             Angle rotang = GeometryMath.angle(v3d2, v3d3, v3d4);
             Angle halfAngle = Angle.FromDegrees360(rotang.Degrees360 * 0.5);
             Angle oppositeAngle = Angle.FromDegrees360(halfAngle.Degrees360 + 180.0);
@@ -362,28 +362,28 @@ namespace LanriNex.CADBase.Tool.ZJDraw.CuttingConf {
             foreach (Autodesk.AutoCAD.DatabaseServices.Entity item in objs.objs) {
                 MatrixOp.MoveToPoint(item, objs.box.CenV3d, v3d, false);
             }
-            List<SortBox> list4 = new List<SortBox>();
+            List<SortBox> labelBoxes = new List<SortBox>();
             foreach (Autodesk.AutoCAD.DatabaseServices.Entity item2 in objs.objs) {
                 SortBox sortBox = new SortBox(item2);
-                list4.Add(sortBox);
+                labelBoxes.Add(sortBox);
             }
-            SortBox sortBox2 = new SortBox(list4);
+            SortBox sortBox2 = new SortBox(labelBoxes);
             // The ray runs across the label toward the other bisector point. Its box hit is the
             // label edge nearest the vertex.
             Point3d2 edgeEnd = ReferenceEquals(v3d, inner) ? outer : inner;
-            var list = LanveRix.GisMath.LineMath1.GetLineIntersect(sortBox2.BoxPS, v3d, edgeEnd, 1E-08);
-            if (list.Count == 1) {
+            var boxHits = LanveRix.GisMath.LineMath1.GetLineIntersect(sortBox2.BoxPS, v3d, edgeEnd, 1E-08);
+            if (boxHits.Count == 1) {
                 // X偏移 and Y偏移 are added together and applied along the bisector, not per axis.
-                double num2 = num + (X偏移 + Y偏移) * zoom;
-                Point3d2 v3d5 = GeometryMath.Extend(v3d, v3d2, 0.0 - num2);
+                double shift = offset + (X偏移 + Y偏移) * zoom;
+                Point3d2 v3d5 = GeometryMath.Extend(v3d, v3d2, 0.0 - shift);
                 foreach (Autodesk.AutoCAD.DatabaseServices.Entity item3 in objs.objs) {
-                    MatrixOp.MoveToPoint(item3, list[0], v3d5, false);
+                    MatrixOp.MoveToPoint(item3, boxHits[0], v3d5, false);
                 }
             } else {
                 // Without a single box hit, the label centre is moved half its width further out
                 // instead.
-                double num3 = sortBox2.Width * 0.5 + (num + (X偏移 + Y偏移) * zoom);
-                Point3d2 mZ = GeometryMath.Extend(v3d, v3d2, 0.0 - num3);
+                double centreShift = sortBox2.Width * 0.5 + (offset + (X偏移 + Y偏移) * zoom);
+                Point3d2 mZ = GeometryMath.Extend(v3d, v3d2, 0.0 - centreShift);
                 foreach (Autodesk.AutoCAD.DatabaseServices.Entity item4 in objs.objs) {
                     MatrixOp.MoveToPoint(item4, sortBox2.CenV3d, mZ, false);
                 }
@@ -612,9 +612,9 @@ namespace LanriNex.CADBase.Tool.ZJDraw.CuttingConf {
                     objs.obj_反包含 = curOK.curObj;
                 }
                 // Here the full label height is used as the distance (half height in MoveJZD).
-                double num = objs.box.Height;
+                double offset = objs.box.Height;
                 if (绘制位置.Contains("下匹")) {
-                    num *= -1.0;
+                    offset *= -1.0;
                 }
                 Point3d2 cZh = v3d;
                 List<Point3d2> ps = curOK.curObj.Version.ps;
@@ -631,7 +631,7 @@ namespace LanriNex.CADBase.Tool.ZJDraw.CuttingConf {
                     v3d5 = ps[1];
                 }
                 if (!ReferenceEquals(v3d5, null) && !ReferenceEquals(v3d4, null)) {
-                    Point3d2 pivot = GeometryMath.Extend(v3d4, cZh, 0.0 - num);
+                    Point3d2 pivot = GeometryMath.Extend(v3d4, cZh, 0.0 - offset);
                     Angle cornerAngle = GeometryMath.angle(cZh, v3d4, v3d5);
                     Angle halfAngle = Angle.FromDegrees360(cornerAngle.Degrees360 * 0.5);
                     Angle oppositeAngle = Angle.FromDegrees360(halfAngle.Degrees360 + 180.0);
@@ -647,31 +647,31 @@ namespace LanriNex.CADBase.Tool.ZJDraw.CuttingConf {
                     foreach (Autodesk.AutoCAD.DatabaseServices.Entity item in objs.objs) {
                         MatrixOp.MoveToPoint(item, objs.box.CenV3d, v3d, false);
                     }
-                    List<SortBox> list = new List<SortBox>();
+                    List<SortBox> labelBoxes = new List<SortBox>();
                     foreach (Autodesk.AutoCAD.DatabaseServices.Entity item in objs.objs) {
-                        list.Add(new SortBox(item));
+                        labelBoxes.Add(new SortBox(item));
                     }
-                    SortBox sortBox5 = new SortBox(list);
+                    SortBox sortBox5 = new SortBox(labelBoxes);
                     Point3d2 edgeEnd = ReferenceEquals(v3d, inner) ? outer : inner;
                     // The ray is lengthened both ways by width + 2×height so that it spans the
                     // label box whatever its orientation.
                     double length = sortBox5.Width + sortBox5.Height * 2.0;
                     edgeEnd = GeometryMath.Extend(v3d, edgeEnd, length);
                     v3d = GeometryMath.Extend(edgeEnd, v3d, length);
-                    List<Point3d2> list2 = LanveRix.GisMath.LineMath1.GetLineIntersect(sortBox5.BoxPS, v3d, edgeEnd, 1E-08);
+                    List<Point3d2> boxHits = LanveRix.GisMath.LineMath1.GetLineIntersect(sortBox5.BoxPS, v3d, edgeEnd, 1E-08);
                     Point3d2 v3d9 = null;
-                    double num4 = double.MaxValue;
-                    foreach (Point3d2 item in list2) {
+                    double nearest = double.MaxValue;
+                    foreach (Point3d2 item in boxHits) {
                         // The box hit nearest the vertex is the label edge that faces the corner.
-                        double num5 = GeometryMath.Distance2(item, cZh);
-                        if (num5 < num4) {
+                        double distance = GeometryMath.Distance2(item, cZh);
+                        if (distance < nearest) {
                             v3d9 = item;
-                            num4 = num5;
+                            nearest = distance;
                         }
                     }
                     if (!ReferenceEquals(v3d9, null)) {
-                        double num6 = num + 偏移距离 * zoom;
-                        Point3d2 mZ = GeometryMath.Extend(v3d, cZh, 0.0 - num6);
+                        double shift = offset + 偏移距离 * zoom;
+                        Point3d2 mZ = GeometryMath.Extend(v3d, cZh, 0.0 - shift);
                         mZ.x += X偏移 * zoom;
                         mZ.y += Y偏移 * zoom;
                         foreach (Autodesk.AutoCAD.DatabaseServices.Entity item in objs.objs) {
