@@ -109,18 +109,18 @@ namespace BellaLor
 
         private string BuildLabelText(List<List<ObjDat>> objs, string _项名)
         {
-            List<string> list = new List<string>();
+            List<string> labels = new List<string>();
             foreach (List<ObjDat> objDats in objs)
             {
                 foreach (ObjDat objDat in objDats)
                 {
-                    list.Add(objDat.RunLab(_项名));
+                    labels.Add(objDat.RunLab(_项名));
                 }
             }
             // Duplicate labels are removed before joining, so each distinct value appears once in
             // the text.
-            list = SkyExtensions.sc删除重复<string>(list);
-            return ListCounter.ListToTextDelVoid<string>(list, Resources2.StringTable.GetString2(4544), "", new int[0]);
+            labels = SkyExtensions.sc删除重复<string>(labels);
+            return ListCounter.ListToTextDelVoid<string>(labels, Resources2.StringTable.GetString2(4544), "", new int[0]);
         }
 
         /// <summary>
@@ -131,41 +131,41 @@ namespace BellaLor
         private PageConfigGroup PlanPages(out List<ObjDat> op_tk_全部)
         {
             op_tk_全部 = new List<ObjDat>();
-            List<PageConfig> list = new List<PageConfig>();
-            List<ObjDat> list2 = tk_全部.Where(FuncCache.Instance.HasZdData).ToList<ObjDat>();
-            if (list2.Count == 0)
+            List<PageConfig> pageConfigs = new List<PageConfig>();
+            List<ObjDat> framesWithData = tk_全部.Where(FuncCache.Instance.HasZdData).ToList<ObjDat>();
+            if (framesWithData.Count == 0)
             {
                 return null;
             }
-            op_tk_全部 = list2.ToList<ObjDat>();
-            List<SearchNode> list4 = new List<SearchNode>();
-            foreach (var source in list2)
+            op_tk_全部 = framesWithData.ToList<ObjDat>();
+            List<SearchNode> nodes = new List<SearchNode>();
+            foreach (var source in framesWithData)
             {
                 InitHelper helper = new InitHelper(source);
                 if (helper.Children.Count > 0)
                 {
-                    list4.AddRange(helper.Children);
+                    nodes.AddRange(helper.Children);
                 }
             }
-            if (list4.Count == 0)
+            if (nodes.Count == 0)
             {
                 return null;
             }
-            List<List<SearchNode>> list3 = SkyExtensions.fz分组<SearchNode>(list4, new SkyExtensions.二参数<SearchNode>(FuncCache.Instance.SameFunEs));
-            for (int h = 0; h < list3.Count; h++)
+            List<List<SearchNode>> groups = SkyExtensions.fz分组<SearchNode>(nodes, new SkyExtensions.二参数<SearchNode>(FuncCache.Instance.SameFunEs));
+            for (int h = 0; h < groups.Count; h++)
             {
                 // Inside a group, nodes with the same K2d become one column, and columns are
                 // sorted by CompareFirstK2dGreater.
-                List<List<SearchNode>> list6 = SkyExtensions.fz分组<SearchNode>(list3[h], new SkyExtensions.二参数<SearchNode>(FuncCache.Instance.SameK2d));
-                LinqExp.SortSky<List<SearchNode>>(list6, new LinqExp.SortPredicate<List<SearchNode>>(FuncCache.Instance.CompareFirstK2dGreater));
-                List<PageRow> list5 = new List<PageRow>();
-                PageRow pageRow = new PageRow(list5.Count);
-                for (int j = 0; j < list6.Count; j++)
+                List<List<SearchNode>> k2dGroups = SkyExtensions.fz分组<SearchNode>(groups[h], new SkyExtensions.二参数<SearchNode>(FuncCache.Instance.SameK2d));
+                LinqExp.SortSky<List<SearchNode>>(k2dGroups, new LinqExp.SortPredicate<List<SearchNode>>(FuncCache.Instance.CompareFirstK2dGreater));
+                List<PageRow> pageRows = new List<PageRow>();
+                PageRow pageRow = new PageRow(pageRows.Count);
+                for (int j = 0; j < k2dGroups.Count; j++)
                 {
-                    List<SearchNode> list8 = list6[j];
-                    SearchNode firstNode = list8[0];
+                    List<SearchNode> k2dGroup = k2dGroups[j];
+                    SearchNode firstNode = k2dGroup[0];
                     PageCol pageCol2 = new PageCol(pageRow.col.Count);
-                    foreach (SearchNode node in list8)
+                    foreach (SearchNode node in k2dGroup)
                     {
                         pageCol2.boxObj.Add(node.Group.Source);
                     }
@@ -174,20 +174,20 @@ namespace BellaLor
                     // column starts a new row.
                     if (firstNode.IsSelected)
                     {
-                        list5.Add(pageRow);
-                        pageRow = new PageRow(list5.Count);
+                        pageRows.Add(pageRow);
+                        pageRow = new PageRow(pageRows.Count);
                     }
                 }
                 // Columns after the last selected node still form a final row.
                 if (pageRow.col.Count > 0)
                 {
-                    list5.Add(pageRow);
+                    pageRows.Add(pageRow);
                 }
                 PageConfig pageConfig = new PageConfig();
-                pageConfig.rows = list5;
-                list.Add(pageConfig);
+                pageConfig.rows = pageRows;
+                pageConfigs.Add(pageConfig);
             }
-            return new PageConfigGroup(list);
+            return new PageConfigGroup(pageConfigs);
         }
 
         /// <summary>
@@ -203,24 +203,24 @@ namespace BellaLor
             for (int i = 0; i < _pageConf.Count; i++)
             {
                 PageConfig pageConfig = _pageConf[i];
-                List<List<List<ObjDat>>> list = this.SplitIntoPages(js, pageConfig, 合页输出, 合页跳行);
-                if (list.Count != 0)
+                List<List<List<ObjDat>>> pages = this.SplitIntoPages(js, pageConfig, 合页输出, 合页跳行);
+                if (pages.Count != 0)
                 {
                     // A single-page result is kept only when the next config would also need more
                     // than one page. Otherwise the loop moves on to the next, later config.
-                    if (list.Count == 1)
+                    if (pages.Count == 1)
                     {
                         if (i == _pageConf.Count - 1)
                         {
-                            return list;
+                            return pages;
                         }
                         PageConfig nextPageConfig = _pageConf[i + 1];
                         if (this.SplitIntoPages(js, nextPageConfig, 合页输出, 合页跳行).Count <= 1)
                         {
                             continue;
                         }
-                        list = this.SplitIntoPages(js, pageConfig, 合页输出, 合页跳行);
-                        return list;
+                        pages = this.SplitIntoPages(js, pageConfig, 合页输出, 合页跳行);
+                        return pages;
                     }
                     else
                     {
@@ -228,36 +228,36 @@ namespace BellaLor
                         // spans several pages.
                         if (i == _pageConf.Count - 1)
                         {
-                            return list;
+                            return pages;
                         }
-                        PageConfig obj2 = _pageConf[i + 1];
+                        PageConfig nextConfig = _pageConf[i + 1];
                         List<ObjDat> js2 = new List<ObjDat>();
-                        foreach (List<ObjDat> objDats in list[list.Count - 1])
+                        foreach (List<ObjDat> objDats in pages[pages.Count - 1])
                         {
                             js2.AddRange(objDats);
                         }
                         // If the last page alone still needs more than one page under the next
                         // config, carrying it over gains nothing, so the full multi-page split is
                         // returned as it stands.
-                        if (this.SplitIntoPages(js2, obj2, 合页输出, 合页跳行).Count > 1)
+                        if (this.SplitIntoPages(js2, nextConfig, 合页输出, 合页跳行).Count > 1)
                         {
-                            list = this.SplitIntoPages(js, pageConfig, 合页输出, 合页跳行);
-                            return list;
+                            pages = this.SplitIntoPages(js, pageConfig, 合页输出, 合页跳行);
+                            return pages;
                         }
-                        list = this.SplitIntoPages(js, pageConfig, 合页输出, 合页跳行);
-                        List<List<List<ObjDat>>> list2 = new List<List<List<ObjDat>>>();
+                        pages = this.SplitIntoPages(js, pageConfig, 合页输出, 合页跳行);
+                        List<List<List<ObjDat>>> keptPages = new List<List<List<ObjDat>>>();
                         // The last page is left out here because its objects are handed back
                         // through remainjs.
-                        for (int j = 0; j < list.Count - 1; j++)
+                        for (int j = 0; j < pages.Count - 1; j++)
                         {
                             List<List<ObjDat>> item = new List<List<ObjDat>>();
-                            List<List<ObjDat>> list3 = list[j];
+                            List<List<ObjDat>> page = pages[j];
                             if (i + 1 != _pageConf.Count)
                             {
-                                List<ObjDat> list4 = new List<ObjDat>();
-                                foreach (List<ObjDat> objDats2 in list3)
+                                List<ObjDat> pageObjs = new List<ObjDat>();
+                                foreach (List<ObjDat> objDats2 in page)
                                 {
-                                    list4.AddRange(objDats2);
+                                    pageObjs.AddRange(objDats2);
                                 }
                                 PageConfig pageConfig2 = null;
                                 // Walks forward through the later configs while each still fits
@@ -266,7 +266,7 @@ namespace BellaLor
                                 // it whole.
                                 for (int k = i + 1; k < _pageConf.Count; k++)
                                 {
-                                    if (this.SplitIntoPages(list4, _pageConf[k], 合页输出, 合页跳行).Count != 1)
+                                    if (this.SplitIntoPages(pageObjs, _pageConf[k], 合页输出, 合页跳行).Count != 1)
                                     {
                                         break;
                                     }
@@ -274,22 +274,22 @@ namespace BellaLor
                                 }
                                 if (pageConfig2 != null)
                                 {
-                                    list3 = this.SplitIntoPages(list4, pageConfig2, 合页输出, 合页跳行)[0];
+                                    page = this.SplitIntoPages(pageObjs, pageConfig2, 合页输出, 合页跳行)[0];
                                 }
                                 else
                                 {
-                                    list3 = list[j];
+                                    page = pages[j];
                                 }
                             }
-                            item.AddRange(list3);
-                            list2.Add(item);
+                            item.AddRange(page);
+                            keptPages.Add(item);
                         }
                         remainjs = js2;
                         for (int l = i + 1; l < _pageConf.Count; l++)
                         {
                             remainPageConf.Add(_pageConf[l]);
                         }
-                        return list2;
+                        return keptPages;
                     }
                 }
             }
@@ -313,8 +313,8 @@ namespace BellaLor
             {
                 if (objDat.en.Layer == this.conf.不满幅.外圈多段线图层 && objDat.type.typeCAD == CadObjType.Polyline && objDat.Version.包围盒是否重叠(js.Version, 0.0001))
                 {
-                    string text = objDat.Lab.RunScript(this.conf.不满幅.外圈线关联字段, "", true, Resources2.StringTable.GetString2(4544));
-                    if (名数 == text)
+                    string outerKey = objDat.Lab.RunScript(this.conf.不满幅.外圈线关联字段, "", true, Resources2.StringTable.GetString2(4544));
+                    if (名数 == outerKey)
                     {
                         objDat.body = js.body;
                         objDat.tagPage = js.tagPage;
@@ -347,12 +347,12 @@ namespace BellaLor
             state.主图层s = new List<string>();
 
             // A column count of zero or less is treated as 200 columns.
-            int num = conf.排版.排版列数;
-            if (num <= 0)
+            int columns = conf.排版.排版列数;
+            if (columns <= 0)
             {
-                num = 200;
+                columns = 200;
             }
-            int num2 = 0;
+            int tilesInRow = 0;
             state.最大Y值 = double.MaxValue;
 
             CallSiteHelpers helper = new CallSiteHelpers();
@@ -368,9 +368,9 @@ namespace BellaLor
                 if (activeObjs[helper.Index] != null)
                 {
                     state.point.x = state.point.x + (state.SortBox.Width + x);
-                    num2++;
+                    tilesInRow++;
                 }
-                else if (num2 > 0)
+                else if (tilesInRow > 0)
                 {
                     state.point.x = state.point.x + x * 2d;
                 }
@@ -378,9 +378,9 @@ namespace BellaLor
                 // The next row starts three vertical gaps below 最大Y值, which RunLayout is expected
                 // to lower as tiles are placed. For example, with 最大Y值 = 500 and a vertical gap of
                 // 20, the next row starts at y = 440.
-                if (num2 == num)
+                if (tilesInRow == columns)
                 {
-                    num2 = 0;
+                    tilesInRow = 0;
                     state.point.x = outPoint.x;
                     outPoint.y = state.最大Y值 - state.BaseY * 3d;
                     state.point.y = outPoint.y;

@@ -884,15 +884,15 @@ namespace CodeEditing
             string str0 = Editor.Text;
             // Counts newline characters, so a document with no newline reports zero and a trailing
             // newline counts as one more.
-            int num0 = 0;
+            int newlines = 0;
             for (int i = 0; i < str0.Length; i++)
             {
                 if (str0[i] == '\n')
                 {
-                    num0++;
+                    newlines++;
                 }
             }
-            LineChanged(num0, this);
+            LineChanged(newlines, this);
         }
 
         private void RaiseClosing(object sender, EventArgs e)

@@ -137,39 +137,39 @@ namespace SkyLoader
         /// </summary>
         private List<ItemModel.ItemRecord> ParseErrors(string error_message)
         {
-            List<ItemModel.ItemRecord> list = new List<ItemModel.ItemRecord>();
+            List<ItemModel.ItemRecord> errors = new List<ItemModel.ItemRecord>();
             error_message = error_message.Replace(Resources2.StringTable.GetString2(2698), Resources2.StringTable.GetString2(2714));
-            List<string> list2 = error_message.Split('\n').ToList();
-            List<ItemModel.ItemRecord> list3 = new List<ItemModel.ItemRecord>();
-            for (int i = 0; i < list2.Count; i++)
+            List<string> lines = error_message.Split('\n').ToList();
+            List<ItemModel.ItemRecord> unparsed = new List<ItemModel.ItemRecord>();
+            for (int i = 0; i < lines.Count; i++)
             {
-                string[] array = list2[i].Replace(Resources2.StringTable.GetString2(20350), Resources2.StringTable.GetString2(20360)).Split('ж');
-                if (array.Length == 2)
+                string[] parts = lines[i].Replace(Resources2.StringTable.GetString2(20350), Resources2.StringTable.GetString2(20360)).Split('ж');
+                if (parts.Length == 2)
                 {
-                    string text = array[0].Substring(0, array[0].LastIndexOf('('));
-                    string[] array2 = array[0].Substring(array[0].LastIndexOf('(') + 1).Split(',');
+                    string file = parts[0].Substring(0, parts[0].LastIndexOf('('));
+                    string[] position = parts[0].Substring(parts[0].LastIndexOf('(') + 1).Split(',');
                     // A line that splits into two parts is expected to carry "(line,column" after
                     // the file name; anything else there throws out of this method.
-                    int num = int.Parse(array2[0]);
-                    int num2 = int.Parse(array2[1]);
-                    string text2 = array[1];
-                    if (!text2.Contains(Resources2.StringTable.GetString2(20366)))
+                    int line = int.Parse(position[0]);
+                    int column = int.Parse(position[1]);
+                    string message = parts[1];
+                    if (!message.Contains(Resources2.StringTable.GetString2(20366)))
                     {
-                        list.Add(new ItemModel.ItemRecord(text, num, num2, text2));
+                        errors.Add(new ItemModel.ItemRecord(file, line, column, message));
                     }
                 }
                 else
                 {
                     // A line that does not split into exactly two parts is kept as a whole-project
                     // message. These are returned only when no located error was found.
-                    list3.Add(new ItemModel.ItemRecord(SourcePath + Resources2.StringTable.GetString2(20390), 0, 0, Resources2.StringTable.GetString2(20408) + array[0] + Resources2.StringTable.GetString2(20472)));
+                    unparsed.Add(new ItemModel.ItemRecord(SourcePath + Resources2.StringTable.GetString2(20390), 0, 0, Resources2.StringTable.GetString2(20408) + parts[0] + Resources2.StringTable.GetString2(20472)));
                 }
             }
-            if (list3.Count > 0 && list.Count == 0)
+            if (unparsed.Count > 0 && errors.Count == 0)
             {
-                return list3;
+                return unparsed;
             }
-            return list;
+            return errors;
         }
 
         public List<ItemModel.ItemRecord> CompileSources()
@@ -215,15 +215,15 @@ namespace SkyLoader
                     {
                     }
                 }
-                List<ItemModel.ItemRecord> list = InitializeApp(true);
-                if (list.Count > 0)
+                List<ItemModel.ItemRecord> errors = InitializeApp(true);
+                if (errors.Count > 0)
                 {
                     // If the script fails to initialize, the assembly and helper are dropped so no
                     // half-set-up script stays in use.
                     LoadedAssembly = null;
                     Helper = null;
                     HasError = true;
-                    return list;
+                    return errors;
                 }
                 HasError = false;
             }
@@ -241,7 +241,7 @@ namespace SkyLoader
         /// </summary>
         public List<ItemModel.ItemRecord> InitializeApp(bool a)
         {
-            List<ItemModel.ItemRecord> list = new List<ItemModel.ItemRecord>();
+            List<ItemModel.ItemRecord> errors = new List<ItemModel.ItemRecord>();
             Type[] types = LoadedAssembly.GetTypes();
             LoadContext = new ItemPages.ItemPageBuilder(SourcePath);
             Type type = null;
@@ -258,18 +258,18 @@ namespace SkyLoader
             }
             if (type == null)
             {
-                list.Add(new ItemModel.ItemRecord(Resources2.StringTable.GetString2(19594), 0, 0, Resources2.StringTable.GetString2(20536)));
-                return list;
+                errors.Add(new ItemModel.ItemRecord(Resources2.StringTable.GetString2(19594), 0, 0, Resources2.StringTable.GetString2(20536)));
+                return errors;
             }
-            object obj = Helper.CreateObject(type.FullName);
-            Type type3 = obj.GetType();
+            object app = Helper.CreateObject(type.FullName);
+            Type type3 = app.GetType();
             FieldInfo[] fields = type3.GetFields();
             // The start member is looked up by name before any fields are read, so a class without
             // it is reported without side effects.
             if (type3.GetMember(Resources2.StringTable.GetString2(20582)).Length == 0)
             {
-                list.Add(new ItemModel.ItemRecord(SourcePath + Resources2.StringTable.GetString2(20390), 0, 0, Resources2.StringTable.GetString2(20596)));
-                return list;
+                errors.Add(new ItemModel.ItemRecord(SourcePath + Resources2.StringTable.GetString2(20390), 0, 0, Resources2.StringTable.GetString2(20596)));
+                return errors;
             }
             FieldInfo[] array2 = fields;
             foreach (FieldInfo fieldInfo in array2)
@@ -278,34 +278,34 @@ namespace SkyLoader
                 // match.
                 if (fieldInfo.Attributes == (FieldAttributes.Family | FieldAttributes.FamANDAssem | FieldAttributes.Static) && fieldInfo.Name == Resources2.StringTable.GetString2(20700))
                 {
-                    LoadContext.App = (obj as RalvoDor.应用);
-                    string text = CoreSYS.OSEnvironment.RunPath_Dir();
-                    string text2 = text + Resources2.StringTable.GetString2(20706) + LoadContext.App.产品_.产品名称;
+                    LoadContext.App = (app as RalvoDor.应用);
+                    string runDir = CoreSYS.OSEnvironment.RunPath_Dir();
+                    string workDir = runDir + Resources2.StringTable.GetString2(20706) + LoadContext.App.产品_.产品名称;
                     if (a)
                     {
                         if (CompileOnLoad)
                         {
                             // For compiled sources, SourcePath is itself the folder; for a
                             // library, its containing folder is used.
-                            text2 = SourcePath;
+                            workDir = SourcePath;
                         }
                         else
                         {
-                            text2 = CoreSYS.OSEnvironment.GetDir(SourcePath);
+                            workDir = CoreSYS.OSEnvironment.GetDir(SourcePath);
                         }
                     }
                     else
                     {
-                        text2 = CoreSYS.OSEnvironment.GetDir(SourcePath);
+                        workDir = CoreSYS.OSEnvironment.GetDir(SourcePath);
                     }
-                    if (!Directory.Exists(text2))
+                    if (!Directory.Exists(workDir))
                     {
-                        CoreSYS.OSEnvironment.CreateDirectory(text2);
+                        CoreSYS.OSEnvironment.CreateDirectory(workDir);
                     }
                     // The environment is set before the start member runs, so the script can read
                     // its folders during startup.
-                    LoadContext.App.环境_ = new RalvoDor.环境(text, text2);
-                    Helper.InvokeInst(obj, Resources2.StringTable.GetString2(20582));
+                    LoadContext.App.环境_ = new RalvoDor.环境(runDir, workDir);
+                    Helper.InvokeInst(app, Resources2.StringTable.GetString2(20582));
                     break;
                 }
             }
@@ -313,20 +313,20 @@ namespace SkyLoader
             // found.
             if (LoadContext.App == null)
             {
-                list.Add(new ItemModel.ItemRecord(SourcePath + Resources2.StringTable.GetString2(20390), 0, 0, Resources2.StringTable.GetString2(20720)));
-                return list;
+                errors.Add(new ItemModel.ItemRecord(SourcePath + Resources2.StringTable.GetString2(20390), 0, 0, Resources2.StringTable.GetString2(20720)));
+                return errors;
             }
             PropertyInfo property = type3.GetProperty(Resources2.StringTable.GetString2(20862));
             if (property == null)
             {
-                list.Add(new ItemModel.ItemRecord(SourcePath + Resources2.StringTable.GetString2(20390), 0, 0, Resources2.StringTable.GetString2(20870)));
-                return list;
+                errors.Add(new ItemModel.ItemRecord(SourcePath + Resources2.StringTable.GetString2(20390), 0, 0, Resources2.StringTable.GetString2(20870)));
+                return errors;
             }
             // Read with a null target, so only a static property works here.
             object value = property.GetValue(null, null);
             LoadContext.Memory = (value as RalvoDor.记忆支持);
-            string text3 = null;
-            string text4 = null;
+            string assemblyHash = null;
+            string assemblyPath = null;
             CoreSYS.Product product = null;
             array = types;
             foreach (Type type4 in array)
@@ -334,21 +334,21 @@ namespace SkyLoader
                 RalvoDor.功能组Attribute 功能组Attribute = RalvoDor.AttributeOp.GetFideldAttribute<RalvoDor.功能组Attribute>(type4);
                 if (功能组Attribute != null)
                 {
-                    object obj2 = Helper.CreateObject(type4.FullName);
+                    object groupInstance = Helper.CreateObject(type4.FullName);
                     // The run path, its hash and the product are taken from the first group object
                     // and shared by every group and command.
-                    if (text3 == null)
+                    if (assemblyHash == null)
                     {
-                        text4 = CoreSYS.OSEnvironment.RunPath_File(obj2);
-                        text3 = BaseLib.md5.md5_hash(text4);
-                        product = new CoreSYS.Product(text4);
+                        assemblyPath = CoreSYS.OSEnvironment.RunPath_File(groupInstance);
+                        assemblyHash = BaseLib.md5.md5_hash(assemblyPath);
+                        product = new CoreSYS.Product(assemblyPath);
                     }
-                    FavoritesMenu.FavoritesPageBuilder page = new FavoritesMenu.FavoritesPageBuilder(type4.FullName, 功能组Attribute, obj2);
-                    page.Hint = text3;
-                    page.Label = text4;
+                    FavoritesMenu.FavoritesPageBuilder page = new FavoritesMenu.FavoritesPageBuilder(type4.FullName, 功能组Attribute, groupInstance);
+                    page.Hint = assemblyHash;
+                    page.Label = assemblyPath;
                     page.Product = product;
-                    LoadContext.Title = text3;
-                    LoadContext.Tag = text4;
+                    LoadContext.Title = assemblyHash;
+                    LoadContext.Tag = assemblyPath;
                     LoadContext.Product = product;
                     MethodInfo[] methods = type4.GetMethods();
                     foreach (MethodInfo methodInfo in methods)
@@ -362,10 +362,10 @@ namespace SkyLoader
                             {
                                 methodAttribute2.功能名称 = methodInfo.Name;
                             }
-                            ScriptMenus.MenuCommand item = new ScriptMenus.MenuCommand(methodAttribute2, obj2, Helper, LoadContext)
+                            ScriptMenus.MenuCommand item = new ScriptMenus.MenuCommand(methodAttribute2, groupInstance, Helper, LoadContext)
                             {
-                                Hint = text3,
-                                Description = text4,
+                                Hint = assemblyHash,
+                                Description = assemblyPath,
                                 Product = product,
                                 MethodName = methodInfo.Name
                             };
@@ -375,10 +375,10 @@ namespace SkyLoader
                         {
                             // Public methods without the function attribute, including inherited
                             // ones such as ToString, go to the toggle list.
-                            ScriptMenus.MenuCommand item2 = new ScriptMenus.MenuCommand(methodInfo.Name, obj2, Helper, LoadContext)
+                            ScriptMenus.MenuCommand item2 = new ScriptMenus.MenuCommand(methodInfo.Name, groupInstance, Helper, LoadContext)
                             {
-                                Hint = text3,
-                                Description = text4,
+                                Hint = assemblyHash,
+                                Description = assemblyPath,
                                 Product = product,
                                 MethodName = methodInfo.Name
                             };
@@ -388,7 +388,7 @@ namespace SkyLoader
                     LoadContext.Items.Add(page);
                 }
             }
-            return list;
+            return errors;
         }
     }
 }
