@@ -171,8 +171,8 @@ namespace ControlShell
 
 		private void ShowErrorListMenu(object sender, MouseEventArgs e)
 		{
-			bool flag = e.Button == MouseButtons.Right;
-			if (flag)
+			bool rightClick = e.Button == MouseButtons.Right;
+			if (rightClick)
 			{
 				// The menu opens 5 pixels below the cursor.
 				this.errorListMenu.Show(Control.MousePosition.X, Control.MousePosition.Y + 5);
@@ -186,30 +186,30 @@ namespace ControlShell
 			{
 				return;
 			}
-			string text = "";
+			string row = "";
 			// Only the first selected row is copied, even when several are selected.
-			foreach (object obj in selectedItems[0].SubItems)
+			foreach (object cell in selectedItems[0].SubItems)
 			{
-				ListViewItem.ListViewSubItem listViewSubItem = (ListViewItem.ListViewSubItem)obj;
+				ListViewItem.ListViewSubItem listViewSubItem = (ListViewItem.ListViewSubItem)cell;
 				// A separator is appended after every cell, so "A", "B" becomes "A<sep>B<sep>".
-				text = text + listViewSubItem.Text + Resources2.StringTable.GetString2(4932);
+				row = row + listViewSubItem.Text + Resources2.StringTable.GetString2(4932);
 			}
-			bool flag = text == "";
-			if (flag)
+			bool empty = row == "";
+			if (empty)
 			{
 				return;
 			}
 			// Dropping one character removes the trailing separator only while that separator is
 			// one character long.
-			text = text.Substring(0, text.Length - 1);
-			CoreSYS.OsHelper.SetCopyDat(text);
+			row = row.Substring(0, row.Length - 1);
+			CoreSYS.OsHelper.SetCopyDat(row);
 		}
 
 		private void LoadRootNode()
 		{
 			// The help tree is loaded only at run time, never in the designer.
-			bool flag = !CoreSYS.OSEnvironment.IsInDesignMode();
-			if (flag)
+			bool atRunTime = !CoreSYS.OSEnvironment.IsInDesignMode();
+			if (atRunTime)
 			{
 				LanriNex.asmHelpOp asmHelpOp = new LanriNex.asmHelpOp(CoreSYS.OSEnvironment.RunPath_Dir() + Resources2.StringTable.GetString2(37104), "", Resources2.StringTable.GetString2(37142), "");
 				this.rootTree.Nodes.Add(asmHelpOp.GetNode());
@@ -245,8 +245,8 @@ namespace ControlShell
 		{
 			// Nodes are searched depth-first, parent before children. Only FileDat nodes can
 			// match, so folder nodes are passed over.
-			bool flag = node.Tag is CoreSYS.FileDat && (node.Tag as CoreSYS.FileDat).PathName == path;
-			if (flag)
+			bool matches = node.Tag is CoreSYS.FileDat && (node.Tag as CoreSYS.FileDat).PathName == path;
+			if (matches)
 			{
 				tree.SelectedNode = node;
 				return true;
@@ -274,8 +274,8 @@ namespace ControlShell
 			// or the index throws. IsCheckPassed runs only when the user confirms the box; either
 			// way the editor control is removed and the method always returns true, so the close
 			// is never cancelled.
-			bool flag = tab.text[tab.text.Length - 1] == '*';
-			if (flag)
+			bool unsaved = tab.text[tab.text.Length - 1] == '*';
+			if (unsaved)
 			{
 				if (CoreSYS.OSEnvironment.ShowBox(Resources2.StringTable.GetString2(37152), Resources2.StringTable.GetString2(3214)))
 				{
@@ -300,18 +300,18 @@ namespace ControlShell
 		public void SaveCurrentFile()
 		{
 			CodeEditing.CodeEditorPanel codeEditorPanel = this.GetCurrentTab();
-			bool flag = codeEditorPanel == null;
-			if (flag)
+			bool noEditor = codeEditorPanel == null;
+			if (noEditor)
 			{
 				return;
 			}
 			CoreUI.TabMenu.TabPar tabPar = this.EditorTabs.TabList[this.EditorTabs.SelectTab_];
-			string text = tabPar.text;
+			string tabText = tabPar.text;
 			// The file is saved only when the tab is marked unsaved. The tab text is then replaced
 			// with the GetDirName result, which drops the '*', and the tab strip is redrawn.
-			char c = text[text.Length - 1];
-			bool flag2 = c == '*';
-			if (flag2)
+			char c = tabText[tabText.Length - 1];
+			bool unsaved = c == '*';
+			if (unsaved)
 			{
 				codeEditorPanel.SaveFile();
 				string dirName = CoreSYS.OSEnvironment.GetDirName(codeEditorPanel.FilePath);
@@ -325,8 +325,8 @@ namespace ControlShell
 			get
 			{
 				TreeNode treeNode = this.directoryTree.SelectedNode;
-				bool flag = treeNode != null && treeNode.Tag is CoreSYS.FileDat;
-				if (flag)
+				bool isFile = treeNode != null && treeNode.Tag is CoreSYS.FileDat;
+				if (isFile)
 				{
 					return (treeNode.Tag as CoreSYS.FileDat).PathName;
 				}
@@ -340,16 +340,16 @@ namespace ControlShell
 			get
 			{
 				TreeNode treeNode = this.directoryTree.SelectedNode;
-				bool flag = treeNode == null;
+				bool noNode = treeNode == null;
 				string result;
-				if (flag)
+				if (noNode)
 				{
 					result = "";
 				}
 				else
 				{
-					bool flag2 = !(treeNode.Tag is CoreSYS.SkyDirectory);
-					if (flag2)
+					bool notFolder = !(treeNode.Tag is CoreSYS.SkyDirectory);
+					if (notFolder)
 					{
 						// Selected nodes that are not folders also give "".
 						result = "";
@@ -367,13 +367,13 @@ namespace ControlShell
 		{
 			// A null event argument passes this check, so the handler can also be called directly.
 			// Otherwise only a left double click opens the file.
-			bool flag = e != null && e.Button != MouseButtons.Left;
-			if (flag)
+			bool notLeftClick = e != null && e.Button != MouseButtons.Left;
+			if (notLeftClick)
 			{
 				return;
 			}
-			bool flag2 = this.SelectedFilePath != "";
-			if (flag2)
+			bool hasFile = this.SelectedFilePath != "";
+			if (hasFile)
 			{
 				this.OpenFile(this.SelectedFilePath);
 			}
@@ -386,11 +386,11 @@ namespace ControlShell
 			// After the tree is rebuilt, the first collected file that passes the filter is
 			// opened. If none pass, no tab is opened.
 			IEnumerable<string> source = files.Where(new Func<string, bool>(ExplorerControl.ParentPathFilter.Instance.MatchesParentPath));
-			List<string> list = source.ToList<string>();
-			bool flag = list.Count >= 1;
-			if (flag)
+			List<string> matching = source.ToList<string>();
+			bool any = matching.Count >= 1;
+			if (any)
 			{
-				this.OpenFile(list[0]);
+				this.OpenFile(matching[0]);
 			}
 		}
 

@@ -41,7 +41,7 @@ namespace SkyScript
             }
             foreach (List<FilterDat> li in res)
             {
-                bool flag = true;
+                bool allPass = true;
                 // Every condition in a group runs its scripts, even after an earlier one has
                 // failed.
                 foreach (FilterDat fd in li)
@@ -53,10 +53,10 @@ namespace SkyScript
 
                     if (fd.comput(left, right) == false)
                     {
-                        flag = false;
+                        allPass = false;
                     }
                 }
-                if (flag == true)
+                if (allPass == true)
                 {
                     return true;
                 }
@@ -161,14 +161,14 @@ namespace SkyScript
 
         public bool comput(string left = "", string right = "")
         {
-            bool flag;
-            flag = Compare(left, right);
+            bool result;
+            result = Compare(left, right);
             // An 无效 condition is never negated, so it always passes even when 是否取反 is set.
             if (是否取反 && opchar != opChar.无效)
             {
-                flag = !flag;
+                result = !result;
             }
-            return flag;
+            return result;
         }
 
         private bool Compare(string a = "", string b = "")
@@ -179,17 +179,17 @@ namespace SkyScript
             }
             double c;
             double d;
-            bool flag7 = double.TryParse(a, out c);
-            bool flag = double.TryParse(b, out d);
-            bool flag4 = flag7 & flag;
+            bool leftIsNumber = double.TryParse(a, out c);
+            bool rightIsNumber = double.TryParse(b, out d);
+            bool bothNumbers = leftIsNumber & rightIsNumber;
             DateTime aa;
             DateTime bb;
-            bool flag2 = DateTime.TryParse(a, out aa);
-            bool flag3 = DateTime.TryParse(b, out bb);
-            bool flag1 = flag2 & flag3;
+            bool leftIsDate = DateTime.TryParse(a, out aa);
+            bool rightIsDate = DateTime.TryParse(b, out bb);
+            bool bothDates = leftIsDate & rightIsDate;
             Time t1 = null;
             Time t2 = null;
-            if (flag1 == true)
+            if (bothDates == true)
             {
                 t1 = new Time(aa);
                 t2 = new Time(bb);
@@ -209,13 +209,13 @@ namespace SkyScript
 
                 case opChar.大于:
                     {
-                        if (flag4 == true && c > d)
+                        if (bothNumbers == true && c > d)
                         {
                             return true;
                         }
                         // The date comparison is reached only when the numeric one fails or does
                         // not apply.
-                        if (flag1 == true && t1 > t2)
+                        if (bothDates == true && t1 > t2)
                         {
                             return true;
                         }
@@ -224,11 +224,11 @@ namespace SkyScript
 
                 case opChar.小于:
                     {
-                        if (flag4 == true && c < d)
+                        if (bothNumbers == true && c < d)
                         {
                             return true;
                         }
-                        if (flag1 == true && t1 < t2)
+                        if (bothDates == true && t1 < t2)
                         {
                             return true;
                         }
@@ -277,7 +277,7 @@ namespace SkyScript
                 case opChar.是小数:
                     {
                         // Any text that parses as a double passes, including whole numbers.
-                        return flag7;
+                        return leftIsNumber;
                     }
 
                 case opChar.是整数:
@@ -351,7 +351,7 @@ namespace SkyScript
 
                 case opChar.是偶数:
                     {
-                        if (flag7 == false)
+                        if (leftIsNumber == false)
                         {
                             return false;
                         }
@@ -364,7 +364,7 @@ namespace SkyScript
 
                 case opChar.是奇数:
                     {
-                        if (flag7 == false)
+                        if (leftIsNumber == false)
                         {
                             return false;
                         }
@@ -388,13 +388,13 @@ namespace SkyScript
                 }
                 // Lets "1" equal "1.0" when the text differs. The 1e-12 tolerance is
                 // absolute, not relative.
-                if (flag4 == true && Math.Abs(c - d) < 1e-12)
+                if (bothNumbers == true && Math.Abs(c - d) < 1e-12)
                 {
                     return true;
                 }
                 // Applies only when both sides parse as dates under the current culture.
                 // The result depends on Time's operators.
-                if (flag1 == true && t1 == t2)
+                if (bothDates == true && t1 == t2)
                 {
                     return true;
                 }

@@ -215,7 +215,7 @@ namespace TDQQ.outShp {
                     return;
                 }
             }
-            List<string> list = new List<string>();
+            List<string> lines = new List<string>();
             this.zdNames = this.GetCassZdNames();
             this.cassZd = this.GetLabelNames();
             this.zdNames.Add("地址");
@@ -225,30 +225,30 @@ namespace TDQQ.outShp {
             this.cassZd.Add("坐标");
             this.cassZd.Add(Resources2.StringTable.GetString2(4924));
             string separator = Resources2.StringTable.GetString2(4932);
-            list.Add(ListCounter.ListToText<string>(this.zdNames, separator, "") + "<EndPoint>");
+            lines.Add(ListCounter.ListToText<string>(this.zdNames, separator, "") + "<EndPoint>");
             // Header names come from zdNames and values from cassZd. Both lists end with the same
             // three added entries, and the three values at the end of each row are overwritten in
             // that order: text, object id, then the joined vertex list.
             foreach (ObjDat objDat in this.objs) {
                 // Assumes GetZDNamesForValues returns one value per name in cassZd, so the last
                 // three positions exist.
-                List<string> list3 = objDat.ExtendedData.GetZDNamesForValues(this.cassZd);
-                list3[list3.Count - 3] = objDat.ExtendedData.Text;
-                list3[list3.Count - 2] = objDat.en.ObjectId.OldId.ToString();
-                List<string> list4 = new List<string>();
+                List<string> values = objDat.ExtendedData.GetZDNamesForValues(this.cassZd);
+                values[values.Count - 3] = objDat.ExtendedData.Text;
+                values[values.Count - 2] = objDat.en.ObjectId.OldId.ToString();
+                List<string> vertices = new List<string>();
                 foreach (Point3d2 v3d in objDat.Version.ps) {
                     // chkKeepZ decides whether vertices are written with Z or in 2D only.
                     if (this.chkKeepZ.Checked) {
-                        list4.Add(v3d.ToString());
+                        vertices.Add(v3d.ToString());
                     } else {
-                        list4.Add(v3d.ToString2D());
+                        vertices.Add(v3d.ToString2D());
                     }
                 }
-                list3[list3.Count - 1] = ListCounter.ListToText<string>(list4, separator, "");
-                list.Add(ListCounter.ListToText<string>(list3, separator, "") + "<EndPoint>");
+                values[values.Count - 1] = ListCounter.ListToText<string>(vertices, separator, "");
+                lines.Add(ListCounter.ListToText<string>(values, separator, "") + "<EndPoint>");
             }
             TextFileOp textFileOp = new TextFileOp(this.shpfileName, true);
-            textFileOp.AddText(list, false, false);
+            textFileOp.AddText(lines, false, false);
             textFileOp.Close();
             this.btnCoor.Text = Resources2.StringTable.GetString2(4938);
             Steep.SteepShowhd(this.btnCoor, "导出完成");
@@ -257,7 +257,7 @@ namespace TDQQ.outShp {
             CoreSYS.OSEnvironment.OpenFileBrow(CoreSYS.OSEnvironment.GetDir(this.shpfileName));
         }
         private void btnExport_Click(object a, EventArgs b) {
-            string text = this.btnExport.Text;
+            string caption = this.btnExport.Text;
             this.SaveConfig();
             this.objs = this.typeobj.GetDatObjs(this.GetCheckedTypes());
             if (this.objs.Count == 0) {
@@ -307,7 +307,7 @@ namespace TDQQ.outShp {
             this.btnExport.Text = "正在导出";
             if (System.IO.File.Exists(this.shpfileName)) {
                 if (!CoreSYS.OSEnvironment.ShowBox("文件存在是否覆盖?", "数据询问")) {
-                    this.btnExport.Text = text;
+                    this.btnExport.Text = caption;
                     this.btnExport.Enabled = true;
                     return;
                 }
@@ -328,7 +328,7 @@ namespace TDQQ.outShp {
             } else if (this.shpType == ValneBex.GisVer.GisType.面 || this.shpType == ValneBex.GisVer.GisType.面25D) {
                 this.ExportPolygons();
             }
-            this.btnExport.Text = text;
+            this.btnExport.Text = caption;
             this.btnExport.Enabled = false;
             Steep.SteepShowhd(this.btnExport, "导出完成");
             OsHelper.DoEvents(30);
@@ -707,21 +707,21 @@ namespace TDQQ.outShp {
                     aiType = dat.Lab.RunScript(item.value, "", true, "属性提取错误");
                 }
                 double value = 0;
-                bool flag = double.TryParse(aiType, out value);
+                bool isDouble = double.TryParse(aiType, out value);
                 int c = 0;
-                bool flag2 = int.TryParse(aiType, out c);
+                bool isInt = int.TryParse(aiType, out c);
                 // Integer fields also accept decimal text, truncated toward zero. For example,
                 // "3.7" gives 3 and "-3.7" gives -3.
-                if (!flag2 && flag) {
+                if (!isInt && isDouble) {
                     c = (int)value;
-                    flag2 = true;
+                    isInt = true;
                 }
                 string code = aiType;
                 if (item.type == ValneBex.GisVer.ZDType.整数) {
                     // If neither parse succeeds, c is still 0, so the field is written as "0" and
                     // the original text is kept in the error record.
                     aiType = c.ToString();
-                    if (!flag2) {
+                    if (!isInt) {
                         // codeValues, outValues and zdNames are parallel lists. errDat.GetNode
                         // reads them by the same index, so every error must add to all three
                         // together.
@@ -732,7 +732,7 @@ namespace TDQQ.outShp {
                 } else if (item.type == ValneBex.GisVer.ZDType.浮点数) {
                     // A failed double parse leaves value at 0, so the field is written as "0".
                     aiType = value.ToString();
-                    if (!flag) {
+                    if (!isDouble) {
                         err.codeValues.Add(code);
                         err.outValues.Add(aiType);
                         err.zdNames.Add(item);

@@ -309,7 +309,7 @@ namespace LanveRix.Engine.CadDatOp
         /// </summary>
         public static List<ObjDat> Sort(List<ObjDat> SortList, double yJG = 0.5)
         {
-            List<ObjDat> list = new List<ObjDat>();
+            List<ObjDat> sorted = new List<ObjDat>();
             //得到方框大小
             SortBox bx = new SortBox(SortList);
             //计算可以分成多少行
@@ -320,30 +320,30 @@ namespace LanveRix.Engine.CadDatOp
             {
                 ++s;
                 //得到对应行数的对象
-                List<ObjDat> list2 = new List<ObjDat>();
+                List<ObjDat> row = new List<ObjDat>();
                 foreach (ObjDat tt2 in SortList)
                 {
                     // Both window bounds are inclusive, so a centre lying exactly on a row
                     // boundary matches two rows. The duplicate is removed after the loop.
                     if (tt2.Version.box.CenY >= n && tt2.Version.box.CenY <= n + yJG)
                     {
-                        list2.Add(tt2);
+                        row.Add(tt2);
                     }
                 }
                 //按顺序排列
-                list2.Sort((a, b) =>
+                row.Sort((a, b) =>
                 {
                     return b.Version.box.CenX.CompareTo(a.Version.box.CenX);
                 });
                 //储存
-                list.AddRange(list2);
+                sorted.AddRange(row);
             }
-            list = list.sc删除重复<ObjDat>((t) => { return t; });
-            return list;
+            sorted = sorted.sc删除重复<ObjDat>((t) => { return t; });
+            return sorted;
         }
         public static List<ObjDat> Sort_下到上(List<ObjDat> SortList, double yJG = 0.5)
         {
-            List<ObjDat> list = new List<ObjDat>();
+            List<ObjDat> sorted = new List<ObjDat>();
             //得到方框大小
             SortBox bx = new SortBox(SortList);
             //计算可以分成多少行
@@ -352,24 +352,24 @@ namespace LanveRix.Engine.CadDatOp
             {
                 ++s;
                 //得到对应行数的对象
-                List<ObjDat> list2 = new List<ObjDat>();
+                List<ObjDat> row = new List<ObjDat>();
                 foreach (ObjDat tt2 in SortList)
                 {
                     if (tt2.Version.box.CenY >= n && tt2.Version.box.CenY <= n + yJG)
                     {
-                        list2.Add(tt2);
+                        row.Add(tt2);
                     }
                 }
                 //按顺序排列
-                list2.Sort((a, b) =>
+                row.Sort((a, b) =>
                 {
                     return b.Version.box.CenX.CompareTo(a.Version.box.CenX);
                 });
                 //储存
-                list.AddRange(list2);
+                sorted.AddRange(row);
             }
-            list = list.sc删除重复<ObjDat>((t) => { return t; });
-            return list;
+            sorted = sorted.sc删除重复<ObjDat>((t) => { return t; });
+            return sorted;
         }
 
         /// <summary>
@@ -1284,8 +1284,8 @@ namespace LanveRix.Engine.CadDatOp
 
 
                 // Example with strP = 1 and points A, B, C, where B lies within CadUtil.Tolerance
-                // of A. A and B both get 1, C gets 2, and num ends at 3.
-                int num = strP;
+                // of A. A and B both get 1, C gets 2, and nextNumber ends at 3.
+                int nextNumber = strP;
                 for (int i = 0; i < all.Count; i++)
                 {
                     if (i % 100000 == 0)
@@ -1297,9 +1297,9 @@ namespace LanveRix.Engine.CadDatOp
                     {
                         if (vv.JZDnum == -1)
                         {
-                            vv.JZDnum = num;
-                            ObjDat.共点同时编号(vv.tag周围界址点, vv, num, CadUtil.Tolerance);
-                            ++num;
+                            vv.JZDnum = nextNumber;
+                            ObjDat.共点同时编号(vv.tag周围界址点, vv, nextNumber, CadUtil.Tolerance);
+                            ++nextNumber;
                         }
                     }
                     //不计算共点
@@ -1307,8 +1307,8 @@ namespace LanveRix.Engine.CadDatOp
                     {
                         // When shared points are not allowed, every point gets its own number,
                         // even where points coincide.
-                        vv.JZDnum = num;
-                        ++num;
+                        vv.JZDnum = nextNumber;
+                        ++nextNumber;
                     }
                 }
 

@@ -548,21 +548,21 @@ namespace LanveRix.Engine.CadDatOp
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void Read四至(bool 是否处理内环, double dis, List<ObjDat> qsx, List<ObjDat> qsx2, List<ObjDat> sz, string drawLayer = "0")
         {
-            List<ObjDat> list = new List<ObjDat>();
+            List<ObjDat> nearby = new List<ObjDat>();
             foreach (var objDat in sz)
             {
                 objDat.ReadVer_(false);
                 if (objDat.Version.Bounds.包围盒是否重叠(box, dis))
                 {
-                    list.Add(objDat);
+                    nearby.Add(objDat);
                 }
             }
-            List<ObjDat> list2 = new List<ObjDat>();
+            List<ObjDat> farther = new List<ObjDat>();
             foreach (var temobj in sz)
             {
                 if (temobj.Version.Bounds.包围盒是否重叠(box, CadUtil.Config.sz二次外推距离))
                 {
-                    list2.Add(temobj);
+                    farther.Add(temobj);
                 }
             }
             var line = Get四至方位2(35);
@@ -570,11 +570,11 @@ namespace LanveRix.Engine.CadDatOp
             {
                 // The wider second search runs only when the first found nothing. Its hits are
                 // replaced by one configured text rather than the feature names.
-                Set四至(item, dis, qsx, list);
+                Set四至(item, dis, qsx, nearby);
                 if (item.线外地物.Count == 0 && CadUtil.Config.sz启用二次默认四至)
                 {
 
-                    Set四至(item, CadUtil.Config.sz二次外推距离, qsx2, list2);
+                    Set四至(item, CadUtil.Config.sz二次外推距离, qsx2, farther);
                     if (item.线外地物.Count != 0)
                     {
                         item.线外地物.Clear();
@@ -609,21 +609,21 @@ namespace LanveRix.Engine.CadDatOp
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void Read四至内环(double dis, List<ObjDat> qsx, List<ObjDat> qsx2, List<ObjDat> sz, string drawLayer = "0")
         {
-            List<ObjDat> list = new List<ObjDat>();
+            List<ObjDat> nearby = new List<ObjDat>();
             foreach (var objDat in sz)
             {
                 objDat.ReadVer_(false);
                 if (objDat.Version.Bounds.包围盒是否重叠(box, dis))
                 {
-                    list.Add(objDat);
+                    nearby.Add(objDat);
                 }
             }
-            List<ObjDat> list2 = new List<ObjDat>();
+            List<ObjDat> farther = new List<ObjDat>();
             foreach (var s in sz)
             {
                 if (s.Version.Bounds.包围盒是否重叠(box, CadUtil.Config.sz二次外推距离))
                 {
-                    list2.Add(s);
+                    farther.Add(s);
                 }
             }
             var line = Get四至方位2(35);
@@ -639,10 +639,10 @@ namespace LanveRix.Engine.CadDatOp
             foreach (var item in line.lines)
             {
 
-                Set四至(item, dis, qsx, list);
+                Set四至(item, dis, qsx, nearby);
                 if (item.线外地物.Count == 0 && CadUtil.Config.sz启用二次默认四至)
                 {
-                    Set四至(item, CadUtil.Config.sz二次外推距离, qsx2, list2);
+                    Set四至(item, CadUtil.Config.sz二次外推距离, qsx2, farther);
                     if (item.线外地物.Count != 0)
                     {
                         item.线外地物.Clear();

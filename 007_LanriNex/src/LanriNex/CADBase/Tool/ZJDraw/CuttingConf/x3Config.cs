@@ -27,9 +27,9 @@ namespace LanriNex.CADBase.Tool.ZJDraw.CuttingConf
         {
             // With the upper text, lower text and line all switched off, nothing is drawn and null
             // is returned. The side text's own switch is not part of this check.
-            bool flag = this.分子.是否禁用 && this.分母.是否禁用 && this.分数线.是否禁用;
+            bool allDisabled = this.分子.是否禁用 && this.分母.是否禁用 && this.分数线.是否禁用;
             List<ObjDat> result;
-            if (flag)
+            if (allDisabled)
             {
                 result = null;
             }
@@ -70,29 +70,29 @@ namespace LanriNex.CADBase.Tool.ZJDraw.CuttingConf
                 };
                 // Every part is drawn and positioned first because the others are placed relative
                 // to it. Switched-off parts are deleted afterwards and left out of the group.
-                bool flag2 = this.分数线.是否禁用;
-                if (flag2)
+                bool lineDisabled = this.分数线.是否禁用;
+                if (lineDisabled)
                 {
                     lin.Del();
                     list.Remove(lin);
                 }
 
-                bool flag3 = this.分子.是否禁用;
-                if (flag3)
+                bool numeratorDisabled = this.分子.是否禁用;
+                if (numeratorDisabled)
                 {
                     molrut.Del();
                     list.Remove(molrut);
                 }
 
-                bool flag4 = this.分母.是否禁用;
-                if (flag4)
+                bool denominatorDisabled = this.分母.是否禁用;
+                if (denominatorDisabled)
                 {
                     objDat.Del();
                     list.Remove(objDat);
                 }
 
-                bool flag5 = this.右侧.是否禁用;
-                if (flag5)
+                bool rightDisabled = this.右侧.是否禁用;
+                if (rightDisabled)
                 {
                     YouCeDoj.Del();
                     list.Remove(YouCeDoj);
