@@ -214,15 +214,15 @@ namespace ControlShell {
             // Assumes a row is selected when the double-click fires; with none, SelectedItems[0]
             // throws.
             ItemModel.ItemRecord tag = this.errorList.SelectedItems[0].Tag as ItemModel.ItemRecord;
-            bool flag = true;
+            bool notOpen = true;
             for (int Index1 = 0; Index1 < this.EditorTabs.TabList.Count; ++Index1) {
                 // A file that is not open is opened first, so the second loop can find its tab.
                 if ((this.EditorTabs.TabList[Index1].con as CodeEditorPanel).FilePath.ToUpper() == tag.Path.ToUpper()) {
-                    flag = false;
+                    notOpen = false;
                     break;
                 }
             }
-            if (flag)
+            if (notOpen)
                 this.OpenFile(tag.Path);
             for (int Index2 = 0; Index2 < this.EditorTabs.TabList.Count; ++Index2) {
                 CodeEditorPanel code = this.EditorTabs.TabList[Index2].con as CodeEditorPanel;

@@ -28,11 +28,11 @@ namespace LanriNex
 			// random 3-character string, 5 gives a 4-character one, unless the text already has
 			// that length. About 2 in 9 labels change.
 			if (!isColor) {
-				int num = ListCounter.random.Next(1, 10);
-				if (num == 4 && text.Length != 3) {
+				int roll = ListCounter.random.Next(1, 10);
+				if (roll == 4 && text.Length != 3) {
 					text = ListCounter.GetTextRandom(3);
 				}
-				if (num == 5 && text.Length != 4) {
+				if (roll == 5 && text.Length != 4) {
 					text = ListCounter.GetTextRandom(4);
 				}
 			}

@@ -109,15 +109,15 @@ internal class AnchorSettingsControl : UserControl
 		{
 			list = cacheOp.GetLayerLabsForObjList(layerComboBox.Text);
 		}
-		List<string> list2 = new List<string>();
+		List<string> presets = new List<string>();
 		// With no cached labels for the layer, the mode's preset labels go first, followed by the
-		// general labels. list2 stays empty in every other case, so LoadLab gets presets only from
+		// general labels. presets stays empty in every other case, so LoadLab gets presets only from
 		// this branch.
 		if (list.Count == 0)
 		{
 			if (labelMode)
 			{
-				list2 = new List<string>
+				presets = new List<string>
 				{
 					"0", "编号_整数", "编号_文本", "高程H1_文本", "基础面ZBM_文本", "深度层厚HC_文本", "孔径_整数", "桩长_文本", "桩标标高_文本", "理论桩长_文本",
 					"工法类型_整数", "成桩工艺_整数", "地头_整数", "设计单位_整数"
@@ -125,10 +125,10 @@ internal class AnchorSettingsControl : UserControl
 			}
 			if (jzdMode)
 			{
-				list2 = new List<string> { "0", "已施工时间_文本", "已完成_文本", "已施工桩数_文本", "完成比例_文本" };
+				presets = new List<string> { "0", "已施工时间_文本", "已完成_文本", "已施工桩数_文本", "完成比例_文本" };
 			}
 			list = new List<object>();
-			foreach (string item in list2)
+			foreach (string item in presets)
 			{
 				list.Add(item);
 			}
@@ -149,7 +149,7 @@ internal class AnchorSettingsControl : UserControl
 		if (labBrowseForm != null)
 		{
 			zdCachDat dat = cacheOp.GetLayerDatLabOpObject(layerComboBox.Text);
-			labBrowseForm.labView1.LoadLab(dat, false, false, true, list2);
+			labBrowseForm.labView1.LoadLab(dat, false, false, true, presets);
 		}
 	}
 

@@ -181,8 +181,8 @@ namespace ProgressDialogs
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			internal void ScanEntity(Entity entity)
 			{
-				int num = processedCount;
-				processedCount = num + 1;
+				int previous = processedCount;
+				processedCount = previous + 1;
 				// An empty filter means every layer; otherwise the match is an exact,
 				// case-sensitive string comparison with the entity's layer name.
 				if (owner.layerFilter == "" || entity.Layer == owner.layerFilter)

@@ -185,14 +185,14 @@ namespace RalvoDor
             for (int i = 0; i < 字段名称.Length; i++)
             {
                 string 字段名 = 字段名称[i];
-                bool flag = false;
+                bool found = false;
                 // 总数 is read again on every pass, so it follows the removals made inside this
                 // loop.
                 for (int j = 0; j < 总数; j++)
                 {
                     if (this[j].名称 == 字段名)
                     {
-                        flag = true;
+                        found = true;
                         删除(j);
                         // After 删除(j) the next field moves into slot j; stepping j back checks
                         // that slot again, so every field with a matching name is removed, not
@@ -203,7 +203,7 @@ namespace RalvoDor
                 // A name counts as not found only if no field matched it. Repeating a name that
                 // was found already counts it as not found the second time, because its fields are
                 // gone by then.
-                if (!flag)
+                if (!found)
                 {
                     n++;
                 }

@@ -105,14 +105,14 @@ namespace RalvoDor
 			// Stamping the key onto the settings object keeps its name in step with the stored
 			// entry.
 			配置.名称 = 取记忆名称();
-			for (int num = 0; num < 记忆.配置.Count; num++)
+			for (int index = 0; index < 记忆.配置.Count; index++)
 			{
-				if (记忆.配置[num].名称 == 配置.名称)
+				if (记忆.配置[index].名称 == 配置.名称)
 				{
-					记忆.配置.RemoveAt(num);
+					记忆.配置.RemoveAt(index);
 					// Stepping back after removal keeps the next entry from being skipped, so
 					// every duplicate is cleared.
-					num--;
+					index--;
 				}
 			}
 			// The live object itself is stored, so later edits change the stored copy before the
@@ -125,12 +125,12 @@ namespace RalvoDor
 		public void 清除记忆()
 		{
 			string 记忆名称 = 取记忆名称();
-			for (int num = 0; num < 记忆.配置.Count; num++)
+			for (int index = 0; index < 记忆.配置.Count; index++)
 			{
-				if (记忆.配置[num].名称 == 记忆名称)
+				if (记忆.配置[index].名称 == 记忆名称)
 				{
-					记忆.配置.RemoveAt(num);
-					num--;
+					记忆.配置.RemoveAt(index);
+					index--;
 				}
 			}
 			记忆.保存();

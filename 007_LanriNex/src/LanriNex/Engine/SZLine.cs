@@ -342,18 +342,18 @@ namespace LanriNex.Engine
                 var Rog = new List<LabelLength>();
                 foreach (var v in szLines)
                 {
-                    bool flag = false;
+                    bool merged = false;
                     for (int i = 0; i < Rog.Count; i++)
                     {
                         // Edges whose neighbour lists join to the same text are merged, and their
                         // lengths are summed under one label.
                         if (ListCounter.ListToText(v.线外地物, LanveRix.CadUtil.Config.sz四至间隔符, "") == Rog[i].Label)
                         {
-                            flag = true;
+                            merged = true;
                             Rog[i].TotalLength = Rog[i].TotalLength + v.Dis;
                         }
                     }
-                    if (!flag)
+                    if (!merged)
                         Rog.Add(new LabelLength(ListCounter.ListToText(v.线外地物, LanveRix.CadUtil.Config.sz四至间隔符, ""), v.Dis));
                 }
                 LinqExp.SortSky(Rog, (a, b) => { return a.TotalLength < b.TotalLength; });
@@ -379,12 +379,12 @@ namespace LanriNex.Engine
             var name = new List<string>();
             for (int i = 0; i < Rv.Length; i++)
             {
-                bool flag = true;
+                bool isNew = true;
                 foreach (var v in name)
                 {
-                    if (v == Rv[i]) flag = false;
+                    if (v == Rv[i]) isNew = false;
                 }
-                if (flag)
+                if (isNew)
                     name.Add(Rv[i]);
             }
 

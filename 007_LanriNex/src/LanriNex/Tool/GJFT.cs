@@ -65,16 +65,16 @@ namespace LanriNex.Tool
         {
             get
             {
-                var num = 0;
+                var unknownCount = 0;
                 foreach (var v in Params)
                 {
                     // Counts only exact, case-sensitive matches of this marker value.
                     if (v.Value == "??")
                     {
-                        num++;
+                        unknownCount++;
                     }
                 }
-                return num;
+                return unknownCount;
             }
         }
 

@@ -32,8 +32,8 @@ namespace App.Dialogs.Cutting
 		private void ConfirmButton_Click(object sender, EventArgs e)
 		{
 			// If validation fails the dialog stays open and ConfirmedClose stays false.
-			bool flag = this.imgSortListPanel1.ValidateInput();
-			if (flag)
+			bool valid = this.imgSortListPanel1.ValidateInput();
+			if (valid)
 			{
 				this.ConfirmedClose = true;
 				base.Close();

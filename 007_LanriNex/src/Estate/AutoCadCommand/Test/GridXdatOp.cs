@@ -119,8 +119,8 @@ namespace Estate.AutoCadCommand.Test
                     }
                     // An empty or cleared cell yields a null Value; it is written back as an empty
                     // string so the entry keeps its slot.
-                    bool flag = this.grid1[i + 1, 1].Value != null;
-                    if (flag)
+                    bool hasValue = this.grid1[i + 1, 1].Value != null;
+                    if (hasValue)
                     {
                         zD.xdat[i].value = this.grid1[i + 1, 1].Value.ToString();
                     }
@@ -165,9 +165,9 @@ namespace Estate.AutoCadCommand.Test
             bool isCass = this.objZD1.IsCass;
             for (int i = 0;i< this.objZD1.xdat.Count;i++)
             {
-                string str4 = this.objZD1.xdat[i].ToZDNameString();
-                Header cellToolTipText = new Header(str4);
-                cellToolTipText.Tag = str4;
+                string fieldName = this.objZD1.xdat[i].ToZDNameString();
+                Header cellToolTipText = new Header(fieldName);
+                cellToolTipText.Tag = fieldName;
                 this.grid1[i + 1, 0] = cellToolTipText;
                 // Only name cells get the mouse controller, so the right-click menu and hover
                 // handling apply to header cells alone.
@@ -182,11 +182,11 @@ namespace Estate.AutoCadCommand.Test
             // Stretches the value column to fill the remaining width, less 3 for borders and 15
             // for a vertical scrollbar; e.g. a 300-wide grid with an 80-wide name column gives
             // 202.
-            int num = this.grid1.Width - this.grid1.Columns[0].Width - 3 - 15;
-            bool flag3 = this.grid1.Columns[1].Width < num;
-            if (flag3)
+            int fillWidth = this.grid1.Width - this.grid1.Columns[0].Width - 3 - 15;
+            bool tooNarrow = this.grid1.Columns[1].Width < fillWidth;
+            if (tooNarrow)
             {
-                this.grid1.Columns[1].Width = num;
+                this.grid1.Columns[1].Width = fillWidth;
             }
         }
 

@@ -143,7 +143,7 @@ namespace LanriNex.Engine.DatError
         [MethodImpl(MethodImplOptions.NoInlining)]
         public int GetErrorCout() 
         {
-            int num = 0;
+            int errorCount = 0;
             foreach (var b in body)
             {
                 // For a leaf child this tests this node's own isError, not the child's, so each
@@ -151,7 +151,7 @@ namespace LanriNex.Engine.DatError
                 if (b.NodeICO != ErrorIco.目录)
                 {
                     if (isError)
-                        num++;
+                        errorCount++;
                 }
                 else 
                 {
@@ -159,11 +159,11 @@ namespace LanriNex.Engine.DatError
                     // as errors.
                     if (b.isError)
                     {
-                        num += b.GetErrorCout();
+                        errorCount += b.GetErrorCout();
                     }
                 }
             }
-            return num;
+            return errorCount;
         }
 
         /// <summary>
@@ -562,12 +562,12 @@ namespace LanriNex.Engine.DatError
                 }
                 if (flyObjs != null)
                 {
-                    var obj2 = flyObjs.ToList();
-                    obj2.AddRange(objs);
+                    var allObjs = flyObjs.ToList();
+                    allObjs.AddRange(objs);
                     // Duplicates are removed so that an object in both flyObjs and objs is passed
                     // only once.
-                    obj2 = SkyExtensions.sc删除重复<ObjDat>(obj2, x => x);
-                    CadUtil.Exp.fly.FlyFire(obj2, ids2, true, zoom, true, null);
+                    allObjs = SkyExtensions.sc删除重复<ObjDat>(allObjs, x => x);
+                    CadUtil.Exp.fly.FlyFire(allObjs, ids2, true, zoom, true, null);
                 }
                 else
                 {

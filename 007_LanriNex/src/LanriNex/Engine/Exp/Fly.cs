@@ -225,9 +225,9 @@ namespace LanriNex.Engine.Exp
                     // for fitting the view and something to flash.
                     z.Radius = 0.005;
                 });
-                ObjDat obj1 = null;
+                ObjDat hatchObj = null;
 
-                obj1 = new ObjDat(CadUtil.TabOps.hatch.CreateHatch(ObjDat_b.en.ObjectId, "SOLID"
+                hatchObj = new ObjDat(CadUtil.TabOps.hatch.CreateHatch(ObjDat_b.en.ObjectId, "SOLID"
                                    , HatchType.预定义, 0, 1
                                    , "0", 7), false, false);
 
@@ -250,7 +250,7 @@ namespace LanriNex.Engine.Exp
                 objDats.Add(ObjDat_b);
                 objDats.Add(objy1);
                 objDats.Add(objx1);
-                objDats.Add(obj1);
+                objDats.Add(hatchObj);
             }
             return objDats;
         }
@@ -307,9 +307,9 @@ namespace LanriNex.Engine.Exp
                 z.Visible = false;
                 z.Radius = 0.005;
             });
-            ObjDat obj1 =null;
+            ObjDat hatchObj =null;
 
-            obj1 = new ObjDat(CadUtil.TabOps.hatch.CreateHatch(ObjDat_b.en.ObjectId, "SOLID"
+            hatchObj = new ObjDat(CadUtil.TabOps.hatch.CreateHatch(ObjDat_b.en.ObjectId, "SOLID"
                                , HatchType.预定义, 0, 1
                                , "0", 7), false, false);
 
@@ -336,7 +336,7 @@ namespace LanriNex.Engine.Exp
             flyObj.Add(ObjDat_b);
             flyObj.Add(objy1);
             flyObj.Add(objx1);
-            flyObj.Add(obj1);
+            flyObj.Add(hatchObj);
             fly.FlyFire(flyObj, true, zoom, true);
         }
 

@@ -468,16 +468,16 @@ namespace LanriNex.MainUI.InDat
 			for (int i = 0; i < nodes.Count; i++)
 			{
 				CadUtil.Exp.sel.OutMsg(string.Format(StringTable.GetString2(46206), i + 1, nodes.Count));
-				int num = 0;
+				int errorNum = 0;
 				if (nodes[i] != null)
 				{
-					TreeNode tn = nodes[i].GetNode(out num);
+					TreeNode tn = nodes[i].GetNode(out errorNum);
 					if (tn != null)
 					{
 						skyTree1.Nodes.Add(tn);
 					}
 				}
-				count += num;
+				count += errorNum;
 			}
 			skyTree1.ExpandAll();
 			zoomBtn.Size = new Size(40, 26);

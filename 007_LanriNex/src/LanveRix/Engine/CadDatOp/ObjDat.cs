@@ -1390,14 +1390,14 @@ namespace LanveRix.Engine.CadDatOp
         {
             BoundarySegment jz1 = a.line_s as BoundarySegment;
             BoundarySegment jz2 = a.line_e as BoundarySegment;
-            string str1 = jz1.z尾.四至;
-            if (str1 == "") str1 = "村";
-            string str3 = jz2.z首.四至;
-            if (str3 == "") str3 = "村";
-            string str2 = "***";
-            if (!a.z是否共点) str2 = "";
-            return string.Format("由北顺时针转[{0}]为[{1}]，由北顺时针转[{2}]为[{3}]" + str2,
-                jz1.z尾.朝向角度名称, str1, jz2.z首.朝向角度名称, str3);
+            string endSide = jz1.z尾.四至;
+            if (endSide == "") endSide = "村";
+            string startSide = jz2.z首.四至;
+            if (startSide == "") startSide = "村";
+            string sharedMark = "***";
+            if (!a.z是否共点) sharedMark = "";
+            return string.Format("由北顺时针转[{0}]为[{1}]，由北顺时针转[{2}]为[{3}]" + sharedMark,
+                jz1.z尾.朝向角度名称, endSide, jz2.z首.朝向角度名称, startSide);
         }
         /// <summary>
         /// Returns the first other point within rc, or null if there is none. Both points are

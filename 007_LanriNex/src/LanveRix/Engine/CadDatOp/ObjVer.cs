@@ -408,15 +408,15 @@ namespace LanveRix.Engine.CadDatOp
         public static void SetPolyline(Polyline d, List<Point3d2> ps)
         {
             if (ps.Count <= 1) return;
-            var num = d.NumberOfVertices;
+            var oldCount = d.NumberOfVertices;
 
             // Two placeholder vertices are appended before the old ones are removed, so the
             // polyline never drops below two vertices during the rebuild.
-            d.AddVertexAt(num, new Point2d(0, 0), 0, 0, 0);
-            d.AddVertexAt(num + 1, new Point2d(0, 0), 0, 0, 0);
+            d.AddVertexAt(oldCount, new Point2d(0, 0), 0, 0, 0);
+            d.AddVertexAt(oldCount + 1, new Point2d(0, 0), 0, 0, 0);
             // Removing index 0 num times clears exactly the original vertices and leaves only the
             // two placeholders at indices 0 and 1.
-            for (int i = 0; i < num; i++)
+            for (int i = 0; i < oldCount; i++)
             {
                 d.RemoveVertexAt(0);
             }
@@ -459,11 +459,11 @@ namespace LanveRix.Engine.CadDatOp
         public static void SetPolyline(Polyline d, List<Point3d2> ps, bool xxx)
         {
             if (ps.Count <= 1) return;
-            var num = d.NumberOfVertices;
+            var oldCount = d.NumberOfVertices;
 
-            d.AddVertexAt(num, new Point2d(0, 0), 0, 0, 0);
-            d.AddVertexAt(num + 1, new Point2d(0, 0), 0, 0, 0);
-            for (int i = 0; i < num; i++)
+            d.AddVertexAt(oldCount, new Point2d(0, 0), 0, 0, 0);
+            d.AddVertexAt(oldCount + 1, new Point2d(0, 0), 0, 0, 0);
+            for (int i = 0; i < oldCount; i++)
             {
                 d.RemoveVertexAt(0);
             }

@@ -43,10 +43,10 @@ namespace LanriNex.CADBase.Tool.ZJDraw.CuttingConf
             }
             // The label text is split into a text part and a number part, and both go into the
             // XData of the circle and of the copied block.
-            string num = v1.DBText.TextString;
+            string labelText = v1.DBText.TextString;
             string s = "";
             string s1 = "";
-            CoreSYS.BoxSelector.TextToTextOrNum(num, out s, out s1);
+            CoreSYS.BoxSelector.TextToTextOrNum(labelText, out s, out s1);
             if (!圆圈不绘制)
             {
                 CadUtil.TabOps.layer.CreateLayer_(new string[] { 圆圈图层 });
