@@ -12,9 +12,9 @@ namespace GisMath
 		{
 			if (UpY.y < DowY.y)
 			{
-				V3d num = DowY;
+				V3d oldDown = DowY;
 				DowY = UpY;
-				UpY = num;
+				UpY = oldDown;
 			}
 		}
 
@@ -23,9 +23,9 @@ namespace GisMath
 		{
 			if (LeftX.x > RightX.x)
 			{
-				V3d num = LeftX;
+				V3d oldLeft = LeftX;
 				LeftX = RightX;
-				RightX = num;
+				RightX = oldLeft;
 			}
 		}
 
@@ -33,30 +33,30 @@ namespace GisMath
 		public static V3d PolygonBZPoint(List<V3d> list, V3d zx = null)
 		{
 			Vector3dBox vector3dBox = new Vector3dBox(list);
-			List<V3d> list2 = new List<V3d>();
-			List<V3d> list3 = new List<V3d>();
+			List<V3d> verticalHits = new List<V3d>();
+			List<V3d> horizontalHits = new List<V3d>();
 			// Cast a vertical line through the box centre, extended one unit past the box so the
 			// line fully crosses the polygon; only the first two hits are used below.
-			LanveRix.GisMath.LineMath1.PointToPolygonIntersect(list.ToArray(), new V3d(vector3dBox.CenX, vector3dBox.minY - 1.0), new V3d(vector3dBox.CenX, vector3dBox.maxY + 1.0), ref list2);
-			LanveRix.GisMath.LineMath1.PointToPolygonIntersect(list.ToArray(), new V3d(vector3dBox.minX - 1.0, vector3dBox.CenY), new V3d(vector3dBox.maxX + 1.0, vector3dBox.CenY), ref list3);
-			double num = 0.0;
-			double num2 = 0.0;
-			if (list2.Count >= 2)
+			LanveRix.GisMath.LineMath1.PointToPolygonIntersect(list.ToArray(), new V3d(vector3dBox.CenX, vector3dBox.minY - 1.0), new V3d(vector3dBox.CenX, vector3dBox.maxY + 1.0), ref verticalHits);
+			LanveRix.GisMath.LineMath1.PointToPolygonIntersect(list.ToArray(), new V3d(vector3dBox.minX - 1.0, vector3dBox.CenY), new V3d(vector3dBox.maxX + 1.0, vector3dBox.CenY), ref horizontalHits);
+			double verticalChord = 0.0;
+			double horizontalChord = 0.0;
+			if (verticalHits.Count >= 2)
 			{
-				num = Cal.Distance(list2[0], list2[1]);
+				verticalChord = Cal.Distance(verticalHits[0], verticalHits[1]);
 			}
-			if (list3.Count >= 2)
+			if (horizontalHits.Count >= 2)
 			{
-				num2 = Cal.Distance(list3[0], list3[1]);
+				horizontalChord = Cal.Distance(horizontalHits[0], horizontalHits[1]);
 			}
 			V3d v3d = new V3d();
 			// Work along whichever centre line crosses the longer chord; if neither line has two
 			// hits, the result stays a default V3d.
-			if (num2 > num && list3.Count >= 2)
+			if (horizontalChord > verticalChord && horizontalHits.Count >= 2)
 			{
 				int index = 0;
 				int index2 = 1;
-				if (list3[0].y > list3[1].y)
+				if (horizontalHits[0].y > horizontalHits[1].y)
 				{
 					index = 1;
 					index2 = 0;
@@ -64,43 +64,43 @@ namespace GisMath
 				v3d.x = vector3dBox.CenX;
 				// Midpoint of the two horizontal-line hits; both lie on the same y, so this keeps
 				// CenY.
-				v3d.y = list3[index].y + ((list3[index2].y - list3[index].y) * 0.5);
-				List<V3d> list4 = new List<V3d>();
+				v3d.y = horizontalHits[index].y + ((horizontalHits[index2].y - horizontalHits[index].y) * 0.5);
+				List<V3d> rowHits = new List<V3d>();
 				// Recast a horizontal line through the chosen point, spanning the whole box plus one
 				// unit each way, and take the midpoint of its first two hits as x.
-				LanveRix.GisMath.LineMath1.PointToPolygonIntersect(list.ToArray(), new V3d(vector3dBox.minX - 1.0, v3d.y), new V3d(vector3dBox.maxX + 1.0, v3d.y), ref list4);
+				LanveRix.GisMath.LineMath1.PointToPolygonIntersect(list.ToArray(), new V3d(vector3dBox.minX - 1.0, v3d.y), new V3d(vector3dBox.maxX + 1.0, v3d.y), ref rowHits);
 				index = 0;
 				index2 = 1;
-				if (list4[0].x > list4[1].x)
+				if (rowHits[0].x > rowHits[1].x)
 				{
 					index = 1;
 					index2 = 0;
 				}
-				v3d.x = list4[index].x + ((list4[index2].x - list4[index].x) * 0.5);
+				v3d.x = rowHits[index].x + ((rowHits[index2].x - rowHits[index].x) * 0.5);
 			}
-			else if (list2.Count >= 2)
+			else if (verticalHits.Count >= 2)
 			{
 				int index3 = 0;
 				int index4 = 1;
-				if (list2[0].x > list2[1].x)
+				if (verticalHits[0].x > verticalHits[1].x)
 				{
 					index3 = 1;
 					index4 = 0;
 				}
 				v3d.y = vector3dBox.CenY;
-				v3d.x = list2[index3].x + ((list2[index4].x - list2[index3].x) * 0.5);
-				List<V3d> list5 = new List<V3d>();
+				v3d.x = verticalHits[index3].x + ((verticalHits[index4].x - verticalHits[index3].x) * 0.5);
+				List<V3d> columnHits = new List<V3d>();
 				// The vertical recast spans the whole box plus one unit each way, so it fully
 				// crosses the polygon.
-				LanveRix.GisMath.LineMath1.PointToPolygonIntersect(list.ToArray(), new V3d(v3d.x, vector3dBox.minY - 1.0), new V3d(v3d.x, vector3dBox.maxY + 1.0), ref list5);
+				LanveRix.GisMath.LineMath1.PointToPolygonIntersect(list.ToArray(), new V3d(v3d.x, vector3dBox.minY - 1.0), new V3d(v3d.x, vector3dBox.maxY + 1.0), ref columnHits);
 				index3 = 0;
 				index4 = 1;
-				if (list5[0].y > list5[1].y)
+				if (columnHits[0].y > columnHits[1].y)
 				{
 					index3 = 1;
 					index4 = 0;
 				}
-				v3d.y = list5[index3].y + ((list5[index4].y - list5[index3].y) * 0.5);
+				v3d.y = columnHits[index3].y + ((columnHits[index4].y - columnHits[index3].y) * 0.5);
 			}
 			return v3d;
 		}
@@ -123,12 +123,12 @@ namespace GisMath
 			}
 			if (list.Count >= 3)
 			{
-				List<V3d> list2 = new List<V3d>();
+				List<V3d> centroids = new List<V3d>();
 				for (int i = 1; i < list.Count - 1; i++)
 				{
-					list2.Add(CalTriCenterPoint(list[0], list[i], list[i + 1]));
+					centroids.Add(CalTriCenterPoint(list[0], list[i], list[i + 1]));
 				}
-				return CalPolygonCenterPoint(list2);
+				return CalPolygonCenterPoint(centroids);
 			}
 			throw new Exception(PartStrings.LanveRixStrings.Get(2456));
 		}
@@ -136,10 +136,10 @@ namespace GisMath
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static V3d CalTriCenterPoint(V3d pt1, V3d pt2, V3d pt3)
 		{
-			double num = (GetX(pt1) + pt2.X + GetX(pt3)) / 3.0;
-			double num2 = pt1.Y + GetY(pt2) + GetY(pt3);
-			num2 /= 3.0;
-			return new V3d(num, num2);
+			double x = (GetX(pt1) + pt2.X + GetX(pt3)) / 3.0;
+			double y = pt1.Y + GetY(pt2) + GetY(pt3);
+			y /= 3.0;
+			return new V3d(x, y);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -149,35 +149,35 @@ namespace GisMath
 			{
 				throw new Exception(PartStrings.LanveRixStrings.Get(2474));
 			}
-			V3d[] array2 = new V3d[Polygon.Length - 2];
-			double[] array = new double[Polygon.Length - 2];
-			int num4 = Polygon.Length;
-			int num3 = 1;
-			// Fan triangulation from Polygon[0]; num3 follows j so each triangle
+			V3d[] centroids = new V3d[Polygon.Length - 2];
+			double[] weights = new double[Polygon.Length - 2];
+			int pointCount = Polygon.Length;
+			int prev = 1;
+			// Fan triangulation from Polygon[0]; prev follows j so each triangle
 			// (0, j-1, j) is written to its own slot j-2.
-			for (int j = num3 + 1; j < num4; j++)
+			for (int j = prev + 1; j < pointCount; j++)
 			{
-				num3 = j - 1;
-				array2[num3 - 1] = new V3d((Polygon[0].x + Polygon[num3].x + Polygon[j].x) / 3.0, (Polygon[0].y + Polygon[num3].y + Polygon[j].y) / 3.0, 0.0);
+				prev = j - 1;
+				centroids[prev - 1] = new V3d((Polygon[0].x + Polygon[prev].x + Polygon[j].x) / 3.0, (Polygon[0].y + Polygon[prev].y + Polygon[j].y) / 3.0, 0.0);
 				// Cross product of the two fan vertices, used as a weight proportional to the
 				// triangle's signed area.
-				array[num3 - 1] = ((Polygon[num3].x - Polygon[0].x) * (Polygon[j].y - Polygon[0].y)) - ((Polygon[j].x - Polygon[0].x) * (Polygon[num3].y - Polygon[0].y));
+				weights[prev - 1] = ((Polygon[prev].x - Polygon[0].x) * (Polygon[j].y - Polygon[0].y)) - ((Polygon[j].x - Polygon[0].x) * (Polygon[prev].y - Polygon[0].y));
 			}
-			double num5 = 0.0;
-			for (int i = 0; i < array.Length; i++)
+			double totalWeight = 0.0;
+			for (int i = 0; i < weights.Length; i++)
 			{
-				num5 += array[i];
+				totalWeight += weights[i];
 			}
 			V3d vector = new V3d();
-			for (int i = 0; i < array2.Length; i++)
+			for (int i = 0; i < centroids.Length; i++)
 			{
 				// Each centroid is weighted by its share of the summed cross products; a zero sum
 				// divides by zero.
-				double num6 = array[i] / num5;
+				double share = weights[i] / totalWeight;
 				// Slots never written stay null and are skipped.
-				if (array2[i] != null)
+				if (centroids[i] != null)
 				{
-					vector = new V3d((array2[i].x * num6) + vector.x, (array2[i].y * num6) + vector.y, 0.0);
+					vector = new V3d((centroids[i].x * share) + vector.x, (centroids[i].y * share) + vector.y, 0.0);
 				}
 			}
 			return vector;
@@ -194,21 +194,21 @@ namespace GisMath
 				num++;
 			}
 			List<V3d> list = new List<V3d>();
-			for (int num3 = 1; num3 < num; num3++)
+			for (int vertex = 1; vertex < num; vertex++)
 			{
 				Trigon trigon2;
-				if (num3 != lines.Length - 1)
+				if (vertex != lines.Length - 1)
 				{
-					trigon2 = new Trigon(lines[num3], lines[num3 - 1], lines[num3 + 1]);
+					trigon2 = new Trigon(lines[vertex], lines[vertex - 1], lines[vertex + 1]);
 				}
 				else
 				{
-					trigon2 = new Trigon(lines[num3], lines[num3 - 1], lines[0]);
+					trigon2 = new Trigon(lines[vertex], lines[vertex - 1], lines[0]);
 				}
-				List<V3d> list2 = SmoothLine(trigon2, density);
-				for (int i = 0; i < list2.Count; i++)
+				List<V3d> arc = SmoothLine(trigon2, density);
+				for (int i = 0; i < arc.Count; i++)
 				{
-					list.Add(list2[i]);
+					list.Add(arc[i]);
 				}
 			}
 			if (IsPolygon(lines))
@@ -224,9 +224,9 @@ namespace GisMath
 			V3d[] @object = new V3d[num];
 			if (IsPolygon(lines))
 			{
-				for (int num4 = 0; num4 < num; num4++)
+				for (int index = 0; index < num; index++)
 				{
-					@object[num4] = list[num4];
+					@object[index] = list[index];
 				}
 			}
 			else
@@ -285,50 +285,50 @@ namespace GisMath
 			// the arm.
 			V3d item = GisCalc.Node(Circle.center, Trigon.pointA, Trigon.pointB);
 			V3d item2 = (V3d)NodeOf(Circle.center, Trigon.pointA, Trigon.pointC);
-			V3d[] array = (V3d[])CircleNodesOf(Circle, Trigon.pointA, item);
-			V3d[] array2 = (V3d[])CircleNodesOf(Circle, Trigon.pointA, item2);
-			V3d[] array3 = new V3d[2];
-			array3[0] = Trigon.pointA;
-			if (array != null)
+			V3d[] hitsB = (V3d[])CircleNodesOf(Circle, Trigon.pointA, item);
+			V3d[] hitsC = (V3d[])CircleNodesOf(Circle, Trigon.pointA, item2);
+			V3d[] result = new V3d[2];
+			result[0] = Trigon.pointA;
+			if (hitsB != null)
 			{
-				array3[1] = item;
+				result[1] = item;
 				// Of the two circle hits, keep the one on the segment from the corner to the foot
 				// point; tolerance 0 requires an exact hit.
-				if (GisBool.PointInLines(array[0], array3, 0.0))
+				if (GisBool.PointInLines(hitsB[0], result, 0.0))
 				{
-					item = array[0];
+					item = hitsB[0];
 				}
 				else
 				{
-					item = array[1];
+					item = hitsB[1];
 				}
 			}
-			if (array2 != null)
+			if (hitsC != null)
 			{
-				array3[1] = item2;
-				if (GisBool.PointInLines(array2[0], array3, 0.0))
+				result[1] = item2;
+				if (GisBool.PointInLines(hitsC[0], result, 0.0))
 				{
-					item2 = array2[0];
+					item2 = hitsC[0];
 				}
 				else
 				{
-					item2 = array2[1];
+					item2 = hitsC[1];
 				}
 			}
-			array3[0] = item;
-			array3[1] = item2;
-			return array3;
+			result[0] = item;
+			result[1] = item2;
+			return result;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static V3d[] NormalLine(Trigon Trigon)
 		{
 			V3d[] result = new V3d[2];
-			double num3 = DistanceOf(Trigon.pointA, Trigon.pointB);
-			double num4 = GisCalc.Distance(Trigon.pointA, Trigon.pointC);
+			double armB = DistanceOf(Trigon.pointA, Trigon.pointB);
+			double armC = GisCalc.Distance(Trigon.pointA, Trigon.pointC);
 			// Both cut points are measured along the shorter arm so they stay at an equal distance
 			// from the corner.
-			if (num3 > num4)
+			if (armB > armC)
 			{
 				result = NormalLine(Trigon.pointA, Trigon.pointC, Trigon.pointB);
 			}
@@ -345,8 +345,8 @@ namespace GisMath
 			// Point 2% of the way from point0 to point1; the same distance is then marked off
 			// toward point2.
 			V3d point3 = PartPoint(point0, point1);
-			double num2 = GisCalc.Distance(point0, point3);
-			V3d point4 = GisCalc.CircleNode(new Circle_(point0, num2), point2);
+			double radius = GisCalc.Distance(point0, point3);
+			V3d point4 = GisCalc.CircleNode(new Circle_(point0, radius), point2);
 			return new V3d[2]
 			{
 				point3,
@@ -357,11 +357,11 @@ namespace GisMath
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static V3d PartPoint(V3d point0, V3d point1, double x)
 		{
-			double num = point1.x - point0.x;
-			double num2 = point1.y - point0.y;
-			num *= x;
-			num2 *= x;
-			return new V3d(point0.x + num, point0.y + num2, 0.0);
+			double dx = point1.x - point0.x;
+			double dy = point1.y - point0.y;
+			dx *= x;
+			dy *= x;
+			return new V3d(point0.x + dx, point0.y + dy, 0.0);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]

@@ -125,24 +125,24 @@ namespace LanveRix
             double phi = degree_to_radian(latitude);
             init_ellipsoid();
 
-            int num = 0;
+            int zone = 0;
             // In 6° zones, lon 117 gives zone 20 with central meridian 20*6-3 = 117.
             if (6 == zone_wide)
             {
-                num = (int)(longitude / (double)zone_wide) + 1;
-                W_L0 = degree_to_radian((double)(num * zone_wide - (zone_wide >> 1)));
+                zone = (int)(longitude / (double)zone_wide) + 1;
+                W_L0 = degree_to_radian((double)(zone * zone_wide - (zone_wide >> 1)));
             }
             else
             {
                 // In 3° zones the boundaries are offset by 1.5°. Lon 117 gives (115.5/3)+1 = zone
                 // 39 with central meridian 39*3 = 117.
-                num = (int)((longitude - 1.5) / (double)zone_wide) + 1;
-                W_L0 = degree_to_radian((double)(num * zone_wide));
+                zone = (int)((longitude - 1.5) / (double)zone_wide) + 1;
+                W_L0 = degree_to_radian((double)(zone * zone_wide));
             }
 
             // The zone number is prefixed to the easting. Zone 20 gives a false easting of
             // 20,500,000 m, and the inverse reads the zone back from it.
-            m_false_easting = (double)(1000000L * num + 500000L);
+            m_false_easting = (double)(1000000L * zone + 500000L);
             // Longitude difference from the central meridian, wrapped so it stays within ±pi.
             double dlam = rad360(lam - W_L0);
             double sinphi = Math.Sin(phi);
@@ -168,19 +168,19 @@ namespace LanveRix
 
             // The zone is taken from the millions digit of X. X must therefore carry the zone
             // prefix written by the forward projection.
-            int num = (int)(coord_x / 1000000.0);
+            int zone = (int)(coord_x / 1000000.0);
             if (6 == zone_wide)
             {
                 // This must give the same central meridian as the forward case for the same zone,
                 // or the round trip shifts east or west.
-                W_L0 = degree_to_radian((double)(num * zone_wide - zone_wide / 2));
+                W_L0 = degree_to_radian((double)(zone * zone_wide - zone_wide / 2));
             }
             else
             {
-                W_L0 = degree_to_radian((double)(num * zone_wide));
+                W_L0 = degree_to_radian((double)(zone * zone_wide));
             }
 
-            m_false_easting = (double)(1000000L * num + 500000L);
+            m_false_easting = (double)(1000000L * zone + 500000L);
             double x = coord_x - m_false_easting;
             double y = coord_y - m_false_northing;
             // Rectifying latitude used as the first estimate of the footpoint latitude.

@@ -129,9 +129,9 @@ namespace LanveRix.GisMath
             array[2] = new Line(rectangle.VertexLowerRight, rectangle.VertexUpperRight);
             array[3] = new Line(rectangle.VertexUpperRight, rectangle.VertexUpperLeft);
             V3d v3d = new V3d();
-            for (int num = 0; num < 4; num++)
+            for (int side = 0; side < 4; side++)
             {
-                if (ComputeNodes(line, array[num], ref v3d))
+                if (ComputeNodes(line, array[side], ref v3d))
                 {
                     return true;
                 }
@@ -371,10 +371,10 @@ namespace LanveRix.GisMath
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public static V3d GetLineIntersectOne(V3d[] ps, V3d a, V3d b, Double rc = 1e-8)
         {
-            for (int num = 1; num < ps.Length; num++)
+            for (int i = 1; i < ps.Length; i++)
             {
-                V3d v = ps[num - 1];
-                V3d v2 = ps[num];
+                V3d v = ps[i - 1];
+                V3d v2 = ps[i];
                 V3d node = GetLineIntersect(a, b, v, v2, rc);
                 if (node != null)
                 {

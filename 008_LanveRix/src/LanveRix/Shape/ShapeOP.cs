@@ -410,7 +410,7 @@ namespace LanveRix.Shape
         /// </summary>
         public int SetZD(OSGeo.OGR.Feature ft, string[] Value)
         {
-            int num = 0;
+            int setCount = 0;
 
             // ZDName rebuilds the field list from the layer definition on every access, so this
             // loop re-reads it each iteration.
@@ -418,9 +418,9 @@ namespace LanveRix.Shape
             {
                 if (i >= Value.Length) continue;
                 ft.SetField(i, Value[i]);
-                num++;
+                setCount++;
             }
-            return num;
+            return setCount;
         }
         /// <summary>
         /// Every field whose name matches exactly is set, not just the first, and true means at

@@ -122,14 +122,14 @@ namespace ValneBex.GisBase
             double rv = double.NaN;
             foreach (var s in ls)
             {
-                var num = s.GetMinX();
+                var lineMinX = s.GetMinX();
                 if (double.IsNaN(rv))
                 {
-                    rv = num;
+                    rv = lineMinX;
                 }
                 else
                 {
-                    if (rv > num) rv = num;
+                    if (rv > lineMinX) rv = lineMinX;
                 }
             }
             return rv;
@@ -143,14 +143,14 @@ namespace ValneBex.GisBase
             double rv = double.NaN;
             foreach (var s in ls)
             {
-                var num = s.GetMaxX();
+                var lineMaxX = s.GetMaxX();
                 if (double.IsNaN(rv))
                 {
-                    rv = num;
+                    rv = lineMaxX;
                 }
                 else
                 {
-                    if (rv < num) rv = num;
+                    if (rv < lineMaxX) rv = lineMaxX;
                 }
             }
             return rv;
@@ -164,14 +164,14 @@ namespace ValneBex.GisBase
             double rv = double.NaN;
             foreach (var s in ls)
             {
-                var num = s.GetMinY();
+                var lineMinY = s.GetMinY();
                 if (double.IsNaN(rv))
                 {
-                    rv = num;
+                    rv = lineMinY;
                 }
                 else
                 {
-                    if (rv > num) rv = num;
+                    if (rv > lineMinY) rv = lineMinY;
                 }
             }
             return rv;
@@ -185,14 +185,14 @@ namespace ValneBex.GisBase
             double rv = double.NaN;
             foreach (var s in ls)
             {
-                var num = s.GetMaxY();
+                var lineMaxY = s.GetMaxY();
                 if (double.IsNaN(rv))
                 {
-                    rv = num;
+                    rv = lineMaxY;
                 }
                 else
                 {
-                    if (rv < num) rv = num;
+                    if (rv < lineMaxY) rv = lineMaxY;
                 }
             }
             return rv;

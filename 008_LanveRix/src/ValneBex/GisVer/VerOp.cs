@@ -67,7 +67,7 @@ namespace ValneBex.GisVer
 
         public VerObj GetObj(int index = 0)
         {
-            VerObj obj1;
+            VerObj result;
             // Indexes at or past the layer count yield null without touching the layer.
             if (index >= lay.Cout)
             {
@@ -104,8 +104,8 @@ namespace ValneBex.GisVer
                         VerObj obj;
                         if (!(obj = new VerObj(f, this.lay)).ReadAll(gs))
                             continue;
-                        obj1 = obj;
-                        return obj1;
+                        result = obj;
+                        return result;
                     }
                     return null;
                 }
@@ -191,12 +191,12 @@ namespace ValneBex.GisVer
                                         ls.Add(geomet);
                                         continue;
                                     }
-                                    VerObj obj0 = new VerObj(f, this.lay);
-                                    if (!obj0.ReadAll(geomet))
+                                    VerObj verObj = new VerObj(f, this.lay);
+                                    if (!verObj.ReadAll(geomet))
                                     {
                                         continue;
                                     }
-                                    line.Add(obj0.Ge.vs.Line);
+                                    line.Add(verObj.Ge.vs.Line);
                                 }
                                 List<List<V3d>> xl = new List<List<V3d>>();
                                 // Starts at 1 because the ring at index 0 is already the outer

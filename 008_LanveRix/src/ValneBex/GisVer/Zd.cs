@@ -206,7 +206,7 @@ namespace ValneBex.GisVer
         {
             // Generated names start at c1 and rise by one for each long name in this call only. A
             // generated name that matches an existing field is skipped by the GetObj check below.
-            int num = 1;
+            int nextSuffix = 1;
             for (int j = 0; j < names.Count(); j++)
             {
                 string name = names[j];
@@ -215,8 +215,8 @@ namespace ValneBex.GisVer
                 // characters, "x"], the middle one scores 12 and becomes "c1".
                 if (GetNameLength(name) > 10)
                 {
-                    names[j] = "c" + num;
-                    num++;
+                    names[j] = "c" + nextSuffix;
+                    nextSuffix++;
                 }
             }
             for (int i = 0; i < names.Length; i++)
