@@ -358,21 +358,21 @@ namespace Sky.Script
         /// </summary>
         public static int 到整数(this object 文本,out bool 是否成功)
         {
-            double num;
+            double parsed;
             // Parses as a double first, so "3.9" is accepted and then truncated toward zero to 3,
             // and "-3.9" becomes -3. A value outside the int range gives an unspecified result
             // under the default unchecked cast. A null input throws.
-            if (!double.TryParse(文本.ToString(), out num))
+            if (!double.TryParse(文本.ToString(), out parsed))
             {
                 是否成功 = false;
-                num = 0;
+                parsed = 0;
             }
             else
             {
                 是否成功 = true;
             }
             // The cast truncates and does not round.
-            return (int)num;
+            return (int)parsed;
         }
 
         /// <summary>
@@ -392,19 +392,19 @@ namespace Sky.Script
         /// </summary>
         public static double 到小数(this object 文本, out bool 是否成功)
         {
-            double num;
+            double parsed;
             // Parsing follows the current culture, so "1,5" may be read differently depending on
             // the machine's settings. Input that cannot be parsed gives 0.
-            if (double.TryParse(文本.ToString(), out num))
+            if (double.TryParse(文本.ToString(), out parsed))
             {
                 是否成功 = true;
             }
             else
             {
                 是否成功 = false;
-                num = 0;
+                parsed = 0;
             }
-            return num;
+            return parsed;
         }
 
         /// <summary>
@@ -492,13 +492,13 @@ namespace Sky.Script
         {
             // DayOfWeek numbers Sunday as 0. It is mapped to 7 so the week runs from Monday as 1
             // to Sunday as 7.
-            int num = (int)time.DayOfWeek;
-            if (num == 0)
+            int weekday = (int)time.DayOfWeek;
+            if (weekday == 0)
             {
-                num = 7;
+                weekday = 7;
             }
                
-            return num;
+            return weekday;
         }
 
         ///<summary>
@@ -599,29 +599,29 @@ namespace Sky.Script
         /// </summary>
         public static 列表<列表<T>> 分组<T>(this 列表<T> list, 二参数<T> fun)
         {
-            var list2 = new 列表<列表<T>>();
+            var groups = new 列表<列表<T>>();
             for (var i = 0; i < list.Count; i++)
             {
                 var canAdd = true;
-                for (var j = 0; j < list2.Count; j++)
+                for (var j = 0; j < groups.Count; j++)
                 {
                     // Each new item is tested only against the first member of each group, so fun
                     // needs to treat group members alike for the grouping to stay consistent.
                     // Groups keep the order in which they first appear.
-                    if (fun(list2[j][0], list[i]))
+                    if (fun(groups[j][0], list[i]))
                     {
                         canAdd = false;
-                        list2[j].Add(list[i]);
+                        groups[j].Add(list[i]);
                         break;
                     }
                 }
                 if (canAdd)
                 {
-                    list2.Add(new 列表<T> { list[i] });
+                    groups.Add(new 列表<T> { list[i] });
                 }
             }
 
-            return list2;
+            return groups;
         }
         /// <summary>
         /// 对类列表进行分组操作
@@ -629,29 +629,29 @@ namespace Sky.Script
         /// </summary>
         public static 列表<列表<T>> 分组<T>(this 列表<T> list)
         {
-            var list2 = new 列表<列表<T>>();
+            var groups = new 列表<列表<T>>();
             for (var i = 0; i < list.Count; i++)
             {
                 var canAdd = true;
-                for (var j = 0; j < list2.Count; j++)
+                for (var j = 0; j < groups.Count; j++)
                 {
-                    var val = list2[j][0];
+                    var val = groups[j][0];
                     // Two items fall in the same group when their ToString() text is equal. A null
                     // item throws here.
                     if (val.ToString() == list[i].ToString())
                     {
                         canAdd = false;
-                        list2[j].Add(list[i]);
+                        groups[j].Add(list[i]);
                         break;
                     }
                 }
                 if (canAdd)
                 {
-                    list2.Add(new 列表<T> { list[i] });
+                    groups.Add(new 列表<T> { list[i] });
                 }
             }
 
-            return list2;
+            return groups;
         }
 
         /// <summary>
@@ -757,19 +757,19 @@ namespace Sky.Script
         {
             string text = a.ToString();
             string value = b.ToString();
-            long num;
-            long num2;
+            long longA;
+            long longB;
             // Comparing as long first keeps large whole numbers exact; above 2^53 a double can no
             // longer tell two neighbouring integers apart.
-            if (long.TryParse(text, out num) && long.TryParse(value, out num2))
+            if (long.TryParse(text, out longA) && long.TryParse(value, out longB))
             {
-                return num > num2;
+                return longA > longB;
             }
-            double num3;
-            double num4;
-            if (double.TryParse(text, out num3) && double.TryParse(value, out num4))
+            double doubleA;
+            double doubleB;
+            if (double.TryParse(text, out doubleA) && double.TryParse(value, out doubleB))
             {
-                return num3 > num4;
+                return doubleA > doubleB;
             }
             DateTime t;
             DateTime t2;
@@ -885,26 +885,26 @@ namespace Sky.Script
         /// </summary>
         public static List<List<T>> 分组<T>(this List<T> list, 二参数<T> fun)
         {
-            var list2 = new List<List<T>>();
+            var groups = new List<List<T>>();
             for (var i = 0; i < list.Count; i++)
             {
                 var canAdd = true;
-                for (var j = 0; j < list2.Count; j++)
+                for (var j = 0; j < groups.Count; j++)
                 {
-                    if (fun(list2[j][0], list[i]))
+                    if (fun(groups[j][0], list[i]))
                     {
                         canAdd = false;
-                        list2[j].Add(list[i]);
+                        groups[j].Add(list[i]);
                         break;
                     }
                 }
                 if (canAdd)
                 {
-                    list2.Add(new List<T> { list[i] });
+                    groups.Add(new List<T> { list[i] });
                 }
             }
 
-            return list2;
+            return groups;
         }
 
         /// <summary>
@@ -913,17 +913,17 @@ namespace Sky.Script
         /// </summary>
         public static List<List<T>> 分组<T>(this List<T> list)
         {
-            var list2 = new List<List<T>>();
+            var groups = new List<List<T>>();
             for (var i = 0; i < list.Count; i++)
             {
                 var canAdd = true;
-                for (var j = 0; j < list2.Count; j++)
+                for (var j = 0; j < groups.Count; j++)
                 {
-                    var val = list2[j][0];
+                    var val = groups[j][0];
                     if (val.ToString() == list[i].ToString())
                     {
                         canAdd = false;
-                        list2[j].Add(list[i]);
+                        groups[j].Add(list[i]);
                         break;
                     }
                 }
@@ -931,11 +931,11 @@ namespace Sky.Script
                 {
                     // This adds a 列表<T> to a List<List<T>>, so 列表<T> has to be usable as a
                     // List<T>.
-                    list2.Add(new 列表<T> { list[i] });
+                    groups.Add(new 列表<T> { list[i] });
                 }
             }
 
-            return list2;
+            return groups;
         }
 
       /// <summary>
@@ -1036,25 +1036,25 @@ namespace Sky.Script
         {
             // Runs of digits are kept, and each run of other characters is reduced to a single
             // backtick. For example, "a12b3" gives "`12`3". A leading non-digit also yields a
-            // backtick, because flag starts as true.
+            // backtick, because needMark starts as true.
             var text = "";
-            var flag = true;
+            var needMark = true;
             for (var i = 0; i < txt.Length; i++)
             {
                 // Each character is checked through 是否数字, which converts it with ToString before
                 // testing it.
                 if (txt[i].ToString().是否数字())
                 {
-                    flag = true;
+                    needMark = true;
                     text += txt[i];
                 }
                 else
                 {
-                    if (flag)
+                    if (needMark)
                     {
                         text += "`";
                     }
-                    flag = false;
+                    needMark = false;
                 }
             }
             return text;
@@ -1069,21 +1069,21 @@ namespace Sky.Script
             // The opposite of 取数字部分: each run of digits collapses to one backtick and every other
             // character is kept. For example, "a12b3" gives "a`b`".
             var text = "";
-            var flag = true;
+            var needMark = true;
             for (var i = 0; i < txt.Length; i++)
             {
                 if (CoreSYS.YZ.isNum(txt[i]))
                 {
-                    if (flag)
+                    if (needMark)
                     {
                         text += "`";
                     }
-                    flag = false;
+                    needMark = false;
                 }
                 else
                 {
                     text += txt[i];
-                    flag = true;
+                    needMark = true;
                 }
             }
             return text;
@@ -1098,21 +1098,21 @@ namespace Sky.Script
             // Letter runs are kept and each run of non-letters becomes one backtick, in the same
             // way as 取数字部分.
             var text = "";
-            var flag = true;
+            var needMark = true;
             for (var i = 0; i < txt.Length; i++)
             {
                 if (CoreSYS.YZ.isABC(txt[i]))
                 {
-                    flag = true;
+                    needMark = true;
                     text += txt[i];
                 }
                 else
                 {
-                    if (flag)
+                    if (needMark)
                     {
                         text += "`";
                     }
-                    flag = false;
+                    needMark = false;
                 }
             }
             return text;
@@ -1127,21 +1127,21 @@ namespace Sky.Script
             // Runs of Chinese characters are kept and each run of other characters becomes one
             // backtick, in the same way as 取数字部分.
             var text = "";
-            var flag = true;
+            var needMark = true;
             for (var i = 0; i < txt.Length; i++)
             {
                 if (CoreSYS.YZ.isHZ(txt[i]))
                 {
-                    flag = true;
+                    needMark = true;
                     text += txt[i];
                 }
                 else
                 {
-                    if (flag)
+                    if (needMark)
                     {
                         text += "`";
                     }
-                    flag = false;
+                    needMark = false;
                 }
             }
             return text;
@@ -1390,10 +1390,10 @@ namespace Sky.Script
         /// </summary>
         public static bool 是否整数(this object obj)
         {
-            int num;
+            int parsed;
             string s = obj.ToString();
             // Whole numbers only, within the int range; "3.0" and "3000000000" both fail.
-            return int.TryParse(s, out num);
+            return int.TryParse(s, out parsed);
         }
 
         /// <summary>
@@ -1401,9 +1401,9 @@ namespace Sky.Script
         /// </summary>
         public static bool 是否小数(this object obj)
         {
-            double num;
+            double parsed;
             string s = obj.ToString();
-            return double.TryParse(s, out num);
+            return double.TryParse(s, out parsed);
         }
 
         /// <summary>
@@ -1422,11 +1422,11 @@ namespace Sky.Script
         /// <param name="obj">用于进行查看的文本数据</param>
         public static bool 是否大于(this object obj, double 指定的值 = 0)
         {
-            double num;
+            double parsed;
             string s = obj.ToString();
             // Returns false when the text is not numeric, so this method and 是否小于等于 can both be
             // false for the same input.
-            return double.TryParse(s, out num) && num > 指定的值;
+            return double.TryParse(s, out parsed) && parsed > 指定的值;
         }
 
         /// <summary>
@@ -1435,9 +1435,9 @@ namespace Sky.Script
         /// <param name="obj">用于进行查看的文本数据</param>
         public static bool 是否小于(this object obj, double 指定的值 = 0)
         {
-            double num;
+            double parsed;
             string s = obj.ToString();
-            return double.TryParse(s, out num) && num < 指定的值;
+            return double.TryParse(s, out parsed) && parsed < 指定的值;
         }
 
         /// <summary>
@@ -1446,9 +1446,9 @@ namespace Sky.Script
         /// <param name="obj">用于进行查看的文本数据</param>
         public static bool 是否大于等于(this object obj, double 指定的值 = 0)
         {
-            double num;
+            double parsed;
             string s = obj.ToString();
-            return double.TryParse(s, out num) && num >= 指定的值;
+            return double.TryParse(s, out parsed) && parsed >= 指定的值;
         }
 
         /// <summary>
@@ -1457,9 +1457,9 @@ namespace Sky.Script
         /// <param name="obj">用于进行查看的文本数据</param>
         public static bool 是否小于等于(this object obj, double 指定的值 = 0)
         {
-            double num;
+            double parsed;
             string s = obj.ToString();
-            return double.TryParse(s, out num) && num <= 指定的值;
+            return double.TryParse(s, out parsed) && parsed <= 指定的值;
         }
         #endregion
     }
