@@ -153,11 +153,11 @@ namespace CoreUI
             // One wheel notch (Delta 120) moves half a row height, expressed as a fraction of the
             // scrollable height. Example: row 40, scrollable 400, one notch up gives 1 * 40 * 0.5
             // / 400 = 0.05.
-            double num = b.Delta / 120d * DrawBaseNodes[0].Height * 0.5 / 移动区域高度;
+            double step = b.Delta / 120d * DrawBaseNodes[0].Height * 0.5 / 移动区域高度;
 
             // Past the bottom end the step is damped so the list resists overscrolling; the
             // further past 1, the smaller the step.
-            if (page.scrollBar > 1 && num < 0)
+            if (page.scrollBar > 1 && step < 0)
             {
                 double d = 1 - page.scrollBar;
                 // Beyond a full screen of overscroll the damping factor is clamped to a small
@@ -166,28 +166,28 @@ namespace CoreUI
                     d = 0.05;
                 else
                     d = 1 - d;
-                num *= d * 0.5;
+                step *= d * 0.5;
             }
 
             // Same damping above the top: the further below 0, the smaller the upward step.
-            if (page.scrollBar < 0 && num > 0)
+            if (page.scrollBar < 0 && step > 0)
             {
                 double d = Math.Abs(page.scrollBar);
                 if (d > 1)
                     d = 0.01;
                 else
                     d = 1 - d;
-                num *= d * 0.5;
+                step *= d * 0.5;
             }
 
             // A wheel turn against the current inertia only cancels it; it does not also add a
             // step in the new direction.
-            if (num > 0 && movePyl < 0)
+            if (step > 0 && movePyl < 0)
             {
                 movePyl = 0;
                 return;
             }
-            if (num < 0 && movePyl > 0)
+            if (step < 0 && movePyl > 0)
             {
                 movePyl = 0;
                 return;
@@ -195,7 +195,7 @@ namespace CoreUI
 
             // movePyl is inertia consumed by Check_Timer, which subtracts it from scrollBar each
             // tick and decays it.
-            movePyl = movePyl + num;
+            movePyl = movePyl + step;
         }
         #endregion
 
@@ -403,13 +403,13 @@ namespace CoreUI
                         // The offset is kept in pixels across the toggle so the view does not jump
                         // when the scrollable height changes. Example: scrollBar 0.5 of 400 px is
                         // 200 px; after growing to 800 px it becomes 0.25.
-                        double num = 移动区域高度 * scrollBar;
+                        double offsetPx = 移动区域高度 * scrollBar;
                         data.item.isExp = !data.item.isExp;
 
                         if (data.item.ExpFun != null)
                             data.item.ExpFun(data.item.isExp);
 
-                        scrollBar = num / 移动区域高度;
+                        scrollBar = offsetPx / 移动区域高度;
                         Refresh();
                     }
                     else
@@ -779,7 +779,7 @@ namespace CoreUI
             if (b.Y - lastMouseY == -1)
                 return;
 
-            int num = b.Y - lastMouseY;
+            int dy = b.Y - lastMouseY;
             lastMouseX = b.X;
             lastMouseY = b.Y;
 
@@ -794,10 +794,10 @@ namespace CoreUI
                 return;
             }
 
-            // A drag of num pixels moves scrollBar by num over the scrollable height, so content
+            // A drag of dy pixels moves scrollBar by dy over the scrollable height, so content
             // follows the pointer. Example: 20 px over 400 px is 0.05.
             double d = DrawBaseNodes.Sum((ItemBase t) => t.Height) - bodyRect.Height;
-            double value = num / d;
+            double value = dy / d;
             scrollBar -= value;
             Invalidate();
         }
@@ -820,20 +820,20 @@ namespace CoreUI
                 else if (pageMove == PageMove.Add)
                 {
                     int val = (int)(0.0 - Width * (1.0 - animProgress));
-                    int num = (int)(Width * animProgress);
+                    int toX = (int)(Width * animProgress);
                     page = fromPage;
                     DrawPage(e, val);
                     page = toPage;
-                    DrawPage(e, num);
+                    DrawPage(e, toX);
                 }
                 else
                 {
                     int b = (int)(0.0 - Width * animProgress);
-                    int num2 = (int)(Width * (1.0 - animProgress));
+                    int fromX = (int)(Width * (1.0 - animProgress));
                     page = toPage;
                     DrawPage(e, b);
                     page = fromPage;
-                    DrawPage(e, num2);
+                    DrawPage(e, fromX);
                 }
             }
             catch (Exception)
@@ -889,8 +889,8 @@ namespace CoreUI
                     list.Add(mainPage.Items[i]);
             }
 
-            int num8 = 36;
-            int num9 = 0;
+            int rowHeight = 36;
+            int itemIndex = 0;
             int count = 0;
             ItemBase item2 = null;
             double y = c;
@@ -900,28 +900,28 @@ namespace CoreUI
             {
                 if (count >= 1)
                 {
-                    if (num9 >= list.Count)
+                    if (itemIndex >= list.Count)
                         break;
 
-                    Rectangle rect = new Rectangle(a.X, (int)y - num8, a.Width, num8);
+                    Rectangle rect = new Rectangle(a.X, (int)y - rowHeight, a.Width, rowHeight);
                     // The row crossing y = 48 becomes the pick while the button is held, and is
                     // stored in GotoItemBase for the release.
                     if (Dr.RectInP(rect, rect.X + 1, values) && isMouseLeftDown)
                     {
                         Dr.DrawRectangleBKorTC(rect, b, menuDownBackColor, menuDownBackColor);
-                        Dr.DrawString(list[num9].Text, FontAwesome.Font10, menuDownFontColor, rect, b,
+                        Dr.DrawString(list[itemIndex].Text, FontAwesome.Font10, menuDownFontColor, rect, b,
                             AliType.中, AliType.中, 0, StringFormatFlags.NoWrap);
-                        item2 = list[num9];
+                        item2 = list[itemIndex];
                     }
                     else
                     {
-                        Dr.DrawString(list[num9].Text, FontAwesome.Font10, menuFontColor, rect, b,
+                        Dr.DrawString(list[itemIndex].Text, FontAwesome.Font10, menuFontColor, rect, b,
                             AliType.中, AliType.中, 0, StringFormatFlags.NoWrap);
                     }
-                    num9++;
+                    itemIndex++;
                 }
                 count++;
-                y -= num8;
+                y -= rowHeight;
             }
 
             if (isMouseLeftDown)
@@ -958,37 +958,37 @@ namespace CoreUI
                     list.Add(item);
             }
 
-            int num8 = 36;
-            int num9 = 0;
+            int rowHeight = 36;
+            int itemIndex = 0;
             int count = 0;
             ItemBase item2 = null;
             double y = c;
             // The first two 36 px slots are left for the header before entries start.
-            while (y >= -num8)
+            while (y >= -rowHeight)
             {
                 if (count >= 2)
                 {
-                    if (num9 >= list.Count)
+                    if (itemIndex >= list.Count)
                         break;
 
-                    int top = (int)(a.Y + a.Height - y - num8);
-                    Rectangle rect = new Rectangle(a.X, top, a.Width, num8);
+                    int top = (int)(a.Y + a.Height - y - rowHeight);
+                    Rectangle rect = new Rectangle(a.X, top, a.Width, rowHeight);
                     if (Dr.RectInP(rect, rect.X + 1, values) && isMouseLeftDown)
                     {
                         Dr.DrawRectangleBKorTC(rect, b, menuDownBackColor, menuDownBackColor);
-                        Dr.DrawString(list[num9].Text, FontAwesome.Font10, menuDownFontColor, rect, b,
+                        Dr.DrawString(list[itemIndex].Text, FontAwesome.Font10, menuDownFontColor, rect, b,
                             AliType.中, AliType.中, 0, StringFormatFlags.NoWrap);
-                        item2 = list[num9];
+                        item2 = list[itemIndex];
                     }
                     else
                     {
-                        Dr.DrawString(list[num9].Text, FontAwesome.Font10, menuFontColor, rect, b,
+                        Dr.DrawString(list[itemIndex].Text, FontAwesome.Font10, menuFontColor, rect, b,
                             AliType.中, AliType.中, 0, StringFormatFlags.NoWrap);
                     }
-                    num9++;
+                    itemIndex++;
                 }
                 count++;
-                y -= num8;
+                y -= rowHeight;
             }
 
             if (isMouseLeftDown && GotoItemBase != item2)
@@ -1008,9 +1008,9 @@ namespace CoreUI
             if (page.Text == "")
                 return;
 
-            int num = 32;
-            Rectangle rectangle = new Rectangle(b.X, b.Y, num, b.Height);
-            Rectangle layoutRectangle = new Rectangle(b.X + b.Width - num, b.Y, num, b.Height);
+            int buttonWidth = 32;
+            Rectangle rectangle = new Rectangle(b.X, b.Y, buttonWidth, b.Height);
+            Rectangle layoutRectangle = new Rectangle(b.X + b.Width - buttonWidth, b.Y, buttonWidth, b.Height);
             backButtonRect = rectangle;
             homeButtonRect = layoutRectangle;
             Dr.DrawRectangleFill(titleBar, a, titleBackColor);
@@ -1426,20 +1426,20 @@ namespace CoreUI
                 a.rectDraw = rectangle5;
                 int r = o + 3;
                 RectangleF s = new RectangleF(bodyRect.X + r, (int)(bodyRect.Y + d + 2), bodyRect.Width - r - 15, a.Height);
-                bool num = Dr.RectInP(rectangle5, MouseX, MouseY);
+                bool hovered = Dr.RectInP(rectangle5, MouseX, MouseY);
                 // The title bar hides rows beneath it from the pointer; selectItemBase forces a
                 // row to look selected.
                 if (Dr.RectInP(titleBarRect, MouseX, MouseY))
-                    num = false;
+                    hovered = false;
                 else if (selectItemBase == a)
-                    num = true;
-                if (num)
+                    hovered = true;
+                if (hovered)
                     SelectItem = a;
 
                 if (IsMenuRow(a.type))
                 {
                     #region 方法:  背景..  
-                    if (num)
+                    if (hovered)
                     {
                         Rectangle rectangle3 = new Rectangle(bodyRect.X, (int)(bodyRect.Y + d), o, a.Height);
                         Rectangle rectangle4 = new Rectangle(bodyRect.X + rectangle3.Width, (int)(bodyRect.Y + d), bodyRect.Width - rectangle3.Width, a.Height);
@@ -1510,7 +1510,7 @@ namespace CoreUI
                         (int)(bodyRect.Y + d) + 2, width, a.Height);
 
                     ARGB fontColor = ItemPage.fontColor;
-                    if (num)
+                    if (hovered)
                     {
                         if (isMouseLeftDown)
                             fontColor = ItemPage.fireFontColorDow;
@@ -1519,7 +1519,7 @@ namespace CoreUI
                     }
 
                     ARGB icoColor = ItemPage.icoColor;
-                    if (num)
+                    if (hovered)
                         icoColor = ItemPage.icoColorFire;
                     if (a.icoColor != null)
                         icoColor = a.icoColor;
@@ -1564,7 +1564,7 @@ namespace CoreUI
                     string expText = '\uf078'.ToString();
                     if (a.bodyPage != null)
                     {
-                        if (num)
+                        if (hovered)
                         {
                             if (isAllExp)
                                 linkText = a.isExp ? "" : expText;
@@ -1579,7 +1579,7 @@ namespace CoreUI
                     }
                     if (a.isRightMenuIco)
                         linkText = '\uf03a'.ToString();
-                    if (num)
+                    if (hovered)
                         linkColor = ItemPage.fontLinkColorFire;
 
                     if (linkText != "")
@@ -1592,7 +1592,7 @@ namespace CoreUI
                             else
                                 Dr.DrawString(linkText, ItemPage.fontLink, linkColor, rectangleF3, b, AliType.上或左, AliType.中);
                         }
-                        else if (!num)
+                        else if (!hovered)
                         {
                             Dr.DrawString(linkText, ItemPage.fontLink, ItemPage.fontLinkColor, rectangleF3, b, AliType.上或左, AliType.中);
                         }
@@ -1623,10 +1623,10 @@ namespace CoreUI
                     #region 方法:  菜单按钮..  
                     // Buttons show on hover, or always when the row has no text. They are laid out
                     // right to left, each 1 px overlapping the last.
-                    if (a.type == ItemType.菜单按钮项 && (num || a.Text == ""))
+                    if (a.type == ItemType.菜单按钮项 && (hovered || a.Text == ""))
                     {
                         string[] names = a.MenuButtionText.Split('|').Where(t => t.Trim() != "").ToArray();
-                        float num17 = 0f;
+                        float rightOffset = 0f;
                         for (int index = names.Length - 1; index >= 0; index--)
                         {
                             string text = names[index];
@@ -1640,13 +1640,13 @@ namespace CoreUI
                                     text = '\uf08a'.ToString();
                             }
                             SizeF sizeF8 = b.MeasureString(text, ItemPage.fontVoid.Font);
-                            RectangleF rectangleF1 = new RectangleF(rectangleF3.X + rectangleF3.Width - sizeF8.Width - 12f - num17,
+                            RectangleF rectangleF1 = new RectangleF(rectangleF3.X + rectangleF3.Width - sizeF8.Width - 12f - rightOffset,
                                 rectangleF3.Y + 3f, sizeF8.Width + 6f, sizeF8.Height + 13f);
                             a.butRect = rectangleF1;
                             a.buts.Add(names[index]);
                             a.butsRect.Add(rectangleF1);
                             DrawButton(b, rectangleF1, text, null);
-                            num17 += rectangleF1.Width - 1f;
+                            rightOffset += rectangleF1.Width - 1f;
                         }
                     }
                     #endregion
@@ -1714,7 +1714,7 @@ namespace CoreUI
 
                         // The edit box shows only for the hovered row and only while no inertia is
                         // running, so it does not lag behind scrolling.
-                        if (num && movePyl == 0)
+                        if (hovered && movePyl == 0)
                         {
                             if (!a.textBox.Visible)
                                 a.textBox.Visible = true;
@@ -1838,8 +1838,8 @@ namespace CoreUI
         /// </summary>
         void DrawHint(Graphics a, System.Drawing.RectangleF b, string c, System.Drawing.RectangleF d)
         {
-            bool flag = Dr.RectInP(b, MouseX, MouseY);
-            if (flag && isMouseLeftDown)
+            bool hovered = Dr.RectInP(b, MouseX, MouseY);
+            if (hovered && isMouseLeftDown)
             {
                 b.Offset(1f, 1f);
             }
@@ -1893,12 +1893,12 @@ namespace CoreUI
             }
             System.Drawing.RectangleF rectDraw = b;
 
-            bool flag = Dr.RectInP(b, MouseX, MouseY);
-            if (flag && isMouseLeftDown)
+            bool hovered = Dr.RectInP(b, MouseX, MouseY);
+            if (hovered && isMouseLeftDown)
             {
                 b.Offset(1f, 1f);
             }
-            if (flag)
+            if (hovered)
             {
                 Dr.DrawRoundedRectangle(rectDraw, 1, a, buttonHoverLineColor, buttonHoverBackColor);
                 Dr.DrawString(c, ItemPage.fontVoid, d, b, a,
