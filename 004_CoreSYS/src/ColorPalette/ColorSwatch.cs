@@ -15,7 +15,7 @@ namespace ColorPalette
 			// Alpha drops by an equal step each time. With 3 steps the step is 85, so the shades
 			// have alpha 255, 170, 85 and 0. The list always holds num_steps + 1 entries, the
 			// first fully opaque.
-			double num = 255.0 / num_steps;
+			double step = 255.0 / num_steps;
 			list.Add(new ColorSwatch(255, (int)color.R, (int)color.G, (int)color.B));
 			for (int i = 1; i <= num_steps; i++)
 			{
@@ -23,8 +23,8 @@ namespace ColorPalette
 				// rounding never leaves it slightly visible.
 				if (i != num_steps)
 				{
-					double num2 = (num_steps - i) * num;
-					list.Add(new ColorSwatch((int)num2, (int)color.R, (int)color.G, (int)color.B));
+					double alpha = (num_steps - i) * step;
+					list.Add(new ColorSwatch((int)alpha, (int)color.R, (int)color.G, (int)color.B));
 				}
 				else
 				{
@@ -152,8 +152,8 @@ namespace ColorPalette
 		public System.Drawing.Pen EnsurePen()
 		{
 			// The pen is created on first use, because the constructors never build one.
-			bool flag = this.pen == null;
-			if (flag)
+			bool noPen = this.pen == null;
+			if (noPen)
 			{
 				this.pen = new System.Drawing.Pen(this.ComputeColor());
 			}
@@ -171,8 +171,8 @@ namespace ColorPalette
 		public System.Drawing.Brush EnsureBrush()
 		{
 			// The brush is created on first use, from the same color as the pen.
-			bool flag = this.brush == null;
-			if (flag)
+			bool noBrush = this.brush == null;
+			if (noBrush)
 			{
 				this.brush = new System.Drawing.SolidBrush(this.ComputeColor());
 			}
@@ -191,8 +191,8 @@ namespace ColorPalette
 		{
 			// Only values above 255 are pulled back. Color.FromArgb throws for any part outside 0
 			// to 255, so a negative alpha or any out-of-range color part still fails here.
-			bool flag = this.Alpha > 255;
-			if (flag)
+			bool overMax = this.Alpha > 255;
+			if (overMax)
 			{
 				this.Alpha = 255;
 			}
@@ -261,8 +261,8 @@ namespace ColorPalette
 			ColorSwatch result = ColorSwatch.Presets[ColorSwatch.presetIndex++];
 			// The index wraps after the last preset, so calls cycle through the five presets in
 			// order.
-			bool flag = ColorSwatch.presetIndex == ColorSwatch.Presets.Length;
-			if (flag)
+			bool pastLast = ColorSwatch.presetIndex == ColorSwatch.Presets.Length;
+			if (pastLast)
 			{
 				ColorSwatch.presetIndex = 0;
 			}

@@ -212,31 +212,31 @@ namespace CoreSYS
             StringBuilder str = new StringBuilder("");
             for (int i = 0; i < list.Count; i++)
             {
-                string text2;
+                string itemText;
                 // fun is never called for null items.
                 if (list[i] != null)
                 {
-                    text2 = fun(list[i]);
+                    itemText = fun(list[i]);
                 }
                 else
                 {
-                    text2 = "";
+                    itemText = "";
                 }
 
                 if (nofg2 != null)
                 {
                     if (nofg2.Where(t => (t == i)).Count() == 0)
                     {
-                        str.Append(fgf2 + text2 + fgf2);
+                        str.Append(fgf2 + itemText + fgf2);
                     }
                     else
                     {
-                        str.Append(text2);
+                        str.Append(itemText);
                     }
                 }
                 else
                 {
-                    str.Append(fgf2 + text2 + fgf2);
+                    str.Append(fgf2 + itemText + fgf2);
                 }
 
                 if (i < list.Count - 1)
@@ -259,30 +259,30 @@ namespace CoreSYS
             StringBuilder str = new StringBuilder("");
             for (int i = 0; i < list.Count; i++)
             {
-                string text2;
+                string itemText;
                 if (list[i] != null)
                 {
-                    text2 = list[i].ToString();
+                    itemText = list[i].ToString();
                 }
                 else
                 {
-                    text2 = "";
+                    itemText = "";
                 }
 
                 if (nofg2 != null)
                 {
                     if (nofg2.Where(t => (t == i)).Count() == 0)
                     {
-                        str.Append(fgf2 + text2 + fgf2);
+                        str.Append(fgf2 + itemText + fgf2);
                     }
                     else
                     {
-                        str.Append(text2);
+                        str.Append(itemText);
                     }
                 }
                 else
                 {
-                    str.Append(fgf2 + text2 + fgf2);
+                    str.Append(fgf2 + itemText + fgf2);
                 }
 
                 if (i < list.Count - 1)
@@ -308,30 +308,30 @@ namespace CoreSYS
             list = list.Where(t => t.ToString().Trim() != "").ToList(); StringBuilder str = new StringBuilder("");
             for (int i = 0; i < list.Count; i++)
             {
-                string text2;
+                string itemText;
                 if (list[i] != null)
                 {
-                    text2 = list[i].ToString();
+                    itemText = list[i].ToString();
                 }
                 else
                 {
-                    text2 = "";
+                    itemText = "";
                 }
 
                 if (nofg2 != null)
                 {
                     if (nofg2.Where(t => (t == i)).Count() == 0)
                     {
-                        str.Append(fgf2 + text2 + fgf2);
+                        str.Append(fgf2 + itemText + fgf2);
                     }
                     else
                     {
-                        str.Append(text2);
+                        str.Append(itemText);
                     }
                 }
                 else
                 {
-                    str.Append(fgf2 + text2 + fgf2);
+                    str.Append(fgf2 + itemText + fgf2);
                 }
 
                 if (i < list.Count - 1)
@@ -460,37 +460,37 @@ namespace CoreSYS
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static string Trim空格(string str)
         {
-            string str2 = "";
-            bool break1 = false;
+            string leftTrimmed = "";
+            bool seenNonSpace = false;
             for (int i = 0; i < str.Length; i++)
             {
-                // Once the first non-space character is seen, break1 stays true, so every later
+                // Once the first non-space character is seen, seenNonSpace stays true, so every later
                 // character is copied.
                 if (str[i] != ' ' && str[i] != (char)12288)
                 {
-                    break1 = true;
+                    seenNonSpace = true;
                 }
 
-                if (break1)
+                if (seenNonSpace)
                 {
-                    str2 += str[i];
+                    leftTrimmed += str[i];
                 }
             }
 
-            str = str2;
+            str = leftTrimmed;
 
             string end = "";
-            break1 = false;
+            seenNonSpace = false;
             // Second pass, walking backwards and prepending, so the trailing spaces are cut the
             // same way.
             for (int j = str.Length - 1; j >= 0; j--)
             {
                 if (str[j] != ' ' && str[j] != (char)12288)
                 {
-                    break1 = true;
+                    seenNonSpace = true;
                 }
 
-                if (break1)
+                if (seenNonSpace)
                 {
                     end = str[j] + end;
                 }
@@ -814,7 +814,7 @@ namespace CoreSYS
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static int GetListListCount<T>(List<List<T>> list)
         {
-            int num =
+            int total =
              0;
 
             foreach (List<T> ii in list)
@@ -824,10 +824,10 @@ namespace CoreSYS
                     continue;
                 }
 
-                num += ii.Count;
+                total += ii.Count;
             }
 
-            return num;
+            return total;
         }
 
 
@@ -856,22 +856,22 @@ namespace CoreSYS
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static string GetPace(string str)
         {
-            string str2 = "";
+            string pace = "";
             char c;
             for (int r = 0; r < str.Length; r++)
             {
                 c = str[r];
                 if (TextYZ.ChineseChar(c.ToString()))
                 {
-                    str2 += "１";
+                    pace += "１";
                 }
                 else
                 {
-                    str2 += "１";
+                    pace += "１";
                 }
             }
 
-            return str2;
+            return pace;
         }
 
 

@@ -233,11 +233,11 @@ namespace CoreSYS
                 string local = OSEnvironment.RunPath_Dir() + @"freeway\\" + us.FilePath;
                 if (!_isInside(OSEnvironment.RunPath_Dir() + @"freeway\\", us.FilePath))
                     return false;
-                int flag = 0;
+                int attempts = 0;
                 while (true)
                 {
-                    flag++;
-                    if (flag >= 5)
+                    attempts++;
+                    if (attempts >= 5)
                         return false;
 
                     upurl = upurl.Replace("\\", "/");

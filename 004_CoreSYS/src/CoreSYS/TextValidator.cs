@@ -632,27 +632,27 @@ namespace CoreSYS
         {
             // Returns as soon as the first run of digits ends, so "木头850 金色 20K" gives 850. No
             // digits gives 0. A run too long for long makes TryParse fail and also gives 0.
-            string num = "";
+            string digits = "";
             for (int i = 0; i < str.Length; i++)
             {
                 if (CharIsNum(str[i]))
                 {
-                    num += str[i].ToString();
+                    digits += str[i].ToString();
                     continue;
                 }
-                if (num != "")
+                if (digits != "")
                 {
                     long weightI = 0;
-                    long.TryParse(num, out weightI);
+                    long.TryParse(digits, out weightI);
                     return weightI;
                 }
             }
-            if (num == "")
+            if (digits == "")
             {
-                num = "0";
+                digits = "0";
             }
             long weightIs = 0;
-            long.TryParse(num, out weightIs);
+            long.TryParse(digits, out weightIs);
             return weightIs;
         }
         /// <summary>
@@ -667,7 +667,7 @@ namespace CoreSYS
             // Collects every ASCII digit anywhere in the string and drops everything else, so
             // "a1-b2c3" gives 123. If there are no digits, Convert.ToInt64 gets an empty string
             // and throws. An overflow also throws. Both cases are caught below and return -1.
-            string num = "";
+            string digits = "";
             for (int i = str.Length - 1; i >= 0; i--)
             {
                 if (str[i] > '9')
@@ -676,13 +676,13 @@ namespace CoreSYS
                 }
                 if (!(str[i] < '0'))
                 {
-                    num = str[i].ToString() + num;
+                    digits = str[i].ToString() + digits;
                 }
             }
 
             try
             {
-                return Convert.ToInt64(num);
+                return Convert.ToInt64(digits);
             }
             catch
             { }
@@ -702,16 +702,16 @@ namespace CoreSYS
             // Reads only a leading run of digits and dots. "12.5.7kg" collects "12.5.7", and the
             // split below shortens that to "12.5". Input that starts with any other character
             // leaves this empty, and the method returns double.MaxValue.
-            string num = "";
+            string digits = "";
             for (int i = 0; i < str.Length; i++)
             {
                 if (str[i] >= '0' && str[i] <= '9')
                 {
-                    num+=str[i];                  
+                    digits+=str[i];                  
                 }
                 else if (str[i] =='.')
                 {
-                    num += str[i];
+                    digits += str[i];
                 }
                 else
                 {
@@ -721,17 +721,17 @@ namespace CoreSYS
 
             // Three or more parts means two or more dots, so only the first two parts are joined:
             // "1.2.3" becomes "1.2". A single dot is left for double.TryParse to handle.
-            string[] nums = num.Split('.');
+            string[] nums = digits.Split('.');
             if (nums.Length >= 3)
             {
-                num = nums[0] + "." + nums[1];
+                digits = nums[0] + "." + nums[1];
             }
-            if (!string.IsNullOrEmpty(num))
+            if (!string.IsNullOrEmpty(digits))
             {
                 try
                 {
                     double re;
-                    if (double.TryParse(num, out re))
+                    if (double.TryParse(digits, out re))
                     {
                         return re;
                     }

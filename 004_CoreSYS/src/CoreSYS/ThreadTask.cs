@@ -107,14 +107,14 @@ public partial class ThreadTask<T>
             maxNum = 1;
         // Batch size rounds down and the last batch takes the rest: 43 items over 8 gives seven
         // batches of 5 and a last of 8.
-        int num = funs.Count / maxNum;
+        int batchSize = funs.Count / maxNum;
         List<T> temp = new List<T>();
         for (int i = 0; i < funs.Count; i++)
         {
             temp.Add(funs[i]);
             // The all.Count check keeps the batch count at maxNum by folding the remainder into
             // the last batch.
-            if (temp.Count == num && all.Count < maxNum - 1)
+            if (temp.Count == batchSize && all.Count < maxNum - 1)
             {
                 all.Add(temp);
                 temp = new List<T>();

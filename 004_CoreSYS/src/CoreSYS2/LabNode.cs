@@ -101,19 +101,19 @@ namespace CoreSYS2
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public int DelDatLab(string name)
 		{
-			int num = 0;
+			int removed = 0;
 			for (int i = 0; i < this.dats.Count; i++)
 			{
 				if (this.dats[i].name == name)
 				{
 					this.dats.RemoveAt(i);
-					num++;
+					removed++;
 					// Step back after RemoveAt so the element that shifted into slot i is checked
 					// too; without it, two adjacent matches would leave the second one in place.
 					i--;
 				}
 			}
-			return num;
+			return removed;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -134,7 +134,7 @@ namespace CoreSYS2
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static LabNode MergeDatLab(List<LabNode> labs)
 		{
-			List<List<DatLab>> list = new List<List<DatLab>>();
+			List<List<DatLab>> groups = new List<List<DatLab>>();
 			using (List<LabNode>.Enumerator enumerator = labs.GetEnumerator())
 			{
 				while (enumerator.MoveNext())
@@ -142,56 +142,56 @@ namespace CoreSYS2
 					LabNode datLabOp = enumerator.Current;
 					foreach (DatLab datLab in datLabOp.dats)
 					{
-						List<DatLab> list2 = LabNode.GetLab(list, datLab.name);
-						if (list2 == null)
+						List<DatLab> existing = LabNode.GetLab(groups, datLab.name);
+						if (existing == null)
 						{
 							// The first record of each name is stored as a new DatLab copy, so
 							// later merges never change the source record's own entry; the records
 							// added after it are the originals.
-							list2 = new List<DatLab>
+							existing = new List<DatLab>
 							{
 								new DatLab(datLab.name, datLab.value, false)
 							};
-							list.Add(list2);
+							groups.Add(existing);
 						}
 						else
 						{
-							list2.Add(datLab);
+							existing.Add(datLab);
 						}
 					}
 				}
 			}
-			List<DatLab> list3 = new List<DatLab>();
-			foreach (List<DatLab> list4 in list)
+			List<DatLab> merged = new List<DatLab>();
+			foreach (List<DatLab> nameGroup in groups)
 			{
-				bool flag = true;
-				double num = 0.0;
-				foreach (DatLab datLab2 in list4)
+				bool allNumeric = true;
+				double sum = 0.0;
+				foreach (DatLab datLab2 in nameGroup)
 				{
-					double num2;
-					if (!double.TryParse(datLab2.value, out num2))
+					double parsed;
+					if (!double.TryParse(datLab2.value, out parsed))
 					{
-						flag = false;
+						allNumeric = false;
 						break;
 					}
-					num += num2;
+					sum += parsed;
 				}
 				// Built before knowing whether every value parsed; when any value is not a number
 				// the summed text is replaced by the joined values below. Example: "2" and "3.5"
 				// give "5.5", while "2" and "a" give "2、a".
-				DatLab datLab3 = new DatLab(list4[0].name, num.ToString(), false);
-				if (!flag)
+				DatLab datLab3 = new DatLab(nameGroup[0].name, sum.ToString(), false);
+				if (!allNumeric)
 				{
-					List<string> list5 = new List<string>();
-					foreach (DatLab datLab4 in list4)
+					List<string> values = new List<string>();
+					foreach (DatLab datLab4 in nameGroup)
 					{
-						list5.Add(datLab4.value);
+						values.Add(datLab4.value);
 					}
-					datLab3.value = ListCounter.ListToText<string>(list5, "、", "", new int[0]);
+					datLab3.value = ListCounter.ListToText<string>(values, "、", "", new int[0]);
 				}
-				list3.Add(datLab3);
+				merged.Add(datLab3);
 			}
-			return new LabNode(list3);
+			return new LabNode(merged);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -243,10 +243,10 @@ namespace CoreSYS2
 		private TreeNode BuildTreeNode(string prefix, LabNode datLabOp, int dirIco, int labIco, string str, ContextMenuStrip menu, List<LabNode> visited = null)
 		{
 			TreeNode treeNode = new TreeNode(str, dirIco, dirIco);
-			string text = prefix;
-			if (text != "")
+			string path = prefix;
+			if (path != "")
 			{
-				text += ".";
+				path += ".";
 			}
 			TreeNode treeNode2 = new TreeNode("内部数据项");
 			foreach (LabNode datLabOp2 in datLabOp.parbodys)
@@ -254,11 +254,11 @@ namespace CoreSYS2
 				TreeNode treeNode3 = new TreeNode(datLabOp2.name, dirIco, dirIco);
 				foreach (DatLab datLab in datLabOp2.dats)
 				{
-					TreeNode treeNode4 = new TreeNode(string.Format("{0} ({1})", text + datLabOp2.name + "【" + datLab.name, datLab.value), labIco, labIco);
+					TreeNode treeNode4 = new TreeNode(string.Format("{0} ({1})", path + datLabOp2.name + "【" + datLab.name, datLab.value), labIco, labIco);
 					// The node Name holds the bracketed path used for lookups, and the corner
 					// bracket separates the inner group name from the field name, while the Text
 					// shows the value for display.
-					treeNode4.Name = "[" + text + datLabOp2.name + "【" + datLab.name + "]";
+					treeNode4.Name = "[" + path + datLabOp2.name + "【" + datLab.name + "]";
 					// With no menu the shorter form "[field] (value)" is shown, and the path
 					// prefix is left out.
 					if (menu == null)
@@ -280,13 +280,13 @@ namespace CoreSYS2
 				// calls reuse it.
 				List<List<LabNode>> groups = LinqExp.GroupByPredicate<LabNode>(datLabOp.bodys, LabNode.LabComparers.NamesEqualFunc ?? (LabNode.LabComparers.NamesEqualFunc = new LinqExp.GroupPredicate<LabNode>(LabNode.LabComparers.Instance.NamesMatch)));
 				TreeNode treeNode10 = new TreeNode("数据体");
-				foreach (List<LabNode> list in groups)
+				foreach (List<LabNode> group in groups)
 				{
-					TreeNode treeNode5 = new TreeNode(list[0].name);
-					List<TreeNode> list2 = new List<TreeNode>();
-					for (int i = 0; i < list.Count; i++)
+					TreeNode treeNode5 = new TreeNode(group[0].name);
+					List<TreeNode> childNodes = new List<TreeNode>();
+					for (int i = 0; i < group.Count; i++)
 					{
-						LabNode datLabOp3 = list[i];
+						LabNode datLabOp3 = group[i];
 						// visited holds the ancestors on the current path; a child already in it
 						// is skipped, which stops a body that refers back to an ancestor from
 						// recursing forever.
@@ -296,24 +296,24 @@ namespace CoreSYS2
 							{
 								// Each branch takes its own copy of the path, so sibling subtrees
 								// do not see each other's entries.
-								List<LabNode> list3 = visited.ToList<LabNode>();
-								list3.Add(datLabOp);
-								TreeNode treeNode6 = this.BuildTreeNode(text + datLabOp3.name, datLabOp3, dirIco, labIco, datLabOp3.name, menu, list3);
-								list2.Add(treeNode6);
+								List<LabNode> childVisited = visited.ToList<LabNode>();
+								childVisited.Add(datLabOp);
+								TreeNode treeNode6 = this.BuildTreeNode(path + datLabOp3.name, datLabOp3, dirIco, labIco, datLabOp3.name, menu, childVisited);
+								childNodes.Add(treeNode6);
 							}
 						}
 						else
 						{
-							TreeNode treeNode7 = this.BuildTreeNode(text + datLabOp3.name, datLabOp3, dirIco, labIco, datLabOp3.name, menu, new List<LabNode>
+							TreeNode treeNode7 = this.BuildTreeNode(path + datLabOp3.name, datLabOp3, dirIco, labIco, datLabOp3.name, menu, new List<LabNode>
 							{
 								datLabOp
 							});
-							list2.Add(treeNode7);
+							childNodes.Add(treeNode7);
 						}
 					}
-					for (int j = 0; j < list2.Count; j++)
+					for (int j = 0; j < childNodes.Count; j++)
 					{
-						TreeNode treeNode8 = list2[j];
+						TreeNode treeNode8 = childNodes[j];
 						// Same-named bodies are numbered from 1 within their group in display
 						// order, so "Item" shows as "Item1", "Item2".
 						treeNode8.Text += (j + 1).ToString();
@@ -328,8 +328,8 @@ namespace CoreSYS2
 			}
 			foreach (DatLab datLab2 in datLabOp.dats)
 			{
-				TreeNode treeNode9 = new TreeNode(string.Format("{0} ({1})", text + datLab2.name, datLab2.value), labIco, labIco);
-				treeNode9.Name = "[" + text + datLab2.name + "]";
+				TreeNode treeNode9 = new TreeNode(string.Format("{0} ({1})", path + datLab2.name, datLab2.value), labIco, labIco);
+				treeNode9.Name = "[" + path + datLab2.name + "]";
 				treeNode9.ContextMenuStrip = menu;
 				treeNode.Nodes.Add(treeNode9);
 			}

@@ -46,9 +46,9 @@ namespace CoreSYS2
                         val = Exp.Comput(exp[d][p]);
                     }
 
-                    double num = 0;
-                    double.TryParse(val, out num);
-                    int s = (int)num;
+                    double parsed = 0;
+                    double.TryParse(val, out parsed);
+                    int s = (int)parsed;
                     if (s <= 0)
                     {
                         s = 1;

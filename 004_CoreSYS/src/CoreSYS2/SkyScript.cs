@@ -150,8 +150,8 @@ namespace CoreSYS2
         /// </summary>
         public static string run_(string 分隔符, string code, LabNode dop, string 屏蔽标签字符 = "", bool 是否保留未找到的数据标签 = false, int runP = 0)
         {
-            List<SkyScript> list1;
-            List<SkyScript> list2;
+            List<SkyScript> scripts;
+            List<SkyScript> sourceScripts;
             string txt = code;
 
             if (!code.Contains("[") || !code.Contains("]"))
@@ -160,18 +160,18 @@ namespace CoreSYS2
             }
 
             // Simple labels are replaced inside CollectScripts; only labels with directory nodes
-            // come back in list1/list2 and are expanded here.
-            txt = CollectScripts(out list1, out list2, code, dop, 屏蔽标签字符, 是否保留未找到的数据标签, runP);
+            // come back in scripts/sourceScripts and are expanded here.
+            txt = CollectScripts(out scripts, out sourceScripts, code, dop, 屏蔽标签字符, 是否保留未找到的数据标签, runP);
 
-            for (int i = 0; i < list1.Count; i++)
+            for (int i = 0; i < scripts.Count; i++)
             {
                 // Each label can produce several values; they are joined with the chosen
                 // separator, so run2 passes "`", the separator FunCPU.GetUnits splits on.
-                List<string> vals = runBody(分隔符, list1[i], dop, 是否保留未找到的数据标签);
+                List<string> vals = runBody(分隔符, scripts[i], dop, 是否保留未找到的数据标签);
                 string ts = ListCounter.ListToText(vals, 分隔符, "");
-                // list2 holds the label as it appeared in the original text, so the replace
-                // matches the literal source even when list1 holds an inner-expanded version.
-                txt = txt.Replace(list2[i].codeScriptText, ts);
+                // sourceScripts holds the label as it appeared in the original text, so the replace
+                // matches the literal source even when scripts holds an inner-expanded version.
+                txt = txt.Replace(sourceScripts[i].codeScriptText, ts);
             }
             return txt;
         }

@@ -159,9 +159,9 @@ namespace PublicLib
         public void Add(params string[] texts)
         {
             string[] array = texts;
-            for (int num = 0; num < array.Length; num++)
+            for (int i = 0; i < array.Length; i++)
             {
-                string text = array[num];
+                string text = array[i];
                 Add(text);
             }
         }

@@ -101,30 +101,30 @@ namespace RalvoDor
 		private static string WrapText(string a, int b = 26)
 		{
 			string text = "";
-			double num = 0.0;
+			double lineWidth = 0.0;
 			for (int i = 0; i < a.Length; i++)
 			{
 				if (CoreSYS.BoxSelector.isHZ(a[i]))
 				{
-					num += 1.0;
+					lineWidth += 1.0;
 				}
 				else
 				{
-					num += 0.5;
+					lineWidth += 0.5;
 				}
 				text += a[i].ToString();
-				if (num >= 26.0)
+				if (lineWidth >= 26.0)
 				{
 					// The break goes after the character that reaches the limit, so a line may
 					// hold up to 26 units or slightly more with mixed text.
 					text += "\r\n";
-					num = 0.0;
+					lineWidth = 0.0;
 				}
 				// A newline in the input starts a fresh line count, so explicit breaks are kept
 				// without adding an extra wrap right after them.
 				if (a[i] == '\n')
 				{
-					num = 0.0;
+					lineWidth = 0.0;
 				}
 			}
 			return text;

@@ -47,13 +47,13 @@ namespace CoreSYS.UpSoft
 		private string GetFileNameFromUrl(string a)
 		{
 			string result = "";
-			for (int num = a.Length - 1; num >= 0; num--)
+			for (int i = a.Length - 1; i >= 0; i--)
 			{
-				if (a[num] == '/')
+				if (a[i] == '/')
 				{
 					return result;
 				};
-				result = a[num] + result;
+				result = a[i] + result;
 			};
 			return result;
 		}
