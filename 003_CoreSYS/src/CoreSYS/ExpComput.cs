@@ -112,7 +112,7 @@ namespace CoreSYS
         {
             Unit ptr;
             string str, cha;
-            double num = 0, num2 = 0;
+            double lvalue = 0, rvalue = 0;
             int signcount = 0;
             int signcount2 = 0;
             int k = 0;
@@ -129,8 +129,8 @@ namespace CoreSYS
                     str = ptr.Code;
                     cha = "";
                     //浮点数
-                    num = 0;
-                    num2 = 0;
+                    lvalue = 0;
+                    rvalue = 0;
                     //用于判断小数位数
                     signcount = 0;
                     signcount2 = 0;
@@ -150,9 +150,9 @@ namespace CoreSYS
                         }
                         if (signcount == 0)
                         {
-                            num *= 10;
+                            lvalue *= 10;
                         }
-                        num += (t - 48) * System.Math.Pow(10, -signcount);
+                        lvalue += (t - 48) * System.Math.Pow(10, -signcount);
                         k++;
                         if (signcount != 0)
                         {
@@ -178,9 +178,9 @@ namespace CoreSYS
                         }
                         if (signcount2 == 0)
                         {
-                            num2 *= 10;
+                            rvalue *= 10;
                         }
-                        num2 += (t - 48) * System.Math.Pow(10, -signcount2);
+                        rvalue += (t - 48) * System.Math.Pow(10, -signcount2);
                         k++;
                         if (signcount2 != 0)
                         {
@@ -188,7 +188,7 @@ namespace CoreSYS
                         }
                     }
 
-                    fun = new Fun(cha, t2, num, num2);
+                    fun = new Fun(cha, t2, lvalue, rvalue);
                     ptr.value = fun.calc();
                 }
                 ptr = ptr.Next;
@@ -200,63 +200,63 @@ namespace CoreSYS
         public Node Tree(Unit head)
         {
             Node tree = null, ptr = null, temp = null;
-            Unit ptr2 = head;
+            Unit unit = head;
             int tag = 0;
             bool hasoperation = false;
 
             //多个式子条件遍历
-            while (ptr2 != null)
+            while (unit != null)
             {
-                if (ptr2.Type == 0)
+                if (unit.Type == 0)
                 {
                     hasoperation = true;
                     if (tree == null)
                     {
-                        ptr = new Node(ptr2.Operation, ptr2.PRI, 1);
+                        ptr = new Node(unit.Operation, unit.PRI, 1);
                         tree = ptr;
                         temp = tree;
-                        tag = ptr2.PRI;
-                        if (ptr2.Pre == null)
+                        tag = unit.PRI;
+                        if (unit.Pre == null)
                         {
                             ptr.Left = new Node(' ', 0, 0, 0);
                         }
                         else
                         {
-                            ptr.Left = new Node(' ', 0, 0, ptr2.Pre.value);
+                            ptr.Left = new Node(' ', 0, 0, unit.Pre.value);
                         }
-                        if (ptr2.Next == null)
+                        if (unit.Next == null)
                         {
                             ptr.Right = new Node(' ', 0, 0, 0);
                         }
                         else
                         {
-                            ptr.Right = new Node(' ', 0, 0, ptr2.Next.value);
+                            ptr.Right = new Node(' ', 0, 0, unit.Next.value);
                         }
                     }
-                    else if (ptr2.PRI > tag)
+                    else if (unit.PRI > tag)
                     {
-                        Node node = new Node(ptr2.Operation, ptr2.PRI, 1);
+                        Node node = new Node(unit.Operation, unit.PRI, 1);
                         temp.Right = node;
                         node.Head = temp;
                         temp = temp.Right;
-                        temp.Left = new Node(' ', 0, 0, ptr2.Pre.value);
-                        temp.Right = new Node(' ', 0, 0, ptr2.Next.value);
-                        tag = ptr2.PRI;
+                        temp.Left = new Node(' ', 0, 0, unit.Pre.value);
+                        temp.Right = new Node(' ', 0, 0, unit.Next.value);
+                        tag = unit.PRI;
                     }
                     else
                     {
                         //同级或更低的运算符：上溯到最高的不低于它的节点，以该节点为左子树
-                        while (temp.Head != null && temp.Head.GetPri() >= ptr2.PRI) temp = temp.Head;
-                        ptr = new Node(ptr2.Operation, ptr2.PRI, 1);
+                        while (temp.Head != null && temp.Head.GetPri() >= unit.PRI) temp = temp.Head;
+                        ptr = new Node(unit.Operation, unit.PRI, 1);
                         ptr.Left = temp;
-                        ptr.Right = new Node(' ', 0, 0, ptr2.Next.value);
+                        ptr.Right = new Node(' ', 0, 0, unit.Next.value);
                         ptr.Head = temp.Head;
                         if (temp.Head == null) tree = ptr; else temp.Head.Right = ptr;
                         temp = ptr;
-                        tag = ptr2.PRI;
+                        tag = unit.PRI;
                     }
                 }
-                ptr2 = ptr2.Next;
+                unit = unit.Next;
             }
 
             if (!hasoperation)

@@ -149,8 +149,8 @@ namespace CoreSYS
             }
             Assembly asm = cs4.CompiledAssembly;
             Type type1 = asm.GetType(PartStrings.CoreSysStrings.Get(3446));
-            object obj1 = type1.InvokeMember(PartStrings.CoreSysStrings.Get(3468), BindingFlags.InvokeMethod, null, null, null);
-            return obj1.ToString();
+            object result = type1.InvokeMember(PartStrings.CoreSysStrings.Get(3468), BindingFlags.InvokeMethod, null, null, null);
+            return result.ToString();
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]

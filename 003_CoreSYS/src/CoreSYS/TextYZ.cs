@@ -479,7 +479,7 @@ namespace CoreSYS
 			{
 				string sfz = v;
 				string[] charSFZ = { "1", "0", "X", "9", "8", "7", "6", "5", "4", "3", "2" };
-				double num = 0;
+				double checksum = 0;
 				Regex ereg = new Regex(@"^[\d]*$");
 				Match mth = ereg.Match(sfz);
 				if (!mth.Success)
@@ -504,9 +504,9 @@ namespace CoreSYS
 				// mod 11 indexes charSFZ to give the expected last character.
 				for (int i = 17; i > 0; i--)
 				{
-					num += Math.Pow(2, i) % 11 * int.Parse(sfz[17 - i].ToString(), System.Globalization.NumberStyles.HexNumber);
+					checksum += Math.Pow(2, i) % 11 * int.Parse(sfz[17 - i].ToString(), System.Globalization.NumberStyles.HexNumber);
 				}
-				if (sfz.Substring(17).ToUpper() != charSFZ[(int)(num % 11)])
+				if (sfz.Substring(17).ToUpper() != charSFZ[(int)(checksum % 11)])
 				{
 					return false;
 				}
@@ -548,12 +548,12 @@ namespace CoreSYS
 				{
 					return true;
 				}
-				double num = 0;
+				double checksum = 0;
 				for (int i = 17; i > 0; i--)
 				{
-					num += Math.Pow(2, i) % 11 * int.Parse(v[17 - i].ToString(), System.Globalization.NumberStyles.HexNumber);
+					checksum += Math.Pow(2, i) % 11 * int.Parse(v[17 - i].ToString(), System.Globalization.NumberStyles.HexNumber);
 				}
-				if (v.Substring(17).ToUpper() != charSFZ[Convert.ToInt32(num % 11)])
+				if (v.Substring(17).ToUpper() != charSFZ[Convert.ToInt32(checksum % 11)])
 				{
 					return false;
 				}
@@ -703,37 +703,37 @@ namespace CoreSYS
 			if (s.Split('`').Length < 4) { return false; }
 			string o = s.Split('`')[1];
 			if (!Integer(s.Split('`')[3])) { return false; }
-			int num = int.Parse(s.Split('`')[3]), num1 = 0, num3 = 0;
+			int expected = int.Parse(s.Split('`')[3]), count = 0, pos = 0;
 			// Counts occurrences that do not overlap. The first search starts at 0, and each later
 			// search starts after the previous match. An empty search substring would never reach
 			// -1.
-			while ((num3 = v.IndexOf(o, num1 == 0 ? num3 : num3 + o.Length)) != -1)
+			while ((pos = v.IndexOf(o, count == 0 ? pos : pos + o.Length)) != -1)
 			{
-				num1++;
+				count++;
 			}
-			return num1 == num;
+			return count == expected;
 		}
 
 		//精配
 		public static bool Pair(string v, string s)
 		{
 			string o, o2;
-			int num = 0, num2 = 0, num3 = 0, num4 = 0;
+			int countA = 0, countB = 0, posA = 0, posB = 0;
 			if (v == null || v == "") { return false; }
 			o = s.Split('`')[1];
 			o2 = s.Split('`')[3];
 			// Both substrings must occur at least once, and the same number of times.
-			while ((num3 = v.IndexOf(o, num == 0 ? num3 : num3 + o.Length)) != -1)
+			while ((posA = v.IndexOf(o, countA == 0 ? posA : posA + o.Length)) != -1)
 			{
-				num++;
+				countA++;
 			}
-			while ((num4 = v.IndexOf(o2, num2 == 0 ? num4 : num4 + o2.Length)) != -1)
+			while ((posB = v.IndexOf(o2, countB == 0 ? posB : posB + o2.Length)) != -1)
 			{
-				num2++;
+				countB++;
 			}
-			if (num == 0) { return false; }
-			if (num2 == 0) { return false; }
-			return num == num2;
+			if (countA == 0) { return false; }
+			if (countB == 0) { return false; }
+			return countA == countB;
 		}
 
 

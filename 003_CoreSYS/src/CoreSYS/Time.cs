@@ -148,8 +148,8 @@ namespace CoreSYS
 			DateTime dateTime = TimeZone.CurrentTimeZone.ToLocalTime(new DateTime(1970, 1, 1));
 			// The text appended to the digits sets the tick scale of the TimeSpan. long.Parse
 			// throws if the combined text is not a valid long or overflows.
-			long num = long.Parse(timeStamp + PartStrings.CoreSysStrings.Get(10686));
-			TimeSpan timeSpan = new TimeSpan(num);
+			long ticks = long.Parse(timeStamp + PartStrings.CoreSysStrings.Get(10686));
+			TimeSpan timeSpan = new TimeSpan(ticks);
 			return dateTime.Add(timeSpan);
 		}
 
@@ -157,8 +157,8 @@ namespace CoreSYS
 		public static DateTime UnixToTime000(string timeStamp)
 		{
 			DateTime dateTime = TimeZone.CurrentTimeZone.ToLocalTime(new DateTime(1970, 1, 1));
-			long num = long.Parse(timeStamp + PartStrings.CoreSysStrings.Get(10704));
-			TimeSpan timeSpan = new TimeSpan(num);
+			long ticks = long.Parse(timeStamp + PartStrings.CoreSysStrings.Get(10704));
+			TimeSpan timeSpan = new TimeSpan(ticks);
 			return dateTime.Add(timeSpan);
 		}
 
@@ -375,17 +375,17 @@ namespace CoreSYS
 			if (str.Length <= 9)
 			{
 				DateTime dateTime = Convert.ToDateTime(str);
-				var num = dateTime.Hour;
-				var num2 = DateTime.Now.Hour;
+				var hour = dateTime.Hour;
+				var nowHour = DateTime.Now.Hour;
 				// This keeps a short time on the nearer side of midnight. If it is 23:40 now and
 				// "00:10" is given, the hour 0 is below 23, so the result moves to tomorrow. If it
 				// is 00:05 now and "23:50" is given, the current hour is 0, so the result moves
 				// back to yesterday.
-				if (num < num2 && num == 0)
+				if (hour < nowHour && hour == 0)
 				{
 					dateTime = dateTime.AddDays(1.0);
 				}
-				else if (num > num2 && num2 == 0)
+				else if (hour > nowHour && nowHour == 0)
 				{
 					dateTime = dateTime.AddDays(-1.0);
 				}

@@ -31,11 +31,11 @@ namespace CoreSYS
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static bool IsDoubleEdit(Control box, ref double ok, double maxValue = 0.0)
         {
-            double num = 0.0;
+            double value = 0.0;
             // Zero and negatives fail; on failure ok keeps its previous value.
-            if (double.TryParse(box.Text, out num) && num > 0.0)
+            if (double.TryParse(box.Text, out value) && value > 0.0)
             {
-                ok = num;
+                ok = value;
                 return true;
             }
             Steep.SteepShowhd(box, "输入浮点非法!");
@@ -44,14 +44,14 @@ namespace CoreSYS
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static bool IsIntEdit(Control box, ref int ok)
         {
-            int num = 0;
+            int value = 0;
             // Zero passes here, unlike IsDoubleEdit; ok is only written on success.
-            if (!int.TryParse(box.Text, out num) || num < 0)
+            if (!int.TryParse(box.Text, out value) || value < 0)
             {
                 Steep.SteepShowhd(box, "输入整数非法!");
                 return false;
             }
-            ok = num;
+            ok = value;
             return true;
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -59,20 +59,20 @@ namespace CoreSYS
         {
             // Chinese characters count as 1.0 and every other character as 0.5, so "ab中" measures
             // 2.0.
-            double num = 0.0;
+            double width = 0.0;
             for (int i = 0; i < text.Length; i++)
             {
                 char c = text[i];
                 if (isHZ(c))
                 {
-                    num += 1.0;
+                    width += 1.0;
                 }
                 else
                 {
-                    num += 0.5;
+                    width += 0.5;
                 }
             }
-            return num;
+            return width;
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static string GetDrawMax(string text, double max)
@@ -80,23 +80,23 @@ namespace CoreSYS
             // Width counts from the right end, so this keeps the rightmost characters that fit and
             // drops the front. With "ab中" and max 1.5, 中 gives 1.0 and b gives 1.5, both kept; a
             // would make 2.0, so the result is "b中".
-            double num = 0.0;
-            string text2 = "";
-            for (int num2 = text.Length - 1; num2 >= 0; num2--)
+            double width = 0.0;
+            string kept = "";
+            for (int i = text.Length - 1; i >= 0; i--)
             {
-                if (isHZ(text[num2]))
+                if (isHZ(text[i]))
                 {
-                    num += 1.0;
+                    width += 1.0;
                 }
                 else
                 {
-                    num += 0.5;
+                    width += 0.5;
                 }
-                if (num > max)
+                if (width > max)
                 {
-                    return text2;
+                    return kept;
                 }
-                text2 = text[num2] + text2;
+                kept = text[i] + kept;
             }
             // Reached only when the whole string fits within max.
             return text;
@@ -128,9 +128,9 @@ namespace CoreSYS
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static bool isHZ(string c)
         {
-            for (int num = 0; num < c.Length; num++)
+            for (int i = 0; i < c.Length; i++)
             {
-                if (!isHZ(c[num]))
+                if (!isHZ(c[i]))
                 {
                     return false;
                 }
@@ -165,9 +165,9 @@ namespace CoreSYS
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static bool isNum(string c)
         {
-            for (int num = 0; num < c.Length; num++)
+            for (int i = 0; i < c.Length; i++)
             {
-                if (!isNum(c[num]))
+                if (!isNum(c[i]))
                 {
                     return false;
                 }
@@ -204,9 +204,9 @@ namespace CoreSYS
             {
                 return false;
             }
-            for (int num = 0; num < c.Length; num++)
+            for (int i = 0; i < c.Length; i++)
             {
-                if (!isABC(c[num]))
+                if (!isABC(c[i]))
                 {
                     return false;
                 }
@@ -216,9 +216,9 @@ namespace CoreSYS
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static bool isInt(string str)
         {
-            for (int num = 0; num < str.Length; num++)
+            for (int i = 0; i < str.Length; i++)
             {
-                char c = str[num];
+                char c = str[i];
                 if (c < '0' || c > '9')
                 {
                     return false;
@@ -283,11 +283,11 @@ namespace CoreSYS
         {
             string text = "";
             // Digits from the whole string are joined: "a1b2" gives 12.
-            for (int num = str.Length - 1; num >= 0; num--)
+            for (int i = str.Length - 1; i >= 0; i--)
             {
-                if (str[num] >= '0' && str[num] <= '9')
+                if (str[i] >= '0' && str[i] <= '9')
                 {
-                    text = str[num] + text;
+                    text = str[i] + text;
                 }
             }
             if (text == "")

@@ -20,12 +20,12 @@ namespace CoreSYS
 		public static List<string> EnumToListForString<T>(T t)
 		{
 			List<T> list = EnumToList(t);
-			List<string> list2 = new List<string>();
+			List<string> names = new List<string>();
 			foreach (T item in list)
 			{
-				list2.Add(item.ToString());
+				names.Add(item.ToString());
 			}
-			return list2;
+			return names;
 		}
 
 		public static string EnumToText<T>(T t)
