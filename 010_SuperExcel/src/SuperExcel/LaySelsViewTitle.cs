@@ -81,34 +81,34 @@ namespace SuperExcel
             // gets "(*)". With no items, both counts are zero and the plain title is shown.
             if (list.Count == this.names.Count)
             {
-                var text3 = this._title;
+                var starTitle = this._title;
                 if (list.Count != 0)
-                    text3 += String.Format("(*)");
+                    starTitle += String.Format("(*)");
                 // Each branch returns early when the text is unchanged, so the panel is not
                 // refreshed on every tick.
-                if (text3 == this.panel.TitleText)
+                if (starTitle == this.panel.TitleText)
                     return;
-                this.panel.TitleText = text3;
+                this.panel.TitleText = starTitle;
                 this.panel.Refresh();
                 return;
             }
             if (this.z是否显示数量)
             {
-                string text = this.Title;
+                string countTitle = this.Title;
                 if (list.Count != 0)
-                    text = text + string.Format("(*:{0})", list.Count);
-                if (text == this.panel.TitleText)
+                    countTitle = countTitle + string.Format("(*:{0})", list.Count);
+                if (countTitle == this.panel.TitleText)
                     return;
-                this.panel.TitleText = text;
+                this.panel.TitleText = countTitle;
                 this.panel.Refresh();
                 return;
             }
-            string text2 = this.Title;
+            string listTitle = this.Title;
             if (list.Count != 0)
-                text2 += string.Format("({0})", CoreSYS.ListCounter.ListToText<object>(list, ",", ""));
-            if (!(text2 != this.panel.TitleText))
+                listTitle += string.Format("({0})", CoreSYS.ListCounter.ListToText<object>(list, ",", ""));
+            if (!(listTitle != this.panel.TitleText))
                 return;
-            this.panel.TitleText = text2;
+            this.panel.TitleText = listTitle;
             this.panel.Refresh();
         }
 
@@ -177,12 +177,12 @@ namespace SuperExcel
         {
             // Rows are the item count divided by Xnum, rounded up. For example, 12 items with Xnum
             // 5 give 3 rows, and the last row holds 2. An Xnum of zero throws here.
-            var xint = this.Xnum; var num = this.names.Count / this.Xnum;
+            var xint = this.Xnum; var rows = (int)(this.names.Count / this.Xnum);
             if ((this.names.Count % this.Xnum != 0))
-                num += 1;
-            this.grid.Redim(num, xint);
+                rows += 1;
+            this.grid.Redim(rows, xint);
             int k = 0;
-            for (int i = 0; i < num; i++)
+            for (int i = 0; i < rows; i++)
             {
                 for (int o = 0; o < xint; o++)
                 {

@@ -671,10 +671,10 @@ namespace Sky.Script
             }
             if (s.Contains(PartStrings.SuperExcelStrings.Get(1294)))  //行是否删除
             {
-                int num = this.par.SheetNum(this.np);
-                if (this.np.sheet.SheetCout >= num)
+                int sheetNum = this.par.SheetNum(this.np);
+                if (this.np.sheet.SheetCout >= sheetNum)
                 {
-                    var h = this.np.sheet.Sheets[num - 1];
+                    var h = this.np.sheet.Sheets[sheetNum - 1];
                     IRow row = h.GetRow(this.par.y - 1);
                     h.RemoveRow(row);
                 }

@@ -175,12 +175,12 @@ namespace SuperExcel.ExcelCore
         {
             try
             {
-                int num = base.exb.Sheet.GetSheetNum(sheetName);
-                if (num == -1)
+                int sheetIndex = base.exb.Sheet.GetSheetNum(sheetName);
+                if (sheetIndex == -1)
                 {
                     return false;
                 }
-                Worksheet worksheet = (Worksheet)base.wb.Worksheets[num];
+                Worksheet worksheet = (Worksheet)base.wb.Worksheets[sheetIndex];
                 worksheet.Activate();
                 ((Range)worksheet.Cells[y, x]).Show();
                 return true;
