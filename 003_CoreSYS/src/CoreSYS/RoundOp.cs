@@ -211,20 +211,20 @@ namespace CoreSYS
         }
 
         /// <summary>
-        /// With isNum2 true this returns the indexes whose rounded value is above the original.
+        /// With above true this returns the indexes whose rounded value is above the original.
         /// With false, it returns those below. Equal parts are never chosen.
         /// </summary>
-        static int[] GetPJ(double[] num1, double[] num2, bool isNum2)
+        static int[] GetPJ(double[] originals, double[] rounded, bool above)
         {
             var lst = new List<int>();
-            for (int i = 0; i < num2.Length; i++)
+            for (int i = 0; i < rounded.Length; i++)
             {
-                if (num2[i] > num1[i] && isNum2)
+                if (rounded[i] > originals[i] && above)
                 {
                     lst.Add(i); continue;
                 }
 
-                else if (num2[i] < num1[i] && !isNum2)
+                else if (rounded[i] < originals[i] && !above)
                 {
                     lst.Add(i); continue;
 

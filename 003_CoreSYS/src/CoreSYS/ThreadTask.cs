@@ -88,13 +88,13 @@ namespace CoreSYS
 
         public void thFun(object obj)//线程函数
         {
-            int num = (int)obj;
+            int share = (int)obj;
             List<Object> task = new List<object>();
             // Each thread removes its share from the front under the lock, so no item is taken
             // twice.
             lock (funs)
             {
-                for (int i = 0; i < num; i++)
+                for (int i = 0; i < share; i++)
                 {
                     task.Add(funs[0]);
                     funs.RemoveAt(0);

@@ -89,7 +89,7 @@ namespace CoreUI
         private void MoveList_Task()
         {
             long timeout;
-            int num;
+            int elapsed;
             while (true)
             {
                 timeout = taskT.ElapsedMilliseconds;
@@ -118,9 +118,9 @@ namespace CoreUI
                 Monitor.Exit(addTemp);
                 // Sleeps only the rest of the frame: with framerate 10 and 3 ms of work it sleeps
                 // 7 ms; work over 10 ms runs the next frame at once.
-                num = (int) (taskT.ElapsedMilliseconds - timeout);
-                if (num < framerate)
-                    Thread.Sleep(framerate - num);
+                elapsed = (int) (taskT.ElapsedMilliseconds - timeout);
+                if (elapsed < framerate)
+                    Thread.Sleep(framerate - elapsed);
             }
         }
     }

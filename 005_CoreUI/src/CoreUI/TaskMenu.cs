@@ -35,24 +35,24 @@ namespace CoreUI
 		/// </summary>
 		public static void InitSYSMENU(Form form)
 		{
-			int num = Win32.GetSystemMenu(form.Handle.ToInt32(), 0);
+			int systemMenu = Win32.GetSystemMenu(form.Handle.ToInt32(), 0);
 			if (form.ControlBox)
 			{
 				if (!form.MinimizeBox)
 				{
-					Win32.DeleteMenu(num, 61472, 0);
+					Win32.DeleteMenu(systemMenu, 61472, 0);
 				}
 				if (!form.MaximizeBox)
 				{
-					Win32.DeleteMenu(num, 61488, 0);
+					Win32.DeleteMenu(systemMenu, 61488, 0);
 				}
 				// With a control box, Close stays and only the disabled boxes are removed.
 				return;
 			}
 			// Without a control box, Close, Minimize and Maximize are all removed.
-			Win32.DeleteMenu(num, 61536, 0);
-			Win32.DeleteMenu(num, 61472, 0);
-			Win32.DeleteMenu(num, 61488, 0);
+			Win32.DeleteMenu(systemMenu, 61536, 0);
+			Win32.DeleteMenu(systemMenu, 61472, 0);
+			Win32.DeleteMenu(systemMenu, 61488, 0);
 		}
 	}
 }

@@ -191,16 +191,16 @@ namespace CoreUI.TabMenu
 		/// </summary>
 		public bool tabConX1_OnTabClose(int i,TabPar sender)
 		{
-			bool flag = true;
+			bool allowClose = true;
 			
 			if(TabCloseEvent!=null)
 			{
 				// A false return from the subscriber vetoes the close. The panel keeps the
 				// control, but the visibility pass below still runs.
-				flag = this.TabCloseEvent(i,sender);
+				allowClose = this.TabCloseEvent(i,sender);
 			}
 			
-			if(flag)
+			if(allowClose)
 			{
 				this.panel1.Controls.Remove(sender.con);
 				
@@ -214,7 +214,7 @@ namespace CoreUI.TabMenu
 			
 			this.ShowSelectedTab();
 			
-			return flag;
+			return allowClose;
 		}
 		
 		/// <summary>

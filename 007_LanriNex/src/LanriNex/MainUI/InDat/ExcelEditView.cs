@@ -576,9 +576,9 @@ namespace LanriNex.MainUI.InDat
 			{
 				'.'
 			})[0]);
-			for (int num = 0; num < zdGroups.Count; num++)
+			for (int groupIndex = 0; groupIndex < zdGroups.Count; groupIndex++)
 			{
-				List<string> newlist = zdGroups[num];
+				List<string> newlist = zdGroups[groupIndex];
 				newlist.SortSky((string a, string b) => CharCompare(a) > CharCompare(b));
 				newZDs.AddRange(newlist);
 			}
@@ -678,21 +678,21 @@ namespace LanriNex.MainUI.InDat
 					cell.格式 = StringTable.GetString2(46508);
 				}
 				Sky.Script.单元格 styleCell = null;
-				// Object num is written to row num + 2, below the header.
-				for (int num = 0; num < ObjDats.Count; num++)
+				// Object objIndex is written to row objIndex + 2, below the header.
+				for (int objIndex = 0; objIndex < ObjDats.Count; objIndex++)
 				{
-					if ((num + 1) % 100 == 0)
+					if ((objIndex + 1) % 100 == 0)
 					{
-						CadUtil.Exp.sel.OutMsg(string.Format(StringTable.GetString2(46514), ObjDats[num].type.typeCADcn, num + 1, ObjDats.Count));
+						CadUtil.Exp.sel.OutMsg(string.Format(StringTable.GetString2(46514), ObjDats[objIndex].type.typeCADcn, objIndex + 1, ObjDats.Count));
 					}
-					ObjDat dat = ObjDats[num];
+					ObjDat dat = ObjDats[objIndex];
 					for (int x = 0; x < zds.Count; x++)
 					{
-						Sky.Script.单元格 cell = excel.取单元格(sheetName, x + 1, num + 2);
+						Sky.Script.单元格 cell = excel.取单元格(sheetName, x + 1, objIndex + 2);
 						// The first data cell in column 2 sets the body style and later body cells
 						// copy it. Column 1 copies the header style instead, which marks the ID
 						// column.
-						if (x == 1 && num == 0)
+						if (x == 1 && objIndex == 0)
 						{
 							cell.边框(样式.实线_细, 颜色.黑色, true, true, true, true);
 							cell.对齐(水平.靠左, 垂直.居中);
@@ -701,11 +701,11 @@ namespace LanriNex.MainUI.InDat
 						}
 						else if (x != 0)
 						{
-							styleCell.复制(x + 1, num + 2, true);
+							styleCell.复制(x + 1, objIndex + 2, true);
 						}
 						else
 						{
-							headCell.复制(x + 1, num + 2, true);
+							headCell.复制(x + 1, objIndex + 2, true);
 						}
 						string zdV = dat.ExtendedData.GetZDvalue(zds[x], "", CADCode.字符串);
 						if (zds[x] == idName)
