@@ -32,14 +32,14 @@ namespace LanriNex.CurMap
                     double maxx = box.maxX;
                     double minY = box.minY;
                     double maxY = box.maxY;
-                    foreach (ObjDat objDat2 in groupObjs)
+                    foreach (ObjDat member in groupObjs)
                     {
                         // The first polyline's X extent replaces the group box's X bounds. This
                         // keeps the side anchors on the parcel and off the label.
-                        if (objDat2.type.typeCAD == CadObjType.Polyline)
+                        if (member.type.typeCAD == CadObjType.Polyline)
                         {
-                            minx = objDat2.Version.box.minX;
-                            maxx = objDat2.Version.box.maxX;
+                            minx = member.Version.box.minX;
+                            maxx = member.Version.box.maxX;
                             break;
                         }
                     }
@@ -85,12 +85,12 @@ namespace LanriNex.CurMap
                             double shortest = GeometryMath.Distances(leftRoute);
                             double length;
                             List<Point3d2> ok = leftRoute;
-                            foreach (List<Point3d2> item2 in otherRoutes)
+                            foreach (List<Point3d2> route in otherRoutes)
                             {
-                                if ((length = GeometryMath.Distances(item2)) < shortest)
+                                if ((length = GeometryMath.Distances(route)) < shortest)
                                 {
                                     shortest = length;
-                                    ok = item2;
+                                    ok = route;
                                 }
                             }
                             ObjDat.CreatePolyline_(delegate (Polyline z)
@@ -123,18 +123,18 @@ namespace LanriNex.CurMap
             {
                 if (是否牵引)
                 {
-                    SortBox sortBox = new SortBox(obj.en);
+                    SortBox obstacleWindow = new SortBox(obj.en);
                     // Obstacle window scaled by twice the label's size, used to gather nearby
                     // parcel objects. Labels are gathered from a window scaled by 10 times.
-                    sortBox.Zoom(zj.box.Width * 2.0, zj.box.Height * 2.0);
-                    List<ObjDat> expObjs = sortBox.取重叠对象(dks, obj);
-                    SortBox sortBox2 = new SortBox(obj.en);
-                    sortBox2.Zoom(zj.box.Width * 10.0, zj.box.Height * 10.0);
+                    obstacleWindow.Zoom(zj.box.Width * 2.0, zj.box.Height * 2.0);
+                    List<ObjDat> expObjs = obstacleWindow.取重叠对象(dks, obj);
+                    SortBox labelWindow = new SortBox(obj.en);
+                    labelWindow.Zoom(zj.box.Width * 10.0, zj.box.Height * 10.0);
                     List<LandParcel> nearbyLabels = new List<LandParcel>();
                     foreach (LandParcel item in zjs)
                     {
                         // The label itself is excluded, or it would always collide with itself.
-                        if (item != zj && sortBox2.包围盒是否重叠(item.box, 0.0001))
+                        if (item != zj && labelWindow.包围盒是否重叠(item.box, 0.0001))
                         {
                             nearbyLabels.Add(item);
                         }
@@ -220,25 +220,25 @@ namespace LanriNex.CurMap
                     step++;
                 }
             }
-            Point3d2 v3d = null;
-            Point3d2 v3d2 = null;
+            Point3d2 target = null;
+            Point3d2 markerPos = null;
             for (int i = 0; i < candidates.Count; i++)
             {
-                Point3d2 v3d3 = candidates[i];
-                Point3d2 v3d4 = null;
-                Point3d2 v3d5 = null;
-                if (obj.Version.取某点相对于多边形横向或纵向的中心点(v3d3, out v3d4, horizontal))
+                Point3d2 candidate = candidates[i];
+                Point3d2 labelPos = null;
+                Point3d2 centre = null;
+                if (obj.Version.取某点相对于多边形横向或纵向的中心点(candidate, out labelPos, horizontal))
                 {
-                    v3d5 = new Point3d2(v3d4);
+                    centre = new Point3d2(labelPos);
                     ObjDat zJLine = zj.GetZJLine();
                     // When the annotation line's right end differs from the label box, the target
                     // is offset by that gap so the line, not the box, stays aligned.
                     if (zJLine != null && Math.Abs(zJLine.Version.box.maxX - zj.box.maxX) > 1E-08)
                     {
                         double gap = zj.box.CenX - zJLine.Version.box.maxX;
-                        v3d4 = new Point3d2(v3d4.x + gap, v3d4.y);
+                        labelPos = new Point3d2(labelPos.x + gap, labelPos.y);
                     }
-                    SortBox sortBox = new SortBox(zj.MoveBodyBoxs(v3d4));
+                    SortBox sortBox = new SortBox(zj.MoveBodyBoxs(labelPos));
                     bool noOverlap = true;
                     foreach (LandParcel item in zjs)
                     {
@@ -251,22 +251,22 @@ namespace LanriNex.CurMap
                     // The first candidate is kept as a fallback even if it overlaps another label.
                     if (i == 0)
                     {
-                        v3d = v3d4;
-                        v3d2 = v3d5;
+                        target = labelPos;
+                        markerPos = centre;
                     }
                     if (noOverlap)
                     {
-                        v3d = v3d4;
-                        v3d2 = v3d5;
+                        target = labelPos;
+                        markerPos = centre;
                         break;
                     }
                 }
             }
-            // The marker position below needs v3d2 from one of these branches. If every centre
+            // The marker position below needs markerPos from one of these branches. If every centre
             // lookup fails and no annotation line offset applies, it stays null.
-            if (v3d != null)
+            if (target != null)
             {
-                zj.MoveEntity(v3d);
+                zj.MoveEntity(target);
             }
             else
             {
@@ -274,15 +274,15 @@ namespace LanriNex.CurMap
                 if (zJLine2 != null && Math.Abs(zJLine2.Version.box.maxX - zj.box.maxX) > 1E-08)
                 {
                     double lineGap = zj.box.CenX - zJLine2.Version.box.maxX;
-                    v3d2 = new Point3d2(zj.box.CenX + lineGap, zj.box.CenY);
+                    markerPos = new Point3d2(zj.box.CenX + lineGap, zj.box.CenY);
                 }
             }
             ObjDat zJLine3 = zj.GetZJLine();
             // The marker is placed at the height of the annotation line's first vertex.
-            v3d2.y = zJLine3.Version.ps[0].y;
+            markerPos.y = zJLine3.Version.ps[0].y;
             string markerLayer = "牵引小标";
             CadUtil.TabOps.layer.CreateLayer_("牵引小标");
-            ObjDat objDat = ObjDat.CreateCircle_(v3d2, zj.box.Height * 0.05, markerLayer, 1);
+            ObjDat objDat = ObjDat.CreateCircle_(markerPos, zj.box.Height * 0.05, markerLayer, 1);
             // The marker is a SOLID hatch built from the circle's boundary, and only the hatch
             // joins the group. The circle is deleted just below, so the marker survives only as a
             // fill.
@@ -325,13 +325,13 @@ namespace LanriNex.CurMap
             // final sample.
             for (double ratio = ratioStep; ratio < 1.0; ratio += ratioStep)
             {
-                Point3d2 v = new Point3d2(zj.Center.x, zj.box.minY + zj.box.Height * ratio);
-                Point3d2 v2;
-                if (obj.Version.取某点相对于多边形横向或纵向的中心点(v, out v2, false))
+                Point3d2 probe = new Point3d2(zj.Center.x, zj.box.minY + zj.box.Height * ratio);
+                Point3d2 centre;
+                if (obj.Version.取某点相对于多边形横向或纵向的中心点(probe, out centre, false))
                 {
-                    if (是否不压注记(new SortBox(zj.MoveBodyBoxs(v2)), zjs))
+                    if (是否不压注记(new SortBox(zj.MoveBodyBoxs(centre)), zjs))
                     {
-                        clearPoints.Add(v2);
+                        clearPoints.Add(centre);
                     }
                     else if (clearPoints.Count != 0)
                     {
@@ -343,16 +343,16 @@ namespace LanriNex.CurMap
             {
                 return false;
             }
-            Point3d2 v3 = clearPoints[0];
+            Point3d2 chosen = clearPoints[0];
             if (clearPoints.Count >= 3)
             {
                 // Picks just past the middle of the clear run. Five candidates give 5/2+5%2 = 3
                 // (the fourth), and four give 2 (the third). With one or two candidates, the first
                 // is used.
                 int index = clearPoints.Count / 2 + clearPoints.Count % 2;
-                v3 = clearPoints[index];
+                chosen = clearPoints[index];
             }
-            zj.MoveEntity(v3);
+            zj.MoveEntity(chosen);
             return true;
         }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -381,13 +381,13 @@ namespace LanriNex.CurMap
             List<Point3d2> clearPoints = new List<Point3d2>();
             for (double ratio = ratioStep; ratio < 1.0; ratio += ratioStep)
             {
-                Point3d2 v = new Point3d2(zj.Center.x, zj.box.minY + zj.box.Height * ratio);
-                Point3d2 v2;
-                if (obj.Version.取某点相对于多边形横向或纵向的中心点(v, out v2, false))
+                Point3d2 probe = new Point3d2(zj.Center.x, zj.box.minY + zj.box.Height * ratio);
+                Point3d2 centre;
+                if (obj.Version.取某点相对于多边形横向或纵向的中心点(probe, out centre, false))
                 {
-                    if (是否不压线(zj.MoveBodyBoxs(v2), obj))
+                    if (是否不压线(zj.MoveBodyBoxs(centre), obj))
                     {
-                        clearPoints.Add(v2);
+                        clearPoints.Add(centre);
                     }
                     else if (clearPoints.Count != 0)
                     {
@@ -399,15 +399,15 @@ namespace LanriNex.CurMap
             {
                 return false;
             }
-            Point3d2 v3 = clearPoints[0];
+            Point3d2 chosen = clearPoints[0];
             if (clearPoints.Count >= 3)
             {
                 // Same middle-of-run pick as the label-overlap version. For example, 3 candidates
                 // give index 2, the last one.
                 int index = clearPoints.Count / 2 + clearPoints.Count % 2;
-                v3 = clearPoints[index];
+                chosen = clearPoints[index];
             }
-            zj.MoveEntity(v3);
+            zj.MoveEntity(chosen);
             return true;
         }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]

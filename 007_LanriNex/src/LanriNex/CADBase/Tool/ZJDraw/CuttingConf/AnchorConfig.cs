@@ -213,40 +213,40 @@ namespace LanriNex.CADBase.Tool.ZJDraw.CuttingConf {
         private Point3d2 PushOutOfOverlap(List<Point3d2> segment, CurDrawDat drawDat, curOKDat curOK, Point3d2 point) {
             Point3d2 result = point;
             if (segment != null) {
-                Point3d2 v3d = segment[0];
-                Point3d2 v3d2 = segment[1];
-                drawDat.obj_包含 = CloseToLine(curOK, v3d, v3d2);
+                Point3d2 segStart = segment[0];
+                Point3d2 segEnd = segment[1];
+                drawDat.obj_包含 = CloseToLine(curOK, segStart, segEnd);
                 Point3d2 foot = null;
                 // foot is the perpendicular foot of the point on the segment. Extending from it
                 // through the point by twice the shape's larger dimension makes the ray pass
                 // through the whole shape.
-                LanveRix.GisMath.LineMath.GetPointXJ(v3d, v3d2, point, out foot);
-                Point3d2 v3d3 = GeometryMath.Extend(foot, point, curOK.curObj.Version.box.maxWidthorHeight * 2.0);
-                List<Point3d2> crossings = LanveRix.GisMath.LineMath1.GetLineIntersect(curOK.curObj.Version.ps.ToArray(), foot, v3d3, 1E-08);
+                LanveRix.GisMath.LineMath.GetPointXJ(segStart, segEnd, point, out foot);
+                Point3d2 rayEnd = GeometryMath.Extend(foot, point, curOK.curObj.Version.box.maxWidthorHeight * 2.0);
+                List<Point3d2> crossings = LanveRix.GisMath.LineMath1.GetLineIntersect(curOK.curObj.Version.ps.ToArray(), foot, rayEnd, 1E-08);
                 // Crossings are ordered so that crossings[0] is the crossing used as the stop limit for
                 // the stepping.
                 LinqExp.SortSky(crossings, new LinqExp.SortPredicate<Point3d2>((p1, p2) => GeometryMath.Distance(p1, foot) > GeometryMath.Distance(p2, foot)));
                 if (crossings.Count >= 1) {
-                    Point3d2 v3d4 = crossings[0];
+                    Point3d2 limit = crossings[0];
                     double factor = 0.0;
                     // Each step is 5% of the label's width or height; see ShiftPoint.
                     double stepSize = 0.05;
-                    var v3d5 = ShiftPoint(drawDat, factor, v3d4, foot);
+                    var best = ShiftPoint(drawDat, factor, limit, foot);
                     var overlapping = new List<Point3d2>();
                     while (true) {
-                        Point3d2 v3d6 = ShiftPoint(drawDat, factor, v3d4, foot);
+                        Point3d2 shifted = ShiftPoint(drawDat, factor, limit, foot);
                         // The loop ends once the shifted point lies farther from the foot than the
                         // limit crossing, so it always stops.
-                        if (GeometryMath.Distance(foot, v3d6) > GeometryMath.Distance(foot, v3d4)) {
+                        if (GeometryMath.Distance(foot, shifted) > GeometryMath.Distance(foot, limit)) {
                             break;
                         }
                         double state = 0.0;
-                        if (drawDat.是否压盖(v3d6, out state)) {
+                        if (drawDat.是否压盖(shifted, out state)) {
                             // tagDis keeps the overlap measure and endWidth keeps the factor that
                             // produced it, so the fallback can continue from that factor.
-                            v3d6.tagDis = state;
-                            v3d6.endWidth = factor;
-                            overlapping.Add(v3d6);
+                            shifted.tagDis = state;
+                            shifted.endWidth = factor;
+                            overlapping.Add(shifted);
                         }
                         // At or below 1E-05 the overlap is treated as resolved.
                         if (state <= 1E-05) {
@@ -256,13 +256,13 @@ namespace LanriNex.CADBase.Tool.ZJDraw.CuttingConf {
                     }
                     LinqExp.SortSky(overlapping, new LinqExp.SortPredicate<Point3d2>((p1, p2) => p1.tagDis > p2.tagDis));
                     if (overlapping.Count > 0) {
-                        v3d5 = overlapping[0];
+                        best = overlapping[0];
                     }
-                    if (v3d5.tagDis <= 0.0) {
+                    if (best.tagDis <= 0.0) {
                         // 就近的位置仍然很近，再延伸一段，碰撞基本没解了。
-                        result = ShiftPoint(drawDat, v3d5.endWidth + 0.15, v3d4, foot);
+                        result = ShiftPoint(drawDat, best.endWidth + 0.15, limit, foot);
                     }else {
-                        result = v3d5;
+                        result = best;
                     }
                 }
             }
@@ -318,74 +318,74 @@ namespace LanriNex.CADBase.Tool.ZJDraw.CuttingConf {
             if (绘制位置.Contains("下匹")) {
                 offset *= -1.0;
             }
-            Point3d2 v3d = code.Version.ps[index];
-            Point3d2 v3d2 = new Point3d2(v3d);
-            Point3d2 v3d3 = null;
+            Point3d2 target = code.Version.ps[index];
+            Point3d2 vertex = new Point3d2(target);
+            Point3d2 prev = null;
             // A closed ring repeats its first point at the end, so the wrap-around neighbours are
             // Count-2 and 1, not Count-1 and 0.
             if (index - 1 >= 0) {
-                v3d3 = code.Version.ps[index - 1];
+                prev = code.Version.ps[index - 1];
             } else if (code.Version.isClosed) {
-                v3d3 = code.Version.ps[code.Version.ps.Count - 2];
+                prev = code.Version.ps[code.Version.ps.Count - 2];
             }
-            Point3d2 v3d4 = null;
+            Point3d2 next = null;
             if (index + 1 < code.Version.ps.Count) {
-                v3d4 = code.Version.ps[index + 1];
+                next = code.Version.ps[index + 1];
             } else if (code.Version.isClosed) {
-                v3d4 = code.Version.ps[1];
+                next = code.Version.ps[1];
             }
             // An end vertex of an open line has no corner, so nothing is moved.
-            if (ReferenceEquals(v3d4, null) || ReferenceEquals(v3d3, null)) {
+            if (ReferenceEquals(next, null) || ReferenceEquals(prev, null)) {
                 return;
             }
-            v3d2 = CurMath.BoxMoveZoom(v3d2, par.图形裁剪范围, par.图框输出范围);
-            v3d3 = CurMath.BoxMoveZoom(v3d3, par.图形裁剪范围, par.图框输出范围);
-            v3d4 = CurMath.BoxMoveZoom(v3d4, par.图形裁剪范围, par.图框输出范围);
+            vertex = CurMath.BoxMoveZoom(vertex, par.图形裁剪范围, par.图框输出范围);
+            prev = CurMath.BoxMoveZoom(prev, par.图形裁剪范围, par.图框输出范围);
+            next = CurMath.BoxMoveZoom(next, par.图形裁剪范围, par.图框输出范围);
             // A point offset away along the incoming edge, rotated about the vertex by half the
             // corner angle, lies on the bisector. Adding 180° gives the opposite side.
-            Point3d2 rv3d2 = GeometryMath.Extend(v3d3, v3d2, -offset);
-            Angle rotang = GeometryMath.angle(v3d2, v3d3, v3d4);
+            Point3d2 pivot = GeometryMath.Extend(prev, vertex, -offset);
+            Angle rotang = GeometryMath.angle(vertex, prev, next);
             Angle halfAngle = Angle.FromDegrees360(rotang.Degrees360 * 0.5);
             Angle oppositeAngle = Angle.FromDegrees360(halfAngle.Degrees360 + 180.0);
-            Point3d2 inner = GeometryMath.Rotate(v3d2, halfAngle, rv3d2);
-            Point3d2 outer = GeometryMath.Rotate(v3d2, oppositeAngle, rv3d2);
-            // Inside and outside can only be told apart for closed shapes. For open shapes v3d
+            Point3d2 inner = GeometryMath.Rotate(vertex, halfAngle, pivot);
+            Point3d2 outer = GeometryMath.Rotate(vertex, oppositeAngle, pivot);
+            // Inside and outside can only be told apart for closed shapes. For open shapes target
             // stays the mapped vertex.
             if (code.Version.isClosed) {
                 ObjDat p = new ObjDat(CurMath.BoxMoveZoom(code.Version.ps, par.图形裁剪范围, par.图框输出范围));
                 if (p.Version.点是否在多边形内(inner)) {
-                    v3d = 绘制位置.Contains("上匹") ? inner : outer;
+                    target = 绘制位置.Contains("上匹") ? inner : outer;
                 } else {
-                    v3d = 绘制位置.Contains("上匹") ? outer : inner;
+                    target = 绘制位置.Contains("上匹") ? outer : inner;
                 }
             }
             foreach (Autodesk.AutoCAD.DatabaseServices.Entity item in objs.objs) {
-                MatrixOp.MoveToPoint(item, objs.box.CenV3d, v3d, false);
+                MatrixOp.MoveToPoint(item, objs.box.CenV3d, target, false);
             }
             List<SortBox> labelBoxes = new List<SortBox>();
             foreach (Autodesk.AutoCAD.DatabaseServices.Entity item2 in objs.objs) {
                 SortBox sortBox = new SortBox(item2);
                 labelBoxes.Add(sortBox);
             }
-            SortBox sortBox2 = new SortBox(labelBoxes);
+            SortBox labelBox = new SortBox(labelBoxes);
             // The ray runs across the label toward the other bisector point. Its box hit is the
             // label edge nearest the vertex.
-            Point3d2 edgeEnd = ReferenceEquals(v3d, inner) ? outer : inner;
-            var boxHits = LanveRix.GisMath.LineMath1.GetLineIntersect(sortBox2.BoxPS, v3d, edgeEnd, 1E-08);
+            Point3d2 edgeEnd = ReferenceEquals(target, inner) ? outer : inner;
+            var boxHits = LanveRix.GisMath.LineMath1.GetLineIntersect(labelBox.BoxPS, target, edgeEnd, 1E-08);
             if (boxHits.Count == 1) {
                 // X偏移 and Y偏移 are added together and applied along the bisector, not per axis.
                 double shift = offset + (X偏移 + Y偏移) * zoom;
-                Point3d2 v3d5 = GeometryMath.Extend(v3d, v3d2, 0.0 - shift);
+                Point3d2 dest = GeometryMath.Extend(target, vertex, 0.0 - shift);
                 foreach (Autodesk.AutoCAD.DatabaseServices.Entity item3 in objs.objs) {
-                    MatrixOp.MoveToPoint(item3, boxHits[0], v3d5, false);
+                    MatrixOp.MoveToPoint(item3, boxHits[0], dest, false);
                 }
             } else {
                 // Without a single box hit, the label centre is moved half its width further out
                 // instead.
-                double centreShift = sortBox2.Width * 0.5 + (offset + (X偏移 + Y偏移) * zoom);
-                Point3d2 mZ = GeometryMath.Extend(v3d, v3d2, 0.0 - centreShift);
+                double centreShift = labelBox.Width * 0.5 + (offset + (X偏移 + Y偏移) * zoom);
+                Point3d2 mZ = GeometryMath.Extend(target, vertex, 0.0 - centreShift);
                 foreach (Autodesk.AutoCAD.DatabaseServices.Entity item4 in objs.objs) {
-                    MatrixOp.MoveToPoint(item4, sortBox2.CenV3d, mZ, false);
+                    MatrixOp.MoveToPoint(item4, labelBox.CenV3d, mZ, false);
                 }
             }
         }
@@ -618,21 +618,21 @@ namespace LanriNex.CADBase.Tool.ZJDraw.CuttingConf {
                 }
                 Point3d2 cZh = v3d;
                 List<Point3d2> ps = curOK.curObj.Version.ps;
-                Point3d2 v3d4 = null;
+                Point3d2 prev = null;
                 if (cZh.index - 1 >= 0) {
-                    v3d4 = ps[cZh.index - 1];
+                    prev = ps[cZh.index - 1];
                 } else if (curOK.curObj.Version.isClosed) {
-                    v3d4 = ps[ps.Count - 2];
+                    prev = ps[ps.Count - 2];
                 }
-                Point3d2 v3d5 = null;
+                Point3d2 next = null;
                 if (cZh.index + 1 < ps.Count) {
-                    v3d5 = ps[cZh.index + 1];
+                    next = ps[cZh.index + 1];
                 } else if (curOK.curObj.Version.isClosed) {
-                    v3d5 = ps[1];
+                    next = ps[1];
                 }
-                if (!ReferenceEquals(v3d5, null) && !ReferenceEquals(v3d4, null)) {
-                    Point3d2 pivot = GeometryMath.Extend(v3d4, cZh, 0.0 - offset);
-                    Angle cornerAngle = GeometryMath.angle(cZh, v3d4, v3d5);
+                if (!ReferenceEquals(next, null) && !ReferenceEquals(prev, null)) {
+                    Point3d2 pivot = GeometryMath.Extend(prev, cZh, 0.0 - offset);
+                    Angle cornerAngle = GeometryMath.angle(cZh, prev, next);
                     Angle halfAngle = Angle.FromDegrees360(cornerAngle.Degrees360 * 0.5);
                     Angle oppositeAngle = Angle.FromDegrees360(halfAngle.Degrees360 + 180.0);
                     Point3d2 inner = GeometryMath.Rotate(cZh, halfAngle, pivot);
@@ -651,31 +651,31 @@ namespace LanriNex.CADBase.Tool.ZJDraw.CuttingConf {
                     foreach (Autodesk.AutoCAD.DatabaseServices.Entity item in objs.objs) {
                         labelBoxes.Add(new SortBox(item));
                     }
-                    SortBox sortBox5 = new SortBox(labelBoxes);
+                    SortBox labelBox = new SortBox(labelBoxes);
                     Point3d2 edgeEnd = ReferenceEquals(v3d, inner) ? outer : inner;
                     // The ray is lengthened both ways by width + 2×height so that it spans the
                     // label box whatever its orientation.
-                    double length = sortBox5.Width + sortBox5.Height * 2.0;
+                    double length = labelBox.Width + labelBox.Height * 2.0;
                     edgeEnd = GeometryMath.Extend(v3d, edgeEnd, length);
                     v3d = GeometryMath.Extend(edgeEnd, v3d, length);
-                    List<Point3d2> boxHits = LanveRix.GisMath.LineMath1.GetLineIntersect(sortBox5.BoxPS, v3d, edgeEnd, 1E-08);
-                    Point3d2 v3d9 = null;
+                    List<Point3d2> boxHits = LanveRix.GisMath.LineMath1.GetLineIntersect(labelBox.BoxPS, v3d, edgeEnd, 1E-08);
+                    Point3d2 nearestHit = null;
                     double nearest = double.MaxValue;
                     foreach (Point3d2 item in boxHits) {
                         // The box hit nearest the vertex is the label edge that faces the corner.
                         double distance = GeometryMath.Distance2(item, cZh);
                         if (distance < nearest) {
-                            v3d9 = item;
+                            nearestHit = item;
                             nearest = distance;
                         }
                     }
-                    if (!ReferenceEquals(v3d9, null)) {
+                    if (!ReferenceEquals(nearestHit, null)) {
                         double shift = offset + 偏移距离 * zoom;
                         Point3d2 mZ = GeometryMath.Extend(v3d, cZh, 0.0 - shift);
                         mZ.x += X偏移 * zoom;
                         mZ.y += Y偏移 * zoom;
                         foreach (Autodesk.AutoCAD.DatabaseServices.Entity item in objs.objs) {
-                            MatrixOp.MoveToPoint(item, v3d9, mZ, false);
+                            MatrixOp.MoveToPoint(item, nearestHit, mZ, false);
                         }
                         // This path finishes its own move. Without a box hit it falls through to
                         // the plain move below.
