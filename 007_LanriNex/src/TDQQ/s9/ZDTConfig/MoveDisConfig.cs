@@ -109,25 +109,25 @@ System.Runtime.CompilerServices.MethodImplOptions.NoInlining
                 // list.
                 while (pointIndex < dat.curObj.Version.ps.Count)
                 {
-                    Point3d2 item = dat.curObj.Version.ps[pointIndex - 1];
-                    Point3d2 vd4 = dat.curObj.Version.ps[pointIndex];
-                    DistanceSegment par2 = DistanceSegment.GetPar(dat.curObj, item, vd4, par, rotCen, boxRotation, code);
-                    segments.Add(par2);
+                    Point3d2 start = dat.curObj.Version.ps[pointIndex - 1];
+                    Point3d2 end = dat.curObj.Version.ps[pointIndex];
+                    DistanceSegment segment = DistanceSegment.GetPar(dat.curObj, start, end, par, rotCen, boxRotation, code);
+                    segments.Add(segment);
                     pointIndex++;
                 }
                 // Merging must run before drawing, so each straight run gets one label with the
                 // summed length.
                 segments = DistanceSegment.直线合并(dat, curs, segments, this.注记);
                 System.Collections.Generic.List<DistanceSegment> skippedSegments = new System.Collections.Generic.List<DistanceSegment>();
-                foreach (DistanceSegment par3 in segments)
+                foreach (DistanceSegment seg in segments)
                 {
-                    if (par3 != null)
+                    if (seg != null)
                     {
-                        CurDrawDat item = par3.DrawZJ(this.注记, this.定位, zoom, ref skippedSegments);
+                        CurDrawDat item = seg.DrawZJ(this.注记, this.定位, zoom, ref skippedSegments);
                         if (item != null)
                         {
                             item.焦点对象 = dat.curObj;
-                            item.disPar = par3;
+                            item.disPar = seg;
                             a.Add(item);
                         }
                     }
@@ -275,47 +275,47 @@ System.Runtime.CompilerServices.MethodImplOptions.NoInlining
             public static DistanceSegment GetPar(
                 ObjDat 裁剪后, Point3d2 v1, Point3d2 v2, CurPar par, Point3d2 rotCen, boxPar boxRotation, ObjDat code)
             {
-                DistanceSegment par2 = new DistanceSegment();
-                par2.裁剪后 = 裁剪后;
-                par2.StartPoint = v1;
-                par2.EndPoint = v2;
+                DistanceSegment segment = new DistanceSegment();
+                segment.裁剪后 = 裁剪后;
+                segment.StartPoint = v1;
+                segment.EndPoint = v2;
                 // Both endpoints are first turned back by the sheet rotation and then mapped from
                 // the sheet output box into the drawing clip range. The result can then be
                 // compared with the boundary lines held in code's coordinates.
                 Point3d2 origin = MoveJZDConfig.fanzhuan(v1, rotCen, boxRotation, par);
-                Point3d2 vd3 = MoveJZDConfig.fanzhuan(v2, rotCen, boxRotation, par);
-                Point3d2 vd4 = (Point3d2)CurMath.BoxMoveZoom(origin, par.图框输出范围, par.图形裁剪范围);
-                Point3d2 vd5 = (Point3d2)CurMath.BoxMoveZoom(vd3, par.图框输出范围, par.图形裁剪范围);
+                Point3d2 end = MoveJZDConfig.fanzhuan(v2, rotCen, boxRotation, par);
+                Point3d2 startOnCode = (Point3d2)CurMath.BoxMoveZoom(origin, par.图框输出范围, par.图形裁剪范围);
+                Point3d2 endOnCode = (Point3d2)CurMath.BoxMoveZoom(end, par.图框输出范围, par.图形裁剪范围);
                 // The whole outline goes the other way, from the clip range into the sheet output
                 // box. It is kept as codeTK.
                 ObjDat dat = new ObjDat(CurMath.BoxMoveZoom(code.Version.ps, par.图形裁剪范围, par.图框输出范围));
-                ObjDat dat2 = null;
+                ObjDat match = null;
                 for (int i = 0; i < code.Version.四至.jzxs.Count; i++)
                 {
-                    ObjDat dat3 = code.Version.四至.jzxs[i];
-                    Point3d2 vd6 = dat3.Version.ps[0];
-                    Point3d2 vd7 = dat3.Version.ps[1];
+                    ObjDat boundary = code.Version.四至.jzxs[i];
+                    Point3d2 boundaryStart = boundary.Version.ps[0];
+                    Point3d2 boundaryEnd = boundary.Version.ps[1];
                     // The boundary line is matched in either direction within 0.001. If no
                     // boundary line of code matches, the segment gets null. Null segments later
                     // split merge runs and are never drawn.
-                    if (IsSameSegment(vd4, vd5, vd6, vd7, 0.001))
+                    if (IsSameSegment(startOnCode, endOnCode, boundaryStart, boundaryEnd, 0.001))
                     {
-                        dat2 = dat3;
+                        match = boundary;
                         break;
                     }
                 }
-                if (dat2 == null)
+                if (match == null)
                 {
                     return null;
                 }
-                par2.LineObject = dat2;
-                par2.v1_code = vd4;
-                par2.v2_code = vd5;
-                par2.codeTK = dat;
+                segment.LineObject = match;
+                segment.v1_code = startOnCode;
+                segment.v2_code = endOnCode;
+                segment.codeTK = dat;
                 // code_dis is measured between the mapped endpoints, so the shortest-label check
                 // and merged lengths use these coordinates.
-                par2.code_dis = GeometryMath.Distance2(par2.v1_code, par2.v2_code);
-                return par2;
+                segment.code_dis = GeometryMath.Distance2(segment.v1_code, segment.v2_code);
+                return segment;
             }
 
             /// <summary>
@@ -359,12 +359,12 @@ System.Runtime.CompilerServices.MethodImplOptions.NoInlining
                 // The offset is half the text height plus the configured gap scaled by zoom. For
                 // example, a text height of 2 with a gap of 1 at zoom 0.5 gives an offset of 1.5.
                 double b = (dis * 0.5) + (注记.与线段间隔距离 * zoom);
-                Point3d2 vd5 = GeometryMath.Extend(this.StartPoint, 注记点, b);
-                Point3d2 vd6 = GeometryMath.Rotate(注记点, Angle.FromDegrees(90.0), vd5);
+                Point3d2 offsetPoint = GeometryMath.Extend(this.StartPoint, 注记点, b);
+                Point3d2 trial = GeometryMath.Rotate(注记点, Angle.FromDegrees(90.0), offsetPoint);
                 // A trial point, turned 90 degrees from the segment, is tested against the clipped
                 // parcel. The side is flipped to 270 degrees when the trial falls on the side the
                 // inside or outside setting does not want.
-                if (this.裁剪后.Version.点是否在多边形内(vd6))
+                if (this.裁剪后.Version.点是否在多边形内(trial))
                 {
                     if (注记.是否注记在外部)
                     {
@@ -375,16 +375,16 @@ System.Runtime.CompilerServices.MethodImplOptions.NoInlining
                 {
                     rotang = Angle.FromDegrees(270.0);
                 }
-                注记点_final = GeometryMath.Rotate(注记点, rotang, vd5);
+                注记点_final = GeometryMath.Rotate(注记点, rotang, offsetPoint);
                 // The text angle is measured from a horizontal reference 10 units to the right of
                 // the anchor toward the end point. This is the segment's direction against the
                 // sheet's x-axis.
-                Angle angle2 = GeometryMath.angle(注记点, new Point3d2(注记点.x + 10.0, 注记点.y, 0.0), this.EndPoint);
+                Angle textAngle = GeometryMath.angle(注记点, new Point3d2(注记点.x + 10.0, 注记点.y, 0.0), this.EndPoint);
                 if (注记.智能调整字头方向)
                 {
-                    angle2 = 调整字头方向(angle2);
+                    textAngle = 调整字头方向(textAngle);
                 }
-                rotang_final = angle2;
+                rotang_final = textAngle;
             }
 
             /// <summary>
@@ -465,44 +465,44 @@ System.Runtime.CompilerServices.MethodImplOptions.NoInlining
                     dat.Del();
                     return null;
                 }
-                CurDrawDat dat2 = new CurDrawDat();
-                dat2.objs.Add(dat.en);
-                Point3d2 vd6;
-                Point3d2 vd7;
+                CurDrawDat drawDat = new CurDrawDat();
+                drawDat.objs.Add(dat.en);
+                Point3d2 labelPos;
+                Point3d2 anchor;
                 Angle angle;
                 // The text height from the drawn box is passed as dis, so the half-height enters
                 // the offset from the segment.
-                this.计算垂直角度(注记, zoom, dat.Version.box.Height, out vd6, out angle, out vd7);
-                MatrixOp.MoveToPoint(dat.en, vd6.x, vd6.y, false);
+                this.计算垂直角度(注记, zoom, dat.Version.box.Height, out labelPos, out angle, out anchor);
+                MatrixOp.MoveToPoint(dat.en, labelPos.x, labelPos.y, false);
                 if (注记.启用旋转)
                 {
                     MatrixOp.Rotation(dat.en, angle, null, false);
                 }
-                Point3d2 vd8 = 移动距离注记(dat.en, vd7, 注记.与线段间隔距离 * zoom, 注记, dat.DBText.Height);
+                Point3d2 moved = 移动距离注记(dat.en, anchor, 注记.与线段间隔距离 * zoom, 注记, dat.DBText.Height);
                 // The total shift of the text from its anchor is applied to both endpoints in both
                 // directions. This gives two parallel guide lines, one per side, which are later
                 // used to avoid text overlapping.
-                double x = vd8.x - vd7.x;
-                double y = vd8.y - vd7.y;
-                Point3d2 vd2 = new Point3d2(this.StartPoint.x + x, this.StartPoint.y + y);
-                Point3d2 vd3 = new Point3d2(this.EndPoint.x + x, this.EndPoint.y + y);
-                Point3d2 vd4 = new Point3d2(this.StartPoint.x - x, this.StartPoint.y - y);
-                Point3d2 vd5 = new Point3d2(this.EndPoint.x - x, this.EndPoint.y - y);
-                dat2.距离防压盖引导线 = new List<Point3d2> { vd2, vd3 };
-                dat2.距离防压盖引导线_反向 = new List<Point3d2> { vd4, vd5 };
-                dat2.距离线 = this.LineObject;
+                double x = moved.x - anchor.x;
+                double y = moved.y - anchor.y;
+                Point3d2 guideStart = new Point3d2(this.StartPoint.x + x, this.StartPoint.y + y);
+                Point3d2 guideEnd = new Point3d2(this.EndPoint.x + x, this.EndPoint.y + y);
+                Point3d2 reverseStart = new Point3d2(this.StartPoint.x - x, this.StartPoint.y - y);
+                Point3d2 reverseEnd = new Point3d2(this.EndPoint.x - x, this.EndPoint.y - y);
+                drawDat.距离防压盖引导线 = new List<Point3d2> { guideStart, guideEnd };
+                drawDat.距离防压盖引导线_反向 = new List<Point3d2> { reverseStart, reverseEnd };
+                drawDat.距离线 = this.LineObject;
                 // For a merged label, every member's own line object is listed so each original
                 // boundary line is linked to this one text.
                 if (this.合并对象 != null)
                 {
-                    dat2.距离线_合并 = new List<ObjDat>();
+                    drawDat.距离线_合并 = new List<ObjDat>();
                     foreach (DistanceSegment par in 合并对象)
                     {
-                        dat2.距离线_合并.Add(par.LineObject);
+                        drawDat.距离线_合并.Add(par.LineObject);
                     }
                 }
-                dat2.box = new SortBox(dat.en);
-                return dat2;
+                drawDat.box = new SortBox(dat.en);
+                return drawDat;
             }
 
             /// <summary>
