@@ -209,8 +209,8 @@ namespace CoreSYS2
 				treeNode.Text = "基础信息";
 			}
 			treeNode.Tag = this;
-			TreeNode treeNode2 = new TreeNode("数据项", labIco, labIco);
-			treeNode.Nodes.Add(treeNode2);
+			TreeNode itemsNode = new TreeNode("数据项", labIco, labIco);
+			treeNode.Nodes.Add(itemsNode);
 			return treeNode;
 		}
 
@@ -220,20 +220,20 @@ namespace CoreSYS2
 			TreeNode treeNode = this.BuildTreeNode("", this, dirIco, labIco, name, menu, null);
 			if (addLab.Count != 0)
 			{
-				foreach (string text in addLab)
+				foreach (string label in addLab)
 				{
 					// Brackets are removed for the display text, but Name keeps the original label
 					// so it can be looked up.
-					TreeNode treeNode2 = new TreeNode(string.Format("{0} ({1})", text.Replace("[", "").Replace("]", ""), "赠送语言"), labIco, labIco);
+					TreeNode extraNode = new TreeNode(string.Format("{0} ({1})", label.Replace("[", "").Replace("]", ""), "赠送语言"), labIco, labIco);
 					if (menu == null)
 					{
-						treeNode2.Text = string.Format("[{0}] ({1})", text, "赠送语言");
+						extraNode.Text = string.Format("[{0}] ({1})", label, "赠送语言");
 					}
-					treeNode2.Name = text;
-					treeNode2.ContextMenuStrip = menu;
+					extraNode.Name = label;
+					extraNode.ContextMenuStrip = menu;
 					// Each extra label is put at index 0, so they end up above the built nodes in
 					// reverse order of addLab.
-					treeNode.Nodes.Insert(0, treeNode2);
+					treeNode.Nodes.Insert(0, extraNode);
 				}
 			}
 			return treeNode;
@@ -248,90 +248,90 @@ namespace CoreSYS2
 			{
 				path += ".";
 			}
-			TreeNode treeNode2 = new TreeNode("内部数据项");
-			foreach (LabNode datLabOp2 in datLabOp.parbodys)
+			TreeNode innerNode = new TreeNode("内部数据项");
+			foreach (LabNode inner in datLabOp.parbodys)
 			{
-				TreeNode treeNode3 = new TreeNode(datLabOp2.name, dirIco, dirIco);
-				foreach (DatLab datLab in datLabOp2.dats)
+				TreeNode innerGroupNode = new TreeNode(inner.name, dirIco, dirIco);
+				foreach (DatLab datLab in inner.dats)
 				{
-					TreeNode treeNode4 = new TreeNode(string.Format("{0} ({1})", path + datLabOp2.name + "【" + datLab.name, datLab.value), labIco, labIco);
+					TreeNode fieldNode = new TreeNode(string.Format("{0} ({1})", path + inner.name + "【" + datLab.name, datLab.value), labIco, labIco);
 					// The node Name holds the bracketed path used for lookups, and the corner
 					// bracket separates the inner group name from the field name, while the Text
 					// shows the value for display.
-					treeNode4.Name = "[" + path + datLabOp2.name + "【" + datLab.name + "]";
+					fieldNode.Name = "[" + path + inner.name + "【" + datLab.name + "]";
 					// With no menu the shorter form "[field] (value)" is shown, and the path
 					// prefix is left out.
 					if (menu == null)
 					{
-						treeNode4.Text = string.Format("[{0}] ({1})", datLab.name, datLab.value);
+						fieldNode.Text = string.Format("[{0}] ({1})", datLab.name, datLab.value);
 					}
-					treeNode4.ContextMenuStrip = menu;
-					treeNode3.Nodes.Add(treeNode4);
+					fieldNode.ContextMenuStrip = menu;
+					innerGroupNode.Nodes.Add(fieldNode);
 				}
-				treeNode2.Nodes.Add(treeNode3);
+				innerNode.Nodes.Add(innerGroupNode);
 			}
-			if (treeNode2.Nodes.Count != 0)
+			if (innerNode.Nodes.Count != 0)
 			{
-				treeNode.Nodes.Add(treeNode2);
+				treeNode.Nodes.Add(innerNode);
 			}
 			if (datLabOp.bodys.Count != 0)
 			{
 				// The delegate is created on first use and cached in a static field, so later
 				// calls reuse it.
 				List<List<LabNode>> groups = LinqExp.GroupByPredicate<LabNode>(datLabOp.bodys, LabNode.LabComparers.NamesEqualFunc ?? (LabNode.LabComparers.NamesEqualFunc = new LinqExp.GroupPredicate<LabNode>(LabNode.LabComparers.Instance.NamesMatch)));
-				TreeNode treeNode10 = new TreeNode("数据体");
+				TreeNode bodiesNode = new TreeNode("数据体");
 				foreach (List<LabNode> group in groups)
 				{
-					TreeNode treeNode5 = new TreeNode(group[0].name);
+					TreeNode groupNode = new TreeNode(group[0].name);
 					List<TreeNode> childNodes = new List<TreeNode>();
 					for (int i = 0; i < group.Count; i++)
 					{
-						LabNode datLabOp3 = group[i];
+						LabNode body = group[i];
 						// visited holds the ancestors on the current path; a child already in it
 						// is skipped, which stops a body that refers back to an ancestor from
 						// recursing forever.
 						if (visited != null)
 						{
-							if (!visited.Contains(datLabOp3))
+							if (!visited.Contains(body))
 							{
 								// Each branch takes its own copy of the path, so sibling subtrees
 								// do not see each other's entries.
 								List<LabNode> childVisited = visited.ToList<LabNode>();
 								childVisited.Add(datLabOp);
-								TreeNode treeNode6 = this.BuildTreeNode(path + datLabOp3.name, datLabOp3, dirIco, labIco, datLabOp3.name, menu, childVisited);
-								childNodes.Add(treeNode6);
+								TreeNode childNode = this.BuildTreeNode(path + body.name, body, dirIco, labIco, body.name, menu, childVisited);
+								childNodes.Add(childNode);
 							}
 						}
 						else
 						{
-							TreeNode treeNode7 = this.BuildTreeNode(path + datLabOp3.name, datLabOp3, dirIco, labIco, datLabOp3.name, menu, new List<LabNode>
+							TreeNode freshChildNode = this.BuildTreeNode(path + body.name, body, dirIco, labIco, body.name, menu, new List<LabNode>
 							{
 								datLabOp
 							});
-							childNodes.Add(treeNode7);
+							childNodes.Add(freshChildNode);
 						}
 					}
 					for (int j = 0; j < childNodes.Count; j++)
 					{
-						TreeNode treeNode8 = childNodes[j];
+						TreeNode numberedNode = childNodes[j];
 						// Same-named bodies are numbered from 1 within their group in display
 						// order, so "Item" shows as "Item1", "Item2".
-						treeNode8.Text += (j + 1).ToString();
-						treeNode5.Nodes.Add(treeNode8);
+						numberedNode.Text += (j + 1).ToString();
+						groupNode.Nodes.Add(numberedNode);
 					}
-					treeNode10.Nodes.Add(treeNode5);
+					bodiesNode.Nodes.Add(groupNode);
 				}
-				if (treeNode10.Nodes.Count != 0)
+				if (bodiesNode.Nodes.Count != 0)
 				{
-					treeNode.Nodes.Add(treeNode10);
+					treeNode.Nodes.Add(bodiesNode);
 				}
 			}
-			foreach (DatLab datLab2 in datLabOp.dats)
+			foreach (DatLab ownLab in datLabOp.dats)
 			{
-				TreeNode treeNode9 = new TreeNode(string.Format("{0} ({1})", path + datLab2.name, datLab2.value), labIco, labIco);
-				treeNode9.Name = "[" + path + datLab2.name + "]";
-				treeNode9.ContextMenuStrip = menu;
-				treeNode.Nodes.Add(treeNode9);
+				TreeNode ownFieldNode = new TreeNode(string.Format("{0} ({1})", path + ownLab.name, ownLab.value), labIco, labIco);
+				ownFieldNode.Name = "[" + path + ownLab.name + "]";
+				ownFieldNode.ContextMenuStrip = menu;
+				treeNode.Nodes.Add(ownFieldNode);
 			}
 			return treeNode;
 		}
