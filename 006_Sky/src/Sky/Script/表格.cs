@@ -448,30 +448,30 @@ namespace Sky.Script
             {
                 for (int i = 0; i < RowNumber; i++)
                 {
-                    SheetCellPar par1 = new SheetCellPar(codeSheet, codeColumn + j, codeRow + i, 1, 1);
-                    CellObj c1 = xls.cell.GetCell(par1, true, true);//被复制单元格                            
+                    SheetCellPar srcPar = new SheetCellPar(codeSheet, codeColumn + j, codeRow + i, 1, 1);
+                    CellObj srcCell = xls.cell.GetCell(srcPar, true, true);//被复制单元格                            
                     // A missing source cell marks the whole copy as failed, but the loop carries
                     // on with the remaining cells. The result is therefore partial, not rolled
                     // back.
-                    if (c1 != null)
+                    if (srcCell != null)
                     {
-                        SheetCellPar par2 = new SheetCellPar(newSheet, newColumn + j, newRow + i, 1, 1);
-                        var c3 = new 
+                        SheetCellPar destPar = new SheetCellPar(newSheet, newColumn + j, newRow + i, 1, 1);
+                        var key = new 
                         {
-                            cellName = string.Format("{0}-{1}-{2}", c1.par.SheetNum_, c1.par.x, c1.par.y), 
+                            cellName = string.Format("{0}-{1}-{2}", srcCell.par.SheetNum_, srcCell.par.x, srcCell.par.y), 
                         };
-                        if (coppyCell.Where(t => t == c3.cellName).Count() == 0)
+                        if (coppyCell.Where(t => t == key.cellName).Count() == 0)
                         {
                             // The same flag is passed for both size arguments, so row heights and
                             // column widths are copied together or not at all.
-                            CellObj c2 = c1.Copy(par2, false, 是否复制行高列宽, 是否复制行高列宽);
+                            CellObj copied = srcCell.Copy(destPar, false, 是否复制行高列宽, 是否复制行高列宽);
                             // A failed copy still adds the key, so that source cell is not retried
                             // at a later target position.
-                            if (c2 == null)
+                            if (copied == null)
                             {
                                 是否成功 = false;
                             }
-                            coppyCell.Add(c3.cellName);
+                            coppyCell.Add(key.cellName);
                         }
                     }
                     else
@@ -508,23 +508,23 @@ namespace Sky.Script
                 {
                     // The column letters are converted again on every iteration. codeColumn "B"
                     // with j = 2 gives column 2 + 2 = 4, which is D.
-                    SheetCellPar par1 = new SheetCellPar(codeSheet,CellPar.ABCToNum(codeColumn) + j, codeRow + i, 1, 1);
-                    CellObj c1 = xls.cell.GetCell(par1, true, true);//被复制单元格                            
-                    if (c1 != null)
+                    SheetCellPar srcPar = new SheetCellPar(codeSheet,CellPar.ABCToNum(codeColumn) + j, codeRow + i, 1, 1);
+                    CellObj srcCell = xls.cell.GetCell(srcPar, true, true);//被复制单元格                            
+                    if (srcCell != null)
                     {
-                        SheetCellPar par2 = new SheetCellPar(newSheet, CellPar.ABCToNum(newColumn) + j, newRow + i, 1, 1);
-                        var c3 = new
+                        SheetCellPar destPar = new SheetCellPar(newSheet, CellPar.ABCToNum(newColumn) + j, newRow + i, 1, 1);
+                        var key = new
                         {
-                            cellName = string.Format("{0}-{1}-{2}", c1.par.SheetNum_, c1.par.x, c1.par.y),
+                            cellName = string.Format("{0}-{1}-{2}", srcCell.par.SheetNum_, srcCell.par.x, srcCell.par.y),
                         };
-                        if (coppyCell.Where(t => t == c3.cellName).Count() == 0)
+                        if (coppyCell.Where(t => t == key.cellName).Count() == 0)
                         {
-                            CellObj c2 = c1.Copy(par2, false, 是否复制行高列宽, 是否复制行高列宽);
-                            if (c2 == null)
+                            CellObj copied = srcCell.Copy(destPar, false, 是否复制行高列宽, 是否复制行高列宽);
+                            if (copied == null)
                             {
                                 是否成功 = false;
                             }
-                            coppyCell.Add(c3.cellName);
+                            coppyCell.Add(key.cellName);
                         }
                     }
                     else
@@ -556,26 +556,26 @@ namespace Sky.Script
             {
                 for (int i = 0; i < RowNumber; i++)
                 {
-                    SheetCellPar par1 = new SheetCellPar(codeSheet, codeColumn + j, codeRow + i, 1, 1);
-                    CellObj c1 = xls.cell.GetCell(par1, true, true);//被复制单元格                            
-                    if (c1 != null)
+                    SheetCellPar srcPar = new SheetCellPar(codeSheet, codeColumn + j, codeRow + i, 1, 1);
+                    CellObj srcCell = xls.cell.GetCell(srcPar, true, true);//被复制单元格                            
+                    if (srcCell != null)
                     {
-                        SheetCellPar par2 = new SheetCellPar(newSheet, newColumn + j, newRow + i, 1, 1);
+                        SheetCellPar destPar = new SheetCellPar(newSheet, newColumn + j, newRow + i, 1, 1);
                         // The key here uses the sheet name rather than the sheet number, matching
                         // the name-based overload used to fetch the cell.
-                        var c3 = new
+                        var key = new
                         {
-                            cellName = string.Format("{0}-{1}-{2}", c1.par.sheetName, c1.par.x, c1.par.y),
+                            cellName = string.Format("{0}-{1}-{2}", srcCell.par.sheetName, srcCell.par.x, srcCell.par.y),
                         };
-                        if (coppyCell.Where(t => t == c3.cellName).Count() == 0)
+                        if (coppyCell.Where(t => t == key.cellName).Count() == 0)
                         {
-                            CellObj c2 = c1.Copy(par2, false, 是否复制行高列宽, 是否复制行高列宽);
+                            CellObj copied = srcCell.Copy(destPar, false, 是否复制行高列宽, 是否复制行高列宽);
 
-                            if (c2 == null)
+                            if (copied == null)
                             {
                                 是否成功 = false;
                             }
-                            coppyCell.Add(c3.cellName);
+                            coppyCell.Add(key.cellName);
                         }
                     }
                     else
@@ -607,24 +607,24 @@ namespace Sky.Script
             {
                 for (int i = 0; i < RowNumber; i++)
                 {
-                    SheetCellPar par1 = new SheetCellPar(codeSheet, CellPar.ABCToNum(codeColumn) + j, codeRow + i, 1, 1);
-                    CellObj c1 = xls.cell.GetCell(par1, true, true);//被复制单元格                            
-                    if (c1 != null)
+                    SheetCellPar srcPar = new SheetCellPar(codeSheet, CellPar.ABCToNum(codeColumn) + j, codeRow + i, 1, 1);
+                    CellObj srcCell = xls.cell.GetCell(srcPar, true, true);//被复制单元格                            
+                    if (srcCell != null)
                     {
-                        SheetCellPar par2 = new SheetCellPar(newSheet, CellPar.ABCToNum(newColumn) + j, newRow + i, 1, 1);
-                        var c3 = new
+                        SheetCellPar destPar = new SheetCellPar(newSheet, CellPar.ABCToNum(newColumn) + j, newRow + i, 1, 1);
+                        var key = new
                         {
-                            cellName = string.Format("{0}-{1}-{2}", c1.par.sheetName, c1.par.x, c1.par.y),
+                            cellName = string.Format("{0}-{1}-{2}", srcCell.par.sheetName, srcCell.par.x, srcCell.par.y),
                         };
-                        if (coppyCell.Where(t => t == c3.cellName).Count() == 0)
+                        if (coppyCell.Where(t => t == key.cellName).Count() == 0)
                         {
-                            CellObj c2 = c1.Copy(par2, false, 是否复制行高列宽, 是否复制行高列宽);
+                            CellObj copied = srcCell.Copy(destPar, false, 是否复制行高列宽, 是否复制行高列宽);
                             
-                                if (c2 == null)
+                                if (copied == null)
                                 {
                                     是否成功 = false;
                                 }
-                                coppyCell.Add(c3.cellName);                        
+                                coppyCell.Add(key.cellName);                        
                         }
                     }
                     else
