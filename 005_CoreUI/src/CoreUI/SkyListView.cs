@@ -892,7 +892,7 @@ namespace CoreUI
             int rowHeight = 36;
             int itemIndex = 0;
             int count = 0;
-            ItemBase item2 = null;
+            ItemBase picked = null;
             double y = c;
             // Rows are laid out upward from the pull distance c, 36 px each; the first slot is
             // left for the header.
@@ -911,7 +911,7 @@ namespace CoreUI
                         Dr.DrawRectangleBKorTC(rect, b, menuDownBackColor, menuDownBackColor);
                         Dr.DrawString(list[itemIndex].Text, FontAwesome.Font10, menuDownFontColor, rect, b,
                             AliType.中, AliType.中, 0, StringFormatFlags.NoWrap);
-                        item2 = list[itemIndex];
+                        picked = list[itemIndex];
                     }
                     else
                     {
@@ -925,7 +925,7 @@ namespace CoreUI
             }
 
             if (isMouseLeftDown)
-                GotoItemBase = item2;
+                GotoItemBase = picked;
         }
         #endregion
 
@@ -961,7 +961,7 @@ namespace CoreUI
             int rowHeight = 36;
             int itemIndex = 0;
             int count = 0;
-            ItemBase item2 = null;
+            ItemBase picked = null;
             double y = c;
             // The first two 36 px slots are left for the header before entries start.
             while (y >= -rowHeight)
@@ -978,7 +978,7 @@ namespace CoreUI
                         Dr.DrawRectangleBKorTC(rect, b, menuDownBackColor, menuDownBackColor);
                         Dr.DrawString(list[itemIndex].Text, FontAwesome.Font10, menuDownFontColor, rect, b,
                             AliType.中, AliType.中, 0, StringFormatFlags.NoWrap);
-                        item2 = list[itemIndex];
+                        picked = list[itemIndex];
                     }
                     else
                     {
@@ -991,8 +991,8 @@ namespace CoreUI
                 y -= rowHeight;
             }
 
-            if (isMouseLeftDown && GotoItemBase != item2)
-                GotoItemBase = item2;
+            if (isMouseLeftDown && GotoItemBase != picked)
+                GotoItemBase = picked;
         }
         #endregion
 
@@ -1299,9 +1299,9 @@ namespace CoreUI
             // d is the overscroll above the top in pixels, positive only when scrollBar is below
             // 0; the bottom menu uses it.
             double d = 0.0 - this.scrollBar * 移动区域高度;
-            System.Drawing.Rectangle a2 = new System.Drawing.Rectangle(titleRect.X, titleRect.Height,
+            System.Drawing.Rectangle bottomArea = new System.Drawing.Rectangle(titleRect.X, titleRect.Height,
                 titleRect.Width, (int)d);
-            DrawBottomMenu(a2, a.Graphics, d);
+            DrawBottomMenu(bottomArea, a.Graphics, d);
             DrawItems(a.Graphics, bodyRect);
             #endregion
 
@@ -1422,11 +1422,11 @@ namespace CoreUI
             if (c >= 0 && d < bodyRect.Height)
             {
                 int o = 10;
-                Rectangle rectangle5 = new Rectangle(bodyRect.X - 1, (int)(bodyRect.Y + d), bodyRect.Width + 1, a.Height);
-                a.rectDraw = rectangle5;
+                Rectangle rowRect = new Rectangle(bodyRect.X - 1, (int)(bodyRect.Y + d), bodyRect.Width + 1, a.Height);
+                a.rectDraw = rowRect;
                 int r = o + 3;
                 RectangleF s = new RectangleF(bodyRect.X + r, (int)(bodyRect.Y + d + 2), bodyRect.Width - r - 15, a.Height);
-                bool hovered = Dr.RectInP(rectangle5, MouseX, MouseY);
+                bool hovered = Dr.RectInP(rowRect, MouseX, MouseY);
                 // The title bar hides rows beneath it from the pointer; selectItemBase forces a
                 // row to look selected.
                 if (Dr.RectInP(titleBarRect, MouseX, MouseY))
@@ -1441,37 +1441,37 @@ namespace CoreUI
                     #region 方法:  背景..  
                     if (hovered)
                     {
-                        Rectangle rectangle3 = new Rectangle(bodyRect.X, (int)(bodyRect.Y + d), o, a.Height);
-                        Rectangle rectangle4 = new Rectangle(bodyRect.X + rectangle3.Width, (int)(bodyRect.Y + d), bodyRect.Width - rectangle3.Width, a.Height);
+                        Rectangle leftRect = new Rectangle(bodyRect.X, (int)(bodyRect.Y + d), o, a.Height);
+                        Rectangle rightRect = new Rectangle(bodyRect.X + leftRect.Width, (int)(bodyRect.Y + d), bodyRect.Width - leftRect.Width, a.Height);
                         if (a.type == ItemType.菜单录入项 || a.type == ItemType.目录浏览 || a.type == ItemType.文件浏览 || a.Text != "")
                         {
-                            b.FillRectangle(ItemPage.itemBackColor.Brush, rectangle4);
+                            b.FillRectangle(ItemPage.itemBackColor.Brush, rightRect);
                         }
                         else
                         {
                             bool co = a.订阅提示 != "" && Dr.RectInP(a.订阅提示_rect, MouseX, MouseY);
-                            foreach (RectangleF butRect2 in a.butsRect)
+                            foreach (RectangleF hitRect in a.butsRect)
                             {
-                                if (Dr.RectInP(butRect2, MouseX, MouseY))
+                                if (Dr.RectInP(hitRect, MouseX, MouseY))
                                     co = true;
                             }
                             // The pressed colours show only while the pointer is exactly where it
                             // was pressed and not over a button or hint.
                             if (isMouseLeftDown && MouseLeftDown_V.X == MouseX && MouseLeftDown_V.Y == MouseY && !co)
                             {
-                                b.FillRectangle(ItemPage.fireLeftBackColorDow.Brush, rectangle3);
-                                b.FillRectangle(ItemPage.fireRightBackColorDow.Brush, rectangle4);
+                                b.FillRectangle(ItemPage.fireLeftBackColorDow.Brush, leftRect);
+                                b.FillRectangle(ItemPage.fireRightBackColorDow.Brush, rightRect);
                             }
                             else
                             {
-                                b.FillRectangle(ItemPage.fireLeftBackColor.Brush, rectangle3);
-                                b.FillRectangle(ItemPage.fireRightBackColor.Brush, rectangle4);
+                                b.FillRectangle(ItemPage.fireLeftBackColor.Brush, leftRect);
+                                b.FillRectangle(ItemPage.fireRightBackColor.Brush, rightRect);
                             }
                         }
                     }
                     else
                     {
-                        b.FillRectangle(ItemPage.itemBackColor.Brush, rectangle5);
+                        b.FillRectangle(ItemPage.itemBackColor.Brush, rowRect);
                     }
                     #endregion
 
@@ -1506,7 +1506,7 @@ namespace CoreUI
                     }
 
                     int width = 26;
-                    RectangleF rectangleF3 = new RectangleF(bodyRect.X + bodyRect.Width - width,
+                    RectangleF rightArea = new RectangleF(bodyRect.X + bodyRect.Width - width,
                         (int)(bodyRect.Y + d) + 2, width, a.Height);
 
                     ARGB fontColor = ItemPage.fontColor;
@@ -1584,21 +1584,21 @@ namespace CoreUI
 
                     if (linkText != "")
                     {
-                        a.butRect = rectangleF3;
+                        a.butRect = rightArea;
                         if (linkText == gotoText)
                         {
-                            if (Dr.RectInP(rectangleF3, MouseX, MouseY) && a.bodyPage == null)
-                                Dr.DrawString(linkText, ItemPage.fontLink, ItemPage.itemLineColor, rectangleF3, b, AliType.上或左, AliType.中);
+                            if (Dr.RectInP(rightArea, MouseX, MouseY) && a.bodyPage == null)
+                                Dr.DrawString(linkText, ItemPage.fontLink, ItemPage.itemLineColor, rightArea, b, AliType.上或左, AliType.中);
                             else
-                                Dr.DrawString(linkText, ItemPage.fontLink, linkColor, rectangleF3, b, AliType.上或左, AliType.中);
+                                Dr.DrawString(linkText, ItemPage.fontLink, linkColor, rightArea, b, AliType.上或左, AliType.中);
                         }
                         else if (!hovered)
                         {
-                            Dr.DrawString(linkText, ItemPage.fontLink, ItemPage.fontLinkColor, rectangleF3, b, AliType.上或左, AliType.中);
+                            Dr.DrawString(linkText, ItemPage.fontLink, ItemPage.fontLinkColor, rightArea, b, AliType.上或左, AliType.中);
                         }
                         else
                         {
-                            Dr.DrawString(linkText, ItemPage.fontLink, ItemPage.fontLinkColorFire, rectangleF3, b, AliType.上或左, AliType.中);
+                            Dr.DrawString(linkText, ItemPage.fontLink, ItemPage.fontLinkColorFire, rightArea, b, AliType.上或左, AliType.中);
                         }
                     }
                     #endregion
@@ -1608,9 +1608,9 @@ namespace CoreUI
                     {
                         int hintHeight = 23;
                         int hintWidth = 40;
-                        RectangleF hintRect = new RectangleF(rectangleF3.X + rectangleF3.Width - 70f,
-                            (float)(rectangleF3.Y + rectangleF3.Height * 0.5 - hintHeight * 0.5), hintWidth, hintHeight);
-                        DrawHint(b, hintRect, a.订阅提示, rectangle5);
+                        RectangleF hintRect = new RectangleF(rightArea.X + rightArea.Width - 70f,
+                            (float)(rightArea.Y + rightArea.Height * 0.5 - hintHeight * 0.5), hintWidth, hintHeight);
+                        DrawHint(b, hintRect, a.订阅提示, rowRect);
                         a.订阅提示_rect = hintRect;
                     }
                     #endregion
@@ -1639,14 +1639,14 @@ namespace CoreUI
                                 else
                                     text = '\uf08a'.ToString();
                             }
-                            SizeF sizeF8 = b.MeasureString(text, ItemPage.fontVoid.Font);
-                            RectangleF rectangleF1 = new RectangleF(rectangleF3.X + rectangleF3.Width - sizeF8.Width - 12f - rightOffset,
-                                rectangleF3.Y + 3f, sizeF8.Width + 6f, sizeF8.Height + 13f);
-                            a.butRect = rectangleF1;
+                            SizeF buttonTextSize = b.MeasureString(text, ItemPage.fontVoid.Font);
+                            RectangleF buttonRect = new RectangleF(rightArea.X + rightArea.Width - buttonTextSize.Width - 12f - rightOffset,
+                                rightArea.Y + 3f, buttonTextSize.Width + 6f, buttonTextSize.Height + 13f);
+                            a.butRect = buttonRect;
                             a.buts.Add(names[index]);
-                            a.butsRect.Add(rectangleF1);
-                            DrawButton(b, rectangleF1, text, null);
-                            rightOffset += rectangleF1.Width - 1f;
+                            a.butsRect.Add(buttonRect);
+                            DrawButton(b, buttonRect, text, null);
+                            rightOffset += buttonRect.Width - 1f;
                         }
                     }
                     #endregion
@@ -1654,10 +1654,10 @@ namespace CoreUI
                     #region 方法:  开关..  
                     if (a.type == ItemType.菜单开关项)
                     {
-                        SizeF sizeF9 = b.MeasureString(a.Text, ItemPage.fontVoid.Font);
-                        int width2 = 32;
-                        RectangleF switchRect = new RectangleF(rectangleF3.X + rectangleF3.Width - width2 - 12f - 8f,
-                            rectangleF3.Y + 3f, width2 + 12, sizeF9.Height + 13f);
+                        SizeF switchTextSize = b.MeasureString(a.Text, ItemPage.fontVoid.Font);
+                        int switchWidth = 32;
+                        RectangleF switchRect = new RectangleF(rightArea.X + rightArea.Width - switchWidth - 12f - 8f,
+                            rightArea.Y + 3f, switchWidth + 12, switchTextSize.Height + 13f);
                         a.butRect = switchRect;
 
                         bool isON = a.isON;
@@ -1688,8 +1688,8 @@ namespace CoreUI
                         if (a.type == ItemType.文件浏览 || a.type == ItemType.目录浏览)
                         {
                             SizeF browseSize = b.MeasureString(browseText, ItemPage.fontVoid.Font);
-                            browseRect = new RectangleF(rectangleF3.X + rectangleF3.Width - browseSize.Width - 12f,
-                                rectangleF3.Y + 3f, browseSize.Width + 6f, browseSize.Height + 13f);
+                            browseRect = new RectangleF(rightArea.X + rightArea.Width - browseSize.Width - 12f,
+                                rightArea.Y + 3f, browseSize.Width + 6f, browseSize.Height + 13f);
                             dk -= (int)browseRect.Width + 15;
                         }
                         else
