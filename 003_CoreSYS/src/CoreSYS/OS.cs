@@ -30,16 +30,16 @@ namespace CoreSYS
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public static ProcessOp z取占用文件进程(string fileName)
         {
-            Process process1 = new Process();
-            process1.StartInfo.FileName = PartStrings.CoreSysStrings.Get(2654);
-            process1.StartInfo.Arguments = "\"" + fileName + "\"" + PartStrings.CoreSysStrings.Get(2678);
-            process1.StartInfo.UseShellExecute = false;
-            process1.StartInfo.RedirectStandardOutput = true;
-            process1.StartInfo.WindowStyle = ProcessWindowStyle.Hidden;
-            process1.StartInfo.CreateNoWindow = true;
-            process1.Start();
-            string output = process1.StandardOutput.ReadToEnd();
-            process1.WaitForExit();
+            Process process = new Process();
+            process.StartInfo.FileName = PartStrings.CoreSysStrings.Get(2654);
+            process.StartInfo.Arguments = "\"" + fileName + "\"" + PartStrings.CoreSysStrings.Get(2678);
+            process.StartInfo.UseShellExecute = false;
+            process.StartInfo.RedirectStandardOutput = true;
+            process.StartInfo.WindowStyle = ProcessWindowStyle.Hidden;
+            process.StartInfo.CreateNoWindow = true;
+            process.Start();
+            string output = process.StandardOutput.ReadToEnd();
+            process.WaitForExit();
             return new CoreSYS.ProcessOp(output, fileName);
         }
 
@@ -135,19 +135,19 @@ namespace CoreSYS
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public static string CShapExp(string exp)
         {
-            CSharpCodeProvider cs1 = new CSharpCodeProvider();
-            CompilerParameters cs2 = new CompilerParameters();
-            string cs3 = PartStrings.CoreSysStrings.Get(2788);
-            cs3 = cs3.Replace(PartStrings.CoreSysStrings.Get(3406), exp);
-            cs2.CompilerOptions = PartStrings.CoreSysStrings.Get(3422);
-            cs2.GenerateInMemory = true;
-            CompilerResults cs4 = cs1.CompileAssemblyFromSource(cs2, new string[] { cs3 });
-            if (cs4.Errors.Count > 0)
+            CSharpCodeProvider provider = new CSharpCodeProvider();
+            CompilerParameters options = new CompilerParameters();
+            string source = PartStrings.CoreSysStrings.Get(2788);
+            source = source.Replace(PartStrings.CoreSysStrings.Get(3406), exp);
+            options.CompilerOptions = PartStrings.CoreSysStrings.Get(3422);
+            options.GenerateInMemory = true;
+            CompilerResults results = provider.CompileAssemblyFromSource(options, new string[] { source });
+            if (results.Errors.Count > 0)
             {
-                Console.WriteLine(cs4.Errors[0].ToString());
+                Console.WriteLine(results.Errors[0].ToString());
                 return "";
             }
-            Assembly asm = cs4.CompiledAssembly;
+            Assembly asm = results.CompiledAssembly;
             Type type1 = asm.GetType(PartStrings.CoreSysStrings.Get(3446));
             object result = type1.InvokeMember(PartStrings.CoreSysStrings.Get(3468), BindingFlags.InvokeMethod, null, null, null);
             return result.ToString();

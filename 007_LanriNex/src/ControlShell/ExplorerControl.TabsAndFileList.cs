@@ -138,29 +138,29 @@ namespace ControlShell {
             // Lock-free add: combine with a snapshot and publish it only if the field still holds
             // that snapshot; otherwise retry with the newer value, so concurrent subscribers are
             // not lost.
-            ListingRequestHandler eventHandler1 = this.listingRequested;
-            ListingRequestHandler eventHandler3;
-            ListingRequestHandler eventHandler2;
+            ListingRequestHandler current = this.listingRequested;
+            ListingRequestHandler combined;
+            ListingRequestHandler snapshot;
             do {
-                eventHandler2 = eventHandler1;
-                eventHandler3 = (ListingRequestHandler)Delegate.Combine((Delegate)eventHandler2, (Delegate)handler);
-                eventHandler1 = Interlocked.CompareExchange<ListingRequestHandler>(ref this.listingRequested, eventHandler3, eventHandler2);
+                snapshot = current;
+                combined = (ListingRequestHandler)Delegate.Combine((Delegate)snapshot, (Delegate)handler);
+                current = Interlocked.CompareExchange<ListingRequestHandler>(ref this.listingRequested, combined, snapshot);
             }
-            while ((object)eventHandler1 != (object)eventHandler2);
+            while ((object)current != (object)snapshot);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         [SpecialName]
         public void RemoveListingRequested(ListingRequestHandler handler) {
             // Same compare-and-retry loop as AddListingRequested, using Delegate.Remove.
-            ListingRequestHandler eventHandler1 = this.listingRequested;
-            ListingRequestHandler eventHandler2;
+            ListingRequestHandler current = this.listingRequested;
+            ListingRequestHandler snapshot;
             do {
-                eventHandler2 = eventHandler1;
-                ListingRequestHandler eventHandler4 = (ListingRequestHandler)Delegate.Remove((Delegate)eventHandler2, (Delegate)handler);
-                eventHandler1 = Interlocked.CompareExchange<ListingRequestHandler>(ref this.listingRequested, eventHandler4, eventHandler2);
+                snapshot = current;
+                ListingRequestHandler remaining = (ListingRequestHandler)Delegate.Remove((Delegate)snapshot, (Delegate)handler);
+                current = Interlocked.CompareExchange<ListingRequestHandler>(ref this.listingRequested, remaining, snapshot);
             }
-            while ((object)eventHandler1 != (object)eventHandler2);
+            while ((object)current != (object)snapshot);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -195,12 +195,12 @@ namespace ControlShell {
                     // hold Level, Order and Label in that column order.
                     ListViewItem listViewItem = new ListViewItem(OSEnvironment.GetDirName(entry.Path));
                     listViewItem.Tag = entry;
-                    ListViewItem.ListViewSubItem listViewSubItem1 = new ListViewItem.ListViewSubItem(listViewItem, Conversions.ToString(entry.Level));
-                    ListViewItem.ListViewSubItem listViewSubItem2 = new ListViewItem.ListViewSubItem(listViewItem, Conversions.ToString(entry.Order));
-                    ListViewItem.ListViewSubItem listViewSubItem3 = new ListViewItem.ListViewSubItem(listViewItem, Conversions.ToString(entry.Label));
-                    listViewItem.SubItems.Add(listViewSubItem1);
-                    listViewItem.SubItems.Add(listViewSubItem2);
-                    listViewItem.SubItems.Add(listViewSubItem3);
+                    ListViewItem.ListViewSubItem levelItem = new ListViewItem.ListViewSubItem(listViewItem, Conversions.ToString(entry.Level));
+                    ListViewItem.ListViewSubItem orderItem = new ListViewItem.ListViewSubItem(listViewItem, Conversions.ToString(entry.Order));
+                    ListViewItem.ListViewSubItem labelItem = new ListViewItem.ListViewSubItem(listViewItem, Conversions.ToString(entry.Label));
+                    listViewItem.SubItems.Add(levelItem);
+                    listViewItem.SubItems.Add(orderItem);
+                    listViewItem.SubItems.Add(labelItem);
                     this.errorList.Items.Add(listViewItem);
                     checked { ++Index; }
                 }
@@ -246,28 +246,28 @@ namespace ControlShell {
         [SpecialName]
         public void AddRefreshRequested(ListingRequestHandler handler) {
             // Same lock-free compare-and-retry add as AddListingRequested, for refreshRequested.
-            ListingRequestHandler eventHandler1 = this.refreshRequested;
-            ListingRequestHandler eventHandler2;
+            ListingRequestHandler current = this.refreshRequested;
+            ListingRequestHandler snapshot;
             do {
-                eventHandler2 = eventHandler1;
-                ListingRequestHandler eventHandler4 = (ListingRequestHandler)Delegate.Combine((Delegate)eventHandler2, (Delegate)handler);
-                eventHandler1 = Interlocked.CompareExchange<ListingRequestHandler>(ref this.refreshRequested, eventHandler4, eventHandler2);
+                snapshot = current;
+                ListingRequestHandler combined = (ListingRequestHandler)Delegate.Combine((Delegate)snapshot, (Delegate)handler);
+                current = Interlocked.CompareExchange<ListingRequestHandler>(ref this.refreshRequested, combined, snapshot);
             }
-            while ((object)eventHandler1 != (object)eventHandler2);
+            while ((object)current != (object)snapshot);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         [SpecialName]
         public void RemoveRefreshRequested(ListingRequestHandler handler) {
             // Same lock-free compare-and-retry remove, for refreshRequested.
-            ListingRequestHandler eventHandler1 = this.refreshRequested;
-            ListingRequestHandler eventHandler2;
+            ListingRequestHandler current = this.refreshRequested;
+            ListingRequestHandler snapshot;
             do {
-                eventHandler2 = eventHandler1;
-                ListingRequestHandler eventHandler4 = (ListingRequestHandler)Delegate.Remove((Delegate)eventHandler2, (Delegate)handler);
-                eventHandler1 = Interlocked.CompareExchange<ListingRequestHandler>(ref this.refreshRequested, eventHandler4, eventHandler2);
+                snapshot = current;
+                ListingRequestHandler remaining = (ListingRequestHandler)Delegate.Remove((Delegate)snapshot, (Delegate)handler);
+                current = Interlocked.CompareExchange<ListingRequestHandler>(ref this.refreshRequested, remaining, snapshot);
             }
-            while ((object)eventHandler1 != (object)eventHandler2);
+            while ((object)current != (object)snapshot);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]

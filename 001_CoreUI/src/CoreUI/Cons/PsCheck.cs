@@ -58,30 +58,30 @@ namespace CoreUI.Cons
             // concurrent add or remove. The other events repeat this pattern.
             add
             {
-                ClickFunction2 handler2;
+                ClickFunction2 snapshot;
                 ClickFunction2 handler = this.menuCheckClick;
                 do
                 {
-                    handler2 = handler;
-                    ClickFunction2 handler3 = (ClickFunction2)Delegate.Combine(handler2, value);
-                    handler = System.Threading.Interlocked.CompareExchange<ClickFunction2>(ref this.menuCheckClick, handler3, handler2);
+                    snapshot = handler;
+                    ClickFunction2 combined = (ClickFunction2)Delegate.Combine(snapshot, value);
+                    handler = System.Threading.Interlocked.CompareExchange<ClickFunction2>(ref this.menuCheckClick, combined, snapshot);
                 }
-                while (handler != handler2);
+                while (handler != snapshot);
             }
             remove
             {
-                ClickFunction2 handler2;
+                ClickFunction2 snapshot;
                 ClickFunction2 handler = this.menuCheckClick;
                 do
                 {
-                    handler2 = handler;
+                    snapshot = handler;
                     // Delegate.Remove returns null when the last handler goes, so the event is
                     // left empty rather than throwing. Removing a handler that was never added
                     // changes nothing.
-                    ClickFunction2 handler3 = (ClickFunction2)Delegate.Remove(handler2, value);
-                    handler = System.Threading.Interlocked.CompareExchange<ClickFunction2>(ref this.menuCheckClick, handler3, handler2);
+                    ClickFunction2 remaining = (ClickFunction2)Delegate.Remove(snapshot, value);
+                    handler = System.Threading.Interlocked.CompareExchange<ClickFunction2>(ref this.menuCheckClick, remaining, snapshot);
                 }
-                while (handler != handler2);
+                while (handler != snapshot);
             }
         }
         /// <summary>
@@ -225,27 +225,27 @@ namespace CoreUI.Cons
         {
             add
             {
-                ClickFunction handler2;
+                ClickFunction snapshot;
                 ClickFunction handler = this.clickControl;
                 do
                 {
-                    handler2 = handler;
-                    ClickFunction handler3 = (ClickFunction)Delegate.Combine(handler2, value);
-                    handler = System.Threading.Interlocked.CompareExchange<ClickFunction>(ref this.clickControl, handler3, handler2);
+                    snapshot = handler;
+                    ClickFunction combined = (ClickFunction)Delegate.Combine(snapshot, value);
+                    handler = System.Threading.Interlocked.CompareExchange<ClickFunction>(ref this.clickControl, combined, snapshot);
                 }
-                while (handler != handler2);
+                while (handler != snapshot);
             }
             remove
             {
-                ClickFunction handler2;
+                ClickFunction snapshot;
                 ClickFunction handler = this.clickControl;
                 do
                 {
-                    handler2 = handler;
-                    ClickFunction handler3 = (ClickFunction)Delegate.Remove(handler2, value);
-                    handler = System.Threading.Interlocked.CompareExchange<ClickFunction>(ref this.clickControl, handler3, handler2);
+                    snapshot = handler;
+                    ClickFunction remaining = (ClickFunction)Delegate.Remove(snapshot, value);
+                    handler = System.Threading.Interlocked.CompareExchange<ClickFunction>(ref this.clickControl, remaining, snapshot);
                 }
-                while (handler != handler2);
+                while (handler != snapshot);
             }
         }
         /// <summary>
@@ -255,27 +255,27 @@ namespace CoreUI.Cons
         {
             add
             {
-                ClickFunction handler2;
+                ClickFunction snapshot;
                 ClickFunction handler = this.checkControl;
                 do
                 {
-                    handler2 = handler;
-                    ClickFunction handler3 = (ClickFunction)Delegate.Combine(handler2, value);
-                    handler = System.Threading.Interlocked.CompareExchange<ClickFunction>(ref this.checkControl, handler3, handler2);
+                    snapshot = handler;
+                    ClickFunction combined = (ClickFunction)Delegate.Combine(snapshot, value);
+                    handler = System.Threading.Interlocked.CompareExchange<ClickFunction>(ref this.checkControl, combined, snapshot);
                 }
-                while (handler != handler2);
+                while (handler != snapshot);
             }
             remove
             {
-                ClickFunction handler2;
+                ClickFunction snapshot;
                 ClickFunction handler = this.checkControl;
                 do
                 {
-                    handler2 = handler;
-                    ClickFunction handler3 = (ClickFunction)Delegate.Remove(handler2, value);
-                    handler = System.Threading.Interlocked.CompareExchange<ClickFunction>(ref this.checkControl, handler3, handler2);
+                    snapshot = handler;
+                    ClickFunction remaining = (ClickFunction)Delegate.Remove(snapshot, value);
+                    handler = System.Threading.Interlocked.CompareExchange<ClickFunction>(ref this.checkControl, remaining, snapshot);
                 }
-                while (handler != handler2);
+                while (handler != snapshot);
             }
         }
         public bool isExp = false;
@@ -283,27 +283,27 @@ namespace CoreUI.Cons
         {
             add
             {
-                ClickFunction handler2;
+                ClickFunction snapshot;
                 ClickFunction handler = this.expallControl;
                 do
                 {
-                    handler2 = handler;
-                    ClickFunction handler3 = (ClickFunction)Delegate.Combine(handler2, value);
-                    handler = System.Threading.Interlocked.CompareExchange<ClickFunction>(ref this.expallControl, handler3, handler2);
+                    snapshot = handler;
+                    ClickFunction combined = (ClickFunction)Delegate.Combine(snapshot, value);
+                    handler = System.Threading.Interlocked.CompareExchange<ClickFunction>(ref this.expallControl, combined, snapshot);
                 }
-                while (handler != handler2);
+                while (handler != snapshot);
             }
             remove
             {
-                ClickFunction handler2;
+                ClickFunction snapshot;
                 ClickFunction handler = this.expallControl;
                 do
                 {
-                    handler2 = handler;
-                    ClickFunction handler3 = (ClickFunction)Delegate.Remove(handler2, value);
-                    handler = System.Threading.Interlocked.CompareExchange<ClickFunction>(ref this.expallControl, handler3, handler2);
+                    snapshot = handler;
+                    ClickFunction remaining = (ClickFunction)Delegate.Remove(snapshot, value);
+                    handler = System.Threading.Interlocked.CompareExchange<ClickFunction>(ref this.expallControl, remaining, snapshot);
                 }
-                while (handler != handler2);
+                while (handler != snapshot);
             }
         }
         /// <summary>

@@ -34,35 +34,35 @@ namespace LanveRix.Raster
             add
             {
                 EventPaceMessHandler eventhandle = EventMessEvent;
-                EventPaceMessHandler eventhandle2;
+                EventPaceMessHandler snapshot;
                 do
                 {
-                    eventhandle2 = eventhandle;
-                    EventPaceMessHandler eventhandle3 = (EventPaceMessHandler)
-System.Delegate.Combine(eventhandle2, value);
+                    snapshot = eventhandle;
+                    EventPaceMessHandler combined = (EventPaceMessHandler)
+System.Delegate.Combine(snapshot, value);
                     // The CompareExchange loop retries when another thread changed the handler
                     // list between the read and the swap, so concurrent subscriptions are not
                     // lost.
                     eventhandle = System.Threading.Interlocked.CompareExchange<EventPaceMessHandler>(
-ref EventMessEvent, eventhandle3, eventhandle2);
+ref EventMessEvent, combined, snapshot);
                 }
-                while (eventhandle != eventhandle2);
+                while (eventhandle != snapshot);
             }
             remove
             {
                 EventPaceMessHandler eventhandle = EventMessEvent;
-                EventPaceMessHandler eventhandle2;
+                EventPaceMessHandler snapshot;
                 do
                 {
-                    eventhandle2 = eventhandle;
-                    EventPaceMessHandler eventhandle3 = (EventPaceMessHandler)
-System.Delegate.Remove(eventhandle2, value);
+                    snapshot = eventhandle;
+                    EventPaceMessHandler remaining = (EventPaceMessHandler)
+System.Delegate.Remove(snapshot, value);
                     // This loop retries in the same way, so a concurrent add or remove is not
                     // lost.
                     eventhandle = System.Threading.Interlocked.CompareExchange<EventPaceMessHandler>(
-ref EventMessEvent, eventhandle3, eventhandle2);
+ref EventMessEvent, remaining, snapshot);
                 }
-                while (eventhandle != eventhandle2);
+                while (eventhandle != snapshot);
             }
         }
         private bool _bOverCut = false;				// 是否中止切片
