@@ -28,10 +28,10 @@ namespace CoreNet
                 // so concurrent subscribers are never lost.
                 while (true)
                 {
-                    Request request2 = request;
-                    Request value2 = (Request)Delegate.Combine(request2, value);
-                    request = Interlocked.CompareExchange(ref this._requestEvent, value2, request2);
-                    if ((object)request == request2)
+                    Request snapshot = request;
+                    Request combined = (Request)Delegate.Combine(snapshot, value);
+                    request = Interlocked.CompareExchange(ref this._requestEvent, combined, snapshot);
+                    if ((object)request == snapshot)
                     {
                         break;
                     }
@@ -43,10 +43,10 @@ namespace CoreNet
                 Request request = this._requestEvent;
                 while (true)
                 {
-                    Request request2 = request;
-                    Request value2 = (Request)Delegate.Remove(request2, value);
-                    request = Interlocked.CompareExchange(ref this._requestEvent, value2, request2);
-                    if ((object)request == request2)
+                    Request snapshot = request;
+                    Request remaining = (Request)Delegate.Remove(snapshot, value);
+                    request = Interlocked.CompareExchange(ref this._requestEvent, remaining, snapshot);
+                    if ((object)request == snapshot)
                     {
                         break;
                     }

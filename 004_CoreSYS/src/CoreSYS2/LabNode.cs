@@ -166,10 +166,10 @@ namespace CoreSYS2
 			{
 				bool allNumeric = true;
 				double sum = 0.0;
-				foreach (DatLab datLab2 in nameGroup)
+				foreach (DatLab lab in nameGroup)
 				{
 					double parsed;
-					if (!double.TryParse(datLab2.value, out parsed))
+					if (!double.TryParse(lab.value, out parsed))
 					{
 						allNumeric = false;
 						break;
@@ -179,17 +179,17 @@ namespace CoreSYS2
 				// Built before knowing whether every value parsed; when any value is not a number
 				// the summed text is replaced by the joined values below. Example: "2" and "3.5"
 				// give "5.5", while "2" and "a" give "2、a".
-				DatLab datLab3 = new DatLab(nameGroup[0].name, sum.ToString(), false);
+				DatLab mergedLab = new DatLab(nameGroup[0].name, sum.ToString(), false);
 				if (!allNumeric)
 				{
 					List<string> values = new List<string>();
-					foreach (DatLab datLab4 in nameGroup)
+					foreach (DatLab valueLab in nameGroup)
 					{
-						values.Add(datLab4.value);
+						values.Add(valueLab.value);
 					}
-					datLab3.value = ListCounter.ListToText<string>(values, "、", "", new int[0]);
+					mergedLab.value = ListCounter.ListToText<string>(values, "、", "", new int[0]);
 				}
-				merged.Add(datLab3);
+				merged.Add(mergedLab);
 			}
 			return new LabNode(merged);
 		}
@@ -377,12 +377,12 @@ namespace CoreSYS2
 			}
 			for (int j = 0; j < this.dats.Count; j++)
 			{
-				DatLab datLab2 = this.dats[j];
+				DatLab ownLab = this.dats[j];
 				// Second pass: the field is matched as "recordName.field", so a script can name
 				// the field with or without this record's own name in front.
-				if (this.name + "." + datLab2.name == script.字段名)
+				if (this.name + "." + ownLab.name == script.字段名)
 				{
-					return datLab2.value;
+					return ownLab.value;
 				}
 			}
 			// Only a dotted name can point into an inner group; the part before the first dot
@@ -399,11 +399,11 @@ namespace CoreSYS2
 						'.'
 					})[0])
 					{
-						foreach (DatLab datLab3 in datLabOp.dats)
+						foreach (DatLab innerLab in datLabOp.dats)
 						{
-							if (datLabOp.name + "." + datLab3.name == script.字段名)
+							if (datLabOp.name + "." + innerLab.name == script.字段名)
 							{
-								return datLab3.value;
+								return innerLab.value;
 							}
 						}
 					}

@@ -244,29 +244,29 @@ namespace SkyLoader
             List<ItemModel.ItemRecord> errors = new List<ItemModel.ItemRecord>();
             Type[] types = LoadedAssembly.GetTypes();
             LoadContext = new ItemPages.ItemPageBuilder(SourcePath);
-            Type type = null;
+            Type appType = null;
             Type[] array = types;
-            foreach (Type type2 in array)
+            foreach (Type candidateType in array)
             {
                 // Only a direct subclass of RalvoDor.应用 counts, and the first one found is used; a
                 // deeper subclass is not matched.
-                if (type2.BaseType != null && type2.BaseType.FullName == "RalvoDor.应用")
+                if (candidateType.BaseType != null && candidateType.BaseType.FullName == "RalvoDor.应用")
                 {
-                    type = type2;
+                    appType = candidateType;
                     break;
                 }
             }
-            if (type == null)
+            if (appType == null)
             {
                 errors.Add(new ItemModel.ItemRecord(Resources2.StringTable.GetString2(19594), 0, 0, Resources2.StringTable.GetString2(20536)));
                 return errors;
             }
-            object app = Helper.CreateObject(type.FullName);
-            Type type3 = app.GetType();
-            FieldInfo[] fields = type3.GetFields();
+            object app = Helper.CreateObject(appType.FullName);
+            Type instanceType = app.GetType();
+            FieldInfo[] fields = instanceType.GetFields();
             // The start member is looked up by name before any fields are read, so a class without
             // it is reported without side effects.
-            if (type3.GetMember(Resources2.StringTable.GetString2(20582)).Length == 0)
+            if (instanceType.GetMember(Resources2.StringTable.GetString2(20582)).Length == 0)
             {
                 errors.Add(new ItemModel.ItemRecord(SourcePath + Resources2.StringTable.GetString2(20390), 0, 0, Resources2.StringTable.GetString2(20596)));
                 return errors;
@@ -316,7 +316,7 @@ namespace SkyLoader
                 errors.Add(new ItemModel.ItemRecord(SourcePath + Resources2.StringTable.GetString2(20390), 0, 0, Resources2.StringTable.GetString2(20720)));
                 return errors;
             }
-            PropertyInfo property = type3.GetProperty(Resources2.StringTable.GetString2(20862));
+            PropertyInfo property = instanceType.GetProperty(Resources2.StringTable.GetString2(20862));
             if (property == null)
             {
                 errors.Add(new ItemModel.ItemRecord(SourcePath + Resources2.StringTable.GetString2(20390), 0, 0, Resources2.StringTable.GetString2(20870)));
@@ -329,12 +329,12 @@ namespace SkyLoader
             string assemblyPath = null;
             CoreSYS.Product product = null;
             array = types;
-            foreach (Type type4 in array)
+            foreach (Type groupType in array)
             {
-                RalvoDor.功能组Attribute 功能组Attribute = RalvoDor.AttributeOp.GetFideldAttribute<RalvoDor.功能组Attribute>(type4);
+                RalvoDor.功能组Attribute 功能组Attribute = RalvoDor.AttributeOp.GetFideldAttribute<RalvoDor.功能组Attribute>(groupType);
                 if (功能组Attribute != null)
                 {
-                    object groupInstance = Helper.CreateObject(type4.FullName);
+                    object groupInstance = Helper.CreateObject(groupType.FullName);
                     // The run path, its hash and the product are taken from the first group object
                     // and shared by every group and command.
                     if (assemblyHash == null)
@@ -343,14 +343,14 @@ namespace SkyLoader
                         assemblyHash = BaseLib.md5.md5_hash(assemblyPath);
                         product = new CoreSYS.Product(assemblyPath);
                     }
-                    FavoritesMenu.FavoritesPageBuilder page = new FavoritesMenu.FavoritesPageBuilder(type4.FullName, 功能组Attribute, groupInstance);
+                    FavoritesMenu.FavoritesPageBuilder page = new FavoritesMenu.FavoritesPageBuilder(groupType.FullName, 功能组Attribute, groupInstance);
                     page.Hint = assemblyHash;
                     page.Label = assemblyPath;
                     page.Product = product;
                     LoadContext.Title = assemblyHash;
                     LoadContext.Tag = assemblyPath;
                     LoadContext.Product = product;
-                    MethodInfo[] methods = type4.GetMethods();
+                    MethodInfo[] methods = groupType.GetMethods();
                     foreach (MethodInfo methodInfo in methods)
                     {
                         RalvoDor.功能Attribute methodAttribute2 = RalvoDor.AttributeOp.GetMethodAttribute<RalvoDor.功能Attribute>(methodInfo);

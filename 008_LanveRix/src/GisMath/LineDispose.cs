@@ -196,16 +196,16 @@ namespace GisMath
 			List<V3d> list = new List<V3d>();
 			for (int vertex = 1; vertex < num; vertex++)
 			{
-				Trigon trigon2;
+				Trigon corner;
 				if (vertex != lines.Length - 1)
 				{
-					trigon2 = new Trigon(lines[vertex], lines[vertex - 1], lines[vertex + 1]);
+					corner = new Trigon(lines[vertex], lines[vertex - 1], lines[vertex + 1]);
 				}
 				else
 				{
-					trigon2 = new Trigon(lines[vertex], lines[vertex - 1], lines[0]);
+					corner = new Trigon(lines[vertex], lines[vertex - 1], lines[0]);
 				}
-				List<V3d> arc = SmoothLine(trigon2, density);
+				List<V3d> arc = SmoothLine(corner, density);
 				for (int i = 0; i < arc.Count; i++)
 				{
 					list.Add(arc[i]);

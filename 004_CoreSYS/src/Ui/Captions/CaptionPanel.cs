@@ -335,21 +335,21 @@ namespace Ui.Captions
             {
                 // The header fill covers rows 0 to HeaderHeight - 1 and the body fill the rest, so
                 // together they cover the whole client area.
-                Rectangle rectangle = new Rectangle(0, 0, this.Width, this.HeaderHeight());
-                Rectangle rect2 = new Rectangle(0, this.HeaderHeight(), this.Width, this.Height - this.HeaderHeight());
-                e.Graphics.FillRectangle(this.HeaderTone.Brush(), rectangle);
-                e.Graphics.FillRectangle(this.BodyTone.Brush(), rect2);
+                Rectangle headerArea = new Rectangle(0, 0, this.Width, this.HeaderHeight());
+                Rectangle bodyArea = new Rectangle(0, this.HeaderHeight(), this.Width, this.Height - this.HeaderHeight());
+                e.Graphics.FillRectangle(this.HeaderTone.Brush(), headerArea);
+                e.Graphics.FillRectangle(this.BodyTone.Brush(), bodyArea);
                 // DrawRectangle draws one pixel past the width and height it is given, so width
                 // and height are reduced by one to keep the right and bottom lines visible.
                 // Example: Width 200 gives a border with its right line at x = 199.
-                Rectangle rectangle3 = new Rectangle(0, 0, this.Width - 1, this.HeaderHeight());
-                Rectangle rectangle4 = new Rectangle(0, this.HeaderHeight(), this.Width - 1, this.Height - this.HeaderHeight() - 1);
-                e.Graphics.DrawRectangle(this.BorderTone.EnsurePen(), rectangle3);
-                e.Graphics.DrawRectangle(this.BorderTone.EnsurePen(), rectangle4);
+                Rectangle headerFrame = new Rectangle(0, 0, this.Width - 1, this.HeaderHeight());
+                Rectangle bodyFrame = new Rectangle(0, this.HeaderHeight(), this.Width - 1, this.Height - this.HeaderHeight() - 1);
+                e.Graphics.DrawRectangle(this.BorderTone.EnsurePen(), headerFrame);
+                e.Graphics.DrawRectangle(this.BorderTone.EnsurePen(), bodyFrame);
                 // The text area moves down two pixels so the caption is not drawn against the top
                 // border line.
-                rectangle.Offset(0, 2);
-                ShapeRenderer.DrawTextLines(this.CaptionText(), this.TextFont, this.TextTone, rectangle, e.Graphics, this.RenderMode(), DrawStyle.Center, 0, StringFormatFlags.NoWrap);
+                headerArea.Offset(0, 2);
+                ShapeRenderer.DrawTextLines(this.CaptionText(), this.TextFont, this.TextTone, headerArea, e.Graphics, this.RenderMode(), DrawStyle.Center, 0, StringFormatFlags.NoWrap);
             }
             else
             {

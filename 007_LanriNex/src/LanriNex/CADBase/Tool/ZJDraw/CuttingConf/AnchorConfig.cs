@@ -487,20 +487,20 @@ namespace LanriNex.CADBase.Tool.ZJDraw.CuttingConf {
                     v3d = GetBoxPoint(curOK.curObj.Version.box, move, out angle, out exp);
                     LanriNex.Engine.SZLine e = curOK.curObj.Version.Get四至方位2(35.0);
                     if (绘制位置.Contains(StringTable.GetString2(57762))) {
-                        SortBox sortBox = new SortBox(LanriNex.Engine.SZLine.V3dLineToListV3d(e.北));
-                        v3d = new Point3d2(sortBox.CenX, sortBox.maxY);
+                        SortBox northBox = new SortBox(LanriNex.Engine.SZLine.V3dLineToListV3d(e.北));
+                        v3d = new Point3d2(northBox.CenX, northBox.maxY);
                     }
                     if (绘制位置.Contains(StringTable.GetString2(57750))) {
-                        SortBox sortBox2 = new SortBox(LanriNex.Engine.SZLine.V3dLineToListV3d(e.南));
-                        v3d = new Point3d2(sortBox2.CenX, sortBox2.minY);
+                        SortBox southBox = new SortBox(LanriNex.Engine.SZLine.V3dLineToListV3d(e.南));
+                        v3d = new Point3d2(southBox.CenX, southBox.minY);
                     }
                     if (绘制位置.Contains(StringTable.GetString2(57756))) {
-                        SortBox sortBox3 = new SortBox(LanriNex.Engine.SZLine.V3dLineToListV3d(e.西));
-                        v3d = new Point3d2(sortBox3.minX, sortBox3.CenY);
+                        SortBox westBox = new SortBox(LanriNex.Engine.SZLine.V3dLineToListV3d(e.西));
+                        v3d = new Point3d2(westBox.minX, westBox.CenY);
                     }
                     if (绘制位置.Contains(StringTable.GetString2(57744))) {
-                        SortBox sortBox4 = new SortBox(LanriNex.Engine.SZLine.V3dLineToListV3d(e.东));
-                        v3d = new Point3d2(sortBox4.maxX, sortBox4.CenY);
+                        SortBox eastBox = new SortBox(LanriNex.Engine.SZLine.V3dLineToListV3d(e.东));
+                        v3d = new Point3d2(eastBox.maxX, eastBox.CenY);
                     }
                     // exp is cleared so that only an edge-midpoint branch below can supply it.
                     exp = null;
