@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
 
-using System.Runtime.CompilerServices;
 
 namespace CoreUI
 {
@@ -29,7 +28,6 @@ namespace CoreUI
         public static ARGB[] cols;
         static int argbP;
 
-        [MethodImpl ( MethodImplOptions.NoInlining )]
         public static List<ARGB> GetMove(Color col ,int p=3)
         {
             List<ARGB> cs = new List<ARGB>();
@@ -53,14 +51,12 @@ namespace CoreUI
             return cs;
         }
 
-        [MethodImpl ( MethodImplOptions.NoInlining )]
         public override string ToString()
         {
             return string.Format("A{0} R{1} G{2} B{3}" , a , r,g,b);
         }
 
         #region  Simple
-        [MethodImpl ( MethodImplOptions.NoInlining )]
         private bool YZ(int s)
         {
             if (s >= 0 && s <= 255)
@@ -69,7 +65,6 @@ namespace CoreUI
         }
         #endregion
 
-        [MethodImpl ( MethodImplOptions.NoInlining )]
         public void UpObj()
         {
             // Rebuilds color, pen and brush together so the cached drawing objects match the
@@ -80,7 +75,6 @@ namespace CoreUI
             brush = pen.Brush;
         }
 
-        [MethodImpl ( MethodImplOptions.NoInlining )]
         public bool addA(int add)
         {
             // The sum is range-checked before assignment, so a failed step leaves the channel and
@@ -92,7 +86,6 @@ namespace CoreUI
             return true;
         }
 
-        [MethodImpl ( MethodImplOptions.NoInlining )]
         public bool addR(int add)
         {
             if (!YZ(add + r))
@@ -103,7 +96,6 @@ namespace CoreUI
         }
 
 
-        [MethodImpl ( MethodImplOptions.NoInlining )]
         public bool addG(int add)
         {
             if (!YZ(add + g))
@@ -113,7 +105,6 @@ namespace CoreUI
             return true;
         }
 
-        [MethodImpl ( MethodImplOptions.NoInlining )]
         public bool addB(int add)
         {
             if (!YZ(add + b))
@@ -123,7 +114,6 @@ namespace CoreUI
             return true;
         }
 
-        [MethodImpl ( MethodImplOptions.NoInlining )]
         public bool addARGB(int add)
         {
             // Steps all four channels by add; false is returned without any change when any new
@@ -137,7 +127,6 @@ namespace CoreUI
             UpObj();
             return true;
         }
-        [MethodImpl ( MethodImplOptions.NoInlining )]
         public Pen GetPen()
         {
             if (pen == null)
@@ -147,7 +136,6 @@ namespace CoreUI
 
         public Pen Pen
         {
-            [MethodImpl ( MethodImplOptions.NoInlining )]
             get 
             {
 
@@ -155,7 +143,6 @@ namespace CoreUI
             }
         }
 
-        [MethodImpl ( MethodImplOptions.NoInlining )]
         public Brush GetBrush()
         {
             if (brush == null)
@@ -165,7 +152,6 @@ namespace CoreUI
 
         public Brush Brush
         {
-            [MethodImpl ( MethodImplOptions.NoInlining )]
             get
             {
 
@@ -175,14 +161,12 @@ namespace CoreUI
 
         public Color Color
         {
-            [MethodImpl ( MethodImplOptions.NoInlining )]
             get
             {
                 return GetColor();
             }
         }
 
-        [MethodImpl ( MethodImplOptions.NoInlining )]
         public Color GetColor()
         {
             // Alpha above 255 is clamped here and written back to the field; red, green and blue
@@ -193,18 +177,15 @@ namespace CoreUI
             return color;
         }
 
-        [MethodImpl ( MethodImplOptions.NoInlining )]
         public ARGB()
         {
         }
 
-        [MethodImpl ( MethodImplOptions.NoInlining )]
         public ARGB SetApple(int apple)
         {
             return new ARGB(apple, Color);
         }
 
-        [MethodImpl ( MethodImplOptions.NoInlining )]
         public ARGB(int a, int r, int g, int b)
         {
             // Only negatives are raised to zero; values above 255 pass through unchanged.
@@ -226,7 +207,6 @@ namespace CoreUI
         /// <summary>
         /// Takes red, green and blue unchecked, so negatives are not clamped here.
         /// </summary>
-        [MethodImpl ( MethodImplOptions.NoInlining )]
         public ARGB(int r, int g, int b)
         {
             a = 255;
@@ -235,7 +215,6 @@ namespace CoreUI
             this.b = b;
         }
 
-         [MethodImpl ( MethodImplOptions.NoInlining )]
         public ARGB(Color c)
         {
             a = c.A;
@@ -251,7 +230,6 @@ namespace CoreUI
         {
         }
 
-        [MethodImpl ( MethodImplOptions.NoInlining )]
         public static ARGB GetARGB()
         {
             // Hands out the presets in turn and wraps to the first after the last. The shared
@@ -263,7 +241,6 @@ namespace CoreUI
             return(ret);
         }
 
-        [MethodImpl ( MethodImplOptions.NoInlining )]
         static ARGB()
         {
             黑 = new ARGB(0 , 0 , 0);

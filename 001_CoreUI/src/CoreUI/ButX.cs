@@ -1,6 +1,5 @@
 using System;
 using System.Drawing;
-using System.Runtime.CompilerServices;
 using System.Threading;
 using System.Windows.Forms;
 using CoreSYS;
@@ -18,7 +17,6 @@ namespace CoreUI
         /// <summary>
         /// 设置禁用
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public void SetEnabled(bool Enabled)
         {
             if (Enabled)
@@ -49,7 +47,6 @@ namespace CoreUI
         /// 初始化按钮样式信息
         /// </summary>
         /// <param name="butStylt"></param>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public void Init(ButtionStylt butStylt)
         {
             this.butStylt = butStylt;
@@ -59,7 +56,6 @@ namespace CoreUI
         /// <summary>
         /// 初始化基本操作
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void initOper()
         {
             this.bitmap = butStylt.ImgNor;
@@ -76,7 +72,6 @@ namespace CoreUI
             initToolText(butStylt.toolText);
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static void SetToolTip(Control con, string toolText)
         {
             ToolTip toolTip1;
@@ -96,7 +91,6 @@ namespace CoreUI
         /// 初始化提示信息
         /// </summary>
         /// <param name="toolText"></param>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void initToolText(string toolText)
         {
             toolTip1.AutoPopDelay = 3000;
@@ -145,7 +139,6 @@ namespace CoreUI
         /// 鼠标移动
         /// </summary>
         /// <param name="e"></param>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         protected override void OnMouseMove(MouseEventArgs e)
         {
             Bitmap bb;
@@ -203,7 +196,6 @@ namespace CoreUI
         /// 鼠标按下
         /// </summary>
         /// <param name="e"></param>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         protected override void OnMouseDown(MouseEventArgs e)
         {
             // After a press, the hint no longer shows while the form is inactive.
@@ -227,7 +219,6 @@ namespace CoreUI
         /// 鼠标弹起
         /// </summary>
         /// <param name="e"></param>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         protected override void OnMouseUp(MouseEventArgs e)
         {
             // Calling OnMouseEnter then OnMouseLeave resets the picture to ImgNor after a press.
@@ -244,7 +235,6 @@ namespace CoreUI
             isClick = false;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         protected override void OnMouseLeave(EventArgs e)
         {
             if (butStylt == null || (bitmap == butStylt.ImgNor))
@@ -260,7 +250,6 @@ namespace CoreUI
         /// 重绘
         /// </summary>
         /// <param name="e"></param>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         protected override void OnPaint(PaintEventArgs e)
         {
             Paint(e.Graphics);
@@ -272,7 +261,6 @@ namespace CoreUI
         /// 重绘
         /// </summary>
         /// <param name="g"></param>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void Paint(Graphics g)
         {
             if (OSEnvironment.IsInDesignMode())
@@ -316,7 +304,6 @@ namespace CoreUI
         /// 大小变化处理
         /// </summary>
         /// <param name="e"></param>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         protected override void OnResize(EventArgs e)
         {
             Invalidate();
@@ -326,7 +313,6 @@ namespace CoreUI
         /// 鼠标单击
         /// </summary>
         /// <param name="e"></param>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         protected override void OnMouseClick(MouseEventArgs e)
         {
             // Clicks outside the hit area are swallowed, so base Click listeners never see them.
@@ -344,7 +330,6 @@ namespace CoreUI
         /// <param name="x"></param>
         /// <param name="y"></param>
         /// <returns>True:表示合法，False:表示不合法</returns>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private bool isInImg(int x, int y)
         {
             if (butStylt == null)
@@ -361,7 +346,6 @@ namespace CoreUI
         /// <param name="x"></param>
         /// <param name="y"></param>
         /// <returns>True:表示合法，False:表示不合法</returns>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private bool isInImg(int x, int y, Bitmap bit_)
         {
             // With no ClickImg set, every point is a hit, so the whole control is clickable.

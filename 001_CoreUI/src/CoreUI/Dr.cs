@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using System.Drawing.Drawing2D;
 using System.Drawing.Text;
 using CoreUI;
-using System.Runtime.CompilerServices;
 
 namespace CoreUI
 {
@@ -43,7 +42,6 @@ namespace CoreUI
         /// True only strictly inside (min, max). With the defaults, 90000 and -90000 themselves are
         /// rejected.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static bool numok(double num)
         {
             if (num > min && num < max)
@@ -54,7 +52,6 @@ namespace CoreUI
         }
         #endregion
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         #region 坐标下线
         public static bool PointYZ(Point p)
         {
@@ -64,7 +61,6 @@ namespace CoreUI
             if (p.Y < min) { return false; }
             return true;
         }
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static RectangleF rectToRectF(Rectangle rect)
         {
             float x = (float)rect.X;
@@ -73,7 +69,6 @@ namespace CoreUI
             float height = (float)rect.Height;
             return new RectangleF(x, y, width, height);
         }
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static Rectangle rectFToRect(RectangleF rect)
         {
             int x = (int)rect.X;
@@ -86,7 +81,6 @@ namespace CoreUI
         /// Strict test. Points on any edge count as outside, e.g. rect (0,0,10,10) rejects x=0 and
         /// x=10 and accepts only 1..9.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static bool RectInP(Rectangle rect, int x, int y)
         {
             if (x <= rect.X) { return false; }
@@ -99,7 +93,6 @@ namespace CoreUI
         /// Inclusive counterpart of the Rectangle overload. Edge points count as inside, so the two
         /// overloads disagree on borders.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static bool RectInP(RectangleF rect, int x, int y)
         {
             if (x < rect.X) { return false; }
@@ -112,7 +105,6 @@ namespace CoreUI
         /// True when the two rectangles overlap with positive area. Rectangles that only share an
         /// edge return false, because left must be strictly less than right.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static bool RectInRect(Rectangle mina, Rectangle minb)
         {
             // Intersection bounds. An empty intersection gives left >= right or top >= bottom.
@@ -127,7 +119,6 @@ namespace CoreUI
             }
             return false;
         }
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static bool PointYZ(double X, double Y)
         {
             if (Y > max) { return false; }
@@ -136,17 +127,14 @@ namespace CoreUI
             if (Y < min) { return false; }
             return true;
         }
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static void DrawLine(Point a, Point b, ARGB color, Graphics g)
         {
             DrawLine(a.X, a.Y, b.X, b.Y, color, g);
         }
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static void DrawLine(Point a, Point b, Pen color, Graphics g)
         {
             DrawLine(a.X, a.Y, b.X, b.Y, color, g);
         }
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static void DrawLine(int x1, int y1, int x2, int y2, ARGB color, Graphics g)
         {
             // Null or fully transparent colors are ignored before a pen is requested.
@@ -160,7 +148,6 @@ namespace CoreUI
             }
                 DrawLine(x1, y1, x2, y2, color.GetPen(), g);      
         }
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static void DrawLine(int x1, int y1, int x2, int y2, Pen color, Graphics g)
         {
             // All four coordinates must pass numok, or the whole line is dropped. Lines are not
@@ -173,7 +160,6 @@ namespace CoreUI
                 }
             }
         }
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static void DrawCros(double x, double y, int size, Graphics g, ARGB p)
         {
             // numok is applied to size as well, so an out-of-range arm length skips the cross.
@@ -195,7 +181,6 @@ namespace CoreUI
                     return;                
             }
         }
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static void DrawEllipse(double x, double y, int size, Graphics g, ARGB bk, ARGB tc)
         {
             if (numok(x) && numok(y) && numok(size))
@@ -219,7 +204,6 @@ namespace CoreUI
         /// <summary>
         /// 前小后大比较
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static void SawpMinToMax(ref int n1, ref int n2)
         {
             if (n1 > n2)
@@ -229,7 +213,6 @@ namespace CoreUI
                 n2 = temp;
             }
         }
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static void DrawPaintRect(PaintEventArgs e)
         {
             Rectangle clip = e.ClipRectangle;
@@ -237,7 +220,6 @@ namespace CoreUI
             // Without this, the right and bottom edges would fall outside the clip area.
             DrawRectangle(new Rectangle(clip.X, e.ClipRectangle.Y, e.ClipRectangle.Width - 1, e.ClipRectangle.Height - 1), e.Graphics, ARGB.GetARGB());
         }
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static void DrawRectangleBKorTC(Rectangle rect, Graphics g, ARGB bk, ARGB tc)
         {
             if (true)
@@ -251,13 +233,11 @@ namespace CoreUI
             }
             DrawRectangle(rect, g, bk);
         }
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static void DrawRectangle(Rectangle rect, Graphics g, ARGB p)
         {
             // Converted to corner form, with x2 = X + Width and y2 = Y + Height.
             DrawRectangle(rect.X, rect.Y, rect.X + rect.Width, rect.Y + rect.Height, g, p);
         }
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static bool isDraw(ARGB p)
         {
             if (p==null)
@@ -270,12 +250,10 @@ namespace CoreUI
             }
             return true;
         }
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static void DrawRectangle(double x1, double y1, double x2, double y2, Graphics g, ARGB p)
         {
             DrawRectangle((int)x1, (int)y1, (int)x2, (int)y2, g, p);
         }
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static void DrawRectangle(int x1, int y1, int x2, int y2, Graphics g, ARGB p)
         {
             if (numok(x1) && numok(y1))
@@ -293,24 +271,20 @@ namespace CoreUI
                 }
             }
         }
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static void DrawRectangleFill(RectangleF rect, Graphics g, ARGB p)
         {
             // Each edge is truncated toward zero separately. For example, X 1.7 with Width 2.6
             // gives 1..4, a width of 3.
             DrawRectangleFill((int)rect.X, (int)rect.Y, (int)(rect.X + rect.Width), (int)(rect.Y + rect.Height), g, p);
         }
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static void DrawRectangleFill(Rectangle rect, Graphics g, ARGB p)
         {
             DrawRectangleFill(rect.X, rect.Y, rect.X + rect.Width, rect.Y + rect.Height, g, p);
         }
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static void DrawRectangleFill(double x1, double y1, double x2, double y2, Graphics g, ARGB p)
         {
             DrawRectangleFill((int)x1, (int)y1, (int)x2, (int)y2, g, p);
         }
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static void DrawRectangleFill(int x1, int y1, int x2, int y2, Graphics g, ARGB p)
         {
             // Nothing is drawn for a null or fully transparent color, or for any corner outside
@@ -331,7 +305,6 @@ namespace CoreUI
                 }
             }
         }
-        [MethodImpl(MethodImplOptions.NoInlining)]
         #endregion
         public static Rectangle GetRect(int x1, int y1, int x2, int y2)
         {
@@ -339,19 +312,16 @@ namespace CoreUI
             SawpMinToMax(ref y1, ref y2);
             return new Rectangle(x1, y1, x2 - x1, y2 - y1);
         }
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static void DrawRoundedRectangle(int x1, int y1, int x2, int y2, int radius, Graphics g, ARGB bkCol, ARGB FillCol)
         {
             DrawRoundedRectangle(GetRect(x1, y1, x2, y2), radius, g, bkCol, FillCol);
         }
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static void DrawRoundedRectangle(RectangleF rect, int radius, Graphics g, ARGB bkCol, ARGB FillCol)
         {
             // Each field is truncated separately, unlike the RectangleF fill overload, which
             // truncates the edges.
             DrawRoundedRectangle(new Rectangle((int)rect.X, (int)rect.Y, (int)rect.Width, (int)rect.Height), radius, g, bkCol, FillCol);
         }
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static void DrawRoundedRectangle(Rectangle rect, int radius, Graphics g, ARGB bkCol, ARGB FillCol)
         {
 
@@ -371,7 +341,6 @@ namespace CoreUI
                 g.DrawPath(bkCol.GetPen(), path);
             }
         }
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static GraphicsPath GetRoundedRectangle(Rectangle rect, int cornerRadius)
         {
             GraphicsPath graphicsPath = new GraphicsPath();
@@ -392,7 +361,6 @@ namespace CoreUI
             graphicsPath.CloseFigure();
             return graphicsPath;
         }
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static void DrawString(string text, PELVILIAFont font, ARGB color, System.Drawing.RectangleF rect, Graphics g, bool xCen, bool yCen)
         {
             // The StringFormat is built before the early returns below. xCen sets horizontal
@@ -442,7 +410,6 @@ namespace CoreUI
                 g.DrawString(text, font.Font, color.Brush, rect, sf);
             }
         }
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static void DrawString(string text, PELVILIAFont font, ARGB color, float x1, float y1, float x2, float y2, Graphics g, bool xCen, bool yCen)
         {
             System.Drawing.StringFormat sf;
@@ -487,7 +454,6 @@ namespace CoreUI
             }
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static void DrawString(string text, PELVILIAFont font, ARGB color, float x1, float y1, float x2, float y2, Graphics g, AliType x, AliType y)
         {
             if (isDraw(color))
@@ -511,7 +477,6 @@ namespace CoreUI
 
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static void DrawString(string text, PELVILIAFont font, ARGB color, System.Drawing.Rectangle rect, Graphics g, AliType x, AliType y, int ypy = 0, System.Drawing.StringFormatFlags sff = StringFormatFlags.NoWrap)
         {
             if (isDraw(color))
@@ -539,7 +504,6 @@ namespace CoreUI
                 g.DrawString(text, font.Font, color.Brush, new RectangleF(rect.X, rect.Y, rect.Width, rect.Height), sf);
             }
         }
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static void DrawString(string text, PELVILIAFont font, ARGB color, System.Drawing.RectangleF rect, Graphics g, AliType x, AliType y)
         {
             if (isDraw(color))
@@ -560,14 +524,12 @@ namespace CoreUI
             }
 
         }
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static void DrawImage(Graphics g, Rectangle drawRect, Bitmap img)
         {
             // Uses the whole bitmap as the source. img must not be null, because its size is read
             // here.
             DrawImage(g, drawRect, img, new Rectangle(0, 0, img.Width, img.Height));
         }
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static void DrawImage(Graphics g, Rectangle drawRect, Bitmap img, Rectangle imgRect)
         {
             // The source rectangle is read in pixels and scaled to fit drawRect.
@@ -577,7 +539,6 @@ namespace CoreUI
         /// Fills (0,0)-(width,height) with 8-pixel checker cells alternating between Alpha1 and
         /// Alpha2. The last row and column can extend past width or height by up to 7 pixels.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static void DrawAlpha(Graphics g, int width, int height)
         {
             int aw = 8, l = 0;
@@ -621,7 +582,6 @@ namespace CoreUI
                 }
             }
         }
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static void SetRender(Graphics g)
         {
             // ClearType grid fitting for text and anti-aliasing for shapes apply to everything

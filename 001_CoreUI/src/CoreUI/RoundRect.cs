@@ -1,5 +1,4 @@
 using System;
-using System.Runtime.CompilerServices;
 
 namespace CoreUI
 {
@@ -10,7 +9,6 @@ namespace CoreUI
     {
         protected const int MaxRoundRadius = 3;
         protected const int MinBorderLength = 20;
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static void DrawRoundRect(System.Drawing.Graphics currentGraphicObject, System.Drawing.Color lineColor, int nLeft, int nTop, int nRight, int nBottom, int round)
         {
             System.Drawing.Point leftUpPoint;
@@ -60,18 +58,15 @@ namespace CoreUI
             currentGraphicObject.DrawLine(new System.Drawing.Pen(lineColor), leftDownPoint.X, leftDownPoint.Y, LB.X, LB.Y);
             currentGraphicObject.DrawLine(new System.Drawing.Pen(lineColor), rightDownPoint.X, rightDownPoint.Y, RB.X, RB.Y);
         }
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static void DrawRoundRect(System.Drawing.Graphics currentGraphicObject, System.Drawing.Color lineColor, System.Drawing.Rectangle rect, int round)
         {
             RoundRect.DrawRoundRect(currentGraphicObject, lineColor, rect.Left, rect.Top, rect.Right, rect.Bottom, round);
         }
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static void DrawRoundRect(System.Drawing.Graphics currentGraphicObject, System.Drawing.Color lineColor, System.Drawing.Rectangle rect)
         {
             // The default corner size is 2. The small-shape rule can still lower it to 1.
             RoundRect.DrawRoundRect(currentGraphicObject, lineColor, rect.Left, rect.Top, rect.Right, rect.Bottom, 2);
         }
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static void FillRoundRect(System.Drawing.Graphics currentGraphicObject, System.Drawing.Color fillColor, int nLeft, int nTop, int nRight, int nBottom, int round)
         {
             System.Drawing.Point LT;
@@ -108,14 +103,12 @@ namespace CoreUI
             // top). Reordering them would make the polygon cross itself.
             currentGraphicObject.FillPolygon(new System.Drawing.SolidBrush(fillColor), new System.Drawing.Point[]{LT, leftUpPoint, leftDownPoint, LB, RB, rightDownPoint, RT, rightUpPoint});
         }
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static void FillRoundRect(System.Drawing.Graphics currentGraphicObject, System.Drawing.Color lineColor, System.Drawing.Rectangle rect, int indentSize, int round)
         {
             // The right and bottom edges move inward by the indent and then gain +1. For example,
             // rect 0,0,10,10 with indent 2 gives left 2, top 2, right 9, bottom 9.
             RoundRect.FillRoundRect(currentGraphicObject, lineColor, rect.Left + indentSize, rect.Top + indentSize, rect.Right - indentSize + 1, rect.Bottom - indentSize + 1, round);
         }
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static void FillRoundRect(System.Drawing.Graphics currentGraphicObject, System.Drawing.Color lineColor, System.Drawing.Rectangle rect)
         {
             // This fills the whole rectangle with no indent and a default corner of 2.

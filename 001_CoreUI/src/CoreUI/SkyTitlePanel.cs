@@ -4,7 +4,6 @@ namespace CoreUI
     using Drawing;
     using System;
     using System.Drawing;
-    using System.Runtime.CompilerServices;
     using System.Windows.Forms;
 
     public partial class SkyTitlePanel : Panel
@@ -23,7 +22,6 @@ namespace CoreUI
         private bool bodyNoBackColor;
         private bool autoColor;
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public void SetALLConNo(Control con)
         {
             // Parks the control one pixel square at the panel's right edge, anchored top-right, so
@@ -36,7 +34,6 @@ namespace CoreUI
             base.PerformLayout();
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public void SetALLCon(Control con, AllConFun fun = null)
         {
             if (con == null)
@@ -93,7 +90,6 @@ namespace CoreUI
             base.PerformLayout();
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void SkyTitlePanel_SizeChanged(object sender, EventArgs e)
         {
             // Repaints on every resize because the bands and borders are computed from the current
@@ -107,12 +103,10 @@ namespace CoreUI
         /// </summary>
         public int TitleHeight
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
                 return this.titleHeight;
             }
-            [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
                 this.titleHeight = value;
@@ -121,12 +115,10 @@ namespace CoreUI
 
         public AliType aliType
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
                 return this.titleAliType;
             }
-            [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
                 this.titleAliType = value;
@@ -138,12 +130,10 @@ namespace CoreUI
         /// </summary>
         public Direction direction
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
                 return this.titleDirection;
             }
-            [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
                 this.titleDirection = value;
@@ -152,12 +142,10 @@ namespace CoreUI
 
         public Color 字体颜色
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
                 return this.TitleFontColor.Color;
             }
-            [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
                 this.TitleFontColor = new ARGB(value);
@@ -166,12 +154,10 @@ namespace CoreUI
 
         public string TitleText
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
                 return this.titleText;
             }
-            [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
                 this.titleText = value;
@@ -180,12 +166,10 @@ namespace CoreUI
 
         public Color 标题填充颜色
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
                 return this.ColorTitleTC.Color;
             }
-            [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
                 this.ColorTitleTC = new ARGB(value);
@@ -194,12 +178,10 @@ namespace CoreUI
 
         public Color 内容填充颜色
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
                 return this.ColorConTC.Color;
             }
-            [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
                 this.ColorConTC = new ARGB(value);
@@ -208,12 +190,10 @@ namespace CoreUI
 
         public Color 边框颜色
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
                 return this.bkColor.Color;
             }
-            [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
                 this.bkColor = new ARGB(value);
@@ -226,12 +206,10 @@ namespace CoreUI
         /// </summary>
         public Control AllCon
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
                 return this.allCon;
             }
-            [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
                 this.allCon = value;
@@ -240,12 +218,10 @@ namespace CoreUI
 
         public bool BodyNoBackColor
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
                 return this.bodyNoBackColor;
             }
-            [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
                 this.bodyNoBackColor = value;
@@ -254,19 +230,16 @@ namespace CoreUI
 
         public bool 是否自动颜色
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
                 return this.autoColor;
             }
-            [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
                 this.autoColor = value;
             }
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         protected override void OnPaint(PaintEventArgs e)
         {
             Graphics g = e.Graphics;

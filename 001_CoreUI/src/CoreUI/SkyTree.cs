@@ -1,7 +1,6 @@
 using System;
 using System.Windows.Forms;
 using System.Collections.Generic;
-using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
 using System.Drawing;
 namespace CoreUI
@@ -33,19 +32,16 @@ namespace CoreUI
         /// <summary>
         /// 对指定节点下的所有节点进行遍历
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static void ForSkyTree(TreeView tree, WhileFun fun)
         {
             // The callback runs for every root and every descendant.
             for (int i = 0; i < tree.Nodes.Count; i++) ForNode(tree.Nodes[i], fun, true);
         }
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static void ForNode(TreeNode node, WhileFun fun)
         {
             // The starting entry itself is skipped and only its descendants are visited.
             ForNode(node, fun, false);
         }
-        [MethodImpl(MethodImplOptions.NoInlining)]
         static void ForNode(TreeNode node, WhileFun fun, bool isEvent)
         {
             // The flag lets the public overload leave out the start entry, while recursive calls
@@ -65,7 +61,6 @@ namespace CoreUI
         /// </summary>
         /// <param name="tvw">TreeView控件名</param>
         /// <param name="node">节点号</param>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static void HideCheckBox(TreeView tvw, TreeNode node)
         {
             TVITEM tvi = new TVITEM();
@@ -80,7 +75,6 @@ namespace CoreUI
         /// <summary>
         /// 去掉TreeView父类的一个复选框和树形目录。就剩一个反光效果。
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public void 控制复选框()
         {
             // Tick boxes must be on for the state images to exist before HideCheckBox clears them
@@ -90,7 +84,6 @@ namespace CoreUI
             DrawMode = TreeViewDrawMode.OwnerDrawAll;
             DrawNode += SkyTree_DrawNode;
         }
-        [MethodImpl(MethodImplOptions.NoInlining)]
         void SkyTree_DrawNode(object sender, DrawTreeNodeEventArgs e)
         {
             // Only entries whose Tag text is exactly "File" keep a tick box, and entries with no
@@ -102,7 +95,6 @@ namespace CoreUI
             // The system still draws the entry. The handler only strips the tick box first.
             e.DrawDefault = true;
         }
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public SkyTree()
         {
             SelectedNodes = new List<TreeNode>();
@@ -119,9 +111,7 @@ namespace CoreUI
 
         public TreeNode BseSelectedNode
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get { return base.SelectedNode; }
-            [MethodImpl(MethodImplOptions.NoInlining)]
             set { base.SelectedNode = value; }
         }
         /// <summary>
@@ -129,9 +119,7 @@ namespace CoreUI
         /// </summary>
         public TreeNode SelectedNode
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get { return base.SelectedNode; }
-            [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
                 // Earlier highlights are restored before the new entry is picked, so a single pick
@@ -149,7 +137,6 @@ namespace CoreUI
         /// <summary>
         /// 取消高亮度显示被选中的多选节点。
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         void ClearSel()
         {
             foreach (TreeNode node in SelectedNodes)
@@ -162,7 +149,6 @@ namespace CoreUI
         /// 当鼠标或触屏事件发生后的暴露方法。
         /// </summary>
         /// <param name="e"></param>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         protected override void OnMouseDown(MouseEventArgs e)
         {
             TreeNode node = GetNodeAt(e.X, e.Y);
@@ -243,7 +229,6 @@ namespace CoreUI
         /// <param name="node"></param>
         /// <param name="isDel"></param>
         /// <param name="setDefSel"></param>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         void AddSelNode(TreeNode node, bool isDel = false, bool setDefSel = true)
         {
             // Duplicates are never added. New entries go to the front, so the latest one becomes
@@ -256,10 +241,8 @@ namespace CoreUI
         /// <summary>
         /// 帮助单选属性自动指向一个默认节点
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         void SetDefSel() { if (SelectedNodes.Count > 0) base.SelectedNode = SelectedNodes[0]; else base.SelectedNode = null; }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private bool isPar(TreeNode node)
         {
             // With an empty set any entry counts as a sibling.
@@ -269,7 +252,6 @@ namespace CoreUI
             return true;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private bool isAdd(TreeNode node)
         {
             foreach (TreeNode n in SelectedNodes)
@@ -282,7 +264,6 @@ namespace CoreUI
         /// 取消节点的高亮度显示。
         /// </summary>
         /// <param name="node"></param>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void LowlightNode(TreeNode node)
         {
             node.BackColor = this.BackColor;
@@ -298,7 +279,6 @@ namespace CoreUI
         /// 使节点高亮度。
         /// </summary>
         /// <param name="node"></param>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void HighlightNode(TreeNode node)
         {
             if (!isSels)
@@ -314,7 +294,6 @@ namespace CoreUI
         public class NodeColorOp
         {
             public List<NodeColor> cols = new List<NodeColor>();
-            [MethodImpl(MethodImplOptions.NoInlining)]
             public void AddNode(TreeNode tn, SkyTree skytree)
             {
                 // An entry is recorded when it has its own background or the default text colour.
@@ -325,7 +304,6 @@ namespace CoreUI
                     cols.Add(nc);
                 }
             }
-            [MethodImpl(MethodImplOptions.NoInlining)]
             public void SetColor(TreeNode tn)
             {
                 // Every record for the entry is applied, so when there are several, the last one

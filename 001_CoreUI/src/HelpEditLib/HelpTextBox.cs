@@ -54,7 +54,6 @@ namespace HelpEditLib
 
 		public TextBox textBox1;
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public HelpTextBox()
 		{
 			this.font = new PELVILIAFont(CoreSysStrings.Get(1502), 10);
@@ -75,7 +74,6 @@ namespace HelpEditLib
 			this.hdd = HelpDat.ForTextList(this.Name, true);
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void init(Control par, string name, string yz, params string[] help)
 		{
 			// Overwritten by the HelpDat built below when the other init overload runs.
@@ -96,7 +94,6 @@ namespace HelpEditLib
 
 		public string DefValue
 		{
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			set
 			{
 				// Only fills an empty box, so a default never overwrites text that is already
@@ -108,7 +105,6 @@ namespace HelpEditLib
 			}
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void textBox1_LostFocus(object sender, EventArgs e)
 		{
 			// Focus moving into the list itself must not hide it, or a mouse pick from it could
@@ -121,12 +117,10 @@ namespace HelpEditLib
 
 		public string zTitle
 		{
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
 				return this.hdd.TileText;
 			}
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			set
 			{
 				this.hdd.TileText = value;
@@ -136,12 +130,10 @@ namespace HelpEditLib
 
 		public bool zMultiline
 		{
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
 				return this.textBox1.Multiline;
 			}
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			set
 			{
 				this.textBox1.Multiline = value;
@@ -151,12 +143,10 @@ namespace HelpEditLib
 
 		public bool IsReadOnly
 		{
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
 				return this.textBox1.ReadOnly;
 			}
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			set
 			{
 				this.textBox1.ReadOnly = value;
@@ -179,7 +169,6 @@ namespace HelpEditLib
 
 		public ARGB GetBackColor
 		{
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
 				if (this.textBox1.Focused)
@@ -192,12 +181,10 @@ namespace HelpEditLib
 
 		public string Value
 		{
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
 				return this.textBox1.Text;
 			}
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			set
 			{
 				// Detaches the handler while assigning so a programmatic set does not recolour the
@@ -211,7 +198,6 @@ namespace HelpEditLib
 
 		public string BSM
 		{
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
 				HelpTextDat helpTextDat = (HelpTextDat)this.hdd.hop.GetTextToObj(this.Value);
@@ -225,7 +211,6 @@ namespace HelpEditLib
 
 		public bool IsYzOk
 		{
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
 				// With no help data the value is always treated as invalid, but an empty pattern
@@ -250,7 +235,6 @@ namespace HelpEditLib
 			}
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public ARGB GetValueColor()
 		{
 			if (this.IsYzOk)
@@ -260,13 +244,11 @@ namespace HelpEditLib
 			return this.ValueErrorColor;
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void HelpText_SizeChanged(object sender, EventArgs e)
 		{
 			this.Invalidate();
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void textBox1_MouseWheel(object sender, MouseEventArgs e)
 		{
 			if (this.listbox == null || !this.listbox.Visible)
@@ -278,7 +260,6 @@ namespace HelpEditLib
 			this.ListBoxUporDow(down);
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void init(HelpDat hdd, Control parCon)
 		{
 			// A null argument falls back to the default help data, so hdd is never null after
@@ -308,13 +289,11 @@ namespace HelpEditLib
 			this.textBox1.TextChanged += textBox1_TextChanged;
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void listbox_MouseUp(object sender, MouseEventArgs e)
 		{
 			this.SelectListToTextBox(false);
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void SelectListToTextBox(bool moveFocus)
 		{
 			if (this.listbox == null)
@@ -347,7 +326,6 @@ namespace HelpEditLib
 			}
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void listbox_Leave(object sender, EventArgs e)
 		{
 			if (!this.textBox1.Focused)
@@ -356,19 +334,16 @@ namespace HelpEditLib
 			}
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void parCon_MouseDown(object sender, MouseEventArgs e)
 		{
 			this.listbox.Visible = false;
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		protected new void Dispose()
 		{
 			this.parCon.Controls.Remove(this.listbox);
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		protected override void OnPaint(PaintEventArgs e)
 		{
 			e.Graphics.FillRectangle(this.GetBackColor.GetBrush(), new Rectangle(0, 0, this.Width, this.Height));
@@ -438,7 +413,6 @@ namespace HelpEditLib
 
 		public event TextOn OnHelpTextChange
 		{
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			add
 			{
 				// Lock-free add and remove: the delegate is swapped with CompareExchange and
@@ -453,7 +427,6 @@ namespace HelpEditLib
 				}
 				while (textOn != textOn2);
 			}
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			remove
 			{
 				TextOn textOn = this.cd;
@@ -468,7 +441,6 @@ namespace HelpEditLib
 			}
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void textBox1_TextChanged(object sender, EventArgs e)
 		{
 			base.Invalidate();
@@ -480,13 +452,11 @@ namespace HelpEditLib
 			this.showHelp();
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void UpTextValue()
 		{
 			this.textBox1.ForeColor = this.GetValueColor().GetColor();
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void showHelp(bool ShowNull)
 		{
 			if (this.listbox == null)
@@ -522,13 +492,11 @@ namespace HelpEditLib
 			this.hdd.hop.Find(this.textBox1.Text, this.listbox);
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void showHelp()
 		{
 			this.showHelp(false);
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void textBox1_DoubleClick(object sender, EventArgs e)
 		{
 			// Double-clicking an empty box opens the full list; with text present it selects all
@@ -545,7 +513,6 @@ namespace HelpEditLib
 
 		public event TextOn OnHelpTextEnter
 		{
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			add
 			{
 				TextOn textOn = this.ce;
@@ -558,7 +525,6 @@ namespace HelpEditLib
 				}
 				while (textOn != textOn2);
 			}
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			remove
 			{
 				TextOn textOn = this.ce;
@@ -573,7 +539,6 @@ namespace HelpEditLib
 			}
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void textBox1_Enter(object sender, EventArgs e)
 		{
 			if (this.listbox == null)
@@ -587,7 +552,6 @@ namespace HelpEditLib
 			}
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void textBox1_Leave(object sender, EventArgs e)
 		{
 			// Hides the list only when neither the list, the text box nor this control holds
@@ -602,18 +566,15 @@ namespace HelpEditLib
 			}
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void HelpText_Click(object sender, EventArgs e)
 		{
 			this.textBox1.Focus();
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void textBox1_MouseDown(object sender, MouseEventArgs e)
 		{
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void textBox1_KeyDown(object sender, KeyEventArgs e)
 		{
 			if (e.KeyCode == Keys.Escape)
@@ -661,7 +622,6 @@ namespace HelpEditLib
 			}
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void ListBoxUporDow(bool IsDow)
 		{
 			// With nothing selected, the first step only selects item 0, whichever way was asked;
@@ -696,12 +656,10 @@ namespace HelpEditLib
 			}
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void HelpText_Enter(object sender, EventArgs e)
 		{
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		protected override void Dispose(bool disposing)
 		{
 			if (disposing && this.components != null)
@@ -711,7 +669,6 @@ namespace HelpEditLib
 			base.Dispose(disposing);
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void InitializeComponent()
 		{
 			this.textBox1 = new TextBox();

@@ -22,7 +22,6 @@ namespace HelpEditLib
 
 
 
-        [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public override string ToString()
         {
             // Three lines: name, then help text name, then YZText.

@@ -1,6 +1,5 @@
 using System;
 using System.Drawing;
-using System.Runtime.CompilerServices;
 using System.Windows.Forms;
 using CoreSYS;
 using CoreUI.Cons;
@@ -40,12 +39,10 @@ namespace CoreUI.Cons.baseCon
 
 		public bool IsSel
 		{
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
 				return IsSel_;
 			}
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			set
 			{
 				IsSel_ = value;
@@ -53,7 +50,6 @@ namespace CoreUI.Cons.baseCon
 			}
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void ButSelX_MouseUp(object sender, MouseEventArgs e)
 		{
 			if (butMouseUp != null)
@@ -62,7 +58,6 @@ namespace CoreUI.Cons.baseCon
 			}
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void init(string HelpText, Bitmap img, Bitmap selImg = null, ARGB dowColor = null, ARGB backColor = null, ARGB fireColor = null, bool IsSel = false)
 		{
 			if (HelpText != "")
@@ -91,7 +86,6 @@ namespace CoreUI.Cons.baseCon
 			h = Height;
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void init(string Text, string HelpText, bool isDrawColor = true)
 		{
 			this.Text = Text;
@@ -111,7 +105,6 @@ namespace CoreUI.Cons.baseCon
 			this.isDrawColor = isDrawColor;
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		protected override void OnPaint(PaintEventArgs e)
 		{
 			// In the designer, paint only the control's name on a flat fill, so a form can be laid
@@ -209,7 +202,6 @@ namespace CoreUI
 
 		public Bitmap Img
 		{
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
 				return _Img;
@@ -218,12 +210,10 @@ namespace CoreUI
 
 		public bool isClick;
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public IcoStylt()
 		{
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public IcoStylt(string IcoPath, bool isClick)
 		{
 			this.IcoPath = IcoPath;
@@ -249,7 +239,6 @@ namespace CoreUI
 
 		public Bitmap ImgNor
 		{
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
 				return norFile.Img;
@@ -258,7 +247,6 @@ namespace CoreUI
 
 		public Bitmap ImgDow
 		{
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
 				return dowFile.Img;
@@ -267,7 +255,6 @@ namespace CoreUI
 
 		public Bitmap ImgFire
 		{
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
 				return fireFile.Img;
@@ -276,7 +263,6 @@ namespace CoreUI
 
 		public Bitmap ImgProhibit
 		{
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
 				return ProhibitFile.Img;
@@ -285,7 +271,6 @@ namespace CoreUI
 
 		public Bitmap ClickImg
 		{
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
 				// When several states are marked isClick, the first in the order normal, hover,
@@ -306,12 +291,10 @@ namespace CoreUI
 			}
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public ButtionStylt()
 		{
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public ButtionStylt(IcoStylt dowFile, IcoStylt fireFile, IcoStylt norFile, ClickType isClickType, string toolText)
 		{
 			this.dowFile = dowFile;
