@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using System.Runtime.CompilerServices;
 using System.Security.Cryptography;
 
 namespace BaseLib
@@ -10,7 +9,6 @@ namespace BaseLib
 	/// </summary>
 	public class md5
 	{
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static string md5_hash(string path)
 		{
 			try

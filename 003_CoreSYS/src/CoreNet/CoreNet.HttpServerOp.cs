@@ -5,7 +5,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Net;
-using System.Runtime.CompilerServices;
 using System.Threading;
 namespace CoreNet
 {
@@ -18,7 +17,6 @@ namespace CoreNet
 
 		public event Request RequestEvent
 		{
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			add
 			{
 				Request request = ap;
@@ -33,7 +31,6 @@ namespace CoreNet
 				}
 				while (request != request2);
 			}
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			remove
 			{
 				Request request = ap;
@@ -50,7 +47,6 @@ namespace CoreNet
 			}
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public bool Run(int Port = 80, bool isPublic = true)
 		{
 			bool result;
@@ -85,7 +81,6 @@ namespace CoreNet
 			return result;
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public bool End()
 		{
 			bool result;
@@ -105,7 +100,6 @@ namespace CoreNet
 			return result;
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public bool Stop()
 		{
 			bool result;
@@ -123,7 +117,6 @@ namespace CoreNet
 			return result;
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void HttpThread()
 		{
 			HttpListenerContext httpListenerContext;
@@ -168,7 +161,6 @@ namespace CoreNet
 			}
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void SenText(string text, HttpListenerResponse Sdat)
 		{
 			// Disposing the writer also closes the response's output stream, so nothing can be
@@ -187,7 +179,6 @@ namespace CoreNet
 			}
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void SenDat(byte[] bytes, HttpListenerResponse Sdat)
 		{
 			try
@@ -201,7 +192,6 @@ namespace CoreNet
 			}
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void SenFile(string file, HttpListenerResponse Sdat)
 		{
 			FileStream fileStream = null;
@@ -227,7 +217,6 @@ namespace CoreNet
 			}
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static List<string> GetIP(int Port, bool isPublic, string xy = "http://")
 		{
 			string text = "";
@@ -256,7 +245,6 @@ namespace CoreNet
 			return list;
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static List<string> GetIPPublic(int Port, bool isPublic, string xy = "http://")
 		{
 			string text = "";
@@ -280,7 +268,6 @@ namespace CoreNet
 			return list;
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public HttpServerOp()
 		{
 			isRun = true;

@@ -8,14 +8,12 @@ namespace CoreNet
     {
         public string name;
         public string value;
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public PostDat(string name, string value)
         {
             this.name = name;
             this.value = value;
      
         }
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public override string ToString()
         {
             return string.Format("{0}={1}", this.name, this.value);

@@ -6,13 +6,11 @@ namespace CoreNet
     public class PostOp
     {
         public List<PostDat> dat;
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public void Add(string name, string value)
         {
             this.dat.Add(new PostDat(name, value));
         }
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public bool Add(string text)
         {
             string[] split;
@@ -31,7 +29,6 @@ namespace CoreNet
         /// Uses culture-sensitive string.CompareTo. List.Sort is unstable, so equal names may
         /// change order. A null name on the left side throws.
         /// </summary>
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public void Sort()
         {
             this.dat.Sort(delegate(PostDat a, PostDat b)
@@ -42,7 +39,6 @@ namespace CoreNet
         /// <summary>
         /// Joins every entry in list order with no URL encoding.
         /// </summary>
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         override public string ToString()
         {
             string retVal = "";
@@ -63,7 +59,6 @@ namespace CoreNet
         /// Joins only the entries named onName, in list order, and gives "" when none match. The
         /// last "&amp;" is removed after the loop.
         /// </summary>
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public string ToString(string onName)
         {
             string retVal = "";
@@ -89,13 +84,11 @@ namespace CoreNet
         /// entries. Append goes after the joined string, so "a=1&amp;a=2" with "k" hashes
         /// "a=1&amp;a=2k".
         /// </summary>
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public string ToMD5(string Append="", string onName="")
         {
             return CoreSYS.MD5Op.MD5Encoding(this.ToString(onName) + Append);
         }
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public PostOp()
         {
             this.dat = new List<PostDat>();

@@ -16,7 +16,6 @@ namespace CoreSYS
 
         public static string UpdateMsg;
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public static string SetFile清除无法创建文件名的特殊字符(string file)
         {
             string list = PartStrings.CoreSysStrings.Get(2632);
@@ -27,7 +26,6 @@ namespace CoreSYS
             return file;
         }
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public static ProcessOp z取占用文件进程(string fileName)
         {
             Process process = new Process();
@@ -43,7 +41,6 @@ namespace CoreSYS
             return new CoreSYS.ProcessOp(output, fileName);
         }
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public static bool z杀死占用文件进程(string fileName, bool isShowBox = false)
         {
             if (!z文件是否被占用(fileName))
@@ -79,7 +76,6 @@ namespace CoreSYS
             return true;
         }
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public static bool z文件是否被占用(string fileName)
         {
             if (!File.Exists(fileName))
@@ -98,14 +94,12 @@ namespace CoreSYS
             }
         }
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public static void SetCopyDat(string txt)
         {
             Clipboard.Clear();
             Clipboard.SetData(DataFormats.Text, txt);
         }
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public static string GetCopyDat()
         {
             return Clipboard.GetText(TextDataFormat.Text);
@@ -118,7 +112,6 @@ namespace CoreSYS
         /// <param name="pro">旧版程序对象</param>
         /// <param name="dirName">网站更新文件存放目录名</param>
         /// <param name="fun">回调</param>
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public static void Update(string url, Product pro, string dirName, OS.voidFun fun = null, bool isQZ = false)
         {
             if (CoreSYS.IO.RunOne.IsRun())
@@ -132,7 +125,6 @@ namespace CoreSYS
         /// <summary>
         /// 执行表达式是c#语言
         /// </summary>
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public static string CShapExp(string exp)
         {
             CSharpCodeProvider provider = new CSharpCodeProvider();
@@ -153,7 +145,6 @@ namespace CoreSYS
             return result.ToString();
         }
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         static OS()
         {
             isUpdate = false;
@@ -163,7 +154,6 @@ namespace CoreSYS
 
     public partial class MyDateSorterName : System.Collections.IComparer
     {
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public int Compare(object x, object y)
         {
             if (x == null && y == null)
@@ -183,7 +173,6 @@ namespace CoreSYS
             return a2.FullName.CompareTo(b2.FullName);
         }
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public MyDateSorterName()
         {
         }
@@ -191,7 +180,6 @@ namespace CoreSYS
 
     public partial class MyDateSorterTime : System.Collections.IComparer
     {
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public int Compare(object x, object y)
         {
             if (x == null && y == null)
@@ -212,7 +200,6 @@ namespace CoreSYS
             return dt1.CompareTo(b2.LastWriteTime);
         }
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public MyDateSorterTime()
         {
         }
@@ -220,7 +207,6 @@ namespace CoreSYS
 
     public class MyDateSorterNamemm : System.Collections.IComparer
     {
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public int Compare(object x, object y)
         {
             if (x == null && y == null)

@@ -1,7 +1,6 @@
 using System;
 using System.Diagnostics;
 using System.Linq;
-using System.Runtime.CompilerServices;
 
 namespace CoreSYS
 {
@@ -16,19 +15,16 @@ namespace CoreSYS
 
         public string GetTitleText
         {
-            [MethodImplAttribute(MethodImplOptions.NoInlining)]
             get { return string.Format(PartStrings.CoreSysStrings.Get(2300), name, ProVer, copy); }
         }
 
         public string TitleText
         {
-            [MethodImplAttribute(MethodImplOptions.NoInlining)]
             get { return string.Format(PartStrings.CoreSysStrings.Get(2338), name, ProVer); }
         }
 
         public string HomeText
         {
-            [MethodImplAttribute(MethodImplOptions.NoInlining)]
             get
             {
                 var spl = ProVer.Split('.').ToList();
@@ -36,7 +32,6 @@ namespace CoreSYS
             }
         }
 
-        [MethodImplAttribute(MethodImplOptions.NoInlining)]
         public Product()
         {
 

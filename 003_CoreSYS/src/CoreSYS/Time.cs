@@ -1,5 +1,4 @@
 using System;
-using System.Runtime.CompilerServices;
 
 namespace CoreSYS
 {
@@ -12,7 +11,6 @@ namespace CoreSYS
 	{
 		public DateTime time;
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static int operator /(Time t1, int s2)
 		{
 			// The division runs on the seconds count, so a Time divided by 60 gives whole minutes
@@ -21,14 +19,12 @@ namespace CoreSYS
 			return (int)(x / s2);
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static int operator %(Time t1, int s2)
 		{
 			long x = TimeToUnix(t1.time);
 			return (int)(x % s2);
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static int operator -(Time t1, Time t2)
 		{
 			long x = TimeToUnix(t1.time);
@@ -38,21 +34,18 @@ namespace CoreSYS
 			return (int)(x - y);
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static Time operator -(Time t1, int t2)
 		{
 			long x = TimeToUnix(t1.time);
 			return new Time(UnixToTime(x - t2));
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static Time operator +(Time t1, int t2)
 		{
 			long x = TimeToUnix(t1.time);
 			return new Time(UnixToTime(x + t2));
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static Time operator +(Time t1, Time t2)
 		{
 			long x = TimeToUnix(t1.time);
@@ -62,7 +55,6 @@ namespace CoreSYS
 			return new Time(UnixToTime(x + y));
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static bool operator ==(Time t1, Time t2)
 		{
 			// The casts to object avoid recursing into this operator. Two nulls are equal, and
@@ -80,7 +72,6 @@ namespace CoreSYS
 			return x == y;
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static bool operator !=(Time t1, Time t2)
 		{
 			if ((object)t1 == null)
@@ -96,7 +87,6 @@ namespace CoreSYS
 			return item != num;
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static bool operator >(Time t1, Time t2)
 		{
 			// Unlike == and !=, the ordering operators do not check for null, so a null operand
@@ -106,7 +96,6 @@ namespace CoreSYS
 			return x > y;
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static bool operator <(Time t1, Time t2)
 		{
 			long x = TimeToUnix(t1.time);
@@ -114,7 +103,6 @@ namespace CoreSYS
 			return x < y;
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static bool operator >=(Time t1, Time t2)
 		{
 			long x = TimeToUnix(t1.time);
@@ -122,7 +110,6 @@ namespace CoreSYS
 			return x >= y;
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static bool operator <=(Time t1, Time t2)
 		{
 			long x = TimeToUnix(t1.time);
@@ -130,19 +117,16 @@ namespace CoreSYS
 			return x <= y;
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static DateTime UnixToTime(long timeStamp)
 		{
 			return UnixToTime(timeStamp.ToString());
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static DateTime UnixToTime000(long timeStamp)
 		{
 			return UnixToTime000(timeStamp.ToString());
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static DateTime UnixToTime(string timeStamp)
 		{
 			DateTime dateTime = TimeZone.CurrentTimeZone.ToLocalTime(new DateTime(1970, 1, 1));
@@ -153,7 +137,6 @@ namespace CoreSYS
 			return dateTime.Add(timeSpan);
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static DateTime UnixToTime000(string timeStamp)
 		{
 			DateTime dateTime = TimeZone.CurrentTimeZone.ToLocalTime(new DateTime(1970, 1, 1));
@@ -162,7 +145,6 @@ namespace CoreSYS
 			return dateTime.Add(timeSpan);
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static int TimeToUnix(DateTime time)
 		{
 			// The epoch is shifted into local time, so the counts are offsets from local midnight,
@@ -172,19 +154,16 @@ namespace CoreSYS
 			return (int)(time - x).TotalSeconds;
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public string timeTextDay()
 		{
 			return string.Format(PartStrings.CoreSysStrings.Get(10716), time.Year, Z.NumToText(time.Month, 2, PartStrings.CoreSysStrings.Get(4348)), Z.NumToText(time.Day, 2, PartStrings.CoreSysStrings.Get(4348)));
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public string timeTextHMS()
 		{
 			return string.Format(PartStrings.CoreSysStrings.Get(10742), Z.NumToText(time.Hour, 2, PartStrings.CoreSysStrings.Get(4348)), Z.NumToText(time.Minute, 2, PartStrings.CoreSysStrings.Get(4348)), Z.NumToText(time.Second, 2, PartStrings.CoreSysStrings.Get(4348)));
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public string timeTextMS()
 		{
 			return string.Format(PartStrings.CoreSysStrings.Get(10768), Z.NumToText(time.Minute, 2, PartStrings.CoreSysStrings.Get(4348)), Z.NumToText(time.Second, 2, PartStrings.CoreSysStrings.Get(4348)));
@@ -192,7 +171,6 @@ namespace CoreSYS
 
 		public string 年
 		{
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
 				return time.Year.ToString();
@@ -201,7 +179,6 @@ namespace CoreSYS
 
 		public string 月
 		{
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
 				return IntZer(time.Month);
@@ -210,7 +187,6 @@ namespace CoreSYS
 
 		public string 日
 		{
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
 				return IntZer(time.Day);
@@ -219,7 +195,6 @@ namespace CoreSYS
 
 		public string 时
 		{
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
 				return IntZer(time.Hour);
@@ -228,7 +203,6 @@ namespace CoreSYS
 
 		public string 分
 		{
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
 				return IntZer(time.Minute);
@@ -237,7 +211,6 @@ namespace CoreSYS
 
 		public string 秒
 		{
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
 				return IntZer(time.Second);
@@ -246,7 +219,6 @@ namespace CoreSYS
 
 		public int i年
 		{
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
 				return time.Year;
@@ -255,7 +227,6 @@ namespace CoreSYS
 
 		public int i月
 		{
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
 				return time.Month;
@@ -264,7 +235,6 @@ namespace CoreSYS
 
 		public int i日
 		{
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
 				return time.Day;
@@ -273,7 +243,6 @@ namespace CoreSYS
 
 		public int i时
 		{
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
 				return time.Hour;
@@ -282,7 +251,6 @@ namespace CoreSYS
 
 		public int i分
 		{
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
 				return time.Minute;
@@ -291,14 +259,12 @@ namespace CoreSYS
 
 		public int i秒
 		{
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
 				return time.Second;
 			}
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public string IntZer(int i)
 		{
 			// Only values up to 9 get the prefix, so 5 becomes a two-character text and 12 is
@@ -310,13 +276,11 @@ namespace CoreSYS
 			return i.ToString();
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public string timeTextHM()
 		{
 			return string.Format(PartStrings.CoreSysStrings.Get(10768), Z.NumToText(time.Hour, 2, PartStrings.CoreSysStrings.Get(4348)), Z.NumToText(time.Minute, 2, PartStrings.CoreSysStrings.Get(4348)));
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public string timeText()
 		{
 			return string.Format(PartStrings.CoreSysStrings.Get(10786), new object[5]
@@ -329,13 +293,11 @@ namespace CoreSYS
 			});
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public string timeText2()
 		{
 			return string.Format(PartStrings.CoreSysStrings.Get(10828), Z.NumToText(time.Month, 2, PartStrings.CoreSysStrings.Get(4348)), Z.NumToText(time.Day, 2, PartStrings.CoreSysStrings.Get(4348)), Z.NumToText(time.Hour, 2, PartStrings.CoreSysStrings.Get(4348)), Z.NumToText(time.Minute, 2, PartStrings.CoreSysStrings.Get(4348)));
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public string timeTextL()
 		{
 			// The year comes first, followed by the month-to-second text from timeText, so
@@ -343,31 +305,26 @@ namespace CoreSYS
 			return string.Format(PartStrings.CoreSysStrings.Get(10862), time.Year, timeText());
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public override string ToString()
 		{
 			return timeTextL();
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public long ToUnixM()
 		{
 			long x = TimeToUnix(time);
 			return x;
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public Time()
 		{
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public Time(long t)
 		{
 			time = UnixToTime(t);
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public Time(string str)
 		{
 			// Strings of nine characters or fewer are read as a time of day on today's date.
@@ -395,7 +352,6 @@ namespace CoreSYS
 			time = Convert.ToDateTime(str);
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public bool isEqual(Time t)
 		{
 			// Equality here depends on the formatted text, so two times match whenever they render
@@ -407,7 +363,6 @@ namespace CoreSYS
 			return false;
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public Time(DateTime time)
 		{
 			this.time = time;

@@ -3,7 +3,6 @@ using System.Text;
 using System.Windows.Forms;
 using CoreSYS;
 using CoreSYS.IO;
-using System.Runtime.CompilerServices;
 namespace CoreSYS
 {
     /// <summary>
@@ -12,7 +11,6 @@ namespace CoreSYS
     /// </summary>
     public static class YZ
     {
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static bool isBoxSel(ComboBox box, ref string text)
         {
             // The typed text must match an item's ToString exactly, case included; a box with no
@@ -28,7 +26,6 @@ namespace CoreSYS
             Steep.SteepShowhd(box, "输入非法!");
             return false;
         }
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static bool IsDoubleEdit(Control box, ref double ok, double maxValue = 0.0)
         {
             double value = 0.0;
@@ -41,7 +38,6 @@ namespace CoreSYS
             Steep.SteepShowhd(box, "输入浮点非法!");
             return false;
         }
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static bool IsIntEdit(Control box, ref int ok)
         {
             int value = 0;
@@ -54,7 +50,6 @@ namespace CoreSYS
             ok = value;
             return true;
         }
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static double GetDrawLeng(string text)
         {
             // Chinese characters count as 1.0 and every other character as 0.5, so "ab中" measures
@@ -74,7 +69,6 @@ namespace CoreSYS
             }
             return width;
         }
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static string GetDrawMax(string text, double max)
         {
             // Width counts from the right end, so this keeps the rightmost characters that fit and
@@ -101,7 +95,6 @@ namespace CoreSYS
             // Reached only when the whole string fits within max.
             return text;
         }
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static bool PrimeNum(int number)
         {
             // The loop never runs below 4, so 0, 1, negatives, 2 and 3 all return true.
@@ -114,7 +107,6 @@ namespace CoreSYS
             }
             return true;
         }
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static bool isHZ(char c)
         {
             // Accepts only the CJK Unified Ideographs block, U+4E00 to U+9FFF; extension blocks
@@ -125,7 +117,6 @@ namespace CoreSYS
             }
             return false;
         }
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static bool isHZ(string c)
         {
             for (int i = 0; i < c.Length; i++)
@@ -137,7 +128,6 @@ namespace CoreSYS
             }
             return true;
         }
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static bool isBJ(string text)
         {
             // True when every character takes one byte in the system's default ANSI code page; an
@@ -148,12 +138,10 @@ namespace CoreSYS
             }
             return false;
         }
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static int GetBJLeng(string text)
         {
             return Encoding.Default.GetByteCount(text);
         }
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static bool isNum(char c)
         {
             if (c >= '0' && c <= '9')
@@ -162,7 +150,6 @@ namespace CoreSYS
             }
             return false;
         }
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static bool isNum(string c)
         {
             for (int i = 0; i < c.Length; i++)
@@ -174,7 +161,6 @@ namespace CoreSYS
             }
             return true;
         }
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static bool isNumOrAbc(string val)
         {
             for (int i = 0; i < val.Length; i++)
@@ -186,7 +172,6 @@ namespace CoreSYS
             }
             return true;
         }
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static bool isABC(char c)
         {
             if ((c < 'a' || c > 'z') && (c < 'A' || c > 'Z'))
@@ -195,7 +180,6 @@ namespace CoreSYS
             }
             return true;
         }
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static bool isABC(string c)
         {
             // An empty or null string is rejected here, while isNum and isHZ return true for an
@@ -213,7 +197,6 @@ namespace CoreSYS
             }
             return true;
         }
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static bool isInt(string str)
         {
             for (int i = 0; i < str.Length; i++)
@@ -226,7 +209,6 @@ namespace CoreSYS
             }
             return true;
         }
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static void TextToTextOrNum(string str, out string text, out string num)
         {
             num = "";
@@ -246,7 +228,6 @@ namespace CoreSYS
                 text = str.Substring(0, str.Length - num.Length);
             }
         }
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static bool CharIsNum(char c)
         {
             if (isNum(c))
@@ -255,7 +236,6 @@ namespace CoreSYS
             }
             return false;
         }
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static int TextToNum(string str)
         {
             string text = "";
@@ -278,7 +258,6 @@ namespace CoreSYS
             }
             return int.Parse(text);
         }
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static int GetNum(string str)
         {
             string text = "";

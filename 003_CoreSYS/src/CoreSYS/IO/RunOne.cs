@@ -1,7 +1,6 @@
 using System;
 using System.Diagnostics;
 using System.Reflection;
-using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
 using System.Threading;
 using System.Windows.Forms;
@@ -19,7 +18,6 @@ namespace CoreSYS.IO
         private static int SW_SHOWNOMAL = 1;
         private static Mutex own;
 
-        [MethodImplAttribute(MethodImplOptions.NoInlining)]
         public static bool IsRun()
         {
             bool createNew;
@@ -34,7 +32,6 @@ namespace CoreSYS.IO
         }
 
 
-        [MethodImplAttribute(MethodImplOptions.NoInlining)]
         private static void HandleRunningInstance(Process instance)
         {
             // Show-normal restores a minimized window before it is brought to the front.
@@ -42,7 +39,6 @@ namespace CoreSYS.IO
             SetForegroundWindow(instance.MainWindowHandle);
         }
 
-        [MethodImplAttribute(MethodImplOptions.NoInlining)]
         private static Process RuningInstance()
         {
             Process currentProcess = Process.GetCurrentProcess();

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using ICSharpCode.SharpZipLib.Zip;
-using System.Runtime.CompilerServices;
 using CoreSYS;
 
 namespace LorlaZo.Models
@@ -13,7 +12,6 @@ namespace LorlaZo.Models
     /// </summary>
     public static class ZipOp
     {
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static string ZipDir(string dirPath, string outZipFile)
         {
             if (dirPath == string.Empty)
@@ -42,7 +40,6 @@ namespace LorlaZo.Models
             return ZipFiles(outZipFile, files);
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static string ZipDirPas(string password, string codeDir, string outZipFile)
         {
             if (codeDir == string.Empty)
@@ -72,7 +69,6 @@ namespace LorlaZo.Models
         /// <summary>
         /// 把数据流转为byte[]
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private static byte[] StreamToBytes(Stream stream)
         {
             byte[] bytes;
@@ -83,13 +79,11 @@ namespace LorlaZo.Models
             return bytes;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private static Stream BytesToStream(byte[] bytes)
         {
             return new MemoryStream(bytes);
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static string BytesToString(byte[] data)
         {
             // Uses UTF-16 little-endian, so it only round-trips bytes produced by StringToBytes or
@@ -97,13 +91,11 @@ namespace LorlaZo.Models
             return System.Text.Encoding.Unicode.GetString(data, 0, data.Length);
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static byte[] StringToBytes(S s)
         {
             return System.Text.Encoding.Unicode.GetBytes((string)s);
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private static void Zip(byte[] ByteToZip, string filename, string ZipedFile)
         {
             FileStream fs = new FileStream(ZipedFile, FileMode.OpenOrCreate, FileAccess.Write);
@@ -125,7 +117,6 @@ namespace LorlaZo.Models
             fs.Close();
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private static byte[] FileContent(string fileName)
         {
             FileStream pFileStream = new FileStream(fileName, FileMode.Open, FileAccess.Read);
@@ -148,7 +139,6 @@ namespace LorlaZo.Models
             }
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static byte[] ZipByte(byte[] bytes, string filename = "1.txt")
         {
             var tempZipDir = CoreSYS.OSEnvironment.RunPath_Dir() + @"zipTempFlies\";
@@ -163,7 +153,6 @@ namespace LorlaZo.Models
             return ret;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static byte[] UnZipByte(byte[] bytes)
         {
             Stream sm = BytesToStream(bytes);
@@ -191,7 +180,6 @@ namespace LorlaZo.Models
             return null;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static string ZipFiles(string outZipFile, params string[] codeFiles)
         {
             // An empty list is rejected before any existing output file is deleted. This leaves a
@@ -252,7 +240,6 @@ namespace LorlaZo.Models
             return string.Empty;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static string ZipFilesPas(string password, string outZipFile, string parFile, params string[] codeFiles)
         {
             if (codeFiles.Length == 0)
@@ -319,7 +306,6 @@ namespace LorlaZo.Models
             return string.Empty;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static string ZipFilesPas(string password, string outZipFile, List<List<string>> files)
         {
             // The total is checked across all groups, so a list of empty groups is rejected as
@@ -398,7 +384,6 @@ namespace LorlaZo.Models
             return string.Empty;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static string UnZipFile(string zipFile, string unZipDir, string password = "")
         {
             if (zipFile == string.Empty)
@@ -514,7 +499,6 @@ namespace LorlaZo.Models
             return string.Empty;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private static bool IsUnderDir(string baseFull, string path)
         {
             var full = Path.GetFullPath(path);
