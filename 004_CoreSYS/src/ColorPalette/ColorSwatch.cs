@@ -8,7 +8,6 @@ namespace ColorPalette
 	[Serializable]
 	internal partial class ColorSwatch
 	{
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static List<ColorSwatch> MakeShades(System.Drawing.Color color, int num_steps = 3)
 		{
 			List<ColorSwatch> list = new List<ColorSwatch>();
@@ -34,7 +33,6 @@ namespace ColorPalette
 			return list;
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public override string ToString()
 		{
 			return string.Format(Resources2.StringTable.GetString(39590), this.Alpha, this.Red, this.Green2, this.Blue2);
@@ -43,13 +41,11 @@ namespace ColorPalette
 		/// <summary>
 		/// 0 to 255 is the range Color.FromArgb accepts for each part.
 		/// </summary>
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		private bool IsInRange(int mod)
 		{
 			return mod >= 0 && mod <= 255;
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void Refresh()
 		{
 			this.color = System.Drawing.Color.FromArgb(this.Alpha, this.Red, this.Green2, this.Blue2);
@@ -57,7 +53,6 @@ namespace ColorPalette
 			this.brush = this.pen.Brush;
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public bool TryAdjustAlpha(int mod)
 		{
 			bool result;
@@ -78,7 +73,6 @@ namespace ColorPalette
 			return result;
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public bool TryAdjustRed(int mod)
 		{
 			bool result;
@@ -95,7 +89,6 @@ namespace ColorPalette
 			return result;
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public bool TryAdjustGreen(int mod)
 		{
 			bool result;
@@ -112,7 +105,6 @@ namespace ColorPalette
 			return result;
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public bool TryAdjustBlue(int mod)
 		{
 			bool result;
@@ -129,7 +121,6 @@ namespace ColorPalette
 			return result;
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public bool TryOffsetBlue(int mod)
 		{
 			if (!this.IsInRange(mod + this.Blue2))
@@ -141,14 +132,12 @@ namespace ColorPalette
 			return true;
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		[SpecialName]
 		public System.Drawing.Pen Pen()
 		{
 			return this.EnsurePen();
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public System.Drawing.Pen EnsurePen()
 		{
 			// The pen is created on first use, because the constructors never build one.
@@ -160,14 +149,12 @@ namespace ColorPalette
 			return this.pen;
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		[SpecialName]
 		public System.Drawing.Brush Brush()
 		{
 			return this.EnsureBrush();
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public System.Drawing.Brush EnsureBrush()
 		{
 			// The brush is created on first use, from the same color as the pen.
@@ -179,14 +166,12 @@ namespace ColorPalette
 			return this.brush;
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		[SpecialName]
 		public System.Drawing.Color Color()
 		{
 			return this.ComputeColor();
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public System.Drawing.Color ComputeColor()
 		{
 			// Only values above 255 are pulled back. Color.FromArgb throws for any part outside 0
@@ -200,18 +185,15 @@ namespace ColorPalette
 			return this.color;
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public ColorSwatch()
 		{
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public ColorSwatch WithAlpha(int a)
 		{
 			return new ColorSwatch(a, this.Color());
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public ColorSwatch(int a, System.Drawing.Color c)
 		{
 			this.Alpha = a;
@@ -232,7 +214,6 @@ namespace ColorPalette
 		{
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public ColorSwatch(string hex)
 		{
 			// Only the red, green and blue parts are taken from the parsed value. The swatch
@@ -244,7 +225,6 @@ namespace ColorPalette
 			this.Blue2 = color.B;
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public ColorSwatch(int r, int g, int b)
 		{
 			this.Alpha = 255;
@@ -253,7 +233,6 @@ namespace ColorPalette
 			this.Blue2 = b;
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static ColorSwatch NextPreset()
 		{
 			// The presets are shared instances, so any change made to a returned swatch stays with
@@ -269,7 +248,6 @@ namespace ColorPalette
 			return result;
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		static ColorSwatch()
 		{
 			ColorSwatch.Black = new ColorSwatch(0, 0, 0);

@@ -8,7 +8,6 @@ using System.Drawing;
 using Microsoft.VisualBasic;
 using Ookii.Dialogs;
 using System.Management;
-using System.Runtime.CompilerServices;
 using System.Diagnostics;
 using System.Web.UI;
 using System.Web.UI.WebControls;
@@ -36,7 +35,6 @@ namespace CoreSYS
         /// </summary>
         public static Random random;
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         static ListCounter()
         {
 
@@ -53,7 +51,6 @@ namespace CoreSYS
         /// Reads the sex digit of an 18-character resident ID number. Any other document type, or a
         /// shorter number, returns delText unchanged.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static string SFZto性别(string 证件号码, string 证件类型 = "居民身份证", string delText = "男")
         {
             char sex = new char();
@@ -104,7 +101,6 @@ namespace CoreSYS
         /// Returns elapsed seconds. Because it builds on whole milliseconds, the resolution is
         /// 0.001 s. A null action still returns a near-zero time.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static double ForTime(TimedAction fun)
         {
             Stopwatch stopwatch = new Stopwatch();
@@ -126,7 +122,6 @@ namespace CoreSYS
         /// "12345678901234567890" with maxBit 16 becomes "5678901234567890". Any parse failure
         /// yields 0.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static long ToLong(string s1, int maxBit = 16)
         {
             long ret;
@@ -146,7 +141,6 @@ namespace CoreSYS
         /// Joins the texts with '%' and adds no trailing separator. ("a","b") gives "a%b", and no
         /// arguments give "".
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static string TextLink(params string[] texts)
         {
             string str = "";
@@ -172,7 +166,6 @@ namespace CoreSYS
         /// Removes the suffix once, only when txt really ends with it. Null, empty or shorter input
         /// comes back as is.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static string Del删除后缀(string txt, string 后缀字符)
         {
             if (txt == null)
@@ -206,7 +199,6 @@ namespace CoreSYS
         /// are left unwrapped. For example, [1,2] with "," and "'" gives "'1','2'". Null items
         /// become empty text but still get a slot.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static string ListToText<T>(List<T> list, GetTextFunction<T> fun, string fgf = ",", string fgf2 = "", params int[] nofg2)
         {
             StringBuilder str = new StringBuilder("");
@@ -253,7 +245,6 @@ namespace CoreSYS
         /// <summary>
         /// Same layout as the overload above, but item text comes from ToString.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static string ListToText<T>(this List<T> list, string fgf = ",", string fgf2 = "", params int[] nofg2)
         {
             StringBuilder str = new StringBuilder("");
@@ -302,7 +293,6 @@ namespace CoreSYS
         /// Drops items whose text is blank before joining. The indices in nofg2 therefore count
         /// positions in the filtered list, not in the original one.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static string ListToTextDelVoid<T>(List<T> list, string fgf = ",", string fgf2 = "", params int[] nofg2)
         {
             list = list.Where(t => t.ToString().Trim() != "").ToList(); StringBuilder str = new StringBuilder("");
@@ -350,7 +340,6 @@ namespace CoreSYS
         /// Left-pads with zeros up to bit characters and never truncates. (7, 3) gives "007", and
         /// (1234, 3) stays "1234".
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static string AddZer(int p, int bit)
         {
             string pr = p.ToString();
@@ -367,7 +356,6 @@ namespace CoreSYS
         /// <summary>
         /// String variant of the padding above. Input longer than bit is returned unchanged.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static string AddZer(string ok, int bit)
         {
             for (int i = ok.Length; i < bit; i++)
@@ -380,7 +368,6 @@ namespace CoreSYS
 
 
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static T[] GetAS<T>(params T[] aray)
         {
             return aray;
@@ -389,7 +376,6 @@ namespace CoreSYS
 
 
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static string fzy(string par)
         {
             return par.Replace("！", "！");
@@ -400,7 +386,6 @@ namespace CoreSYS
         /// <summary>
         /// Treats null, empty and whitespace-only text as not OK.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static bool TextisOK(string str)
         {
             if (str == null || str.Trim() == "")
@@ -414,7 +399,6 @@ namespace CoreSYS
 
 
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static bool TextisVoid(string str)
         {
             return !TextisOK(str);
@@ -423,7 +407,6 @@ namespace CoreSYS
 
 
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static string charToText(params char[] cs)
         {
             string str = "";
@@ -442,7 +425,6 @@ namespace CoreSYS
         /// All the is* checks below use TryParse with the current culture and default number
         /// styles. Null input gives false.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static bool isDouble(string d)
         {
             double t;
@@ -457,7 +439,6 @@ namespace CoreSYS
 
 
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static string Trim空格(string str)
         {
             string leftTrimmed = "";
@@ -501,7 +482,6 @@ namespace CoreSYS
 
 
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static bool isEmail(string text)
         {
             string[] strs;
@@ -543,7 +523,6 @@ namespace CoreSYS
 
 
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static bool isTime(string d)
         {
             DateTime t;
@@ -557,7 +536,6 @@ namespace CoreSYS
 
 
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static bool isInt(this string d)
         {
             int t;
@@ -571,7 +549,6 @@ namespace CoreSYS
 
 
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static bool isuint(string d)
         {
             uint t;
@@ -585,7 +562,6 @@ namespace CoreSYS
 
 
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static bool islong(string d)
         {
             long t;
@@ -599,7 +575,6 @@ namespace CoreSYS
 
 
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static bool isulong(string d)
         {
             ulong t;
@@ -613,7 +588,6 @@ namespace CoreSYS
 
 
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static bool isshort(string d)
         {
             short t;
@@ -631,7 +605,6 @@ namespace CoreSYS
         /// <summary>
         /// Each call advances the shared random sequence. bit 0 or less gives "".
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static string GetTextRandom(int bit = 1)
         {
             string str = "";
@@ -648,7 +621,6 @@ namespace CoreSYS
 
 
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static string GetRandomHanString(int bit = 1)
         {
             string str = "";
@@ -667,7 +639,6 @@ namespace CoreSYS
         /// <summary>
         /// min of 255 or more is reset to 0, because Next(min, 256) needs min &lt; 256.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static Color GetRandomColor(int min = 0)
         {
             if (min >= 255)
@@ -689,7 +660,6 @@ namespace CoreSYS
 
 
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static void Swap<T>(ref T a, ref T b)
         {
             T c = a;
@@ -704,7 +674,6 @@ namespace CoreSYS
         /// Pads on the left with s until the length reaches bit. NumToText(5) gives "05". A
         /// multi-character s is added whole each time, so the result can exceed bit.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static string NumToText(int num, int bit = 2, string s = "0")
         {
             string str = num.ToString();
@@ -724,7 +693,6 @@ namespace CoreSYS
         /// Rounds to bit decimals and then strips trailing zeros and a bare trailing point. 1.5
         /// gives "1.50000000" and then "1.5", and 2.0 gives "2". bit -1 uses the default ToString.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static string FormatDecimal(double num, int bit = 8)
         {
             string str = "";
@@ -770,7 +738,6 @@ namespace CoreSYS
         /// <summary>
         /// Uses an absolute tolerance of 1e-6, whatever the size of the values.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static bool isDoubleEqual(double d1, double d2)
         {
             if (Math.Abs(d1 - d2) < 0.000001)
@@ -787,7 +754,6 @@ namespace CoreSYS
         /// <summary>
         /// Returns a new reversed list and leaves ts untouched.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static List<T> Invertj<T>(this List<T> ts)
         {
             List<T> rs = new List<T>();
@@ -811,7 +777,6 @@ namespace CoreSYS
         /// <summary>
         /// Null inner lists are skipped rather than counted as zero.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static int GetListListCount<T>(List<List<T>> list)
         {
             int total =
@@ -836,7 +801,6 @@ namespace CoreSYS
         /// <summary>
         /// This is a shallow copy: the new list holds the same element references.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static List<T> Copy<T>(List<T> ts)
         {
             List<T> rs = new List<T>();
@@ -853,7 +817,6 @@ namespace CoreSYS
 
 
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static string GetPace(string str)
         {
             string pace = "";
@@ -881,7 +844,6 @@ namespace CoreSYS
         /// Display width: characters that TextYZ.ChineseChar accepts count 2, all others count 1.
         /// "ab中" gives 4.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static int GetPaceLeng(string str)
         {
             int i = 0;
@@ -904,7 +866,6 @@ namespace CoreSYS
         /// The ASCII space maps to the full-width space 12288. Every other code below 127 is
         /// shifted by 65248, so 'A' (65) becomes 65313.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static string 半角转全角(string input)
         {
             char[] c = input.ToCharArray();
@@ -931,7 +892,6 @@ namespace CoreSYS
         /// <summary>
         /// Converts only the ten full-width digits. Other full-width characters stay as they are.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static string 数字全角转半角(string input)
         {
             string arr = "０１２３４５６７８９";
@@ -951,7 +911,6 @@ namespace CoreSYS
         /// The removals run before the digit conversion, so half-width digits in the result come
         /// only from the conversion.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static string 规范化字段(string input)
         {
             input = input.Replace("１", "");
@@ -963,7 +922,6 @@ namespace CoreSYS
 
 
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static string 删除标点特殊字符(string input)
         {
             return input;
@@ -975,7 +933,6 @@ namespace CoreSYS
         /// </summary>
         /// <param name="input">传入参数</param>
         /// <returns></returns>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static string 全角转半角(string input)
         {
             char[] c = input.ToCharArray();

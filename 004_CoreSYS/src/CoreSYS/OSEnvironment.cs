@@ -30,7 +30,7 @@ namespace CoreSYS {
         public const int ROP_SrcCopy = 0x00CC0020;
         [System.Runtime.InteropServices.DllImport("gdi32.dll")]
         static extern bool BitBlt(IntPtr hdcDest, int xDest, int yDest, int width, int height, IntPtr hdcSrc, int xSrc, int ySrc, int dwRop);
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]//获取控件图像
+        //获取控件图像
         public static System.Drawing.Bitmap CopyControlToImg(Control con) {
             Bitmap _bitmap;
             Graphics _graphics;
@@ -50,7 +50,7 @@ namespace CoreSYS {
             }
             return _bitmap;
         }
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]//把图像写到控件位置上
+        //把图像写到控件位置上
         public static bool DrawImgToControl(Graphics g, Bitmap bit, int x = 0, int y = 0) {
             IntPtr _destDC = g.GetHdc();
             using (Graphics _srcDC = Graphics.FromImage(bit)) {
@@ -63,7 +63,7 @@ namespace CoreSYS {
         }
         #endregion
         #region 调试输出
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]//打开浏览器
+        //打开浏览器
         public static void OpenUrl(string url) {
             try {
                 Process.Start(url);
@@ -77,11 +77,11 @@ namespace CoreSYS {
                     Process.Start("IExplore.exe", url);
             }
         }
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]//调试输出
+        //调试输出
         public static void DebugOut(string str) {
             DebugForm.OutDebug(DateTime.Now.ToString() + ":" + str);
         }
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]//打印机名字
+        //打印机名字
         public static List<string> GetPrintName() {
             List<string> list = new List<string>();
             foreach (string a in PrinterSettings.InstalledPrinters) {
@@ -89,14 +89,14 @@ namespace CoreSYS {
             }
             return list;
         }
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]//默认打印机
+        //默认打印机
         public static string GetPrintNameDef() {
             return new PrintDocument().PrinterSettings.PrinterName;
         }
         #endregion
 
         #region 操作文件
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]//删除文件、文件夹到回收站
+        //删除文件、文件夹到回收站
         public static void DeleteFileToTrash(string path) {
             if (File.Exists(path)) {
                 FileSystem.DeleteFile(path, UIOption.OnlyErrorDialogs, RecycleOption.SendToRecycleBin);
@@ -104,7 +104,7 @@ namespace CoreSYS {
                 FileSystem.DeleteDirectory(path, UIOption.OnlyErrorDialogs, RecycleOption.SendToRecycleBin);
             }
         }
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]//计算form位置到屏幕中央
+        //计算form位置到屏幕中央
         public static void SetFormToCen(Form form) {
             if (form == null) {
                 return;
@@ -112,7 +112,7 @@ namespace CoreSYS {
             Rectangle area = Screen.GetWorkingArea(form);
             form.Location = new Point(area.X + (int)(area.Width * 0.5 - form.Width * 0.5), area.Y + (int)(area.Height * 0.5 - form.Height * 0.5));
         }
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]//打开文件夹
+        //打开文件夹
         public static void OpenFileBrow(string file) {
             if (!File.Exists(file) && !Directory.Exists(file)) {
                 file = GetDir(file);
@@ -133,7 +133,7 @@ namespace CoreSYS {
                 ex.Start();
             }
         }
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]//打开cmd
+        //打开cmd
         public static void OpenCmd(string cmd, string par = "") {
             try {
                 Process.Start(cmd, par);
@@ -142,7 +142,7 @@ namespace CoreSYS {
             }
         }
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]//拷贝文件夹
+        //拷贝文件夹
         public static void CopyFolder(string direcSource, string direcTarget) {
             if (!Directory.Exists(direcTarget))
                 Directory.CreateDirectory(direcTarget);
@@ -161,7 +161,7 @@ namespace CoreSYS {
         #endregion
         #region 对话框
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]//显示是否选择的对话框
+        //显示是否选择的对话框
         public static bool ShowBox(string text, string title = "提示：") {
             if (MessageBox.Show(text, title, MessageBoxButtons.YesNo) == DialogResult.Yes) {
                 return true;
@@ -169,7 +169,7 @@ namespace CoreSYS {
                 return false;
             }
         }
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]//显示是否选择的对话框
+        //显示是否选择的对话框
         public static bool ShowBox_确定取消(string text, string title = "提示：") {
             if (MessageBox.Show(text, title, MessageBoxButtons.OKCancel) == DialogResult.OK) {
                 return true;
@@ -178,13 +178,13 @@ namespace CoreSYS {
             }
         }
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]//选文件，多文件多结果
+        //选文件，多文件多结果
         public static string[] OpenFileDialog(string tile, string kzm) {
             return OpenFileDialog(tile, kzm, true);
 
 
         }
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]//打开文件夹
+        //打开文件夹
         public static string OpenDirectory(string title = "", string defPath = "") {
             FolderBrowserDialog fbox = null;
             fbox = new FolderBrowserDialog();
@@ -194,7 +194,7 @@ namespace CoreSYS {
             }
             return "";
         }
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]//打开文件夹
+        //打开文件夹
         public static bool OpenDirectory(TextBox tbox) {
             FolderBrowserDialog fbox = null;
             if (fbox == null) {
@@ -206,7 +206,7 @@ namespace CoreSYS {
             }
             return false;
         }
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]//选文件，1文件结果
+        //选文件，1文件结果
         public static string OpenFileDialogOne(string tile, string kzm) {
             string[] str = OpenFileDialog(tile, kzm, false);
             if (str != null) {
@@ -216,7 +216,7 @@ namespace CoreSYS {
             }
 
         }
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]//选文件
+        //选文件
         public static string[] OpenFileDialog(string tile, string kzm, bool isSel) {
             string path = OFBox.InitialDirectory;
             OFBox = new OpenFileDialog();
@@ -232,7 +232,7 @@ namespace CoreSYS {
             }
             return OFBox.FileNames;
         }
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]//选文件存储目录
+        //选文件存储目录
         public static string SaveFileDialog(string tile, string kzm, string defName = "", string initDir = "") {
             string path = OFBox.InitialDirectory;
             if (initDir != "") {
@@ -252,12 +252,12 @@ namespace CoreSYS {
             }
             return "";
         }
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]//获取文件大小
+        //获取文件大小
         public static long GetFileSize(string FilePath) {
             FileInfo fi = new FileInfo(FilePath);
             return fi.Length;
         }
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]//获取文件大小文本
+        //获取文件大小文本
         public static string GetFileSizeM(string FilePath) {
             double size;
             double resul;
@@ -272,7 +272,7 @@ namespace CoreSYS {
         #endregion
         #region 其他
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]//判断是否在vs设计模式
+        //判断是否在vs设计模式
         public static bool IsInDesignMode() {
             try {
                 return Application.ExecutablePath.ToUpper(System.Globalization.CultureInfo.InvariantCulture).EndsWith("devenv.exe", StringComparison.OrdinalIgnoreCase);
@@ -287,7 +287,6 @@ namespace CoreSYS {
         /// Folder of the running exe, computed on first use and cached for the life of the process.
         /// </summary>
         public static string RunPath {//获取正在运行的exe目录
-            [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             get {
                 if (RunPathinsatence == null) {
                     RunPathinsatence = GetDir(Application.ExecutablePath);
@@ -296,7 +295,7 @@ namespace CoreSYS {
             }
         }
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]//获取正在运行dll的路径
+        //获取正在运行dll的路径
         public static string RunPath_File() {
             // A testClass instance is used only to reach the assembly that contains this class, so
             // the path returned is that of this library, not of the exe.
@@ -315,21 +314,20 @@ namespace CoreSYS {
             } catch (Exception) { }
             if (!ok) throw new Exception("版本非法：未找到有效的注册授权");
         }
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]//获取正在运行dll的目录
+        //获取正在运行dll的目录
         public static string RunPath_Dir() {
             return GetDir(RunPath_File(new testClass()));
         }
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]//获取正在运行dll或exe的路径
+        //获取正在运行dll或exe的路径
         public static string RunPath_File(object obj) {
             return obj.GetType().Assembly.Location;
         }
         public class testClass {
-            [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             public testClass() {
             }
 
         }
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]//返回是否为磁盘根目录
+        //返回是否为磁盘根目录
         public static bool 是否为磁盘根目录(string dir) {
             dir = dir.Replace("/", @"\");
             while (true) {
@@ -345,7 +343,7 @@ namespace CoreSYS {
             }
             return true;
         }
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]//返回安全的文件名
+        //返回安全的文件名
         public static string z防文件路径特殊字符(string file) {
             file = file.Replace('/', '\\');
             file = file.Replace("/", @"\");
@@ -359,7 +357,7 @@ namespace CoreSYS {
 
             return file;
         }
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]//尝试建一个文件夹，不成功返回否
+        //尝试建一个文件夹，不成功返回否
         public static bool CreateDirectory(string directory) {
             if (Directory.Exists(directory)) {
                 return true;
@@ -391,14 +389,13 @@ namespace CoreSYS {
         /// messages are only looked at, never taken off the queue; filters 0,0 match all messages.
         /// </summary>
         public static bool IsAppStillIdle {
-            [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             get {
                 OSEnvironment.Message msg;
                 return !PeekMessage(out msg, System.IntPtr.Zero, 0, 0, 0);
             }
         }
         #region 以下使用*-文件目录操作
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]//获取上一个目录
+        //获取上一个目录
         public static string GetDir(string Path) {
             int a = 0;
             for (int i = Path.Length - 1; i >= 0; i--) {
@@ -417,7 +414,7 @@ namespace CoreSYS {
             }
             return "";
         }
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]//获取目录的名字
+        //获取目录的名字
         public static string GetDirName(string Path) {
             if (Path == null || Path == "") {
                 return "";
@@ -434,7 +431,7 @@ namespace CoreSYS {
             }
             return Path.Substring(a + 1, Path.Length - a - 1);
         }
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]//获取名字不包括扩展名
+        //获取名字不包括扩展名
         public static string GetDirNameNoKZM(string Path) {
             int a = Path.Length;
             for (int b = Path.Length - 1; b >= 0; b--) {
@@ -453,7 +450,7 @@ namespace CoreSYS {
             }
             return name.Substring(0, name.Length - kzm.Length - 1);
         }
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]//获取扩展名
+        //获取扩展名
         public static string GetExtension(string Path) {
             if (Path == null) { return ""; }
             if (Path.Trim() == "") { return ""; }
@@ -478,7 +475,7 @@ namespace CoreSYS {
         public static string GetKZM(string Path) {
             return GetExtension(Path);
         }
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]//获取文件夹文件目录
+        //获取文件夹文件目录
         public static FileDat[] GetDirectorys(string path, SortType sort = SortType.NameSort) {
             System.IO.DirectoryInfo[] _DirectoryInfo = { };
             if (!Directory.Exists(path)) {
@@ -498,7 +495,7 @@ namespace CoreSYS {
             }
             return fileDats;
         }
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]//判断文件夹是否为空
+        //判断文件夹是否为空
         public static bool GetDirectIsVoid(string dir) {
             int dd = GetDirectorys(dir, SortType.NameSort).Length;
             int ff = GetFiles(dir, "", SortType.NameSort).Length;
@@ -511,7 +508,7 @@ namespace CoreSYS {
         }
 
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]//此目录下的文件
+        //此目录下的文件
         public static FileDat[] GetFiles(string path, string kzm, SortType sort) {
             System.IO.FileInfo[] _FileInfos = { };
             List<FileDat> _FileInfosOne;
@@ -540,7 +537,6 @@ namespace CoreSYS {
             }
             return _FileInfosOne.ToArray();
         }
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private static bool IsArray(string[] a, string b) {
             string[] te = a;
             for (int i = 0; i < te.Length; i++) {
@@ -550,7 +546,7 @@ namespace CoreSYS {
             }
             return false;
         }
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]//返回文件大小
+        //返回文件大小
         public static string ReturnFileSize(int size) {
             string z;
             double resul;

@@ -4,7 +4,6 @@ using System.Linq;
 using System.Diagnostics;
 using Ookii.Dialogs;
 using System.Security.Cryptography;
-using System.Runtime.CompilerServices;
 using System.Management;
 using System.Web;
 namespace CoreSYS
@@ -18,7 +17,7 @@ namespace CoreSYS
         public String copy;
         public String lang;
         public String ProText;
-        public String ProVer_Short { [MethodImpl(MethodImplOptions.NoInlining)]
+        public String ProVer_Short { 
 get {
                 // ProVer must be set before this is read; a null value throws here.
                 List<string> fileVerParts = ProVer.Split('.').ToList();
@@ -36,7 +35,7 @@ get {
                 return ListCounter.ListToText(fileVerParts, ".", "");
             }
         }
-        public String GetTitleText { [MethodImpl(MethodImplOptions.NoInlining)]
+        public String GetTitleText { 
 get
             {
                 // A set ProText replaces the composed title.
@@ -46,7 +45,7 @@ get
                     return String.Format("{0}, version {1}, {2}", name, ProVer, copy);
             }
         }
-        public String TitleText { [MethodImpl(MethodImplOptions.NoInlining)]
+        public String TitleText { 
 get
             {
                 return String.Format("{0} v{1}", name, ProVer);

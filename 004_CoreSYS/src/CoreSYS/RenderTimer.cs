@@ -11,7 +11,6 @@ public partial class RenderTimer
     private long timeUp;
     public bool isRun;
 
-    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
     public RenderTimer()
     {
         isRun = true;
@@ -19,7 +18,6 @@ public partial class RenderTimer
         timer.Start();
     }
 
-    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
     public void Reset()
     {
         // Reset stops the stopwatch as well as zeroing it; use Restart to keep counting.
@@ -27,7 +25,6 @@ public partial class RenderTimer
         allTicks = 0;
     }
 
-    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
     public void Restart()
     {
         timer.Reset();
@@ -37,37 +34,31 @@ public partial class RenderTimer
 
     public TimeSpan Elapsed
     {
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         get { return timer.Elapsed; }
     }
 
     public long ElapsedMilliseconds
     {
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         get { return timer.ElapsedMilliseconds; }
     }
 
     public long ElapsedTicks
     {
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         get { return timer.ElapsedTicks; }
     }
 
     public bool Running
     {
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         get { return timer.IsRunning; }
     }
 
 
     public bool Run
     {
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         get
         {
             return timer.IsRunning;
         }
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         set
         {
             // Setting the state it already has does nothing, so repeated Start or Stop calls have
@@ -86,7 +77,6 @@ public partial class RenderTimer
     }
     public long TimeUp
     {
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         get { return timeUp; }
     }
 
@@ -95,7 +85,6 @@ public partial class RenderTimer
     /// </summary>
     public long waitTime
     {
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         get
         {
             // The first read returns long.MaxValue and clears isRun, so a first wait-time check
@@ -109,7 +98,6 @@ public partial class RenderTimer
         }
     }
 
-    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
     public long render()
     {
         // Frame time is the milliseconds since the previous render call, or since the stopwatch

@@ -3,7 +3,6 @@ using System.Drawing.Drawing2D;
 using System.Drawing.Imaging;
 using System.IO.Compression;
 using System.Management;
-using System.Runtime.CompilerServices;
 using System.Text;
 using System.Web;
 using System.Windows.Forms;
@@ -17,7 +16,6 @@ namespace CoreSYS
         /// 是否为大于等于0的小数，如果为否，则进行提示
         /// </summary>
         /// <returns></returns>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static bool con是否为大于等于0的小数(Control textBox)
         {
             double ok;
@@ -41,7 +39,6 @@ namespace CoreSYS
         /// 是否为小数，如果为否，则进行提示
         /// </summary>
         /// <returns></returns>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static bool con是否为小数(Control textBox)
         {
             double ok = 0;
@@ -56,7 +53,6 @@ namespace CoreSYS
         /// 是否为大于0的小数，如果为否，则进行提示
         /// </summary>
         /// <returns></returns>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static bool con是否为大于0的小数(Control textBox)
         {
             double ok;
@@ -78,7 +74,6 @@ namespace CoreSYS
         /// 是否为大于0的整数，如果为否，则进行提示
         /// </summary>
         /// <returns></returns>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static bool con是否为大于0的整数(Control con)
         {
             int ok = 0;
@@ -103,7 +98,6 @@ namespace CoreSYS
         /// </summary>
         /// <returns></returns>
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static bool con是否为大于等于0的整数(Control con)
         {
             int ok;
@@ -128,7 +122,6 @@ namespace CoreSYS
         /// <param name="box"></param>
         /// <param name="isShowSteep"></param>
         /// <returns></returns>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static bool isBoxSel(ComboBox box,   bool isShowSteep = true)
         {
             // A combo box passes if its Text or its SelectedText equals an item's ToString(). Text
@@ -158,7 +151,6 @@ namespace CoreSYS
         /// <param name="box"></param>
         /// <param name="text"></param>
         /// <returns></returns>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static bool isBoxSel(ComboBox box, ref string text, bool isShowSteep = true)
         {
             // Same rule as the overload above. On success the box's Text is written to text. On
@@ -189,7 +181,6 @@ namespace CoreSYS
         /// <param name="box"></param>
         /// <param name="text"></param>
         /// <returns></returns>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static bool isBoxSelFindText(ComboBox box, ref string text, bool isShowSteep = true)
         {
             // Each item is expected to be wrapped in one character on each side, as in "{条目}".
@@ -218,7 +209,6 @@ namespace CoreSYS
         /// <param name="con"></param>
         /// <param name="text"></param>
         /// <returns></returns>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static bool isBiTian(Control con, ref string text)
         {
             // Surrounding whitespace is trimmed, so text made only of spaces counts as empty. On
@@ -239,7 +229,6 @@ namespace CoreSYS
         /// <param name="box"></param>
         /// <param name="ok"></param>
         /// <returns></returns>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static bool IsDoubleEdit(Control box, ref double ok, double maxValue = 0)
         {
             double okdo ;
@@ -265,7 +254,6 @@ namespace CoreSYS
         /// <param name="ok"></param>
         /// <param name="maxValue"></param>
         /// <returns></returns>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static bool IsDoubleEditEar(Control box, ref double ok, double maxValue = 0)
         {
             double okdo = 0;
@@ -288,7 +276,6 @@ namespace CoreSYS
         /// <param name="box"></param>
         /// <param name="ok"></param>
         /// <returns></returns>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static bool IsIntEdit(Control box, ref int ok, int  minInt=0)
         {
             int okdo ;
@@ -308,7 +295,6 @@ namespace CoreSYS
         /// </summary>
         /// <param name="text"></param>
         /// <returns></returns>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static double GetDrawLeng(string text)
         {
             // A Chinese character counts as 1 and any other character counts as 0.5, so "ab汉"
@@ -331,7 +317,6 @@ namespace CoreSYS
         /// </summary>
         /// <param name="text"></param>
         /// <returns></returns>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static string GetDrawMax(string text,double max)
         {
             string backText = "";
@@ -366,7 +351,6 @@ namespace CoreSYS
         /// </summary>
         /// <param name="number"></param>
         /// <returns></returns>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static bool PrimeNum(int number)
         {
             // Only divisors up to the square root are tried. For 0, 1 and negative numbers the
@@ -384,7 +368,6 @@ namespace CoreSYS
         }
         #endregion
         #region 查询汉字 英文数字 数组
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static bool isHZ(char c)
         {
             //汉字的编码从0x4e00到0x9fff
@@ -393,7 +376,6 @@ namespace CoreSYS
             //默认返回false
             return false;
         }
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static bool isHZ(string c)
         {
             string text=c;
@@ -407,7 +389,6 @@ namespace CoreSYS
             }
             return true;
         }
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static bool isHZorABC(string c)
         {
             string text = c;
@@ -426,7 +407,6 @@ namespace CoreSYS
             return true;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static bool isNumorABC(string c)
         {
             string text = c;
@@ -444,7 +424,6 @@ namespace CoreSYS
         }
         #endregion
         #region 半角全角
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static bool IsSingleByteText(string text)
         {
             // Encoding.Default is the machine's ANSI code page, so the result depends on the
@@ -456,7 +435,6 @@ namespace CoreSYS
             }
             return false;
         }
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static int GetBJLeng(string text)
         {
             // The byte count follows the system ANSI code page, so the same string can give
@@ -469,7 +447,6 @@ namespace CoreSYS
         /// </summary>
         /// <param name="c"></param>
         /// <returns></returns>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static bool isNum(char c)
         {
             // Accepts ASCII '0' to '9' only. Full-width digits are rejected.
@@ -477,7 +454,6 @@ namespace CoreSYS
                 return true;
             return false;
         }
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static bool isNum(string c)
         {
             string text = c;
@@ -490,7 +466,6 @@ namespace CoreSYS
             }
             return true;
         }
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static bool isABC(char c)
         {
             // Accepts ASCII 'A' to 'Z' and 'a' to 'z' only. Accented and full-width letters are
@@ -501,7 +476,6 @@ namespace CoreSYS
                 return true;
             return false;
         }
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static bool IsIdentifierChar(char c)
         {
             if (isNum(c))
@@ -517,7 +491,6 @@ namespace CoreSYS
         /// </summary>
         /// <param name="c"></param>
         /// <returns></returns>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static bool IsIdentifierText(string c)
         {
             // The null and empty check must come first, because c[0] is read below.
@@ -536,7 +509,6 @@ namespace CoreSYS
             }
             return true;
         }
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static bool isABC(string c)
         {
             if (c == null || c == "")
@@ -554,7 +526,6 @@ namespace CoreSYS
         /// </summary>
         /// <param name="str"></param>
         /// <returns></returns>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static bool IsIntegerText(string str)
         {
             string sen = str;
@@ -580,7 +551,6 @@ namespace CoreSYS
         /// <param name="str"></param>
         /// <param name="text"></param>
         /// <param name="num"></param>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static void TextToTextOrNum(string str, out string text, out string num)
         {
             num = "";
@@ -611,7 +581,6 @@ namespace CoreSYS
         /// </summary>
         /// <param name="c"></param>
         /// <returns></returns>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static bool CharIsNum(char c)
         {
             if (c >= '0' && c <= '9')
@@ -627,7 +596,6 @@ namespace CoreSYS
         /// </summary>
         /// <param name="text"></param>
         /// <returns></returns>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static long TextToNum(string str)
         {
             // Returns as soon as the first run of digits ends, so "木头850 金色 20K" gives 850. No
@@ -661,7 +629,6 @@ namespace CoreSYS
         /// </summary>
         /// <param name="str"></param>
         /// <returns></returns>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static long GetNum(string str)
         {
             // Collects every ASCII digit anywhere in the string and drops everything else, so
@@ -696,7 +663,6 @@ namespace CoreSYS
         /// </summary>
         /// <param name="str"></param>
         /// <returns></returns>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static double GetNumLeft(string str)
         {
             // Reads only a leading run of digits and dots. "12.5.7kg" collects "12.5.7", and the

@@ -29,7 +29,6 @@ public partial class ThreadOp
     /// <summary>
     /// 启动线程
     /// </summary>
-    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
     public void Start()
     {
         // Start runs the thread before marking it as playing, so the Play setter sees bl_Play true
@@ -41,7 +40,6 @@ public partial class ThreadOp
     /// <summary>
     /// 关闭线程
     /// </summary>
-    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
     public void Close()
     {
         // This sets a flag and wakes a suspended worker; the worker notices it on its next wake,
@@ -53,9 +51,7 @@ public partial class ThreadOp
 
     public bool Play
     {
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         get { return bl_Play; }
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         set
         {
             // Once closed, Play ignores changes, so a closed thread is never suspended or resumed
@@ -75,7 +71,6 @@ public partial class ThreadOp
     /// <summary>
     /// 线程暂停
     /// </summary>
-    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
     public void Pause()
     {
         // Pause suspends and clears bl_Play, so a later Play = true calls Resume.
@@ -83,7 +78,6 @@ public partial class ThreadOp
         bl_Play = false;
     }
 
-    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
     private void Foo()
     {
         time0 = 0;

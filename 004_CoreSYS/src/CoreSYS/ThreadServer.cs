@@ -15,9 +15,7 @@ public class ThreadServer
 
     public bool Play
     {
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         get { return upState; }
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         set
         {
             // Each ThreadOp ignores the change if it is already closed, so upState can say playing
@@ -30,7 +28,6 @@ public class ThreadServer
         }
     }
 
-    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
     public void Start()
     {
 
@@ -50,7 +47,6 @@ public class ThreadServer
         upState = true;
     }
 
-    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
     public void End()
     {
         // End only flags each thread; none of them has exited by the time this returns.

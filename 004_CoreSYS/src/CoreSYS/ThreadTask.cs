@@ -20,7 +20,6 @@ public partial class ThreadTask<T>
     /// <summary>
     /// 执行
     /// </summary>
-    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
     public static void Run(bool 是否禁用多线程
          ,List<T> objs, RunObjectFun fun, TaskOKEvent msgfun, string msg = "分析宗地四至")
     {
@@ -94,7 +93,6 @@ public partial class ThreadTask<T>
     public int okCout = 0;
     public int yesTask = 0;
     private int cout;
-    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
     public ThreadTask(int maxNum, List<T> funs, RunObjectFun runFun)
     {
 
@@ -143,7 +141,6 @@ public partial class ThreadTask<T>
     /// </summary>
     public bool isOK
     {
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         get
         {
             if (yesTask >= cout)
@@ -152,7 +149,6 @@ public partial class ThreadTask<T>
         }
     }
 
-    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
     public void ProcessBatch(object obj)
     {
         List<T> funs = obj as List<T>;

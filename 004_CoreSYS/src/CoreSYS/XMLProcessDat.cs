@@ -18,7 +18,6 @@ namespace CoreSYS
     public class ProcessOp
     {
         public List<ProcessDat> Processes;
-        [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public ProcessOp(string msg, string file)
         {
             Processes = new List<ProcessDat>();
@@ -54,7 +53,6 @@ namespace CoreSYS
                 }
             }
         }
-        [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public string GetMsg()
         {
             string msg = "";

@@ -50,14 +50,12 @@ namespace CoreSYS
             }
         }
 
-        [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public static Type GetType()
         {
             // Returns the runtime type of a fresh instance, which is T itself because the instance
             // comes from new T().
             return (new T()).GetType();
         }
-        [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public static bool ObjToBit(T obj,string file)
         {
             // The target folder is created before writing; FileMode.Create then truncates any
@@ -81,7 +79,6 @@ namespace CoreSYS
             return true;
         }
 
-        [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public static T BitTOObj( string file)
         {
             // Creates the folder even when only reading, so a load can have the side effect of
@@ -109,7 +106,6 @@ namespace CoreSYS
             }
         }
 
-        [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public static T BitTOObj( string file ,out bool isOk)
         {
             isOk = true;
@@ -136,7 +132,6 @@ namespace CoreSYS
             }
         }
 
-        [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public static bool ObjToXml(T obj, string XmlFileSavePath)
         {
             OSEnvironment.CreateDirectory(OSEnvironment.GetDir(XmlFileSavePath));
@@ -162,7 +157,6 @@ namespace CoreSYS
             return true;
         }
 
-        [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public static bool ObjToXmlToANSI(T obj, string XmlFileSavePath)
         {
             OSEnvironment.CreateDirectory(OSEnvironment.GetDir(XmlFileSavePath));
@@ -182,7 +176,6 @@ namespace CoreSYS
             return true;
         }
 
-        [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public static string ObjToXmlText(T t)
         {
             try
@@ -200,7 +193,6 @@ namespace CoreSYS
                 return "";
             }
         }
-        [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public static T XmlToObj(string XmlFilePath)
         {
             OSEnvironment.CreateDirectory(OSEnvironment.GetDir(XmlFilePath));
@@ -225,7 +217,6 @@ namespace CoreSYS
             }
         }
 
-        [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public static T XmlToObjText(string XmlText)
         {
             T obj = new T();

@@ -2,7 +2,6 @@ using CoreSYS;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Runtime.CompilerServices;
 using System.Text;
 using System.Windows.Forms;
 
@@ -13,13 +12,11 @@ namespace CoreSYS2
 	{
 		public List<DatLab> dats;
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static LabNode ReadFile(string file)
 		{
 			return XmlIO<LabNode>.XmlToObj(file);
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public bool SaveFile(string file)
 		{
 			return XmlIO<LabNode>.ObjToXml(this, file);
@@ -27,7 +24,6 @@ namespace CoreSYS2
 
 		public List<string> names
 		{
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
 				List<string> list = new List<string>();
@@ -41,7 +37,6 @@ namespace CoreSYS2
 
 		public List<string> names_中括号
 		{
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
 				List<string> list = new List<string>();
@@ -55,7 +50,6 @@ namespace CoreSYS2
 
 		public List<string> names_中括号_无图形
 		{
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
 				List<string> list = new List<string>();
@@ -70,7 +64,6 @@ namespace CoreSYS2
 			}
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public LabNode Copy()
 		{
 			// The lists are new, but they hold the same DatLab and LabNode objects, so editing a
@@ -87,7 +80,6 @@ namespace CoreSYS2
 			};
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public string GetDatLabAllValue()
 		{
 			StringBuilder stringBuilder = new StringBuilder();
@@ -98,7 +90,6 @@ namespace CoreSYS2
 			return stringBuilder.ToString();
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public int DelDatLab(string name)
 		{
 			int removed = 0;
@@ -116,7 +107,6 @@ namespace CoreSYS2
 			return removed;
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static List<DatLab> GetLab(List<List<DatLab>> labs, string name)
 		{
 			foreach (List<DatLab> list in labs)
@@ -131,7 +121,6 @@ namespace CoreSYS2
 			return null;
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static LabNode MergeDatLab(List<LabNode> labs)
 		{
 			List<List<DatLab>> groups = new List<List<DatLab>>();
@@ -194,13 +183,11 @@ namespace CoreSYS2
 			return new LabNode(merged);
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public TreeNode GetLabel(int dirIco, int labIco, ContextMenuStrip menu)
 		{
 			return this.BuildTreeNode("", this, dirIco, labIco, "基础信息", menu, null);
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public TreeNode GetLabelLoad(int dirIco, int labIco, ContextMenuStrip menu)
 		{
 			TreeNode treeNode = new TreeNode("基础信息", dirIco, dirIco);
@@ -214,7 +201,6 @@ namespace CoreSYS2
 			return treeNode;
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public TreeNode GetLabel(int dirIco, int labIco, string name, ContextMenuStrip menu, List<string> addLab)
 		{
 			TreeNode treeNode = this.BuildTreeNode("", this, dirIco, labIco, name, menu, null);
@@ -239,7 +225,6 @@ namespace CoreSYS2
 			return treeNode;
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		private TreeNode BuildTreeNode(string prefix, LabNode datLabOp, int dirIco, int labIco, string str, ContextMenuStrip menu, List<LabNode> visited = null)
 		{
 			TreeNode treeNode = new TreeNode(str, dirIco, dirIco);
@@ -336,7 +321,6 @@ namespace CoreSYS2
 			return treeNode;
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public bool SetDatsValue(string name, string value)
 		{
 			foreach (DatLab datLab in this.dats)
@@ -352,7 +336,6 @@ namespace CoreSYS2
 			return false;
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public List<ZDdatBase> GetZDdat()
 		{
 			List<ZDdatBase> list = new List<ZDdatBase>();
@@ -363,7 +346,6 @@ namespace CoreSYS2
 			return list;
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public string GetTabValue(SkyScript script, out bool isOK)
 		{
 			isOK = true;
@@ -415,7 +397,6 @@ namespace CoreSYS2
 			return "";
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public BodyLabs GetBodyVals(SkyScript script, out bool 是否找到)
 		{
 			// With no directory path the field is looked up on this record alone, and the result
@@ -433,7 +414,6 @@ namespace CoreSYS2
 			return bodyLabs;
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public bool GetBodyLab(SkyScript script, BodyLabs lab, int p = 0)
 		{
 			bool result = false;
@@ -480,7 +460,6 @@ namespace CoreSYS2
 			return result;
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public LabNode()
 		{
 			this.dats = new List<DatLab>();
@@ -488,7 +467,6 @@ namespace CoreSYS2
 			this.parbodys = new List<LabNode>();
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public LabNode(List<DatLab> dats)
 		{
 			this.dats = new List<DatLab>();
@@ -499,19 +477,16 @@ namespace CoreSYS2
 			this.dats = dats;
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public string RunScript(string script, string 屏蔽标签字符 = "", bool isAngle = true, string 分隔符 = "、")
 		{
 			return this.RunScript(script, 屏蔽标签字符, isAngle, false, 分隔符);
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public string GetLabelValue(string script, string BodySplitChar)
 		{
 			return this.RunScript(script, "", true, BodySplitChar);
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public string RunScript(string script, string 屏蔽标签字符, bool isAngle, bool 是否保留未找到的数据标签, string 分隔符 = "、")
 		{
 			// The angle flag is stored on the record before the script runs, so the script engine
@@ -546,13 +521,11 @@ namespace CoreSYS2
 		[Serializable]
 		private sealed class LabComparers
 		{
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			internal bool NamesMatch(LabNode left, LabNode right)
 			{
 				return left.name == right.name;
 			}
 
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			internal bool HasSameName(LabNode left, LabNode right)
 			{
 				return left.name == right.name;

@@ -2,7 +2,6 @@ using Ookii.Dialogs;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Runtime.CompilerServices;
 using System.Threading;
 using System.Windows.Forms;
 
@@ -29,7 +28,6 @@ namespace DelayedActions
 			this.timer.Start();
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void ScheduleAction(RalvoDor.Timing.延迟执行委托 a, int b = 100)
 		{
 			// Every call resets the shared interval, so the last caller's delay applies to all
@@ -38,7 +36,6 @@ namespace DelayedActions
 			this.pendingActions.Add(a);
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void OnTimerTick(object a, EventArgs b)
 		{
 			int i = 0;

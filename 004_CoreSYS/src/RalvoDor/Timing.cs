@@ -5,7 +5,6 @@ using System.Web;
 using System.Net.Mail;
 using System.IO.Compression;
 using System.Security.Permissions;
-using System.Runtime.CompilerServices;
 using ICSharpCode.SharpZipLib.Zip;
 namespace RalvoDor
 {
@@ -21,7 +20,6 @@ namespace RalvoDor
 		//系统帮助函数类
 
 		//这里是为了支持可以使用一个等待的函数
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static void 等待(int 等待时间)
 		{
 			// This blocks the calling thread, so on the UI thread the window stops responding for
@@ -32,7 +30,6 @@ namespace RalvoDor
 
 
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static void 休息()
 		{
 			// This pumps pending window messages so a long-running script keeps the window
@@ -49,7 +46,6 @@ namespace RalvoDor
 		/// </summary>
 		/// <param name="延迟时间">毫秒(ms)单位的时间长度</param>
 		/// <param name="欲执行的函数或代码">只能是不传参的托名函数[Timing.延迟执行委托]或者无参数IL生成代码[(Timing.延迟执行委托)(()=>{}代码段一)]的调用</param>
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static void 延时执行(int 延迟时间, 延迟执行委托 欲执行的函数或代码)
 		{
 			// The delay is in milliseconds, and the action runs at whatever time the queue

@@ -1,85 +1,71 @@
 using System;
 using System.Media;
-using System.Runtime.CompilerServices;
 using System.Windows.Forms;
 
 namespace RalvoDor
 {
 	public static class UiHelper
 	{
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static void xxk消息框(string 文本)
 		{
 			System.Windows.Forms.MessageBox.Show(文本);
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static void xxk消息框(string 标题, string 文本)
 		{
 			System.Windows.Forms.MessageBox.Show(文本, 标题);
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static void qpk气泡框(this System.Windows.Forms.Control con, string title, string text)
 		{
 			UiHelper.qpk气泡框(title, text, con.Handle);
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static void qpk气泡框(this System.Windows.Forms.Control con, string text)
 		{
 			UiHelper.qpk气泡框(text, con.Handle);
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static void qpk气泡框(string 消息文本)
 		{
 			CoreSYS.Steep.SteepShow(消息文本);
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static void qpk气泡框(string 标题, string 信息)
 		{
 			UiHelper.qpk气泡框(UiHelper.FormatTitleAndText(标题, 信息));
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static void qpk气泡框(string 信息, System.Windows.Forms.Control 控件)
 		{
 			CoreSYS.Steep.SteepShowhd(控件, 信息);
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static void qpk气泡框(string 信息, IntPtr 句柄)
 		{
 			CoreSYS.Steep.SteepShowhd(句柄, 信息);
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static void qpk气泡框(string 信息, int x, int y)
 		{
 			CoreSYS.Steep.SteepShowXY(信息, x, y);
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static void qpk气泡框(string 标题, string 信息, System.Windows.Forms.Control 控件)
 		{
 			CoreSYS.Steep.SteepShowhd(控件, UiHelper.FormatTitleAndText(标题, 信息));
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static void qpk气泡框(string 标题, string 信息, IntPtr 句柄)
 		{
 			UiHelper.qpk气泡框(UiHelper.FormatTitleAndText(标题, 信息), 句柄);
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static void qpk气泡框(string 标题, string 信息, int x, int y)
 		{
 			UiHelper.qpk气泡框(UiHelper.FormatTitleAndText(标题, 信息), x, y);
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static void ysqpk延时气泡框(string 标题, string 信息)
 		{
 			UiHelper.TipData a = new UiHelper.TipData();
@@ -90,14 +76,12 @@ namespace RalvoDor
 			Timing.延时执行(800, new Timing.延迟执行委托(a.ShowTip));
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		private static string FormatTitleAndText(string a, string b)
 		{
 			// Title and text are wrapped separately and joined by a blank line.
 			return string.Format("{0}\r\n\r\n{1}", UiHelper.WrapText(a, 26), UiHelper.WrapText(b, 26));
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		private static string WrapText(string a, int b = 26)
 		{
 			string text = "";
@@ -130,13 +114,11 @@ namespace RalvoDor
 			return text;
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static bool sfk是否框(string 文本)
 		{
 			return UiHelper.sfk是否框(Resources2.StringTable.GetString(25852), 文本);
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static bool sfk是否框(string 标题, string 文本)
 		{
 			return System.Windows.Forms.MessageBox.Show(文本, 标题, MessageBoxButtons.YesNo) == DialogResult.Yes;
@@ -144,7 +126,6 @@ namespace RalvoDor
 
 		public static int pmkd屏幕宽度
 		{
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
 				// Each screen property reads the work area of the monitor under the mouse, so
@@ -155,7 +136,6 @@ namespace RalvoDor
 
 		public static int pmgd屏幕高度
 		{
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
 				return System.Windows.Forms.Screen.FromPoint(System.Windows.Forms.Control.MousePosition).WorkingArea.Height;
@@ -164,7 +144,6 @@ namespace RalvoDor
 
 		public static int pmzb屏幕左边
 		{
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
 				return System.Windows.Forms.Screen.FromPoint(System.Windows.Forms.Control.MousePosition).WorkingArea.Left;
@@ -173,7 +152,6 @@ namespace RalvoDor
 
 		public static int pmsb屏幕上边
 		{
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
 				return System.Windows.Forms.Screen.FromPoint(Control.MousePosition).WorkingArea.Top;
@@ -182,7 +160,6 @@ namespace RalvoDor
 
 		public static int pmzj屏幕中间X
 		{
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
 				Screen screen = System.Windows.Forms.Screen.FromPoint(System.Windows.Forms.Control.MousePosition);
@@ -193,7 +170,6 @@ namespace RalvoDor
 
 		public static int pmzj屏幕中间Y
 		{
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
 				Screen screen = System.Windows.Forms.Screen.FromPoint(Control.MousePosition);
@@ -203,7 +179,6 @@ namespace RalvoDor
 
 		public static int sb鼠标位置X
 		{
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
 				return System.Windows.Forms.Control.MousePosition.X;
@@ -212,7 +187,6 @@ namespace RalvoDor
 
 		public static int sb鼠标位置Y
 		{
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
 				return System.Windows.Forms.Control.MousePosition.Y;
@@ -228,7 +202,6 @@ namespace RalvoDor
 
 			public string 信息;
 
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			internal void ShowTip()
 			{
 				UiHelper.qpk气泡框(this.标题, this.信息, UiHelper.pmzj屏幕中间X, UiHelper.pmzj屏幕中间Y);

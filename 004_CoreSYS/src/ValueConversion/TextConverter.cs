@@ -4,7 +4,6 @@ using System.Text;
 using System.Windows.Forms;
 using System.Web;
 using System.Web.UI;
-using System.Runtime.CompilerServices;
 // Sky.Script模块引用
 using Sky.Script;
 namespace ValueConversion
@@ -15,7 +14,6 @@ namespace ValueConversion
 		/// 文本√
 		/// 程序集对象
 		/// </summary>
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static string ToText(object value)
 
 		{
@@ -27,7 +25,6 @@ namespace ValueConversion
 		/// <summary>
 		/// 数组∏
 		/// </summary>
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static string ListToText<T>(列表<T> list)
 
 		{
@@ -39,7 +36,6 @@ namespace ValueConversion
 		/// <summary>
 		/// 数组∏∑
 		/// </summary>
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static string NestedListToText<T>(列表<列表<T>> lists)
 
 		{
@@ -61,7 +57,6 @@ namespace ValueConversion
 		/// <summary>
 		/// 文本数组∏
 		/// </summary>
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static string SystemListToText<T>(List<T> list)
 
 		{
@@ -73,7 +68,6 @@ namespace ValueConversion
 		/// <summary>
 		/// 文本数组∏∑
 		/// </summary>
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static string NestedSystemListToText<T>(List<List<T>> lists)
 
 		{
@@ -92,7 +86,6 @@ namespace ValueConversion
 		/// <summary>
 		/// 文本数组变量∏
 		/// </summary>
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static string ArrayToText<T>(T[] array)
 
 		{
@@ -103,7 +96,6 @@ namespace ValueConversion
 		/// <summary>
 		/// 数组二维
 		/// </summary>
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static string MatrixToText<T>(T[,] matrix)
 
 		{
@@ -114,7 +106,6 @@ namespace ValueConversion
 		/// <summary>
 		/// 数组数组
 		/// </summary>
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static string JaggedArrayToText<T>(T[][] array)
 
 		{
@@ -126,7 +117,6 @@ namespace ValueConversion
 		/// 整数√
 		/// 程序集对象,检测成功
 		/// </summary>
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static int TryParseInt(object value, out bool success)
 
 		{
@@ -145,7 +135,6 @@ namespace ValueConversion
 		/// 整数√变体
 		/// 程序集对象
 		/// </summary>
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static int ToInt(object value)
 
 		{
@@ -159,7 +148,6 @@ namespace ValueConversion
 		/// 小数√
 		/// 程序集对象,检测成功
 		/// </summary>
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static double TryParseDouble(object value, out bool success)
 
 		{
@@ -173,7 +161,6 @@ namespace ValueConversion
 		/// 小数√变体
 		/// 程序集对象
 		/// </summary>
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static double ToDouble(object value)
 
 		{
@@ -187,7 +174,6 @@ namespace ValueConversion
 		/// 时间√
 		/// 程序集对象,检测成功
 		/// </summary>
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static DateTime TryParseDate(object value, out bool success)
 
 		{
@@ -203,7 +189,6 @@ namespace ValueConversion
 		/// 时间√变体
 		/// 程序集对象
 		/// </summary>
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static DateTime ToDate(object value)
 
 		{
@@ -217,7 +202,6 @@ namespace ValueConversion
 		/// 时分秒文本
 		/// 时分秒
 		/// </summary>
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static string FormatTime(DateTime date)
 
 		{
@@ -230,7 +214,6 @@ namespace ValueConversion
 		/// 日期文本
 		/// 年月日
 		/// </summary>
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static string FormatDate(DateTime date)
 
 		{
@@ -243,7 +226,6 @@ namespace ValueConversion
 		/// 日期文本读取
 		/// 年月日
 		/// </summary>
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static string FormatDateLocalized(DateTime date)
 
 		{
@@ -255,7 +237,6 @@ namespace ValueConversion
 		/// 日期时间文本
 		/// 年月日 时分秒
 		/// </summary>
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static string FormatDateAndTime(DateTime date)
 
 		{
@@ -267,7 +248,6 @@ namespace ValueConversion
 		/// 日期时间文本读取
 		/// 年月日 时分秒
 		/// </summary>
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static string FormatFullDateTime(DateTime date)
 
 		{
@@ -279,7 +259,6 @@ namespace ValueConversion
 		/// 星期将,一~日 = 1~7
 		/// 日期
 		/// </summary>
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static int GetWeekdayIndex(DateTime date)
 
 		{
@@ -297,7 +276,6 @@ namespace ValueConversion
 		/// 本月天数
 		/// 日期
 		/// </summary>
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static int GetDaysInMonth(DateTime date)
 
 		{
@@ -309,7 +287,6 @@ namespace ValueConversion
 		/// 本月第一天
 		/// 日期
 		/// </summary>
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static DateTime GetFirstDayOfMonth(DateTime date)
 
 		{
@@ -322,7 +299,6 @@ namespace ValueConversion
 		/// 本月最后一天
 		/// 日期
 		/// </summary>
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static DateTime GetLastDayOfMonth(DateTime date)
 
 		{
@@ -336,7 +312,6 @@ namespace ValueConversion
 		/// 后台类型列表∏
 		/// 列表
 		/// </summary>
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static 列表<T> CopyToSkyList<T>(List<T> list)
 
 		{
@@ -353,7 +328,6 @@ namespace ValueConversion
 		/// 后台类型列表∏∑
 		/// 列表
 		/// </summary>
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static 列表<列表<T>> CopyToNestedSkyList<T>(List<List<T>> lists)
 
 		{
@@ -372,7 +346,6 @@ namespace ValueConversion
 		/// 变量
 		/// 列表
 		/// </summary>
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static 列表<T> CopySkyList<T>(列表<T> list)
 
 		{
@@ -389,7 +362,6 @@ namespace ValueConversion
 		/// 变量∑
 		/// 列表
 		/// </summary>
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static 列表<列表<T>> CopyNestedSkyList<T>(列表<列表<T>> lists)
 
 		{
@@ -406,7 +378,6 @@ namespace ValueConversion
 		/// 变量列表
 		/// 列表
 		/// </summary>
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static 列表<T> CopyList<T>(列表<T> list)
 
 		{
@@ -423,7 +394,6 @@ namespace ValueConversion
 		/// 变量列表∏
 		/// 列表
 		/// </summary>
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static 列表<列表<T>> CopyNestedList<T>(列表<列表<T>> lists)
 
 		{
@@ -440,7 +410,6 @@ namespace ValueConversion
 		/// 文本列表
 		/// 列表
 		/// </summary>
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static 列表<T> ConvertToSkyList<T>(this List<T> list)
 
 		{
@@ -457,7 +426,6 @@ namespace ValueConversion
 		/// 文本列表∏
 		/// 列表
 		/// </summary>
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static 列表<列表<T>> ConvertToNestedSkyList<T>(List<List<T>> lists)
 
 		{
@@ -474,7 +442,6 @@ namespace ValueConversion
 		/// 变量+数组
 		/// 数组
 		/// </summary>
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static 列表<列表<T>> JaggedToNestedSkyList<T>(T[][] array)
 
 		{
@@ -492,7 +459,6 @@ namespace ValueConversion
 		/// 变量+二维
 		/// 数组
 		/// </summary>
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static 列表<列表<T>> MatrixToNestedSkyList<T>(T[,] matrix)
 
 		{
@@ -516,7 +482,6 @@ namespace ValueConversion
 		/// 文本列表+数组
 		/// 数组
 		/// </summary>
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static 列表<T> ArrayToSkyList<T>(T[] array)
 
 		{
@@ -532,7 +497,6 @@ namespace ValueConversion
 		/// 变量列表转变量数组
 		/// 列表
 		/// </summary>
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static T[] ToArray<T>(列表<T> list)
 
 		{
@@ -544,7 +508,6 @@ namespace ValueConversion
 		/// 后台类型列表转文本列表【高速将列表内不是文本类型的变量转换成文本格式】
 		/// 列表
 		/// </summary>
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static 列表<string> ToStringList<T>(列表<T> list)
 
 		{
@@ -562,7 +525,6 @@ namespace ValueConversion
 		/// 【转文本列表】
 		/// 列表,无转换,将
 		/// </summary>
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static 列表<string> ArrayToStringList<T>(T[] array)
 
 		{
@@ -579,7 +541,6 @@ namespace ValueConversion
 		/// 将二维数组转换为文本列表列表
 		/// 数组
 		/// </summary>
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static 列表<列表<string>> JaggedToNestedStringList<T>(T[][] array)
 
 		{
@@ -596,7 +557,6 @@ namespace ValueConversion
 		/// 将二维数组转换为文本列表列表
 		/// 数组
 		/// </summary>
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static 列表<列表<string>> MatrixToNestedStringList<T>(T[,] matrix)
 
 		{

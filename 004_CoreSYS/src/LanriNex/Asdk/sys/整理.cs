@@ -7,7 +7,6 @@ using System.Data;
 using Sky.Script;
 using CoreSYS;
 using ValueConversion;
-using System.Runtime.CompilerServices;
 
 namespace LanriNex.Asdk.sys
 {
@@ -23,7 +22,6 @@ namespace LanriNex.Asdk.sys
         /// <param name="dats">列表</param>
         /// <param name="筛选条件">筛选条件</param>
         /// <returns></returns>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static 列表<TModel> 筛选<TModel>(列表<TModel> dats,删选条件<TModel> 筛选条件)
         {
             // The result is a new list, so the input is never modified. Items keep their original
@@ -45,7 +43,6 @@ namespace LanriNex.Asdk.sys
         /// <typeparam name="T"></typeparam>
         /// <param name="dats"></param>
         /// 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static 列表<T> 删除重复<T>(列表<T> dats, 一参数<T> 重复内容)
         {
             // The first item with a given key is kept and later items with the same key are
@@ -77,7 +74,6 @@ namespace LanriNex.Asdk.sys
         /// <typeparam name="T"></typeparam>
         /// <param name="dats"></param>
         /// 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static 列表<T> 删除重复<T>(列表<T> dats)
         {
             // Items count as duplicates when their ToString text matches. For example, 100, 99,
@@ -103,7 +99,6 @@ namespace LanriNex.Asdk.sys
         /// </summary>
         /// <typeparam name="T"></typeparam>
         /// <param name="list">需要分组的列表</param>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static 列表<列表<T>> 分组<T>(列表<T> list, 二参数<T> fun)
         {
             // The groups appear in the order in which their first member appears in the input.
@@ -142,7 +137,6 @@ namespace LanriNex.Asdk.sys
         /// </summary>
         /// <typeparam name="T"></typeparam>
         /// <param name="list">需要分组的列表</param>
-         [MethodImpl(MethodImplOptions.NoInlining)]
         public static 列表<列表<T>> 分组<T>(列表<T> list)
         {
             列表<列表<T>> result = new 列表<列表<T>>();
@@ -175,7 +169,6 @@ namespace LanriNex.Asdk.sys
         /// </summary>
         /// <param name="ok"></param>
         /// <param name="function">排序条件</param>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static 列表<T> 排序<T>(列表<T> ok, 二参数<T> function)
         {
             // The sort works on a copy, so the caller's list keeps its order.
@@ -330,7 +323,6 @@ namespace LanriNex.Asdk.sys
         /// <param name="dats"></param>
         /// <param name="筛选条件"></param>
         /// <returns></returns>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static List<TModel> 筛选<TModel>(List<TModel> dats, 删选条件<TModel> 筛选条件)
         {
             列表<TModel> result = new 列表<TModel>();
@@ -350,7 +342,6 @@ namespace LanriNex.Asdk.sys
         /// <typeparam name="T"></typeparam>
         /// <param name="dats">要删除的列表</param>
         /// <param name="重复内容">返回的</param> 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static List<T> 删除重复<T>(List<T> dats, 一参数<T> 重复内容) 
         {
             列表<T> result = new 列表<T>(); //用来放结果
@@ -407,7 +398,6 @@ namespace LanriNex.Asdk.sys
         /// <typeparam name="T"></typeparam>
         /// <param name="dats"></param>
         /// 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static List<T> 删除重复<T>(List<T> dats)
         {
             列表<T> result = new 列表<T>();
@@ -431,7 +421,6 @@ namespace LanriNex.Asdk.sys
         /// </summary>
         /// <typeparam name="T"></typeparam>
         /// <param name="list">需要分组的列表</param>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static List<List<T>> 分组<T>(List<T> list, 二参数<T> fun)
         {
             列表<列表<T>> result = new 列表<列表<T>>();
@@ -465,7 +454,6 @@ namespace LanriNex.Asdk.sys
         /// </summary>
         /// <typeparam name="T"></typeparam>
         /// <param name="list">需要分组的列表</param>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static List<List<T>> 分组<T>(List<T> list)
         {
             列表<列表<T>> result = new 列表<列表<T>>();
@@ -497,7 +485,6 @@ namespace LanriNex.Asdk.sys
         /// </summary>
         /// <param name="ok"></param>
         /// <param name="function">排序条件</param>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static List<T> 排序<T>(List<T> ok, 二参数<T> function)
         {
             // Converting gives a separate 列表, so the sort below leaves the caller's list
