@@ -1,5 +1,4 @@
 using System.Drawing;
-using System.Runtime.CompilerServices;
 using System.Windows.Forms;
 using CoreSYS;
 
@@ -25,19 +24,16 @@ namespace CoreUI
 
 		public string HelpText
 		{
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
 				return toolTip.GetToolTip(this);
 			}
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			set
 			{
 				toolTip.SetToolTip(this, value);
 			}
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void init(Img img, bool isAlpha, AlphaBitmap backImg, string helpText = "")
 		{
 			image = img;
@@ -54,7 +50,6 @@ namespace CoreUI
 			Size = new Size(img.img.Width, img.img.Height);
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		protected override void OnPaint(PaintEventArgs e)
 		{
 			Graphics graphics = e.Graphics;
@@ -89,7 +84,6 @@ namespace CoreUI
 			graphics.DrawImage(buffer.img, 0, 0);
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		protected override void OnMouseDown(MouseEventArgs e)
 		{
 			// This flag means a click needs a mouse down on this control before the mouse up.
@@ -97,7 +91,6 @@ namespace CoreUI
 			base.OnMouseDown(e);
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		protected override void OnMouseUp(MouseEventArgs e)
 		{
 			if (isPressed)

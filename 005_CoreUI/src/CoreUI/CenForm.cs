@@ -1,6 +1,5 @@
 using System.ComponentModel;
 using System.Drawing;
-using System.Runtime.CompilerServices;
 using System.Windows.Forms;
 
 namespace CoreUI
@@ -11,7 +10,6 @@ namespace CoreUI
     public class CenForm : Form
     {
         private IContainer components;
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public CenForm()
         {
             // Init runs first so the system layer receives a form whose size and layout are
@@ -19,7 +17,6 @@ namespace CoreUI
             Init();
             CoreSYS.OsHelper.SetCenForm(this);
         }
-        [MethodImpl(MethodImplOptions.NoInlining)]
         protected override void Dispose(bool disposing)
         {
             // The designer container may never be created, so null is allowed here.
@@ -30,7 +27,6 @@ namespace CoreUI
             base.Dispose(disposing);
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void Init()
         {
             // Layout stays suspended while the properties are set, so it is recalculated once on

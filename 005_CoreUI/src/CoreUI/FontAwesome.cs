@@ -6,7 +6,6 @@ using System.Drawing.Drawing2D;
 using System.Drawing.Imaging;
 using System.Drawing.Text;
 using System.IO;
-using System.Runtime.CompilerServices;
 
 namespace CoreUI
 {
@@ -898,7 +897,6 @@ namespace CoreUI
         /// Returns null only when GetImage returns null. GetImage returns a new bitmap or throws,
         /// so in practice the result is an icon or an exception.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static Icon GetIcon(int iconText)
         {
             Bitmap image = FontAwesome.GetImage(iconText);
@@ -918,7 +916,6 @@ namespace CoreUI
         /// IconSize × IconSize square with FitImage. The two passes let the glyph be centred by its
         /// real extent rather than by the font's line box.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static Bitmap GetImage(int iconText)
         {
             // The canvas takes the measured text size, which includes GDI+ padding, so it is
@@ -960,7 +957,6 @@ namespace CoreUI
         /// The bitmap exists only to obtain a Graphics for measuring. Its size does not limit the
         /// result.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private static Size MeasureIcon(int iconText)
         {
             using (Bitmap bitmap = new Bitmap(IconSize, IconSize))
@@ -981,7 +977,6 @@ namespace CoreUI
         /// Copies a square region of source, sized to source's longer side, into a canvas of the
         /// requested size. The shorter axis is centred and the whole region is shifted by offset.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private static Bitmap FitImage(Bitmap source, Size size, Point offset, Color backColor, bool drawBorder, Color borderColor)
         {
             if (source == null)
@@ -1035,7 +1030,6 @@ namespace CoreUI
         /// Builds a single-image ICO file in memory that holds a PNG payload, then loads it as an
         /// Icon.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private static Icon ToIcon(Bitmap image, int size)
         {
             if (image == null)
@@ -1157,7 +1151,6 @@ namespace CoreUI
         /// Any failure in creating the font, including an empty collection, falls back to a generic
         /// sans-serif font at 10 pt. That fallback ignores size, style and graph.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static Font GetFont(int size, FontStyle style = FontStyle.Regular, GraphicsUnit graph = GraphicsUnit.Point)
         {
             try
@@ -1175,7 +1168,6 @@ namespace CoreUI
         /// 96 / 72 px, so the em height equals IconSize in pixels. This overload has no fallback
         /// and throws when the font collection is empty.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static Font GetFont()
         {
             float emSize = IconSize * 0.75f;

@@ -48,7 +48,6 @@ namespace CoreUI
         /// method. If any line here threw, every later access to ICO would raise
         /// TypeInitializationException for the rest of the process.
         /// </summary>
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         static ICO()
         {
             fa_glass = "\uF000";

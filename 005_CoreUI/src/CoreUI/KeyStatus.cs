@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Runtime.CompilerServices;
 using System.Windows.Forms;
 using CoreSYS;
 
@@ -20,7 +19,6 @@ namespace CoreUI
 
 		public event KeyEvent OnKeyDownEvent;
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		protected override void OnKeyDown(KeyEventArgs e)
 		{
 			// Each key is listed only once, but OnKeyDownEvent still fires for repeated key-down
@@ -44,7 +42,6 @@ namespace CoreUI
 			base.OnKeyDown(e);
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		protected override void OnKeyUp(KeyEventArgs e)
 		{
 			// This removes every copy of the key, so none stays listed as down.
@@ -54,7 +51,6 @@ namespace CoreUI
 			base.OnKeyUp(e);
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public override bool PreProcessMessage(ref Message msg)
 		{
 			Keys keyData = (Keys)msg.WParam.ToInt32();
@@ -84,7 +80,6 @@ namespace CoreUI
 			return base.PreProcessMessage(ref msg);
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		protected override void OnLostFocus(EventArgs e)
 		{
 			// The key-up messages go to another control once focus is lost, so the list is cleared
@@ -93,7 +88,6 @@ namespace CoreUI
 			base.OnLostFocus(e);
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public Keys[] GetDownKeys()
 		{
 			// The copy keeps callers from changing the internal list.
@@ -105,7 +99,6 @@ namespace CoreUI
 			return array;
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public string GetDownKeysToString()
 		{
 			// This gives, for example, "A,ShiftKey", or an empty string when no key is held.
@@ -121,7 +114,6 @@ namespace CoreUI
 			return text;
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public bool IsDown(Keys Keys)
 		{
 			foreach (Keys key in downKeys)

@@ -1,6 +1,5 @@
 using System.ComponentModel;
 using System.Drawing;
-using System.Runtime.CompilerServices;
 using System.Windows.Forms;
 
 namespace CoreUI
@@ -11,7 +10,6 @@ namespace CoreUI
         /// Stays null unless components needing disposal are added to the form.
         /// </summary>
         private IContainer components = (IContainer)null;
-        [MethodImpl(MethodImplOptions.NoInlining)]
         protected override void Dispose(bool disposing)
         {
             if (disposing && components != null)
@@ -24,7 +22,6 @@ namespace CoreUI
         /// Nothing in the shown code calls this method, so these settings apply only where it is
         /// invoked.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void InitializeComponent()
         {
             SuspendLayout();

@@ -1,12 +1,10 @@
 namespace CoreUI
 {
     using System.Drawing;
-    using System.Runtime.CompilerServices;
     using System.Windows.Forms;
 
     public class SkyTitleButtion : Button
     {
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public SkyTitleButtion()
         {
             this.Text = "Default";

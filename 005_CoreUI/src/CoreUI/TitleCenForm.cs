@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
 using System.Linq;
-using System.Runtime.CompilerServices;
 using System.Windows.Forms;
 
 namespace CoreUI
@@ -20,26 +19,22 @@ namespace CoreUI
 
         public string Title
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
                 // The title lives only in the banner label, never in a separate field.
                 return this.labTitle.Text;
             }
-            [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
                 this.labTitle.Text = value;
             }
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public TitleCenForm()
         {
             this.InitializeComponent();
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         protected override void Dispose(bool disposing)
         {
             if (this.components != null && disposing)
@@ -47,7 +42,6 @@ namespace CoreUI
             base.Dispose(disposing);
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void InitializeComponent()
         {
             this.panTitle = new Panel();
@@ -85,7 +79,6 @@ namespace CoreUI
         /// <summary>
         /// Only direct children of the form are scanned, so buttons inside panels are never found.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void TitleCenForm_Shown(object sender, EventArgs e)
         {
             List<Button> buttons = new List<Button>();

@@ -242,7 +242,6 @@ namespace RalvoDor
             }
         }
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
        public override string ToString()
         {
 
@@ -250,7 +249,6 @@ namespace RalvoDor
             return Text;
         }
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public ItemBase Copy()
         {
             ItemBase a = new ItemBase();

@@ -1,6 +1,5 @@
 namespace CoreUI.Cons {
   using System;
-  using System.Runtime.CompilerServices;
   using System.Windows.Forms;
 
   /// <summary>
@@ -18,11 +17,9 @@ namespace CoreUI.Cons {
       Load += ScriptParView_Load;
     }
 
-    [MethodImpl(MethodImplOptions.NoInlining)]
     private void ScriptParView_Load(object sender, EventArgs e) {
     }
 
-    [MethodImpl(MethodImplOptions.NoInlining)]
     protected override void Dispose(bool disposing) {
       // The components container may stay null; only dispose it when disposing.
       if (disposing && components != null) {
@@ -32,7 +29,6 @@ namespace CoreUI.Cons {
       base.Dispose(disposing);
     }
 
-    [MethodImpl(MethodImplOptions.NoInlining)]
     private void InitializeComponent() {
       skyPanel = new SkyPanel();
       parameterTextBox = new TextBox();

@@ -3,7 +3,6 @@ using CoreUI.TabMenu;
 using System;
 using System.Collections.Generic;
 using System.Drawing;
-using System.Runtime.CompilerServices;
 using System.Windows.Forms;
 
 namespace CoreUI.TabMenu
@@ -73,7 +72,6 @@ namespace CoreUI.TabMenu
 
         #region
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         void addbutToolEventMaxWin(object a, EventArgs b)
         {
             if (form == null)
@@ -92,7 +90,6 @@ namespace CoreUI.TabMenu
 
         #region
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public void init(ButX add,TabForm tabForm)
         {
             form = tabForm;
@@ -105,7 +102,6 @@ namespace CoreUI.TabMenu
 
         #region
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public int getTabListP(string guid)
         {
             for (int i = 0; i < TabList.Count; i++)
@@ -122,7 +118,6 @@ namespace CoreUI.TabMenu
 
         #region
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public void AddTab(TabPar tab, bool isSelect ,int newTabIndex)
         {
             // The close button starts at (0,0), and SetTabRect below places it.
@@ -161,7 +156,6 @@ namespace CoreUI.TabMenu
 
         #region
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public void CloseTabSelect()
         {
             CloseTab(SelectTab_);
@@ -170,7 +164,6 @@ namespace CoreUI.TabMenu
 
         #region
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public bool CloseTab(int i)
         {
             bool isIfCloseTabThenSelectIndex = false;
@@ -259,7 +252,6 @@ namespace CoreUI.TabMenu
 
 
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public bool CloseTab(string name)
         {
             for (int i = 0; i < TabList.Count; i++)
@@ -278,9 +270,7 @@ namespace CoreUI.TabMenu
 
         public int SelectTab_
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get { return SelectTab; }
-            [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
                  
@@ -359,7 +349,6 @@ namespace CoreUI.TabMenu
         // 定义一个TabEventHanel委托，每当TabClose被关闭时，发生TabEvent事件，委托对象可以处理该事件
         public event TabEventHanel OnTabClose;
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         void CloseBut(ButConX a, MouseEventArgs b)
         {
             for (int i = 0; i < TabList.Count; i++)
@@ -376,7 +365,6 @@ namespace CoreUI.TabMenu
             }
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         protected override void OnMouseMove(MouseEventArgs e)
         {
             try
@@ -442,7 +430,6 @@ namespace CoreUI.TabMenu
 
         public event TabEventHanel2 OnTabChane;
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public void RunOnTabChaneEvent(int sel, TabPar tab)
         {
             if (OnTabChane != null)
@@ -453,7 +440,6 @@ namespace CoreUI.TabMenu
             }
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         protected override void OnMouseDown(MouseEventArgs e)
         {
             isTabMouseDown = true;
@@ -497,7 +483,6 @@ namespace CoreUI.TabMenu
         public event OnEventTabMouseUp OnTabMouseUp;
 
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         protected override void OnMouseUp(MouseEventArgs e)
         {
             try
@@ -551,7 +536,6 @@ namespace CoreUI.TabMenu
 
         public event ButtionFunction RightButtionEvent;
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         protected override void OnMouseLeave(EventArgs e)
         {
             try
@@ -587,7 +571,6 @@ namespace CoreUI.TabMenu
             }
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void Fn_Oss(object a, EventArgs b)
         {
             // Runs once: restores the spread layout, then stops.
@@ -596,7 +579,6 @@ namespace CoreUI.TabMenu
             leaveTimer.Stop();
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public int IsInImg(int x, int y)
         {
             for (int i = 0; i < TabList.Count; i++)
@@ -640,7 +622,6 @@ namespace CoreUI.TabMenu
         #region
 
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         bool canDraw(Graphics g)
         {
  
@@ -650,7 +631,6 @@ namespace CoreUI.TabMenu
 
 
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public void draw()
         {
             changSl = true;
@@ -676,7 +656,6 @@ namespace CoreUI.TabMenu
         }
 
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void drawAll(Graphics g)
         {
             if (CoreSYS.OSEnvironment.IsInDesignMode())
@@ -723,7 +702,6 @@ namespace CoreUI.TabMenu
 
 
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         void drawRightButtion(Graphics g, RectangleF rect, string text)
         {
             RectangleF withd = rect;
@@ -748,7 +726,6 @@ namespace CoreUI.TabMenu
 
 
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         void drawCloseButs(Graphics g)
         {
 
@@ -763,7 +740,6 @@ namespace CoreUI.TabMenu
             }
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         void drawBack(Graphics g1)
         {
             SetTabAddButL();
@@ -788,7 +764,6 @@ namespace CoreUI.TabMenu
 
 
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private bool checkTabBitmap()
         {
             // True after a size change or a pending changSl, which it clears.
@@ -821,7 +796,6 @@ namespace CoreUI.TabMenu
 
 
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public void SetTabAddButL()
         {
             if (this.TabList.Count == 0)
@@ -864,7 +838,6 @@ namespace CoreUI.TabMenu
 
 
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public float GetTabWidth()
         {
             TabConf tabConf = this.tabSkin.tabConf;
@@ -895,7 +868,6 @@ namespace CoreUI.TabMenu
 
         #endregion
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public void SetTabRect()
         {
             this.tabsAtMinWidth = false;
@@ -992,7 +964,6 @@ namespace CoreUI.TabMenu
 
 
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public void SetTabCloseBuxL()
         {
 
@@ -1027,7 +998,6 @@ namespace CoreUI.TabMenu
 
 
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void drawTabText(TabPar tabPar)
         {
             // Tabs under 44 px get no title.
@@ -1096,7 +1066,6 @@ namespace CoreUI.TabMenu
 
 
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void drawTabs(Graphics g)
         {
             if (checkTabBitmap())
@@ -1170,7 +1139,6 @@ namespace CoreUI.TabMenu
 
         #region
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         protected override void OnPaint(PaintEventArgs e)
         {
             // drawAll is called without setting changSl, so a repaint reuses the cached tab layer

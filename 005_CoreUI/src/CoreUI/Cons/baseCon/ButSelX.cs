@@ -1,7 +1,6 @@
 using System;
 using System.Drawing;
 using System.Windows.Forms;
-using System.Runtime.CompilerServices;
 
 namespace CoreUI.Cons.baseCon
 {
@@ -19,9 +18,7 @@ namespace CoreUI.Cons.baseCon
         /// </summary>
         public bool IsSel
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get { return isSel; }
-            [MethodImpl(MethodImplOptions.NoInlining)]
             set 
             { 
                 isSel = value;
@@ -53,7 +50,6 @@ namespace CoreUI.Cons.baseCon
         /// <summary>
         /// 初始化定义
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public void init(string HelpText, Bitmap img, Bitmap selImg = null, ARGB dowColor = null, ARGB backColor = null, ARGB fireColor = null, bool IsSel = false)
         {
             if (HelpText != "")
@@ -84,7 +80,6 @@ namespace CoreUI.Cons.baseCon
         /// <summary>
         /// 初始化定义2
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public void init(string Text, string HelpText, bool isDrawColor = true)
         {
             this.Text = Text;
@@ -102,7 +97,6 @@ namespace CoreUI.Cons.baseCon
             this.isDrawColor = isDrawColor;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void butMouseUp_MouseUp(object sender,MouseEventArgs e)
         {
             if (butMouseUp != null)
@@ -111,7 +105,6 @@ namespace CoreUI.Cons.baseCon
             }
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         protected override void OnPaint(PaintEventArgs e)
         {
             Rectangle r1, r2;

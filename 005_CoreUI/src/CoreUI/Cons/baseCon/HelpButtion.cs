@@ -2,7 +2,6 @@ using System;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using System.Runtime.CompilerServices;
 using CoreUI.Properties;
 
 namespace CoreUI.Cons.baseCon
@@ -23,7 +22,6 @@ namespace CoreUI.Cons.baseCon
         /// Empty text falls back to HelpText. The tip is centred on HelpCon when it is set,
         /// otherwise on this button.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public void ShowHelp(string text = "")
         {
             if (text == "")
@@ -38,14 +36,12 @@ namespace CoreUI.Cons.baseCon
             CoreSYS.Steep.SteepShowhd(this, CoreSYS.Steep.GetHtml("信息栏", text));
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void HelpButtion_MouseUp(object sender, MouseEventArgs e)
         {
             // HelpText is passed directly, so the tip never uses any other text from this handler.
             ShowHelp(HelpText);
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void HelpButtion_Paint(object sender, PaintEventArgs e)
         {
             Bitmap bmp;
@@ -64,7 +60,6 @@ namespace CoreUI.Cons.baseCon
             e.Graphics.DrawImage(bmp, 1, 1);
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void HelpButtion_MouseLeave(object sender, EventArgs e)
         {
             // Repaint now so the normal image returns as soon as the pointer leaves.
@@ -72,7 +67,6 @@ namespace CoreUI.Cons.baseCon
             Refresh();
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void HelpButtion_MouseEnter(object sender, EventArgs e)
         {
             // Repaint now so the hover image appears as soon as the pointer enters.
