@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Runtime.CompilerServices;
 using System.Text;
 using System.Windows.Forms;
 using CoreSYS;
@@ -11,7 +10,6 @@ namespace ScriptEditor
 {
     public partial class SkyCodeControl : UserControl
     {
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private string FormatCode(string code)
         {
             // Spaces are stripped only for the bracket check below. The loop reads the original
@@ -155,7 +153,6 @@ namespace ScriptEditor
         /// 1. 单词间添加空格
         /// 2. 对于左尖括号<,后边不要添加空格,避免后续搜索代码段时的误判
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void FormatCurLine()
         {
             var left = gb光标左边文本;

@@ -1,5 +1,4 @@
 using System;
-using System.Runtime.CompilerServices;
 using System.Drawing;
 using SuperExcel.ExcelCore;
 
@@ -27,7 +26,6 @@ namespace Sky.Script
         /// excel.写("页面",2,30,123);
         /// 
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public bool 写(int sheet, string Column, int Row, Object value)
         {
             // A null value is written as an empty string rather than passed to SetValue. Writing
@@ -57,7 +55,6 @@ namespace Sky.Script
         /// excel.写("页面",2,30,123);
         /// 
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public bool 写(int sheet, int Column, int Row, Object value)
         {
 
@@ -82,7 +79,6 @@ namespace Sky.Script
         /// excel.写("页面",2,30,123);
         /// 
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public bool 写(string sheet, string Column, int Row, Object value)
         {
 
@@ -107,7 +103,6 @@ namespace Sky.Script
         /// excel.写("页面",2,30,123);
         /// 
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public bool 写(string sheet, int Column, int Row, Object value)
         {
 
@@ -134,7 +129,6 @@ namespace Sky.Script
         /// string str = excel.读("页面","B",10);  字符串输出
         /// 
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public string 读(string sheet, string Column, int Row)
         {
             SheetCellPar cell = new SheetCellPar(sheet, Column, Row, 1, 1);
@@ -154,7 +148,6 @@ namespace Sky.Script
         /// 示例：object str = excel.读(0,"B",10);
         /// string str = excel.读("页面","B",10);  字符串输出
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public string 读(string sheet, int Column, int Row)
         {
             SheetCellPar cell = new SheetCellPar(sheet, Column, Row, 1, 1);
@@ -172,7 +165,6 @@ namespace Sky.Script
         /// string str = excel.读("页面","B",10);  字符串输出
         /// 
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public string 读(int sheet, string Column, int Row)
         {
             SheetCellPar cell = new SheetCellPar(sheet, Column, Row, 1, 1);
@@ -189,7 +181,6 @@ namespace Sky.Script
         /// 示例：object str = excel.读(0,"B",10);
         /// string str = excel.读("页面","B",10);  字符串输出
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public string 读(int sheet, int Column, int Row)
         {
             SheetCellPar cell = new SheetCellPar(sheet, Column, Row, 1, 1);
@@ -208,7 +199,6 @@ namespace Sky.Script
         /// <summary>
         /// 替换 工作表 Column列标 Row行号处 的codeValue 为 newValue
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public bool 替换(int sheet, string Column, int Row, Object codeValue, Object newValue)
         {
 
@@ -237,7 +227,6 @@ namespace Sky.Script
         /// <summary>
         /// 替换 工作表 Column列 Row行 处的codeValue 为 newValue
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public bool 替换(int sheet, int Column, int Row, Object codeValue, Object newValue)
         {
 
@@ -262,7 +251,6 @@ namespace Sky.Script
         /// <summary>
         /// 替换 工作表 Column列标 Row行号处 的codeValue 为 newValue
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public bool 替换(string sheet, string Column, int Row, Object codeValue, Object newValue)
         {
 
@@ -286,7 +274,6 @@ namespace Sky.Script
         /// <summary>
         /// 替换 工作表 Column列 Row行 处的codeValue 为 newValue
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public bool 替换(string sheet, int Column, int Row, Object codeValue, Object newValue)
         {
 
@@ -323,7 +310,6 @@ namespace Sky.Script
         /// excel.合并("页面","B",10,2,1);
         /// 
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public int 合并(int sheet, string Column, int Row, int ColumnMergerNumber, int RowMergerNumber)
         {
             // The last two arguments are the merge span in columns and rows, counted from the
@@ -343,7 +329,6 @@ namespace Sky.Script
         /// excel.合并("页面",2,10,2,1);
         /// 
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public int 合并(int sheet, int Column, int Row, int ColumnMergerNumber, int RowMergerNumber)
         {
             SheetCellPar cell = new SheetCellPar(sheet, Column, Row, ColumnMergerNumber, RowMergerNumber);
@@ -360,7 +345,6 @@ namespace Sky.Script
         /// excel.合并("页面","B",10,2,1);
         /// 
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public int 合并(string sheet, string Column, int Row, int ColumnMergerNumber, int RowMergerNumber)
         {
             SheetCellPar cell = new SheetCellPar(sheet, Column, Row, ColumnMergerNumber, RowMergerNumber);
@@ -377,7 +361,6 @@ namespace Sky.Script
         /// excel.合并("页面",2,10,2,1);
         /// 
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public int 合并(string sheet, int Column, int Row, int ColumnMergerNumber, int RowMergerNumber)
         {
             SheetCellPar cell = new SheetCellPar(sheet, Column, Row, ColumnMergerNumber, RowMergerNumber);
@@ -393,7 +376,6 @@ namespace Sky.Script
         /// excel.取消合并("页面","B",10);
         /// 
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public bool 取消合并(int sheet, string Column, int Row)
         {
             SheetCellPar cell = new SheetCellPar(sheet, Column, Row, 1, 1);
@@ -412,7 +394,6 @@ namespace Sky.Script
         /// excel.取消合并("页面",2,10);
         /// 
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public bool 取消合并(int sheet, int Column, int Row)
         {
             SheetCellPar cell = new SheetCellPar(sheet, Column, Row, 1, 1);
@@ -428,7 +409,6 @@ namespace Sky.Script
         /// excel.取消合并("页面","B",10);
         /// 
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public bool 取消合并(string sheet, string Column, int Row)
         {
             SheetCellPar cell = new SheetCellPar(sheet, Column, Row, 1, 1);
@@ -444,7 +424,6 @@ namespace Sky.Script
         /// excel.取消合并("页面",2,10);
         /// 
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public bool 取消合并(string sheet, int Column, int Row)
         {
             SheetCellPar cell = new SheetCellPar(sheet, Column, Row, 1, 1);
@@ -463,7 +442,6 @@ namespace Sky.Script
         /// excel.复制("页面","B",10,"页面","C",3);
         /// 
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public bool 复制(int codeSheet, string codeColumn, int codeRow, int newSheet, string newColumn, int newRow)
         {
             // Only the source cell is looked up. The target position is passed to Copy without a
@@ -490,7 +468,6 @@ namespace Sky.Script
         /// excel.复制("页面",5,10,"页面",2,3);
         /// 
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public bool 复制(int codeSheet, int codeColumn, int codeRow, int newSheet, int newColumn, int newRow)
         {
 
@@ -514,7 +491,6 @@ namespace Sky.Script
         /// excel.复制("页面","B",10,"页面","C",3);
         /// 
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public bool 复制(string codeSheet, string codeColumn, int codeRow, string newSheet, string newColumn, int newRow)
         {
             SheetCellPar cell = new SheetCellPar(codeSheet, codeColumn, codeRow, 1, 1);
@@ -537,7 +513,6 @@ namespace Sky.Script
         /// excel.复制("页面",5,10,"页面",2,3);
         /// 
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public bool 复制(string codeSheet, int codeColumn, int codeRow, string newSheet, int newColumn, int newRow)
         {
             SheetCellPar cell = new SheetCellPar(codeSheet, codeColumn, codeRow, 1, 1);
@@ -560,7 +535,6 @@ namespace Sky.Script
         /// excel.自动行高("页面","B",6);
         /// 
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public bool 自动行高(int sheet, int Column, int Row, double Offset = 0.0, bool isForcibly = false)
         {
 
@@ -585,7 +559,6 @@ namespace Sky.Script
         /// excel.自动行高("页面","B",6);
         /// 
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public bool 自动行高(int sheet, string Column, int Row, double Offset = 0.0, bool isForcibly = false)
         {
             SheetCellPar codeCell = new SheetCellPar(sheet, Column, Row, 1, 1);
@@ -604,7 +577,6 @@ namespace Sky.Script
         /// excel.自动行高("页面","B",6);
         /// 
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public bool 自动行高(string sheet, int Column, int Row, double Offset = 0.0, bool isForcibly = false)
         {
             SheetCellPar codeCell = new SheetCellPar(sheet, Column, Row, 1, 1);
@@ -623,7 +595,6 @@ namespace Sky.Script
         /// excel.自动行高("页面","B",6);
         /// 
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public bool 自动行高(string sheet, string Column, int Row, double Offset = 0.0, bool isForcibly = false)
         {
             SheetCellPar codeCell = new SheetCellPar(sheet, Column, Row, 1, 1);
@@ -643,7 +614,6 @@ namespace Sky.Script
         /// excel.自动列宽("页面","B",6);
         /// 
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public bool 自动列宽(int sheet, int Column, int Row, double Offset = 0.0, bool isForcibly = false)
         {
             SheetCellPar codeCell = new SheetCellPar(sheet, Column, Row, 1, 1);
@@ -664,7 +634,6 @@ namespace Sky.Script
         /// excel.自动列宽("页面","B",6);
         /// 
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public bool 自动列宽(int sheet, string Column, int Row, double Offset = 0.0, bool isForcibly = false)
         {
             SheetCellPar codeCell = new SheetCellPar(sheet, Column, Row, 1, 1);
@@ -683,7 +652,6 @@ namespace Sky.Script
         /// excel.自动列宽("页面","B",6);
         /// 
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public bool 自动列宽(string sheet, int Column, int Row, double Offset = 0.0, bool isForcibly = false)
         {
             SheetCellPar codeCell = new SheetCellPar(sheet, Column, Row, 1, 1);
@@ -702,7 +670,6 @@ namespace Sky.Script
         /// excel.自动列宽("页面","B",6);
         /// 
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public bool 自动列宽(string sheet, string Column, int Row, double Offset = 0.0, bool isForcibly = false)
         {
             SheetCellPar codeCell = new SheetCellPar(sheet, Column, Row, 1, 1);
@@ -727,7 +694,6 @@ namespace Sky.Script
         /// excel.图片("页面",2,3,"C:/1.png");
         /// 
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public bool 图片(int sheet, int Column, int Row, string file)
         {
             SheetCellPar cell = new SheetCellPar(sheet, Column, Row, 1, 1);
@@ -749,7 +715,6 @@ namespace Sky.Script
         /// excel.图片("页面",2,3,"C:/1.png");
         /// 
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public bool 图片(int sheet, string Column, int Row, string file)
         {
             SheetCellPar cell = new SheetCellPar(sheet, Column, Row, 1, 1);
@@ -769,7 +734,6 @@ namespace Sky.Script
         /// excel.图片("页面",2,3,"C:/1.png");
         /// 
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public bool 图片(string sheet, string Column, int Row, string file)
         {
             SheetCellPar cell = new SheetCellPar(sheet, Column, Row, 1, 1);
@@ -789,7 +753,6 @@ namespace Sky.Script
         /// excel.图片("页面",2,3,"C:/1.png");
         /// 
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public bool 图片(string sheet, int Column, int Row, string file)
         {
             SheetCellPar cell = new SheetCellPar(sheet, Column, Row, 1, 1);
@@ -809,7 +772,6 @@ namespace Sky.Script
         /// excel.图片("页面",2,3,"C:/1.png");
         /// 
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public bool 图片(int sheet, int Column, int Row, Bitmap bitmap)
         {
             SheetCellPar cell = new SheetCellPar(sheet, Column, Row, 1, 1);
@@ -831,7 +793,6 @@ namespace Sky.Script
         /// excel.图片("页面",2,3,"C:/1.png");
         /// 
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public bool 图片(int sheet, string Column, int Row, Bitmap bitmap)
         {
             SheetCellPar cell = new SheetCellPar(sheet, Column, Row, 1, 1);
@@ -851,7 +812,6 @@ namespace Sky.Script
         /// excel.图片("页面",2,3,"C:/1.png");
         /// 
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public bool 图片(string sheet, string Column, int Row, Bitmap bitmap)
         {
             SheetCellPar cell = new SheetCellPar(sheet, Column, Row, 1, 1);
@@ -871,7 +831,6 @@ namespace Sky.Script
         /// excel.图片("页面",2,3,"C:/1.png");
         /// 
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public bool 图片(string sheet, int Column, int Row, Bitmap bitmap)
         {
             SheetCellPar cell = new SheetCellPar(sheet, Column, Row, 1, 1);
@@ -893,7 +852,6 @@ namespace Sky.Script
         /// excel.二维码("页面",2,3,"258");
         /// 
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public bool 二维码(int sheet, string Column, int Row, string txt)
         {
             SheetCellPar cell = new SheetCellPar(sheet, Column, Row, 1, 1);
@@ -915,7 +873,6 @@ namespace Sky.Script
         /// excel.二维码("页面",2,3,"258");
         /// 
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public bool 二维码(int sheet, int Column, int Row, string txt)
         {
             SheetCellPar cell = new SheetCellPar(sheet, Column, Row, 1, 1);
@@ -934,7 +891,6 @@ namespace Sky.Script
         /// excel.二维码("页面",2,3,"258");
         /// 
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public bool 二维码(string sheet, string Column, int Row, string txt)
         {
             SheetCellPar cell = new SheetCellPar(sheet, Column, Row, 1, 1);
@@ -953,7 +909,6 @@ namespace Sky.Script
         /// excel.二维码("页面",2,3,"258");
         /// 
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public bool 二维码(string sheet, int Column, int Row, string txt)
         {
             SheetCellPar cell = new SheetCellPar(sheet, Column, Row, 1, 1);
@@ -975,7 +930,6 @@ namespace Sky.Script
         /// excel.条形码("页面",2,3,"258");
         /// 
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public bool 条形码(int sheet, int Column, int Row, string txt)
         {
             SheetCellPar cell = new SheetCellPar(sheet, Column, Row, 1, 1);
@@ -996,7 +950,6 @@ namespace Sky.Script
         /// excel.条形码("页面",2,3,"258");
         /// 
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public bool 条形码(int sheet, string Column, int Row, string txt)
         {
             SheetCellPar cell = new SheetCellPar(sheet, Column, Row, 1, 1);
@@ -1016,7 +969,6 @@ namespace Sky.Script
         /// excel.条形码("页面",2,3,"258");
         /// 
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public bool 条形码(string sheet, string Column, int Row, string txt)
         {
             SheetCellPar cell = new SheetCellPar(sheet, Column, Row, 1, 1);
@@ -1035,7 +987,6 @@ namespace Sky.Script
         /// excel.条形码("页面",2,3,"258");
         /// 
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public bool 条形码(string sheet, int Column, int Row, string txt)
         {
             SheetCellPar cell = new SheetCellPar(sheet, Column, Row, 1, 1);
@@ -1056,7 +1007,6 @@ namespace Sky.Script
         /// 如：      26列为：       Z列。
         /// 
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public string 列号转字母(int 列号)
         {
             // This only delegates to the library's column converter. For example, 1 gives A and 26
@@ -1068,7 +1018,6 @@ namespace Sky.Script
         /// 如：      A列为：       1列。
         /// 如：      Z列为：       26列。
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public int 字母转列号(string 字母)
         {
             // This is the reverse of the column-to-letter conversion. For example, A gives 1 and Z
