@@ -414,7 +414,6 @@ namespace BellaLor
             public double 最大Y值;
 
             /// <summary>隐藏排版时记下的主裁剪图层</summary>
-            [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             internal void HideMainLayers(object state)
             {
                 LanveRix.CadUtil.TabOps.layer.SetLayer可视(false, 主图层s);

@@ -17,7 +17,6 @@ namespace BellaLor
     {
         private sealed partial class CallSiteHelpers
         {
-            [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             internal void RunLayout(object state)
             {
                 CurDat owner = Context.Owner;

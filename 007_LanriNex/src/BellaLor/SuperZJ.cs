@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Linq;
-using System.Runtime.CompilerServices;
 using Autodesk.AutoCAD.DatabaseServices;
 using CoreSYS;
 using RalvoDor;
@@ -20,7 +19,6 @@ namespace BellaLor
     {
         public delegate void del检查器(ObjDat obj);
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static void jcblq检查遍历器(List<ObjDat> objs, string title, del检查器 检查器,
             int 进度步长 = 100, bool isOut = true)
         {
@@ -45,7 +43,6 @@ namespace BellaLor
         }
 
         // 裁剪器
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static void RunZJ(List<ObjDat> objs, ZJConf conf)
         {
             // Each object is labelled on its own with a new CurDatConf. Collinear duplicate
@@ -54,7 +51,6 @@ namespace BellaLor
         }
 
         // 注记器
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static void RunZJ(ObjDat obj, ZJConf conf)
         {
             // 第一步，获取图形信息

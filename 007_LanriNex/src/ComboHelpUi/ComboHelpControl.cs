@@ -1,7 +1,6 @@
 using System;
 using System.ComponentModel;
 using System.Drawing;
-using System.Runtime.CompilerServices;
 using System.Windows.Forms;
 using ComboHelpUi;
 namespace ComboHelpUi
@@ -27,7 +26,6 @@ namespace ComboHelpUi
 			this.Resize += OnControlResize;
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void OnControlResize(object sender, EventArgs e)
 		{
 			// The caption is moved to y=4 here, while InitializeComponent places it at y=7, so the
@@ -40,7 +38,6 @@ namespace ComboHelpUi
 			SetControlSize(ItemComboBox, new System.Drawing.Size(Width - 93, 20));
 			((Control)helpButton).Location = new System.Drawing.Point(Width - ((Control)helpButton).Width - 1, 1);
 		}
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		protected override void Dispose(bool disposing)
 		{
 			// Only the container is disposed here; the child controls are disposed by the base
@@ -51,7 +48,6 @@ namespace ComboHelpUi
 			}
 			base.Dispose(disposing);
 		}
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void InitializeComponent()
 		{
 			panel = new CoreUI.SkyPanel();
@@ -100,77 +96,62 @@ namespace ComboHelpUi
 			((Control)panel).PerformLayout();
 			ResumeLayout(false);
 		}
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		static ComboHelpControl()
 		{
 			// The static constructor registers the resource resolver before any instance loads its
 			// strings from the string table.
 		}
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static void PrepareApplication()
 		{
 		}
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static void SetControlSize(object control, System.Drawing.Size size)
 		{
 			((Control)control).Size = size;
 		}
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static void SuspendControlLayout(object control)
 		{
 			((Control)control).SuspendLayout();
 		}
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static System.Drawing.Color MakeColor(int red, int green, int blue)
 		{
 			return System.Drawing.Color.FromArgb(red, green, blue);
 		}
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static object GetControls(object control)
 		{
 			return ((Control)control).Controls;
 		}
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static void AddChildControl(object collection, object control)
 		{
 			((Control.ControlCollection)collection).Add((Control)control);
 		}
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static void SetControlName(object control, object name)
 		{
 			((Control)control).Name = (string)name;
 		}
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static object GetHandCursor()
 		{
 			return Cursors.Hand;
 		}
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static void SetControlLocation(object control, System.Drawing.Point location)
 		{
 			((Control)control).Location = location;
 		}
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static void SetTabIndex(object control, int tabIndex)
 		{
 			((Control)control).TabIndex = tabIndex;
 		}
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static void SetAutoEllipsis(object label, bool value)
 		{
 			((Label)label).AutoEllipsis = value;
 		}
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static void SetComponentName(object control, object name)
 		{
 			((Control)control).Name = (string)name;
 		}
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static void SetFormSize(object control, System.Drawing.Size size)
 		{
 			((Control)control).Size = size;
 		}
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static void ResumeControlLayout(object control, bool performLayout)
 		{
 			((Control)control).ResumeLayout(performLayout);

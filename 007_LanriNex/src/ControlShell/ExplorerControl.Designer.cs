@@ -10,7 +10,6 @@ namespace ControlShell
         /// Required method for Designer support - do not modify 
         /// the contents of this method with the code editor.
         /// </summary>
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void InitializeComponents()
         {
             // The container is created first because the image lists and context menus below are

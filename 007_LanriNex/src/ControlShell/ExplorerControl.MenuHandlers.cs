@@ -1,7 +1,6 @@
 namespace ControlShell
 {
     using System;
-    using System.Runtime.CompilerServices;
     using System.Windows.Forms;
     using CoreSYS;
     using LanriNex;
@@ -11,7 +10,6 @@ namespace ControlShell
     internal partial class ExplorerControl : UserControl
     {
         // Methods
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void OnUncommentClick(object sender, EventArgs e)
         {
             CodeEditorPanel editorPanel = this.GetCurrentTab();
@@ -21,7 +19,6 @@ namespace ControlShell
             }
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void OnShowFindReplaceClick(object sender, EventArgs e)
         {
             CodeEditorPanel editorPanel = this.GetCurrentTab();
@@ -46,89 +43,74 @@ namespace ControlShell
             }
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void OnIgnoredClick(object sender, EventArgs e)
         {
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void OnIgnoredSecondaryClick(object sender, EventArgs e)
         {
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void OnFolderInfoClick(object sender, EventArgs e)
         {
             this.ShowFolderInfo();
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void OnFileInfoClick(object sender, EventArgs e)
         {
             this.ShowFileInfo();
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void OnFileInfoMenuClick(object sender, EventArgs e)
         {
             this.ShowFileInfo();
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void OnFolderInfoMenuClick(object sender, EventArgs e)
         {
             this.ShowFolderInfo();
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void OnHelpClick(object sender, EventArgs e)
         {
             this.ShowHelp();
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void OnHelpMenuClick(object sender, EventArgs e)
         {
             this.ShowHelp();
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void ShowFileInfo()
         {
             InvokeEditorAction(Resources2.StringTable.GetString2(0x9146), Resources2.StringTable.GetString2(0x9156), Resources2.StringTable.GetString2(0x8F8D), new InputDialog.IInputResolver(this.CreateFromTemplate));
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void ShowFolderInfo()
         {
             InvokeEditorAction(Resources2.StringTable.GetString2(0x9146), Resources2.StringTable.GetString2(0x9156), Resources2.StringTable.GetString2(0x8F8D), new InputDialog.IInputResolver(this.EnsureTemplateFile));
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void ShowHelp()
         {
             InputDialog.ShowInputDialog(Resources2.StringTable.GetString2(0x9162), Resources2.StringTable.GetString2(0x9176), Resources2.StringTable.GetString2(0x8F8D), new InputDialog.IInputResolver(this.CreateFolder));
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void CopyDirectoryPath()
         {
             OpenFileInBrowser(((this.directoryTree.SelectedNode.Tag as SkyDirectory).directory.PathName));
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void OnCopyPathClick(object sender, EventArgs e)
         {
             this.CopyDirectoryPath();
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void OnCopyPathMenuClick(object sender, EventArgs e)
         {
             this.CopyDirectoryPath();
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void OnDeleteDirectoryClick(object sender, EventArgs e)
         {
             SkyDirectory tag = (GetNodeTag(this.directoryTree.SelectedNode) as SkyDirectory);
@@ -146,7 +128,6 @@ namespace ControlShell
             }
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void OnRenameDirectoryClick(object sender, EventArgs e)
         {
             DirectoryRenamer renamer = new DirectoryRenamer();
@@ -155,7 +136,6 @@ namespace ControlShell
             InputDialog.ShowInputDialog(Resources2.StringTable.GetString2(0x91D6), Resources2.StringTable.GetString2(0x9176), renamer.Directory.directory.name, new InputDialog.IInputResolver(renamer.RenameDirectory));
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void ReplacePathPrefix(string oldValue, string newValue)
         {
             for (int i = 0; i < this.EditorTabs.TabList.Count; i++)
@@ -168,13 +148,11 @@ namespace ControlShell
             }
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void OnRefreshClick(object sender, EventArgs e)
         {
             this.OnTreeNodeDoubleClick(null, null);
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void OnDeleteFileClick(object sender, EventArgs e)
         {
             if (CoreSYS.OSEnvironment.GetDirName(this.SelectedFilePath).ToUpper() == Resources2.StringTable.GetString2(0x91EC))
@@ -209,7 +187,6 @@ namespace ControlShell
             }
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void OnOpenFolderClick(object sender, EventArgs e)
         {
             if (((string)GetParentDirectoryName(this.SelectedFilePath)).ToUpper() == Resources2.StringTable.GetString2(0x92A8))
@@ -225,13 +202,11 @@ namespace ControlShell
             InvokeEditorAction(Resources2.StringTable.GetString2(0x9318), Resources2.StringTable.GetString2(0x9156), CoreSYS.OSEnvironment.GetDirNameNoKZM(this.SelectedFilePath), new InputDialog.IInputResolver(this.DeleteFile));
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void OnOpenFileBrowserClick(object sender, EventArgs e)
         {
             CoreSYS.OSEnvironment.OpenFileBrow(this.SelectedFilePath);
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         protected override void Dispose(bool disposing)
         {
             if ((disposing && (this.components != null)))

@@ -13,7 +13,6 @@ namespace ControlShell {
 
     internal partial class ExplorerControl : UserControl {
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public void OpenFile(string path) {
 
             if (!System.IO.File.Exists(path))
@@ -49,7 +48,6 @@ namespace ControlShell {
             this.RemoveStaleTabs();
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void RemoveStaleTabs() {
             List<string> fileListText = new SkyDirectory(this.FilePath, true, Resources2.StringTable.GetString2(20342), SortType.Column1MinMax).GetFileListText();
             List<string> stringList = new List<string>();
@@ -74,7 +72,6 @@ namespace ControlShell {
             CodeEditorPanel.LoadProjectContent(fileListText, stringList);
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void MarkDuplicateTabTitles(int lineIndex, CodeEditorPanel sender) {
             for (int index = 0; index < this.EditorTabs.TabList.Count; ++index) {
                 CodeEditorPanel panel = this.EditorTabs.TabList[index].con as CodeEditorPanel;
@@ -90,32 +87,25 @@ namespace ControlShell {
             }
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void OnPanelMouseDown(object sender, MouseEventArgs e) {
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void OnPanelMouseUp(object sender, MouseEventArgs e) {
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void OnPanelMouseEnter(object sender, MouseEventArgs e) {
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void OnPanelMouseLeave(object sender, MouseEventArgs e) {
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void OnPanelMouseMove(object sender, MouseEventArgs e) {
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void HandleTabsUpdated(object sender, EventArgs e) {
             this.ClearModifiedMarks();
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public void ClearModifiedMarks() {
             // A tab whose title ends in '*' is saved and its title reset to the plain directory
             // name. An empty title would make text.Length - 1 equal -1 and throw.
@@ -132,7 +122,6 @@ namespace ControlShell {
             }
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         [SpecialName]
         public void AddListingRequested(ListingRequestHandler handler) {
             // Lock-free add: combine with a snapshot and publish it only if the field still holds
@@ -149,7 +138,6 @@ namespace ControlShell {
             while ((object)current != (object)snapshot);
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         [SpecialName]
         public void RemoveListingRequested(ListingRequestHandler handler) {
             // Same compare-and-retry loop as AddListingRequested, using Delegate.Remove.
@@ -163,7 +151,6 @@ namespace ControlShell {
             while ((object)current != (object)snapshot);
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public void RefreshFileList(object sender, EventArgs e) {
             // The button stays disabled while the listing is fetched, so a second click cannot
             // start a second fetch.
@@ -177,7 +164,6 @@ namespace ControlShell {
             this.refreshButton.Enabled = true;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void ShowFileEntries(List<ItemModel.ItemRecord> entries, bool showMessage = true) {
             // An empty result hides the problem pane and leaves the old rows in place, because
             // Clear only runs on a non-empty list.
@@ -209,7 +195,6 @@ namespace ControlShell {
             }
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void OnErrorListDoubleClick(object sender, MouseEventArgs e) {
             // Assumes a row is selected when the double-click fires; with none, SelectedItems[0]
             // throws.
@@ -242,7 +227,6 @@ namespace ControlShell {
             }
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         [SpecialName]
         public void AddRefreshRequested(ListingRequestHandler handler) {
             // Same lock-free compare-and-retry add as AddListingRequested, for refreshRequested.
@@ -256,7 +240,6 @@ namespace ControlShell {
             while ((object)current != (object)snapshot);
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         [SpecialName]
         public void RemoveRefreshRequested(ListingRequestHandler handler) {
             // Same lock-free compare-and-retry remove, for refreshRequested.
@@ -270,7 +253,6 @@ namespace ControlShell {
             while ((object)current != (object)snapshot);
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public void RefreshFileListFromCache(object sender, EventArgs e) {
             // Requires a refreshRequested handler, yet the fetch below also depends on a
             // listingRequested handler being attached.
@@ -288,7 +270,6 @@ namespace ControlShell {
             this.cacheRefreshButton.Enabled = true;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private CodeEditorPanel GetCurrentTab() {
             int Index = this.EditorTabs.SelectTab_;
             // SelectTab_ may be out of range, for example when no tab is open, so null is returned
@@ -298,7 +279,6 @@ namespace ControlShell {
             return this.EditorTabs.TabList[Index].con as CodeEditorPanel;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void CommentSelectedLines(object sender, EventArgs e) {
             // Does nothing when no tab is selected.
             GetCurrentTab()?.Editor.SelectedView.CommentLines();

@@ -9,7 +9,6 @@ using AnnotationControls;
 using LanriNex;
 using RalvoDor._3输出.导航.MapForm;
 using LanriNex.CADBase.Tool.ZJDraw.CuttingConf;
-using System.Runtime.CompilerServices;
 
 namespace CuttingConfigEditor
 {
@@ -41,7 +40,6 @@ namespace CuttingConfigEditor
         /// Fills the option lists of both style controls and the line panel; call before
         /// ApplyConfig so the values it sets have choices to match.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public void LoadContent(zdCachOp a)
         {
             this.numeratorStyleControl.PopulateOptionLists(a);
@@ -49,7 +47,6 @@ namespace CuttingConfigEditor
             this.fractionLinePanel.PopulateLists();
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public bool ValidateInput()
         {
             if (!this.numeratorStyleControl.ValidateInput())
@@ -77,7 +74,6 @@ namespace CuttingConfigEditor
             return true;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public x2Config ReadConfig()
         {
             // Call only after ValidateInput returns true; double.Parse throws on empty or
@@ -92,7 +88,6 @@ namespace CuttingConfigEditor
             };
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public void ApplyConfig(x2Config a)
         {
             this.numeratorStyleControl.ApplyStyleConfig(a.分子);
@@ -104,7 +99,6 @@ namespace CuttingConfigEditor
             this.DenominatorGapBox.Text = a.分母间隔.ToString();
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         protected override void Dispose(bool a)
         {
             if (a)
@@ -117,7 +111,6 @@ namespace CuttingConfigEditor
             base.Dispose(a);
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void InitializeComponent()
         {
             numeratorStyleControl = new TextStyleSettingsControl();

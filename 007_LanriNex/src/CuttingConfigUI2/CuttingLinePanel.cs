@@ -24,7 +24,6 @@ namespace CuttingConfigUI2
         private System.Windows.Forms.ComboBox layerComboBox;
         public System.Windows.Forms.CheckBox isDisabledCheckBox;
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public CuttingLinePanel()
         {
             // Runs before InitializeComponent, so it sees the control before any child controls
@@ -32,7 +31,6 @@ namespace CuttingConfigUI2
             this.InitializeComponent();
         }
         #region PopulateLists 加载图层和颜色列表
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public void PopulateLists()
         {
             this.layerComboBox.Items.Clear();
@@ -47,7 +45,6 @@ namespace CuttingConfigUI2
 
 
         #region IsInputValid 检查配置
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public bool IsInputValid()
         {
             // A checked disable box accepts the panel as-is, so bad or empty text in the other
@@ -72,7 +69,6 @@ namespace CuttingConfigUI2
         }
         #endregion
         #region GetConfig 获得控件值
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public ZJ_lineConfig GetConfig()
         {
             ZJ_lineConfig zj_lineConfig = new ZJ_lineConfig();
@@ -87,7 +83,6 @@ namespace CuttingConfigUI2
         }
         #endregion
         #region ApplyConfig 为控件赋值
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public void ApplyConfig(ZJ_lineConfig p_zj)
         {
             // Setting Text rather than picking an item, so a layer or colour not in the current
@@ -100,7 +95,6 @@ namespace CuttingConfigUI2
         }
         #endregion
         #region Dispose 释放资源
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         protected override void Dispose(bool disposing)
         {
             if (disposing)
@@ -116,7 +110,6 @@ namespace CuttingConfigUI2
         }
         #endregion
         #region InitializeComponent 在此处初始化控件
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void InitializeComponent()
         {
             System.Resources.ResourceManager resources = new CoreUI.Properties.BlankResourceManager(typeof(CuttingLinePanel).FullName, typeof(CuttingLinePanel).Assembly);

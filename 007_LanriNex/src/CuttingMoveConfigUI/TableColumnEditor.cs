@@ -1,7 +1,6 @@
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using System.Runtime.CompilerServices;
 
 namespace CuttingMoveConfigUI
 {
@@ -23,7 +22,6 @@ namespace CuttingMoveConfigUI
 
 		public global::System.Windows.Forms.ComboBox contentComboBox;
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		static TableColumnEditor()
 		{
 			// Runs once before any instance is built, so the resolver is registered before
@@ -32,14 +30,12 @@ namespace CuttingMoveConfigUI
 
 		public string Title
 		{
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
 				// Reads the title straight from the panel, so it reflects whatever
 				// InitializeComponent or the setter last stored there.
 				return (string)global::CuttingMoveConfigUI.TableColumnEditor.GetPanelTitle(this.titlePanel);
 			}
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			set
 			{
 				this.titlePanel.TitleText = value;
@@ -53,7 +49,6 @@ namespace CuttingMoveConfigUI
 		/// Builds a new TableColum on every call; later edits in the boxes do not change an object
 		/// already returned.
 		/// </summary>
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public global::LanriNex.CADBase.Tool.ZJDraw.CuttingMoveConf.TableColum GetColumn()
 		{
 			global::LanriNex.CADBase.Tool.ZJDraw.CuttingMoveConf.TableColum result = new global::LanriNex.CADBase.Tool.ZJDraw.CuttingMoveConf.TableColum();
@@ -63,7 +58,6 @@ namespace CuttingMoveConfigUI
 			return result;
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void SetColumn(global::LanriNex.CADBase.Tool.ZJDraw.CuttingMoveConf.TableColum tabcol)
 		{
 			// Null field values are passed through to the combo boxes unchanged, so what they show
@@ -72,7 +66,6 @@ namespace CuttingMoveConfigUI
 			global::CuttingMoveConfigUI.TableColumnEditor.SetControlText(this.contentComboBox, tabcol.内容文本);
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		protected override void Dispose(bool disposing)
 		{
 			// Only the designer container is disposed here; child controls are released by the
@@ -89,7 +82,6 @@ namespace CuttingMoveConfigUI
 			InitializeComponent();
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void InitializeComponent()
 		{
 			this.titlePanel = new global::CoreUI.SkyTitlePanel();
@@ -161,85 +153,71 @@ namespace CuttingMoveConfigUI
 		/// These helpers take object and cast on entry, so a control of the wrong type fails with
 		/// InvalidCastException at the call.
 		/// </summary>
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static object GetPanelTitle(object panel)
 		{
 			return ((CoreUI.SkyTitlePanel)panel).TitleText;
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static object GetControlText(object control)
 		{
 			return ((Control)control).Text;
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static void SetControlText(object control, object text)
 		{
 			((Control)control).Text = (string)text;
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static void SuspendControlLayout(object control)
 		{
 			((Control)control).SuspendLayout();
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static void SetPanelAliType(object panel, CoreUI.AliType value)
 		{
 			((CoreUI.SkyTitlePanel)panel).aliType = value;
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static void SetControlAnchor(object control, AnchorStyles value)
 		{
 			((Control)control).Anchor = value;
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static void SetBodyNoBackColor(object panel, bool value)
 		{
 			((CoreUI.SkyTitlePanel)panel).BodyNoBackColor = value;
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static object GetControls(object control)
 		{
 			return ((Control)control).Controls;
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static void AddControl(object collection, object control)
 		{
 			((Control.ControlCollection)collection).Add((Control)control);
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static void SetDirection(object panel, CoreUI.Direction value)
 		{
 			((CoreUI.SkyTitlePanel)panel).direction = value;
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static void SetTabIndex(object control, int value)
 		{
 			((Control)control).TabIndex = value;
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static void SetTitleHeight(object panel, int value)
 		{
 			((CoreUI.SkyTitlePanel)panel).TitleHeight = value;
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static void SetPanelTitleText(object panel, object text)
 		{
 			((CoreUI.SkyTitlePanel)panel).TitleText = (string)text;
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static Color MakeColor(int red, int green, int blue)
 		{
 			// Opaque colour; each part must be 0 to 255, for example 250, 250, 250 for the light
@@ -247,37 +225,31 @@ namespace CuttingMoveConfigUI
 			return Color.FromArgb(red, green, blue);
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static void SetContentFillColor(object panel, Color value)
 		{
 			((CoreUI.SkyTitlePanel)panel).内容填充颜色 = value;
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static void SetAutoColor(object panel, bool value)
 		{
 			((CoreUI.SkyTitlePanel)panel).是否自动颜色 = value;
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static void SetBorderColor(object panel, Color value)
 		{
 			((CoreUI.SkyTitlePanel)panel).边框颜色 = value;
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static void SetFormattingEnabled(object control, bool value)
 		{
 			((ListControl)control).FormattingEnabled = value;
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static void SetControlBackColor(object control, Color value)
 		{
 			((Control)control).BackColor = value;
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static void SetControlSize(object control, Size value)
 		{
 			((Control)control).Size = value;

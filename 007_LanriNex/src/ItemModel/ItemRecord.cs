@@ -8,13 +8,11 @@ namespace ItemModel
 		public string Label;
 		public object Tag;
 		public string Path;
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public ItemRecord()
 		{
 			// Both constructors run this first, so the second one's assignments override any
 			// values it sets.
 		}
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public ItemRecord(string path, int level, int order, string label)
 		{
 			this.Path = path;
@@ -22,7 +20,6 @@ namespace ItemModel
 			this.Order = order;
 			this.Label = label;
 		}
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		static ItemRecord()
 		{
 		}

@@ -9,7 +9,6 @@ using GalvaLia.SkyZmq;
 using System.Collections.Generic;
 using System.Threading;
 using TDQQ.s10;
-using System.Runtime.CompilerServices;
 
 namespace LanriNex
 {
@@ -20,7 +19,6 @@ namespace LanriNex
     public static class AppState
     {
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static void ShowLoginForm()
         {
             LoginForms.LoginForm frmLogin = new LoginForms.LoginForm();
@@ -30,7 +28,6 @@ namespace LanriNex
 
 
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static void ShowMyUserForm()
         {
             ProfileEditor.ProfileEditForm o = new ProfileEditor.ProfileEditForm(login);
@@ -38,7 +35,6 @@ namespace LanriNex
         }
 
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static void ExitLogin()
         {
             // Signing out clears the in-memory session flags and codes, then blanks the stored
@@ -131,7 +127,6 @@ namespace LanriNex
 
 
         static int nn = 0;
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static void DoEvents(int ys=0)
         {
             // Every call counts toward a pump: Application.DoEvents runs only on every 33rd call,
@@ -326,7 +321,6 @@ namespace LanriNex
     [Serializable]
    public class EngineConfig : CoreSYS.XmlBase
     {
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static EngineConfig Read()
         {
             // The settings file is expected in the run directory; if it is absent, the factory

@@ -5,7 +5,6 @@ using ValneBex.GisBase;
 using LanveRix.Engine.CadDatOp;
 using System;
 using System.Collections.Generic;
-using System.Runtime.CompilerServices;
 using AnnotationSettings;
 
 namespace LanriNex
@@ -54,7 +53,6 @@ namespace LanriNex
 		/// <param name="zdnames">字段名称组</param>
 		/// <param name="删掉比例尺">界面隐藏比例尺字段设置项</param>
 		/// <returns></returns>
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public bool ShowBox(List<string> zdnames, bool 删掉比例尺=false,bool 禁用牵引=false) {
 			// The dialog edits this object directly and blocks until it is closed. Modified
 			// reports whether anything changed.
@@ -69,7 +67,6 @@ namespace LanriNex
 		/// <param name="point">注记锚点</param>
 		/// <param name="obj">所属要素</param>
 		/// <returns></returns>
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public LandParcel Draw(Point3d2 point, ObjDat obj, double zoom,bool isKey=true,List<LandParcel> zjens=null,List<ObjDat> polEns=null, ObjDat curPol=null) {
 
 			// A disabled label draws nothing and returns null, so callers must handle null.
@@ -92,7 +89,6 @@ namespace LanriNex
 		/// 检查语义合法性
 		/// </summary>
 		/// <returns></returns>
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public bool IsValid() {
 			// A disabled label counts as valid, so its missing fonts or layers never block the
 			// configuration.
@@ -119,7 +115,6 @@ namespace LanriNex
 		/// <summary>
 		/// 设置为向下兼容
 		/// </summary>
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void Refresh() {
 			// Disabled labels are skipped, so their fonts and layers are never created.
 			if (是否禁用) {

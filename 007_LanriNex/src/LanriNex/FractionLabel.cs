@@ -5,7 +5,6 @@ using ValneBex.GisBase;
 using LanveRix.Engine.CadDatOp;
 using System;
 using System.Collections.Generic;
-using System.Runtime.CompilerServices;
 using FractionLabelSettings;
 
 namespace LanriNex
@@ -53,7 +52,6 @@ namespace LanriNex
 		/// <param name="zdnames">字段名称组</param>
 		/// <param name="删掉比例尺">界面隐藏比例尺字段设置项</param>
 		/// <returns></returns>
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public bool ShowBox(List<string> zdnames, bool 删掉比例尺 = false, bool 禁用牵引 = false) {
 			// The result is PositionConfirmed, not a general modified flag. Closing without
 			// confirming returns false even if fields were edited.
@@ -65,7 +63,6 @@ namespace LanriNex
 		/// <summary>
 		/// 设置为向下兼容
 		/// </summary>
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void Refresh() {
 			// Only numerator, denominator and line are ensured. This two-line label has no area
 			// text.
@@ -81,7 +78,6 @@ namespace LanriNex
 		/// 是否配置合法
 		/// </summary>
 		/// <returns></returns>
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public bool IsValid() {
 			// Disabled means valid. Otherwise numerator, denominator and line must all resolve to
 			// existing fonts and layers.
@@ -108,7 +104,6 @@ namespace LanriNex
 		/// <param name="zoom">缩放</param>
 		/// <param name="boxObj">通过该地物，检测碰撞框</param>
 		/// <returns></returns>
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public LandParcel Draw(Point3d2 point, ObjDat obj, double zoom, ObjDat boxObj, bool isKey = true) {
 			// Returns null when disabled. Callers collecting results must skip nulls.
 			if (是否禁用) {

@@ -2,7 +2,6 @@ namespace LayerEditorUi
 {
     using System;
     using System.Drawing;
-    using System.Runtime.CompilerServices;
     using System.ComponentModel;
     using System.Windows.Forms;
 
@@ -32,7 +31,6 @@ namespace LayerEditorUi
             this.InitializeComponent();
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void LayerEditForm_Load(object sender, EventArgs e)
         {
             this.Text = string.Format(Resources2.StringTable.GetString2(0x2ba8), this.OriginalName);
@@ -41,7 +39,6 @@ namespace LayerEditorUi
             this.Location = this.InitialLocation;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void okButton_Click(object sender, EventArgs e)
         {
             // The check uses the trimmed text, so a whitespace-only name is rejected as empty even
@@ -68,13 +65,11 @@ namespace LayerEditorUi
             }
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void cancelButton_Click(object sender, EventArgs e)
         {
             this.Close();
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         protected override void Dispose(bool disposing)
         {
             if (disposing && (this.components != null))
@@ -84,7 +79,6 @@ namespace LayerEditorUi
             base.Dispose(disposing);
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void nameTextBox_TextChanged(object sender, EventArgs e)
         {
             // An empty name clears the error here so the message is not duplicated; the OK handler
@@ -119,7 +113,6 @@ namespace LayerEditorUi
             this.errorLabel.Text = "";
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void InitializeComponent()
         {
             this.nameLabel = new Label();
@@ -196,7 +189,6 @@ namespace LayerEditorUi
             this.PerformLayout();
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void ApplyChanges(object state)
         {
             // The layer is looked up by its original name, so a layer that was removed meanwhile

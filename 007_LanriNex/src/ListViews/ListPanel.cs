@@ -1,5 +1,4 @@
 using System.ComponentModel;
-using System.Runtime.CompilerServices;
 using System.Windows.Forms;
 using CoreUI;
 
@@ -12,7 +11,6 @@ namespace ListViews
 			InitializeComponent();
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		protected override void Dispose(bool disposing)
 		{
 			// The components field starts as null, so it is disposed only if something assigned
@@ -21,7 +19,6 @@ namespace ListViews
 			base.Dispose(disposing);
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		void InitializeComponent()
 		{
 			this.ItemList = new CoreUI.SkyListView();

@@ -6,7 +6,6 @@ using System.Linq;
 using Resources2;
 using System.Windows.Forms;
 using CoreUI;
-using System.Runtime.CompilerServices;
 
 namespace MapLayerTools
 {
@@ -40,7 +39,6 @@ namespace MapLayerTools
 
 		private System.Windows.Forms.Button btnSelectAll;
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public LayerSelectDialog()
 		{
 			// Runs before any control is built. The static constructor has already registered the
@@ -59,7 +57,6 @@ namespace MapLayerTools
 			layerSelsView.SelCheck(true, CadUtil.Config.构面原始图层.ToArray());
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void ConfirmExport(ValneBex.GisVer.GisType kind)
 		{
 			// The selection is read from the view each time, so a rejected attempt still replaces
@@ -84,7 +81,6 @@ namespace MapLayerTools
 			Close();
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void btnSaveClose_Click(object sender, EventArgs e)
 		{
 			// Each of the three export buttons picks one format pair and uses the Z variant when
@@ -97,7 +93,6 @@ namespace MapLayerTools
 			ConfirmExport(ValneBex.GisVer.GisType.点);
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void btnCancel_Click(object sender, EventArgs e)
 		{
 			if (chkOutputZ.Checked)
@@ -108,7 +103,6 @@ namespace MapLayerTools
 			ConfirmExport(ValneBex.GisVer.GisType.线);
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void btnConvert_Click(object sender, EventArgs e)
 		{
 			if (chkOutputZ.Checked)
@@ -119,7 +113,6 @@ namespace MapLayerTools
 			ConfirmExport(ValneBex.GisVer.GisType.面);
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void LayerSelectDialog_Load(object sender, EventArgs e)
 		{
 			// Load fires after the constructor, so the checkbox reflects the last saved choice
@@ -130,7 +123,6 @@ namespace MapLayerTools
 		/// <summary>
 		/// All
 		/// </summary>
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void btnSelectAll_Click(object sender, EventArgs e)
 		{
 			layerSelsView.SetAllCheck(true);
@@ -139,13 +131,11 @@ namespace MapLayerTools
 		/// <summary>
 		/// Clear
 		/// </summary>
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void btnClear_Click(object sender, EventArgs e)
 		{
 			layerSelsView.SetAllCheck(false);
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		protected override void Dispose(bool disposing)
 		{
 			// components is null when the designer created no container-held components, so it is
@@ -157,7 +147,6 @@ namespace MapLayerTools
 			base.Dispose(disposing);
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void InitializeComponent()
 		{
 			System.Resources.ResourceManager resources = new CoreUI.Properties.BlankResourceManager(typeof(LayerSelectDialog).FullName, typeof(LayerSelectDialog).Assembly);
@@ -280,7 +269,6 @@ namespace MapLayerTools
 			ResumeLayout(false);
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		static LayerSelectDialog()
 		{
 			// A static constructor runs once per type, before first use, so registration happens
@@ -292,169 +280,141 @@ namespace MapLayerTools
 		/// The casting helpers below throw InvalidCastException if passed an object of another
 		/// type; they do no type checking of their own.
 		/// </summary>
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static bool IsChecked(object checkBox)
 		{
 			return ((CheckBox)checkBox).Checked;
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static bool SaveXml(object settings)
 		{
 			return ((XmlBase)settings).Save();
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static void SetLayerSelection(object view, bool check)
 		{
 			((SuperExcel.LaySelsView)view).SetAllCheck(check);
 		}
 
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static Type TypeFromHandle(RuntimeTypeHandle handle)
 		{
 			return Type.GetTypeFromHandle(handle);
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static void SuspendControlLayout(object control)
 		{
 			((Control)control).SuspendLayout();
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static void SuspendChildLayout(object control)
 		{
 			((Control)control).SuspendLayout();
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static void SetLocation(object control, System.Drawing.Point location)
 		{
 			((Control)control).Location = location;
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static void SetName(object control, object name)
 		{
 			((Control)control).Name = (string)name;
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static void SetTabIndex(object control, int tabIndex)
 		{
 			((Control)control).TabIndex = tabIndex;
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static void SetText(object control, object text)
 		{
 			((Control)control).Text = (string)text;
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static void AddClickHandler(object control, object handler)
 		{
 			((Control)control).Click += (EventHandler)handler;
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static void SetAnchor(object control, AnchorStyles anchor)
 		{
 			((Control)control).Anchor = anchor;
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static void SetSize(object control, System.Drawing.Size size)
 		{
 			((Control)control).Size = size;
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static void SetAutoSize(object control, bool autoSize)
 		{
 			((Control)control).AutoSize = autoSize;
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static void AddControl(object controls, object control)
 		{
 			((Control.ControlCollection)controls).Add((Control)control);
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static void SetTitleHeight(object panel, int height)
 		{
 			((SkyTitlePanel)panel).TitleHeight = height;
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static System.Drawing.Color MakeColor(int red, int green, int blue)
 		{
 			return System.Drawing.Color.FromArgb(red, green, blue);
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static void SetForeColor(object control, System.Drawing.Color color)
 		{
 			((Control)control).ForeColor = color;
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static void SetVisualStyleBackColor(object button, bool value)
 		{
 			((ButtonBase)button).UseVisualStyleBackColor = value;
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static void SetBackColor(object control, System.Drawing.Color color)
 		{
 			((Control)control).BackColor = color;
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static object GetResourceObject(object resourceManager, object name)
 		{
 			return ((System.Resources.ResourceManager)resourceManager).GetObject((string)name);
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static void SetAutoScaleDimensions(object control, System.Drawing.SizeF dimensions)
 		{
 			((ContainerControl)control).AutoScaleDimensions = dimensions;
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static object GetControls(object control)
 		{
 			return ((Control)control).Controls;
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static void SetMaximizeBox(object form, bool value)
 		{
 			((Form)form).MaximizeBox = value;
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static void AddLoadHandler(object form, object handler)
 		{
 			((Form)form).Load += (EventHandler)handler;
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static void ResumeControlLayout(object control, bool performLayout)
 		{
 			((Control)control).ResumeLayout(performLayout);
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static void RunTypeInitializer()
 		{
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static void PrepareForm(object form)
 		{
 		}

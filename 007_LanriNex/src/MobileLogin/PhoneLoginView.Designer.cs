@@ -21,12 +21,10 @@ namespace MobileLogin
         private System.Windows.Forms.Panel backgroundPanel;
         private System.Windows.Forms.Panel contentPanel;
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         static PhoneLoginView()
         {
         }
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void OnRegisterLinkClicked(object a, System.Windows.Forms.LinkLabelLinkClickedEventArgs b)
         {
             var registrationForm = new PhoneRegistration2.RegistrationForm();
@@ -47,7 +45,6 @@ namespace MobileLogin
             ShowControlTip(loginButton, Resources2.StringTable.GetString2(17340));
         }
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void OnForgotPasswordLinkClicked(object a, System.Windows.Forms.LinkLabelLinkClickedEventArgs b)
         {
             var verifyForm = new App.PhoneVerification.VerifyForm();
@@ -68,13 +65,11 @@ namespace MobileLogin
             LoginSettings.LoginState.Current.pasmd5 = "";
         }
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void OnLoginButtonClick(object a, System.EventArgs b)
         {
             SkyNet.TextSender.SenWait(loginButton, new SkyNet.TextSender.zmqSenFunction(SubmitLogin));
         }
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void SubmitLogin()
         {
             if (phoneTextBox.Text == "" || Equals(GetControlText(phoneTextBox), phoneTextBox.Tag))
@@ -124,7 +119,6 @@ namespace MobileLogin
             }));
         }
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         protected override void Dispose(bool a)
         {
             if (a && components != null)
@@ -132,7 +126,6 @@ namespace MobileLogin
             base.Dispose(a);
         }
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void InitializeComponent()
         {
             titleLabel = new System.Windows.Forms.Label();
@@ -285,7 +278,6 @@ namespace MobileLogin
             ResumeFormLayout(this, false);
         }
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static void SetTextBoxDefaultText(
             System.Object a,
             System.Object b)
@@ -293,7 +285,6 @@ namespace MobileLogin
             CoreSYS.OsHelper.z置编辑框默认文本((System.Windows.Forms.TextBox)a, (System.String)b);
         }
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static void SetControlText(
             System.Object a,
             System.Object b)
@@ -301,7 +292,6 @@ namespace MobileLogin
             ((System.Windows.Forms.Control)a).Text = (System.String)b;
         }
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static void SetForeColor(
             System.Object a,
             System.Drawing.Color b)
@@ -309,14 +299,12 @@ namespace MobileLogin
             ((System.Windows.Forms.Control)a).ForeColor = b;
         }
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static System.Object GetControlText(
             System.Object a)
         {
             return ((System.Windows.Forms.Control)a).Text;
         }
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static void ShowControlTip(
             System.Object a,
             System.Object b)
@@ -324,21 +312,18 @@ namespace MobileLogin
             CoreSYS.Steep.SteepShowhd((System.Windows.Forms.Control)a, (System.String)b);
         }
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static System.Windows.Forms.DialogResult ShowDialogForm(
             System.Object a)
         {
             return ((System.Windows.Forms.Form)a).ShowDialog();
         }
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static void DisposeObject(
             System.Object a)
         {
             ((System.IDisposable)a).Dispose();
         }
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static void SetAnchor(
             System.Object a,
             System.Windows.Forms.AnchorStyles b)
@@ -346,19 +331,16 @@ namespace MobileLogin
             ((System.Windows.Forms.Control)a).Anchor = b;
         }
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static System.Drawing.Color GetHeaderBackColor()
         {
             return System.Drawing.Color.DodgerBlue;
         }
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static System.Drawing.Color GetWhiteColor()
         {
             return System.Drawing.Color.White;
         }
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static void SetLocation(
             System.Object a,
             System.Drawing.Point b)
@@ -366,7 +348,6 @@ namespace MobileLogin
             ((System.Windows.Forms.Control)a).Location = b;
         }
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static void SetControlName(
             System.Object a,
             System.Object b)
@@ -374,7 +355,6 @@ namespace MobileLogin
             ((System.Windows.Forms.Control)a).Name = (System.String)b;
         }
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static void SetControlSize(
             System.Object a,
             System.Drawing.Size b)
@@ -382,7 +362,6 @@ namespace MobileLogin
             ((System.Windows.Forms.Control)a).Size = b;
         }
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static void SetAutoSize(
             System.Object a,
             System.Boolean b)
@@ -390,13 +369,11 @@ namespace MobileLogin
             ((System.Windows.Forms.Control)a).AutoSize = b;
         }
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static System.Drawing.Color GetBlackColor()
         {
             return System.Drawing.Color.Black;
         }
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static void SetTabIndex(
             System.Object a,
             System.Int32 b)
@@ -404,7 +381,6 @@ namespace MobileLogin
             ((System.Windows.Forms.Control)a).TabIndex = b;
         }
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static System.Drawing.Color MakeColor(
             System.Int32 a,
             System.Int32 b,
@@ -413,7 +389,6 @@ namespace MobileLogin
             return System.Drawing.Color.FromArgb(a, b, c);
         }
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static void SetBackColor(
             System.Object a,
             System.Drawing.Color b)
@@ -421,7 +396,6 @@ namespace MobileLogin
             ((System.Windows.Forms.Control)a).BackColor = b;
         }
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static void AddControl(
             System.Object a,
             System.Object b)
@@ -429,14 +403,12 @@ namespace MobileLogin
             ((System.Windows.Forms.Control.ControlCollection)a).Add((System.Windows.Forms.Control)b);
         }
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static System.Object GetControls(
             System.Object a)
         {
             return ((System.Windows.Forms.Control)a).Controls;
         }
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static void SetFont(
             System.Object a,
             System.Object b)
@@ -444,7 +416,6 @@ namespace MobileLogin
             ((System.Windows.Forms.Control)a).Font = (System.Drawing.Font)b;
         }
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static void SetDock(
             System.Object a,
             System.Windows.Forms.DockStyle b)
@@ -452,7 +423,6 @@ namespace MobileLogin
             ((System.Windows.Forms.Control)a).Dock = b;
         }
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static void SetAutoScaleMode(
             System.Object a,
             System.Windows.Forms.AutoScaleMode b)
@@ -460,7 +430,6 @@ namespace MobileLogin
             ((System.Windows.Forms.ContainerControl)a).AutoScaleMode = b;
         }
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static void SetFormName(
             System.Object a,
             System.Object b)
@@ -468,7 +437,6 @@ namespace MobileLogin
             ((System.Windows.Forms.Control)a).Name = (System.String)b;
         }
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static void SetFormSize(
             System.Object a,
             System.Drawing.Size b)
@@ -476,7 +444,6 @@ namespace MobileLogin
             ((System.Windows.Forms.Control)a).Size = b;
         }
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static void ResumeControlLayout(
             System.Object a,
             System.Boolean b)
@@ -484,14 +451,12 @@ namespace MobileLogin
             ((System.Windows.Forms.Control)a).ResumeLayout(b);
         }
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static void PerformControlLayout(
             System.Object a)
         {
             ((System.Windows.Forms.Control)a).PerformLayout();
         }
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static void ResumeFormLayout(
             System.Object a,
             System.Boolean b)
@@ -499,7 +464,6 @@ namespace MobileLogin
             ((System.Windows.Forms.Control)a).ResumeLayout(b);
         }
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static bool IsNotEqualString(
             System.Object a,
             System.Object b)
@@ -507,7 +471,6 @@ namespace MobileLogin
             return (System.String)a != (System.String)b;
         }
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static void LoginToServer(
             System.Object a,
             System.Object b,

@@ -14,7 +14,6 @@ internal class SingleMovePanel: UserControl
 {
     private System.ComponentModel.IContainer components;
 
-    [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
     public void ApplyCache(zdCachOp _zd)
     {
         textStyleSettingsControl.PopulateOptionLists(_zd);
@@ -23,7 +22,6 @@ internal class SingleMovePanel: UserControl
         anchorSettingsPanel.RefreshLayers(_zd, [textStyleSettingsControl.annotationCombo]);
     }
 
-    [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
     public bool ValidateInput()
     {
         // When disabled, validation stops here and neither the anchor nor the style settings are
@@ -44,7 +42,6 @@ internal class SingleMovePanel: UserControl
         return true;
     }
 
-    [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
     public TDQQ.s9.ZDTConfig.Move1Config GetConfig()
     {
         TDQQ.s9.ZDTConfig.Move1Config _config = new();
@@ -54,7 +51,6 @@ internal class SingleMovePanel: UserControl
         return _config;
     }
 
-    [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
     public void SetConfig(TDQQ.s9.ZDTConfig.Move1Config _config)
     {
         // Both parts are applied from one config; a null config or null part is not guarded here.
@@ -65,7 +61,6 @@ internal class SingleMovePanel: UserControl
     private AnnotationControls.TextStyleSettingsControl textStyleSettingsControl;
     private CuttingAnchorUi.AnchorSettingsPanel anchorSettingsPanel;
 
-    [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
     protected override void Dispose(bool disposing)
     {
         if (disposing && components != null)
@@ -80,7 +75,6 @@ internal class SingleMovePanel: UserControl
         InitializeComponent();
     }
 
-    [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
     private void InitializeComponent()
     {
         anchorSettingsPanel = new CuttingAnchorUi.AnchorSettingsPanel();

@@ -13,7 +13,6 @@ internal class MultiMovePanel: UserControl
 {
     private System.ComponentModel.IContainer components;
 
-    [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
     public void ApplyCache(zdCachOp _zd)
     {
         textStyleForm.LoadComboBoxes(_zd);
@@ -22,7 +21,6 @@ internal class MultiMovePanel: UserControl
         anchorSettingsPanel.RefreshLayers(_zd, [textStyleForm.PresetComboBox]);
     }
 
-    [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
     public bool ValidateInput()
     {
         // A disabled text style skips every check, so even an invalid anchor setting passes.
@@ -39,7 +37,6 @@ internal class MultiMovePanel: UserControl
         return !textStyleForm.ValidateInput()? false:true;
     }
 
-    [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
     public TDQQ.s9.ZDTConfig.MoveMuilConfig GetConfig()
     {
         TDQQ.s9.ZDTConfig.MoveMuilConfig _config = new();
@@ -49,7 +46,6 @@ internal class MultiMovePanel: UserControl
         return _config;
     }
 
-    [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
     public void SetConfig(TDQQ.s9.ZDTConfig.MoveMuilConfig _config)
     {
         // A null config throws here, before either panel is touched.
@@ -60,7 +56,6 @@ internal class MultiMovePanel: UserControl
     private CuttingAnchorUi.AnchorSettingsPanel anchorSettingsPanel;
     private CadTextStyle.TextStyleForm textStyleForm;
 
-    [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
     protected override void Dispose(bool disposing)
     {
         if (disposing && components != null)
@@ -75,7 +70,6 @@ internal class MultiMovePanel: UserControl
         InitializeComponent();
     }
 
-    [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
     private void InitializeComponent()
     {
         textStyleForm = new CadTextStyle.TextStyleForm();

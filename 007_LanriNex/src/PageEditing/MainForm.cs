@@ -13,7 +13,6 @@ namespace PageEditing
 		{
 			public RalvoDor.ItemPage page;
 
-			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 			internal void AdvancePage()
 			{
 				// Resets the list view to its main page first, so NextPage always steps from the
@@ -25,7 +24,6 @@ namespace PageEditing
 		private SkyLoader.ScriptHost scriptHost;
 		private System.ComponentModel.IContainer components;
 		private ControlShell.ExplorerControl explorerControl;
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private void OnFormKeyDown(object sender, System.Windows.Forms.KeyEventArgs e)
 		{
 			if (e.KeyCode == System.Windows.Forms.Keys.S && e.Control)
@@ -52,7 +50,6 @@ namespace PageEditing
 				this.explorerControl.RefreshFileListFromCache(null, null);
 			}
 		}
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public void LoadProject(SkyLoader.ScriptHost a)
 		{
 			this.scriptHost = a;
@@ -62,12 +59,10 @@ namespace PageEditing
 			base.Text = string.Format(Resources2.StringTable.GetString2(20006), text, Resources2.StringTable.GetString2(20028));
 			this.explorerControl.SetRootPath(this.scriptHost.SourcePath);
 		}
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private List<ItemModel.ItemRecord> GetCompiledItems(string a)
 		{
 			return this.scriptHost.CompileSources();
 		}
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private List<ItemModel.ItemRecord> LoadAssemblyItems(string a)
 		{
 			MainForm.PageLoader pageLoader = new MainForm.PageLoader();
@@ -97,7 +92,6 @@ namespace PageEditing
 			}
 			return list;
 		}
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		protected override void Dispose(bool disposing)
 		{
 			if (disposing && this.components != null)
@@ -106,7 +100,6 @@ namespace PageEditing
 			}
 			base.Dispose(disposing);
 		}
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private void InitializeComponent()
 		{
 			System.Resources.ResourceManager componentResourceManager = new CoreUI.Properties.BlankResourceManager(typeof(MainForm).FullName, typeof(MainForm).Assembly);

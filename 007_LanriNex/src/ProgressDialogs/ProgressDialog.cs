@@ -1,5 +1,4 @@
 using System;
-using System.Runtime.CompilerServices;
 using System.Drawing;
 using System.Windows.Forms;
 using LanveRix.Engine.CadDatOp;
@@ -15,7 +14,6 @@ namespace ProgressDialogs
 		private ProgressBar progressBar;
 		private Label labelStatus;
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public ProgressDialog(bool readVersion = false, bool readZd = false, string layerName = "")
 		{
 			// layerFilter gets a value here before the base setup call, so it is never null while
@@ -29,7 +27,6 @@ namespace ProgressDialogs
 			base.Shown += new EventHandler(this.OnShown);
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void OnShown(object sender, EventArgs e)
 		{
 			ScanState state = new ScanState();
@@ -43,7 +40,6 @@ namespace ProgressDialogs
 			this.Close();
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		protected override void Dispose(bool disposing)
 		{
 			if (disposing)
@@ -56,7 +52,6 @@ namespace ProgressDialogs
 			base.Dispose(disposing);
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void InitializeComponent()
 		{
 			this.progressBar = new ProgressBar();
@@ -91,79 +86,66 @@ namespace ProgressDialogs
 			this.PerformLayout();
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static void SuspendControlLayout(object control)
 		{
 			((Control)control).SuspendLayout();
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static void SetProgressStyle(object progressBar, ProgressBarStyle style)
 		{
 			((ProgressBar)progressBar).Style = style;
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static void ApplyObjectFunction(OpenMode openMode, object function)
 		{
 			LanveRix.CadUtil.ForEachEntity(openMode, (LanveRix.CadUtil.ObjMangFunctionObj1)function);
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static void SetTabIndex(object control, int tabIndex)
 		{
 			((Control)control).TabIndex = tabIndex;
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static void SetText(object control, object text)
 		{
 			((Control)control).Text = (string)text;
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static void SetAutoScaleDimensions(object control, SizeF dimensions)
 		{
 			((ContainerControl)control).AutoScaleDimensions = dimensions;
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static void SetAutoScaleMode(object control, AutoScaleMode mode)
 		{
 			((ContainerControl)control).AutoScaleMode = mode;
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static void SetClientSize(object form, Size size)
 		{
 			((Form)form).ClientSize = size;
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static object GetControls(object control)
 		{
 			return ((Control)control).Controls;
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static void SetFormBorderStyle(object form, FormBorderStyle style)
 		{
 			((Form)form).FormBorderStyle = style;
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static void SetName(object control, object name)
 		{
 			((Control)control).Name = (string)name;
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static void SetShowIcon(object form, bool showIcon)
 		{
 			((Form)form).ShowIcon = showIcon;
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static void SetStartPosition(object form, FormStartPosition position)
 		{
 			((Form)form).StartPosition = position;
@@ -178,7 +160,6 @@ namespace ProgressDialogs
 			public int processedCount;
 			public ProgressDialog owner;
 
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			internal void ScanEntity(Entity entity)
 			{
 				int previous = processedCount;

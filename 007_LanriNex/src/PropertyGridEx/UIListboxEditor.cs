@@ -1,7 +1,6 @@
 using System;
 using System.ComponentModel;
 using System.Drawing.Design;
-using System.Runtime.CompilerServices;
 using System.Windows.Forms;
 using System.Windows.Forms.Design;
 
@@ -112,7 +111,6 @@ namespace PropertyGridEx
 
       public object Value
       {
-        [MethodImpl(MethodImplOptions.NoInlining)]
         get
         {
           return this.value;
@@ -128,12 +126,10 @@ namespace PropertyGridEx
 
       public string Value
       {
-        [MethodImpl(MethodImplOptions.NoInlining)]
         get
         {
           return this.value;
         }
-        [MethodImpl(MethodImplOptions.NoInlining)]
         set
         {
           this.value = value;
@@ -147,12 +143,10 @@ namespace PropertyGridEx
       private string value;
       public string Value
       {
-        [MethodImpl(MethodImplOptions.NoInlining)]
         get
         {
           return this.value;
         }
-        [MethodImpl(MethodImplOptions.NoInlining)]
         set
         {
           this.value = value;

@@ -16,8 +16,6 @@ namespace RalvoDor
         ///获取文件路径
         ///</summary>
         public string 路径 { 
-            [System.Runtime.CompilerServices.MethodImpl(
-             System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             get { return m_path; }
         }
 
@@ -25,8 +23,6 @@ namespace RalvoDor
         ///获取文件名
         ///</summary>
         public string 文件名 { 
-            [System.Runtime.CompilerServices.MethodImpl(
-             System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             get { return CoreSYS.OSEnvironment.GetDirNameNoKZM(m_path); }
         }
 
@@ -37,8 +33,6 @@ namespace RalvoDor
         ///</summary>
         ///<param name="欲复制的Shp文件">被复制的文件</param>
         ///<param name="复制到哪里">复制到的目标</param>
-        [System.Runtime.CompilerServices.MethodImpl(
-         System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public static bool 复制(string 欲复制的Shp文件,string 复制到哪里){
              return ValneBex.GisVerOp.CopyShp(欲复制的Shp文件,复制到哪里);
         }
@@ -47,8 +41,6 @@ namespace RalvoDor
         ///从本地删除一个Shp文件,包括ZD和SHX
         ///</summary>
         ///<param name="欲删除的Shp文件">一个要被删除的文件</param>
-        [System.Runtime.CompilerServices.MethodImpl(
-         System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public static bool 删除(string 欲删除的Shp文件){
              return ValneBex.GisVerOp.DelShp(欲删除的Shp文件);
         }
@@ -58,8 +50,6 @@ namespace RalvoDor
         ///</summary>
         ///<param name="欲移动的Shp文件">被移动的文件</param>
         ///<param name="移动到哪里">移动到的目标</param>
-        [System.Runtime.CompilerServices.MethodImpl(
-         System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 
         public static bool 移动(string 欲移动的Shp文件,string 移动到哪里){
             // Move is copy then delete. If the copy fails, the source is left untouched. If the
@@ -77,8 +67,6 @@ namespace RalvoDor
         ///<summary>
         ///保存到本地
         ///</summary>
-        [System.Runtime.CompilerServices.MethodImpl(
-         System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public bool 保存()
         {
             ValneBex.GisVerOp op = null;
@@ -148,8 +136,6 @@ namespace RalvoDor
         ///</summary>
         ///<param name="文件">文件</param>
         ///<param name="矢量类型">矢量类型</param>
-        [System.Runtime.CompilerServices.MethodImpl(
-         System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public static ShapeFile 创建(string 文件, RalvoDor.矢量类型 矢量类型)
         {
             // Nothing is written to disk until 保存 is called. 打开方式 keeps its default value, so a
@@ -170,8 +156,6 @@ namespace RalvoDor
         ///打开一个本地shp文件,一般打开后,矢量类型会自动识别
         ///</summary>
         ///<param name="文件">文件</param>
-        [System.Runtime.CompilerServices.MethodImpl(
-         System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public static ShapeFile 打开(string 文件)
         {
             // This overload uses normal mode, so saving the result rebuilds the whole file.
@@ -183,8 +167,6 @@ namespace RalvoDor
         ///</summary>
         ///<param name="文件">文件</param>
         ///<param name="打开方式">打开方式</param>
-        [System.Runtime.CompilerServices.MethodImpl(
-         System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public static ShapeFile 打开(string 文件, 打开方式 打开方式)
         {
             ValneBex.GisVerOp b = null;

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System;
-using System.Runtime.CompilerServices;
 namespace RalvoDor
 {
 	[Serializable]
@@ -13,7 +12,6 @@ namespace RalvoDor
 		/// Returns the first section whose name matches exactly, or null when there is none,
 		/// including a null name.
 		/// </summary>
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public 配置节 取配置集(string name)
 		{
 			using (List<配置节>.Enumerator enumerator = 配置集.GetEnumerator())
@@ -31,7 +29,6 @@ namespace RalvoDor
 			return null;
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public 配置信息()
 		{
 			名称 = "";

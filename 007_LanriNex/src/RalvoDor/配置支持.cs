@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System;
-using System.Runtime.CompilerServices;
 using Resources2;
 namespace RalvoDor
 {
@@ -17,7 +16,6 @@ namespace RalvoDor
 		public bool 是否允许为空;
 		public 配置信息 配置;
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void 合并配置(配置信息 已存配置)
 		{
 			配置项 配置项2;
@@ -49,7 +47,6 @@ namespace RalvoDor
 			}
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public bool 弹出配置窗口()
 		{
 			ConfigEditor.ConfigEditForm configEditForm = new ConfigEditor.ConfigEditForm(this);
@@ -59,7 +56,6 @@ namespace RalvoDor
 
 		private 记忆支持 记忆
 		{
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
 				// Storage is looked up through the host entry for this class's assembly, so each
@@ -68,7 +64,6 @@ namespace RalvoDor
 			}
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		private string 取记忆名称()
 		{
 			// The key joins the product name and this type's full name, so subclasses in the same
@@ -76,7 +71,6 @@ namespace RalvoDor
 			return SkyLoader.ScriptHost.FindByAssembly(GetType().Assembly).LoadContext.App.产品_.产品名称 + StringTable.GetString2(4556) + GetType().FullName;
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void 读取记忆()
 		{
 			配置信息 配置信息 = null;
@@ -99,7 +93,6 @@ namespace RalvoDor
 			}
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void 保存记忆()
 		{
 			// Stamping the key onto the settings object keeps its name in step with the stored
@@ -121,7 +114,6 @@ namespace RalvoDor
 			记忆.保存();
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void 清除记忆()
 		{
 			string 记忆名称 = 取记忆名称();
@@ -136,13 +128,11 @@ namespace RalvoDor
 			记忆.保存();
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public virtual string 验证()
 		{
 			return "";
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public 配置支持()
 		{
 			界面标题 = StringTable.GetString2(21608);

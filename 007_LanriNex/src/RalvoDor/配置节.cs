@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Windows.Forms;
 using System;
-using System.Runtime.CompilerServices;
 namespace RalvoDor
 {
 	[Serializable]
@@ -11,7 +10,6 @@ namespace RalvoDor
 		public List<配置项> 配置项;
 		public List<string> 提示项;
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public 配置项 取配置项(string 名称)
 		{
 			using (List<配置项>.Enumerator enumerator = this.配置项.GetEnumerator())
@@ -29,13 +27,11 @@ namespace RalvoDor
 			return null;
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void 添加配置项(配置项 配置)
 		{
 			this.配置项.Add(new 配置项(配置.名称, 配置.值));
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void 添加配置项(List<string> 名称列表)
 		{
 			using (List<string>.Enumerator enumerator = 名称列表.GetEnumerator())
@@ -48,7 +44,6 @@ namespace RalvoDor
 			}
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void 添加配置项(List<string> 名称列表, List<string> 值列表)
 		{
 			// Names beyond the length of the value list get an empty value, and extra values are
@@ -71,7 +66,6 @@ namespace RalvoDor
 		/// </summary>
 		public string this[string name]
 		{
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
 				if (name == null)
@@ -92,7 +86,6 @@ namespace RalvoDor
 				}
 				return "";
 			}
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			set
 			{
 				if (name == null)
@@ -112,7 +105,6 @@ namespace RalvoDor
 			}
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public TreeNode GetNode()
 		{
 			TreeNode treeNode = new TreeNode(名称, 0, 0);

@@ -9,7 +9,6 @@ namespace App.PhoneVerification
     using System;
     using System.ComponentModel;
     using System.Drawing;
-    using System.Runtime.CompilerServices;
     using System.Windows.Forms;
 
     /// <summary>
@@ -31,20 +30,17 @@ namespace App.PhoneVerification
         private Label countdownLabel;
         private SkyPanel resultPanel;
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public VerifyForm()
         {
             this.InitializeComponent();
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void VerifyButton_Click(object sender, EventArgs e)
         {
             // The click handler hands SendVerification to TextSender.SenWait instead of calling it
             // directly.
             TextSender.SenWait(this.verifyButton, new TextSender.zmqSenFunction(this.SendVerification));
         }
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void StartCountdown()
         {
             this.countdownTimer = new System.Windows.Forms.Timer();
@@ -54,7 +50,6 @@ namespace App.PhoneVerification
             this.countdownTimer.Enabled = true;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         protected override void Dispose(bool disposing)
         {
             if (disposing && this.components != null)
@@ -64,7 +59,6 @@ namespace App.PhoneVerification
             base.Dispose(disposing);
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void InitializeComponent()
         {
             this.inputPanel = new SkyPanel();
@@ -166,7 +160,6 @@ namespace App.PhoneVerification
             this.resultPanel.PerformLayout();
             base.ResumeLayout(false);
         }
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void SendVerification()
         {
             zmq安全验证 sj = new zmq安全验证();
@@ -212,7 +205,6 @@ namespace App.PhoneVerification
                 }
             }
         }
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void CountdownTimer_Tick(object sender, EventArgs e)
         {
             Label label1 = this.countdownLabel;

@@ -1,7 +1,6 @@
 using System;
 using System.ComponentModel;
 using System.Drawing;
-using System.Runtime.CompilerServices;
 using System.Windows.Forms;
 using CoreUI;
 
@@ -36,14 +35,12 @@ namespace Dialogs.Notice
             FormClosed += delegate { Confirmed = true; };
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         static NoticeForm()
         {
             // Runs once before the first instance, so resources the designer code loads can be
             // resolved.
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         protected override void Dispose(bool disposing)
         {
             // Only the managed dispose path frees components; components is never assigned here,
@@ -62,7 +59,6 @@ namespace Dialogs.Notice
         /// Required method for Designer support - do not modify
         /// the contents of this method with the code editor.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void InitializeComponent()
         {
             System.Resources.ResourceManager resources = new CoreUI.Properties.BlankResourceManager(typeof(NoticeForm).FullName, typeof(NoticeForm).Assembly);

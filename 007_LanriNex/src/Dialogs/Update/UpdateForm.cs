@@ -1,7 +1,6 @@
 using System;
 using System.ComponentModel;
 using System.Drawing;
-using System.Runtime.CompilerServices;
 using System.Windows.Forms;
 using CoreUI;
 
@@ -21,7 +20,6 @@ namespace Dialogs.Update
         private SkyPanel pnlTop;
         private RichTextBox lblTip1;
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         static UpdateForm()
         {
             // Must run before InitializeComponent reads any stored text or image.
@@ -32,7 +30,6 @@ namespace Dialogs.Update
             InitializeComponent();
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         protected override void Dispose(bool disposing)
         {
             // Skipped on the finalizer path, where other managed objects may already be gone.
@@ -50,7 +47,6 @@ namespace Dialogs.Update
         /// Required method for Designer support - do not modify
         /// the contents of this method with the code editor.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void InitializeComponent()
         {
             System.Resources.ResourceManager resources = new CoreUI.Properties.BlankResourceManager(typeof(UpdateForm).FullName, typeof(UpdateForm).Assembly);

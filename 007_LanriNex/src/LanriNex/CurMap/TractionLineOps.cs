@@ -15,7 +15,6 @@ namespace LanriNex.CurMap
 {
     public class TractionLineOps
     {
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public static int 刷新牵引线_()
         {
             int drawnCount = 0;
@@ -112,7 +111,6 @@ namespace LanriNex.CurMap
             }
             return drawnCount;
         }
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public static TractionLabel 执行(LandParcel zj, List<ObjDat> dks, List<LandParcel> zjs, List<TractionLabel> 牵引线列表, bool 是否牵引, bool 允许牵引到邻地, bool 标记为绿色, string 牵引线图层 = "牵引线", bool 压注记处理 = true)
         {
             ObjDat obj = zj.obj;
@@ -172,7 +170,6 @@ namespace LanriNex.CurMap
             }
             return null;
         }
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private static void 压注记自适应(LandParcel zj, List<LandParcel> zjs, ObjDat obj, int 尝试次数 = 30)
         {
             List<Point3d2> candidates = new List<Point3d2>();
@@ -293,17 +290,14 @@ namespace LanriNex.CurMap
             }
             objDat.Del();
         }
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public static bool 是否不压线(LandParcel zj, ObjDat obj)
         {
             return 是否不压线(zj.bodyBoxs, obj);
         }
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public static bool 是否不压注记(LandParcel zj, List<LandParcel> zjs)
         {
             return 是否不压注记(zj.box, zjs);
         }
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public static bool 是否不压注记(SortBox zj, List<LandParcel> zjs)
         {
             foreach (LandParcel item in zjs)
@@ -315,7 +309,6 @@ namespace LanriNex.CurMap
             }
             return true;
         }
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public static bool 压注记自适应(LandParcel zj, ObjDat obj, List<LandParcel> zjs, int 尝试次数 = 30)
         {
             double ratioStep = 1.0 / (double)尝试次数;
@@ -355,7 +348,6 @@ namespace LanriNex.CurMap
             zj.MoveEntity(chosen);
             return true;
         }
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public static bool 是否不压线(List<SortBox> boxs, ObjDat obj)
         {
             foreach (SortBox box in boxs)
@@ -374,7 +366,6 @@ namespace LanriNex.CurMap
             }
             return true;
         }
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public static bool 压线自适应(LandParcel zj, ObjDat obj, int 尝试次数 = 30)
         {
             double ratioStep = 1.0 / (double)尝试次数;
@@ -410,7 +401,6 @@ namespace LanriNex.CurMap
             zj.MoveEntity(chosen);
             return true;
         }
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public static TractionLabel 牵引注记(LandParcel zj, ObjDat zjObj, List<LandParcel> expZJ, List<ObjDat> expObjs, string 牵引线图层, List<TractionLabel> 牵引线列表, int 重试次数 = 1, bool 允许牵引到附近地块 = true)
         {
             // Leader lengths start at half the label height and step by half a height. The extra

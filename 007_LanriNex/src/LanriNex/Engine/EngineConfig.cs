@@ -96,7 +96,6 @@ namespace LanriNex.Engine
         public bool outShpIsZ;
 
         
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public static EngineConfig Read()
         {
             // Loads engineConfig.xml from the program folder; the factory supplies a default-filled
@@ -109,7 +108,6 @@ namespace LanriNex.Engine
         /// Defaults set here stand for any setting left unset; fields not assigned keep the
         /// language defaults (false, 0, null).
         /// </summary>
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public EngineConfig()
         {
             sz二次外推距离 = 30;

@@ -30,7 +30,6 @@ namespace LanveRix.MainUI
            ps.Add("LanriNex 底部面板", tabView);
        }
 
-       [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
        public static bool AddTab(string title, Control con)
        {
            // The palette and tab view are created lazily on the first added tab.
@@ -48,7 +47,6 @@ namespace LanveRix.MainUI
        private static TabCloseDel mTabCloseEvent;
        public static event TabCloseDel TabCloseEvent
        {
-           [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
            add
            {
                TabCloseDel oldHandler, curHandler;
@@ -62,7 +60,6 @@ namespace LanveRix.MainUI
                    oldHandler = System.Threading.Interlocked.CompareExchange(ref (mTabCloseEvent), newHandler, curHandler);
                } while (oldHandler != curHandler);
            }
-           [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
            remove
            {
                TabCloseDel oldHandler, curHandler;
@@ -77,13 +74,11 @@ namespace LanveRix.MainUI
        }
 
        static DockSides DS;
-       [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
        static TabOpBottom()
        {
            DS = DockSides.Bottom;
        }
 
-       [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
        static bool TabView_TabClose(int index, TabPar tab)
        {
            bool re = true;

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Runtime.CompilerServices;
 using SuperExcel.NOPI.Excel;
 
 namespace Sky.Script
@@ -26,7 +25,6 @@ namespace Sky.Script
         /// 下面两个方法一定要有的..尤其是这个方法
         /// </summary>
         /// <returns></returns>
-        [MethodImplAttribute(MethodImplOptions.NoInlining)]
         public override string ToString()
         {
             // String conversion yields 内容, which reads Value_Formula rather than the display
@@ -39,7 +37,6 @@ namespace Sky.Script
         /// across an application domain stay valid for as long as the domain lives, instead of
         /// failing once the default lease runs out.
         /// </summary>
-        [MethodImplAttribute(MethodImplOptions.NoInlining)]
         public override object InitializeLifetimeService()
         {
             return null;
@@ -50,7 +47,6 @@ namespace Sky.Script
         /// </summary>
         /// <param name="取值次数"></param>
         /// <returns></returns>
-        [MethodImplAttribute(MethodImplOptions.NoInlining)]
         public List<string> 向右取值(int 取值次数 = 0)
         {
             return cell.Get向右取值(取值次数);
@@ -60,7 +56,6 @@ namespace Sky.Script
         /// </summary>
         /// <param name="取值次数"></param>
         /// <returns></returns>
-        [MethodImplAttribute(MethodImplOptions.NoInlining)]
         public List<string> 向下取值(int 取值次数 = 0)
         {
             return cell.Get向下取值(取值次数);
@@ -71,12 +66,10 @@ namespace Sky.Script
         /// </summary>
         public object 值
         {
-            [MethodImplAttribute(MethodImplOptions.NoInlining)]
             get
             {
                 return cell.GetValue();
             }
-            [MethodImplAttribute(MethodImplOptions.NoInlining)]
             set
             {
                 cell.SetValue(value);
@@ -87,12 +80,10 @@ namespace Sky.Script
         /// </summary>
         public string 内容
         {
-            [MethodImplAttribute(MethodImplOptions.NoInlining)]
             get
             {
                 return cell.Value_Formula;
             }
-            [MethodImplAttribute(MethodImplOptions.NoInlining)]
             set
             {
                 // A null from a script is stored as an empty string, so the underlying cell never
@@ -112,12 +103,10 @@ namespace Sky.Script
             // This getter reads cell.Value, while 内容 reads cell.Value_Formula, so the two can
             // return different text for the same cell. The setter goes through 内容, so writing
             // either property behaves the same.
-            [MethodImplAttribute(MethodImplOptions.NoInlining)]
             get
             {
                 return cell.Value;
             }
-            [MethodImplAttribute(MethodImplOptions.NoInlining)]
             set
             {
                 // Delegating keeps the null-to-empty rule in one place.
@@ -130,7 +119,6 @@ namespace Sky.Script
         /// </summary>
         /// <param name="要替换的文本"></param>
         /// <param name="替换后的文本"></param>
-        [MethodImplAttribute(MethodImplOptions.NoInlining)]
         public void 替换(string 要替换的文本, string 替换后的文本)
         {
             cell.ReplaceRich(要替换的文本, 替换后的文本, "");
@@ -140,7 +128,6 @@ namespace Sky.Script
         /// 写内容到当前单元格
         /// </summary>
         /// <param name="obj"></param>
-        [MethodImplAttribute(MethodImplOptions.NoInlining)]
         public void 写(object obj)
         {
             cell.SetValue(obj);
@@ -151,12 +138,10 @@ namespace Sky.Script
         /// </summary>
         public string 批注
         {
-            [MethodImplAttribute(MethodImplOptions.NoInlining)]
             get
             {
                 return cell.GetComment();
             }
-            [MethodImplAttribute(MethodImplOptions.NoInlining)]
             set
             {
                 // As with 内容, null becomes an empty string before it reaches SetComment.
@@ -171,14 +156,12 @@ namespace Sky.Script
         /// </summary>
         public double 行高
         {
-            [MethodImplAttribute(MethodImplOptions.NoInlining)]
             get
             {
                 // Row and column sizing are addressed by the sheet name and indexes in 位置, not by
                 // cell. 位置 must describe the same cell for these to act on it.
                 return sheet.sheet.GetRowHeight(位置.工作表_名称, 位置.行号);
             }
-            [MethodImplAttribute(MethodImplOptions.NoInlining)]
             set
             {
                 sheet.sheet.SetRowHeight(位置.工作表_名称, 位置.行号, value);
@@ -189,12 +172,10 @@ namespace Sky.Script
         /// </summary>
         public double 列宽
         {
-            [MethodImplAttribute(MethodImplOptions.NoInlining)]
             get
             {
                 return sheet.sheet.GetColumnWidth(位置.工作表_名称, 位置.列号);
             }
-            [MethodImplAttribute(MethodImplOptions.NoInlining)]
             set
             {
                 sheet.sheet.SetColumnWidth(位置.工作表_名称, 位置.列号, value);
@@ -208,7 +189,6 @@ namespace Sky.Script
         /// <param name="字体大小"></param>
         /// <param name="字体颜色"></param>
         /// <param name="是否有下划线"></param>
-        [MethodImplAttribute(MethodImplOptions.NoInlining)]
         public void 字体(string 字体名称, double 字体大小, 颜色 字体颜色 = 颜色.黑色, bool 是否有下划线 = false)
         {
             // Only the numeric value of the 颜色 member reaches SetFont. Renumbering the enum
@@ -222,7 +202,6 @@ namespace Sky.Script
         /// <param name="字体大小"></param>
         /// <param name="字体颜色"></param>
         /// <param name="是否有下划线"></param>
-        [MethodImplAttribute(MethodImplOptions.NoInlining)]
         public void 字体(string 文本, string 字体名称, double 字体大小, 颜色 字体颜色 = 颜色.黑色, bool 是否有下划线 = false)
         {
             // This overload styles the given text within the cell, while the one below styles a
@@ -236,7 +215,6 @@ namespace Sky.Script
         /// <param name="字体大小"></param>
         /// <param name="字体颜色"></param>
         /// <param name="是否有下划线"></param>
-        [MethodImplAttribute(MethodImplOptions.NoInlining)]
         public void 字体(int 起始位置, int 结束位置, string 字体名称, double 字体大小, 颜色 字体颜色 = 颜色.黑色, bool 是否有下划线 = false)
         {
             cell.SetPointRich(起始位置, 结束位置, 字体名称, 字体大小, (short)字体颜色, 是否有下划线);
@@ -247,7 +225,6 @@ namespace Sky.Script
         /// 研制一款专用于背影色的分式
         /// </summary>
         /// <param name="颜色"></param>
-        [MethodImplAttribute(MethodImplOptions.NoInlining)]
         public void 背景(颜色 颜色)
         {
             cell.SetBackColor((short)颜色);
@@ -256,7 +233,6 @@ namespace Sky.Script
         /// 研制一款专用于背影色的分式
         /// </summary>
         /// <param name="color"></param>
-        [MethodImplAttribute(MethodImplOptions.NoInlining)]
         public void 背景(string color)
         {
             // The text is turned into a 颜色 member by name, and its numeric value is then passed as
@@ -270,7 +246,6 @@ namespace Sky.Script
         /// 研制一款专用于边框的软件
         /// </summary>
         /// <param name="粗细"></param>
-        [MethodImplAttribute(MethodImplOptions.NoInlining)]
         public void 边框(样式 粗细, 颜色 颜色, bool 上 = true, bool 下 = true, bool 左 = true, bool 右 = true)
         {
             // The four side flags default to true, so a call with only thickness and colour draws
@@ -281,7 +256,6 @@ namespace Sky.Script
         /// <summary>
         /// 这个属性返回或者设置单元格对齐方式
         /// </summary>
-        [MethodImplAttribute(MethodImplOptions.NoInlining)]
         public void 对齐(水平 水平, 垂直 垂直)
         {
             // The alignment enums are passed by numeric value, horizontal first, then vertical.
@@ -293,14 +267,12 @@ namespace Sky.Script
         /// </summary>
         public 单元格类型 类型
         {
-            [MethodImplAttribute(MethodImplOptions.NoInlining)]
             get
             {
                 // The property named 类型 maps to the underlying 格式 member, while 格式 below maps to
                 // DataFormat. The names cross over between the two layers.
                 return cell.格式;
             }
-            [MethodImplAttribute(MethodImplOptions.NoInlining)]
             set
             {
                 cell.格式 = value;
@@ -311,12 +283,10 @@ namespace Sky.Script
         /// </summary>
         public string 格式
         {
-            [MethodImplAttribute(MethodImplOptions.NoInlining)]
             get
             {
                 return cell.DataFormat;
             }
-            [MethodImplAttribute(MethodImplOptions.NoInlining)]
             set
             {
                 cell.DataFormat = value;
@@ -333,7 +303,6 @@ namespace Sky.Script
         /// </summary>
         /// <param name="列名"></param>
         /// <param name="行号"></param>
-        [MethodImplAttribute(MethodImplOptions.NoInlining)]
         public 单元格 复制(string 列名, int 行号, bool 是否复制行高列宽 = true)
         {
             // A size of 1 by 1 makes the target a single cell at the given column and row. This
@@ -351,7 +320,6 @@ namespace Sky.Script
         /// </summary>
         /// <param name="列号"></param>
         /// <param name="行号"></param>
-        [MethodImplAttribute(MethodImplOptions.NoInlining)]
         public 单元格 复制(int 列号, int 行号, bool 是否复制行高列宽 = true)
         {
             SheetCellPar par = new SheetCellPar(this.位置.工作表_名称, 列号, 行号, 1, 1);
@@ -364,7 +332,6 @@ namespace Sky.Script
         /// <param name="工作表名称"></param>
         /// <param name="列名"></param>
         /// <param name="行号"></param>
-        [MethodImplAttribute(MethodImplOptions.NoInlining)]
         public 单元格 复制(string 工作表名称, string 列名, int 行号, bool 是否复制行高列宽 = true)
         {
             // The target sheet is given by name here rather than taken from 位置.
@@ -378,7 +345,6 @@ namespace Sky.Script
         /// <param name="工作表名称"></param>
         /// <param name="列号"></param>
         /// <param name="行号"></param>
-        [MethodImplAttribute(MethodImplOptions.NoInlining)]
         public 单元格 复制(string 工作表名称, int 列号, int 行号, bool 是否复制行高列宽 = true)
         {
             SheetCellPar par = new SheetCellPar(工作表名称, 列号, 行号, 1, 1);
@@ -391,7 +357,6 @@ namespace Sky.Script
         /// <param name="工作表序号"></param>
         /// <param name="列名"></param>
         /// <param name="行号"></param>
-        [MethodImplAttribute(MethodImplOptions.NoInlining)]
         public 单元格 复制(int 工作表序号, string 列名, int 行号, bool 是否复制行高列宽 = true)
         {
             // The target sheet is given by index here, so SheetCellPar is built from a sheet
@@ -406,7 +371,6 @@ namespace Sky.Script
         /// <param name="工作表序号"></param>
         /// <param name="列号"></param>
         /// <param name="行号"></param>
-        [MethodImplAttribute(MethodImplOptions.NoInlining)]
         public 单元格 复制(int 工作表序号, int 列号, int 行号, bool 是否复制行高列宽 = true)
         {
             SheetCellPar par = new SheetCellPar(工作表序号, 列号, 行号, 1, 1);
@@ -422,7 +386,6 @@ namespace Sky.Script
         /// <param name="合并列数"></param>
         /// <param name="合并行数"></param>
         /// <returns>返回值为-1表示不能合并要合并的区域 否则返回合并后的行数</returns>
-        [MethodImplAttribute(MethodImplOptions.NoInlining)]
         public int 合并(int 合并列数, int 合并行数)
         {
             SheetCellPar par;
@@ -440,7 +403,6 @@ namespace Sky.Script
         /// <summary>
         /// 取消合并单元格
         /// </summary>
-        [MethodImplAttribute(MethodImplOptions.NoInlining)]
         public void 取消合并()
         {
             // Nothing is done unless 位置 marks this cell as merged.
@@ -457,7 +419,6 @@ namespace Sky.Script
         /// </summary>
         /// <param name="偏移量"></param>
         /// <param name="是否强制"></param>
-        [MethodImplAttribute(MethodImplOptions.NoInlining)]
         public double 自动行高(double 偏移量 = 0, bool 是否强制 = false)
         {
             // The height actually applied is returned, so scripts can read back the adjusted
@@ -471,7 +432,6 @@ namespace Sky.Script
         /// </summary>
         /// <param name="偏移量"></param>
         /// <param name="是否强制"></param>
-        [MethodImplAttribute(MethodImplOptions.NoInlining)]
         public double 自动列宽(double 偏移量 = 0, bool 是否强制 = false)
         {
             // The width actually applied is returned. Forcing recalculates even when nothing seems
@@ -484,7 +444,6 @@ namespace Sky.Script
         /// </summary>
         /// <param name="偏移量"></param>
         /// <param name="是否强制"></param>
-        [MethodImplAttribute(MethodImplOptions.NoInlining)]
         public double 自动字体大小(double 偏移量 = 0, bool 是否强制 = false)
         {
             // The font size actually applied is returned.
@@ -502,7 +461,6 @@ namespace Sky.Script
         /// <param name="左上角Y偏移"></param>
         /// <param name="右下角X偏移"></param>
         /// <param name="右下角Y偏移"></param>
-        [MethodImplAttribute(MethodImplOptions.NoInlining)]
         public void 图片(string 图片路径, int 左上角X偏移 = 0, int 左上角Y偏移 = 0, int 右下角X偏移 = 0, int 右下角Y偏移 = 0)
         {
             // The offsets are passed unchanged to SetValueImage. With all four at 0 the picture is
@@ -517,7 +475,6 @@ namespace Sky.Script
         /// <param name="左上角Y偏移"></param>
         /// <param name="右下角X偏移"></param>
         /// <param name="右下角Y偏移"></param>
-        [MethodImplAttribute(MethodImplOptions.NoInlining)]
         public void 图片(System.Drawing.Bitmap 位图, int 左上角X偏移 = 0, int 左上角Y偏移 = 0, int 右下角X偏移 = 0, int 右下角Y偏移 = 0)
         {
             cell.SetValueImage(位图, 左上角X偏移, 左上角Y偏移, 右下角X偏移, 右下角Y偏移);
@@ -531,7 +488,6 @@ namespace Sky.Script
         /// <param name="左上角Y偏移"></param>
         /// <param name="右下角X偏移"></param>
         /// <param name="右下角Y偏移"></param>
-        [MethodImplAttribute(MethodImplOptions.NoInlining)]
         public void 二维码(string 二维码内容, int 左上角X偏移 = 0, int 左上角Y偏移 = 0, int 右下角X偏移 = 0, int 右下角Y偏移 = 0, int 清晰度 = 512)
         {
             // The QR code is first rendered as a bitmap at the 清晰度 resolution, 512 by default. It
@@ -549,7 +505,6 @@ namespace Sky.Script
         /// <param name="左上角Y偏移"></param>
         /// <param name="右下角X偏移"></param>
         /// <param name="右下角Y偏移"></param>
-        [MethodImplAttribute(MethodImplOptions.NoInlining)]
         public void 条形码(string 条形码内容, int 左上角X偏移 = 0, int 左上角Y偏移 = 0, int 右下角X偏移 = 0, int 右下角Y偏移 = 0, int 清晰度 = 512)
         {
             // Barcodes follow the same path as QR codes: a bitmap at 清晰度, then placement through
@@ -573,7 +528,6 @@ namespace Sky.Script
         /// <param name="左上角Y偏移"></param>
         /// <param name="右下角X偏移"></param>
         /// <param name="右下角Y偏移"></param>
-        [MethodImplAttribute(MethodImplOptions.NoInlining)]
         public void 绘制文本(string 文本, double 字体大小 = 12, string 字体名称 = "宋体", 颜色 字体颜色 = 颜色.黑色, int 左上角X偏移 = 0, int 左上角Y偏移 = 0, int 右下角X偏移 = 0, int 右下角Y偏移 = 0)
         {
             // Passing false with colour 0 draws the text box without a border, which is the only
@@ -592,7 +546,6 @@ namespace Sky.Script
         /// <param name="左上角Y偏移"></param>
         /// <param name="右下角X偏移"></param>
         /// <param name="右下角Y偏移"></param>
-        [MethodImplAttribute(MethodImplOptions.NoInlining)]
         public void 绘制文本框(string 文本, double 字体大小 = 12, string 字体名称 = "宋体", 颜色 字体颜色 = 颜色.黑色, int 左上角X偏移 = 0, int 左上角Y偏移 = 0, int 右下角X偏移 = 0, int 右下角Y偏移 = 0,颜色 边框颜色=颜色.黑色)
         {
             // Passing true draws the box with a border in 边框颜色, which defaults to black.

@@ -1,6 +1,5 @@
 using SuperExcel.NOPI.Excel; 
 using System; 
-using System.Runtime.CompilerServices;
 
 namespace Sky.Script
 {
@@ -18,7 +17,6 @@ namespace Sky.Script
     public int 合并列数;
     public int 合并行数;
 
-    [MethodImpl(MethodImplOptions.NoInlining)]
     public override object InitializeLifetimeService()
     {
       return (object) null;
@@ -26,7 +24,6 @@ namespace Sky.Script
 
     public bool 是否合并
     {
-      [MethodImpl(MethodImplOptions.NoInlining)]
       get
       {
         // A cell counts as merged unless both spans are 1. For example, 1×1 gives false, 2×1 gives
@@ -37,31 +34,26 @@ namespace Sky.Script
       }
     }
 
-    [MethodImpl(MethodImplOptions.NoInlining)]
     public override string ToString()
     {
       return string.Format(Resources2.StringTable.GetString2(19428), (object) this.工作表_名称, (object) this.列名, (object) this.行号);
     }
 
-    [MethodImpl(MethodImplOptions.NoInlining)]
     internal static int ColumnNameToNumber(object _this, object value)
     {
       return ((Sheet) _this).NameToNum((string) value);
     }
 
-    [MethodImpl(MethodImplOptions.NoInlining)]
     internal static object NumberToColumnName(object _this, int value)
     {
       return (object) ((Sheet) _this).NumToName(value);
     }
 
-    [MethodImpl(MethodImplOptions.NoInlining)]
     internal static object GetCellParXValue(object _this)
     {
       return (object) ((CellPar) _this).xABC;
     }
 
-    [MethodImpl(MethodImplOptions.NoInlining)]
     internal static object FormatString(object format, object arg0, object arg1, object arg2)
     {
       return (object) string.Format((string) format, arg0, arg1, arg2);

@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.Linq;
 using CoreSYS;
 using SuperExcel.ExcelCore;
-using System.Runtime.CompilerServices;
 
 namespace Sky.Script
 {
@@ -15,7 +14,6 @@ namespace Sky.Script
 
         public 单元格 this[string 单元格名称]
         {
-            [MethodImpl(MethodImplOptions.NoOptimization)]
             get
             {
                 return 取单元格(单元格名称);
@@ -24,7 +22,6 @@ namespace Sky.Script
 
         public 单元格 this[string 工作表名称, string 单元格列名, int 单元格行号]
         {
-            [MethodImpl(MethodImplOptions.NoOptimization)]
             get
             {
                 return 取单元格(工作表名称, 单元格列名, 单元格行号);
@@ -49,7 +46,6 @@ namespace Sky.Script
 
         public 单元格 this[int 工作表序号, int 单元格列号, int 单元格行号]
         {
-            [MethodImpl(MethodImplOptions.NoOptimization)]
             get
             {
                 return 取单元格(工作表序号, 单元格列号, 单元格行号);
@@ -58,7 +54,6 @@ namespace Sky.Script
 
         public string 文件路径
         {
-            [MethodImpl(MethodImplOptions.NoOptimization)]
             get
             {
                 // A non-empty savePath takes precedence over the file the workbook was opened
@@ -71,7 +66,6 @@ namespace Sky.Script
 
         public string 文件名
         {
-            [MethodImpl(MethodImplOptions.NoOptimization)]
             get
             {
                 if (nx.savePath != "")
@@ -82,7 +76,6 @@ namespace Sky.Script
 
         public string 文件目录
         {
-            [MethodImpl(MethodImplOptions.NoOptimization)]
             get
             {
                 if (nx.savePath != "")
@@ -92,13 +85,11 @@ namespace Sky.Script
         }
 
         #region 保存
-        [MethodImpl(MethodImplOptions.NoOptimization)]
         public void 保存()
         {
             // This writes to whichever path 文件路径 currently resolves to.
             nx.Save(文件路径);
         }
-        [MethodImpl(MethodImplOptions.NoOptimization)]
         public void 另存(string 保存路径)
         {
             nx.Save(保存路径);
@@ -108,7 +99,6 @@ namespace Sky.Script
         #region 
         public List<单元格> 全部单元格
         {
-            [MethodImpl(MethodImplOptions.NoOptimization)]
             get
             {
                 // Each access builds a new list of new 单元格 wrappers. Cache the result instead of
@@ -121,7 +111,6 @@ namespace Sky.Script
             }
         }
 
-        [MethodImpl(MethodImplOptions.NoOptimization)]
         public List<单元格> 取某行全部单元格(int 工作表序号, int 行号)
         {
             List<单元格> l = new();
@@ -131,7 +120,6 @@ namespace Sky.Script
             return l;
         }
 
-        [MethodImpl(MethodImplOptions.NoOptimization)]
         public List<单元格> 取某行全部单元格(string 工作表名称, int 行号)
         {
             // The sheet name is resolved through the 工作表 field, so that field must be set before
@@ -140,7 +128,6 @@ namespace Sky.Script
             return 取某行全部单元格(sheetNum, 行号);
         }
 
-        [MethodImpl(MethodImplOptions.NoOptimization)]
         public List<单元格> 取某列全部单元格(int 工作表序号, int 列号)
         {
             List<单元格> l = new();
@@ -150,14 +137,12 @@ namespace Sky.Script
             return l;
         }
 
-        [MethodImpl(MethodImplOptions.NoOptimization)]
         public List<单元格> 取某列全部单元格(string 工作表名称, int 列号)
         {
             var sheetNum = 工作表.名称转序号(工作表名称);
             return 取某列全部单元格(sheetNum, 列号);
         }
 
-        [MethodImpl(MethodImplOptions.NoOptimization)]
         public List<单元格> 取某列全部单元格(string 工作表名称, string 列号)
         {
             // The column letters are turned into a number first, e.g. "AA" becomes 27. The numeric
@@ -166,20 +151,17 @@ namespace Sky.Script
             return 取某列全部单元格(工作表名称, columnNum);
         }
 
-        [MethodImpl(MethodImplOptions.NoOptimization)]
         public List<单元格> 取某列全部单元格(int 工作表序号, string 列号)
         {
             var columnNum = 字母转列号(列号);
             return 取某列全部单元格(工作表序号, columnNum);
         }
 
-        [MethodImpl(MethodImplOptions.NoOptimization)]
         单元格 NO名称(string position)
         {
             throw new ArgumentOutOfRangeException($"没有此工作表,请检查后重试 - {position}");
         }
 
-        [MethodImpl(MethodImplOptions.NoOptimization)]
         public 单元格 取单元格(string 单元格位置)
         {
             if (单元格位置 is null || 单元格位置.Trim() == "") return NO名称(单元格位置);
@@ -230,7 +212,6 @@ namespace Sky.Script
             return NO名称(单元格位置);
         }
 
-        [MethodImpl(MethodImplOptions.NoOptimization)]
         public 单元格 取单元格(string 工作表名称, string 单元格列名, int 单元格行号)
         {
             // The trailing 1, 1 ask for a single cell. A null result from GetCell is reported as a
@@ -242,7 +223,6 @@ namespace Sky.Script
             return new 单元格(nx, c);
         }
 
-        [MethodImpl(MethodImplOptions.NoOptimization)]
         public 单元格 取单元格(string 工作表名称, int 单元格列号, int 单元格行号)
         {
             SheetCellPar sc = new(工作表名称, 单元格列号, 单元格行号, 1, 1);
@@ -252,7 +232,6 @@ namespace Sky.Script
             return new 单元格(nx, c);
         }
 
-        [MethodImpl(MethodImplOptions.NoOptimization)]
         public 单元格 取单元格(int 工作表序号, string 单元格列名, int 单元格行号)
         {
             SheetCellPar sc = new(工作表序号, 单元格列名, 单元格行号, 1, 1);
@@ -262,7 +241,6 @@ namespace Sky.Script
             return new 单元格(nx, c);
         }
 
-        [MethodImpl(MethodImplOptions.NoOptimization)]
         public 单元格 取单元格(int 工作表序号, int 单元格列号, int 单元格行号)
         {
             SheetCellPar sc = new(工作表序号, 单元格列号, 单元格行号, 1, 1);
@@ -273,19 +251,16 @@ namespace Sky.Script
         }
         #endregion
 
-        [MethodImpl(MethodImplOptions.NoOptimization)]
         public string 列号转字母(int 列号)
         {
             return SuperExcel.ExcelCore.Cell.NumToABC(列号);
         }
 
-        [MethodImpl(MethodImplOptions.NoOptimization)]
         public int 字母转列号(string 字母)
         {
             return SuperExcel.ExcelCore.Cell.ABCToNum(字母);
         }
 
-        [MethodImpl(MethodImplOptions.NoOptimization)]
         public bool 区域复制(int codeSheet, int codeColumn, int codeRow, int newSheet, int newColumn, int newRow, int ColumnNumber, int RowNumber, bool 是否复制行高列宽 = true)
         {
             List<string> Lcell_name = new();
@@ -325,7 +300,6 @@ namespace Sky.Script
             return ok;
         }
 
-        [MethodImpl(MethodImplOptions.NoOptimization)]
         public bool 区域复制(int codeSheet, string codeColumn, int codeRow, int newSheet, string newColumn, int newRow, int ColumnNumber, int RowNumber, bool 是否复制行高列宽 = true)
         {
             List<string> Lcell_name = new();
@@ -356,7 +330,6 @@ namespace Sky.Script
             return ok;
         }
 
-        [MethodImpl(MethodImplOptions.NoOptimization)]
         public bool 区域复制(string codeSheet, int codeColumn, int codeRow, string newSheet, int newColumn,
             int newRow, int ColumnNumber, int RowNumber, bool 是否复制行高列宽 = true)
         {
@@ -390,7 +363,6 @@ namespace Sky.Script
             return ok;
         }
 
-        [MethodImpl(MethodImplOptions.NoOptimization)]
         public bool 区域复制(string codeSheet, string codeColumn, int codeRow, string newSheet, string newColumn, int newRow, int ColumnNumber, int RowNumber, bool 是否复制行高列宽 = true)
         {
             List<string> Lcell_name = new();

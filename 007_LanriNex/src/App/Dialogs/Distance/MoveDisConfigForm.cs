@@ -4,7 +4,6 @@ using RalvoDor._3输出.导航.MapForm;
 using System;
 using System.ComponentModel;
 using System.Drawing;
-using System.Runtime.CompilerServices;
 using System.Windows.Forms;
 using TDQQ.s9.ZDTConfig;
 
@@ -27,31 +26,26 @@ namespace App.Dialogs.Distance
 
 		private Button button1;
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public MoveDisConfigForm()
 		{
 			InitializeComponent();
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void SetMapSource(zdCachOp A_0)
 		{
 			moveDisConfigPanel.BindCache(A_0);
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public MoveDisConfig GetMoveDisConfig()
 		{
 			return moveDisConfigPanel.GetConfig();
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void SetMoveDisConfig(MoveDisConfig A_0)
 		{
 			moveDisConfigPanel.SetConfig(A_0);
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void button1_Click(object sender, EventArgs e)
 		{
 			// On invalid input the dialog stays open and the flag stays false.
@@ -62,7 +56,6 @@ namespace App.Dialogs.Distance
 			}
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		protected override void Dispose(bool A_0)
 		{
 			if (A_0 && components != null)
@@ -72,7 +65,6 @@ namespace App.Dialogs.Distance
 			base.Dispose(A_0);
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void InitializeComponent()
 		{
 			button1 = new Button();

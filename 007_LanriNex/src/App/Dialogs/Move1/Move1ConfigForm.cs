@@ -4,7 +4,6 @@ using RalvoDor._3输出.导航.MapForm;
 using System;
 using System.ComponentModel;
 using System.Drawing;
-using System.Runtime.CompilerServices;
 using System.Windows.Forms;
 using TDQQ.s9.ZDTConfig;
 
@@ -27,19 +26,16 @@ namespace App.Dialogs.Move1
 
         private Button button1;
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public Move1ConfigForm()
         {
             InitializeComponent();
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public void SetMapSource(zdCachOp A_0)
         {
             singleMovePanel.ApplyCache(A_0);
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void button1_Click(object sender, EventArgs e)
         {
             // Invalid input keeps the dialog open so the user can correct it; the flag is not set.
@@ -54,19 +50,16 @@ namespace App.Dialogs.Move1
         /// Reads the panel's current state, so call it after the dialog closes and only when
         /// ConfirmedClose is true.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public Move1Config GetMove1Config()
         {
             return singleMovePanel.GetConfig();
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public void SetMove1Config(Move1Config A_0)
         {
             singleMovePanel.SetConfig(A_0);
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         protected override void Dispose(bool A_0)
         {
             if (A_0 && components != null)
@@ -76,7 +69,6 @@ namespace App.Dialogs.Move1
             base.Dispose(A_0);
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void InitializeComponent()
         {
             singleMovePanel = new SingleMovePanel();

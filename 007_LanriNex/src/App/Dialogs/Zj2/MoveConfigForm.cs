@@ -1,7 +1,6 @@
 using System;
 using System.ComponentModel;
 using System.Drawing;
-using System.Runtime.CompilerServices;
 using System.Windows.Forms;
 using TDQQ.s9.ZDTConfig;
 using FractionEditor;
@@ -22,13 +21,11 @@ namespace App.Dialogs.Zj2
         private System.ComponentModel.IContainer components;
         private Button okButton;
         private CuttingConfigEditor2 configEditor;
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public void ApplyOperation(global::RalvoDor._3输出.导航.MapForm.zdCachOp a)
         {
             configEditor.ApplyOperation(a);
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public MoveZJ2Config GetConfig()
         {
             // The cast assumes the editor's BuildConfig returns a MoveZJ2Config; any other type
@@ -36,13 +33,11 @@ namespace App.Dialogs.Zj2
             return (MoveZJ2Config) ReadConfig(configEditor);
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public void SetConfig(MoveZJ2Config a)
         {
             configEditor.LoadConfig(a);
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void OkButton_Click(object a, System.EventArgs b)
         {
             // Invalid input keeps the dialog open with Confirmed unchanged, so the user can
@@ -56,7 +51,6 @@ namespace App.Dialogs.Zj2
             }
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         protected override void Dispose(bool a)
         {
             // Managed components are released only on an explicit Dispose, not from the finalizer
@@ -73,7 +67,6 @@ namespace App.Dialogs.Zj2
             InitializeComponent();
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void InitializeComponent()
         {
             okButton = new System.Windows.Forms.Button();
@@ -103,7 +96,6 @@ namespace App.Dialogs.Zj2
             ResumeLayout(false);
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         static MoveConfigForm()
         {
             // Runs once per type, before the first instance is built, so the resource resolver is
@@ -111,62 +103,52 @@ namespace App.Dialogs.Zj2
             InitializeEnvironment();
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         internal static object ReadConfig(object a)
         {
             // Throws InvalidCastException if the argument is not a CuttingConfigEditor2.
             return ((CuttingConfigEditor2) (a)).BuildConfig();
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void SuspendControlLayout(object a)
         {
             ((Control) (a)).SuspendLayout();
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void SetAnchor(object a, AnchorStyles b)
         {
             ((Control) (a)).Anchor = b;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void SetLocation(object a, Point b)
         {
             ((Control) (a)).Location = b;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void SetTabIndex(object a, int b)
         {
             ((Control) (a)).TabIndex = b;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void SetUseVisualStyleBackColor(object a, bool b)
         {
             ((ButtonBase) (a)).UseVisualStyleBackColor = b;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void SetAutoScroll(object a, bool b)
         {
             ((ScrollableControl) (a)).AutoScroll = b;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void SetClientSize(object a, Size b)
         {
             ((Form) (a)).ClientSize = b;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void AddControl(object a, object b)
         {
             ((Control.ControlCollection) (a)).Add((Control) (b));
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void InitializeEnvironment()
         {
             // Called from a static constructor; an exception here makes the type unusable for the

@@ -1,7 +1,6 @@
 using System;
 using System.ComponentModel;
 using System.Drawing;
-using System.Runtime.CompilerServices;
 using System.Windows.Forms;
 using TDQQ.s9.ZDTConfig;
 using FractionEditor3;
@@ -17,7 +16,6 @@ namespace App.Dialogs.Zj3
         private System.ComponentModel.IContainer components;
         private FractionAnnotationPanel annotationPanel;
         private Button okButton;
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public MoveMapForm()
         {
             // These two calls run before InitializeComponent, so whatever they prepare exists
@@ -25,14 +23,12 @@ namespace App.Dialogs.Zj3
             InitializeComponent();
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public void ApplyOperation(global::RalvoDor._3输出.导航.MapForm.zdCachOp a)
         {
             // The cache operation goes to the panel as it is; this form keeps no copy of it.
             annotationPanel.LoadMapData(a);
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public MoveZJ3Config GetConfig()
         {
             // Returns the panel's result directly, with no validation, so callers should read it
@@ -40,13 +36,11 @@ namespace App.Dialogs.Zj3
             return annotationPanel.BuildConfig();
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public void SetConfig(MoveZJ3Config a)
         {
             annotationPanel.ApplyConfig(a);
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void OkButton_Click(object a, System.EventArgs b)
         {
             // The dialog stays open on invalid input, so only a validated press can set Accepted
@@ -59,7 +53,6 @@ namespace App.Dialogs.Zj3
             }
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         protected override void Dispose(bool a)
         {
             // Managed components are freed only when disposing explicitly.
@@ -70,7 +63,6 @@ namespace App.Dialogs.Zj3
             base.Dispose(a);
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void InitializeComponent()
         {
             annotationPanel = new FractionAnnotationPanel();
@@ -100,14 +92,12 @@ namespace App.Dialogs.Zj3
             ResumeLayout(false);
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         static MoveMapForm()
         {
             // Registers the resource resolver once per type, before any instance uses resources.
             InitializeEnvironment();
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         internal static bool IsMapValid(object a)
         {
             // The cast throws InvalidCastException for anything other than a
@@ -116,49 +106,41 @@ namespace App.Dialogs.Zj3
             return panel.ValidateInput();
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void SuspendControlLayout(object a)
         {
             ((Control) a).SuspendLayout();
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void SetAnchor(object a, AnchorStyles b)
         {
             ((Control) (a)).Anchor = b;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void SetLocation(object a, Point b)
         {
             ((Control) (a)).Location = b;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void SetName(object a, object b)
         {
             ((Control) (a)).Name = (string) b;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void SetTabIndex(object a, int b)
         {
             ((Control) (a)).TabIndex = b;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void SetUseVisualStyleBackColor(object a, bool b)
         {
             ((ButtonBase) (a)).UseVisualStyleBackColor = b;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void SetAutoScaleDimensions(object a, System.Drawing.SizeF b)
         {
             ((ContainerControl) (a)).AutoScaleDimensions = b;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         internal static object GetControls(object a)
         {
             // Returned as object so it can be passed to AddControl, which casts it back to
@@ -166,19 +148,16 @@ namespace App.Dialogs.Zj3
             return ((Control) (a)).Controls;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void AddControl(object a, object b)
         {
             ((Control.ControlCollection) (a)).Add((Control) (b));
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void SetText(object a, object b)
         {
             ((Control) (a)).Text = (string) b;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void InitializeEnvironment()
         {
         }

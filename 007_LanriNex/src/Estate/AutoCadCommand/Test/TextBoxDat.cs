@@ -3,7 +3,6 @@ namespace Estate.AutoCadCommand.Test
     using HelpEditLib;
     using RalvoDor;
     using System;
-    using System.Runtime.CompilerServices;
     using System.Windows.Forms;
 
 
@@ -56,7 +55,6 @@ namespace Estate.AutoCadCommand.Test
         /// <summary>
         /// 开始表单大项
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public ItemBase GetItem(KeyEventHandler textBox_KeyDown, EventHandler textBox1_GotFocus, MouseEventHandler textBox1_MouseMove, KeyEventHandler textBox1_KeyUp)
         {
             string titles = name;

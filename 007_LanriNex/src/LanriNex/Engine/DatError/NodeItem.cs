@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.Drawing;
 using System.Linq;
-using System.Runtime.CompilerServices;
 using System.Windows.Forms;
 
 using Autodesk.AutoCAD.DatabaseServices;
@@ -129,7 +128,6 @@ namespace LanriNex.Engine.DatError
         /// </summary>
         public int ErrorNum;
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static List<TreeNode> NodesToTree(List<NodeItem> ns) 
         {
             var re = new List<TreeNode>();
@@ -140,7 +138,6 @@ namespace LanriNex.Engine.DatError
             return re;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public int GetErrorCout() 
         {
             int errorCount = 0;
@@ -171,7 +168,6 @@ namespace LanriNex.Engine.DatError
         /// </summary>
         public ObjDat FirstObj
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
                 if (this.objs == null)
@@ -190,7 +186,6 @@ namespace LanriNex.Engine.DatError
                     }
                 }
             }
-            [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
                 // Setting replaces the whole list with a single object; any other objects in objs
@@ -208,7 +203,6 @@ namespace LanriNex.Engine.DatError
         /// 追踪定位对象
         /// </summary>
         /// <param name="zoom"></param>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public void flyhd(double zoom = 60, bool isTC = true)
         {
             FlyTo(zoom, isTC, true);
@@ -218,7 +212,6 @@ namespace LanriNex.Engine.DatError
         /// 追踪定位对象
         /// </summary>
         /// <param name="zoom"></param>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public void FlyTo(double zoom = 60, bool isTC = true, bool ishd = false)
         {
             //避免短时间多次触发fly内容
@@ -251,7 +244,6 @@ namespace LanriNex.Engine.DatError
             }
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public void FlyInternal(double zoom = 60, bool isTC = true, bool ishd = false)
         {
             //polyline代理到PolDat上
@@ -589,7 +581,6 @@ namespace LanriNex.Engine.DatError
         /// <summary>
         /// 删除对应的对象
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public void Del()
         {
             if (this.FirstObj != null)
@@ -612,7 +603,6 @@ namespace LanriNex.Engine.DatError
         /// <summary>
         /// 删除所有的对象，并通知数量
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public void DelAll()
         {
             int co = DeleteObjects();
@@ -623,7 +613,6 @@ namespace LanriNex.Engine.DatError
         /// 删除所有的对象。私有方法
         /// </summary>
         /// <returns></returns>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private int DeleteObjects()
         {
             int co = 0;
@@ -655,7 +644,6 @@ namespace LanriNex.Engine.DatError
         /// 获取ID值。
         /// </summary>
         /// <returns></returns>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public string GetID()
         {
             string s = "";
@@ -689,7 +677,6 @@ namespace LanriNex.Engine.DatError
         /// <summary>
         /// 使用此功能，请确定此节点属性为空
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public void RunXF()
         {
             // Both flags must be on. XFcode runs once per tag object, with progress shown every
@@ -728,7 +715,6 @@ namespace LanriNex.Engine.DatError
             }
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public NodeItem(ObjDat obj, NodeItem par, bool isError = true)
         {
             this.FirstObj = obj;
@@ -742,7 +728,6 @@ namespace LanriNex.Engine.DatError
             }
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public NodeItem(List<ObjDat> objs, NodeItem par, bool isError = true)
         {
             this.objs = objs;
@@ -760,7 +745,6 @@ namespace LanriNex.Engine.DatError
             this.text = text;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public NodeItem(List<ObjDat> objs, NodeItem par, string text, bool isError = true)
         {
             this.objs = objs;
@@ -773,7 +757,6 @@ namespace LanriNex.Engine.DatError
             this.isError = isError;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public NodeItem(List<Point3d2> ps, NodeItem par, string text, bool isUpVer = false, bool isError = true)
         {
             this.points = ps;
@@ -817,14 +800,12 @@ namespace LanriNex.Engine.DatError
             }
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public TreeNode GetNode()
         {
             int errornum;
             return GetNode(out errornum);
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public void SetFontColor(Color color)
         {
             this.fontColor = color;
@@ -834,7 +815,6 @@ namespace LanriNex.Engine.DatError
         #region 获取图标
         public ErrorIco NodeICO
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
                 if (par == null)
@@ -856,7 +836,6 @@ namespace LanriNex.Engine.DatError
         /// 获取返回treeview节点
         /// </summary>
         /// <returns></returns>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public TreeNode GetNode(out int errorNum)
         {
             // errorNum counts error leaves under this node; a leaf counts 1, a group sums its

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Runtime.CompilerServices;
 using Autodesk.AutoCAD.ApplicationServices;
 using Autodesk.AutoCAD.DatabaseServices;
 
@@ -50,7 +49,6 @@ public partial class CadEvent
     /// </summary>
     private CoreSYS.Time sDateTime;
     #endregion
-    [MethodImpl(MethodImplOptions.NoInlining)]
     public CadEvent()
     {
         // isOneRun lets the first UpLayer run even when nothing has changed.
@@ -68,25 +66,21 @@ public partial class CadEvent
         OnDocumentActivated(null, null);
     }
 
-    [MethodImpl(MethodImplOptions.NoInlining)]
     internal static DateTime GetNow()
     {
         return DateTime.Now;
     }
 
-    [MethodImpl(MethodImplOptions.NoInlining)]
     private void OnDocumentBecameCurrent(object sender, DocumentCollectionEventArgs e)
     {
         if (FileCurrent != null) FileCurrent();
     }
 
-    [MethodImpl(MethodImplOptions.NoInlining)]
     private void OnDocumentDestroyed(object sender, DocumentDestroyedEventArgs e)
     {
         if (FileClose != null) FileClose();
     }
 
-    [MethodImpl(MethodImplOptions.NoInlining)]
     private bool IsKnownWindow(IntPtr handle)
     {
         foreach (IntPtr item in winList)
@@ -102,7 +96,6 @@ public partial class CadEvent
         return false;
     }
 
-    [MethodImpl(MethodImplOptions.NoInlining)]
     private void OnDocumentActivated(object sender, DocumentCollectionEventArgs e)
     {
         if (LanveRix.CadUtil.doc == null) return;
@@ -136,7 +129,6 @@ public partial class CadEvent
         sRun.AddFunOne(UpLayer, 100);
     }
 
-    [MethodImpl(MethodImplOptions.NoInlining)]
     private void OnEnteringQuiescentState(object sender, EventArgs e)
     {
         //进入空闲状态
@@ -145,7 +137,6 @@ public partial class CadEvent
         sRun.AddFunOne(UpLayer, 100);
     }
 
-    [MethodImpl(MethodImplOptions.NoInlining)]
     public void UpLayer()
     {
         // Refresh is skipped while a command runs, with no drawing, or while a selection exists;
@@ -182,14 +173,12 @@ public partial class CadEvent
         }
     }
 
-    [MethodImpl(MethodImplOptions.NoInlining)]
     private void OnLeavingQuiescentState(object sender, EventArgs e)
     {
         //退出空闲状态可能是因为一个命令已经被执行或您正在编辑/选择实体（但状态还没结束）
         if (退出空闲 != null) 退出空闲();
     }
 
-    [MethodImpl(MethodImplOptions.NoInlining)]
     private void OnObjectModified(object sender, ObjectEventArgs e)
     {
         // Only viewport changes mark labels stale; other objects are ignored. The type is compared
@@ -202,7 +191,6 @@ public partial class CadEvent
         IsUpLayer = true;
     }
 
-    [MethodImpl(MethodImplOptions.NoInlining)]
     private void OnObjectAppended(object sender, ObjectEventArgs e)
     {
         if (e.DBObject.GetType().ToString() != "Autodesk.AutoCAD.DatabaseServices.Viewport") return;
@@ -210,7 +198,6 @@ public partial class CadEvent
         IsUpLayer = true;
     }
 
-    [MethodImpl(MethodImplOptions.NoInlining)]
     private void OnObjectErased(object sender, ObjectErasedEventArgs e)
     {
         if (e.DBObject.GetType().ToString() != "Autodesk.AutoCAD.DatabaseServices.Viewport") return;

@@ -25,7 +25,6 @@ namespace LanriNex.Engine.Exp
     public class ExpTool
     {
         //创建面积注记
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public bool zj1Muilfun(List<ObjectId> ids, bool isGroup = true)
         {
 
@@ -165,7 +164,6 @@ namespace LanriNex.Engine.Exp
 
 
         //创建面积注记
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public bool ExportTextLabels(List<ObjectId> ids, bool isGroup = true)
         {
 
@@ -260,7 +258,6 @@ namespace LanriNex.Engine.Exp
 
 
         //创建分数注记
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public bool ExportFractionLabels(List<ObjectId> ids, bool 禁用牵引 = false)
         {
 
@@ -346,7 +343,6 @@ namespace LanriNex.Engine.Exp
         }
 
         //创建分数+面积注记
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public bool ExportFractionAreaLabels(List<ObjectId> ids, bool 禁用牵引 = false)
         {
 
@@ -427,7 +423,6 @@ namespace LanriNex.Engine.Exp
         }
 
         //创建四至: 每个宗地各边外侧的邻宗地 (以宗地代码称之) 写出东南西北四至, 并绘制四至线
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public List<SZLine> ExportSZ(List<ObjectId> ids, double dis = 1, string lay = "四至线")
         {
             List<ObjDat> dats = new List<ObjDat>();
@@ -460,7 +455,6 @@ namespace LanriNex.Engine.Exp
         /// <summary>
         /// Returns the ids in the same order as the entities.
         /// </summary>
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public List<ObjectId> EnsToIds(List<Entity> ens)
         {
             List<ObjectId> ids = new List<ObjectId>();

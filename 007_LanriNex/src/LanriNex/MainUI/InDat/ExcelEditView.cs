@@ -86,13 +86,11 @@ namespace LanriNex.MainUI.InDat
 
 		private ToolStripButton toolStripButton1;
 
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public ExcelEditView()
 		{
 			InitializeComponent();
 		}
 
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public ExcelEditView(Layer layer, bool is内置编辑器 = false)
 		{
 			InitializeComponent();
@@ -118,7 +116,6 @@ namespace LanriNex.MainUI.InDat
 			};
 		}
 
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private void skyTree1_MouseUp(object sender, MouseEventArgs e)
 		{
 			// AfterSelect does not fire when the same node is clicked again, so MouseDown repeats
@@ -129,7 +126,6 @@ namespace LanriNex.MainUI.InDat
 			}
 		}
 
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private void AnBtn_AddExistTreeItem_Click()
 		{
 			if (currentTreeNode == null)
@@ -164,14 +160,12 @@ namespace LanriNex.MainUI.InDat
 			}
 		}
 
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private void treeView1_NodeMouseDoubleClick(object sender, TreeViewEventArgs e)
 		{
 			currentTreeNode = skyTree1.SelectedNode;
 			AnBtn_AddExistTreeItem_Click();
 		}
 
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private List<ObjDat> GetObjDat(string objName)
 		{
 			// Matches a sheet to the object group whose first object's type name equals the sheet
@@ -193,7 +187,6 @@ namespace LanriNex.MainUI.InDat
 		/// drawing objects with no row. Row matches are stored on each object under a reference
 		/// key, and excel2layer reads them afterwards.
 		/// </summary>
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private List<NodeItem> compareWithExcel(out int noObjDats, out int noInExcels, out NxOp nop, out int addZD, out int delZD, out int upZD)
 		{
 			List<NodeItem> nodes = new List<NodeItem>();
@@ -421,7 +414,6 @@ namespace LanriNex.MainUI.InDat
 			return nodes;
 		}
 
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private void NodeAdd(NodeItem sheet, NodeItem node)
 		{
 			node.ICO = 0;
@@ -431,7 +423,6 @@ namespace LanriNex.MainUI.InDat
 			}
 		}
 
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private void topBtn_Refresh_Click(object sender, EventArgs e)
 		{
 			topBtn_Refresh.Text = StringTable.GetString2(46182);
@@ -457,7 +448,6 @@ namespace LanriNex.MainUI.InDat
 			topBtn_Refresh.Enabled = true;
 		}
 
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private void showTree(List<NodeItem> nodes)
 		{
 			// When nothing was found, the tree panel collapses and a message is shown in its
@@ -495,7 +485,6 @@ namespace LanriNex.MainUI.InDat
 			skyTree1.EndUpdate();
 		}
 
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private bool AnBtn_AddXQDRw_SaveBase2_TabCloseEvent(int index, CoreUI.TabMenu.TabPar T)
 		{
 			if (T.con != this)
@@ -531,13 +520,11 @@ namespace LanriNex.MainUI.InDat
 			return true;
 		}
 
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private void zoomBtn_Click(object sender, EventArgs e)
 		{
 			splitContainer1.Panel1Collapsed = true;
 		}
 
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private void HidenFile(string fileName)
 		{
 			FileInfo fileInfo = new FileInfo(fileName);
@@ -547,7 +534,6 @@ namespace LanriNex.MainUI.InDat
 			}
 		}
 
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private int CharCompare(string item)
 		{
 			string[] items = item.Split(new char[1]
@@ -565,7 +551,6 @@ namespace LanriNex.MainUI.InDat
 			return 0;
 		}
 
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public List<string> zdSort(List<string> zds)
 		{
 			List<string> newZDs = new List<string>();
@@ -585,7 +570,6 @@ namespace LanriNex.MainUI.InDat
 			return newZDs;
 		}
 
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private bool createExcel(Layer layer, string excelPath)
 		{
 			NxOp newExcelWB = new NxOp();
@@ -731,7 +715,6 @@ namespace LanriNex.MainUI.InDat
 			return true;
 		}
 
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private void InitControl()
 		{
 			// Falls back to a folder under the run path when the current drawing file does not
@@ -787,7 +770,6 @@ namespace LanriNex.MainUI.InDat
 			label1.Visible = false;
 		}
 
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public void OpenExcel(string ExcelPath)
 		{
 			try
@@ -810,7 +792,6 @@ namespace LanriNex.MainUI.InDat
 			skyTitlePanel1.Refresh();
 		}
 
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private void topBtn_Save_Click(object sender, EventArgs e)
 		{
 			// Writing back happens only when the workbook or a cell selection shows edits;
@@ -825,7 +806,6 @@ namespace LanriNex.MainUI.InDat
 			}
 		}
 
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private bool SaveExcelToCad()
 		{
 			topBtn_Save.Text = StringTable.GetString2(46730);
@@ -843,7 +823,6 @@ namespace LanriNex.MainUI.InDat
 			return isSaveSuccess;
 		}
 
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private bool excel2layer()
 		{
 			int noObjDats;
@@ -976,7 +955,6 @@ namespace LanriNex.MainUI.InDat
 			return true;
 		}
 
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private void officeOp1_OnSelectCellEvent(List<SheetCell> sheetCellData, List<SheetNameCell> sheetData)
 		{
 			isInside = true;
@@ -990,7 +968,6 @@ namespace LanriNex.MainUI.InDat
 			}
 		}
 
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private void listNav(string sheetName, int sheetListNum, string VictorMapABC, int VictorMapX, int VictorMapY, string showStr)
 		{
 			txtSheetName = sheetName;
@@ -1013,13 +990,11 @@ namespace LanriNex.MainUI.InDat
 			zdValue = showStr;
 		}
 
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private void toolStripButton1_Click(object sender, EventArgs e)
 		{
 			OSEnvironment.OpenUrl(StringTable.GetString2(46838));
 		}
 
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		protected override void Dispose(bool disposing)
 		{
 			if (disposing && components != null)
@@ -1029,7 +1004,6 @@ namespace LanriNex.MainUI.InDat
 			base.Dispose(disposing);
 		}
 
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private void InitializeComponent()
 		{
 			components = new Container();
@@ -1256,14 +1230,12 @@ namespace LanriNex.MainUI.InDat
 			this.ResumeLayout(false);
 		}
 
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private void UpdateExcelWindow()
 		{
 			Point pointScr_ = skyTitlePanel4.PointToScreen(skyTitlePanel4.Location);
 			officeOp1.xls1.SetWindows(pointScr_.X, pointScr_.Y, skyTitlePanel4.Width, skyTitlePanel4.Height);
 		}
 
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private void ExcelEditView_SizeChanged(object sender, EventArgs e)
 		{
 			Point pointScr_ = skyTitlePanel4.PointToScreen(skyTitlePanel4.Location);
@@ -1274,7 +1246,6 @@ namespace LanriNex.MainUI.InDat
 		{
 			public List<CellGroup> groups = new List<CellGroup>();
 
-			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 			public void AddCellToGroups(Sky.Script.单元格 anchor, Sky.Script.单元格 cell, string text)
 			{
 				// Cells are grouped by the text of their anchor cell, and the first group with the

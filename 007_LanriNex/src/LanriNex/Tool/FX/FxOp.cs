@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Runtime.CompilerServices;
 using System.Windows.Forms;
 using Autodesk.AutoCAD.DatabaseServices;
 using Autodesk.AutoCAD.Geometry;
@@ -18,7 +17,6 @@ namespace LanriNex.Tool.FX
 {
     public partial class FxOp
     {
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static void run(List<ObjDat> obj, double rc, bool isSave = true)
         {
             foreach (var v in obj)
@@ -102,7 +100,6 @@ namespace LanriNex.Tool.FX
                 Indices = new List<int>();
             }
 
-            [MethodImpl(MethodImplOptions.NoInlining)]
             public List<TreeNode> GetNode()
             {
                 var l = new List<TreeNode>();
@@ -162,7 +159,6 @@ namespace LanriNex.Tool.FX
                 }
             }
 
-            [MethodImpl(MethodImplOptions.NoInlining)]
             public TreeNode GetNode()
             {
                 TreeNode node;
@@ -179,7 +175,6 @@ namespace LanriNex.Tool.FX
             }
 
 
-            [MethodImpl(MethodImplOptions.NoInlining)]
             public MergeVertex(Point3d2 z汇聚点, int index)
             {
                 this.z汇聚点 = z汇聚点;
@@ -199,7 +194,6 @@ namespace LanriNex.Tool.FX
                 Vertices = new List<MergeVertex>();
             }
 
-            [MethodImpl(MethodImplOptions.NoInlining)]
             public TreeNode GetNode()
             {
                 TreeNode node;
@@ -216,7 +210,6 @@ namespace LanriNex.Tool.FX
         }
 
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static int RunAndCount(List<ObjDat> obj, double rc, bool isSave = true)
         {
             int cout = 0;
@@ -322,7 +315,6 @@ namespace LanriNex.Tool.FX
             return cout;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private static void MergeToPoint(Point3d2 target, List<Point3d2> points, double tolerance, MergeVertex vertex, ObjDat source)
         {
             // Works on a copy so the closing duplicate vertex can be dropped; otherwise a closed
@@ -375,7 +367,6 @@ namespace LanriNex.Tool.FX
             }
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private static List<Point3d2> SnapToLine(List<Point3d2> points, List<Point3d2> line, double tolerance)
         {
             double ofset = 0.00001;

@@ -1,7 +1,6 @@
 using System.ComponentModel;
 using System.Data;
 using System.Drawing;
-using System.Runtime.CompilerServices;
 using System.Text;
 using System.Windows.Forms;
 namespace LanriNex.Tool.Pols
@@ -25,7 +24,6 @@ namespace LanriNex.Tool.Pols
 			this.InitializeComponent();
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		protected override void Dispose(bool disposing)
 		{
 			// components may be null when the designer added no container-owned items.
@@ -36,7 +34,6 @@ namespace LanriNex.Tool.Pols
 			base.Dispose(disposing);
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void InitializeComponent()
 		{
 			System.Resources.ResourceManager componentResourceManager = new CoreUI.Properties.BlankResourceManager(typeof(HDForm).FullName, typeof(HDForm).Assembly);

@@ -13,7 +13,6 @@ namespace LanveRix.Engine.CadDatOp
 
 		public int Cout
 		{
-			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 			get
 			{
 				// Throws if nothing was ever added, because objs is still null.
@@ -23,7 +22,6 @@ namespace LanveRix.Engine.CadDatOp
 
 		public T oneObj
 		{
-			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 			get
 			{
 				// Throws on an empty group; only the first element is returned.
@@ -31,7 +29,6 @@ namespace LanveRix.Engine.CadDatOp
 			}
 		}
 
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public void Add(T dat)
 		{
 			if (objs == null)
@@ -41,7 +38,6 @@ namespace LanveRix.Engine.CadDatOp
 			objs.Add(dat);
 		}
 
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public void Adds(List<T> dats)
 		{
 			if (objs == null)

@@ -15,7 +15,6 @@ namespace LanveRix.Engine.CadDatOp
 			ObjItem = new List<ObjRef<T>>();
 		}
 
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public ObjRef<T> GetObjRef(string name = "")
 		{
 			// Lookup creates a missing group, so even a read such as Cout adds an empty entry.
@@ -32,7 +31,6 @@ namespace LanveRix.Engine.CadDatOp
 			return objRef;
 		}
 
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public List<T> GetObjRefObjDats(params string[] name)
 		{
 			List<string> names = name.ToList();
@@ -51,13 +49,11 @@ namespace LanveRix.Engine.CadDatOp
 			return list;
 		}
 
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public int Cout(string name)
 		{
 			return GetObjRef(name).Cout;
 		}
 
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public void Add(string name, T obj)
 		{
 			ObjRef<T> objRef = GetObjRef(name);
@@ -70,7 +66,6 @@ namespace LanveRix.Engine.CadDatOp
 			objRef.Add(obj);
 		}
 
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public void Adds(string name, List<T> objs)
 		{
 			ObjRef<T> objRef = GetObjRef(name);

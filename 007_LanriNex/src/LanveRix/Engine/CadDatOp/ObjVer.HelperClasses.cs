@@ -70,7 +70,7 @@ namespace LanveRix.Engine.CadDatOp
 
       public double HalfPerimeter
       {
-        [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)] get
+        get
         {
           // Width plus height of the bounding box, which is half its perimeter, e.g. 30 for a box
           // 10 by 20.
@@ -82,7 +82,6 @@ namespace LanveRix.Engine.CadDatOp
       /// Every point is rotated by angDel degrees about cen, and the box is built from the rotated
       /// points, so it matches this angle only.
       /// </summary>
-      [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
       public RotatedPolyline(List<Point3d2> ps, double angDel, Point3d2 cen)
       {
         this.Points = new List<Point3d2>();
@@ -92,7 +91,6 @@ namespace LanveRix.Engine.CadDatOp
         this.box = new SortBox(this.Points);
       }
 
-      [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
       public void Draw() => ObjDat.CreatePolyline_(this.Points, 1, Resources2.StringTable.GetString2(9912), false);
     }
 
@@ -103,7 +101,6 @@ namespace LanveRix.Engine.CadDatOp
       public double SortKey;
       public string Label;
 
-      [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
       public EntityRecord(ObjDat a, string b, bool c, double d)
       {
         this.Source = a;
@@ -118,7 +115,6 @@ namespace LanveRix.Engine.CadDatOp
       public Polyline2d SourcePolyline2d;
       public ObjVer Owner;
 
-      [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
       internal void CopyPropertiesTo(Polyline z)
       {
         ((Entity) z).Layer = ((Entity) this.SourcePolyline2d).Layer;
@@ -258,7 +254,6 @@ namespace LanveRix.Engine.CadDatOp
       public Autodesk.AutoCAD.DatabaseServices.Polyline3d SourcePolyline3d;
       public ObjVer Owner;
 
-      [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
       internal void CopyPropertiesTo3d(Polyline z)
       {
         ((Entity) z).Layer = ((Entity) this.SourcePolyline3d).Layer;

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using System.Linq;
-using System.Runtime.CompilerServices;
 using Autodesk.AutoCAD.DatabaseServices;
 using Autodesk.AutoCAD.Runtime;
 using V3dCollection = System.Collections.Generic.List<ValneBex.GisBase.V3d>;
@@ -20,7 +19,6 @@ namespace LanveRix.Engine.CadDatOp
     public partial class ObjVer : ObjBase
     {
         //读HATCH
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private bool ReadHatch()
         {
             // A hatch counts as handled but adds no points.
@@ -31,7 +29,6 @@ namespace LanveRix.Engine.CadDatOp
         }
 
         //读Xline
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private bool ReadXline()
         {
             if (obj.type.typeCAD != CadObjType.Xline)
@@ -41,7 +38,6 @@ namespace LanveRix.Engine.CadDatOp
         }
 
         //读RasterImage
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private bool ReadRasterImage()
         {
             if (obj.type.typeCAD != CadObjType.RasterImage)
@@ -60,7 +56,6 @@ namespace LanveRix.Engine.CadDatOp
         }
 
         //读 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public bool IsReadVer()
         {
             // A raster image can be read here but not written (see IsWriteVer), so its frame
@@ -70,7 +65,6 @@ namespace LanveRix.Engine.CadDatOp
             return true;
         }
         //写 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public bool IsWriteVer()
         {
             // Types listed here have no write-back path that changes geometry, so callers must not
@@ -90,7 +84,6 @@ namespace LanveRix.Engine.CadDatOp
         /// <summary>
         ///  Point3d2 转 Coordinate
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static List<Coordinate> V3dToCoor(V3dCollection ps)
         {
             List<Coordinate> meshtemp = new List<Coordinate>();
@@ -104,7 +97,6 @@ namespace LanveRix.Engine.CadDatOp
             return meshtemp;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private List<Point3d2> RemoveBacktrackPoints(V3dCollection points)
         {
             // The points removed as backtracks are also stored in z删除的回头点 through the out
@@ -112,7 +104,6 @@ namespace LanveRix.Engine.CadDatOp
             return ExtractSimplifiedRing(points, out z删除的回头点);
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public bool 删除回头线和直线点()
         {
             // The original last point is taken before simplification because removal can drop it.
@@ -147,7 +138,6 @@ namespace LanveRix.Engine.CadDatOp
 
 
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private bool ReadPolyline2dVertices()
         {
             if (obj.type.typeCAD == CadObjType.Polyline2d)
@@ -184,7 +174,6 @@ namespace LanveRix.Engine.CadDatOp
             }
             return false;
         }
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private bool ReadPolyline3dVertices()
         {
             if (obj.type.typeCAD == CadObjType.Polyline3d)
@@ -217,7 +206,6 @@ namespace LanveRix.Engine.CadDatOp
             }
             return false;
         }
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private bool WritePolyline2d()
         {
             Polyline2dBuilder builder = new Polyline2dBuilder();
@@ -253,7 +241,6 @@ namespace LanveRix.Engine.CadDatOp
             LanveRix.CadUtil.DelEn_(builder.SourcePolyline2d);
             return true;
         }
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private bool WritePolyline3d()
         {
             Polyline3dBuilder builder = new Polyline3dBuilder();
@@ -283,7 +270,6 @@ namespace LanveRix.Engine.CadDatOp
 
             return true;
         }
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private bool ReadCircle()
         {
             if (obj.type.typeCAD != CadObjType.Circle)
@@ -298,7 +284,6 @@ namespace LanveRix.Engine.CadDatOp
         }
 
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private bool WriteCircle(bool b刷新 = false)
         {
             if (obj.type.typeCAD != CadObjType.Circle)
@@ -312,7 +297,6 @@ namespace LanveRix.Engine.CadDatOp
         }
 
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private bool ReadArc()
         {
             if (obj.type.typeCAD != CadObjType.Arc)
@@ -322,7 +306,6 @@ namespace LanveRix.Engine.CadDatOp
             ps.Add(new Point3d2(info_.Center.X, info_.Center.Y, info_.Center.Z));
             return true;
         }
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private bool WriteArc(bool b刷新 = false)
         {
             if (obj.type.typeCAD != CadObjType.Arc)
@@ -334,7 +317,6 @@ namespace LanveRix.Engine.CadDatOp
             return true;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private bool ReadMText()
         {
             if (obj.type.typeCAD != CadObjType.MText)
@@ -344,7 +326,6 @@ namespace LanveRix.Engine.CadDatOp
             ps.Add(new Point3d2(info_.Location.X, info_.Location.Y, info_.Location.Z));
             return true;
         }
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private bool WriteMText(bool b刷新 = false)
         {
             if (obj.type.typeCAD != CadObjType.MText)
@@ -356,7 +337,6 @@ namespace LanveRix.Engine.CadDatOp
             return true;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private bool ReadSpline()
         {
             // A spline counts as handled but adds no points.
@@ -366,7 +346,6 @@ namespace LanveRix.Engine.CadDatOp
 
             return true;
         }
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private bool WriteSpline(bool b刷新 = false)
         {
             if (obj.type.typeCAD != CadObjType.Spline)
@@ -374,7 +353,6 @@ namespace LanveRix.Engine.CadDatOp
             return true;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private bool ReadEllipse()
         {
             if (obj.type.typeCAD != CadObjType.Ellipse)
@@ -384,7 +362,6 @@ namespace LanveRix.Engine.CadDatOp
             ps.Add(new Point3d2(info_.Center.X, info_.Center.Y, info_.Center.Z));
             return true;
         }
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private bool WriteEllipse(bool b刷新 = false)
         {
             if (obj.type.typeCAD != CadObjType.Ellipse)
@@ -395,7 +372,6 @@ namespace LanveRix.Engine.CadDatOp
             return true;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private bool WriteHatch(bool b刷新 = false)
         {
             if (obj.type.typeCAD != CadObjType.Hatch)
@@ -403,7 +379,6 @@ namespace LanveRix.Engine.CadDatOp
             return true;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private bool WriteXline(bool b刷新 = false)
         {
             if (obj.type.typeCAD != CadObjType.Xline)

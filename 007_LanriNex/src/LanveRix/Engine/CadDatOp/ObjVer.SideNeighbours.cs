@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Runtime.CompilerServices;
 using ValneBex.GisBase;
 using LanriNex.Engine;
 using System.Windows.Forms;
@@ -16,7 +15,6 @@ namespace LanveRix.Engine.CadDatOp
         /// so the selector can compare them. The selector then may move that one line across the
         /// shared corner. Nothing is done if either list is empty.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void SwapLineEnds(List<V3dLine> v, List<V3dLine> item, EndpointSelector selector, szEnum s1, szEnum s2, double dis)
         {
             if (v.Count == 0 || item.Count == 0)
@@ -57,7 +55,6 @@ namespace LanveRix.Engine.CadDatOp
         /// on from the start of jzx, covering runs that wrap around. An empty szline is returned as
         /// is.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public List<V3dLine> Bug串线补丁(List<V3dLine> jzx, List<V3dLine> szline)
         {
             if (szline.Count == 0)
@@ -107,7 +104,6 @@ namespace LanveRix.Engine.CadDatOp
         /// give 8, 9, 0, 1. When s == e the result is empty. Indices out of range are skipped
         /// rather than thrown.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private List<V3dLine> CopyLineRange(List<V3dLine> alllines, int s, int e)
         {
             List<V3dLine> list = new List<V3dLine>();
@@ -135,7 +131,6 @@ namespace LanveRix.Engine.CadDatOp
         /// </summary>
         /// <param name="旋转纠偏度数">“四至”旋转视觉提高</param>
         /// <returns></returns>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public SZLine Get四至方位3(double 旋转纠偏度数 = 35)
         {
 
@@ -235,7 +230,6 @@ namespace LanveRix.Engine.CadDatOp
         /// share. Example: a side of 100 with a shared vertex 30 along gives 0.3, which qualifies.
         /// If neither side finds a shared vertex, both shares stay 1 and cp is kept.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public void 根据重叠设置四至点(int sp,ref int cp,int ep, List<ObjDat> objs)
         {
             if (sp < 0 || sp >= ps.Count)
@@ -344,7 +338,6 @@ namespace LanveRix.Engine.CadDatOp
         /// index 0 is therefore Count-2, not Count-1. A negative index counts from the end. Any
         /// out-of-range access returns null.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private Point3d2 GetPrevVertex(List<Point3d2> v1, int a)
         {
             Point3d2 result;
@@ -388,7 +381,6 @@ namespace LanveRix.Engine.CadDatOp
         /// Same closed-ring rule: the successor of the last index is index 1, skipping the repeated
         /// first point.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private Point3d2 GetNextVertex(List<Point3d2> v1, int a)
         {
             Point3d2 result;
@@ -436,7 +428,6 @@ namespace LanveRix.Engine.CadDatOp
         /// where the common boundary starts or ends. A vertex in the middle of a shared run, with
         /// both neighbours matching, does not count.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public bool 点是否重叠(List<ObjDat> objs, int i)
         {
             var sp = GetPrevVertex(ps, i);
@@ -493,7 +484,6 @@ namespace LanveRix.Engine.CadDatOp
             return pcp;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public void DrawSZLine(SZLine s, string lay = "0")
         {
 
@@ -515,7 +505,6 @@ namespace LanveRix.Engine.CadDatOp
             }
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static void SetNodeItem(LanriNex.Engine.DatError.NodeItem par, List<V3dLine> ls,int ico=0)
         {
             for (int i = 0; i < ls.Count; i++)
@@ -545,7 +534,6 @@ namespace LanveRix.Engine.CadDatOp
 
             }
         }
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public void Read四至(bool 是否处理内环, double dis, List<ObjDat> qsx, List<ObjDat> qsx2, List<ObjDat> sz, string drawLayer = "0")
         {
             List<ObjDat> nearby = new List<ObjDat>();
@@ -606,7 +594,6 @@ namespace LanveRix.Engine.CadDatOp
 
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public void Read四至内环(double dis, List<ObjDat> qsx, List<ObjDat> qsx2, List<ObjDat> sz, string drawLayer = "0")
         {
             List<ObjDat> nearby = new List<ObjDat>();
@@ -666,7 +653,6 @@ namespace LanveRix.Engine.CadDatOp
         /// the nearest one is kept as the outer parcel. Then features in sz join the candidates and
         /// the nearest of all gives the label.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public void Set四至(V3dLine line, double dis, List<ObjDat> qsx, List<ObjDat> sz)
         {
             List<double> distl = new List<double>();

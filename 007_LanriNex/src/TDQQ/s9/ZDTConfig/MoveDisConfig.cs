@@ -35,9 +35,6 @@ namespace TDQQ.s9.ZDTConfig
         /// <summary>
         /// 绘图
         /// </summary>
-        [System.Runtime.CompilerServices.MethodImpl(
-          System.Runtime.CompilerServices.MethodImplOptions.NoInlining
-        )]
         public System.Collections.Generic.List<CurDrawDat> Draw(CurDatConf conf,  curOp curs, double zoom, BellaLor.CurPar par, Point3d2 rotCen, boxPar boxRotation)
         {
             System.Collections.Generic.List<DistanceSegment> a = new System.Collections.Generic.List<DistanceSegment>();
@@ -49,9 +46,6 @@ namespace TDQQ.s9.ZDTConfig
         /// <summary>
         /// 绘图
         /// </summary>
-        [System.Runtime.CompilerServices.MethodImpl(
-System.Runtime.CompilerServices.MethodImplOptions.NoInlining
-)]
         public System.Collections.Generic.List<CurDrawDat> Draw(CurDatConf conf,  curOp curs, double zoom, BellaLor.CurPar par, Point3d2 rotCen, boxPar boxRotation, ref System.Collections.Generic.List<DistanceSegment> tabdats, out curOKDat cur, out ObjDat code)
         {
             cur = null;
@@ -85,9 +79,6 @@ System.Runtime.CompilerServices.MethodImplOptions.NoInlining
         /// <summary>
         /// 绘图
         /// </summary>
-        [System.Runtime.CompilerServices.MethodImpl(
-          System.Runtime.CompilerServices.MethodImplOptions.NoInlining
-        )]
         public System.Collections.Generic.List<CurDrawDat> Draw(curOp curs, CurDatConf conf, curOKDat dat, ObjDat code, double zoom, BellaLor.CurPar par, Point3d2 rotCen, boxPar boxRotation, ref System.Collections.Generic.List<DistanceSegment> tabs)
         {
             System.Collections.Generic.List<CurDrawDat> a = new System.Collections.Generic.List<CurDrawDat>();
@@ -142,9 +133,6 @@ System.Runtime.CompilerServices.MethodImplOptions.NoInlining
         /// <summary>
         /// 复制
         /// </summary>
-        [System.Runtime.CompilerServices.MethodImpl(
-System.Runtime.CompilerServices.MethodImplOptions.NoInlining
-)]
         public MoveDisConfig Copy()
         {
             MoveDisConfig config = new MoveDisConfig();
@@ -157,9 +145,6 @@ System.Runtime.CompilerServices.MethodImplOptions.NoInlining
 
         public override string 注记内容
         {
-            [System.Runtime.CompilerServices.MethodImpl(
-          System.Runtime.CompilerServices.MethodImplOptions.NoInlining
-        )]
             get
             {
                 return this.注记.注记.注记内容;
@@ -168,9 +153,6 @@ System.Runtime.CompilerServices.MethodImplOptions.NoInlining
 
         public override LanriNex.AnchorDat anchor
         {
-            [System.Runtime.CompilerServices.MethodImpl(
-          System.Runtime.CompilerServices.MethodImplOptions.NoInlining
-        )]
             get
             {
                 return CoreSYS.enumOp.TextToEnum<AnchorDat>(this.定位.对齐方式);
@@ -179,9 +161,6 @@ System.Runtime.CompilerServices.MethodImplOptions.NoInlining
 
         public override bool is禁用
         {
-            [System.Runtime.CompilerServices.MethodImpl(
-          System.Runtime.CompilerServices.MethodImplOptions.NoInlining
-        )]
             get
             {
                 return this.注记.注记.是否禁用;
@@ -246,9 +225,6 @@ System.Runtime.CompilerServices.MethodImplOptions.NoInlining
             /// <summary>
             /// 复制
             /// </summary>
-            [System.Runtime.CompilerServices.MethodImpl(
-          System.Runtime.CompilerServices.MethodImplOptions.NoInlining
-        )]
             public DistanceSegment Copy()
             {
                 DistanceSegment par = new DistanceSegment();
@@ -269,9 +245,6 @@ System.Runtime.CompilerServices.MethodImplOptions.NoInlining
             /// <summary>
             /// 获取
             /// </summary>
-            [System.Runtime.CompilerServices.MethodImpl(
-          System.Runtime.CompilerServices.MethodImplOptions.NoInlining
-        )]
             public static DistanceSegment GetPar(
                 ObjDat 裁剪后, Point3d2 v1, Point3d2 v2, CurPar par, Point3d2 rotCen, boxPar boxRotation, ObjDat code)
             {
@@ -321,9 +294,6 @@ System.Runtime.CompilerServices.MethodImplOptions.NoInlining
             /// <summary>
             /// 调整字头方向
             /// </summary>
-            [System.Runtime.CompilerServices.MethodImpl(
-          System.Runtime.CompilerServices.MethodImplOptions.NoInlining
-        )]
             public static Angle 调整字头方向(Angle rotang)
             {
                 // Angles strictly between 90 and 270 degrees are turned by 180 so the text is not
@@ -346,9 +316,6 @@ System.Runtime.CompilerServices.MethodImplOptions.NoInlining
             /// <summary>
             /// 计算垂直角度
             /// </summary>
-            [System.Runtime.CompilerServices.MethodImpl(
-          System.Runtime.CompilerServices.MethodImplOptions.NoInlining
-        )]
             void 计算垂直角度(ZJ_DisConfig 注记, double zoom, double dis, out Point3d2 注记点_final, out Angle rotang_final, out Point3d2 注记点)
             {
                 Angle rotang = Angle.FromDegrees(90.0);
@@ -390,9 +357,6 @@ System.Runtime.CompilerServices.MethodImplOptions.NoInlining
             /// <summary>
             /// 移动距离注记
             /// </summary>
-            [System.Runtime.CompilerServices.MethodImpl(
-          System.Runtime.CompilerServices.MethodImplOptions.NoInlining
-        )]
             public static Point3d2 移动距离注记(Entity en_txt, Point3d2 注记出发点, double dis, ZJ_DisConfig 注记, double fontHeight)
             {
                 SortBox box = new SortBox(en_txt);
@@ -424,9 +388,6 @@ System.Runtime.CompilerServices.MethodImplOptions.NoInlining
             /// <summary>
             /// 绘制注记
             /// </summary>
-            [System.Runtime.CompilerServices.MethodImpl(
-          System.Runtime.CompilerServices.MethodImplOptions.NoInlining
-        )]
             public CurDrawDat DrawZJ(ZJ_DisConfig 注记, AnchorConfig 定位, double zoom, ref List<DistanceSegment> noJzxs)
             {
                 double kd = GeometryMath.Distances(this.LineObject.Version.ps);
@@ -508,9 +469,6 @@ System.Runtime.CompilerServices.MethodImplOptions.NoInlining
             /// <summary>
             /// 端点是否重合
             /// </summary>
-            [System.Runtime.CompilerServices.MethodImpl(
-System.Runtime.CompilerServices.MethodImplOptions.NoInlining
-)]
             static bool IsSameSegment(Point3d2 a, Point3d2 b, Point3d2 c, Point3d2 d, double e = 1E-06)
             {
                 if ((GeometryMath.Distance2(a, c) < e) && (GeometryMath.Distance2(b, d) < e))
@@ -527,9 +485,6 @@ System.Runtime.CompilerServices.MethodImplOptions.NoInlining
             /// <summary>
             /// 直线合并
             /// </summary>
-            [System.Runtime.CompilerServices.MethodImpl(
-          System.Runtime.CompilerServices.MethodImplOptions.NoInlining
-        )]
             public static List<DistanceSegment> 直线合并(curOKDat cur, curOp curs, List<DistanceSegment> pars, ZJ_DisConfig zj)
             {
                 if (!zj.是否合并注记)
@@ -730,9 +685,6 @@ System.Runtime.CompilerServices.MethodImplOptions.NoInlining
             /// <summary>
             /// 是否可合并
             /// </summary>
-            [System.Runtime.CompilerServices.MethodImpl(
-              System.Runtime.CompilerServices.MethodImplOptions.NoInlining
-            )]
             static bool CanMerge(DistanceSegment a, DistanceSegment b, ZJ_DisConfig c)
             {
                 // Two segments can merge only when the turn at their shared point is within the

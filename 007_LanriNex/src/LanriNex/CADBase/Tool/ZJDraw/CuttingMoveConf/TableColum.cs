@@ -1,4 +1,3 @@
-using System.Runtime.CompilerServices;
 
 namespace LanriNex.CADBase.Tool.ZJDraw.CuttingMoveConf
 {
@@ -11,13 +10,11 @@ namespace LanriNex.CADBase.Tool.ZJDraw.CuttingMoveConf
 
 		public string 内容文本;
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		static TableColum()
 		{
 			global::LanriNex.CADBase.Tool.ZJDraw.CuttingMoveConf.TableColum.RunStaticInit();
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public TableColum Copy()
 		{
 			// Shallow copy; strings are immutable, so the copy is fully independent of the source.
@@ -27,7 +24,6 @@ namespace LanriNex.CADBase.Tool.ZJDraw.CuttingMoveConf
 			return result;
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static void RunStaticInit()
 		{
 		}
