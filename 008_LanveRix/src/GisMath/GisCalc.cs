@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using ValneBex.GisBase;
-using System.Runtime.CompilerServices;
 
 namespace GisMath
 {
@@ -196,7 +195,6 @@ namespace GisMath
         /// <param name="p">多边形的点</param>
         /// <param name="cen">参考点</param>
         /// <returns>角度和为正返回-1，为负返回1，否则返回0 </returns>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static int ClockWise(List<V3d> p, V3d cen)
         {
             double area = 0;
@@ -220,7 +218,6 @@ namespace GisMath
         /// </summary>
         /// <param name="ps"></param>
         /// <returns></returns>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static double calcArea(List<V3d> ps)
         {
             List<V3d> points = new List<V3d>(ps);
@@ -245,7 +242,6 @@ namespace GisMath
         /// <param name="vector1">二维向量1</param>
         /// <param name="vector2">二维向量2</param>
         /// <returns>外积值</returns>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static double Area(V3d vector1, V3d vector2)
         {
             // z component of the 2D cross product; positive when vector2 turns counter-clockwise
@@ -261,7 +257,6 @@ namespace GisMath
         /// <param name="vector1"></param>
         /// <param name="vector2"></param>
         /// <returns></returns>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static double Distance(V3d vector1, V3d vector2)
         {
             V3d t = new V3d(vector1, vector2);
@@ -274,7 +269,6 @@ namespace GisMath
         /// <param name="vector1"></param>
         /// <param name="vector2"></param>
         /// <returns></returns>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static V3d Center(V3d vector1, V3d vector2)
         {
             double x = (vector1.x + vector2.x) / 2;
@@ -282,7 +276,6 @@ namespace GisMath
             // The result is flattened to z = 0 whatever the inputs' z.
             return new V3d(x, y, 0.0);
         }
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static V3d Center(Circle_ Circle, V3d vector1, V3d vector2)
         {
             V3d vector = Center(vector1, vector2);
@@ -298,7 +291,6 @@ namespace GisMath
         /// <param name="point1"></param>
         /// <param name="point2"></param>
         /// <returns></returns>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static V3d Node(V3d point, V3d point1, V3d point2)
         {
             V3d returnValue;
@@ -329,7 +321,6 @@ namespace GisMath
             return returnValue;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static Matrix MatrixNodes(Matrix Matrix1, Matrix Matrix2)
         {
             Matrix rvalue = new Matrix();
@@ -352,7 +343,6 @@ namespace GisMath
         /// <param name="Circle"></param>
         /// <param name="point"></param>
         /// <returns></returns>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static V3d CircleNode(Circle_ Circle, V3d point)
         {
             double x = 0;
@@ -385,7 +375,6 @@ namespace GisMath
         /// <param name="point1"></param>
         /// <param name="point2"></param>
         /// <returns></returns>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static V3d[] CircleNodes(Circle_ Circle, V3d point1, V3d point2)
         {
             V3d point0 = Node(Circle.center, point1, point2);
@@ -411,7 +400,6 @@ namespace GisMath
             return new V3d[] { new V3d(point0.x - xPart, point0.y - yPart, 0), new V3d(point0.x + xPart, point0.y + yPart, 0) };
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static V3d Node(V3d point1, double slope1, V3d point2, double slope2)
         {
             // Intersection of two lines in point-slope form. Equal slopes divide by zero and yield

@@ -3,11 +3,9 @@ namespace GisMath
 	using ValneBex.GisBase;
 	using System;
 	using System.Collections.Generic;
-	using System.Runtime.CompilerServices;
 
 	public class LineDispose
 	{
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static void DSawpY(ref V3d DowY, ref V3d UpY)
 		{
 			if (UpY.y < DowY.y)
@@ -18,7 +16,6 @@ namespace GisMath
 			}
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static void DSawpX(ref V3d LeftX, ref V3d RightX)
 		{
 			if (LeftX.x > RightX.x)
@@ -29,7 +26,6 @@ namespace GisMath
 			}
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static V3d PolygonBZPoint(List<V3d> list, V3d zx = null)
 		{
 			Vector3dBox vector3dBox = new Vector3dBox(list);
@@ -110,7 +106,6 @@ namespace GisMath
 		/// then repeats on those points until one or two remain. With 4 points, two centroids
 		/// result, and their midpoint is returned. An empty list reaches the throw.
 		/// </summary>
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static V3d CalPolygonCenterPoint(List<V3d> list)
 		{
 			if (1 == list.Count)
@@ -133,7 +128,6 @@ namespace GisMath
 			throw new Exception(PartStrings.LanveRixStrings.Get(2456));
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static V3d CalTriCenterPoint(V3d pt1, V3d pt2, V3d pt3)
 		{
 			double x = (GetX(pt1) + pt2.X + GetX(pt3)) / 3.0;
@@ -142,7 +136,6 @@ namespace GisMath
 			return new V3d(x, y);
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static V3d CenterPoint(V3d[] Polygon)
 		{
 			if (!GisBool.CanPolygon(Polygon))
@@ -183,7 +176,6 @@ namespace GisMath
 			return vector;
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static V3d[] Smooth(V3d[] lines, int density)
 		{
 			// For an open line, only interior vertices get an arc; for a polygon, the last vertex
@@ -241,7 +233,6 @@ namespace GisMath
 			return @object;
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static List<V3d> SmoothLine(Trigon Trigon, int density)
 		{
 			// Cut a short tangent-like pair near the corner, then take the circumcircle through
@@ -265,7 +256,6 @@ namespace GisMath
 			return list;
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static List<V3d> Addpoint(Circle_ Circle, List<V3d> lines)
 		{
 			List<V3d> list = new List<V3d>();
@@ -278,7 +268,6 @@ namespace GisMath
 			return list;
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static V3d[] NormalLine(Trigon Trigon, Circle_ Circle)
 		{
 			// Project the circle centre onto each arm of the corner to find where the arc meets
@@ -320,7 +309,6 @@ namespace GisMath
 			return result;
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static V3d[] NormalLine(Trigon Trigon)
 		{
 			V3d[] result = new V3d[2];
@@ -339,7 +327,6 @@ namespace GisMath
 			return result;
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static V3d[] NormalLine(V3d point0, V3d point1, V3d point2)
 		{
 			// Point 2% of the way from point0 to point1; the same distance is then marked off
@@ -354,7 +341,6 @@ namespace GisMath
 			};
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static V3d PartPoint(V3d point0, V3d point1, double x)
 		{
 			double dx = point1.x - point0.x;
@@ -364,56 +350,47 @@ namespace GisMath
 			return new V3d(point0.x + dx, point0.y + dy, 0.0);
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static V3d PartPoint(V3d point0, V3d point1)
 		{
 			return PartPoint(point0, point1, 0.02);
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static double GetSlope(V3d v1, V3d v2)
 		{
 			// Infinite or NaN when the two x values are equal.
 			return (v1.y - v2.y) / (v1.x - v2.x);
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static double GetX(object a)
 		{
 			return ((V3d)a).X;
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static double GetY(object a)
 		{
 			return ((V3d)a).Y;
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static bool IsPolygon(object a)
 		{
 			return GisBool.CanPolygon((V3d[])a);
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static int CountOf(object a)
 		{
 			return ((List<V3d>)a).Count;
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static object NodeOf(object a, object b, object c)
 		{
 			return GisCalc.Node((V3d)a, (V3d)b, (V3d)c);
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static object CircleNodesOf(object a, object b, object c)
 		{
 			return GisCalc.CircleNodes((Circle_)a, (V3d)b, (V3d)c);
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static double DistanceOf(object a, object b)
 		{
 			return GisCalc.Distance((V3d)a, (V3d)b);

@@ -58,7 +58,6 @@ namespace LanveRix
         /// <param name="lon"></param>
         /// <param name="x"></param>
         /// <param name="y"></param>
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public static void LonlatToMercator(double lat, double lon,  out double x, out double y)
         {
             // 20037508.34 maps 180 degrees to metres. x is linear in the first argument, and y
@@ -79,7 +78,6 @@ namespace LanveRix
         /// <param name="y"></param>
         /// <param name="lat"></param>
         /// <param name="lon"></param>
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public static void MercatorToLonLat(double x, double y, out double lat, out double lon)
         {
             // Undoes the offsets before scaling. For example, x = -11390000 gives lat = 0.

@@ -30,7 +30,6 @@ namespace LanveRix
         /// <param name="经度"></param>
         /// <param name="x"></param>
         /// <param name="y"></param>
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public static void Wgs84To2000(double 纬度, double 经度, out double x, out double y)
         {
 
@@ -56,7 +55,6 @@ namespace LanveRix
         /// <param name="纬度"></param>
         /// <param name="经度"></param>
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public static void c2000ToWgs84(double x, double y, out double 纬度, out double 经度,int 带号=3)
         {
             // The central meridian depends only on the 115.40381543333334 longitude here, so every
@@ -76,7 +74,6 @@ namespace LanveRix
         //x,y 为高斯坐标
         //L0为中央经度
         //返回一个Tuple，result.x，result.y为大地坐标,单位为经纬度
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public static Tuple xyTowgs84(double x, double y, double L0)
         {
             double a = 6378137;
@@ -128,7 +125,6 @@ namespace LanveRix
 
         //由经度取得3度带中央经度
         //result=3度带带号*3/180 π
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public static double gaussLongToDegreen(double B, double L, int N)
         {
             // For example, L = 115.40 gives round(38.47) = 38, then 38 * 3 = 114 degrees, which is
@@ -139,7 +135,6 @@ namespace LanveRix
 
         //弧度转度分秒
         //返回double[3],分别表示度，分，秒
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public static double[] rad2dms(double rad)
         {
             double[] dms = new double[3];
@@ -156,7 +151,6 @@ namespace LanveRix
         //dms=[度，分，秒]
         //dec=度+分/60+秒/3600
         //result为十进制度数
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public static double dms2dec(double[] dms)
         {
             // For example, [114, 30, 36] gives 114 + 0.5 + 0.01 = 114.51.

@@ -4,7 +4,6 @@ namespace RasterColors
 
     internal partial class ColorRamps
     {
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public static LanveRix.Raster.ModelColor[] CreateGrayRamp(float a, float b)
         {
             LanveRix.Raster.ModelColor[] colors = new LanveRix.Raster.ModelColor[256];
@@ -19,7 +18,6 @@ namespace RasterColors
             return colors;
         }
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public static LanveRix.Raster.ModelColor[] CreateRainbowRamp(float a, float b)
         {
             // Each entry is filled field by field, with Max as the entry's upper bound, in the
@@ -65,7 +63,6 @@ namespace RasterColors
             return colors;
         }
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public static System.Drawing.Color GetColor(LanveRix.Raster.ModelColor[] modelColors, double value)
         {
             // Binary search over a table sorted by ascending Max; the table needs at least two
@@ -115,7 +112,6 @@ namespace RasterColors
             return ToColor(modelColors[0].A, modelColors[0].R, modelColors[0].G, modelColors[0].B);
         }
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public static float[] ComputeHillshade(float[] array, int width, int height)
         {
             // The output has the same length and row-major layout as the input.
@@ -192,7 +188,6 @@ namespace RasterColors
             return datas;
         }
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public static System.Drawing.Color GrayColor(float value)
         {
             // Positive shade values are scaled so that 1 maps to 254. Zero and negative values
@@ -210,7 +205,6 @@ namespace RasterColors
             return ToColor((int)value, (int)value, (int)value);
         }
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public static System.Drawing.Color GetElevationColor(float alpha, float value, float maxa, float mina)
         {
             // The value is normalised to 0..1 across [mina, maxa] before the colour ramp is
@@ -254,7 +248,6 @@ namespace RasterColors
             return System.Drawing.Color.FromArgb((int)red, (int)green, (int)blue);
         }
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public static System.Drawing.Color GetDefaultElevationColor(float alpha, float value)
         {
             // The default range runs from -11000 to 8900, a span of 19900. An elevation of 0
@@ -263,7 +256,6 @@ namespace RasterColors
             return GetElevationColor(alpha, value, 8900f, -11000f);
         }
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public static System.Drawing.Color interpolate(float value)
         {
             // Inputs at or below 0 are lifted to 0.01 and inputs above 1 are capped at 1, so the
@@ -309,7 +301,6 @@ namespace RasterColors
             return System.Drawing.Color.FromArgb(0, (int)b, 255);
         }
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public static int index(int x, int y, int width)
         {
             // Row-major offset: cell (x, y) in a raster of the given width. For example, (3, 2)
@@ -317,7 +308,6 @@ namespace RasterColors
             return y * width + x;
         }
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public static float getValueAt(float[] datas, int x, int y, int width)
         {
             int i = index(x, y, width);
@@ -330,22 +320,16 @@ namespace RasterColors
             return datas[i];
         }
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static System.Drawing.Color ToColor(int alpha, int red, int green, int blue) { return System.Drawing.Color.FromArgb(alpha, red, green, blue); }
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static float GetCellValue(System.Object datas, int x, int y, int width) { return getValueAt((float[])datas, x, y, width); }
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static double Sine(double angle) { return Math.Sin(angle); }
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static int IndexOf(int x, int y, int width) { return index(x, y, width); }
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static System.Drawing.Color ToColor(int red, int green, int blue) { return System.Drawing.Color.FromArgb(red, green, blue); }
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static bool IsNaN(float value) { return float.IsNaN(value); }
     }
 }

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using CoreSYS;
 using System.Windows.Forms;
-using System.Runtime.CompilerServices;
 using System.Linq;
 using ValneBex.GisBase;
 namespace LanveRix.GisMath
@@ -42,7 +41,6 @@ namespace LanveRix.GisMath
             }
         }
         //求交点
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static List<V3d> ComputeNode(Line line, List<double> gridX, List<double> gridY, bool XorY, double radians)
         {
             List<V3d> vector3D = new List<V3d>();
@@ -104,7 +102,6 @@ namespace LanveRix.GisMath
         }
 
         //将交点添加链表
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static void AddNode(List<double> outX, List<double> outY, V3d node)
         {
             for (int i = 0; i < outY.Count; i++)
@@ -119,7 +116,6 @@ namespace LanveRix.GisMath
             outY.Add(node.y);
         }
         //合并交点，排序去重
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static bool Getlist(double x1, double y1, double x2, double y2, List<double> GridX, List<double> GridY, List<V3d> CoorList)
         {
             V3d start = new V3d(x1, y1);
@@ -153,7 +149,6 @@ namespace LanveRix.GisMath
             return true;
         }
         //交点排序
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static void Orderby(List<V3d> nodes, Line line, Rectangle rectangle)
         {
             //剔除多余的节点
@@ -192,7 +187,6 @@ namespace LanveRix.GisMath
         }
 
         //对度数的操作
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static double ToDegrees(double radians)
         {
             // The factor is about 180/π. As a float literal it carries roughly seven significant
@@ -201,7 +195,6 @@ namespace LanveRix.GisMath
         }
 
         //对弧度的操作
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static double ToRadians(double degrees)
         {
             // The factor is about π/180 and has float precision.
@@ -209,7 +202,6 @@ namespace LanveRix.GisMath
         }
 
         //判断点是否在矩形中
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static bool PointInsideTest(Rectangle rectangle, V3d point)
         {
             if ((point.y <= Math.Max(rectangle.VertexUpperLeft.y, rectangle.VertexLowerLeft.y)) && (point.y >= Math.Min(rectangle.VertexUpperLeft.y, rectangle.VertexLowerLeft.y)) && (point.x >= Math.Min(rectangle.VertexUpperLeft.x, rectangle.VertexUpperRight.x)) && (point.x <= Math.Max(rectangle.VertexUpperLeft.x, rectangle.VertexUpperRight.x)))
@@ -217,7 +209,6 @@ namespace LanveRix.GisMath
             return false;
         }
         //求点到点之间的弧度值，和角度值
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static void GetAngle(V3d point1, V3d point2, ref double radians, ref double degrees)
         {
             // Measures the direction from point2 toward point1, that is end to start when called
@@ -226,7 +217,6 @@ namespace LanveRix.GisMath
             degrees = ToDegrees(radians);
         }
         //求两点之间的距离
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static double P2PDistance(V3d point1, V3d point2)
         {
             double sum1 = ((point2.x - point1.x) * (point2.x - point1.x));
@@ -234,13 +224,11 @@ namespace LanveRix.GisMath
             return (Math.Sqrt(sum1 + sum2));
         }
         //另一种求两点之间的距离
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static double lineSpace(double x1, double y1, double x2, double y2)
         {
             return Math.Sqrt((x1 - x2) * (x1 - x2) + (y1 - y2) * (y1 - y2));
         }
         //点到直线的最短距离垂直点
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static double GetPointMinDis(V3d a, V3d b, V3d c)
         {
             V3d ok;
@@ -248,14 +236,12 @@ namespace LanveRix.GisMath
         }
 
         //点到直线的最短距离垂直点
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static double GetPointMinDis(V3d a, V3d b, V3d c, out V3d ok)
         {
             return GetPointXJ(a, b, c, out ok);
         }
 
         //点到多线段的最短距离垂直点
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static double GetPointPolMinDis(List<V3d> vs, V3d point)
         {
             // A polyline with fewer than two points has no segments and yields 0.
@@ -274,7 +260,6 @@ namespace LanveRix.GisMath
         }
 
         //点到多线段的最短距离垂直点,多线段与点的最短垂距，以及最短的垂直点，多线段在这里是不可交的
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static double GetPointPolMinDis(List<V3d> vs, V3d point, out V3d ok)
         {
             // A single point is handled as a distance to that point, since the loop would produce
@@ -306,7 +291,6 @@ namespace LanveRix.GisMath
         }
 
         //点到多区的最短距离垂直点，点到多区的垂距，多区之间是不可交的,面与点的垂距，垂准点
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static double GetPointPolMinDis(List<List<V3d>> vs, V3d point)
         {
             // Each ring is measured as an open polyline, so the edge between the last and first
@@ -324,7 +308,6 @@ namespace LanveRix.GisMath
             return dis[0];
         }
         //点到直线的最短距离垂直点
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static double GetPointXJ(V3d a, V3d b, V3d c)
         {
             V3d ok;
@@ -332,7 +315,6 @@ namespace LanveRix.GisMath
         }
 
         //多边形与多边形的最短距离
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static LineDisDat 多边形与多边形的最短距离(List<V3d> ps, List<V3d> ps2)
         {
             // Returns null on an empty input. A single-point polyline is passed in as a degenerate
@@ -359,7 +341,6 @@ namespace LanveRix.GisMath
         }
 
         //线与多边形的最短距离
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static LineDisDat 线与多边形的最短距离(List<V3d> ps, V3d a, V3d b)
         {
             if (ps.Count == 0)
@@ -382,7 +363,6 @@ namespace LanveRix.GisMath
             return dis[0];
         }
         //两线之间最短距离
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static LineDisDat 线与线之间的最短路径(V3d a1, V3d a2, V3d b1, V3d b2)
         {
             // The segment-to-segment distance is taken as the smallest of the four
@@ -410,7 +390,6 @@ namespace LanveRix.GisMath
         }
 
         //点到直线的最短距离垂直点
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static double GetPointXJ(V3d a, V3d b, V3d c, out V3d ok)
         {
             // The projection parameter is (AB·AC)/(AB·AB). Values below 0 clamp to a, and values
@@ -446,14 +425,12 @@ namespace LanveRix.GisMath
             return LineMath.lineSpace(ok.x, ok.y, c.x, c.y);
         }
         //点到多段线的垂距，垂点
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static double GetPointXJ(List<V3d> ps, V3d c)
         {
             V3d ok;
             return GetPointXJ(ps, c, out ok);
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         //点到多段线的垂距，垂点
         public static double GetPointXJ(List<V3d> ps, V3d c, out V3d ok)
         {

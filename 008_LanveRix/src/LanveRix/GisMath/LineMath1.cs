@@ -13,7 +13,6 @@ namespace LanveRix.GisMath
         //*******
         //***  直角栅格图与多条线段的相交的点
         //*******/
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public static bool Getlist(double x1, double y1, double x2, double y2, List<double> GridX, List<double> GridY, List<double> outX, List<double> outY)
         {
 
@@ -118,7 +117,6 @@ namespace LanveRix.GisMath
         //***  线段是否与栅格图相交
         //*******/
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public static Boolean LineRentangleIntersectTest(Rectangle rectangle, Line line)
         {
             // The four sides of the rectangle. Any side crossed by the segment gives true, but a
@@ -144,7 +142,6 @@ namespace LanveRix.GisMath
         //***  计算两条线段的交点，相交时输出交点
         //*******/
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public static Boolean ComputeNodes(Line line1, Line line2, ref V3d node)
         {
             double x1 = line1.StartingPoint.x;
@@ -182,7 +179,6 @@ namespace LanveRix.GisMath
         //***取数值小的元素
         //*******/
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public static double min(double a, double b)
         {
             // If either value is NaN, the comparison is false and b is returned; the same holds
@@ -201,7 +197,6 @@ namespace LanveRix.GisMath
         //***取数值大的元素
         //*******/
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public static double max(double a, double b)
         {
             double result;
@@ -217,7 +212,6 @@ namespace LanveRix.GisMath
         //***  判断点是否在矩形内部
         //*******/
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public static Boolean PointInsideTest(Rectangle rectangle, V3d point)
         {
             // Inclusive test on the x span of the upper corners and the y span of the left
@@ -232,7 +226,6 @@ namespace LanveRix.GisMath
         //***  根据两点计算连线与水平方向的夹角（弧度）
         //*******/
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public static Double GetAngle(V3d point1, V3d point2)
         {           
             // Both differences are made absolute, so the result is always between 0 and π/2
@@ -244,7 +237,6 @@ namespace LanveRix.GisMath
           * 已知两点 b、c 和一个顶点 a，求两边的夹角的度数的方法
           */
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public static Double Angle(V3d c, V3d a, V3d b)
         {
             double deta_x = b.x - a.x;
@@ -290,7 +282,6 @@ namespace LanveRix.GisMath
         /// <param name="point1"></param>
         /// <param name="point2"></param>
         /// <returns></returns>
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public static Double P2PDistance(V3d point1, V3d point2)
         {
             Double disX = (point2.x - point1.x) * (point2.x - point1.x);
@@ -307,7 +298,6 @@ namespace LanveRix.GisMath
         /// <param name="d"></param>
         /// <param name="rc"></param>
         /// <returns></returns>
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public static V3d GetLineIntersect_考虑重叠(V3d a, V3d b, V3d c, V3d d, double rc = 1e-8)
         {
             // Endpoints that coincide within rc are returned directly, because the strict side
@@ -336,7 +326,6 @@ namespace LanveRix.GisMath
         //***  计算两条线段的交点，不相交时返回null
         //***  端点重叠的情况由另外一个方法处理
         //*******/
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public static V3d GetLineIntersect(V3d a, V3d b, V3d c, V3d d, double rc = 1e-8)
         {
             // Signed doubled areas of triangles abc and abd. Opposite signs mean c and d lie on
@@ -368,7 +357,6 @@ namespace LanveRix.GisMath
         //***  取一条线段与多边形的第一个交点
         //*******/
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public static V3d GetLineIntersectOne(V3d[] ps, V3d a, V3d b, Double rc = 1e-8)
         {
             for (int i = 1; i < ps.Length; i++)
@@ -388,7 +376,6 @@ namespace LanveRix.GisMath
         //***  取一条线段与多边形的第一个交点，输出相交边的两个端点 l1、l2
         //*******/
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public static V3d GetLineIntersectOne_OutLine(V3d[] ps, V3d a, V3d b, out V3d l1, out V3d l2, double rc = 1e-8)
         {
             // If no edge is crossed, l1 and l2 are left holding the last edge tried, so callers
@@ -418,7 +405,6 @@ namespace LanveRix.GisMath
         /// <param name="b"></param>
         /// <param name="rc"></param>
         /// <returns></returns>
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public static List<V3d> GetLineIntersect(V3d[] ps, V3d a, V3d b, Double rc = 1e-8)
         {
             List<V3d> Vs = new List<V3d>();
@@ -448,7 +434,6 @@ namespace LanveRix.GisMath
         /// <param name="linev1"></param>
         /// <param name="linev2"></param>
         /// <returns></returns>
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public static V3d PointToPolygonIntersect(V3d[] dbx, V3d linev1, V3d linev2)
         {
             for (int i = 1; i < dbx.Length; i++)
@@ -474,7 +459,6 @@ namespace LanveRix.GisMath
         /// <param name="linev1"></param>
         /// <param name="linev2"></param>
         /// <returns></returns>
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public static List<V3d> PointToPolygonsIntersects(List<List<V3d>> pols, V3d linev1, V3d linev2)
         {
             List<V3d> vds = new List<V3d>();
@@ -491,7 +475,6 @@ namespace LanveRix.GisMath
         /// <param name="linev1"></param>
         /// <param name="linev2"></param>
         /// <returns></returns>
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public static List<V3d> PointToPolygonIntersects(List<V3d> dbx, V3d linev1, V3d linev2)
         {           
             double ff = 0;
@@ -667,7 +650,6 @@ namespace LanveRix.GisMath
 
 
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public static Boolean LineInterCircle(V3d ptStart, V3d ptEnd, V3d ptCenter, double Radius2, out V3d ptInter1,out V3d ptInter2)
         {
             // dlt runs from the start to the centre. u is the unit direction of the segment, and e
@@ -741,7 +723,6 @@ namespace LanveRix.GisMath
         /// <param name="v1"></param>
         /// <param name="v2"></param>
         /// <returns></returns>
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public static V3d PointToPolygonIntersect(V3d[] dbx, V3d linev1, V3d linev2, out double dis, out V3d v1, out V3d v2)
         {
             dis = 0.0;
@@ -770,7 +751,6 @@ namespace LanveRix.GisMath
             return null;
         }
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public static Boolean IsPolygonIntersect(V3d[] dbx, V3d linev1, V3d linev2)
         {
             for (int i = 1; i < dbx.Length; i++)
@@ -782,7 +762,6 @@ namespace LanveRix.GisMath
             }
             return false;
         }
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public static V3d PointToPolygonIntersectMin(V3d[] dbx, V3d CenV1, V3d v2)
         {
             List<V3d> aa = PointToPolygonIntersectDisUp(dbx, CenV1, v2);
@@ -797,7 +776,6 @@ namespace LanveRix.GisMath
             return null;
         }
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public static V3d PointToPolygonIntersectMax(V3d[] dbx, V3d CenV1, V3d v2)
         {
             // PointToPolygonIntersectDisUp returns null rather than an empty list when there is no
@@ -810,7 +788,6 @@ namespace LanveRix.GisMath
             return vd[vd.Count - 1]; ;
         }
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public static Boolean PointToPolygonIntersect(V3d[] dbx, V3d linev1, V3d linev2,ref List<V3d> vlist)
         {
             int n = 0;
@@ -838,7 +815,6 @@ namespace LanveRix.GisMath
         /// <param name="cenV"></param>
         /// <param name="v2"></param>
         /// <returns></returns>
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public static List<V3d> PointToPolygonIntersectDisUp(V3d[] dbx, V3d cenV, V3d v2)
         {
             List<V3d> vlist = new List<V3d>();
@@ -856,7 +832,6 @@ namespace LanveRix.GisMath
         {
             public V3d StartingPoint;//线段的起点坐标
             public V3d EndPoint;//线段的终点坐标
-            [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             public Line(V3d StartingPointS, V3d EndPointS)
             {
                 StartingPoint = StartingPointS;

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
-using System.Runtime.CompilerServices;
 
 namespace LanveRix.Raster
 {
@@ -23,7 +22,6 @@ namespace LanveRix.Raster
         /// <param name="filePath">栅格文件</param>
         /// <param name="latOffset">范围横向的平移量</param>
         /// <param name="lonOffset">范围纵向的平移量</param>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public DatasetOperate(string filePath, double latOffset, double lonOffset)
         {
             this.filePath = filePath;
@@ -63,21 +61,18 @@ namespace LanveRix.Raster
         /// <summary>
         /// 只有范围、没有数据的数据集（用于划分瓦片）
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public DatasetOperate(double lat1, double lon1, double lat2, double lon2)
         {
             Error = "";
             RasterList = new List<RasterOperate>();
             dataConf = new DataConfig { lat1 = lat1, lon1 = lon1, lat2 = lat2, lon2 = lon2 };
         }
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static void RegDat()
         {
             // This must run before any dataset is opened, otherwise GDAL has no drivers to read
             // the file.
             LanveRix.GdalReg.RegAll();                // 注册GDAL驱动（读取栅格数据前必执行）
         }
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public void Dispose()
         {
             // Band objects are released before the dataset they come from.
@@ -101,7 +96,6 @@ namespace LanveRix.Raster
         /// <param name="Width">控件宽度</param>
         /// <param name="Height">控件高度</param>
         /// <returns>绘制尺寸</returns>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public System.Drawing.Size GetDrawSize(int Width, int Height)
         {
             int width = Width;
@@ -127,7 +121,6 @@ namespace LanveRix.Raster
         /// <param name="Width">控件宽度</param>
         /// <param name="Height">控件高度</param>
         /// <returns>绘制尺寸</returns>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public System.Drawing.SizeF GetDrawSizeF(int Width, int Height)
         {
             System.Drawing.Size size = GetDrawSize(Width, Height);
@@ -138,23 +131,19 @@ namespace LanveRix.Raster
         /// </summary>
         /// <param name="tileStruct">瓦片</param>
         /// <returns>结果</returns>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public TileDat ReadRasterBitmap(TileStruct tileStruct)
         {
             return ReadRasterBitmap(tileStruct, true);
         }
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public TileDat ReadRasterBitmap(TileStruct tileStruct, bool isGrayscale)
         {
             // A tile is square in pixels, so PixeSize is used for both width and height.
             return ReadRasterBitmap(tileStruct.lat1, tileStruct.lon1, tileStruct.lat2, tileStruct.lon2, tileStruct.PixeSize, tileStruct.PixeSize, isGrayscale);
         }
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public TileDat ReadRasterBitmap(double lat1, double lon1, double lat2, double lon2, int xSize, int ySize)
         {
             return ReadRasterBitmap(lat1, lon1, lat2, lon2, xSize, ySize, true);
         }
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public TileDat ReadRasterBitmap(double lat1, double lon1, double lat2, double lon2, int xSize, int ySize, bool isGrayscale)
         {
             int x1, y1, x2, y2;
@@ -164,12 +153,10 @@ namespace LanveRix.Raster
             RasterOperate.CoorToPixe(lat2, lon2, out x2, out y2, dataConf);
             return ReadRasterBitmap(x1, y1, x2, y2, xSize, ySize, isGrayscale);
         }
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public TileDat ReadRasterBitmap(int x1, int y1, int x2, int y2, int xSize, int ySize)
         {
             return ReadRasterBitmap(x1, y1, x2, y2, xSize, ySize, true);
         }
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public TileDat ReadRasterBitmap(int x1, int y1, int x2, int y2, int xSize, int ySize, bool isGrayscale)
         {
             RasterStruct<byte> Red = null;
@@ -246,12 +233,10 @@ namespace LanveRix.Raster
         /// <summary>
         /// 获取高程像素
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public TileDat ReadRasterDEM(TileStruct tileStruct)
         {
             return ReadRasterDEM(tileStruct.lat1, tileStruct.lon1, tileStruct.lat2, tileStruct.lon2, tileStruct.PixeSize, tileStruct.PixeSize);
         }
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public TileDat ReadRasterDEM(double lat1, double lon1, double lat2, double lon2, int xSize, int ySize)
         {
             int x1, y1, x2, y2;
@@ -259,7 +244,6 @@ namespace LanveRix.Raster
             RasterOperate.CoorToPixe(lat2, lon2, out x2, out y2, dataConf);
             return ReadRasterDEM(x1, y1, x2, y2, xSize, ySize);
         }
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public unsafe TileDat ReadRasterDEM(int x1, int y1, int x2, int y2, int xSize, int ySize)
         {
             // Only the first band is treated as elevation. Any other bands are ignored here.
@@ -305,7 +289,6 @@ namespace LanveRix.Raster
         /// </summary>
         /// <param name="coorSize">坐标大小</param>
         /// <param name="pixeSize">像素大小</param>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public List<TileStruct> GetTileList(double coorSize, int pixeSize)
         {
             List<TileStruct> lst = new List<TileStruct>();
@@ -339,7 +322,6 @@ namespace LanveRix.Raster
         /// <param name="Level">分片的级别 0级是根分片大小</param>
         /// <param name="pixeSize">分片的像素大小 256 512</param>
         /// <returns>瓦片列表</returns>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public List<TileStruct> GetTileList(double zerSize, int Level, int pixeSize)
         {
             double coorSize = zerSize;
@@ -354,7 +336,6 @@ namespace LanveRix.Raster
         /// <summary>
         /// 判断瓦片和地图范围的关系
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private bool TileInside(double lat1, double lon1, double lat2, double lon2, out bool IsFull)
         {
             bool p1, p2, p3, p4;
@@ -385,7 +366,6 @@ namespace LanveRix.Raster
         /// <summary>
         /// 判断是否相交
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private bool TileIntersect(double lat1, double lon1, double lat2, double lon2, double lat3, double lon3)
         {
             if (lat3 <= lat1) return false;
@@ -397,7 +377,6 @@ namespace LanveRix.Raster
         /// <summary>
         /// 判断点是否在栅格范围内
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private bool TileInsidePoint(double lat, double lon)
         {
             // The raster box uses lat1 as the lower latitude bound and lat2 as the upper. For
@@ -417,7 +396,6 @@ namespace LanveRix.Raster
         /// <param name="latend">结束lat</param>
         /// <param name="lonsr">开始lon</param>
         /// <param name="lonend">结束lon</param>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void TileGlobalEx(double coorSize, out int latsr, out int latend, out int lonsr, out int lonend)
         {
             // 纬度坐标从西到东-180~180度
@@ -445,7 +423,6 @@ namespace LanveRix.Raster
         /// This is the upper raster value that this colour applies to.
         /// </summary>
         public float Max; // 栅格最大点
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public ModelColor(int a, int r, int g, int b, float max)
         {
             A = a;

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
-using System.Runtime.CompilerServices;
 using System.CodeDom.Compiler;
 using System.Data;
 using Microsoft.CSharp;
@@ -32,7 +31,6 @@ namespace ValneBex.GisBase
                 this.ybl = ybl;
             }
         }
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static string CpuExp(string exp)
         {
             DataTable dt = new DataTable();
@@ -46,13 +44,11 @@ namespace ValneBex.GisBase
                 return LanveRixStrings.Get(5362);
             }
         }
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static double CpuExpD(string exp)
         {
             if (double.TryParse(CpuExp(exp), out var v)) return v;
             return 0;
         }
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static void GetX1X2(V3d a, V3d b, V3d c, double x1x2, out V3d x1, out V3d x2)
         {
             x2 = new V3d();
@@ -77,7 +73,6 @@ namespace ValneBex.GisBase
         /// <summary>
         /// 计算角度
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static double From0to360(double ang)
         {
             if (ang >= 360)
@@ -86,7 +81,6 @@ namespace ValneBex.GisBase
                 ang += 360;
             return ang;
         }
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static Angle GetApproachingAngle(double ang, int num, double startAng)
         {
             //起始角度
@@ -124,7 +118,6 @@ namespace ValneBex.GisBase
         /// <param name="v1">最近的VECTOR</param>
         /// <param name="v2">最近的VECTOR</param>
         /// <param name="mouseP">鼠标点</param>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static V3d GetApproachingVector3d(V3d v1, V3d v2, V3d mouseP)
         {
             var dis = Distance(v2, mouseP);
@@ -139,13 +132,11 @@ namespace ValneBex.GisBase
         /// <summary>
         /// 计算弧长
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static double DistanceAngleBulge(V3d v1, V3d v2, double bulge)
         {
             BulgePar par;
             return DistanceAngleBulge(v1, v2, bulge, out par);
         }
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static double DistanceAngleBulge(V3d v1, V3d v2, double bulge, out BulgePar par)
         {
             par = new BulgePar();
@@ -320,7 +311,6 @@ namespace ValneBex.GisBase
         /// <summary>
         /// 计算两线段之间夹角
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static Angle angle(V3d o, V3d s, V3d e)
         {
             double cosfi, fi, norm;
@@ -341,7 +331,6 @@ namespace ValneBex.GisBase
         /// <summary>
         /// 计算两线段之间夹角
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static double angle_弯道(V3d o, V3d s, V3d e)
         {
             //1.推算o的延长线的一个端点
@@ -361,7 +350,6 @@ namespace ValneBex.GisBase
         /// <summary>
         /// 点到点集的最小距离
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static double DistanceMin(List<V3d> vs, V3d p)
         {
             double dis = double.MaxValue;
@@ -378,7 +366,6 @@ namespace ValneBex.GisBase
         /// <summary>
         /// LineVSLine
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static bool LineVSLine(List<V3d> vs1, List<V3d> vs2, double rc = 0.001)
         {
             if (vs1.Count != vs2.Count)
@@ -410,7 +397,6 @@ namespace ValneBex.GisBase
         /// <summary>
         /// 判断两线是否重合
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static bool Distance重复(V3d a1, V3d a2, V3d b1, V3d b2, double rc = 0.001)
         {
             if (Distance2(a1, b1) < rc)
@@ -428,7 +414,6 @@ namespace ValneBex.GisBase
         /// <summary>
         /// 两V的弧长，可以选择是否弧长
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static double Distance(V3d a, V3d b)
         {
             if (a.bulge != 0)
@@ -440,7 +425,6 @@ namespace ValneBex.GisBase
         /// <summary>
         /// 两V距离，不考虑弧长
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static double Distance2(V3d a, V3d b)
         {
             double dX = (b.x - a.x) * (b.x - a.x);
@@ -451,7 +435,6 @@ namespace ValneBex.GisBase
         /// <summary>
         /// 判断三条线的点是否在范围内
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static bool AinB(List<V3d> As, List<V3d> Bs, List<V3d> Cs, double rc = 0.00001)
         {
             if (Bs == null && Cs == null)
@@ -468,7 +451,6 @@ namespace ValneBex.GisBase
         /// <summary>
         /// 多段线总长度
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static double Distances(List<V3d> vs)
         {
             var all = 0.0;
@@ -481,7 +463,6 @@ namespace ValneBex.GisBase
         /// <summary>
         /// DistanceMinIndex
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static int DistanceMinIndex(List<V3d> list, V3d testP)
         {
             double min = double.MaxValue;
@@ -500,7 +481,6 @@ namespace ValneBex.GisBase
             return indexmin;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static int DistanceQZ(List<V3d> list, V3d testP, double h, double w, bool isTop)
         {
             List<double> tt = new List<double>();
@@ -541,7 +521,6 @@ namespace ValneBex.GisBase
         }
 
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         static bool IndexesInRange(List<V3d> list, params int[] indexs)
         {
             foreach (var item in indexs)
@@ -552,7 +531,6 @@ namespace ValneBex.GisBase
             return true;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static int GetMaxArgeIndex(List<V3d> ps, int cp, double deg = 5)
         {
 
@@ -581,7 +559,6 @@ namespace ValneBex.GisBase
             return cp;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         static List<double> GetAngles(List<V3d> ps, List<int> indexs)
         {
             List<double> vs = new List<double>();
@@ -593,7 +570,6 @@ namespace ValneBex.GisBase
             }
             return vs;
         }
-        [MethodImpl(MethodImplOptions.NoInlining)]
         static List<int> GetIndexB(int a, int cp)
         {
             if (cp == a - 1)
@@ -613,13 +589,11 @@ namespace ValneBex.GisBase
             return bList;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         static List<int> GettIndexE(int a, int cp)
         {
             return Z.Invertj(GetIndexB(a, cp));
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         static void GetIndex(int a, int b, out int pb, out int pe)
         {
             pb = b - 1;
@@ -633,7 +607,6 @@ namespace ValneBex.GisBase
         /// <summary>
         /// DistanceQZ2
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static int DistanceQZ2(List<V3d> list, V3d testP, double h, double w, bool isH)
         {
             List<temzz> ts = new List<temzz>();
@@ -675,7 +648,6 @@ namespace ValneBex.GisBase
         /// <summary>
         /// 点绕中心旋转角度
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static V3d Rotate(V3d o, Angle angle, V3d p)
         {
             double Ang = 0;
@@ -694,7 +666,6 @@ namespace ValneBex.GisBase
         /// <summary>
         /// 一个点 得到两条线的交点
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static V3d GetIntersection(V3d a1, V3d a2, V3d b1, V3d b2)
         {
             double a = 0;
@@ -739,7 +710,6 @@ namespace ValneBex.GisBase
         /// <param name="a1"></param>
         /// <param name="a2"></param>
         /// <returns></returns>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static List<InterV3d> GetBeelineBox(List<V3d> ps, V3d a1, V3d a2)
         {
             var cb = new CalBox(ps);
@@ -810,7 +780,6 @@ namespace ValneBex.GisBase
 
             return retitem;
         }
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static void Swap<T>(ref T a, ref T b)
         {
             T c = a;
@@ -826,7 +795,6 @@ namespace ValneBex.GisBase
         /// <param name="ok1">大于</param>
         /// <param name="ok2"></param>
         /// <returns></returns>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static bool GetIntersectionBox(List<V3d> ps, V3d a1, V3d a2, out InterV3d ok1, out InterV3d ok2)
         {
             ok1 = null;
@@ -857,7 +825,6 @@ namespace ValneBex.GisBase
 
             return true;
         }
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static V3d Extend(V3d a, V3d b, double distance)
         {
             var ab = Distance(a, b) + distance;
@@ -871,7 +838,6 @@ namespace ValneBex.GisBase
         /// <summary>
         /// 偏移若干
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static List<V3d> PolZoomOffset(List<V3d> closevs, double pyl)
         {
             List<V3d> oks = new List<V3d>();
@@ -943,7 +909,6 @@ namespace ValneBex.GisBase
         /// </summary>
         /// <param name="exp"></param>
         /// <returns></returns>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static string CShapExp(string exp)
         {
 
@@ -971,7 +936,6 @@ namespace ValneBex.GisBase
 
 
         }
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static V3d RotateExtend2(V3d a, V3d b, double distance, Angle ang)
         {
             var ab = Distance(a, b) + distance;
@@ -981,7 +945,6 @@ namespace ValneBex.GisBase
             return Rotate(a, ang, new V3d(a.x + ab, a.y));
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static V3d RotateExtend(V3d a, V3d b, double distance, Angle ang)
         {
             var c = Extend(a, b, distance);
@@ -993,7 +956,6 @@ namespace ValneBex.GisBase
         {
             public V3d v;
             public V3dLine l;
-            [MethodImpl(MethodImplOptions.NoInlining)]
             public InterV3d(V3d v, V3dLine l)
             {
                 this.v = v;

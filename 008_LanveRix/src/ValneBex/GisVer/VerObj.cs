@@ -4,7 +4,6 @@ namespace ValneBex.GisVer
     using LanveRix.Shape;
     using System;
     using System.Collections.Generic;
-    using System.Runtime.CompilerServices;
 
     public class VerObj : IDisposable
     {
@@ -14,7 +13,6 @@ namespace ValneBex.GisVer
         public VerGe Ge;
         public ZDop zd;
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public void SetGeometry()
         {
             OSGeo.OGR.Geometry geometryPoint = null, geometryPolygon = null;
@@ -71,7 +69,6 @@ namespace ValneBex.GisVer
             lay.lay.SetFeature(fe);
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public void Dispose()
         {
             // Ge.ge, when present, is taken and disposed before Ge is cleared; the
@@ -84,12 +81,10 @@ namespace ValneBex.GisVer
             fe = null;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public VerObj()
         {
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public VerObj(OSGeo.OGR.Feature fe, Lay lay)
         {
             this.lay = lay;
@@ -97,7 +92,6 @@ namespace ValneBex.GisVer
             zd = new ZDop(fe, lay);
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public VerObj(Lay lay, ValneBex.GisBase.V3d v, params string[] vals)
         {
             this.lay = lay;
@@ -105,7 +99,6 @@ namespace ValneBex.GisVer
             zd = new ZDop(lay, vals);
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public VerObj(Lay lay, ValneBex.GisBase.V3d v, List<string> vals)
         {
             this.lay = lay;
@@ -113,7 +106,6 @@ namespace ValneBex.GisVer
             zd = new ZDop(lay, vals.ToArray());
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public VerObj(Lay lay, List<ValneBex.GisBase.V3d> vs, List<string> vals)
         {
             this.lay = lay;
@@ -121,7 +113,6 @@ namespace ValneBex.GisVer
             zd = new ZDop(lay, vals.ToArray());
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public VerObj(Lay lay, List<List<ValneBex.GisBase.V3d>> vs, List<string> vals)
         {
             this.lay = lay;
@@ -129,7 +120,6 @@ namespace ValneBex.GisVer
             zd = new ZDop(lay, vals.ToArray());
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public VerObj(Lay lay, List<List<ValneBex.GisBase.V3d>> vs, params string[] vals)
         {
             this.lay = lay;
@@ -137,7 +127,6 @@ namespace ValneBex.GisVer
             zd = new ZDop(lay, vals);
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public VerObj(Lay lay, List<ValneBex.GisBase.V3d> vs, params string[] vals)
         {
             this.lay = lay;
@@ -145,13 +134,11 @@ namespace ValneBex.GisVer
             zd = new ZDop(lay, vals);
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public bool ReadVer()
         {
             return this.ReadVer(null);
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public bool ReadVer(OSGeo.OGR.Geometry t)
         {
             // Without a feature there is nothing to read from, even if a geometry is passed in.
@@ -176,13 +163,11 @@ namespace ValneBex.GisVer
             return true;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public bool ReadAll()
         {
             return this.ReadAll(null);
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public bool ReadAll(OSGeo.OGR.Geometry t)
         {
             if (fe == null)
@@ -205,7 +190,6 @@ namespace ValneBex.GisVer
             return false;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public bool ReadZD()
         {
             // Attributes are read lazily and only once; an existing ZDop is kept as is.
@@ -220,7 +204,6 @@ namespace ValneBex.GisVer
             return true;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public override string ToString()
         {
             string.Format(Ge.ToString(), new object[0]);
