@@ -6,7 +6,6 @@ using CoreSYS;
 using System.IO;
 using EDOfficeLib;
 using AxEDOfficeLib;
-using System.Runtime.CompilerServices;
 
 namespace TalraTo
 {
@@ -15,13 +14,11 @@ namespace TalraTo
         private AxEDOffice office;
         private OfficeOp eop;
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public bool PrintOut(WdPrintOutRange printRange, object fromPage, object toPage, object pages, object copies)
         {
             return office.PrintOut(printRange, fromPage, toPage, pages, copies);
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public void ShowPrintConfig(PrintConf pc)
         {
             string path = "";

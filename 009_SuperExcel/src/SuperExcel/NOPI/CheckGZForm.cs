@@ -1,6 +1,5 @@
 using SourceGrid;
 using System;
-using System.Runtime.CompilerServices;
 using System.Windows.Forms;
 
 namespace SuperExcel.NOPI
@@ -23,13 +22,11 @@ namespace SuperExcel.NOPI
             InitializeComponent();
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void comboBox1_SelectionChangeCommitted(object sender, EventArgs e)
         {
 
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void button3_Click(object sender, EventArgs e)
         {
             // Appends a fixed fragment at the caret's end; the textbox is never cleared between
@@ -37,13 +34,11 @@ namespace SuperExcel.NOPI
             textBox3.AppendText("中国");
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void button4_Click(object sender, EventArgs e)
         {
             textBox3.AppendText("省");
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void button2_Click(object sender, EventArgs e)
         {
             textBox3.AppendText("区");
@@ -69,7 +64,6 @@ namespace SuperExcel.NOPI
             base.Close();
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void comboBox1_SelectedIndexChanged(object sender, EventArgs e)
         {
             // Every index change appends the item with no separator, so picking the same entry
@@ -77,17 +71,14 @@ namespace SuperExcel.NOPI
             textBox3.AppendText(comboBox1.Text);
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void helpButtion1_Click(object sender, EventArgs e)
         {
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void CheckGZForm_Load(object sender, EventArgs e)
         {
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         protected override void Dispose(bool disposing)
         {
             if (disposing && (this.components != null))

@@ -16,7 +16,6 @@ namespace SuperExcel.NOPI.Excel
 		/// Every member carries NoInlining; keep the attribute on new members so they stay separate
 		/// frames in stack traces and profiling.
 		/// </summary>
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public Sheet(NxOp np) : base(np) {}
 
 		#region 表格基础操作
@@ -27,7 +26,6 @@ namespace SuperExcel.NOPI.Excel
 		public System.Collections.Generic.List<HSSFSheet> Sheets {
 			// Builds a new list from the workbook on every read, so each access costs one pass
 			// over all sheets; callers that index it in a loop rebuild it each time.
-			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 			get {
                   System.Collections.Generic.List<HSSFSheet> sheet_list = new System.Collections.Generic.List<HSSFSheet>();
                   for (int i = 0; i < SheetCout; i++) 
@@ -42,7 +40,6 @@ namespace SuperExcel.NOPI.Excel
 		/// 表格名称列表
 		/// </summary>
 		public System.Collections.Generic.List<string> SheetNames {
-			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 			get {
                  System.Collections.Generic.List<string> list = new System.Collections.Generic.List<string>();
                 foreach (HSSFSheet item in Sheets) 
@@ -57,7 +54,6 @@ namespace SuperExcel.NOPI.Excel
 		/// 表格总数
 		/// </summary>
 		public int SheetCout {
-			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 			get { return np.excel.NumberOfSheets; }
 		}
 
@@ -66,7 +62,6 @@ namespace SuperExcel.NOPI.Excel
 		/// </summary>
 		/// <param name="table">表格索引(从1开始)</param>
 		/// <returns></returns>
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public HSSFSheet GetSheet(int table)
 		{
 			// Valid range is 1..Count; 0, negatives and anything past the last sheet give null
@@ -90,7 +85,6 @@ namespace SuperExcel.NOPI.Excel
 		/// </summary>
 		/// <param name="name">表格名称</param>
 		/// <returns></returns>
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public HSSFSheet GetSheet(string name)
 		{
 			// Name match is exact and case-sensitive; the first sheet with that name wins.
@@ -109,7 +103,6 @@ namespace SuperExcel.NOPI.Excel
 		/// </summary>
 		/// <param name="name">表格名称</param>
 		/// <returns></returns>
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public int NameToNum(string name)
 		{
             // Returns the 1-based position, so 0 always means "not found"; callers subtract 1 to
@@ -129,7 +122,6 @@ namespace SuperExcel.NOPI.Excel
 		/// </summary>
 		/// <param name="num">序数(从1开始)</param>
 		/// <returns></returns>
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public string NumToName(int num)
 		{
 			HSSFSheet sheet = GetSheet(num);
@@ -146,7 +138,6 @@ namespace SuperExcel.NOPI.Excel
 		/// </summary>
 		/// <param name="name">表格名称</param>
 		/// <returns></returns>
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public HSSFSheet CreateSheet(string name)
 		{
 			// A name that already exists returns null and leaves the workbook unchanged, so null
@@ -169,7 +160,6 @@ namespace SuperExcel.NOPI.Excel
 		/// </summary>
 		/// <param name="name">表格名称</param>
 		/// <returns></returns>
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public bool DelSheet(string name)
 		{
 			HSSFSheet sheet = GetSheet(name);
@@ -188,7 +178,6 @@ namespace SuperExcel.NOPI.Excel
 		/// </summary>
 		/// <param name="name">原表格名称</param>
 		/// <param name="newName">新表格名称</param>
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public void RenName(string name, string newName)
 		{
 			// An unknown name gives NameToNum 0, so the index passed here is -1.
@@ -200,7 +189,6 @@ namespace SuperExcel.NOPI.Excel
 		/// </summary>
 		/// <param name="name">原表格名称</param>
 		/// <param name="newName">新表格名称</param>
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public HSSFSheet CopySheet(string name, string newName)
 		{
 			HSSFSheet sheet=GetSheet(name);
@@ -210,7 +198,6 @@ namespace SuperExcel.NOPI.Excel
 			return GetSheet(newName);
 		}
 
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public bool CopySheet2(string name, string newName)
 		{
 			// Reports success as true when a sheet named newName can be found after the copy.
@@ -230,7 +217,6 @@ namespace SuperExcel.NOPI.Excel
 		/// <param name="tabName">表格名</param>
 		/// <param name="y">行Y(从1开始)</param>
 		/// <param name="height">行高</param>
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public void SetRowHeight(string tabName,int y,double height)
 		{
 			var sheet = np.sheet.GetSheet(tabName);
@@ -258,7 +244,6 @@ namespace SuperExcel.NOPI.Excel
 		/// <param name="sheetIndex">行索引(从1开始)</param>
 		/// <param name="y">Y(从1开始)</param>
 		/// <param name="height">行高</param>
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public void SetRowHeight(int sheetIndex,int y,double height)
 		{
             HSSFSheet sheet = np.sheet.GetSheet(sheetIndex);
@@ -282,7 +267,6 @@ namespace SuperExcel.NOPI.Excel
 		/// <param name="tabName">表格名</param>
 		/// <param name="y">行Y(从1开始)</param>
 		/// <returns></returns>
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public double GetRowHeight(string tabName,int y)
 		{
 			var sheet = np.sheet.GetSheet(tabName);
@@ -302,7 +286,6 @@ namespace SuperExcel.NOPI.Excel
 		/// <param name="sheetIndex">行索引(从1开始)</param>
 		/// <param name="y">Y(从1开始)</param>
 		/// <returns></returns>
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public double GetRowHeight(int sheetIndex,int y)
 		{
 			var sheet = np.sheet.GetSheet(sheetIndex);
@@ -321,7 +304,6 @@ namespace SuperExcel.NOPI.Excel
 		/// <param name="x">列X(从1开始)</param>
 		/// <param name="width">列宽</param>
 		/// <param name="par">参数</param>
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public void SetColumnWidth(string tabName, int x, double width,int par=256)
 		{
 			var sheet = (HSSFSheet)np.sheet.GetSheet(tabName);
@@ -340,7 +322,6 @@ namespace SuperExcel.NOPI.Excel
 		/// <param name="xABC">列X(A1)</param>
 		/// <param name="width">列宽</param>
 		/// <param name="par">参数</param>
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public void SetColumnWidth(string tabName, string xABC, double width,int par=256)
 		{
 			// ABCToNum's result is passed as is, and the int overload subtracts 1, so the column
@@ -355,7 +336,6 @@ namespace SuperExcel.NOPI.Excel
 		/// <param name="y">列Y(从1开始)</param>
 		/// <param name="width">列宽</param>
 		/// <param name="par">参数</param>
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public void SetColumnWidth(int sheetIndex,int y, double width,int par=256)
 		{
 			HSSFSheet sheet = null;
@@ -371,7 +351,6 @@ namespace SuperExcel.NOPI.Excel
 		/// <param name="xABC">列X(A1)</param>
 		/// <param name="width">列宽</param>
 		/// <param name="par">参数</param>
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public void SetColumnWidth(int sheetIndex,string xABC, int width,int par=256)
 		{
 			// Same as the name-based overload: ABCToNum's result is passed as is, minus 1 in the
@@ -385,7 +364,6 @@ namespace SuperExcel.NOPI.Excel
 		/// <param name="tabName">表格名</param>
 		/// <param name="x">列X(从1开始)</param>
 		/// <returns></returns>
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public double GetColumnWidth(string tabName, int x)
 		{
             HSSFSheet sheet = (HSSFSheet)np.sheet.GetSheet(tabName);
@@ -404,7 +382,6 @@ namespace SuperExcel.NOPI.Excel
 		/// <param name="sheetIndex">行索引(从1开始)</param>
 		/// <param name="x">列X(从1开始)</param>
 		/// <returns></returns>
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public double GetColumnWidth(int sheetIndex, int x)
 		{
 			var sheet = np.sheet.GetSheet(sheetIndex);
@@ -421,7 +398,6 @@ namespace SuperExcel.NOPI.Excel
 		/// <param name="sheet_">表格(从1开始)</param>
 		/// <param name="y">行Y(从1开始)</param>
 		/// <returns></returns>
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public System.Collections.Generic.List<CellObj> GetRowXCells(int sheet_, int y)
 		{
 			var list = new System.Collections.Generic.List<CellObj>();
@@ -452,7 +428,6 @@ namespace SuperExcel.NOPI.Excel
 		/// <param name="sheet_">表格(从1开始)</param>
 		/// <param name="x">列X(从1开始)</param>
 		/// <returns></returns>
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public System.Collections.Generic.List<CellObj> GetColumnXCells(int sheet_, int x)
 		{
 			var list = new System.Collections.Generic.List<CellObj>();
@@ -482,7 +457,6 @@ namespace SuperExcel.NOPI.Excel
 		/// <param name="sheet">表格(从1开始)</param>
 		/// <param name="columnX">行Y(从1开始)</param>
 		/// <param name="num">行数量</param>
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public void InsertRowX(int sheet,int columnX,int num = 1) 
 		{
             HSSFSheet s = GetSheet(sheet);
@@ -502,7 +476,6 @@ namespace SuperExcel.NOPI.Excel
 		/// </summary>
 		/// <param name="sheet">表格</param>
 		/// <param name="columnX">行Y</param>
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public void DeleteRowX(int sheet,int columnX) 
 		{
 			var sheetT = GetSheet(sheet);
@@ -524,7 +497,6 @@ namespace SuperExcel.NOPI.Excel
 		/// <param name="sheet">表格</param>
 		/// <param name="codeY">被复制行Y(从1开始)</param>
 		/// <param name="toY">复制到行Y(从1开始)</param>
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public void CopyRow(int sheet, int codeY, int toY,bool isSetRowHeight=true) 
 		{
 			var sheetT = GetSheet(sheet);
@@ -546,7 +518,6 @@ namespace SuperExcel.NOPI.Excel
 		/// <param name="codeY">被复制行Y(从1开始)</param>
 		/// <param name="toY">复制到行Y(从1开始)</param>
 		/// <param name="Num">复制数量</param>
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public void CopyRows(int sheet, int codeY, int toY,int Num,bool isSetRowHeight=true)
 		{
 			for (int i = 0; i < Num; i++) 
@@ -562,7 +533,6 @@ namespace SuperExcel.NOPI.Excel
 		/// <param name="sheet">表格</param>
 		/// <param name="codeY">被复制行Y(从1开始)</param>
 		/// <param name="curY">当前行Y(从1开始)</param>
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public void CopyRowNew(int sheet, int codeY, int curY, int num = 1)
 		{
 			this.CopyRowNew(sheet,codeY,curY,num,(Sheet.ifClear)null);
@@ -575,7 +545,6 @@ namespace SuperExcel.NOPI.Excel
 		/// <param name="codeY">被复制行Y(从1开始)</param>
 		/// <param name="curY">当前行Y(从1开始)</param>
 		/// <param name="isClsfun">合并单元判断方法</param>
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public void CopyRowNew(int sheet, int codeY, int curY, int num, ifClear isClsfun)
 		{
 			HSSFSheet sheetTemp = np.sheet.GetSheet(sheet);
@@ -626,7 +595,6 @@ namespace SuperExcel.NOPI.Excel
 		/// <param name="codeY">被复制行Y(从1开始)</param>
 		/// <param name="curY">当前行Y(从1开始)</param>
 		/// <param name="isClsfun">合并单元判断方法</param>
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public void CopyRowNew2(int sheet, int codeY, int curY,int num, ifClear isClsfun)
 		{
 			for (int i = 0; i < num; i++) 
@@ -639,7 +607,6 @@ namespace SuperExcel.NOPI.Excel
 		/// <summary>
 		/// 插入,复制行
 		/// </summary>
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public void InsertRowX(int sheet, int codeY, int toY, int num, bool isClear)
 		{
             for (int i = 0; i < num; i++) 
@@ -652,7 +619,6 @@ namespace SuperExcel.NOPI.Excel
 		/// <summary>
 		/// 插入,复制行
 		/// </summary>
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public void InsertRowX2(int sheet, int codeY, int toY, int num)
 		{
             for (int i = 0; i < num; i++)
@@ -668,7 +634,6 @@ namespace SuperExcel.NOPI.Excel
 		/// <param name="codeY">源行Y(从1开始)</param>
 		/// <param name="curY">当前行Y(从1开始)</param>
 		/// <param name="num">行数量</param>
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public void InsertAndCopyNew(int sheet, int codeY, int curY, int num=1)
 		{
 			this.InsertAndCopyNew(sheet,codeY,curY,num,(Sheet.ifClear)null);
@@ -682,7 +647,6 @@ namespace SuperExcel.NOPI.Excel
 		/// <param name="curY">当前行Y(从1开始)</param>
 		/// <param name="num">行数量</param>
 		/// <param name="isClsfun">合并单元判断方法</param>
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public void InsertAndCopyNew(int sheet, int codeY, int curY, int num, ifClear isClsfun)
 		{
 			// Opens num empty rows first and then fills them, in that order. If codeY is at or
@@ -700,7 +664,6 @@ namespace SuperExcel.NOPI.Excel
 		/// <param name="curY">当前行Y(从1开始)</param>
 		/// <param name="num">行数量</param>
 		/// <param name="isClsfun">合并单元判断方法</param>
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public void InsertAndCopyNew2(int sheet, int codeY, int curY, int num, ifClear isClsfun)
 		{
 			// Same insert-then-copy order as above. Here every source row codeY..codeY+num-1 is
