@@ -1,13 +1,11 @@
 using NPOI.HSSF.UserModel;
 using NPOI.SS.UserModel;
 using System;
-using System.Runtime.CompilerServices;
 
 namespace Sky.Script
 {
     public class FontOp : NpBase
     {
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public FontOp(NxOp np) : base(np)
         {
         }
@@ -38,7 +36,6 @@ namespace Sky.Script
 
         public IFont font;
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public override object InitializeLifetimeService()
         {
             // Returning null gives this remoted object an infinite lease, so a proxy held across
@@ -46,7 +43,6 @@ namespace Sky.Script
             return null;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public void CreateFont(NxOp np)
         {
             // A font is created in the workbook at most once per FontDat; later calls keep the
@@ -78,7 +74,6 @@ namespace Sky.Script
         /// Compares the stored settings field by field and returns false on the first difference.
         /// FontHeight is not part of the comparison, and the argument must not be null.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public bool isEar(FontDat f)
         {
             if (f.Boldweight != Boldweight)
@@ -120,7 +115,6 @@ namespace Sky.Script
         /// Snapshots the current settings of an existing workbook font and keeps the font itself,
         /// so a later CreateFont call returns without creating another one.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static FontDat ForIFont(IFont font)
         {
             return new FontDat
@@ -149,7 +143,6 @@ namespace Sky.Script
     {
         public IFont font;
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public override object InitializeLifetimeService()
         {
             // Returning null gives this remoted object an infinite lease, so a proxy held across
@@ -157,7 +150,6 @@ namespace Sky.Script
             return null;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public bool isEra(FontObj f)
         {
             if (f.Boldweight != Boldweight)
@@ -197,12 +189,10 @@ namespace Sky.Script
 
         public short Boldweight
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
                 return font.Boldweight;
             }
-            [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
                 font.Boldweight = value;
@@ -211,12 +201,10 @@ namespace Sky.Script
 
         public short Charset
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
                 return font.Charset;
             }
-            [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
                 font.Charset = value;
@@ -225,12 +213,10 @@ namespace Sky.Script
 
         public short Color
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
                 return font.Color;
             }
-            [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
                 font.Color = value;
@@ -239,12 +225,10 @@ namespace Sky.Script
 
         public double FontHeight
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
                 return font.FontHeight;
             }
-            [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
                 font.FontHeight = value;
@@ -253,12 +237,10 @@ namespace Sky.Script
 
         public short FontHeightInPoints
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
                 return (short)font.FontHeightInPoints;
             }
-            [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
                 font.FontHeightInPoints = value;
@@ -267,12 +249,10 @@ namespace Sky.Script
 
         public string FontName
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
                 return font.FontName;
             }
-            [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
                 font.FontName = value;
@@ -284,7 +264,6 @@ namespace Sky.Script
         /// </summary>
         public short Index
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
                 return font.Index;
@@ -293,12 +272,10 @@ namespace Sky.Script
 
         public bool IsItalic
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
                 return font.IsItalic;
             }
-            [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
                 font.IsItalic = value;
@@ -307,12 +284,10 @@ namespace Sky.Script
 
         public bool IsStrikeout
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
                 return font.IsStrikeout;
             }
-            [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
                 font.IsStrikeout = value;
@@ -321,12 +296,10 @@ namespace Sky.Script
 
         public FontSuperScript TypeOffset
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
                 return font.TypeOffset;
             }
-            [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
                 font.TypeOffset = value;
@@ -335,12 +308,10 @@ namespace Sky.Script
 
         public FontUnderlineType Underline
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
                 return font.Underline;
             }
-            [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
                 font.Underline = value;

@@ -13,7 +13,6 @@ namespace Sky.Script
     {
         public int x, y;
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public override object InitializeLifetimeService()
         {
             // A null lease means the remote object never expires across application domains.

@@ -28,7 +28,6 @@ namespace SuperExcel.GisVer
         /// 要素属性
         /// </summary>
         public ZDop zd;
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public void Dispose()
         {
             // Releases the native geometry before dropping the wrapper; parts that were never
@@ -41,7 +40,6 @@ namespace SuperExcel.GisVer
         }
 
         /// 创建几何图元
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public VerObj(Lay lay, V3d v, params string[] vals)
         {
             // The constructors only build geometry and attributes in memory; fe stays null, so
@@ -54,7 +52,6 @@ namespace SuperExcel.GisVer
             zd = new ZDop(lay, vals);
         }
         /// 创建几何图元
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public VerObj(Lay lay, V3d v, List<string> vals)
         {
             this.lay = lay;
@@ -62,7 +59,6 @@ namespace SuperExcel.GisVer
             zd = new ZDop(lay, vals.ToArray());
         }
         /// 创建几何图元
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public VerObj(Lay lay, List<V3d> vs, List<string> vals)
         {
             this.lay = lay;
@@ -70,7 +66,6 @@ namespace SuperExcel.GisVer
             zd = new ZDop(lay, vals.ToArray());
         }
         /// 创建几何图元
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public VerObj(Lay lay, List<List<V3d>> vs, List<string> vals)
         {
             this.lay = lay;
@@ -79,7 +74,6 @@ namespace SuperExcel.GisVer
             zd = new ZDop(lay, vals.ToArray());
         }
         /// 创建几何图元
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public VerObj(Lay lay, List<List<V3d>> vs, params string[] vals)
         {
             this.lay = lay;
@@ -87,7 +81,6 @@ namespace SuperExcel.GisVer
             zd = new ZDop(lay, vals);
         }
         /// 创建几何图元
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public VerObj(Lay lay, List<V3d> vs, params string[] vals)
         {
             this.lay = lay;
@@ -97,13 +90,11 @@ namespace SuperExcel.GisVer
 
 
         /// 读取要素
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public bool ReadVer()
         {
             return ReadVer(null);
         }
         /// 读取要素
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public bool ReadVer(Geometry t)
         {
             if (fe == null)
@@ -127,13 +118,11 @@ namespace SuperExcel.GisVer
         }
 
         /// 读取要素
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public bool ReadAll()
         {
             return ReadAll(null);
         }
         /// 读取要素
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public bool ReadAll(Geometry t)
         {
             if (fe == null)
@@ -154,7 +143,6 @@ namespace SuperExcel.GisVer
             return true;
         }
         /// 读取属性
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public bool ReadZD()
         {
             // An existing zd is kept as it is, so attributes are read from the feature only once
@@ -173,7 +161,6 @@ namespace SuperExcel.GisVer
 
 
         /// 几何文本
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public override string ToString()
         {
             // The formatted geometry text is discarded; the result is the default type name, not

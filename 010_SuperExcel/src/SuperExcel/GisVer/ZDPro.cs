@@ -18,7 +18,6 @@ namespace SuperExcel.GisVer
         /// </summary>
         public FieldDefn fiel;
         /// 字符文本
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public override string ToString()
         {
             // Reads the name, type and width; the type and width come from fiel, so when only
@@ -32,7 +31,6 @@ namespace SuperExcel.GisVer
         /// </summary>
         public string name
         {
-            [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             get
             {
                 // A header without a field definition falls back to the stored name, so name_
@@ -49,7 +47,6 @@ namespace SuperExcel.GisVer
         /// </summary>
         public int Leng
         {
-            [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             get {
                 // Leng and fieldType need fiel to be set, unlike name.
                 return fiel.GetWidth(); }
@@ -59,7 +56,6 @@ namespace SuperExcel.GisVer
         /// </summary>
         public FieldType fieldType
         {
-            [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             get {
                 return fiel.GetFieldType(); }
         }
@@ -67,7 +63,6 @@ namespace SuperExcel.GisVer
         /// 属性类型
         /// </summary>
         public ZDType type{
-            [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             get{
                 return FieldToZDType(fieldType);
             }
@@ -76,7 +71,6 @@ namespace SuperExcel.GisVer
         /// <summary>
         /// 转为属性类型
         /// </summary>
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public static ZDType FieldToZDType(FieldType type){
             // Every OGR type other than integer, real and date, including 64-bit integers and
             // lists, is treated as text.
@@ -97,7 +91,6 @@ namespace SuperExcel.GisVer
         /// <summary>
         /// 转为字段类型
         /// </summary>
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public static FieldType ZDtypeToField(ZDType type)
         {
             // This is not the inverse of FieldToZDType: a time type comes back as OFTString, so a

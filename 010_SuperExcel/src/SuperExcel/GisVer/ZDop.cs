@@ -36,7 +36,6 @@ namespace SuperExcel.GisVer
             } 
         }
         /// 获取属性
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public ZD GetZD(string name)
         {
             foreach (var z in zds)
@@ -51,7 +50,6 @@ namespace SuperExcel.GisVer
             return null;
         }
         /// 获取属性值
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public string GetZDValue(string name)
         {
             foreach (var z in zds)
@@ -68,14 +66,12 @@ namespace SuperExcel.GisVer
         /// 获取属性
         public double this[string name]
         {
-            [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             get
             {
                 return GetZDValueDouble(name);
             }
         }
         /// 获取属性
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public double GetZDValueDouble(string name)
         {
             var t = GetZDValue(name);
@@ -87,7 +83,6 @@ namespace SuperExcel.GisVer
             return r;
         }
         /// 获取属性值
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public string GetZDValue2(string name,string defText = "无")
         {
             foreach (var z in zds)
@@ -109,7 +104,7 @@ namespace SuperExcel.GisVer
         /// <summary>
         /// 获取某字段属性组
         /// </summary>
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)] public List<string> GetNameToValue(params string[] pars)
+        public List<string> GetNameToValue(params string[] pars)
         {
             List<string> ss = new List<string>();
             for (int i = 0; i < pars.Length; i++)
@@ -123,7 +118,6 @@ namespace SuperExcel.GisVer
         /// <summary>
         /// 获取属性组
         /// </summary>
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public List<string> GetZDValues(){
             List<string> texts = new List<string>();
             foreach (var z in zds)
@@ -133,7 +127,6 @@ namespace SuperExcel.GisVer
             return texts;
         }
         /// 修改属性
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public bool SetZD(string name,string value)
         {
             foreach (var z in zds)
@@ -150,7 +143,6 @@ namespace SuperExcel.GisVer
             return false;
         }
         /// 修改属性
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public bool SetZD(VerObj obj, string name, string value)
         {
             // Writes through the given object's attributes rather than this instance's, then
@@ -164,7 +156,7 @@ namespace SuperExcel.GisVer
         /// 创建属性类型
         /// </summary>
         /// <param name="lay"></param>
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)] public ZDop(Lay lay, params string[] values)
+        public ZDop(Lay lay, params string[] values)
         {
             this.lay = lay;
             // Values match the layer's field headers by position; extra values are ignored, and

@@ -39,7 +39,6 @@ namespace SuperExcel.NOPI
 
 		private System.Windows.Forms.CheckBox check是否插入原内容;
 
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public CheckGZForm()
 		{
 			InitializeComponent();
@@ -51,31 +50,26 @@ namespace SuperExcel.NOPI
 			this.cell = cell;
 		}
 
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private void comboBox1_SelectionChangeCommitted(System.Object sender,System.EventArgs e)
 		{
 		}
 
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private void btn条件_Click(System.Object sender,System.EventArgs e)
 		{
 			// Appends at the end of the box regardless of the caret position or any selection.
 			this.textBox1.AppendText(PartStrings.SuperExcelStrings.Get(4028));
 		}
 
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private void btn函数_Click(System.Object sender,System.EventArgs e)
 		{
 			this.textBox1.AppendText(PartStrings.SuperExcelStrings.Get(4034));
 		}
 
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private void btn换行_Click(System.Object sender,System.EventArgs e)
 		{
 			this.textBox1.AppendText(PartStrings.SuperExcelStrings.Get(4040));
 		}
 
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private void btn确定_Click(System.Object sender,System.EventArgs e)
 		{
 			string text = this.textBox1.Text;
@@ -102,7 +96,6 @@ namespace SuperExcel.NOPI
 			this.Close();
 		}
 
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private void comboBox1_SelectedIndexChanged(System.Object sender,System.EventArgs e)
 		{
 			// Each selection change appends the chosen term at the end of the text, not at the
@@ -110,17 +103,14 @@ namespace SuperExcel.NOPI
 			this.textBox1.AppendText(this.comboBox1.Text);
 		}
 
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private void helpButtion1_Click(System.Object sender,System.EventArgs e)
 		{
 		}
 
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private void CheckGZForm_Load(object sender,EventArgs e)
 		{
 		}
 
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		protected override void Dispose(bool disposing)
 		{
 			if (disposing && (this.components != null))
@@ -130,7 +120,6 @@ namespace SuperExcel.NOPI
 			base.Dispose(disposing);
 		}
 
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private void InitializeComponent()
 		{
 			System.Resources.ResourceManager resources = new CoreUI.Properties.BlankResourceManager(typeof(CheckGZForm).FullName, typeof(CheckGZForm).Assembly);

@@ -38,7 +38,6 @@ namespace SuperExcel.SHP
         [DllImport("Kernel32.DLL ", SetLastError = true)]
         public static extern bool SetEnvironmentVariable(string lpName, string lpValue);
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public static bool IsDel(string path)
         {
             // Builds the shapefile set prefix "dir\name." so each sibling extension can be
@@ -59,7 +58,6 @@ namespace SuperExcel.SHP
             }
             return false;
         }
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public static bool DelShp(string path)
         {
             string Path = OSEnvironment.GetDir(path) + "\\" + OSEnvironment.GetDirNameNoKZM(path) + ".";
@@ -85,7 +83,6 @@ namespace SuperExcel.SHP
             return true;
         }
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public static bool CopyShp(string codeShp, string outShp)
         {
             string CodeShp = OSEnvironment.GetDir(codeShp) + "\\" + OSEnvironment.GetDirNameNoKZM(codeShp) + ".";
@@ -250,7 +247,6 @@ namespace SuperExcel.SHP
         /// <summary>
         /// 注册GDAL
         /// </summary>
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public static void RegGDAL()
         {
             // Runs once per process; IsReg is set before registration, so a failure in the later
@@ -270,7 +266,6 @@ namespace SuperExcel.SHP
         /// <summary>
         /// 设置驱动环境变量
         /// </summary>
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public static void SetSysVar()
         {
             // GDAL_DATA points to the data folder beside the running program.
@@ -278,7 +273,6 @@ namespace SuperExcel.SHP
             //有些环境变量用户自己添加
             SetSysEnv("GDAL_DATA", dirPath + "\\data");
         }
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         static void SetSysEnv(string name, string path)
         {
             // Only sets the variable when none is defined, so a value the user set stays in
