@@ -169,7 +169,7 @@ namespace AppLauncher
             kkk.工作目录 = Resources2.StringTable.GetString2(32450);
             if (Directory.Exists(LanriNex.AppState.Engine.DevAppDir))
                 kkk.工作目录 = LanriNex.AppState.Engine.DevAppDir; 
-            NewAppPage =(RalvoDor.ItemPage)RalvoDor.AttributeOp.GetPage(kkk);
+            NewAppPage =RalvoDor.AttributeOp.GetPage(kkk);
             // True replaces the list root with this page. False pushes it, so Back returns to the
             // previous page.
             if (isRef)
@@ -288,7 +288,7 @@ namespace AppLauncher
             {
                 if (a.text.Contains("设置"))
                 {
-                    RalvoDor.ItemPage itemPage = (RalvoDor.ItemPage)RalvoDor.AttributeOp.GetPage(new LanriNex.应用基本信息());
+                    RalvoDor.ItemPage itemPage = RalvoDor.AttributeOp.GetPage(new LanriNex.应用基本信息());
                     itemPage.PageSaveEvent += CreateNewApp;
                     this.ItemListView.NextPage(itemPage);
                     return;
