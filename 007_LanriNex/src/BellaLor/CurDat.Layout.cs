@@ -1253,7 +1253,7 @@ namespace BellaLor
                         ObjDat textObj = new ObjDat(entity, true, true);
                         if (textObj.type.typeCAD == CadObjType.DBText)
                         {
-                            DBText text = (DBText)textObj.DBText;
+                            DBText text = textObj.DBText;
                             string value = text.TextString;
                             // Text after '^' is dropped. For MText the part after '^' sets the
                             // text height.
