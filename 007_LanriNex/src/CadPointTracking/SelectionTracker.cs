@@ -287,7 +287,7 @@ namespace CadPointTracking
 			{
 				return;
 			}
-			FullSubentityPath[] paths = (FullSubentityPath[])e.Context.GetPickedEntities();
+			FullSubentityPath[] paths = e.Context.GetPickedEntities();
 			if (paths.Length != 0)
 			{
 				ObjectId[] ids = paths[0].GetObjectIds();
