@@ -38,7 +38,7 @@ namespace Dialogs {
     private void OkButton_Click(object sender, EventArgs e) {
       // The resolver's answer decides the outcome. Only an empty string accepts the input; any
       // other text is shown beside the text box and the dialog stays open for another try.
-      string text = (string)resolver(resultTextBox.Text); //代表您返回的文本
+      string text = resolver(resultTextBox.Text); //代表您返回的文本
       if (text != "") {
         CoreSYS.Steep.SteepShowhd(resultTextBox, text);
         return;
