@@ -207,7 +207,7 @@ namespace Estate.AutoCadCommand.Test
             ip = new RalvoDor.ItemPage("");
             for (int i = 0; i < text.Count; i++)
             {
-                RalvoDor.ItemBase item = (RalvoDor.ItemBase)text[i].GetItem(TextBoxDown, TextBoxEnter, ListView_MouseDown, TextBoxDop);
+                RalvoDor.ItemBase item = text[i].GetItem(TextBoxDown, TextBoxEnter, ListView_MouseDown, TextBoxDop);
                 item.tag = i;
                 ip.Items.Add(item);
             }

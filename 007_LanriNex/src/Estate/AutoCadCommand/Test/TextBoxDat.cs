@@ -71,10 +71,10 @@ namespace Estate.AutoCadCommand.Test
             // below is always assigned, even when empty.
             if (helpText != "")
             {
-                ((HelpTextBox)item.textBox).hdd.YZHelpText = helpText;
+                item.textBox.hdd.YZHelpText = helpText;
                 item.TextHelpYZ = helpText;
             }
-            ((HelpTextBox)item.textBox).hdd.YZText = yzText;
+            item.textBox.hdd.YZText = yzText;
             ((Control)item.textBox.textBox1).Text = value.ToString();
             ((Control)item.textBox.textBox1).KeyDown += textBox_KeyDown;
             ((Control)item.textBox.textBox1).KeyUp += textBox1_KeyUp;
