@@ -201,7 +201,7 @@ namespace FavoritesMenu
                 // only one copy is removed per click.
                 if (Enumerable.Count(Enumerable.Where(LanriNex.AppState.Favorites.Commands, delegate (string t) { return t == fun.Feature.默认命令; })) != 0)
                 {
-                    ((LanriNex.FavoritesConfig)LanriNex.AppState.Favorites).Commands.Remove(
+                    LanriNex.AppState.Favorites.Commands.Remove(
                         fun.Feature.默认命令);
 
                     String removeStr =
@@ -214,7 +214,7 @@ namespace FavoritesMenu
                     ItemBrowser.ItemBrowserControl.CadMenuBuilder.list();
                     return;
                 }
-                ((LanriNex.FavoritesConfig)LanriNex.AppState.Favorites).Commands.Add(fun.Feature.默认命令);
+                LanriNex.AppState.Favorites.Commands.Add(fun.Feature.默认命令);
                 String cmdstr =
                     Resources2.StringTable.GetString2(20262) + a.item.Text +
                     Resources2.StringTable.GetString2(20268);
