@@ -71,7 +71,7 @@ namespace LanriNex
             {
                 // Unlike the void overloads, this one returns the entity it moved, so callers can
                 // pick up the copy.
-                en = (Entity)LanveRix.CadUtil.CopyEntity_(en);
+                en = LanveRix.CadUtil.CopyEntity_(en);
             }
             // Only x and y of Offset are used; z is always 0, so the entity never moves
             // vertically.

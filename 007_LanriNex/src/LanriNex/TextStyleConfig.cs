@@ -34,7 +34,7 @@ namespace LanriNex {
             txt = new DBText();
             txt.Position = new Point3d(0, 0, 0);
 
-            txtStr = (string)obj.RunLab(注记内容);
+            txtStr = obj.RunLab(注记内容);
             // Blank or whitespace-only label results get the placeholder string so the text is
             // never empty.
             if (txtStr.Trim() == "") {

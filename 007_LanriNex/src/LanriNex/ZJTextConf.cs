@@ -38,7 +38,7 @@ namespace LanriNex
 			}
 			// Font size is scaled by zoom, so a size of 2.5 at zoom 2 draws at 5. The text is
 			// still built when the label is disabled, but it is marked not to draw.
-			return new DBTextPar(c.字体图层, text, c.字体样式, (double)c.字体大小 * zoom, c.Spacing, (int)c.字体颜色) { 
+			return new DBTextPar(c.字体图层, text, c.字体样式, c.字体大小 * zoom, c.Spacing, (int)c.字体颜色) { 
 				isDraw = !c.is禁用
 			};
 		}

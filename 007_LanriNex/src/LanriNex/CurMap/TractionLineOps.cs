@@ -100,7 +100,7 @@ namespace LanriNex.CurMap
                                 }
                                 z.Layer = lay;
                                 ObjVer.SetPolyline(z, ok, false);
-                                z.ColorIndex = (int)CADColorIndex.白;
+                                z.ColorIndex = CADColorIndex.白;
                                 // The counter changes only inside the creation callback, so it
                                 // counts polylines the callback actually ran for.
                                 drawnCount++;

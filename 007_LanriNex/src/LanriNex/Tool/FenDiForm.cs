@@ -720,7 +720,7 @@ namespace LanriNex.Tool
                 if (record.Name != null && record.Name.Trim() != "")
                 {
                     Point3d2 center = piecePolygon.Version.z质心最佳点;
-                    MatrixOp.MoveToPoint((Entity)ObjDat.CreateDBText_(new ObjDat.SetFun1(delegate (DBText label)
+                    MatrixOp.MoveToPoint(ObjDat.CreateDBText_(new ObjDat.SetFun1(delegate (DBText label)
                     {
                         double height = text.Height;
                         label.Layer = textLayer;

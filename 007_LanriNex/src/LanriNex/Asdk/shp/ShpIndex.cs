@@ -54,7 +54,7 @@ namespace LanriNex.Asdk.shp
 		if(dat.Version.box!=null)
 		{
 			 ps= 
-			  (Point3d2)dat.Version.box.CenV3d;
+			  dat.Version.box.CenV3d;
 		}
             //得到网格中点
             int fromx=

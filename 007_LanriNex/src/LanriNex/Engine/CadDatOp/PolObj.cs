@@ -87,7 +87,7 @@ namespace LanriNex.Engine.CadDatOp
 
             try
             {
-                v = (LinearRing)gf.CreateLinearRing(obj.Version.ps_coor.ToArray());
+                v = gf.CreateLinearRing(obj.Version.ps_coor.ToArray());
             }
             catch (Exception)
             {
@@ -263,7 +263,7 @@ namespace LanriNex.Engine.CadDatOp
             if (p == 1)
             {
 
-                node.Text = "ШИФР ОБЩЕГО ЭЛЕМЕНТА | " + (string)node.Text;
+                node.Text = "ШИФР ОБЩЕГО ЭЛЕМЕНТА | " + node.Text;
             }
             else
             {

@@ -376,7 +376,7 @@ namespace LanriNex.Engine.CadDatOp
             List<LinearRing> holes = new List<LinearRing>();
             foreach (var p in pols)
             {
-                LinearRing ext = (LinearRing)p.GetLineRing();
+                LinearRing ext = p.GetLineRing();
 
                 if (ext == null)
                     continue;

@@ -356,9 +356,9 @@ namespace LanriNex.Engine.Exp
             Entity v1 = null;
            
             // The entity is copied only when it can be opened for writing.
-            if ((Entity)CadUtil.GetEn_(obj.en.ObjectId, OpenMode.ForWrite)!=null)
+            if (CadUtil.GetEn_(obj.en.ObjectId, OpenMode.ForWrite)!=null)
             {
-                v1 = CadUtil.CopyEntity_((Entity)obj.en);
+                v1 = CadUtil.CopyEntity_(obj.en);
                 v1.Visible = false;
             }
             

@@ -188,7 +188,7 @@ namespace LanriNex.Engine.Exp
         public LineWeight LineWeight
         {
             get { return layObj.LineWeight; }
-            set { layObj.LineWeight = (LineWeight)value; }
+            set { layObj.LineWeight = value; }
         }
         /// <summary>
         /// 图层中图形的线宽名称

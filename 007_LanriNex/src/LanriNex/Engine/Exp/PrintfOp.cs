@@ -369,7 +369,7 @@ namespace LanriNex.Engine.Exp
 
                     PlotSettingsValidator psv = PlotSettingsValidator.Current;
 
-                    PlotSettings ps = (PlotSettings)pi.OverrideSettings;
+                    PlotSettings ps = pi.OverrideSettings;
                     // The device and paper are checked by the validator; a device or paper name it
                     // does not accept makes this call throw.
                     psv.SetPlotConfigurationName(ps, printName,pageName);

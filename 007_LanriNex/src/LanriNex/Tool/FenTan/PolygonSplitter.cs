@@ -65,7 +65,7 @@ namespace LanriNex.Tool.FenTan
                         // If p0-p2 and p1-p3 cross, the second edge points the opposite way.
                         // Swapping its ends makes equal t values on both edges face each other, so
                         // cuts at successive t do not cross one another.
-                        if ((Point3d2)LineMath1.GetLineIntersect(p0, p2, p1, p3, 1e-8) != null)
+                        if (LineMath1.GetLineIntersect(p0, p2, p1, p3, 1e-8) != null)
                         { // 需要交叉
                             Point3d2 v333 = p2;
                             p2 = p3;
@@ -73,7 +73,7 @@ namespace LanriNex.Tool.FenTan
                         }
                         // Still crossing after the swap means no consistent orientation exists for
                         // this pair, so it is skipped.
-                        if ((Point3d2)LineMath1.GetLineIntersect(p0, p2, p1, p3, 1e-8) == null)
+                        if (LineMath1.GetLineIntersect(p0, p2, p1, p3, 1e-8) == null)
                         { // 不相交
                             Segment edgeA = new Segment(p0, p1);
                             Segment edgeB = new Segment(p2, p3);
@@ -267,13 +267,13 @@ namespace LanriNex.Tool.FenTan
                         p3 = next[j].next;
                     if (AllDistinct(p0, p1, p2, p3))
                     {
-                        if ((Point3d2)LineMath1.GetLineIntersect(p0, p2, p1, p3, 1e-8) != null)
+                        if (LineMath1.GetLineIntersect(p0, p2, p1, p3, 1e-8) != null)
                         { // 需要交叉
                             Point3d2 v333 = p2;
                             p2 = p3;
                             p3 = v333;
                         }
-                        if ((Point3d2)LineMath1.GetLineIntersect(p0, p2, p1, p3, 1e-8) == null)
+                        if (LineMath1.GetLineIntersect(p0, p2, p1, p3, 1e-8) == null)
                         { // 不相交
                             Segment edgeA = new Segment(p0, p1);
                             Segment edgeB = new Segment(p2, p3);

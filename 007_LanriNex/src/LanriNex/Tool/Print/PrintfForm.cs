@@ -266,7 +266,7 @@ namespace LanriNex.Tool.Print
             }
             if (this.areaTree.SelectedNode == null)
                 return;
-            TreeNode cnode = (TreeNode)this.areaTree.SelectedNode;
+            TreeNode cnode = this.areaTree.SelectedNode;
             // Only leaf nodes carry a single ObjDat, while group nodes carry a list. Zooming
             // happens only while the print button is enabled.
             if (cnode.Tag is ObjDat && printButton.Enabled)
@@ -340,7 +340,7 @@ namespace LanriNex.Tool.Print
             List<ObjDat> sorts = new List<ObjDat>();
             for (int i = 0; i < areaTree.Nodes.Count; i++)
             {
-                TreeNode cnold = (TreeNode)areaTree.Nodes[i];
+                TreeNode cnold = areaTree.Nodes[i];
 
                 cnold.EnsureVisible();
                 string title = cnold.Text;

@@ -218,7 +218,7 @@ namespace LanriNex.Engine.Exp.SysTab
                     position = position + 1;//图元分类数量统计
                     // Each group is opened for write so that Erase can be called on it.
                     // Erase(true) only marks the object as erased inside the current transaction.
-                    Group group = (Group)tr.GetObject((ObjectId)item.Value, OpenMode.ForWrite);//获取群组
+                    Group group = (Group)tr.GetObject(item.Value, OpenMode.ForWrite);//获取群组
                     if (group.NumEntities == 0)//如果不包含图元对象
                     {
                         group.Erase(true);//将群组删除

@@ -87,7 +87,7 @@ namespace LanriNex.CADBase.Tool.ZJDraw.CuttingConf
 
             // The text style is copied rather than shared, so editing the copy's style leaves this
             // instance untouched.
-            r.注记 = (TextStyleConfig)this.注记.Copy();
+            r.注记 = this.注记.Copy();
             r.与线段间隔距离 = this.与线段间隔距离;
             r.最短注记距离 = this.最短注记距离;
             r.是否注记在外部 = this.是否注记在外部;

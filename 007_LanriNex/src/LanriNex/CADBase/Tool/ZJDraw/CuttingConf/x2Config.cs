@@ -131,9 +131,9 @@ namespace LanriNex.CADBase.Tool.ZJDraw.CuttingConf
             var _dat = new x2Config();
             // 分母 is assigned without a cast, unlike 分子 and 分数线, so its Copy already returns
             // TextStyleConfig.
-            _dat.分子 = (TextStyleConfig)分子.Copy();
+            _dat.分子 = 分子.Copy();
             _dat.分母 = 分母.Copy();
-            _dat.分数线 = (ZJ_lineConfig)分数线.Copy();
+            _dat.分数线 = 分数线.Copy();
             _dat.分子间隔 = 分子间隔;
             _dat.分母间隔 = 分母间隔;
             return _dat;

@@ -124,7 +124,7 @@ namespace LanriNex.CADBase.Tool.ZJDraw.CuttingConf
         {
             return new x3Config
             {
-                分子 = (TextStyleConfig)this.分子.Copy(),
+                分子 = this.分子.Copy(),
                 分母 = this.分母.Copy(),
                 右侧 = this.右侧.Copy(),
                 分数线 = this.分数线.Copy(),
