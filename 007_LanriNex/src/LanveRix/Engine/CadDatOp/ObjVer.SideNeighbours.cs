@@ -141,7 +141,7 @@ namespace LanveRix.Engine.CadDatOp
             SZLine result = new SZLine();
             result.lines = aa;
 
-            var nn = (Point3d2)this.box.CenV3d;
+            var nn = this.box.CenV3d;
             var hh = new RotatedPolyline(ps, 0, nn);
             var angv = 旋转纠偏度数;
 
