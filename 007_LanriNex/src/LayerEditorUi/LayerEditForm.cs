@@ -101,7 +101,7 @@ namespace LayerEditorUi
             {
                 // A match on the layer's own original name is not a conflict, so renaming a layer
                 // to its current name passes.
-                if (((string)layer.Name) == this.nameTextBox.Text)
+                if (layer.Name == this.nameTextBox.Text)
                 {
                     if (this.nameTextBox.Text != this.OriginalName)
                     {
