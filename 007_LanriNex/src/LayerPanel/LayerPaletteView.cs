@@ -716,7 +716,7 @@ namespace LayerPanel
             {
                 t.当前.IsSel = false;
             }
-            ((LayerButton)b.当前).IsSel = true;
+            b.当前.IsSel = true;
 
             this.LayoutLayerRows();
 
