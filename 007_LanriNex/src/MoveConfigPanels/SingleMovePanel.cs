@@ -45,9 +45,9 @@ internal class SingleMovePanel: UserControl
     public TDQQ.s9.ZDTConfig.Move1Config GetConfig()
     {
         TDQQ.s9.ZDTConfig.Move1Config _config = new();
-        _config.定位 = (AnchorConfig)(anchorSettingsPanel.BuildConfig());
+        _config.定位 = anchorSettingsPanel.BuildConfig();
         // The cast requires the control to return a TextStyleConfig, not the multi-line type.
-        _config.注记 = (TextStyleConfig)(textStyleSettingsControl.GetStyleConfig());
+        _config.注记 = textStyleSettingsControl.GetStyleConfig();
         return _config;
     }
 
