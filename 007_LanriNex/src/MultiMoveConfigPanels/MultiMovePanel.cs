@@ -41,8 +41,8 @@ internal class MultiMovePanel: UserControl
     {
         TDQQ.s9.ZDTConfig.MoveMuilConfig _config = new();
         // The casts throw if the child panels return a different config type.
-        _config.定位 = (AnchorConfig)(anchorSettingsPanel.BuildConfig());
-        _config.注记 = (TextStyleMuilConfig)(textStyleForm.CollectConfig());
+        _config.定位 = anchorSettingsPanel.BuildConfig();
+        _config.注记 = textStyleForm.CollectConfig();
         return _config;
     }
 
