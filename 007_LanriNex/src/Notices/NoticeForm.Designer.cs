@@ -27,7 +27,7 @@ namespace Notices
 
 		private void NoticeForm_Load(object a, EventArgs b)
 		{
-			this.noticeTextBox.LoadFile((string)OSEnvironment.RunPath_Dir() + Resources2.StringTable.GetString2(26648));
+			this.noticeTextBox.LoadFile(OSEnvironment.RunPath_Dir() + Resources2.StringTable.GetString2(26648));
 			this.StartScrolling();
 		}
 
