@@ -177,7 +177,7 @@ namespace ProgressDialogs
 					{
 						objDat.ReadZD_(false);
 					}
-					((LanriNex.Engine.Exp.Layer)LanveRix.CadUtil.TabOps.layer.GetLayer(entity.Layer)).ObjDats_.AddObj(objDat);
+					LanveRix.CadUtil.TabOps.layer.GetLayer(entity.Layer).ObjDats_.AddObj(objDat);
 				}
 				// processedCount starts at 1 and is bumped before this check, so the first label
 				// update comes after 499 entities, showing 500, then 1000, 1500 and so on. It
