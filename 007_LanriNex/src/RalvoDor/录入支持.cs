@@ -11,8 +11,8 @@ namespace RalvoDor
         /// Key is product name, a fixed separator and this type's full name, so each subclass gets
         /// its own saved record.
         /// </summary>
-        string 注册名称 => ((SkyLoader.ScriptHost)SkyLoader.ScriptHost.FindByAssembly(GetType().Assembly)).LoadContext.App.产品_.产品名称 + Resources2.StringTable.GetString2(4556) + GetType().FullName;
-        记忆支持 配置 => ((SkyLoader.ScriptHost)SkyLoader.ScriptHost.FindByAssembly(GetType().Assembly)).LoadContext.Memory;
+        string 注册名称 => SkyLoader.ScriptHost.FindByAssembly(GetType().Assembly).LoadContext.App.产品_.产品名称 + Resources2.StringTable.GetString2(4556) + GetType().FullName;
+        记忆支持 配置 => SkyLoader.ScriptHost.FindByAssembly(GetType().Assembly).LoadContext.Memory;
         
         public virtual string 验证()
         {

@@ -271,7 +271,7 @@ namespace RalvoDor.SuperZJ
 				moveMuilForm.ShowDialog(this);
 				if (moveMuilForm.Confirmed)
 				{
-					MoveMuilConfig moveMuilConfig2 = (MoveMuilConfig)moveMuilForm.GetConfig();
+					MoveMuilConfig moveMuilConfig2 = moveMuilForm.GetConfig();
 					moveMuilConfig.注记 = moveMuilConfig2.注记;
 					moveMuilConfig.定位 = moveMuilConfig2.定位;
 					this.zjDraw.Refresh();
@@ -287,7 +287,7 @@ namespace RalvoDor.SuperZJ
 				moveJZDForm.ShowDialog(this);
 				if (moveJZDForm.Confirmed)
 				{
-					MoveJZDConfig moveJZDConfig2 = (MoveJZDConfig)moveJZDForm.GetConfig();
+					MoveJZDConfig moveJZDConfig2 = moveJZDForm.GetConfig();
 					moveJZDConfig.注记 = moveJZDConfig2.注记;
 					moveJZDConfig.定位 = moveJZDConfig2.定位;
 					this.zjDraw.Refresh();
@@ -319,7 +319,7 @@ namespace RalvoDor.SuperZJ
 				moveZJ2Form.ShowDialog(this);
 				if (moveZJ2Form.Confirmed)
 				{
-					MoveZJ2Config moveZJ2Config2 = (MoveZJ2Config)moveZJ2Form.GetConfig();
+					MoveZJ2Config moveZJ2Config2 = moveZJ2Form.GetConfig();
 					moveZJ2Config.注记 = moveZJ2Config2.注记;
 					moveZJ2Config.定位 = moveZJ2Config2.定位;
 					this.zjDraw.Refresh();
@@ -335,7 +335,7 @@ namespace RalvoDor.SuperZJ
 				moveZJ3Form.ShowDialog(this);
 				if (moveZJ3Form.Accepted)
 				{
-					MoveZJ3Config moveZJ3Config2 = (MoveZJ3Config)moveZJ3Form.GetConfig();
+					MoveZJ3Config moveZJ3Config2 = moveZJ3Form.GetConfig();
 					moveZJ3Config.注记 = moveZJ3Config2.注记;
 					moveZJ3Config.定位 = moveZJ3Config2.定位;
 					this.zjDraw.Refresh();

@@ -447,7 +447,7 @@ namespace RalvoDor._3输出.导航.MapForm
                 UpBinding1.ShowDialog(this);
                 if (UpBinding1.Confirmed)
                 {
-                    MoveZJ2Config ed = (MoveZJ2Config)UpBinding1.GetConfig();
+                    MoveZJ2Config ed = UpBinding1.GetConfig();
                     param.注记 = ed.注记;
                     param.定位 = ed.定位;
                     con.Refresh();
@@ -506,7 +506,7 @@ namespace RalvoDor._3输出.导航.MapForm
                 FileNameNotation.ShowDialog(this);
                 if (FileNameNotation.ConfirmedClose)
                 {
-                    CurStyleConfig s = (CurStyleConfig)FileNameNotation.GetStyleConfig();
+                    CurStyleConfig s = FileNameNotation.GetStyleConfig();
                     // For the current-style item, only the position and cur are copied back.
                     param.定位 = s.定位;
                     param.cur = s.cur;

@@ -156,12 +156,12 @@ namespace RalvoDor._3输出.导航.MapForm
                 {
                     // Checking the cache before reading keeps the three reads and the Add from
                     // running for every object on a layer.
-                    if (dats.Where(x => x.layer == (string)t.en.Layer).Count() == 0)
+                    if (dats.Where(x => x.layer == t.en.Layer).Count() == 0)
                     {
                         t.ReadVer_();
                         t.ReadZD_();
                         t.ReadDatLab();
-                        this.Add((string)t.en.Layer, t.Lab);
+                        this.Add(t.en.Layer, t.Lab);
                     }
                 }
             }, OpenMode.ForRead);
@@ -240,7 +240,7 @@ namespace RalvoDor._3输出.导航.MapForm
             var d = new zdCachDat();
             d.layer = layer;
             // A new layer stores a copy, so later changes to lab do not reach the cache.
-            d.zdNames = (DatLabelOperations)lab.Copy();
+            d.zdNames = lab.Copy();
             d.zdNames_JZX = 字段(界址线字段);
             d.zdNames_JZD = 字段(界址点字段);
             if (isTop)
