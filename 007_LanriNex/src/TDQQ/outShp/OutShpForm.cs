@@ -77,7 +77,7 @@ namespace TDQQ.outShp {
             this.shpType = dialog.SelectedExportKind;
             this.txtCoor.Text = LanriNex.AppState.AppConfig.outshp坐标系;
             this.chkCenter.Checked = LanriNex.AppState.AppConfig.outshp使用中心点;
-            this.chkKeepZ.Checked = ((LanriNex.Config)LanriNex.AppState.AppConfig).outshp保留Z;
+            this.chkKeepZ.Checked = LanriNex.AppState.AppConfig.outshp保留Z;
             this.LoadObjects();
             foreach (TypeTJ item in this.typeobj.objType) {
                 this.typeTree.Nodes.Add(item.ToString()).Checked = true;
@@ -362,7 +362,7 @@ namespace TDQQ.outShp {
         private void SaveConfig() {
             LanriNex.AppState.AppConfig.outshp坐标系 = this.txtCoor.Text;
             LanriNex.AppState.AppConfig.outshp使用中心点 = this.chkCenter.Checked;
-            ((LanriNex.Config)LanriNex.AppState.AppConfig).outshp保留Z = this.chkKeepZ.Checked;
+            LanriNex.AppState.AppConfig.outshp保留Z = this.chkKeepZ.Checked;
             LanriNex.AppState.AppConfig.Save();
         }
         private void btnCoor_Click(object a, EventArgs b) {

@@ -138,7 +138,7 @@ namespace TDQQ.s9.ZDTConfig
             MoveDisConfig config = new MoveDisConfig();
             // Both settings are copied through their own Copy methods, so the new config shares
             // neither object with this one.
-            config.定位 = (AnchorConfig)定位.Copy();
+            config.定位 = 定位.Copy();
             config.注记 = this.注记.Copy();
             return config;
         }
@@ -257,8 +257,8 @@ namespace TDQQ.s9.ZDTConfig
                 // compared with the boundary lines held in code's coordinates.
                 Point3d2 origin = MoveJZDConfig.fanzhuan(v1, rotCen, boxRotation, par);
                 Point3d2 end = MoveJZDConfig.fanzhuan(v2, rotCen, boxRotation, par);
-                Point3d2 startOnCode = (Point3d2)CurMath.BoxMoveZoom(origin, par.图框输出范围, par.图形裁剪范围);
-                Point3d2 endOnCode = (Point3d2)CurMath.BoxMoveZoom(end, par.图框输出范围, par.图形裁剪范围);
+                Point3d2 startOnCode = CurMath.BoxMoveZoom(origin, par.图框输出范围, par.图形裁剪范围);
+                Point3d2 endOnCode = CurMath.BoxMoveZoom(end, par.图框输出范围, par.图形裁剪范围);
                 // The whole outline goes the other way, from the clip range into the sheet output
                 // box. It is kept as codeTK.
                 ObjDat dat = new ObjDat(CurMath.BoxMoveZoom(code.Version.ps, par.图形裁剪范围, par.图框输出范围));
@@ -306,7 +306,7 @@ namespace TDQQ.s9.ZDTConfig
                 // After the first turn, an angle within 5 degrees of 270 is turned again to near
                 // 90. For example, 268 becomes 88, so nearly vertical text always reads the same
                 // way.
-                if (Math.Abs((double)(rotang.Degrees360 - 270.0)) < 5.0)
+                if (Math.Abs(rotang.Degrees360 - 270.0) < 5.0)
                 {
                     rotang = Angle.FromDegrees360(rotang.Degrees360 + 180.0);
                 }
@@ -392,7 +392,7 @@ namespace TDQQ.s9.ZDTConfig
             {
                 double kd = GeometryMath.Distances(this.LineObject.Version.ps);
                 double randomFraction = random.NextDouble();
-                double range = Math.Abs((double)(注记.maxVal - 注记.minVal));
+                double range = Math.Abs(注记.maxVal - 注记.minVal);
                 double jitter = 注记.minVal + (randomFraction * range);
                 double jitteredLength = kd + jitter;
                 string name = "所属对象";
@@ -596,12 +596,12 @@ namespace TDQQ.s9.ZDTConfig
                                                     // at all.
                                                     if ((angleToNext > 179.0) && (angleToNext < 181.0))
                                                     {
-                                                        angleToNext = Math.Abs((double)(180.0 - angleToNext));
+                                                        angleToNext = Math.Abs(180.0 - angleToNext);
                                                     }
                                                     double angleToPrev = GeometryMath.angle_弯道(vd3, par.StartPoint, vd5);
                                                     if ((angleToPrev > 179.0) && (angleToPrev < 181.0))
                                                     {
-                                                        angleToPrev = Math.Abs((double)(180.0 - angleToPrev));
+                                                        angleToPrev = Math.Abs(180.0 - angleToPrev);
                                                     }
                                                     if ((angleToNext > zj.合并注记角度容差) || (angleToPrev > zj.合并注记角度容差))
                                                     {

@@ -89,7 +89,7 @@ namespace TDQQ.s9.ZDTConfig
         {
             MoveZJ2Config oo = new MoveZJ2Config();
             oo.定位 = this.定位.Copy();
-            oo.注记 = (x2Config)this.注记.Copy();
+            oo.注记 = this.注记.Copy();
             return oo;
         }
 
