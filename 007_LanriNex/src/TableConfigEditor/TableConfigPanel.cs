@@ -84,15 +84,15 @@ namespace TableConfigEditor
             result.定位 = this.anchorPanel.BuildConfig();
             // Only columns 1 to 3 and 9 are cast to TableColum; columns 4 to 8 are assigned as
             // GetColumn returns them.
-            result.Column1 = (TableColum)this.column1Editor.GetColumn();
-            result.Column2 = (TableColum)this.column2Editor.GetColumn();
-            result.Column3 = (TableColum)this.column3Editor.GetColumn();
+            result.Column1 = this.column1Editor.GetColumn();
+            result.Column2 = this.column2Editor.GetColumn();
+            result.Column3 = this.column3Editor.GetColumn();
             result.Column4 = this.column4Editor.GetColumn();
             result.Column5 = this.column5Editor.GetColumn();
             result.Column6 = this.column6Editor.GetColumn();
             result.Column7 = this.column7Editor.GetColumn();
             result.Column8 = this.column8Editor.GetColumn();
-            result.Column9 = (TableColum)this.column9Editor.GetColumn();
+            result.Column9 = this.column9Editor.GetColumn();
             result.字体 = this.FontPanel.ReadStyle();
             return result;
         }
