@@ -164,8 +164,7 @@ namespace CodeEditing
             {
                 ActiproSoftware.SyntaxEditor.Document doc = Editor.Document;
                 int curLine = Editor.SelectedView.Selection.StartEditPosition.Line;
-                string str = doc.Lines[curLine].Text;
-                return str;
+                return doc.Lines[curLine].Text;
             }
         }
 
@@ -173,8 +172,7 @@ namespace CodeEditing
         {
             get
             {
-                int curChar = Editor.SelectedView.Selection.StartEditPosition.Character;
-                return curChar;
+                return Editor.SelectedView.Selection.StartEditPosition.Character;
             }
         }
 
