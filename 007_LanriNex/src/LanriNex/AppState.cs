@@ -326,9 +326,8 @@ namespace LanriNex
             // The settings file is expected in the run directory; if it is absent, the factory
             // supplies a default EngineConfig.
             string path_FullName = OSEnvironment.RunPath_Dir() + "\\DevEP.xml";
-            EngineConfig c = CoreSYS.XmlBase.Read(path_FullName, XmlIO<EngineConfig>.GetType(),
+            return CoreSYS.XmlBase.Read(path_FullName, XmlIO<EngineConfig>.GetType(),
                 new XmlBase.VoidFun(() => { return new EngineConfig(); })) as EngineConfig;
-            return c;
         }
         public EngineConfig() : base() { }
         public string DevAppDir;

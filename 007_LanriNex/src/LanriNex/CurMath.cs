@@ -573,8 +573,7 @@ namespace LanriNex
                 double _disy;
                 _disy = (v.y - box.minY) / box.Height;
 
-                var _ver = new Point3d2(newbox.minX + newbox.Width * _disx, newbox.minY + newbox.Height * _disy);
-                return _ver;
+                return new Point3d2(newbox.minX + newbox.Width * _disx, newbox.minY + newbox.Height * _disy);
             }
             catch (System.Exception e)
             {

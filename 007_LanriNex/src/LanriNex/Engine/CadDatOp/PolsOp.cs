@@ -184,8 +184,7 @@ namespace LanriNex.Engine.CadDatOp
                 }
             }
 
-            var ok = fun(v);
-            return ok;
+            return fun(v);
         }
 
 
@@ -264,8 +263,7 @@ namespace LanriNex.Engine.CadDatOp
         public static List<ObjDat> ToPols_(List<ObjDat> objs, bool 无内环分离 = false)
         {
             List<ObjDat> LoopObj;
-            var r = ToPols_(objs, out LoopObj, 无内环分离);
-            return r;
+            return ToPols_(objs, out LoopObj, 无内环分离);
         }
 
 
@@ -461,10 +459,7 @@ namespace LanriNex.Engine.CadDatOp
                 return null;
             }
             var objs = gop.GetGroupObjdats_();
-            var r = new PolsDat(gop, objs);
-
-
-            return r;
+            return new PolsDat(gop, objs);
         }
 
         public static PolsDat GetPolsDat(List<ObjDat> objs)

@@ -117,8 +117,7 @@ namespace LanriNex.Engine.Exp
             }
             // Duplicates are dropped case-insensitively by upper-casing; the first spelling met is
             // kept.
-            List<string> zds = (from t in layers select t).Distinct((t) => { return t.ToUpper(); }).ToList();//按字段名重复去掉
-            return zds;
+            return (from t in layers select t).Distinct((t) => { return t.ToUpper(); }).ToList();//按字段名重复去掉
         }
         public List<string> GetZDList()
         {

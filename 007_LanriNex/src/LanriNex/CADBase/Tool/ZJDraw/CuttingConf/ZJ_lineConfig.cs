@@ -56,8 +56,7 @@ namespace LanriNex.CADBase.Tool.ZJDraw.CuttingConf
             {
                 shapline.ConstantWidth = 线宽;
             }
-            ObjDat objDat = new ObjDat(shapline, true, true);
-            return objDat;
+            return new ObjDat(shapline, true, true);
         }
         
         public ZJ_lineConfig Copy()
