@@ -64,8 +64,7 @@ namespace LanveRix.Engine.CadDatOp
                 try
                 {
                     var linearRing = factory.CreateLinearRing((Coordinate[])ToCoordinateArray(ps_coor));
-                    var polygon = factory.CreatePolygon(linearRing);
-                    return polygon;
+                    return factory.CreatePolygon(linearRing);
                 }
                 catch (Exception)
                 {

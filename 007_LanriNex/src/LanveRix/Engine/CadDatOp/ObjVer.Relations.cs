@@ -170,8 +170,7 @@ namespace LanveRix.Engine.CadDatOp
             {
                 return null;
             }
-            var ob = new ObjDat(vs);
-            return ob;
+            return new ObjDat(vs);
         }
 
         /// <summary>

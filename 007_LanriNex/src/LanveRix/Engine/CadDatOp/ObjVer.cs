@@ -55,8 +55,7 @@ namespace LanveRix.Engine.CadDatOp
         }
         public boxPar GetMiniBoxForBox()
         {
-            var res = BoxFitter.FindMinBox(GetConvexHull(), box.Height + box.Width);
-            return res;
+            return BoxFitter.FindMinBox(GetConvexHull(), box.Height + box.Width);
         }
 
         public minBoxS Bounds
