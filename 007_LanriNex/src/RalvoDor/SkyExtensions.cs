@@ -675,8 +675,7 @@ namespace RalvoDor
             // The separator is first turned into a backtick and the text split on backticks, so a
             // backtick already in the text also splits it; an empty separator makes Replace throw.
             string newText = 欲切割的文本.Replace(用于切割的文本, "`");
-            List<string> list = newText.Split('`').ToList();
-            return list;
+            return newText.Split('`').ToList();
         }
 
         /// <summary>
