@@ -46,7 +46,6 @@ internal class SingleMovePanel: UserControl
     {
         TDQQ.s9.ZDTConfig.Move1Config _config = new();
         _config.定位 = anchorSettingsPanel.BuildConfig();
-        // The cast requires the control to return a TextStyleConfig, not the multi-line type.
         _config.注记 = textStyleSettingsControl.GetStyleConfig();
         return _config;
     }

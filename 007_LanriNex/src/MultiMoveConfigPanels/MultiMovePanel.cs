@@ -40,7 +40,6 @@ internal class MultiMovePanel: UserControl
     public TDQQ.s9.ZDTConfig.MoveMuilConfig GetConfig()
     {
         TDQQ.s9.ZDTConfig.MoveMuilConfig _config = new();
-        // The casts throw if the child panels return a different config type.
         _config.定位 = anchorSettingsPanel.BuildConfig();
         _config.注记 = textStyleForm.CollectConfig();
         return _config;
