@@ -70,7 +70,7 @@ namespace TextNoteDialogs
             // Items[0] throws when the list is empty, so these fallbacks assume GisData supplied
             // at least one font name and one layer name.
             if (字体样式.Text == "") 字体样式.Text = 字体样式.Items[0].ToString();
-            if (字体大小Edit.Text == "") 字体大小Edit.Text = RProperties.Resources.default9554;
+            if (字体大小Edit.Text == "") 字体大小Edit.Text = RProperties.Resources.DefaultFontSize;
             if (文本图层.Text == "") 文本图层.Text = 文本图层.Items[0].ToString();
             disabledCheckBox.Checked = config.is禁用;
         }
@@ -90,7 +90,7 @@ namespace TextNoteDialogs
             if (positionComboBox.Visible && !BoxSelector.isBoxSel(positionComboBox, ref config.注记位置, true)) return false; //标注端点
             if (nameTextBox.Text.Trim() == "")
             {
-                Steep.SteepShowhd(nameTextBox, RProperties.Resources.baseStrEmpty50130);
+                Steep.SteepShowhd(nameTextBox, RProperties.Resources.NameIsEmpty);
                 return false;
             }
 
@@ -171,7 +171,7 @@ namespace TextNoteDialogs
         /// <param name="e"></param>
         private void LinkLabel1_LinkClicked(object sender, EventArgs e)
         {
-            OSEnvironment.OpenUrl(RProperties.Resources.November1);
+            OSEnvironment.OpenUrl(RProperties.Resources.HelpUrl);
         }
 
         /// <summary>
@@ -236,7 +236,7 @@ namespace TextNoteDialogs
             label7.Name = "label7";
             label7.Size = new Size(65, 12);
             label7.TabIndex = 29;
-            label7.Text = RProperties.Resources.November13;
+            label7.Text = RProperties.Resources.FontColorLabel;
 
             // 字体颜色
             字体颜色.Anchor = (AnchorStyles.Top | AnchorStyles.Left) | AnchorStyles.Right;
@@ -254,7 +254,7 @@ namespace TextNoteDialogs
             label3.Name = "label3";
             label3.Size = new Size(65, 12);
             label3.TabIndex = 27;
-            label3.Text = RProperties.Resources.November15;
+            label3.Text = RProperties.Resources.TextLayerLabel;
 
             // 字体大小Edit
             字体大小Edit.Anchor = (AnchorStyles.Top | AnchorStyles.Left) | AnchorStyles.Right;
@@ -271,7 +271,7 @@ namespace TextNoteDialogs
             字体大小_Label.Name = "字体大小_Label";
             字体大小_Label.Size = new Size(65, 12);
             字体大小_Label.TabIndex = 25;
-            字体大小_Label.Text = RProperties.Resources.November14;
+            字体大小_Label.Text = RProperties.Resources.FontSizeLabel;
 
             // 字体样式
             字体样式.Anchor = (AnchorStyles.Top | AnchorStyles.Left) | AnchorStyles.Right;
@@ -289,7 +289,7 @@ namespace TextNoteDialogs
             字体样式_Label.Name = "字体样式_Label";
             字体样式_Label.Size = new Size(65, 12);
             字体样式_Label.TabIndex = 23;
-            字体样式_Label.Text = RProperties.Resources.November2;
+            字体样式_Label.Text = RProperties.Resources.FontStyleLabel;
 
             // 下层_Panel
             下层_Panel.aliType = AliType.中;
@@ -309,7 +309,7 @@ namespace TextNoteDialogs
             下层_Panel.Size = new Size(498, 145);
             下层_Panel.TabIndex = 31;
             下层_Panel.TitleHeight = 25;
-            下层_Panel.TitleText = RProperties.Resources.November12;
+            下层_Panel.TitleText = RProperties.Resources.TextStyleTitle;
             下层_Panel.内容填充颜色 = Color.FromArgb(250, 250, 250);
             下层_Panel.字体颜色 = Color.FromArgb(0, 0, 0);
             下层_Panel.是否自动颜色 = false;
@@ -335,7 +335,7 @@ namespace TextNoteDialogs
             标注参数_Panel.Size = new Size(498, 121);
             标注参数_Panel.TabIndex = 32;
             标注参数_Panel.TitleHeight = 25;
-            标注参数_Panel.TitleText = RProperties.Resources.November9;
+            标注参数_Panel.TitleText = RProperties.Resources.NoteParametersTitle;
             标注参数_Panel.内容填充颜色 = Color.FromArgb(250, 250, 250);
             标注参数_Panel.字体颜色 = Color.FromArgb(0, 0, 0);
             标注参数_Panel.是否自动颜色 = false;
@@ -349,7 +349,7 @@ namespace TextNoteDialogs
             positionLabel.Name = "注记位置_Label";
             positionLabel.Size = new Size(65, 12);
             positionLabel.TabIndex = 65;
-            positionLabel.Text = RProperties.Resources.November16;
+            positionLabel.Text = RProperties.Resources.NotePositionLabel;
             positionLabel.Visible = false;
 
             // 注记位置
@@ -358,17 +358,17 @@ namespace TextNoteDialogs
             positionComboBox.FormattingEnabled = true;
             positionComboBox.Items.AddRange(new object[]
             {
-                RProperties.Resources.November5,
+                RProperties.Resources.CentreNote,
                 RProperties.Resources.起点_,
-                RProperties.Resources.November6,
+                RProperties.Resources.StartOutsideNote,
                 RProperties.Resources.终点_,
-                RProperties.Resources.November7
+                RProperties.Resources.EndOutsideNote
             });
             positionComboBox.Location = new Point(107, 59);
             positionComboBox.Name = "注记位置";
             positionComboBox.Size = new Size(354, 20);
             positionComboBox.TabIndex = 63;
-            positionComboBox.Text = RProperties.Resources.November5;
+            positionComboBox.Text = RProperties.Resources.CentreNote;
             positionComboBox.Visible = false;
 
             // xoffText
@@ -393,14 +393,14 @@ namespace TextNoteDialogs
             文本标注_Label.Name = "文本标注_Label";
             文本标注_Label.Size = new Size(65, 12);
             文本标注_Label.TabIndex = 62;
-            文本标注_Label.Text = RProperties.Resources.November11;
+            文本标注_Label.Text = RProperties.Resources.TextNoteLabel;
 
             // 验证_Help
             验证_Help.BackColor = Color.FromArgb(250, 250, 250);
             验证_Help.BackgroundImage = (Image)resources.GetObject("取消.BackgroundImage");
             验证_Help.Cursor = Cursors.Hand;
             验证_Help.HelpCon = presetComboBox;
-            验证_Help.HelpText = RProperties.Resources.November17;
+            验证_Help.HelpText = RProperties.Resources.TextNoteHint;
             验证_Help.Location = new Point(467, 31);
             验证_Help.Name = "验证_Help";
             验证_Help.Size = new Size(24, 24);
@@ -437,7 +437,7 @@ namespace TextNoteDialogs
             hintLabel.Name = "xoffLab";
             hintLabel.Size = new Size(89, 12);
             hintLabel.TabIndex = 25;
-            hintLabel.Text = RProperties.Resources.November10;
+            hintLabel.Text = RProperties.Resources.OffsetLabel;
 
             // Cancel
             Cancel.Location = new Point(449, 316);
@@ -465,7 +465,7 @@ namespace TextNoteDialogs
             kuai.Name = "kuai";
             kuai.Size = new Size(112, 26);
             kuai.TabIndex = 69;
-            kuai.Text = RProperties.Resources.November8;
+            kuai.Text = RProperties.Resources.HelpButtonText;
             kuai.UseVisualStyleBackColor = false;
             kuai.Click += LinkLabel1_LinkClicked;
 
@@ -479,10 +479,10 @@ namespace TextNoteDialogs
             Controls.Add(下层_Panel);
             MaximizeBox = false;
             MinimizeBox = false;
-            Name = RProperties.Resources.November18;
+            Name = RProperties.Resources.FormName;
             ShowIcon = false;
             StartPosition = FormStartPosition.CenterScreen;
-            Text = RProperties.Resources.November19;
+            Text = RProperties.Resources.FormTitle;
             下层_Panel.ResumeLayout(false);
             下层_Panel.PerformLayout();
             标注参数_Panel.ResumeLayout(false);
