@@ -96,6 +96,7 @@ namespace LanriNex.Tests
                 var saved = SavedLogin();
                 Assert.Equal(Phone, saved.user);
                 Assert.Equal(CoreSYS.MD5Op.MD5Encoding(Password), saved.pasmd5);
+                Assert.Equal(saved.pasmd5, CoreSYS.MD5Op.MD5Encoding(Password, null));
                 Assert.True(saved.isAutoLogin);
 
                 // Before the sign-in, requests go under the client's anonymous id (the sign-in itself too); after it,

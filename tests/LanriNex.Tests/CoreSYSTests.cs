@@ -267,6 +267,11 @@ namespace LanriNex.Tests
             Assert.True(TextYZ.GreaterNum("12", "%`5"));
             Assert.False(TextYZ.GreaterNum("3", "%`5"));
             Assert.True(TextYZ.Date("2021-02-05"));
+            // a rule names each check by its whole token, joined with & | ^
+            Assert.False(TextYZ.YZ(" ", "%"));
+            Assert.True(TextYZ.YZ("12", "%&`integer`"));
+            Assert.False(TextYZ.YZ("1.5", "`integer`"));
+            Assert.True(TextYZ.YZ("2021-02-05", "date"));
         }
 
         [Fact]
@@ -278,6 +283,10 @@ namespace LanriNex.Tests
             Assert.Equal("46", list.NameToCode("孙女婿或外孙女婿"));
             Assert.Equal("独生女", list.CodeToName("31"));
             Assert.Equal("男", NationalStandardCodes.GetGBobj("表Y014 性别").CodeToName("1"));
+            // a field's value is checked against its list's codes and names
+            Assert.True(NationalStandardCodes.IsValidValue("表Y015_1", "02"));
+            Assert.True(NationalStandardCodes.IsValidValue("表Y015_1", "户主"));
+            Assert.False(NationalStandardCodes.IsValidValue("表Y015_1", "表Y015_1"));
         }
 
         /// <summary>A parcel's label set as ObjDat.ReadDatLab builds it: its fields, and 界址点 bodies with their own fields.</summary>

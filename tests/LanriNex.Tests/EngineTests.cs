@@ -97,6 +97,15 @@ namespace LanriNex.Tests
         }
 
         [Fact]
+        public void AnOverlapThatIsAWholeShapeSaysWhichShapeHoldsTheOther()
+        {
+            // the inner square runs the way the overlay hands its pieces back, so the overlap is exactly that square
+            List<ObjDat> ps = Parcels(Square(0, 0, 10), new double[] { 2, 2, 2, 5, 5, 5, 5, 2 });
+            Assert.Equal(InterType.被包含, ps[0].Version.qjj交集检查(ps[1].Version).Single().type);
+            Assert.Equal(InterType.包含, ps[1].Version.qjj交集检查(ps[0].Version).Single().type);
+        }
+
+        [Fact]
         public void LayersAreCreatedFrozenAndLockedThroughLayerOpAndRunInTransUnlocksThemForItsBody()
         {
             bool lockedInBody = true;
@@ -108,6 +117,12 @@ namespace LanriNex.Tests
                 op.GetLayer("宗地").IsFrozen = true;
                 Assert.True(op.SetLayerIsLock("宗地", true));
                 Assert.False(op.SetLayerIsLock("无此图层", true));
+                // showing the named layers hides the others, and showing all shows every layer
+                op.SetLayerVis(true, "宗地");
+                Assert.False(op.GetLayer("宗地").IsOff);
+                Assert.True(op.GetLayer("0").IsOff);
+                op.SetAllLaysVis(true);
+                Assert.False(op.GetLayer("0").IsOff || op.GetLayer("宗地").IsOff);
             });
             CadUtil.RunInTrans(t => { lockedInBody = CadUtil.TabOps.layer.GetLayer("宗地").IsLocked; });
             Assert.False(lockedInBody);

@@ -103,9 +103,11 @@ namespace LanriNex.Tests
         public void ErrorListShowsTheLastCheckAgainThenStartsEmpty()
         {
             var output = HostRun.Script("@close", "PLINE", "0,0", "5,0", "10,0", "10,10", "0,10", "C",
-                "LXJC", "ALL", "", "N", "LXERR", "LXERR").Replace("\r", "");
+                "LXJC", "ALL", "", "N", "LXERR", "@click 关闭", "LXERR").Replace("\r", "");
             var sums = Regex.Matches(output, @"合计：(\d+)处").Cast<Match>().Select(m => m.Groups[1].Value).ToArray();
             Assert.Equal(new[] { "2", "2", "0" }, sums);
+            // its 关闭 button closes the panel
+            Assert.DoesNotContain("NullReferenceException", output);
         }
     }
 }

@@ -66,6 +66,10 @@ namespace LanriNex.Tests
                 Assert.Equal(new[] { "张三", "20", "30" }, (List<string>)cellType.GetField("Lines").GetValue(cell));
             }
             finally { ListCounter.random = random; }
+            // a copied table has fonts of its own
+            var table = new TableConfig();
+            table.Copy().字体.字体大小 = 5;
+            Assert.Equal(1, table.字体.字体大小);
         }
 
         [Fact]

@@ -56,8 +56,10 @@ namespace LanriNex.Tests
             Assert.True(release.WorkerThread.Join(120000));
             Assert.True(release.isSave);
             // the zero level is the pyramid's level 1: its tile's four quarters merged with the DEM shading
-            var merged = Directory.GetFiles(Path.Combine(dir, "out", "0", "R6", "C16")).Where(f => !f.EndsWith(".jpg")).ToArray();
+            var merged = Directory.GetFiles(Path.Combine(dir, "out", "0", "R6", "C16")).Where(f => !f.EndsWith(".3ds")).ToArray();
             Assert.Equal(4, merged.Select(f => Convert.ToBase64String(File.ReadAllBytes(f))).Distinct().Count());
+            // beside them, the four models under their own name
+            Assert.Equal(4, Directory.GetFiles(Path.Combine(dir, "out", "0", "R6", "C16"), "*.3ds").Length);
         }
 
         [Fact]

@@ -69,6 +69,8 @@ namespace LanriNex.Tests
             Assert.NotEqual(dop.RasterList[0].GetHillShadingColor(100), dop.RasterList[0].GetHillShadingColor(300));
             TileDat shade = dop.ReadRasterDEM(114.0, 31.0, 115.0, 30.0, 16, 16);
             Assert.Equal(16, shade.bitMap.Width);
+            // each pixel has its elevation's colour, red and blue in their places
+            Assert.All(Enumerable.Range(0, 16 * 16), i => Assert.Equal(dop.RasterList[0].GetHillShadingColor(shade.Dem.dat[i]).ToArgb(), shade.bitMap.GetPixel(i % 16, i / 16).ToArgb()));
             dop.Dispose();
         }
 

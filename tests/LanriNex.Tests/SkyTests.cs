@@ -106,6 +106,12 @@ namespace LanriNex.Tests
         static void Click(object o, string button) { ((ToolStripButton)Field(o, button)).PerformClick(); }
 
         [Fact]
+        public void AReplacementWithNoParametersKeepsTheText()
+        {
+            Assert.Equal("宗地面积", new ReOp("宗地面积", null).rds.Single().newTxt);
+        }
+
+        [Fact]
         public void ClsScriptLeavesOnlyTheBodyOfTheOldWrapper()
         {
             string body = SkyCodeControl.ClsScript("namespace Core.SYS.代码块.脚本\n{\npublic class 主脚本入口 : IMyScriptMain\n{\npublic static void Main()\n{ 显示(); }\n}\n}");

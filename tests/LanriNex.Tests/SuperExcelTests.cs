@@ -139,6 +139,12 @@ namespace LanriNex.Tests
             Assert.Equal(new List<string> { "ZD" }, mdb.tab.GetTbName());
             mdb.OutTableForText(dir + "\\宗地.txt", "ZD");
             Assert.Equal(new[] { "\"002\",4" }, File.ReadAllLines(Path.Combine(dir, "宗地.txt")));
+            // whole-number fields read back as the kind they were made as
+            Assert.True(mdb.tab.CreatTable("JS"));
+            Assert.True(mdb.zd.CreatZD("JS", "CS", ZDType.长整型));
+            Assert.True(mdb.zd.CreatZD("JS", "DS", ZDType.整型));
+            Assert.Equal(ZDType.长整型, mdb.zd.GetZdType("JS", "CS"));
+            Assert.Equal(ZDType.整型, mdb.zd.GetZdType("JS", "DS"));
             Assert.True(mdb.CloseMdb());
         }
 

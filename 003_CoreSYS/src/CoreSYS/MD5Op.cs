@@ -62,7 +62,7 @@ namespace CoreSYS {
 
         public static string MD5Encoding(string rawPass, Object salt) {
             if(salt == null) {
-                return rawPass;
+                return MD5Encoding(rawPass);
             }
             return MD5Encoding(rawPass + "{" + salt.ToString() + "}");
         }

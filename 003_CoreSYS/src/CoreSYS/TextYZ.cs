@@ -80,7 +80,7 @@ namespace CoreSYS
 			string str = null;
 			if (strs.Length < 2)
 			{
-				return null;
+				return strs;
 			}
 			// Backtick tokens are sorted by their third and fifth fields: "aaa" with "yz" marks a
 			// pair rule, " " with "r" a repeat rule. A backtick token with fewer than five fields
@@ -126,10 +126,9 @@ namespace CoreSYS
 			}
 			else
 			{
-				// Every other rule is keyed by its first two characters, so "idc" needs its own
-				// exact-length check to reach key "idc". The table in GetTF keys hold
-				// two-character tokens only where a rule maps to them.
-				str = strs.Substring(0, 2);
+				// Every other rule is keyed by its whole token, except a like rule, which is keyed
+				// by its opening "[".
+				str = strs.Substring(0, 1) == "[" ? "[" : strs;
 			}
 			return str;
 		}

@@ -82,7 +82,7 @@ namespace CoreSYS
                 return false;
             }
             if (value == null) return false;
-            return b.MatchesAlternateName(value);
+            return b.Codes.Contains(value) || b.Names.Contains(value);
         }
 
         /// <summary>

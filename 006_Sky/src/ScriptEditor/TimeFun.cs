@@ -7,7 +7,7 @@ namespace ScriptEditor
     partial class TimeFun
     {
         /// <summary>
-        /// One-shot timer: the Tick handler stops it after the first callback.
+        /// One-shot timer: the Tick handler stops it before the callback runs.
         /// </summary>
         private Timer time = null;
         private voidFun fun = null;
@@ -20,13 +20,11 @@ namespace ScriptEditor
 
         private void time_Tick(object sender, EventArgs e)
         {
+            time.Stop();
             if (fun != null)
             {
                 fun();                
             }
-            // Stop runs only after fun returns. If fun throws, the timer keeps ticking and calls
-            // fun again.
-            time.Stop();
         }
 
         /// <summary>

@@ -137,7 +137,7 @@ namespace LanveRix
                 }
             });
             AutoPolForm.TopToPol(objs, this.checkBoxDelete.Checked, 构面最小面积, 构面输出图层);
-            CadUtil.TabOps.layer.SetLayerVis(false, CadUtil.Config.构面原始图层, CadUtil.Config.构面输出图层, "资源管理器");
+            CadUtil.TabOps.layer.SetLayerVis(true, CadUtil.Config.构面原始图层, CadUtil.Config.构面输出图层, "资源管理器");
         }
 
 

@@ -269,11 +269,11 @@ namespace LanveRix.Raster
                     // index is row × width + column. A read that returns fewer values would index
                     // past its end.
                     color = RasterList[0].GetHillShadingColor(Rst.dat[i * Data.Width + j]);
-                    *first = color.R;
+                    *first = color.B;
                     ++first;
                     *first = color.G;
                     ++first;
-                    *first = color.B;
+                    *first = color.R;
                     ++first;
                 }
                 // GDI+ pads each 24-bit row to a multiple of four bytes. After writing Width × 3

@@ -227,12 +227,12 @@ namespace LanveRix.Raster
             MergeImage(listbotleft, string.Format("{0}{1}{2}", tilePath, tileName.botLeftName, tg), isJpg);
             MergeImage(listbotright, string.Format("{0}{1}{2}", tilePath, tileName.botRightName, tg), isJpg);
 
-            // The models (.3ds) always come from source index only, and their output paths end in
-            // .jpg. They are not merged across sources.
-            insertModel(string.Format("{0}{1}.3ds", curTile.tilePath[index], tileName.topLeftName), string.Format("{0}{1}.jpg", tilePath, tileName.topLeftName), isJpg);
-            insertModel(string.Format("{0}{1}.3ds", curTile.tilePath[index], tileName.topRightName), string.Format("{0}{1}.jpg", tilePath, tileName.topRightName), isJpg);
-            insertModel(string.Format("{0}{1}.3ds", curTile.tilePath[index], tileName.botLeftName), string.Format("{0}{1}.jpg", tilePath, tileName.botLeftName), isJpg);
-            insertModel(string.Format("{0}{1}.3ds", curTile.tilePath[index], tileName.botRightName), string.Format("{0}{1}.jpg", tilePath, tileName.botRightName), isJpg);
+            // The models (.3ds) always come from source index only, and keep their .3ds name.
+            // They are not merged across sources.
+            insertModel(string.Format("{0}{1}.3ds", curTile.tilePath[index], tileName.topLeftName), string.Format("{0}{1}.3ds", tilePath, tileName.topLeftName), isJpg);
+            insertModel(string.Format("{0}{1}.3ds", curTile.tilePath[index], tileName.topRightName), string.Format("{0}{1}.3ds", tilePath, tileName.topRightName), isJpg);
+            insertModel(string.Format("{0}{1}.3ds", curTile.tilePath[index], tileName.botLeftName), string.Format("{0}{1}.3ds", tilePath, tileName.botLeftName), isJpg);
+            insertModel(string.Format("{0}{1}.3ds", curTile.tilePath[index], tileName.botRightName), string.Format("{0}{1}.3ds", tilePath, tileName.botRightName), isJpg);
         }
 
         /// <summary>
@@ -344,10 +344,10 @@ namespace LanveRix.Raster
             copyImage(tileDom + String.Format("{0}.tdf{{0}}.png", tileName.botLeftName), tilePath + String.Format("{0}{1}", tileName.botLeftName, tg), isJpg);
             copyImage(tileDom + String.Format("{0}.tdf{{0}}.png", tileName.botRightName), tilePath + String.Format("{0}{1}", tileName.botRightName, tg), isJpg);
 
-            insertModel(tileDom + String.Format("{0}.3ds", tileName.topLeftName), tilePath + String.Format("{0}.jpg", tileName.topLeftName), isJpg);
-            insertModel(tileDom + String.Format("{0}.3ds", tileName.topRightName), tilePath + String.Format("{0}.jpg", tileName.topRightName), isJpg);
-            insertModel(tileDom + String.Format("{0}.3ds", tileName.botLeftName), tilePath + String.Format("{0}.jpg", tileName.botLeftName), isJpg);
-            insertModel(tileDom + String.Format("{0}.3ds", tileName.botRightName), tilePath + String.Format("{0}.jpg", tileName.botRightName), isJpg);
+            insertModel(tileDom + String.Format("{0}.3ds", tileName.topLeftName), tilePath + String.Format("{0}.3ds", tileName.topLeftName), isJpg);
+            insertModel(tileDom + String.Format("{0}.3ds", tileName.topRightName), tilePath + String.Format("{0}.3ds", tileName.topRightName), isJpg);
+            insertModel(tileDom + String.Format("{0}.3ds", tileName.botLeftName), tilePath + String.Format("{0}.3ds", tileName.botLeftName), isJpg);
+            insertModel(tileDom + String.Format("{0}.3ds", tileName.botRightName), tilePath + String.Format("{0}.3ds", tileName.botRightName), isJpg);
         }
         /// <summary>
         /// 制作过程文件List

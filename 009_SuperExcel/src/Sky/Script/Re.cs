@@ -49,10 +49,10 @@ namespace Sky.Script
         private void run()
         {
             // With no text or no parameters, the whole text becomes a single segment starting at 0
-            // with an empty replacement.
+            // that keeps its text unchanged.
             if (codeTxt == "" || pars.Count == 0)    //没有代码或没有参数时，整段代码作为一条数据
             {
-                rds.Add(new ReDat(0, codeTxt, ""));
+                rds.Add(new ReDat(0, codeTxt, codeTxt));
                 return;
             }
             //开始

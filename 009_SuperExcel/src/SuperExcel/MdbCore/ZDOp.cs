@@ -73,15 +73,15 @@ namespace SuperExcel.MdbCore
                 string type = dataTable.Columns[zdName].DataType.Name.ToLower();
                 ZDType zDType;
                 // Only the CLR types listed here map back to a ZDType. Any other column type falls
-                // to 失败, including Int16, Boolean and Guid. 自动编号, 备注 and 二进制 never come back from
+                // to 失败, including Int64, Boolean and Guid. 自动编号, 备注 and 二进制 never come back from
                 // this method, because they share a CLR type with another case or have none here.
                 switch (type)
                 {
                     case "byte":
                         zDType = ZDType.字节; break;
-                    case "int64":
-                        zDType = ZDType.长整型; break;
                     case "int32":
+                        zDType = ZDType.长整型; break;
+                    case "int16":
                         zDType = ZDType.整型; break;
                     case "single":
                         zDType = ZDType.单精度; break;

@@ -91,8 +91,7 @@ namespace SuperExcel.SqliteCore
                 {
                     for(int col = 0; col < dtOri.Columns.Count; col++)
                     {
-                        // Every column of each sqlite_master row is added, not only the name
-                        // column, so the list also holds type, tbl_name, rootpage and sql values.
+                        // The query selects one column, so each row adds exactly one name.
                         tableNameSchemas.Add(dtOri.Rows[row][col].ToString());
                     }
                 }

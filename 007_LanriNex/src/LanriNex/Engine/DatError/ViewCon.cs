@@ -110,7 +110,7 @@ namespace LanriNex.Engine.DatError
         public static ViewCon Show(List<Control> con = null)
         {
             var a = new ViewCon(con);
-            LanveRix.CadUtil.Exp.ui.CreatePalette(text, text, a, Autodesk.AutoCAD.Windows.DockSides.Left, Autodesk.AutoCAD.Windows.PaletteSetStyles.NameEditable);
+            a.Winx = LanveRix.CadUtil.Exp.ui.CreatePalette(text, text, a, Autodesk.AutoCAD.Windows.DockSides.Left, Autodesk.AutoCAD.Windows.PaletteSetStyles.NameEditable);
             // The list is cleared only after the constructor has built the tree and summary from
             // it, so errors collected for this panel are shown once and the next check starts
             // empty. The other Show overloads do not clear it.
@@ -218,9 +218,7 @@ namespace LanriNex.Engine.DatError
         /// </summary>
         public void Close()
         {
-            // Guards against closing the palette twice; Winx is set only by the Show overloads
-            // that take a title, so calling this on a panel made by Show(List) would meet a null
-            // Winx.
+            // Guards against closing the palette twice.
             if (isClosed) return;
             isClosed = true;
             this.Winx.Dock = Autodesk.AutoCAD.Windows.DockSides.None;
@@ -355,9 +353,8 @@ namespace LanriNex.Engine.DatError
         /// <param name="b"></param>
         private void btn_Close_Click(object a, EventArgs b)
         {
-            // The palette is read from Tag, not Winx, so whoever hosts the panel must store the
-            // PaletteSet in Tag before Close is pressed.
-            var ps = (Autodesk.AutoCAD.Windows.PaletteSet)this.Tag;
+            // The palette is the one the Show overloads created.
+            var ps = this.Winx;
             // Raised before the palette closes so the owner can release what it attached to this
             // panel.
             if (ColorEvent != null)

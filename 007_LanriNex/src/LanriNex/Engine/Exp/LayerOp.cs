@@ -52,17 +52,17 @@ namespace LanriNex.Engine.Exp
                 Layer layer = ls[i];
                 if (names.Where(t => t == layer.Name).Count() == 0)
                 {
-                    layer.IsOff = !isVis;
+                    layer.IsOff = isVis;
                     continue;
                 }
-                // Layers named in the list get IsOff set to isVis, and every other layer gets the
-                // opposite value.
-                layer.IsOff = isVis;
+                // Layers named in the list are shown when isVis is set, and every other layer gets
+                // the opposite state.
+                layer.IsOff = !isVis;
             }
         }
         public void SetAllLaysVis(bool isVis)
         {
-            // Every layer name is passed, so each layer ends with IsOff equal to isVis.
+            // Every layer name is passed, so each layer ends shown when isVis is set.
             SetLayerVis(isVis,layerNames,"","","","");
         }
 

@@ -863,14 +863,14 @@ namespace LanveRix.Engine.CadDatOp
                 if (dat.type == InterType.交集)
                 {
 
-                    // Both branches test the same condition, so only 被包含 can ever be assigned
-                    // here.
+                    // A piece equal to ver is contained in the other shape, v1; one equal to v1
+                    // contains it.
                     if (ok.EqualsExact(ver.Geometry))
                     {
                         dat.type = InterType.被包含;
 
                     }
-                    else if (ok.EqualsExact(ver.Geometry))
+                    else if (v1 != null && ok.EqualsExact(v1.Geometry))
                     {
                         dat.type = InterType.包含;
                     }

@@ -282,7 +282,7 @@ namespace LanveRix.Engine.CadDatOp
                     {
 
                         if (an.x > item.x) { an = item; }
-                        else if (an.x - item.x < tolerance)
+                        else if (item.x - an.x < tolerance)
 
                         {
                             if (Math.Abs(item.x - an.x) * slope < item.y - an.y && isUpper) { an = item; }
@@ -292,7 +292,7 @@ namespace LanveRix.Engine.CadDatOp
                     else if (mode == "MAX_X")
                     {
                         if (an.x < item.x) { an = item; }
-                        else if (item.x - an.x < tolerance)
+                        else if (an.x - item.x < tolerance)
 
                         {
                             if (Math.Abs(item.x - an.x) * slope < item.y - an.y && isUpper) { an = item; }

@@ -64,9 +64,7 @@ namespace LanriNex.CADBase.Tool.ZJDraw.CuttingMoveConf
         {
             TableConfig 返回 = new TableConfig();
             返回.定位 = 定位.Copy();
-            // The font config is shared with the copy, not duplicated, so changing it on one
-            // changes both.
-            返回.字体 = 字体;
+            返回.字体 = 字体.Copy();
             返回.标题 = 标题;
             返回.不绘制 = 不绘制;
             返回.绘制边框 = 绘制边框;
