@@ -185,6 +185,13 @@ namespace LanriNex.Tests
         }
 
         [Fact]
+        public void AnExpressionIsCompiledAsCSharpAndItsValueReturned()
+        {
+            Assert.Equal("3", OsHelper.CShapExp("1+2"));
+            Assert.Equal("ab", OS.CShapExp("\"a\" + \"b\""));
+        }
+
+        [Fact]
         public void ThreadsAndDelayedActionsRunTheirCallbacks()
         {
             int calls = 0;

@@ -106,6 +106,28 @@ namespace LanriNex.Tests
         }
 
         [Fact]
+        public void SiZhiPutsTheOwnerFirstOnEveryRead()
+        {
+            var sz = new LanriNex.Engine.SZLine();
+            sz.东.Add(new V3dLine(new V3d(0, 0), new V3d(10, 0)) { 线外地物 = new List<string> { "邻甲" } });
+            sz.东.Add(new V3dLine(new V3d(10, 0), new V3d(10, 5)) { 线外地物 = new List<string> { "权利人乙" } });
+            bool owner = CadUtil.Config.zsz优先采用权利人作为四至;
+            CadUtil.Config.zsz优先采用权利人作为四至 = true;
+            try
+            {
+                Assert.Equal("乙_邻甲", sz.东至);
+                Assert.Equal("乙_邻甲", sz.东至);
+            }
+            finally { CadUtil.Config.zsz优先采用权利人作为四至 = owner; }
+        }
+
+        [Fact]
+        public void FlyingToAnEmptyListOfPointsDoesNothing()
+        {
+            CadUtil.Exp.fly.FlyFire(new List<V3d>());
+        }
+
+        [Fact]
         public void LayersAreCreatedFrozenAndLockedThroughLayerOpAndRunInTransUnlocksThemForItsBody()
         {
             bool lockedInBody = true;

@@ -72,6 +72,12 @@ namespace LanriNex.Tests
             // each pixel has its elevation's colour, red and blue in their places
             Assert.All(Enumerable.Range(0, 16 * 16), i => Assert.Equal(dop.RasterList[0].GetHillShadingColor(shade.Dem.dat[i]).ToArgb(), shade.bitMap.GetPixel(i % 16, i / 16).ToArgb()));
             dop.Dispose();
+
+            // an image with an alpha band is drawn from its first three bands
+            var rgba = new DatasetOperate(GeoTiff(dir, "rgba.tif", 20, 0.05, DataType.GDT_Byte, (c, r) => 200, (c, r) => 10 * c, (c, r) => 10 * r, (c, r) => 255), 0, 0);
+            TileDat image = rgba.ReadRasterBitmap(0, 0, 20, 20, 20, 20, false);
+            Assert.Equal(System.Drawing.Color.FromArgb(255, 200, 30, 50).ToArgb(), image.bitMap.GetPixel(3, 5).ToArgb());
+            rgba.Dispose();
         }
 
         [Fact]

@@ -175,7 +175,10 @@ public class 写功能
         /// <summary>The host run on a development folder of its own (DevEP.xml beside it names the folder, and the page the list opens on).</summary>
         internal static string HostWithApp(string page, params string[] script)
         {
-            return HostWithApp(page, @"using RalvoDor;
+            return HostWithApp(page, TrialApp, script);
+        }
+
+        const string TrialApp = @"using RalvoDor;
 public class 试用 : 应用
 {
     public static 试用 实例;
@@ -188,8 +191,7 @@ public class 组
 {
     [功能(功能名称 = ""问好"", 默认命令 = ""PLATFORMTESTHI"", 相关网址 = ""http://127.0.0.1:9/help"")]
     public void 问好() { CadConsole.输出(""你好""); }
-}", script);
-        }
+}";
 
         /// <summary>The same with the app 试用's own main source.</summary>
         internal static string HostWithApp(string page, string source, string[] script)
@@ -212,7 +214,9 @@ public class 组
         [Fact]
         public void AnAppsMenuOpensItsConfigInTheFolderAndDeletesIt()
         {
-            var output = HostWithApp("", "@mouse ItemListView 60,20 right", "@item 打开配置文件", "@mouse ItemListView 60,20 right", "@item 删除应用");
+            // the app's product name is not its folder's name
+            var output = HostWithApp("", TrialApp.Replace("产品名称 = \"试用\"", "产品名称 = \"试用版\""),
+                new[] { "@mouse ItemListView 60,20 right", "@item 打开配置文件", "@mouse ItemListView 60,20 right", "@item 删除应用" });
             Assert.Contains("  > 插件配置.xml", output);
             Assert.Contains("[message] 提示: 确定删除应用目录", output);
             // The list is made again without the app.

@@ -272,6 +272,13 @@ namespace LanriNex.Tests
                 var marks = Enumerable.Range(1, 3).Select(y => (SuperExcel.NOPI.ColorConfig)brow.grid[y, 2].Tag).ToList();
                 Assert.Equal(new[] { false, true, false }, marks.Select(m => m.isRed));
                 Assert.Equal(SuperExcel.NOPI.TableBrow.backType.浅黄背景, marks[2].backType);
+
+                // a rule tagged 重 also marks a value that stands twice in the column
+                var column = new List<string> { "12", "12", "5" };
+                brow.UpCheckCell(1, 2, "重?%`0", column);
+                brow.UpCheckCell(3, 2, "重?%`0", column);
+                Assert.Equal(SuperExcel.NOPI.TableBrow.backType.浅红背景, ((SuperExcel.NOPI.ColorConfig)brow.grid[1, 2].Tag).backType);
+                Assert.Equal(SuperExcel.NOPI.TableBrow.backType.无, ((SuperExcel.NOPI.ColorConfig)brow.grid[3, 2].Tag).backType);
             }
         }
 

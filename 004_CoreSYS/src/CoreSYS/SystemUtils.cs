@@ -294,7 +294,7 @@ namespace CoreSYS
                     "{" +
                         "public class test" +
                         "{" +
-                            "public static string  EXP() {return_exp;}" +
+                            "public static string  EXP() {return (return_exp).ToString();}" +
                         "}" +
                     "}";
             sourceCode = sourceCode.Replace("return_exp", exp);

@@ -1141,7 +1141,7 @@ namespace CoreUI
             {
                 if (font16 == null)
                 {
-                    font16 = new PELVILIAFont(GetFont(18, FontStyle.Regular, GraphicsUnit.Point));
+                    font16 = new PELVILIAFont(GetFont(16, FontStyle.Regular, GraphicsUnit.Point));
                 }
                 return font16;
             }

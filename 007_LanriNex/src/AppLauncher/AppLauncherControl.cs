@@ -246,9 +246,9 @@ namespace AppLauncher
         }
         private string GetConfigPath()
         {
-            // Depends on lastEvent.text from the last list event and always points into the
-            // development directory.
-            return LanriNex.AppState.Engine.DevAppDir + "\\" + lastEvent.text + "\\插件配置.xml";
+            // The config file in the folder of the app from the last list event; only development
+            // apps, whose SourcePath is their folder, get the menu that asks for it.
+            return (lastEvent.item.tag as ScriptHost).SourcePath + "\\插件配置.xml";
         }
         private bool HandleBuyClick(CoreUI.SkyListView.EventDat a)
         {

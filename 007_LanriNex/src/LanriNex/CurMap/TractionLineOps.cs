@@ -259,14 +259,15 @@ namespace LanriNex.CurMap
                     }
                 }
             }
-            // The marker position below needs markerPos from one of these branches. If every centre
-            // lookup fails and no annotation line offset applies, it stays null.
+            // When every centre lookup fails the label stays where it is, and the marker goes to
+            // its centre, offset like the label by the annotation line's gap.
             if (target != null)
             {
                 zj.MoveEntity(target);
             }
             else
             {
+                markerPos = new Point3d2(zj.box.CenX, zj.box.CenY);
                 ObjDat zJLine2 = zj.GetZJLine();
                 if (zJLine2 != null && Math.Abs(zJLine2.Version.box.maxX - zj.box.maxX) > 1E-08)
                 {
@@ -275,8 +276,10 @@ namespace LanriNex.CurMap
                 }
             }
             ObjDat zJLine3 = zj.GetZJLine();
-            // The marker is placed at the height of the annotation line's first vertex.
-            markerPos.y = zJLine3.Version.ps[0].y;
+            // The marker is placed at the height of the annotation line's first vertex, if the
+            // label has one.
+            if (zJLine3 != null)
+                markerPos.y = zJLine3.Version.ps[0].y;
             string markerLayer = "牵引小标";
             CadUtil.TabOps.layer.CreateLayer_("牵引小标");
             ObjDat objDat = ObjDat.CreateCircle_(markerPos, zj.box.Height * 0.05, markerLayer, 1);

@@ -405,15 +405,8 @@ namespace LanriNex.Engine
                 name.AddRange(Rd);
                 name.AddRange(Rf);
             }
-            // Removing the 权利人 marker changes each edge's own 线外地物 list, not just the returned
-            // text. Calling this twice sees already-stripped names.
-            foreach (var v in szLines)
-            {
-                for (int i = 0; i < v.线外地物.Count; i++)
-                {
-                    v.线外地物[i] = v.线外地物[i].Replace("权利人", "");
-                }
-            }
+            // The 权利人 marker is removed from the returned names only; each edge's own 线外地物
+            // keeps it, so every read orders the names the same way.
             for (int i = 0; i < name.Count; i++)
             {
                 if (name[i].Contains("权利人"))

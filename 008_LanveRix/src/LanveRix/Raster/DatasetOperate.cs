@@ -197,9 +197,9 @@ namespace LanveRix.Raster
                 for (x = 0; x < xSize; x++)
                 {
                     i = y * xSize + x;
-                    // A single band, or grayscale mode, draws band 0 as grey. A value of 0 becomes
+                    // One or two bands, or grayscale mode, draw band 0 as grey. A value of 0 becomes
                     // fully transparent, so it acts as no-data.
-                    if (RasterList.Count == 1 || isGrayscale)
+                    if (RasterList.Count < 3 || isGrayscale)
                     {
                         if (Red.dat[i] == 0)
                         {
@@ -211,10 +211,9 @@ namespace LanveRix.Raster
                         }
                         continue;
                     }
-                    // For three bands, a pixel is transparent only when all three channels are 0.
-                    // With two bands, or more than three, neither branch runs and the pixel keeps
-                    // the value it was created with.
-                    if (RasterList.Count == 3 && !isGrayscale)
+                    // For three bands or more, the first three give the colour, and a pixel is
+                    // transparent only when all three channels are 0.
+                    if (RasterList.Count >= 3 && !isGrayscale)
                     {
                         if (Red.dat[i] == 0 && Green.dat[i] == 0 && Blue.dat[i] == 0)
                         {

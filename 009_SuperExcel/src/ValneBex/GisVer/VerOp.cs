@@ -42,12 +42,10 @@ namespace ValneBex.GisVer
                     if (f == null)
                         break;
                     VerObj p = new VerObj(f, lay);
-                    // The callback gets an object only when this progress value changes; features
-                    // in between are built but not passed on.
+                    // Every feature is passed on with the progress value at its position.
                     int nd = NorvaFen.Dop.GetBFB((int)c, gks);
-                    if (nd != bfb)
-                        if (!fun(p, nd, (int)c))
-                            break;
+                    if (!fun(p, nd, (int)c))
+                        break;
                     bfb = nd;
                 }
                 catch (Exception)

@@ -128,10 +128,9 @@ namespace Sky.Script {
         }
         public bool OpenNewVoid(string savePath) {   //打开一个新空文档
             try {
-                // The template copied here is xlsx, which Openmy parses with HSSFWorkbook;
-                // File.Copy also throws if savePath already exists, and either failure returns
-                // false.
-                File.Copy(OSEnvironment.GetDir(OSEnvironment.RunPath_File(this)) + @"模板\新文档.xlsx", savePath);
+                // The template is in the legacy xls format that Openmy parses with HSSFWorkbook;
+                // File.Copy throws if savePath already exists, and that returns false.
+                File.Copy(OSEnvironment.GetDir(OSEnvironment.RunPath_File(this)) + @"模板\新文档.xls", savePath);
                 return Open(savePath);
             } catch (Exception) {
                 return false;

@@ -975,7 +975,7 @@ namespace SuperExcel.NOPI
             else
             {
                 //检查重复
-                if (error == "重复")
+                if (error == "重")
                 {
                     // This needs ColTexts, so a duplicate rule only works when the whole column's
                     // texts are passed in.
@@ -1131,7 +1131,7 @@ namespace SuperExcel.NOPI
                 }
 
                 string note = "";
-                if (error == "重复")
+                if (error == "重")
                 {
                     note = "(检查重复)";
                 }

@@ -465,6 +465,8 @@ namespace LanriNex.Engine.Exp
                     obj = ObjDat.CreateCircle_(vs[0], CADColorIndex.红, 0.25);
                 }
             });
+            // An empty list makes no figure, so there is nothing to fly to.
+            if (obj == null) return;
             FlyFire(obj,true, zoomF,isUp, okFun);
         }
 

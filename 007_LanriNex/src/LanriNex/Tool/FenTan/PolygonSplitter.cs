@@ -299,12 +299,12 @@ namespace LanriNex.Tool.FenTan
                                     ObjVer ov0 = new ObjVer(o0),
                                            ov1 = new ObjVer(o1);
                                     SplitResult dao = null;
-                                    if (o0 != null)
+                                    if (o0 != null && o1 != null)
                                         dao = new SplitResult(o0, ov0.Geometry.Area, o1, ov1.Geometry.Area, t, v);
 
-                                    // A cut that produced no part A leaves dao null, and that null
-                                    // becomes prev for the next step.
-                                    if (prev == null)
+                                    // A cut that produced no part A or no part B leaves dao null, and
+                                    // that null becomes prev for the next step, as for an invalid cut.
+                                    if (prev == null || dao == null)
                                     {
                                         prev = dao;
                                     }

@@ -182,12 +182,7 @@ namespace LanriNex.Tool.Pols
         {
             foreach (Document item in palCadApps)
             {
-                if (item == LanveRix.CadUtil.doc)
-                {
-                    // Only the current document's handler is removed, but the list is cleared
-                    // completely.
-                    item.Editor.SelectionAdded -= new SelectionAddedEventHandler(Editor_SelectionAdded);
-                }
+                item.Editor.SelectionAdded -= new SelectionAddedEventHandler(Editor_SelectionAdded);
             }
             palCadApps.Clear();
         }

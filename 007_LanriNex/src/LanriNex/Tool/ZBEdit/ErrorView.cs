@@ -9,8 +9,8 @@ namespace LanriNex.Tool.ZBEdit
 {
     public class ErrorView : SkyCon
     {
-        private PELVILIAFont font;
-        private ARGB color;
+        private PELVILIAFont font = new PELVILIAFont();
+        private ARGB color = new ARGB(0, 0, 0);
 
         public List<Point3d2> errlist;
 

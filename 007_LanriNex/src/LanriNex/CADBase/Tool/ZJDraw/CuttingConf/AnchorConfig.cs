@@ -339,6 +339,7 @@ namespace LanriNex.CADBase.Tool.ZJDraw.CuttingConf {
                 return;
             }
             vertex = CurMath.BoxMoveZoom(vertex, par.图形裁剪范围, par.图框输出范围);
+            target = vertex;
             prev = CurMath.BoxMoveZoom(prev, par.图形裁剪范围, par.图框输出范围);
             next = CurMath.BoxMoveZoom(next, par.图形裁剪范围, par.图框输出范围);
             // A point offset away along the incoming edge, rotated about the vertex by half the
