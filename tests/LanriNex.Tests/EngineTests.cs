@@ -6,6 +6,7 @@ using LanveRix.Engine.CadDatOp;
 using LanriNex.CADBase.Engine.CadDatOp;
 using ValneBex.GisBase;
 using Xunit;
+using AcApp = Autodesk.AutoCAD.ApplicationServices.Application;
 
 namespace LanriNex.Tests
 {
@@ -82,6 +83,21 @@ namespace LanriNex.Tests
             List<ObjDat> ps = Parcels(Square(0, 0, 10), Square(20, 20, 10), Square(20, 0, 10), Square(0, 20, 10));
             List<ObjDat> sorted = ObjDat.Sort(ps, 15);
             Assert.Equal(new[] { 1, 3, 2, 0 }, sorted.Select(o => ps.IndexOf(o)));
+        }
+
+        [Fact]
+        public void ALayerRefreshThatComesDueWhileParcelsAreReadWaitsAndEveryParcelIsRead()
+        {
+            // going to another drawing and back queues a layer refresh; one tick takes it up, and a second later it is due
+            var doc = AcApp.DocumentManager.MdiActiveDocument;
+            AcApp.DocumentManager.Add("");
+            AcApp.DocumentManager.MdiActiveDocument = doc;
+            System.Threading.Thread.Sleep(150);
+            System.Windows.Forms.Application.DoEvents();
+            System.Threading.Thread.Sleep(1100);
+            // reading the first parcel's groups pumps messages inside the transaction
+            List<ObjDat> ps = Parcels(Square(0, 0, 10), Square(20, 0, 10), Square(0, 20, 10));
+            Assert.Equal(new[] { 100d, 100d, 100d }, ps.Select(p => System.Math.Round(p.Version.Arem, 6)));
         }
 
         [Fact]

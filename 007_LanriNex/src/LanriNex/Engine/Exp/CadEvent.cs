@@ -139,9 +139,10 @@ public partial class CadEvent
 
     public void UpLayer()
     {
-        // Refresh is skipped while a command runs, with no drawing, or while a selection exists;
-        // IsUpLayer stays set so a later idle retries.
-        if (LanveRix.CadUtil.Exp.sv.IsCADCommandActive) return;
+        // Refresh is skipped while a command runs or a job's transaction is open (the refresh's own
+        // transaction, run from a message pump inside it, would end that job's context), with no
+        // drawing, or while a selection exists; IsUpLayer stays set so a later idle retries.
+        if (LanveRix.CadUtil.Exp.sv.IsCADCommandActive || LanveRix.CadUtil.CurrentTransaction != null) return;
 
         if (LanveRix.CadUtil.doc == null) return;
 
