@@ -3,7 +3,8 @@
 // .mdb name; an existing Access file is read through Debian's mdbtools (mdb-schema, mdb-tables,
 // mdb-export) into a SQLite copy in the temp folder, and changes stay in that copy. The Access SQL
 // that the callers send is turned into SQLite SQL (type names, CREATE TABLE without fields,
-// SELECT INTO, DELETE *, the Text export of SELECT INTO [Text;...]).
+// SELECT INTO, DELETE *, the Text export of SELECT INTO [Text;...] and the Text import of
+// INSERT INTO table SELECT * FROM [Text;...]).
 // The namespace is not System.Data.OleDb, which the framework's System.Data holds already.
 using System;
 using System.Collections.Generic;
@@ -93,6 +94,8 @@ namespace System.Data.OleDb.Mdb
         public int ExecuteNonQuery()
         {
             if (Jet.TextExport(this)) return -1;
+            int rows = Jet.TextImport(this);
+            if (rows >= 0) return rows;
             int n = 0;
             foreach (string sql in Jet.ToSqlite(CommandText, Connection))
                 using (var cmd = ToSqlite(sql)) n = cmd.ExecuteNonQuery();
@@ -277,13 +280,7 @@ namespace System.Data.OleDb.Mdb
         {
             Match m = Regex.Match(cmd.CommandText ?? "", @"^\s*SELECT\s+(.+?)\s+INTO\s+\[Text;([^\]]*)\]\.\[?([^\]\s]+)\]?\s+FROM\s+(.+)$", RegexOptions.IgnoreCase | RegexOptions.Singleline);
             if (!m.Success) return false;
-            var opts = m.Groups[2].Value.Split(';').Select(o => o.Split(new[] { '=' }, 2)).Where(o => o.Length == 2)
-                .ToDictionary(o => o[0].Trim(), o => o[1].Trim(), StringComparer.OrdinalIgnoreCase);
-            string dir = opts.TryGetValue("Database", out string d) ? d : "";
-            string file = Path.Combine(dir.Replace('\\', Path.DirectorySeparatorChar), m.Groups[3].Value.Replace('#', '.'));
-            string sep = opts.TryGetValue("FMT", out string fmt) && Regex.IsMatch(fmt, @"Delimited\((.)\)") ? Regex.Match(fmt, @"Delimited\((.)\)").Groups[1].Value : ",";
-            bool header = !(opts.TryGetValue("HDR", out string hdr) && hdr.Equals("No", StringComparison.OrdinalIgnoreCase));
-            Encoding enc = opts.TryGetValue("Encoding", out string e) ? Encoding.GetEncoding(e) : Encoding.Default;
+            TextFile(m.Groups[2].Value, m.Groups[3].Value, out string file, out string sep, out bool header, out Encoding enc);
             var dt = new DataTable();
             using (var c = cmd.ToSqlite("SELECT " + m.Groups[1].Value + " FROM " + m.Groups[4].Value))
             using (var ad = new SQLiteDataAdapter(c)) ad.Fill(dt);
@@ -294,6 +291,42 @@ namespace System.Data.OleDb.Mdb
                 foreach (DataRow r in dt.Rows) w.WriteLine(string.Join(sep, r.ItemArray.Select(v => v == DBNull.Value ? "" : q(v))));
             }
             return true;
+        }
+
+        /// <summary>INSERT INTO table SELECT * FROM [Text;...].[FILE]: each line's fields go into the table's first columns. -1 for other SQL.</summary>
+        internal static int TextImport(OleDbCommand cmd)
+        {
+            Match m = Regex.Match(cmd.CommandText ?? "", @"^\s*INSERT\s+INTO\s+\[?([^\]\s]+)\]?\s+SELECT\s+\*\s+FROM\s+\[Text;([^\]]*)\]\.\[?([^\]\s]+)\]?\s*$", RegexOptions.IgnoreCase);
+            if (!m.Success) return -1;
+            TextFile(m.Groups[2].Value, m.Groups[3].Value, out string file, out string sep, out bool header, out Encoding enc);
+            List<string> cols = Columns(cmd.Connection, m.Groups[1].Value);
+            var field = new Regex("(?:^|" + Regex.Escape(sep) + ")(\"(?:[^\"]|\"\")*\"|[^" + Regex.Escape(sep) + "]*)");
+            int n = 0;
+            foreach (string line in File.ReadAllLines(file, enc).Skip(header ? 1 : 0))
+            {
+                List<string> vals = field.Matches(line).Cast<Match>().Select(f => f.Groups[1].Value)
+                    .Select(v => v.StartsWith("\"") ? v.Substring(1, v.Length - 2).Replace("\"\"", "\"") : v).ToList();
+                string sql = "INSERT INTO [" + m.Groups[1].Value + "] ([" + string.Join("],[", cols.Take(vals.Count)) + "]) VALUES ("
+                    + string.Join(",", vals.Select((v, i) => "@f" + i)) + ")";
+                using (var c = cmd.ToSqlite(sql))
+                {
+                    for (int i = 0; i < vals.Count; i++) c.Parameters.AddWithValue("@f" + i, vals[i]);
+                    n += c.ExecuteNonQuery();
+                }
+            }
+            return n;
+        }
+
+        /// <summary>The file, separator, header flag and encoding named by [Text;HDR=..;FMT=Delimited(c);Encoding=..;Database=DIR].[FILE].</summary>
+        static void TextFile(string options, string name, out string file, out string sep, out bool header, out Encoding enc)
+        {
+            var opts = options.Split(';').Select(o => o.Split(new[] { '=' }, 2)).Where(o => o.Length == 2)
+                .ToDictionary(o => o[0].Trim(), o => o[1].Trim(), StringComparer.OrdinalIgnoreCase);
+            string dir = opts.TryGetValue("Database", out string d) ? d : "";
+            file = Path.Combine(dir.Replace('\\', Path.DirectorySeparatorChar), name.Replace('#', '.'));
+            sep = opts.TryGetValue("FMT", out string fmt) && Regex.IsMatch(fmt, @"Delimited\((.)\)") ? Regex.Match(fmt, @"Delimited\((.)\)").Groups[1].Value : ",";
+            header = !(opts.TryGetValue("HDR", out string hdr) && hdr.Equals("No", StringComparison.OrdinalIgnoreCase));
+            enc = opts.TryGetValue("Encoding", out string e) ? Encoding.GetEncoding(e) : Encoding.Default;
         }
     }
 }

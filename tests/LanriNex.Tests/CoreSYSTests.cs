@@ -78,6 +78,8 @@ namespace LanriNex.Tests
                 var saved = Path.Combine(root, "b", "a.txt");
                 Assert.True(http.Get_File(url + "a.txt", saved));
                 Assert.Equal("你好", File.ReadAllText(saved));
+                // only the escapes' hex digits are upper-cased
+                Assert.Equal("abc+%E4%B8%AD", HttpClient.Utf8ToUrl("abc 中"));
             }
             finally { server.End(); Directory.Delete(root, true); }
         }

@@ -8,6 +8,7 @@ using Autodesk.AutoCAD.DatabaseServices;
 using BellaLor;
 using LanveRix;
 using LanveRix.Engine.CadDatOp;
+using LanriNex.CADBase.Tool.ZJDraw.CuttingConf;
 using RalvoDor._3输出.导航.MapForm;
 using RalvoDor.SuperZJ;
 using TDQQ.s9.ZDTConfig;
@@ -211,6 +212,19 @@ namespace LanriNex.Tests
             Assert.Equal("[QLR]", dat.单行注记.Single().注记.注记内容);
             Assert.Equal("宗地", dat.单行注记.Single().定位.作用图层);
             Assert.Single(dat.ZJToUI());
+        }
+
+        [Fact]
+        public void BoundaryPointSettingsWithABlockButNoFillComeBackAsSaved()
+        {
+            // the block box's handler ticks the fill and skip-circle boxes; a loaded setting keeps its own values
+            var panel = (Control)Activator.CreateInstance(typeof(ZJ_JZDConfig).Assembly.GetType("CuttingConfig.CuttingConfigPanel"), true);
+            var saved = new ZJ_JZDConfig { 是否块参照绘制 = true, 块参照ID = "J1" };
+            panel.GetType().GetMethod("ApplyConfig").Invoke(panel, new object[] { saved });
+            var back = (ZJ_JZDConfig)panel.GetType().GetMethod("GetConfig").Invoke(panel, null);
+            Assert.True(back.是否块参照绘制);
+            Assert.False(back.绘制内部填充 || back.圆圈不绘制);
+            panel.Dispose();
         }
 
         [Fact]

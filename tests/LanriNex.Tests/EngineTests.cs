@@ -144,6 +144,15 @@ namespace LanriNex.Tests
         }
 
         [Fact]
+        public void AFlatBoxIsFittedByItsWidth()
+        {
+            // a horizontal line 40 long is shown as wide as the screen, as a box of the screen's shape would be
+            double ratio = CadUtil.Exp.sv.屏幕纵横比;
+            Assert.Equal(40 * ratio, CadUtil.Exp.fly.BoxToFlyPoint(new SortBox(new V3d(0, 0), new V3d(40, 0))).point.z, 6);
+            Assert.Equal(40 * ratio, CadUtil.Exp.fly.BoxToFlyPoint(new SortBox(new V3d(0, 0), new V3d(40, 40 * ratio))).point.z, 6);
+        }
+
+        [Fact]
         public void LayersAreCreatedFrozenAndLockedThroughLayerOpAndRunInTransUnlocksThemForItsBody()
         {
             bool lockedInBody = true;
@@ -161,6 +170,10 @@ namespace LanriNex.Tests
                 Assert.True(op.GetLayer("0").IsOff);
                 op.SetAllLaysVis(true);
                 Assert.False(op.GetLayer("0").IsOff || op.GetLayer("宗地").IsOff);
+                // a deleted layer is no longer listed
+                Assert.True(op.CreateLayer1_("废弃", "", 1));
+                op.DelLayer_("废弃");
+                Assert.False(op.isLayer("废弃"));
             });
             CadUtil.RunInTrans(t => { lockedInBody = CadUtil.TabOps.layer.GetLayer("宗地").IsLocked; });
             Assert.False(lockedInBody);

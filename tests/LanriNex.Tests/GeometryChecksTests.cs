@@ -48,6 +48,24 @@ namespace LanriNex.Tests
         }
 
         [Fact]
+        public void OnlyAnOutlineThatGoesRoundItsFirstLoopAgainCountsAsRepairable()
+        {
+            string msg;
+            bool repairable;
+            // A,B,C,A,B,C goes round twice: the second round is the repeat that the repair drops
+            LanveRix.Engine.CadDatOp.ObjVer.计算多边形自相交(Points(0, 0, 10, 0, 10, 10, 0, 0, 10, 0, 10, 10), 0.001, out msg, out repairable);
+            Assert.True(repairable);
+            // an open outline that comes back to B but never to A has no loop to keep
+            LanveRix.Engine.CadDatOp.ObjVer.计算多边形自相交(Points(0, 0, 10, 0, 10, 10, 10, 0, 0, 10), 0.001, out msg, out repairable);
+            Assert.False(repairable);
+        }
+
+        static List<V3d> Points(params double[] xy)
+        {
+            return Enumerable.Range(0, xy.Length / 2).Select(i => new V3d(xy[2 * i], xy[2 * i + 1])).ToList();
+        }
+
+        [Fact]
         public void APointIsComparedWithTheLastPointKept()
         {
             // LXGM repairs the ring first (ContourRepair.重构): with rc 0.01, 0.006 goes and 0.012, beyond rc from 0, stays

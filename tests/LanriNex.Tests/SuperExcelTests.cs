@@ -139,6 +139,9 @@ namespace LanriNex.Tests
             Assert.Equal(new List<string> { "ZD" }, mdb.tab.GetTbName());
             mdb.OutTableForText(dir + "\\宗地.txt", "ZD");
             Assert.Equal(new[] { "\"002\",4" }, File.ReadAllLines(Path.Combine(dir, "宗地.txt")));
+            // lines of text go in as rows
+            Assert.Equal(2, mdb.AddTextToTable(new List<string> { "\"宗3\",5", "\"004\",6.5" }, "ZD"));
+            Assert.Equal(new[] { "002 4", "宗3 5", "004 6.5" }, mdb.sel.GetTable("ZD").Rows.Cast<DataRow>().Select(r => r["BH"] + " " + r["MJ"]));
             // whole-number fields read back as the kind they were made as
             Assert.True(mdb.tab.CreatTable("JS"));
             Assert.True(mdb.zd.CreatZD("JS", "CS", ZDType.长整型));
@@ -171,6 +174,10 @@ namespace LanriNex.Tests
                 view.namesText = new List<string> { "宗地", "界址线", "房屋", "道路" };
                 view.SelCheck(true, "界址线", "道路");
                 Assert.Equal(new List<string> { "界址线", "道路" }, view.GetSelNamesText());
+                // a shorter list leaves no box of the longer one behind
+                view.namesText = new List<string> { "宗地", "房屋" };
+                view.SetAllCheck(true);
+                Assert.Equal(new List<string> { "宗地", "房屋" }, view.GetSelNamesText());
             }
         }
 

@@ -6,8 +6,8 @@ using System.Runtime.InteropServices;
 namespace CoreUI
 {
 	/// <summary>
-	/// Progress bar that paints its caption centred over the bar after the default drawing, in one
-	/// colour below the midpoint and another from it on.
+	/// Progress bar that paints its caption centred over the bar after the default drawing, in
+	/// TextColor below the midpoint and color2 from it on.
 	/// </summary>
 	public class JinDuCon:ProgressBar
 	{
@@ -87,11 +87,11 @@ namespace CoreUI
 				ef = graphics.MeasureString(this.Text, _TextFont);
 				float x = (Width - ef.Width) / 2f;
 				float y = (Height - ef.Height) / 2f;
-				// Integer division: with Maximum 100, values 0 to 49 use color and 50 upward use
+				// Integer division: with Maximum 100, values 0 to 49 use TextColor and 50 upward use
 				// color2.
 				if(Value < Maximum / 2)
 				{
-					graphics.DrawString(this.Text,this.font.Font,color.GetBrush(), x, y);
+					graphics.DrawString(this.Text,this.font.Font,brush, x, y);
 				}
 				else
 				{

@@ -728,13 +728,12 @@ namespace CoreNet
         /// Url编码
         /// </summary>
         /// <param name="url">需要编码的字符串</param>
-        /// <returns>编码后的大写字符串</returns>
+        /// <returns>编码后的字符串，转义的十六进制位为大写</returns>
         public static string Utf8ToUrl(string url)
         {
             string s = HttpUtility.UrlEncode(url, Encoding.UTF8);
-            // Upper-casing the whole result changes the letters of the plain text too, not only
-            // the percent-escape hex digits, so "abc" becomes "ABC".
-            return s.ToUpper();
+            // Only the percent escapes' hex digits are upper-cased; the plain text keeps its case.
+            return System.Text.RegularExpressions.Regex.Replace(s, "%[0-9a-f]{2}", m => m.Value.ToUpper());
         }
 
 

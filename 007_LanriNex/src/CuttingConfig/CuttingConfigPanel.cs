@@ -90,6 +90,9 @@ namespace CuttingConfig
 		public void ApplyConfig(ZJ_JZDConfig cof)
 		{
 			this.noteEditor.ApplyStyleConfig(cof.注记);
+			// The block-reference box goes first: its change handler sets the fill and
+			// skip-circle boxes, which the loaded values then replace.
+			this.blockReferenceCheckBox.Checked = cof.是否块参照绘制;
 			this.skipCircleCheckBox.Checked = cof.圆圈不绘制;
 			// The radii are written and parsed with the current culture, so a saved config reads
 			// back only under a matching decimal separator.
@@ -101,9 +104,6 @@ namespace CuttingConfig
 			this.fillColorComboBox.Text = cof.填充颜色;
 			this.fillLayerComboBox.Text = cof.填充图层;
 			this.autoHideCheckBox.Checked = cof.自动消隐;
-			// This runs after the fill and skip-circle boxes are set. If it changes the
-			// block-reference state, the handler below overwrites both loaded values.
-			this.blockReferenceCheckBox.Checked = cof.是否块参照绘制;
 			this.blockIdTextBox.Text = cof.块参照ID;
 		}
 

@@ -175,6 +175,11 @@ namespace SuperExcel
                   grid1[row, col] = cb1;
                   i++;
                }
+               else
+               {
+                  // Redim keeps the cells of a longer list that stood here before.
+                  grid1[row, col] = null;
+               }
             }
          }
 

@@ -58,7 +58,7 @@ namespace TalraTo
             bool eachSheet = false;   //是否逐个工作表打印
 
             //如果是整个Excel打印
-            if (pc.workName.Contains("整个Excel"))
+            if (pc.workName.Contains("整个Excel") || pc.workName == "当前选定工作本")
             {
                 printAll = true;
                 sheet = pc.workName;

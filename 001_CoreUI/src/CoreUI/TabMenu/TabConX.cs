@@ -515,7 +515,7 @@ namespace CoreUI.TabMenu
             try
             {
                 // drawBZ is cleared while drawing, so a nested draw() call returns at once. If
-                // drawing throws, it stays false and later draw() calls do nothing.
+                // drawing throws, it is set again, so later draw() calls still draw.
                 drawBZ = false;
                 using (Graphics gs = this.CreateGraphics())
                 {
@@ -525,6 +525,7 @@ namespace CoreUI.TabMenu
             }
             catch (Exception)
             {
+                drawBZ = true;
             }
         }
 

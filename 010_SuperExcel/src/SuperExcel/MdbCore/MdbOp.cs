@@ -291,7 +291,8 @@ namespace SuperExcel.MdbCore
             }
             wf.Flush();
             wf.Close();
-            int rev = AddFileToTable(savepath, tableName);
+            string name = CoreSYS.OSEnvironment.GetDirName(savepath);
+            int rev = RunSQL(string.Format("insert into {0} select * from [Text;HDR=No;FMT=Delimited(,);Encoding=GB2312;Database={1}].[{2}]", tableName, CoreSYS.OSEnvironment.GetDir(savepath), name));
             File.Delete(savepath);
             return rev;
         }

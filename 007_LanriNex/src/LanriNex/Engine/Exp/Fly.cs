@@ -51,18 +51,17 @@ namespace LanriNex.Engine.Exp
             // makes the width fit instead.
             double pbs = CadUtil.Exp.sv.屏幕纵横比;
             double pbsy = box.Height / box.Width;
+            double fitHeight = box.Height;
             if (pbsy < pbs)
             {
                 // Example: box 10 high and 40 wide gives pbsy 0.25. With a screen ratio of 0.75
-                // the factor goes from 100 to 33.3, and the height becomes 10*100/33.3 = 30
-                // instead of 10. A box with zero width gives an infinite pbsy, which skips this
-                // step.
-                zoomFactor = zoomFactor * (pbsy / pbs);
+                // the height to fit is 40*0.75 = 30 instead of 10; a flat box (zero height) is
+                // fitted by its width the same way. A box with zero width gives an infinite pbsy,
+                // which skips this step.
+                fitHeight = box.Width * pbs;
             }
-            // Factor 100 means the height equals the box height. The floor of 0.000001 keeps a
-            // zero factor from a flat box (zero height) from dividing by zero; the height then
-            // comes out 0, and FlyObject raises it to its minimum.
-            vp.point.z = box.Height * 100 / Math.Max(zoomFactor, 0.000001);
+            // Factor 100 means the height equals the height to fit.
+            vp.point.z = fitHeight * 100 / zoomFactor;
             vp.isBoxZer = false;
 
             return vp;

@@ -226,8 +226,9 @@ namespace LanriNex.Engine.Exp
         /// <returns>是否删除成功</returns>
         public bool DelLayer_(params string[] names)
         {
-            // Clears the focus layer first so it never points at a layer erased below.
-            LanveRix.CadUtil.Exp.sv.焦点图层 = "";
+            // Makes layer 0 current first so the current layer is never one erased below (an
+            // empty name is no layer and is refused).
+            LanveRix.CadUtil.Exp.sv.焦点图层 = "0";
             for (int i = 0; i < names.Length; i++)
             {
                 Layer lay = GetLayer(names[i]);
@@ -240,6 +241,7 @@ namespace LanriNex.Engine.Exp
                     try
                     {
                         lay.layObj.Erase(true);
+                        layers.Remove(lay);
                     }
                     catch (Exception)
                     {

@@ -626,6 +626,8 @@ namespace LanriNex.Tool.FenTan
                 {
                     List<Point3d2> p0 = SplitPart(polygon, line),
                        p1 = SplitPartReversed(polygon, line);
+                    // A cut end that lies on no walked edge gives no part.
+                    if (p0 == null || p1 == null) return null;
                     ObjVer ov0 = new ObjVer(p0),
                        ov1 = new ObjVer(p1);
                     SplitResult res = new SplitResult(p0, ov0.Geometry.Area, p1, ov1.Geometry.Area, t, line);

@@ -405,8 +405,8 @@ namespace LanveRix.Engine.CadDatOp
         /// <summary>
         /// Keeps the prefix up to the first return to ok[0] (searched from index 2 onward). It
         /// accepts that prefix only if every later point lies within closeRC of some point already
-        /// in it. For example, the sequence A,B,C,A,B,C yields A,B,C,A. If the list never closes, s
-        /// stays 0, so every point is checked against the full list and the whole list comes back.
+        /// in it. For example, the sequence A,B,C,A,B,C yields A,B,C,A. A list that never closes
+        /// gives null: it has no loop to keep.
         /// </summary>
         public static List<Point3d2> 修复的自缠绕(List<Point3d2> ok, double closeRC = 0.000001)
         {
@@ -449,15 +449,15 @@ namespace LanveRix.Engine.CadDatOp
                 }
 
             }
-            if (isok)
+            if (isok && s > 0)
             {
                 return newOK;
             }
             else
             {
 
-                // null means some trailing point leaves the first loop, so the outline is not a
-                // mere repetition and cannot be repaired this way.
+                // null means the outline never closes or some trailing point leaves the first
+                // loop, so it is not a mere repetition and cannot be repaired this way.
                 return null;
             }
         }

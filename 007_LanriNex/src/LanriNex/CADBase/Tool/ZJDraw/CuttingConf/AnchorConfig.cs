@@ -156,7 +156,7 @@ namespace LanriNex.CADBase.Tool.ZJDraw.CuttingConf {
                     }
                 }
                 // Nearest border hit first.
-                LinqExp.SortSky(borderHits, new LinqExp.SortPredicate<Point3d2>((p1, p2) => GeometryMath.Distance(p1, origin) < GeometryMath.Distance(p2, origin)));
+                LinqExp.SortSky(borderHits, new LinqExp.SortPredicate<Point3d2>((p1, p2) => GeometryMath.Distance(p1, origin) > GeometryMath.Distance(p2, origin)));
                 if (borderHits.Count >= 1) {
                     // With one usable direction, the anchor is the centroid of the region between
                     // the shape and that border segment.

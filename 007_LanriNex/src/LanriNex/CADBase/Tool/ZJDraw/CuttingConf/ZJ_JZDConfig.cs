@@ -96,10 +96,12 @@ namespace LanriNex.CADBase.Tool.ZJDraw.CuttingConf
             }
             if (是否块参照绘制)
             {
-                // The drawing is scanned only while no id is cached; when several block references
-                // match, the last one visited wins.
-                if (块参照ObjectID == null)
+                // The drawing is scanned only while no id is cached for this 块参照ID; when several
+                // block references match, the last one visited wins.
+                if (块参照ObjectID == null || 块参照ObjectID_块参照ID != 块参照ID)
                 {
+                    块参照ObjectID = null;
+                    块参照ObjectID_块参照ID = 块参照ID;
                     CadUtil.ForEachObj((v3) =>
                     {
                         if (v3.type.typeCAD == CadObjType.BlockReference)
@@ -157,9 +159,10 @@ namespace LanriNex.CADBase.Tool.ZJDraw.CuttingConf
             return z;
         }
         /// <summary>
-        /// Shared by every instance and never reset by Copy, so once a matching block is found its
-        /// id is reused by all later Draw calls, even after 块参照ID changes.
+        /// Shared by every instance and never reset by Copy: once a matching block is found its id
+        /// is reused by later Draw calls for the same 块参照ID (块参照ObjectID_块参照ID).
         /// </summary>
         public static string 块参照ObjectID;
+        static string 块参照ObjectID_块参照ID;
     }
 }
