@@ -47,8 +47,8 @@ namespace LanriNex.Engine.Exp
             }
 
             // The height alone is passed as the zoom height, so a box wider than the screen's
-            // height-to-width ratio would spill off the sides. Scaling the factor down by pbsy/pbs
-            // makes the width fit instead.
+            // height-to-width ratio would spill off the sides. Such a box is given the height that
+            // its width needs on this screen (width × pbs), so the width fits instead.
             double pbs = CadUtil.Exp.sv.屏幕纵横比;
             double pbsy = box.Height / box.Width;
             double fitHeight = box.Height;
